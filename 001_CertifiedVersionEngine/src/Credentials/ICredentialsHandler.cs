@@ -1,0 +1,11 @@
+namespace CertifiedVersionEngine.Credentials
+{
+    /// <summary>
+    /// Looks up stored proxy credentials for a target.
+    /// </summary>
+    public interface ICredentialsHandler
+    {
+        ProxyCredentials GetCredentials(string target);
+    }
+
+}

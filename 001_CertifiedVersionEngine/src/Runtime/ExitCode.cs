@@ -1,0 +1,10 @@
+namespace CertifiedVersionEngine.Runtime
+{
+    /// <summary>
+    /// Process exit codes.
+    /// </summary>
+    public enum ExitCode
+    {
+        Ok = 0
+    }
+}

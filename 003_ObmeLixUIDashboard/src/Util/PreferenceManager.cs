@@ -1,0 +1,58 @@
+using System;
+using ObmeLix.UI.Dashboard.ServerComponent;
+using Infragistics.Windows.Chart;
+using System.Windows;
+using ObmeLix.UI.WPF.Common;
+using System.Windows.Controls;
+using System.Windows.Resources;
+using ObmeLix.UI.Dashboard.Common.Controls;
+using ObmeLix.UI.Dashboard.Resource;
+using ObmeLix.DataFoundation.DataClasses.DashBoard;
+using ObmeLix.UI.GraphicalComponent.GraphTruss;
+
+namespace ObmeLix.UI.Dashboard.Util
+{
+    /// <summary>
+    /// One process-wide notifier: pages raise OnSave or OnLoad here so every subscriber saves or
+    /// restores its preferences together.
+    /// </summary>
+    public class PreferenceManager
+    {
+        static PreferenceManager instance = new PreferenceManager();
+        private PreferenceManager() { }
+
+        public static PreferenceManager getInstance()
+        {
+            return instance;
+        }
+
+        private event EventHandler save;
+        public event EventHandler Save
+        {
+            add { this.save += value; }
+            remove { this.save -= value; }
+        }
+
+        public void OnSave()
+        {
+            // Copying to a local keeps the null check and the call on the same delegate, even if a
+            // handler unsubscribes in between.
+            EventHandler handler = save;
+            if (handler != null)
+            {
+                handler(this, EventArgs.Empty);
+            }
+        }
+
+        public event EventHandler Load;
+
+        public void OnLoad()
+        {
+            EventHandler handler = Load;
+            if (handler != null)
+            {
+                handler(this, EventArgs.Empty);
+            }
+        }
+    }
+}

@@ -1,0 +1,137 @@
+using System;
+using System.Collections;
+using System.Runtime.InteropServices;
+using System.Runtime.InteropServices.ComTypes;
+using System.Threading;
+
+namespace CommonSelectorsModel64
+{
+        internal sealed partial class _ISelectorEvents_EventProvider : _ISelectorEvents_Event, IDisposable
+        {
+            private IConnectionPointContainer m_ConnectionPointContainer;
+
+            private ArrayList m_aEventSinkHelpers;
+
+            private IConnectionPoint m_ConnectionPoint;
+
+
+            private void Init()
+            {
+                IConnectionPoint a = null;
+                Guid b = new Guid(new byte[]
+			{
+				121,
+				110,
+				100,
+				175,
+				202,
+				42,
+				135,
+				75,
+				166,
+				127,
+				105,
+				77,
+				48,
+				207,
+				222,
+				230
+			});
+                this.m_ConnectionPointContainer.FindConnectionPoint(ref b, out a);
+                this.m_ConnectionPoint = (IConnectionPoint)a;
+                this.m_aEventSinkHelpers = new ArrayList();
+            }
+
+            public void add_ExpandPath(_ISelectorEvents_ExpandPathEventHandler A_1)
+            {
+                // Locking on this keeps add and remove from racing on the sink list and connection
+                // point.
+                Monitor.Enter(this);
+                try
+                {
+                    bool flag = this.m_ConnectionPoint == null;
+                    if (flag)
+                    {
+                        // The connection point is looked up lazily, on the first add or the first
+                        // add after the last handler was removed.
+                        this.Init();
+                    }
+                    _ISelectorEvents_SinkHelper _ISelectorEvents_SinkHelper = new _ISelectorEvents_SinkHelper();
+                    int dwCookie = 0;
+                    // Every add gets its own sink and cookie, so adding the same handler twice
+                    // means it must be removed twice.
+                    this.m_ConnectionPoint.Advise(_ISelectorEvents_SinkHelper, out dwCookie);
+                    // The cookie is stored so that Unadvise can detach exactly this sink.
+                    _ISelectorEvents_SinkHelper.m_dwCookie = dwCookie;
+                    _ISelectorEvents_SinkHelper.m_ExpandPathDelegate = A_1;
+                    this.m_aEventSinkHelpers.Add(_ISelectorEvents_SinkHelper);
+                }
+                finally
+                {
+                    Monitor.Exit(this);
+                }
+            }
+
+            public void remove_ExpandPath(_ISelectorEvents_ExpandPathEventHandler A_1)
+            {
+                Monitor.Enter(this);
+                try
+                {
+                    bool flag = this.m_aEventSinkHelpers != null;
+                    if (flag)
+                    {
+                        int count = this.m_aEventSinkHelpers.Count;
+                        int i = 0;
+                        bool flag2 = 0 < count;
+                        if (flag2)
+                        {
+                            do
+                            {
+                                _ISelectorEvents_SinkHelper _ISelectorEvents_SinkHelper = (_ISelectorEvents_SinkHelper)this.m_aEventSinkHelpers[i];
+                                // Delegates are matched by Equals, so a handler that was never
+                                // added is ignored.
+                                bool flag3 = _ISelectorEvents_SinkHelper.m_ExpandPathDelegate != null && _ISelectorEvents_SinkHelper.m_ExpandPathDelegate.Equals(A_1);
+                                if (flag3)
+                                {
+                                    this.m_aEventSinkHelpers.RemoveAt(i);
+                                    this.m_ConnectionPoint.Unadvise(_ISelectorEvents_SinkHelper.m_dwCookie);
+                                    // count was taken before RemoveAt, so count <= 1 means the
+                                    // list is now empty. Releasing the connection point and
+                                    // nulling the list makes the next add run Init again.
+                                    bool flag4 = count <= 1;
+                                    if (flag4)
+                                    {
+                                        Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                                        this.m_ConnectionPoint = null;
+                                        this.m_aEventSinkHelpers = null;
+                                    }
+                                    // Only the first matching sink is removed. Stopping here also
+                                    // keeps i from running past the shortened list.
+                                    break;
+                                }
+                                i++;
+                            }
+                            while (i < count);
+                        }
+                    }
+                }
+                finally
+                {
+                    Monitor.Exit(this);
+                }
+            }
+
+            public _ISelectorEvents_EventProvider(object A_1)
+            {
+                // The cast throws if the object does not implement IConnectionPointContainer.
+                this.m_ConnectionPointContainer = (IConnectionPointContainer)A_1;
+            }
+
+            public void Dispose()
+            {
+                this.Finalize();
+                GC.SuppressFinalize(this);
+            }
+        }
+
+}

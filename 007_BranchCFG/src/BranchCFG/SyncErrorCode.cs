@@ -1,0 +1,18 @@
+using System.ServiceProcess;
+using System.Data.SqlClient;
+using PelviNex.Remoting;
+
+namespace BranchCFG
+{
+	/// <summary>
+	/// Reasons a sync step failed while exporting tables or writing their files.
+	/// </summary>
+	internal enum SyncErrorCode
+	{
+		CreateDirFailed,
+		CannotOverwriteExistingFile,
+		CannotFindBCPFile,
+		ExportTableFailed
+	} 
+
+}

@@ -1,0 +1,21 @@
+using System;
+using System.Data.SqlClient;
+
+namespace ObmeLix.Agent.SPSO12.DocLevel.Export
+{    
+    /// <summary>
+    /// Field templates need no data beyond their type.
+    /// </summary>
+    class FieldTemplateObjectHelper : ObjectHelper
+    {
+        // == constructors ==
+        public FieldTemplateObjectHelper(ExportContext context) : base(context)
+        {
+        }
+
+        public override void RetrieveData(ExportObject exportObject)
+        {
+            exportObject.Type = typeof(DLRDeploymentFieldTemplate);
+        }
+    }
+}

@@ -1,0 +1,8 @@
+namespace ObmeLix.CommunicationFoundation.TransferObject
+{
+    public enum AuthenticationType
+    {
+        Windows,
+        Mixed,
+    }
+}

@@ -1,0 +1,87 @@
+using System;
+using System.Runtime.CompilerServices;
+
+namespace ObmeLix.CommunicationFoundation.TransferObject
+{
+    #region Log Message TO
+
+    #region Enums
+
+    /// <summary>
+    /// Flags, so a filter can combine levels, e.g. Warning plus Error gives 6.
+    /// </summary>
+    [Flags]
+    public enum LogType
+    {
+        /// <summary>
+        /// Informational
+        /// </summary>
+        Info = 0x00000001,
+
+        /// <summary>
+        /// Warning
+        /// </summary>
+        Warning = 0x00000002,
+
+        /// <summary>
+        /// Error
+        /// </summary>
+        Error = 0x00000004        
+    }
+
+    /// <summary>
+    /// Same numbers as LogType, but without Flags, so it stands for a single level.
+    /// </summary>
+    public enum MessageLevel
+    {
+        /// <summary>
+        /// Informational
+        /// </summary>
+        Information   = 0x00000001,
+
+        /// <summary>
+        /// Warning
+        /// </summary>
+        Warning   = 0x00000002,
+
+        /// <summary>
+        /// Error
+        /// </summary>
+        Error  = 0x00000004
+    }
+
+    /// <summary>
+    /// Powers of two, so filters combine by OR; ByUserId plus ByLevel gives 5.
+    /// </summary>
+    public enum LogMessageFilterFlag
+    {
+        /// <summary>
+        /// This value filters log messages by user id
+        /// </summary>
+        ByUserId      = 0x00000001,
+
+        /// <summary>
+        /// This value filters log messages by time    
+        /// </summary>
+        ByTime        = 0x00000002,
+
+        /// <summary>
+        /// This value filters log messages by log level
+        /// </summary>
+        ByLevel       = 0x00000004,
+
+        /// <summary>
+        /// This value filters log messages by source machine
+        /// </summary>
+        BySource      = 0x00000008,  
+              
+        /// <summary>
+        /// This value filters log messages by message content
+        /// </summary>
+        ByMessage      = 0x00000010,
+    }
+    #endregion
+
+    #endregion
+
+}

@@ -1,0 +1,29 @@
+using System.Runtime.Serialization;
+
+namespace ObmeLix.CommunicationFoundation.TransferObject
+{
+    /// <summary>
+    /// Node with its OS category and the agents installed on it.
+    /// </summary>
+    [DataContract]
+    public class TierNodesDetail
+    {
+        /// <summary>
+        /// name of the node
+        /// </summary>
+        [DataMember]
+        public string NodeName { get; set; }
+
+        /// <summary>
+        /// node os category
+        /// </summary>
+        [DataMember]
+        public OsTypeCategory OSCategory { get; set; }
+
+        /// <summary>
+        /// agents running on the node
+        /// </summary>
+        [DataMember]
+        public string[] Agents { get; set; }
+    }
+}

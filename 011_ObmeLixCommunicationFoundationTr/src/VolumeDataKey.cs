@@ -1,0 +1,17 @@
+using System.Runtime.Serialization;
+
+namespace ObmeLix.CommunicationFoundation.TransferObject
+{
+    /// <summary>
+    /// Identifies one volume by the pair of node and mount point.
+    /// </summary>
+    [DataContract]
+    public class VolumeDataKey
+    {
+        [DataMember]
+        public string NodeName { get; set; }
+
+        [DataMember]
+        public string MountPoint { get; set; }
+    }
+}

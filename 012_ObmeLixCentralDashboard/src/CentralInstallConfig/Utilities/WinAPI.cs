@@ -1,0 +1,37 @@
+using System.Text;
+using System.Runtime.InteropServices;
+
+namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities
+{
+    internal class WinAPI
+    {
+        /// <summary>
+        /// Constants for LogonUser: the default logon provider with a network logon type.
+        /// </summary>
+        public const int LOGON32_PROVIDER_DEFAULT = 0;
+        public const int LOGON32_LOGON_NETWORK = 3;
+
+        /// <summary>
+        /// SetLastError lets failures be read with Marshal.GetLastWin32Error right after the call.
+        /// </summary>
+        [DllImport("advapi32.dll", SetLastError = true)]
+        public static extern bool LogonUser(string lpszUsername, 
+                                    string lpszDomain, 
+                                    string lpszPassword, 
+                                    int dwLogonType, 
+                                    int dwLogonProvider, 
+                                    out int phToken);
+        [DllImport("kernel32")]
+        public static extern long CloseHandle(long hObject);
+
+        /// <summary>
+        /// Both calls fill the caller's StringBuilder, which must have capacity for the returned
+        /// text.
+        /// </summary>
+        [DllImport("asvctl.dll")]
+        public static extern uint AsvGetVersion(StringBuilder sb);
+
+        [DllImport("asvctl.dll")]
+        public static extern uint AsvGetBuildNumber(StringBuilder sb);
+    }
+}

@@ -1,0 +1,46 @@
+using System;
+using Microsoft.SharePoint;
+using Microsoft.SharePoint.Administration;
+
+namespace ObmeLix.Agent.SPSO12
+{
+    /// <summary>
+    /// This class provides the SPSO12 SPSO12EnvironmentCheck class implementation
+    /// </summary>
+    internal class SPSO12EnvironmentCheck
+    {
+        /// <summary>
+        /// Constructor of SPSO12EnvironmentCheck class.
+        /// </summary>
+        internal SPSO12EnvironmentCheck()
+        {
+            SPSO12Log.Verbose("SPSO12EnvironmentCheck.SPSO12EnvironmentCheck() Entered");
+            SPSO12Log.Verbose("SPSO12EnvironmentCheck.SPSO12EnvironmentCheck() Exited");
+
+            // The constructor sets up no state; the checks run only when CheckSPSO12Environment is
+            // called.
+            return;
+        }
+
+        /// <summary>
+        /// Get the build version of the local SharePoint farm and log the farm entries.
+        /// </summary>
+        internal void CheckSPSO12Environment(ref System.Version buildVersion) 
+        {
+            SPSO12Log.Verbose("SPSO12EnvironmentCheck.CheckSPSO12Environment() Entered");
+
+            // Get SPFarm Object anyway
+            SPFarm oSPFarmLocal = SPFarm.Local;
+            // SPFarm.Local is null when this machine has not joined a farm, so reading
+            // BuildVersion here throws instead of returning a version.
+            buildVersion = oSPFarmLocal.BuildVersion;
+
+            SPSO12Log.Debug("SPSO12EnvironmentCheck.CheckSPSO12Environment() SPFarm.Local = {0}", oSPFarmLocal);
+            // SPFarm.Joined is logged apart from the farm object so the log still shows whether
+            // this machine has joined a farm.
+            SPSO12Log.Debug("SPSO12EnvironmentCheck.CheckSPSO12Environment() SPFarm.Joined = {0}", SPFarm.Joined);
+
+            SPSO12Log.Verbose("SPSO12EnvironmentCheck.CheckSPSO12Environment() Exited"); 
+        }
+    }
+}

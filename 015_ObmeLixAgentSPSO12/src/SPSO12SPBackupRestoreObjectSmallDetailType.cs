@@ -1,0 +1,242 @@
+namespace ObmeLix.Agent.SPSO12
+{
+	/// <summary>
+	/// The first digit of each code gives the level in the hierarchy: 1xx farm, 2xx services, 3xx
+	/// applications, 4xx databases and jobs, 5xx sites and search components, 6xx webs, 7xx lists,
+	/// 8xx items, 9xx versions. Members without an explicit value take the previous value plus one,
+	/// so inserting or reordering a member shifts the codes of every member after it in that group.
+	/// </summary>
+	internal enum SPSO12SPBackupRestoreObjectSmallDetailType : uint
+	{
+		/// <summary>
+		/// Takes 0 as the first member with no explicit value, so a zeroed or default field reads
+		/// as Unknown.
+		/// </summary>
+		Unknown,
+		Farm = 101u,
+		ConfigurationDatabase = 201u,
+		UserWebService = 202u,
+		WSSAdministrationWebService = 203u,
+		SharedServiceProvider = 204u,
+		/// <summary>
+		/// Continues from 204, so this member is 205 and the run ends with
+		/// CeresDiagnosticsAdminDiagnosticsService at 240.
+		/// </summary>
+		GlobalSearchSettings,
+		SsoDatabase,
+		WSSServicesSearch,
+		SecureStoreService,
+		MossConversionService,
+		VisioGraphicsService,
+		MetadataWebService,
+		WebAnalyticWebService,
+		MetadataWebServiceProxy,
+		WordServicesFileConversionService,
+		BusinessDataCatalogService,
+		VisioGraphicsServiceProxy,
+		BusinessDataCatalogServiceProxy,
+		StateService,
+		StateServiceProxy,
+		UserProfileService,
+		UserProfileServiceProxy,
+		AccessServerWebService,
+		SearchWebServiceManagerServiceProxy,
+		WordServiceProxy,
+		ExcelServerWebService,
+		SecureStoreServiceProxy,
+		WebAnalyticsServiceProxy,
+		InfoPathFormsServices,
+		SharePointAdminDiagnosticsService,
+		OfficeWebAdminDiagnosticsService,
+		OfficeServerAdminDiagnosticsService,
+		SPUserCodeService,
+		SPBackupRestoreSharedServices,
+		SPBackupRestoreSharedServicesApplications,
+		SPBackupRestoreSharedServicesProxies,
+		ApplicationRegistryService,
+		SPRSDiagnosticsService,
+		WorkflowServiceProxy,
+		SPLicenseEntityMappingManager,
+		CeresDiagnosticsAdminDiagnosticsService,
+		UserWebApplication = 301u,
+		/// <summary>
+		/// Runs 302 to 314. Code 315 is left unassigned because the next member restarts at 316.
+		/// </summary>
+		WSSAdministrationWebApplication,
+		SSPAdministrationWebApplication,
+		SSPDatabase,
+		SSPUserProfileApplication,
+		SSPSessionStateSharedApplication,
+		SSPSearchIndex,
+		WSSSearchinstance,
+		ProjectPSISharedApplication,
+		InfoPathFormsServiceSetting,
+		InfoPathFormsServiceDataConnectionLibrary,
+		InfoPathFormsServiceFormTemplates,
+		InfoPathFormsServiceExemptUserAgents,
+		SecureStoreServiceApplication,
+		WordViewingServiceApplication = 316u,
+		/// <summary>
+		/// Continues from 316, so this run ends with SPSecurityTokenServiceApplication at 340.
+		/// </summary>
+		VisioGraphicsServiceApplication,
+		MetadataWebServiceApplication,
+		WebAnalyticsServiceApplication,
+		MetadataWebServiceApplicationProxy,
+		GSSSearchServiceApplication,
+		WordServiceApplication,
+		BusinessDataCatalogServiceApplication,
+		VisioGraphicsServiceApplicationProxy,
+		BusinessDataCatalogServiceApplicationProxy,
+		StateServiceApplication,
+		StateServiceApplicationProxy,
+		UserProfileApplication,
+		UserProfileApplicationProxy,
+		AccessServerWebServiceApplication,
+		WordServiceApplicationProxy,
+		ExcelServerWebServiceApplication,
+		SecureStoreServiceApplicationProxy,
+		WebAnalyticsServiceApplicationProxy,
+		SearchServiceApplicationProxy,
+		BIMonitoringServiceApplication,
+		BIMonitoringServiceApplicationProxy,
+		ApplicationRegistryServiceApplication,
+		SPUserCodePopularityLoadBalancerProvider,
+		SPSecurityTokenServiceApplication,
+		UserWebApplicationContentDatabase = 401u,
+		WSSAdministrationWebApplicationContentDatabase,
+		SSPAdministrationWebApplicationContentDatabase,
+		SSPSearchIndexDatabase,
+		WSSSearchInstanceDatabase,
+		/// <summary>
+		/// Code 406 is left unassigned between WSSSearchInstanceDatabase (405) and this member.
+		/// </summary>
+		SecureStoreServiceDatabase = 407u,
+		/// <summary>
+		/// This run of implicit values starts at 408 and ends with
+		/// TranslationImportTimerJobDefinition at 498. Only 499 and 500 remain free. A third member
+		/// added here would reach 501, and C# accepts duplicate enum values without error, so it
+		/// would silently equal SearchServiceApplicationBRQueryComponent.
+		/// </summary>
+		UserWebApplicationJobWorkflowFailover,
+		UserWebApplicationJobUnpublish,
+		UserWebApplicationJobSolutionDailyResourceUsage,
+		UserWebApplicationJobAuditLogTrimming,
+		UserWebApplicationJobPropogateVariationPage,
+		UserWebApplicationJobChangeLogExpiration,
+		UserWebApplicationJobDeadSiteDelete,
+		UserWebApplicationJobImmediateAlerts,
+		UserWebApplicationJobSolutionResourceUsageUpdate,
+		UserWebApplicationJobRecycleBinCleanup,
+		UserWebApplicationJobSiteInventoryUsageCollection,
+		UserWebApplicationJobUsageAnalysis,
+		UserWebApplicationJobDiskQuotaWarning,
+		UserWebApplicationJobSolutionResourceUsageLog,
+		UserWebApplicationJobWorkflowAutoClean,
+		EnterpriseMetadataWebServiceApplicationDataBase,
+		WebAnalyticsWebServiceStagingDataBase,
+		WebAnalyticsWebServiceReportingDataBase,
+		GSSSearchServiceApplicationDataBase,
+		GSSSearchServiceApplicationPropertyStoreDataBase,
+		GSSSearchServiceApplicationCrawlStoreDataBase,
+		WordServicesFileConversionApplicationDataBase,
+		BusinessDataCatalogServiceDataBase,
+		SearchServiceApplicationBRAdminComponent,
+		PeopleProfileDatabase,
+		PeopleSynchronizationDatabase,
+		PeopleSocialDatabase,
+		SearchServiceApplicationBRCrawlComponent,
+		UserWebApplicationJobUpgradeWorkItem,
+		UserWebApplicationJobSiteDeletion,
+		IisWebServiceEndpoint,
+		UserWebApplicationJobSubscriberTimer,
+		UserWebApplicationJobUpdateHiddenList,
+		UserWebApplicationJobCreateVariationPage,
+		UserWebApplicationJobCreateVariationSite,
+		UserWebApplicationJobCreateVariationHierarchies,
+		PeopleJobLanguageSynchronization,
+		PeopleJobILMProfileSynchronization,
+		PeopleJobUserProfileChange,
+		PeopleJobUserProfileImport,
+		PeopleJobUserProfileChangeCleanup,
+		PeopleJobMySiteEmail,
+		PeopleJobAudienceCompilation,
+		PeopleJobSocialRatingSync,
+		UserWebApplicationAlternateUrlCollection,
+		SearchServiceApplicationBRIndexPartition,
+		StateDatabase,
+		InfoPathFormsServiceExemptUserAgent,
+		SPDefaultSolutionValidator,
+		SPUserCodeExecutionTier,
+		SPResourceMeasure,
+		ExpirationJobDefinition,
+		HoldReportJobDefinition,
+		PolicyUpdatesJobDefinition,
+		RecordsRepositoryJobDefinition,
+		SearchAndProcessWIJD,
+		BulkWorkflowWIJD,
+		DocIdEnableWorkItemJobDefinition,
+		DocIdWorkItemJobDefinition,
+		DocumentSetMetadataSyncJobDefinition,
+		ActivityFeedCleanupUPAJob,
+		ActivityFeedUPAJob,
+		SocialDataMaintenanceJob,
+		ApplicationRegistryServiceDatabase,
+		BIMonitoringServiceDatabase,
+		ApplicationRegistryServiceApplicationProxy,
+		SPFileFragmentsTableCleanupJobDefinition,
+		SPFileFragmentsUserDataDeletionJob,
+		SPClaimEncodingManager,
+		SPSecurityTokenServiceManager,
+		SPClaimProviderManager,
+		WorkManagementServiceApplication,
+		WorkManagementServiceApplicationProxy,
+		AccessServicesWebServiceApplication,
+		AccessServicesWebServiceApplicationProxy,
+		TranslationServiceApplication,
+		TranslationServiceApplicationProxy,
+		PowerPointConversionServiceApplication,
+		PowerPointConversionServiceApplicationProxy,
+		AccessServerWebServiceApplicationProxy,
+		AppManagementServiceApplication,
+		AppManagementServiceApplicationProxy,
+		PreservationJobDefinition,
+		EducationBulkOperationJob,
+		VideoQueryRuleProvisionerJobDefinition,
+		ProjectPolicyTeamMailBoxJobDefinition,
+		TranslationExportTimerJobDefinition,
+		DocumentSetTemplateUpdateJobDefinition,
+		PropagateListItemJob,
+		PersistedNavigationTermSetSyncJobDefinition,
+		TranslationImportTimerJobDefinition,
+		/// <summary>
+		/// Shares the 5xx level with Site. The value is set explicitly so it does not depend on how
+		/// many members come before it.
+		/// </summary>
+		SearchServiceApplicationBRQueryComponent = 501u,
+		Site = 502u,
+		/// <summary>
+		/// Continues from 502, so this run ends with TranslationServicesQueueDatabase at 508.
+		/// </summary>
+		BRTopologyComponent,
+		BRIndexComponent,
+		SearchLinksDatabase,
+		SearchAnalyticsReportingDatabase,
+		AppManagementServiceDatabase,
+		TranslationServicesQueueDatabase,
+		Web = 601u,
+		DocumentLibray = 701u,
+		/// <summary>
+		/// Continues from 701, so Announcement is 702 and GeneralList is 703.
+		/// </summary>
+		Announcement,
+		GeneralList,
+		ListItem = 801u,
+		/// <summary>
+		/// Continues from 801, so File is 802 and Folder is 803.
+		/// </summary>
+		File,
+		Folder,
+		Version = 901u
+	}
+}

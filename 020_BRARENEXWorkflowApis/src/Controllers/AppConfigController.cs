@@ -1,0 +1,99 @@
+using System.Data;
+using System.Transactions;
+using System.Web.Http;
+using AutoMapper;
+using BRARENEX.Common.Constants;
+using BRARENEX.Common.Provisioning.Dtos;
+using BRARENEX.Common.Provisioning.Endpoints;
+using BRARENEX.Common.Provisioning.Endpoints.ClassificationProvisioning.Models;
+using BRARENEX.Workflow.Apis.Attributes.Filters;
+using BRARENEX.Workflow.Apis.Helpers;
+using BRARENEX.Workflow.Apis.Models.Applications;
+using BRARENEX.Workflow.Apis.Models.Provisioning;
+using BRARENEX.Workflow.Apis.Transactions.Interfaces;
+using BRARENEX.Workflow.Amazon.CloudWatch;
+using BRARENEX.Workflow.Amazon.CloudWatch.Events.Models;
+using BRARENEX.Workflow.Apis.Models;
+using BRARENEX.Workflow.Apis.Models.Websites;
+using BRARENEX.Workflow.Apis.ProjectResources;
+using System.Net.Http;
+using EntityState = System.Data.Entity.EntityState;
+using BRARENEX.Provisioning.Endpoints.NodeProvisioning;
+using BRARENEX.Provisioning.Endpoints.NodeProvisioning.Models;
+using BRARENEX.Provisioning.Endpoints.SiteproProvisioning;
+using BRARENEX.Common.Logging;
+using BRARENEX.Common.Provisioning.Endpoints.Interfaces.Models;
+using static BRARENEX.Provisioning.Endpoints.SiteproProvisioning.SiteproProvisioningEndpoint;
+
+namespace BRARENEX.Workflow.Apis.Controllers
+{
+    /// <summary>
+    /// Every route here sits under "configuration/applications", so these spamexperts routes are
+    /// separate from the ones under the "applications" prefix in ApplicationsController.
+    /// </summary>
+    [RoutePrefix("configuration/applications")]
+    [ValidateRights]
+    public class AppConfigController : BaseController
+    {
+        private readonly IUserPermissionsTransaction _userPermTransaction;
+        private readonly IApplicationsTransaction _applicationsTransaction;
+
+        /// <summary>
+        /// Both dependencies come from the container and are only stored here; no action in this
+        /// class reads them yet.
+        /// </summary>
+        public AppConfigController(IUserPermissionsTransaction userPermTransaction, IApplicationsTransaction applicationsTransaction) : base()
+        {
+            _userPermTransaction = userPermTransaction;
+            _applicationsTransaction = applicationsTransaction;
+        }
+
+        /// <summary>
+        /// Save the sitepro configuration.
+        /// </summary>
+        /// <param name="sitepro"></param>
+        /// <returns></returns>
+        [HttpPut]
+        [Route("sitepro", Name = "SaveSiteproConf")]
+        public HttpResponseMessage SaveSiteproConf(SiteproDto sitepro)
+        {
+            return null;
+        }
+
+        /// <summary>
+        /// Return the sitepro configuration details of the given user.
+        /// </summary>
+        /// <param name="userId"></param>
+        /// <returns></returns>
+        [HttpGet]
+        [Route("sitepro/{userId:int}", Name = "GetSiteproDetails")]
+        public HttpResponseMessage GetSiteproDetails(int userId = 0)
+        {
+            return null;
+        }
+
+        /// <summary>
+        /// Save spam experts conf
+        /// </summary>
+        /// <param name="spamExperts"></param>
+        /// <returns></returns>
+        [HttpPut]
+        [Route("spamexperts", Name = "SaveSpamExpertsConf")]
+        public HttpResponseMessage SaveSpamExpertsConf(SpamExpertsConfigDto spamExperts)
+        {
+            return null;
+        }
+
+        /// <summary>
+        /// spamExperts
+        /// </summary>
+        /// <param name="userId"></param>
+        /// <returns></returns>
+        [HttpGet]
+        [Route("spamexperts/{userId:int}", Name = "GetSpamExpertsDetails")]
+        public HttpResponseMessage GetSpamExpertsDetails(int userId = 0)
+        {
+            return null;
+        }
+    }
+}

@@ -1,0 +1,285 @@
+using BRARENEX.Common.Constants.Users;
+using BRARENEX.Workflow.Apis.Attributes.Filters;
+using BRARENEX.Workflow.Apis.Models.Databases;
+using BRARENEX.Workflow.Apis.Models.Provisioning.Dtos.Websites;
+using BRARENEX.Workflow.Apis.Transactions.Interfaces;
+using BRARENEX.Workflow.Apis.Utilities.Extensions;
+using System.Net.Http;
+using System.Web.Http;
+
+namespace BRARENEX.Workflow.Apis.Controllers
+{
+    /// <summary>
+    /// Every action inherits the rights check from this class-level filter, so a new action added
+    /// here is covered without its own attribute. The prefix makes every route below start with
+    /// "databases/".
+    /// </summary>
+    [RoutePrefix("databases")]
+    [ValidateRights]
+    public class DatabasesController : BaseController
+    {
+        private readonly IUserPermissionsTransaction _userPermTransation;
+        /// <summary>
+        /// The database transaction
+        /// </summary>
+        private readonly IDatabasesTransaction _dbTransaction;
+        /// <summary>
+        /// The user transaction
+        /// </summary>
+        private readonly IUserTransaction _userTransaction;
+        /// <summary>
+        /// The websites transaction
+        /// </summary>
+        private readonly IWebsitesTransaction _websitesTransaction;
+        /// <summary>
+        /// The email helper transaction
+        /// </summary>
+        private readonly IEmailHelperTransaction _emailHelperTransaction;
+        /// <summary>
+        /// The servers transaction
+        /// </summary>
+        private readonly IServersTransaction _serversTransaction;
+        /// <summary>
+        /// The provider transaction
+        /// </summary>
+        private readonly IProviderTransaction _providerTransaction;
+        /// <summary>
+        /// The customer setting transaction
+        /// </summary>
+        private readonly ICustomerSettingTransaction _customerSettingTransaction;
+
+        /// <summary>
+        /// The container supplies these services when Web API creates the controller for a request.
+        /// Adding a parameter here needs a matching registration, or the controller cannot be
+        /// built.
+        /// </summary>
+        public DatabasesController(IDatabasesTransaction databaseTransaction
+            , IUserPermissionsTransaction userPermTransaction
+            , IUserTransaction userTransaction
+            , IWebsitesTransaction websitesTransaction
+            , IEmailHelperTransaction emailHelperTransaction
+            , IServersTransaction serversTransaction
+            , IProviderTransaction providerTransaction
+            , ICustomerSettingTransaction customerSettingTransaction)
+        {
+
+        }
+
+        /// <summary>
+        /// The search DTO is bound from the query string because of FromUri. The model validation
+        /// filter then checks it before the action runs.
+        /// </summary>
+        [Route("")]
+        [ValidateModel]
+        [HttpGet]
+        public HttpResponseMessage ListAllDatabases([FromUri] DatabaseSearchDto searchDto)
+        {
+            return null;
+        }
+
+        /// <summary>
+        /// The min(1) constraint means a zero, negative or non-numeric id does not match this route
+        /// at all. The action is never reached with such a value.
+        /// </summary>
+        [Route("users/{databaseUserId:int:min(1)}/assigned-databases")]
+        [HttpGet]
+        public HttpResponseMessage GetUsersAssignedDatabase(int databaseUserId)
+        {
+            return null;
+        }
+
+        [Route("")]
+        [ValidateModel]
+        [HttpPost]
+        [Audit("Databases", "AddDatabase", "", "input.DisplayName")]
+        public HttpResponseMessage AddDatabase(DatabaseDto input)
+        {
+            return null;
+        }
+
+        /// <summary>
+        /// This id route and the literal "system", "users" and "import" routes share the same
+        /// prefix. Only the int constraint keeps those words from being taken as an id.
+        /// </summary>
+        [Route("{databaseId:int:min(1)}")]
+        [HttpGet]
+        public HttpResponseMessage GetDatabaseDetail(int databaseId)
+        {
+            return null;
+        }
+
+
+        /// <summary>
+        /// The id comes from the route and the body is bound separately. The audit attribute is
+        /// given the path "input.DatabaseId", so it reads the body value, not the route value.
+        /// </summary>
+        [Route("{databaseId:int:min(1)}")]
+        [ValidateModel]
+        [HttpPut]
+        [Audit("Database", "UpdateDatabase", "input.DatabaseId", "")]
+        public HttpResponseMessage UpdateDatabase(int databaseId, UpdateDatabaseDto input)
+        {
+            return null;
+        }
+
+        [Route("{databaseId:int:min(1)}")]
+        [HttpDelete]
+        [Audit("Database", "DeleteDatabase", "databaseId", "")]
+        public HttpResponseMessage DeleteDatabase(int databaseId)
+        {
+            return null;
+        }
+
+        [Route("{databaseId:int:min(1)}/assign")]
+        [ValidateModel]
+        [HttpPut]
+        [Audit("Database", "AssignUserstoDatabase", "input.DatabaseId", "")]
+        public HttpResponseMessage AssignUserstoDatabase(int databaseId, AssignUserstoDatabaseDto input)
+        {
+            return null;
+        }
+
+        [Route("{databaseId:int:min(1)}/connectivity")]
+        [ValidateModel]
+        [HttpPost]
+        [Audit("Databases", "TestDatabaseConnectivity", "", "input.DisplayName")]
+        public HttpResponseMessage TestDatabaseConnectivity(int databaseId, DatabaseConnectivityDto input)
+        {
+            return null;
+        }
+
+        /// <summary>
+        /// This literal segment matches even though it sits beside "{databaseId}", because "system"
+        /// fails the int constraint on the id routes.
+        /// </summary>
+        [Route("system")]
+        [ValidateModel]
+        [HttpGet]
+        public HttpResponseMessage ListSystemDatabases([FromUri]ImportDatabaseSearchDto searchDto)
+        {
+            return null;
+        }
+
+
+        [Route("import")]
+        [ValidateModel]
+        [HttpPost]
+        [Audit("Databases", "ImportDatabase", "", "input.DisplayName")]
+        public HttpResponseMessage ImportDatabase(ImportDatabaseDto input)
+        {
+            return null;
+        }
+
+        /// <summary>
+        /// "users" here and "users/system" below are separate literal routes. They do not clash
+        /// with "users/{databaseUserId}", which needs a positive integer.
+        /// </summary>
+        [Route("users")]
+        [ValidateModel]
+        [HttpGet]
+        public HttpResponseMessage ListAllDatabaseUsers([FromUri] DatabaseUserSearchDto searchDto)
+        {
+            return null;
+        }
+
+        [Route("{databaseId:int:min(1)}/users/assigned-users")]
+        [HttpGet]
+        public HttpResponseMessage GetDatabasesAssignedUser(int databaseId)
+        {
+            return null;
+        }
+
+        [Route("users")]
+        [ValidateModel]
+        [HttpPost]
+        [Audit("Databases", "AddDatabase", "", "input.DisplayName")]
+        public HttpResponseMessage AddDatabaseUser(DatabaseUserDto input)
+        {
+            return null;
+        }
+
+        [Route("users/{databaseUserId:int:min(1)}")]
+        [HttpGet]
+        public HttpResponseMessage GetDatabaseUserDetail(int databaseUserId)
+        {
+            return null;
+        }
+
+        [Route("users/{databaseUserId:int:min(1)}/change-password")]
+        [ValidateModel]
+        [HttpPut]
+        [Audit("Database", "UpdateDatabase", "input.DatabaseId", "")]
+        public HttpResponseMessage ChangePassword(int databaseUserId, UpdateDatabaseUserDto input)
+        {
+            return null;
+        }
+
+        [Route("users/{databaseUserId:int:min(1)}")]
+        [HttpDelete]
+        [Audit("Database", "DeleteDatabase", "databaseUserId", "")]
+        public HttpResponseMessage DeleteDatabaseUser(int databaseUserId)
+        {
+            return null;
+        }
+
+        [Route("users/{databaseUserId:int:min(1)}/assign")]
+        [ValidateModel]
+        [HttpPut]
+        [Audit("Database", "AssignDatabasestoUser", "input.databaseUserId", "")]
+        public HttpResponseMessage AssignDatabasestoUser(int databaseUserId, AssignDatabasestoUserDto input)
+        {
+            return null;
+        }
+
+        [Route("users/system")]
+        [ValidateModel]
+        [HttpGet]
+        public HttpResponseMessage ListSystemDatabaseUsers([FromUri] ImportDatabaseSearchDto searchDto)
+        {
+            return null;
+        }
+
+        /// <summary>
+        /// The id is bound from the route and the paging or filter fields from the query string.
+        /// Both must be valid for the model validation filter to let the call through.
+        /// </summary>
+        [Route("{databaseId:int:min(1)}/action-history")]
+        [ValidateModel]
+        [HttpGet]
+        public HttpResponseMessage ListAllDatabaseTasks(int databaseId, [FromUri] DatabaseTaskSearchDto searchDto)
+        {
+            return null;
+        }
+
+        /// <summary>
+        /// The audit attribute is told to record the route argument "databaseId". If that parameter
+        /// is renamed, the path string has to change with it.
+        /// </summary>
+        [Route("{databaseId:int:min(1)}/backup")]
+        [ValidateModel]
+        [HttpPost]
+        [Audit("Databases", "BackupDatabase", "", "databaseId")]
+        public HttpResponseMessage BackupDatabase(int databaseId)
+        {
+            return null;
+        }
+
+        [Route("{databaseId:int:min(1)}/shrink")]
+        [ValidateModel]
+        [HttpPost]
+        [Audit("Databases", "ShrinkDatabase", "", "databaseId")]
+        public HttpResponseMessage ShrinkDatabase(int databaseId)
+        {
+            return null;
+        }
+
+        [Route("{databaseId:int:min(1)}/restore")]
+        [ValidateModel]
+        [HttpPost]
+        [Audit("Databases", "RestoreDatabase", "", "databaseId")]
+        public HttpResponseMessage RestoreDatabase(int databaseId, RestoreDatabaseDto input)
+        {
+            return null;
+        }
+    }
+}

@@ -1,0 +1,91 @@
+using System.Net.Http;
+using System.Web.Http;
+using AutoMapper;
+
+using BRARENEX.Workflow.Apis.Attributes.Filters;
+using BRARENEX.Workflow.Apis.Constants;
+using BRARENEX.Workflow.Apis.Models.TransferedDomain;
+using BRARENEX.Workflow.Apis.Transactions.Interfaces;
+using BRARENEX.Workflow.Apis.Transactions.PreHookTransactions;
+using BRARENEX.Workflow.Apis.Transactions.Transactions;
+
+namespace BRARENEX.Workflow.Apis.Controllers
+{
+    /// <summary>
+    /// TransferDomain api
+    /// </summary>
+    [RoutePrefix("transfer-domain")]
+    [ValidateRights]
+    public class TransferDomainController : BaseController
+    {
+        /// <summary>
+        /// Unlike the log rotation controller, this one takes no IUserTransaction.
+        /// </summary>
+        private readonly IUserPermissionsTransaction _userPermTransaction;
+        private readonly ITransferedDomainTransaction _transferedDomainTransaction;
+        /// <summary>
+        /// Transfer Domain Controller
+        /// </summary>
+        /// <param name="transferedDomainTransaction"></param>
+        /// <param name="userPermTransaction"></param>
+        public TransferDomainController(ITransferedDomainTransaction transferedDomainTransaction, IUserPermissionsTransaction userPermTransaction)
+        {
+        }
+        
+        /// <summary>
+        /// To get all transfer domain details
+        /// </summary>
+        /// <param name="searchDto"></param>
+        [HttpGet]
+        [Route("")]
+        [ValidateModel]
+        public HttpResponseMessage GetAllTransferDomain([FromUri]TransferedDomainSearchDto searchDto)
+        {
+            // The search fields come from the query string through [FromUri]. [ValidateModel]
+            // applies their validation rules before this body runs.
+            return null;
+        }
+
+        /// <summary>
+        /// To add transfer domain 
+        /// </summary>
+        /// <param name="input"></param>
+        [HttpPost]
+        [Audit("TransferDomain", "AddTransferDomain", "", "input.DomainName")]
+        [Route("")]
+        [ValidateModel]
+        public HttpResponseMessage AddTransferDomain(TransferedDomainDto input)
+        {
+            // This route has no id. It matches POST on "transfer-domain" only.
+            return null;
+        }
+
+        /// <summary>
+        /// To delete the transfered domain
+        /// </summary>
+        /// <param name="domainId"></param>
+        [HttpDelete]
+        [Audit("TransferDomain", "DeleteDomain", "domainId", "")]
+        [Route("{domainId:int:min(1)}")]
+        public HttpResponseMessage DeleteTransferedDomain(int domainId)
+        {
+            // With the int:min(1) constraint, a zero, negative or non-numeric id never matches
+            // this route. Such requests fail routing and never reach this body.
+            return null;
+        }
+
+        /// <summary>
+        /// To get the Transfer Domain Details
+        /// </summary>
+        /// <param name="domainId"></param>
+        [HttpGet]
+        [Route("{domainId:int:min(1)}", Name = "GetTransferedDomainDetails")]
+        public HttpResponseMessage GetTransferedDomainDetails(int domainId)
+        {
+            // The route name lets other actions build a link to one transferred domain. Renaming
+            // it breaks any Url.Link or CreatedAtRoute call that uses it. DELETE shares this
+            // template, so the verb tells the two apart.
+            return null;
+        }
+    }
+}

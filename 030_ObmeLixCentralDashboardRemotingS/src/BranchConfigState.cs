@@ -1,0 +1,11 @@
+namespace ObmeLix.CentralDashboard.RemotingService
+{
+    /// <summary>
+    /// Updated is 0 and Applied is 1.
+    /// </summary>
+    public enum BranchConfigState
+    {
+        Updated = 0,
+        Applied = 1
+    }
+}

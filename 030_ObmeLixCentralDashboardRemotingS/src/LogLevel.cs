@@ -1,0 +1,7 @@
+namespace ObmeLix.CentralDashboard.RemotingService
+{
+    /// <summary>
+    /// Ordered by rising severity from zero, so comparisons between levels depend on this order.
+    /// </summary>
+    public enum LogLevel { DEBUG, INFO, WARN, ERROR, FATAL};
+}

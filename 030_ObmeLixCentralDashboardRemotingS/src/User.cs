@@ -1,0 +1,9 @@
+namespace ObmeLix.CentralDashboard.RemotingService
+{
+    public class User
+    {
+
+        public string Name { get; set; }
+        public string Domain { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace EPOReportingSvc
+{
+	public interface IReportingInterface
+	{
+        void SetReports(ReportInformation[] reportInformation);
+        string[] GetRunningReportsByName();
+	}
+}

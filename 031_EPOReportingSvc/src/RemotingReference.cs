@@ -1,0 +1,41 @@
+using System;
+using System.Runtime.Remoting.Channels.Tcp;
+using System.Runtime.Remoting.Channels;
+using System.Runtime.Remoting;
+
+namespace EPOReportingSvc
+{
+	public class RemotingReference
+	{
+		static TcpChannel tcpChannel = null;
+		static int port = 7479;
+		static IReportingInterface reportingInterface;
+
+		/// <summary>
+		/// Object for communication with the reportingmanager.
+		/// Can be created without the check below, but needs to
+		/// wait for the first timeout of a TCP request to retry itself.
+		/// </summary>
+		public static IReportingInterface ReportingInterface
+		{
+			get
+			{
+				if (reportingInterface == null)
+				{
+					string path = string.Format("tcp://localhost:{0}/", port);
+
+					if (tcpChannel == null)
+					{
+						tcpChannel = new TcpChannel();
+						ChannelServices.RegisterChannel(tcpChannel, true);
+					}
+
+					Type t = typeof(IReportingInterface);
+					reportingInterface = (IReportingInterface)Activator.GetObject(t,
+						path + "ReportingInterface.rem");
+				}
+				return reportingInterface;
+			}
+		}
+	}
+}

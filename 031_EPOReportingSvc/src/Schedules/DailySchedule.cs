@@ -1,0 +1,9 @@
+namespace EPOReportingSvc.Schedules
+{
+    public class DailySchedule : ReportSchedule
+    {
+        public DailySchedule()
+        {
+        }
+    }
+}

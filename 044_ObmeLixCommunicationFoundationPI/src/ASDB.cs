@@ -1,0 +1,86 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace ObmeLix.CommunicationFoundation.PInvoke.ASDB
+{
+    /// <summary>
+    /// Values follow declaration order (Express = 0, MSSQL = 1), matching the raw number the native
+    /// call returns; reordering members changes the mapping.
+    /// </summary>
+    public enum DatabaseType
+    {
+        ASDB_Express,
+        ASDB_MSSQL
+    }
+
+    /// <summary>
+    /// Field order and the 64-char fixed buffers define the native layout; changing either breaks
+    /// marshalling.
+    /// </summary>
+    public struct CSI_ACCOUNT
+    {
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)]
+        public string domain;             
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)]
+        public string user;              
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)]
+        public string pw;         
+    };
+
+    public class ASDB
+    {
+        private const string LIBRARY = "Asdbapi.dll";
+        private const string LIBRARY_NATIVE = "ASDB.Native.dll";
+
+        [DllImport(LIBRARY, CharSet = CharSet.Unicode, CallingConvention = CallingConvention.Cdecl)]
+        private static extern UInt16 ASDB_GetDatabaseTypeW(string computerName);
+
+        public static DatabaseType GetDatabaseType(string computerName)
+        {
+            // The cast never validates, so an unexpected native value yields an undefined enum
+            // member rather than an error.
+            UInt16 type = ASDB_GetDatabaseTypeW(computerName);
+            return (DatabaseType)type;
+        }
+
+        [DllImport(LIBRARY_NATIVE, CharSet = CharSet.Ansi, CallingConvention = CallingConvention.Cdecl)]
+        private static extern int ASDB_GetUserAndPassword(ref CSI_ACCOUNT account);
+        
+        public static int GetUserAndPassword(ref CSI_ACCOUNT account)
+        {
+            int ret = ASDB_GetUserAndPassword(ref account);
+            return ret;
+        }
+
+        [DllImport(LIBRARY_NATIVE, CharSet = CharSet.Ansi, CallingConvention = CallingConvention.Cdecl)]
+        private static extern string ASDB_GetSQLSecurityMode();
+
+        public static string GetSQLSecurityMode()
+        {
+            return ASDB_GetSQLSecurityMode();
+        }
+
+
+        /// <summary>
+        /// With SetLastError, failure details come from Marshal.GetLastWin32Error; a token set here
+        /// must be released through CloseHandle.
+        /// </summary>
+        [DllImport("advapi32.dll", SetLastError = true)]
+        public static extern bool LogonUser(
+            string lpszUsername, string lpszDomain,
+            string lpszPassword, int dwLogonType,
+            int dwLogonProvider, ref IntPtr phToken);
+
+        [DllImport("kernel32.dll", CharSet = CharSet.Auto)]
+        public static extern Boolean CloseHandle(IntPtr handle);
+
+        /// <summary>
+        /// StdCall with an ANSI server name, unlike the Cdecl imports above.
+        /// </summary>
+        [DllImport("cstool.dll", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
+        public static extern Int32 CstGetUserAccount(
+            [MarshalAs(UnmanagedType.LPStr)] string serverName, 
+            ref CSI_ACCOUNT account);
+
+    }
+}

@@ -1,0 +1,17 @@
+using Microsoft.Win32;
+
+namespace Alvovio.GIR.MessageObjectProcessor
+{
+    /// <summary>
+    /// Licence states the restore tool can report.
+    /// </summary>
+    public enum BESRLicense : byte
+    {
+        None,
+        SBS,
+        Licensed,
+        NotActivated,
+        Trial,
+        Expired
+    }
+}

@@ -1,0 +1,51 @@
+using System;
+using LORVATRO.Database.Sql.Objects;
+using LORVATRO.Database.Sql;
+using LORVATRO.Database.Sql.Queries;
+using LORVATRO.Interfaces.Server;
+using System.Data;
+using LORVATRO.Database.Sql.Plugin;
+
+namespace DatabaseSchema.Actions.StatusTree
+{
+    /// <summary>
+    /// Deletes a service window and its weekly shifts in a single transaction. Unlike the other
+    /// delete actions, this one sends no change notification.
+    /// </summary>
+    [Serializable]
+    public class DeleteServiceWindowAction : ServerBoundAction<object>
+    {
+        public int ID;
+
+        public DeleteServiceWindowAction(int id)
+        {
+            this.ID = id;
+        }
+
+        public override object RealExecute()
+        {
+            DatabaseChanges changed = new DatabaseChanges();
+            using (SqlConnection conn = SqlConnection.CreateFromServer())
+            {
+                conn.Open();
+
+                using (IDbTransaction trans = conn.BeginTransaction(IsolationLevel.Unspecified))
+                {
+                    // Shifts are deleted before the window that owns them.
+                    DeleteQuery dqWinndow = SW_WeeklyShift.CreateDeleteQuery().AddWhere(
+                        SW_WeeklyShift.DBSchema.ServiceWindowId, MatchType.Equals, ID);
+
+                    dqWinndow.ExecuteNonQueryWithTransaction(conn, trans);
+
+                    DeleteQuery dq = SW_ServiceWindow.CreateDeleteQuery().AddWhere(
+                        SW_ServiceWindow.DBSchema.Id, MatchType.Equals, ID);
+
+                    dq.ExecuteNonQueryWithTransaction(conn, trans);
+
+                    trans.Commit();
+                }
+                return null;
+            }
+        }
+    }
+}

@@ -1,0 +1,43 @@
+using System;
+using LORVATRO.Database.Sql.Queries;
+using LORVATRO.Framework.Objects;
+using LORVATRO.Interfaces.Database;
+using LORVATRO.Interfaces.StatusTree.Editor;
+using LORVATRO.Database.Sql.Objects;
+using System.Data;
+
+namespace DatabaseSchema.StatusTreeEditors
+{
+    /// <summary>
+    /// Deletes the label node whose id matches the given tree id, inside the shared save
+    /// transaction. Simulate leaves the local tree as it is, so only the database changes.
+    /// </summary>
+    [Serializable]
+    [ShortTypeName("StatusTreeEditors.DeleteOrphanLabelsAction")]
+    public class DeleteOrphanLabelsAction : TreeEditAction
+    {
+        private int dbId;
+
+        public DeleteOrphanLabelsAction(int dbId)
+        {
+            this.dbId = dbId;
+        }
+
+        public override void Save(ITreeSaveContext context)
+        {
+            IDbTransaction trans = context.GetTransaction();
+            // The stored id may be a temporary one from this edit session. The tracer maps it to
+            // the id the database assigned.
+            int realId = context.IDTracer.GetRealId(dbId);
+            DeleteQuery dq2 = ST_LabelNodes.CreateDeleteQuery().AddWhere(
+                    ST_LabelNodes.DBSchema.Id, MatchType.Equals, realId);
+            dq2.ExecuteNonQuery(trans);
+
+            context.Changed("ST_LabelNodes");
+        }
+
+        protected override void Simulate(StatusTreeEditor editor)
+        {
+        }
+    }
+}

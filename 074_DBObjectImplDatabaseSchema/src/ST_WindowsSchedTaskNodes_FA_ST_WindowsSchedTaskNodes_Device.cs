@@ -1,0 +1,32 @@
+using System.Data;
+using EPO.Database.Sql.Objects;
+
+namespace DBObject.Impl_DatabaseSchema
+{
+  /// <summary>
+  /// Column accessor for the Device column of ST_WindowsSchedTaskNodes.
+  /// </summary>
+  public class ST_WindowsSchedTaskNodes_FA_ST_WindowsSchedTaskNodes_Device: IDBColumnAccess
+  {
+    public virtual ExtendedColumn Column {
+      get { return ST_WindowsSchedTaskNodes._DBColumn_Device; }
+    }
+
+    /// <summary>
+    /// GetString throws on a NULL column value; loading bypasses dirty tracking.
+    /// </summary>
+    public void FromReader(object target, IDataReader reader, int index) {
+      ST_WindowsSchedTaskNodes typed_target = (ST_WindowsSchedTaskNodes)target;
+      string value = reader.GetString(index);
+      typed_target._DBField_Device = value;
+    }
+    public object GetValue(object target) {
+      ST_WindowsSchedTaskNodes typed_target = (ST_WindowsSchedTaskNodes)target;
+      return typed_target.Device;
+    }
+    public void SetValue(object target, object value) {
+      ST_WindowsSchedTaskNodes typed_target = (ST_WindowsSchedTaskNodes)target;
+      typed_target.Device = (string)value;
+    }
+  }
+}
