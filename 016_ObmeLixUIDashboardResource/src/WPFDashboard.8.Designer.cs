@@ -744,5 +744,137 @@ namespace ObmeLix.UI.Dashboard.Resource {
                 return ResourceManager.GetString("Yes", resourceCulture);
             }
         }
+        
+        public static string Branch {
+            get {
+                return ResourceManager.GetString("Branch", resourceCulture);
+            }
+        }
+        
+        public static string BranchAll {
+            get {
+                return ResourceManager.GetString("BranchAll", resourceCulture);
+            }
+        }
+        
+        public static string BranchColumnName {
+            get {
+                return ResourceManager.GetString("BranchColumnName", resourceCulture);
+            }
+        }
+        
+        public static string BranchGroup_All {
+            get {
+                return ResourceManager.GetString("BranchGroup_All", resourceCulture);
+            }
+        }
+        
+        public static string BranchGroup_All_Description {
+            get {
+                return ResourceManager.GetString("BranchGroup_All_Description", resourceCulture);
+            }
+        }
+        
+        public static string BranchGroup_Ungrouped {
+            get {
+                return ResourceManager.GetString("BranchGroup_Ungrouped", resourceCulture);
+            }
+        }
+        
+        public static string BranchGroup_Ungrouped_Description {
+            get {
+                return ResourceManager.GetString("BranchGroup_Ungrouped_Description", resourceCulture);
+            }
+        }
+        
+        public static string BranchSelectSingle {
+            get {
+                return ResourceManager.GetString("BranchSelectSingle", resourceCulture);
+            }
+        }
+        
+        public static string BtnReport_FiberCardHardwareHealthStatus {
+            get {
+                return ResourceManager.GetString("BtnReport_FiberCardHardwareHealthStatus", resourceCulture);
+            }
+        }
+        
+        public static string BtnReport_NICUtilization {
+            get {
+                return ResourceManager.GetString("BtnReport_NICUtilization", resourceCulture);
+            }
+        }
+        
+        public static string EmailScheduling_FailedToGetBranchInfo {
+            get {
+                return ResourceManager.GetString("EmailScheduling_FailedToGetBranchInfo", resourceCulture);
+            }
+        }
+        
+        public static string EmailScheduling_NoSelectedReports {
+            get {
+                return ResourceManager.GetString("EmailScheduling_NoSelectedReports", resourceCulture);
+            }
+        }
+        
+        public static string Main25Description {
+            get {
+                return ResourceManager.GetString("Main25Description", resourceCulture);
+            }
+        }
+        
+        public static string Main25Title {
+            get {
+                return ResourceManager.GetString("Main25Title", resourceCulture);
+            }
+        }
+        
+        public static string NodeDataProtectedDescription {
+            get {
+                return ResourceManager.GetString("NodeDataProtectedDescription", resourceCulture);
+            }
+        }
+        
+        public static string NodeDataProtectedTitle {
+            get {
+                return ResourceManager.GetString("NodeDataProtectedTitle", resourceCulture);
+            }
+        }
+        
+        public static string SelectBranchDialogBox_WindowTitle {
+            get {
+                return ResourceManager.GetString("SelectBranchDialogBox_WindowTitle", resourceCulture);
+            }
+        }
+        
+        public static string SelectBranch_SelectedBranchNotFound {
+            get {
+                return ResourceManager.GetString("SelectBranch_SelectedBranchNotFound", resourceCulture);
+            }
+        }
+        
+        public static string UnknownBranchGroup {
+            get {
+                return ResourceManager.GetString("UnknownBranchGroup", resourceCulture);
+            }
+        }
+        
+        public static string UnknownBranchSite {
+            get {
+                return ResourceManager.GetString("UnknownBranchSite", resourceCulture);
+            }
+        }
+        
+        public static string Virtualization_Virtual_Machine_Backup_Status {
+            get {
+                return ResourceManager.GetString("Virtualization_Virtual_Machine_Backup_Status", resourceCulture);
+            }
+        }
+        
+        public static string Virtualization_Virtual_Machine_Recovery_Points {
+            get {
+                return ResourceManager.GetString("Virtualization_Virtual_Machine_Recovery_Points", resourceCulture);
+            }
+        }
     }
 }

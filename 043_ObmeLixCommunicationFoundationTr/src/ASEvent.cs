@@ -226,6 +226,22 @@ namespace ObmeLix.CommunicationFoundation.Trace
             private set;
         }
 
+        // Other names the callers use for the verbose method enter/exit events.
+        public static ASEvent TracingDBServiceMethodEnter
+        {
+            get { return V000004; }
+        }
+
+        public static ASEvent TracingDBServiceMethodExit
+        {
+            get { return V000005; }
+        }
+
+        public static ASEvent ASDB_PROFILING
+        {
+            get { return V000005; }
+        }
+
         /// <summary>
         /// Fills every public static ASEvent property through reflection, so adding an event only
         /// means adding a property with the same naming pattern.
@@ -237,7 +253,7 @@ namespace ObmeLix.CommunicationFoundation.Trace
                 t.GetProperties(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public);
             foreach (System.Reflection.PropertyInfo pi in pis)
             {
-                if (pi.PropertyType == typeof(ASEvent))
+                if (pi.PropertyType == typeof(ASEvent) && pi.CanWrite)
                 {
                     // A name whose tail is not an integer throws here, which makes the type
                     // initializer fail and every later use of ASEvents fail too.
