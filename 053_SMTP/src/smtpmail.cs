@@ -48,15 +48,15 @@ namespace SMTP
         {
             string m_AssemblyPath = System.Reflection.Assembly.GetExecutingAssembly().Location;
 
-            // The folder is everything before the last backslash in the assembly's path. Both
-            // SMTP.LOG and APMSettings.INI live in that folder.
-            int WordCount = m_AssemblyPath.LastIndexOf('\\');
+            // The folder is everything before the last directory separator in the assembly's path.
+            // Both SMTP.LOG and APMSettings.INI live in that folder.
+            int WordCount = m_AssemblyPath.LastIndexOf(Path.DirectorySeparatorChar);
             string Asspath;
             Asspath = m_AssemblyPath.Substring(0, WordCount);
 
             Console.WriteLine(Asspath);
 
-            m_SMTPLog = Asspath + "\\SMTP.LOG";
+            m_SMTPLog = Path.Combine(Asspath, "SMTP.LOG");
             Console.WriteLine(m_SMTPLog);
             m_INIFilePath = Asspath + "\\APMSettings.INI";
             

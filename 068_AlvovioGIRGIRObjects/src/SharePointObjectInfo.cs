@@ -22,8 +22,10 @@ namespace Alvovio.GIR.GIRObjects {
 	} // class SharePointObjectInfo
 
 	/// <summary>
-	/// Links a site path to the application and content database that host it.
+	/// Links a site path to the application and content database that host it. spsinfo.xml names
+	/// its type SPSSiteMap.
 	/// </summary>
+	[XmlType("SPSSiteMap")]
 	public class SharePointSiteMap : BaseEntity {
 		#region Attributes
 		public bool HostHeaderIsSiteName;
