@@ -1,7 +1,5 @@
 using System;
 using Amazon;
-using Amazon.EC2;
-using Amazon.EC2.Model;
 using Amazon.Runtime;
 using Amazon.S3;
 using Amazon.S3.Model;

@@ -1,5 +1,4 @@
 using System;
-using Amazon.EC2.Model;
 
 namespace BRARENEX.Workflow.Amazon
 {
