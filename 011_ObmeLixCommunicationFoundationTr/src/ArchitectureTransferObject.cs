@@ -21,6 +21,9 @@ namespace ObmeLix.CommunicationFoundation.TransferObject
     {
         Stopped,
         Running,
+
+        // Other names the callers use: an alias has the value of the member it names.
+        Started = Running,
     }
 
     /// <summary>
@@ -29,7 +32,29 @@ namespace ObmeLix.CommunicationFoundation.TransferObject
     public enum BranchParameterType : int 
     { 
         Group = 1, 
-        Branch = 2 
+        Branch = 2,
+
+        // Other names the callers use: an alias has the value of the member it names.
+        GROUP = Group,
+        BranchGroup = Group,
+        ByGroup = Group,
+        BRANCH = Branch,
+        Site = Branch,
+        SingleSite = Branch,
+        BranchId = Branch,
+        All = 0,
+        ALLRHODCs = 3,
+        AM = 4,
+        ByNodeID = 5,
+        NodeID = ByNodeID,
+        ByNodeName = 6,
+        Global = 7,
+        GroupHierarchy = 8,
+        Manual = 9,
+        PARENTS = 10,
+        Root = 11,
+        Selection = 12,
+        ServerGroup = 13,
     }
 
     [DataContract]

@@ -241,6 +241,12 @@ namespace ObmeLix.CommunicationFoundation.TransferObject
             RegularSync = 0,
             [EnumMember]
             GDBSync = 1,
+
+            // Other names the callers use: an alias has the value of the member it names.
+            central = RegularSync,
+            gdb = GDBSync,
+            [EnumMember]
+            SyncUpFromSRM = 2,
         }
 
         [DataMember]

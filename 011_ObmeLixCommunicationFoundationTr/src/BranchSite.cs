@@ -18,6 +18,30 @@ namespace ObmeLix.CommunicationFoundation.TransferObject
         Deleted = 6,
         ClearingDB = 7,
         Incremental_Sync = 8,
+
+        // Other names the callers use: an alias has the value of the member it names.
+        Suspend = Suspend_Normal,
+        Available = Normal,
+        AvailableSuspended = Suspend_Normal,
+        Synchronizing = DB_Transfer,
+        IncSynchronizing = Incremental_Sync,
+        NoSynchronized = DB_Created,
+        Unregister = Deleted,
+        NotAvailable_Retry = 9,
+        NotAvailable_NotRetry = 10,
+        NotAvailable_Retry_Suspended = 11,
+        NotAvailable_NotRetry_Suspended = 12,
+        Disconnected = 13,
+        Downgrading = 14,
+        Error = 15,
+        NotAuthorized = 16,
+        Online = 17,
+        Overdue = 18,
+        Pending = 19,
+        Register = 20,
+        TryToBeDisabled = 21,
+        Unmanaged = 22,
+        Upgrading = 23,
     }
 
     /// <summary>

@@ -10,7 +10,14 @@ namespace ObmeLix.CommunicationFoundation.TransferObject
     {
         None = 0,
         Software = 1,
-        Hardware = 2
+        Hardware = 2,
+
+        // Other names the callers use: an alias has the value of the member it names.
+        NoInformation = None,
+        SoftwareBase = Software,
+        HardwareBase = Hardware,
+        AES128 = 0x4,
+        AES256 = 0x8,
     }
 
     /// <summary>
@@ -19,13 +26,23 @@ namespace ObmeLix.CommunicationFoundation.TransferObject
     public enum ENCR_EncyptionStatus
     {
         WithEncryptedSessions = 0,
-        WithoutEncryptedSessions = 1
+        WithoutEncryptedSessions = 1,
+
+        // Other names the callers use: an alias has the value of the member it names.
+        Encrypted = WithEncryptedSessions,
+        TapesWithEncryptedSessions = WithEncryptedSessions,
+        NonEncrypted = WithoutEncryptedSessions,
+        TapesWithoutEncryptedSessions = WithoutEncryptedSessions,
     }
 
     public enum NER_EncyptionStatus
     {
         WithEncryptedSessions = 0,
-        WithoutEncryptedSessions = 1
+        WithoutEncryptedSessions = 1,
+
+        // Other names the callers use: an alias has the value of the member it names.
+        ENCRYPTED = WithEncryptedSessions,
+        UNENCRYPTED = WithoutEncryptedSessions,
     }
 
 }

@@ -9,7 +9,7 @@ namespace ObmeLix.CommunicationFoundation.TransferObject
     /// Bits must stay distinct powers of two so combined agent masks decode correctly.
     /// </summary>
     [Flags]
-    public enum AgentType
+    public enum AgentType : long
     {
         /// <summary>
         /// Zero means no agent bit is set, and it is the value a combined mask holds when empty.
@@ -33,7 +33,111 @@ namespace ObmeLix.CommunicationFoundation.TransferObject
         /// </summary>
         VMFS = 0x10000000,  // VMFS
         VMOFA = 0x20000000, // VmOFA
-        NAS = 0x40000000,   // NAS
+        NAS = 0x40000000,   // NAS,
+
+        // Other names the callers use: an alias has the value of the member it names.
+        ExchangeMailBoxAgent = 0x2000,
+        AvailableOfflineSite = 0x4000,
+        ClientAgent4J = 0x8000,
+        PreVersion = 0x10000,
+        Dummy = 0x20000,
+        EvteToVCB = 0x40000,
+        HyperVVSS = 0x80000,
+        Replica = 0x100000,
+        ReplicaNDMP = 0x200000,
+        NONE = None,
+        NoneAgent = None,
+        Unknown = None,
+        UnknownSoftware = None,
+        SQLAgent = SQL,
+        SqlServer = SQL,
+        MsSql = SQL,
+        SQLServer = SQL,
+        ExchangeAgent = EXCHANGE,
+        Exchange = EXCHANGE,
+        ExchangeServer = EXCHANGE,
+        DBAgentExchange = EXCHANGE,
+        OracleAgent = ORACLE,
+        Oracle = ORACLE,
+        SharePointAgent = SHAREPOINT,
+        SharePoint = SHAREPOINT,
+        SybaseAgent = SYBASE,
+        Sybase = SYBASE,
+        InformixAgent = INFORMIX,
+        Informix = INFORMIX,
+        IBMInformixAgent = INFORMIX,
+        LotusNotesAgent = LOTUS_DOMINO,
+        LotusNotes = LOTUS_DOMINO,
+        Notes = LOTUS_DOMINO,
+        IBMLotusAgent = LOTUS_DOMINO,
+        Sap = SAP,
+        ClientAgent = CLIENT,
+        FileSystem = CLIENT,
+        FileSystemAgent = CLIENT,
+        Xosft = CLIENT,
+        WindowsLocalAgent = CLIENT,
+        UFSAgent = CLIENT,
+        BASE = CLIENT,
+        VMAgent = VM,
+        VMAGENT = VM,
+        VMBackup = VM,
+        NDMPNASAgent = NAS,
+        ExchangeMailBoxServer = ExchangeMailBoxAgent,
+        ReplicaScenario = Replica,
+        ReplicaNDMPScenario = ReplicaNDMP,
+        RepAgent = Replica,
+        EvteTo = 0x400000,
+        EvteToAgent = EvteTo,
+        VSphere = EvteTo,
+        EvteToVSphere = EvteTo,
+        HyperVForBackup = HyperVVSS,
+        HyperVForReplica = 0x800000,
+        EvteToOADummy = Dummy | EvteToVCB,
+        HyperVOADummy = Dummy | HyperVVSS,
+        AgentForUnix = 0x1000000,
+        LinuxAgent = 0x2000000,
+        LinuxLocalAgent = LinuxAgent,
+        UDPMessageAgent = 0x4000000,
+        RPSAgent = 0x8000000,
+        DDAgent = 0x80000000,
+        GridAgent = 0x100000000,
+        MAS = 0x200000000,
+        RHA = 0x400000000,
+        HAAgent = RHA,
+        HASSAgent = RHA,
+        Edge = 0x800000000,
+        DashboardAgent = 0x1000000000,
+        PullAgent = 0x2000000000,
+        CastAgent = 0x4000000000,
+        _Rhost = 0x8000000000,
+        WindowsOS = 0x10000000000,
+        D2D = 0x20000000000,
+        VSS = 0x40000000000,
+        VSS_WRITER = VSS,
+        VMInstant = 0x80000000000,
+        MysqlServerAgent = 0x100000000000,
+        AD = 0x200000000000,
+        DirSvrAgent = AD,
+        Monitor = 0x400000000000,
+        AOfflineDedup = 0x800000000000,
+        DAG = 0x1000000000000,
+        TAPE = 0x2000000000000,
+        BEHIND = 0x4000000000000,
+        ImgAgent = 0x8000000000000,
+        Framework = 0x10000000000000,
+        ApplicationAgent = SQL | EXCHANGE | ORACLE | SHAREPOINT | SYBASE | INFORMIX | LOTUS_DOMINO | SAP | INGRES,
+        Application = ApplicationAgent,
+        DBAgent = ApplicationAgent,
+        DashBoardApplication = ApplicationAgent,
+        DashBoardBackup = CLIENT,
+        DashBoardBackupraw = CLIENT,
+        DashBoardBackupV35 = CLIENT,
+        DashBoardArchive = 0x20000000000000,
+        DashBoardRecovery = 0x40000000000000,
+        Agent = ~None,
+        All = Agent,
+        All_Pgm_Windows = CLIENT | ApplicationAgent | OPENFILE | DPM,
+        All_Pgm_Unix = AgentForUnix | LinuxAgent,
     }
     #endregion
 
@@ -52,6 +156,13 @@ namespace ObmeLix.CommunicationFoundation.TransferObject
         EvteTo = 0,
         
         Hyperv = 1,
+
+        // Other names the callers use: an alias has the value of the member it names.
+        ALL = None,
+        All = None,
+        ESX = EvteTo,
+        EVTETO = EvteTo,
+        HyperV = Hyperv,
     }
 
     public enum VMRecoveryType
@@ -64,7 +175,19 @@ namespace ObmeLix.CommunicationFoundation.TransferObject
 
         Raw_Linux = 3,
 
-        RawAndFileLevel = 4
+        RawAndFileLevel = 4,
+
+        // Other names the callers use: an alias has the value of the member it names.
+        VMFileLevel = FileLevel,
+        VMRawWindows = Raw,
+        VMRawLinux = Raw_Linux,
+        VMRaworFileLevel = RawAndFileLevel,
+        NotAvailable = None,
+        Full = 5,
+        Incremental = 6,
+        Others = 7,
+        Ridr = 8,
+        InstantVM = 9,
     }
 
     public enum ApplicationType
@@ -93,7 +216,23 @@ namespace ObmeLix.CommunicationFoundation.TransferObject
 
         HyperV = 900,
 
-        EvteTo = 1000
+        EvteTo = 1000,
+
+        // Other names the callers use: an alias has the value of the member it names.
+        MsSql = SqlServer,
+        SQLServer = SqlServer,
+        MsExchange = Exchange,
+        SAP = Sap,
+        OracleDatabase = Oracle,
+        Unknown = 0,
+        Total = All,
+        VM = EvteTo,
+        Service = 1001,
+        Application = 1002,
+        Database = 1003,
+        BackupExecStore = 1004,
+        OracleDataProtection = 1005,
+        ASR = 1006,
     }
     #endregion
 
@@ -119,7 +258,13 @@ namespace ObmeLix.CommunicationFoundation.TransferObject
 
         Branch = 1,
 
-        Central = 2
+        Central = 2,
+
+        // Other names the callers use: an alias has the value of the member it names.
+        Standalone = Local,
+        Primary = Branch,
+        Unknown = -1,
+        RemoteNode = 3,
     }
 
     public enum MakeupJobStatus
@@ -130,7 +275,11 @@ namespace ObmeLix.CommunicationFoundation.TransferObject
 
         Active = 2,
 
-        Done = 3
+        Done = 3,
+
+        // Other names the callers use: an alias has the value of the member it names.
+        UnderCreation = Create,
+        NoAction = Unknown,
     }
 
     public enum SoftwareCategory
@@ -151,6 +300,41 @@ namespace ObmeLix.CommunicationFoundation.TransferObject
         HyperV = 900,
         Evteto = 1000,
         VDDK = 1100,
+
+        // Other names the callers use: an alias has the value of the member it names.
+        EvteTo = Evteto,
+        EvteToInstance = Evteto,
+        VirtualMachine = Evteto,
+        Exchange = ExchangeServer,
+        MicrosoftExchange = ExchangeServer,
+        ObmeLixDatabaseBackupAgentForExchange = ExchangeServer,
+        ExchangeDAG = 1101,
+        SharePoint = SpsServer,
+        MicrosoftSharePoint = SpsServer,
+        SharePointFamily = SpsServer,
+        MicrosoftSQLServer = SQLServer,
+        Oracle = OracleServer,
+        Lotus = LotusDomino,
+        IBMLotus = LotusDomino,
+        IBMInformix = Informix,
+        InformixDynamicServer = Informix,
+        SybaseServer = Sybase,
+        Hyper_V = HyperV,
+        HyperVInstance = HyperV,
+        VirtualServer = 1102,
+        Antivirus = 1103,
+        NAS = 1104,
+        Backup = 1105,
+        Backup_Disk = 1106,
+        Backup_File = 1107,
+        Archive = 1108,
+        Recovery = 1109,
+        Replication = 1110,
+        GridBackup = 1111,
+        DashBoardBackup = 1112,
+        DashBoardArchive = 1113,
+        DashBoardRecovery = 1114,
+        EvteToVCenter = 1115,
     }
 
     public enum SoftwareStatisticType
@@ -158,7 +342,15 @@ namespace ObmeLix.CommunicationFoundation.TransferObject
         All = 0,  
         Protected = 1,
         NotBackup = 2,
-        NoAgent = 3
+        NoAgent = 3,
+
+        // Other names the callers use: an alias has the value of the member it names.
+        None = All,
+        TotalInstalled = All,
+        Backuped = Protected,
+        RecentBackuped = 4,
+        NotBackuped = NotBackup,
+        NotInstalled = NoAgent,
     }
 
     /// <summary>
@@ -192,8 +384,26 @@ namespace ObmeLix.CommunicationFoundation.TransferObject
 
         TapeOnsite = 4,
         
-        TapeOffsite = 5
+        TapeOffsite = 5,
 
+        // Other names the callers use: an alias has the value of the member it names.
+        ALL = All,
+        CLOUD = Cloud,
+        CloudMedia = Cloud,
+        DISK = Disk,
+        LocalDisk = Disk,
+        REPLICATION = Replication,
+        Replica = Replication,
+        ReplicationMedia = Replication,
+        TAPE_ONSITE = TapeOnsite,
+        Onsite = TapeOnsite,
+        InVault = TapeOnsite,
+        TAPE_OFFSITE = TapeOffsite,
+        Offsite = TapeOffsite,
+        ExVault = TapeOffsite,
+        VirtualDevice = 6,
+        VirtualDisk = VirtualDevice,
+        Other = 7,
     }
 
     public enum DeviceTypeOnMedia
@@ -201,7 +411,17 @@ namespace ObmeLix.CommunicationFoundation.TransferObject
         FSD = 0,
         Dedupe = 1,
         Tape = 2,
-        Cloud = 3
+        Cloud = 3,
+
+        // Other names the callers use: an alias has the value of the member it names.
+        FileSystem = FSD,
+        FileSystemDevice = FSD,
+        Disk = FSD,
+        Deduplication = Dedupe,
+        DedupDevice = Dedupe,
+        CloudDevice = Cloud,
+        CloudConnector = Cloud,
+        RPS = 4,
     }
 
     public enum BackupType
@@ -209,13 +429,39 @@ namespace ObmeLix.CommunicationFoundation.TransferObject
         All = 0,
         NormalBackup = 1,
         ArchiveBackup = 2,
-        SyntheticBackup = 3
+        SyntheticBackup = 3,
+
+        // Other names the callers use: an alias has the value of the member it names.
+        ALL = All,
+        BackupAll = All,
+        Normal = NormalBackup,
+        ARCHIVE = ArchiveBackup,
+        Archive = ArchiveBackup,
+        ArchiveJob = ArchiveBackup,
+        DataArchive = ArchiveBackup,
+        Synthetic = SyntheticBackup,
+        SYNTHETIC_FULL = SyntheticBackup,
+        Full = 4,
+        FULL = Full,
+        FullBackup = Full,
+        Incremental = 5,
+        IncrementalDifferential = 6,
+        BackupOnly = 7,
+        PassiveScan = 8,
+        Undefined = -1,
     }
 
     public enum MediaAssuranceStatusType
     {
         NodesWithAssuredBackup = 0,
-        NodesWithoutAssuredBackup = 1
+        NodesWithoutAssuredBackup = 1,
+
+        // Other names the callers use: an alias has the value of the member it names.
+        NodesWithAssuredSessions = NodesWithAssuredBackup,
+        Assured = NodesWithAssuredBackup,
+        NodesWithoutAssuredSessions = NodesWithoutAssuredBackup,
+        NotAssured = NodesWithoutAssuredBackup,
+        None = -1,
     }
 
     #region MemR_OSCategory_Names
@@ -239,7 +485,38 @@ namespace ObmeLix.CommunicationFoundation.TransferObject
         Exchange = 14,
         D2D_SERVER = 15,
         D2D_PROXY = 16,
-        D2D_VSPHERE_PROXY = 17
+        D2D_VSPHERE_PROXY = 17,
+
+        // Other names the callers use: an alias has the value of the member it names.
+        Mac = MAC,
+        ARCMAC = MAC,
+        Unix = UNIX_Linux,
+        Linux = UNIX_Linux,
+        ARCLinux = UNIX_Linux,
+        LinuxMac = 18,
+        NonWindows = 19,
+        SUN = 20,
+        ARCAIX = 21,
+        ARCHPUX = 22,
+        Windows = WindowsAgentOld,
+        ARCWindows = WindowsAgent,
+        ARCWindowsAgent = WindowsAgent,
+        ARCWindowsServer = 23,
+        ARCWindowsServerAgent = ARCWindowsServer,
+        ARCWin2003 = 24,
+        ARCWin2008 = 25,
+        ARCWin2K = 26,
+        ARCWin7 = 27,
+        ARCWinNT = 28,
+        ARCWinVista = 29,
+        ARCWinXP = 30,
+        VM_EvteTo = EvteTo,
+        VSphereServer = D2D_VSPHERE_PROXY,
+        UDP = D2D_SERVER,
+        UDPProxy = D2D_PROXY,
+        UDPLinux = 31,
+        PSM = 32,
+        Unknown = -1,
     }
 
     #endregion
@@ -249,7 +526,14 @@ namespace ObmeLix.CommunicationFoundation.TransferObject
     public enum NodeUnchangedFileTopFilter
     {
         TopFilter_FilesCount = 0,
-        TopFilter_FilesSize = 1
+        TopFilter_FilesSize = 1,
+
+        // Other names the callers use: an alias has the value of the member it names.
+        FileCount = TopFilter_FilesCount,
+        ByCount = TopFilter_FilesCount,
+        File = TopFilter_FilesCount,
+        FileSize = TopFilter_FilesSize,
+        Volume = 2,
     }
 
     #endregion        

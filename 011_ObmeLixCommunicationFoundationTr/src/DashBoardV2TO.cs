@@ -3,21 +3,29 @@ namespace ObmeLix.CommunicationFoundation.TransferObject
     public enum SRMProberStatus
     {
         Idle = 0,
-        Busy = 1
+        Busy = 1,
+
+        // Other names the callers use: an alias has the value of the member it names.
+        Idel = Idle,
+        Running = Busy,
+        Completed = 2,
     }
 
     /// <summary>
     /// Implicit values, Full 0 and Partial 1; reordering changes the numbers.
     /// </summary>
-    public enum RecoveryPointIntegrality { Full, Partial, }
-
-    public enum DateType
+    public enum RecoveryPointIntegrality
     {
-        Daily = 1,
+        Full,
+        Partial,
 
-        Weekly = 2,
-
-        Monthly = 3
+        // Other names the callers use: an alias has the value of the member it names.
+        Integral = Full,
+        FullRecoveryPt = Full,
+        BackupComplete = Full,
+        Conpleted = Full,
+        NonIntegral = Partial,
+        BackupIncomplete = Partial,
     }
 
     public enum Relation
@@ -33,6 +41,18 @@ namespace ObmeLix.CommunicationFoundation.TransferObject
 
         GREATTHANOREQUALTO = 1,
 
-        GREATTHAN = 2
+        GREATTHAN = 2,
+
+        // Other names the callers use: an alias has the value of the member it names.
+        Less = LESSTHAN,
+        LessThan = LESSTHAN,
+        LessEqual = LESSTHANOREQUALTO,
+        LessThanOrEqualTo = LESSTHANOREQUALTO,
+        Equal = EQUALTO,
+        EqualTo = EQUALTO,
+        GreaterEqual = GREATTHANOREQUALTO,
+        GreatThanOrEqualTo = GREATTHANOREQUALTO,
+        Greater = GREATTHAN,
+        GreatThan = GREATTHAN,
     }
 }

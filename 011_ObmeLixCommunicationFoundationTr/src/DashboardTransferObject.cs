@@ -96,7 +96,12 @@ namespace ObmeLix.CommunicationFoundation.TransferObject
         {
             EverySeveralDays = 1,
             EverySelectedWeekdays,
-            SomeDayOfEveryMonth
+            SomeDayOfEveryMonth,
+
+            // Other names the callers use: an alias has the value of the member it names.
+            STT_EVERY_SEVERAL_DAYS = EverySeveralDays,
+            STT_EVERY_SELECTED_WEEKDAYS = EverySelectedWeekdays,
+            STT_SOME_DAY_OF_EVERY_MONTH = SomeDayOfEveryMonth,
         };
 
         [DataMember]
@@ -124,7 +129,15 @@ namespace ObmeLix.CommunicationFoundation.TransferObject
         {
             RepeatToEndDate = 2,
             RepeatForever = 1,
-            RepeatSeveralTimes = 3
+            RepeatSeveralTimes = 3,
+
+            // Other names the callers use: an alias has the value of the member it names.
+            Forever = RepeatForever,
+            RT_REPEAT_UNTIL = RepeatToEndDate,
+            Duration = RepeatToEndDate,
+            RT_REPEAT_TIMES = RepeatSeveralTimes,
+            SeveralTimes = RepeatSeveralTimes,
+            RT_NOT_REPEAT = 0,
         };
 
         [DataMember]

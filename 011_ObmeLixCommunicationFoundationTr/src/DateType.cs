@@ -13,6 +13,10 @@ namespace ObmeLix.CommunicationFoundation.TransferObject
         [EnumMember]
         Week = 1, 
         [EnumMember]
-        Month = 2
+        Month = 2,
+
+        // Other names the callers use: an alias has the value of the member it names.
+        // Weekly is the week view's data: one archive day of hourly points per week, which the service returns for Month.
+        Weekly = Month,
     }
 }

@@ -9,7 +9,15 @@ namespace ObmeLix.CommunicationFoundation.TransferObject
         /// Zero is the protected case, so a default value reads as WithDR.
         /// </summary>
         WithDR = 0,
-        WithoutDR = 1
+        WithoutDR = 1,
+
+        // Other names the callers use: an alias has the value of the member it names.
+        Yes = WithDR,
+        WithDRStatus = WithDR,
+        DRReady = WithDR,
+        No = WithoutDR,
+        WithoutDRStatus = WithoutDR,
+        DRNotReady = WithoutDR,
     }
 
     /// <summary>

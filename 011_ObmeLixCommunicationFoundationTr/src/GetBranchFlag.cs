@@ -8,5 +8,9 @@ namespace ObmeLix.CommunicationFoundation.TransferObject
         NoBranchInfo = 0x00000000,
         BranchIDs = 0x00000001, 
         BranchObjects = 0x00000002,
+
+        // Other names the callers use: an alias has the value of the member it names.
+        BranchId = BranchIDs,
+        GetAll = BranchIDs | BranchObjects,
     }
 }

@@ -13,6 +13,9 @@ namespace ObmeLix.CommunicationFoundation.TransferObject
         Message = 0x00000001,
         Warning = 0x00000002,
         Error = 0x00000004,
+
+        // Other names the callers use: an alias has the value of the member it names.
+        Information = Message,
     }
     /// <summary>
     /// Members without explicit values follow Time, so BranchName is 1 and Severity is 2;
@@ -23,6 +26,10 @@ namespace ObmeLix.CommunicationFoundation.TransferObject
         Time = 0,
         BranchName, 
         Severity,
+
+        // Other names the callers use: an alias has the value of the member it names.
+        DateTime = Time,
+        BranchSite = BranchName,
     }
     [DataContract]
     public class MessageLog

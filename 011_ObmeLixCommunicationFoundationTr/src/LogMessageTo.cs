@@ -26,7 +26,17 @@ namespace ObmeLix.CommunicationFoundation.TransferObject
         /// <summary>
         /// Error
         /// </summary>
-        Error = 0x00000004        
+        Error = 0x00000004,
+
+        // Other names the callers use: an alias has the value of the member it names.
+        Information = Info,
+        Warn = Warning,
+        WARNING = Warning,
+        ERROR = Error,
+        ALL = Info | Warning | Error,
+        LogType_All = ALL,
+        LogType_Highest = Error,
+        LogType_ActivityLog = 8,
     }
 
     /// <summary>
@@ -47,7 +57,12 @@ namespace ObmeLix.CommunicationFoundation.TransferObject
         /// <summary>
         /// Error
         /// </summary>
-        Error  = 0x00000004
+        Error  = 0x00000004,
+
+        // Other names the callers use: an alias has the value of the member it names.
+        ML_INFORMATION = Information,
+        ML_ERROR = Error,
+        Verbose = 0x00000008,
     }
 
     /// <summary>
@@ -79,6 +94,10 @@ namespace ObmeLix.CommunicationFoundation.TransferObject
         /// This value filters log messages by message content
         /// </summary>
         ByMessage      = 0x00000010,
+
+        // Other names the callers use: an alias has the value of the member it names.
+        UserId = ByUserId,
+        Source = BySource,
     }
     #endregion
 

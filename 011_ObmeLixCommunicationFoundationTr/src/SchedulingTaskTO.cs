@@ -9,7 +9,10 @@ namespace ObmeLix.CommunicationFoundation.TransferObject
 
         HeaderOnly,
 
-        HeaderAndData
+        HeaderAndData,
+
+        // Other names the callers use: an alias has the value of the member it names.
+        NoScan = NotAttempted,
     }
 
     public enum SessionScanStatus
@@ -27,6 +30,9 @@ namespace ObmeLix.CommunicationFoundation.TransferObject
 
         ScanFailed,
 
-        ScanCancelled
+        ScanCancelled,
+
+        // Other names the callers use: an alias has the value of the member it names.
+        Assured = ScannedAndDataIsGood,
     }
 }

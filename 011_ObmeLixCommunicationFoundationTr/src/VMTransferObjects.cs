@@ -266,18 +266,4 @@ namespace ObmeLix.CommunicationFoundation.TransferObject
         [DataMember]
         public bool IsBackupDataValid { get; set; }
     }
-
-    /// <summary>
-    /// These are flag values, so several recovery types can combine. Example: CBR | VM_Level = 0x3.
-    /// Any new member needs an unused power of two.
-    /// </summary>
-    [Flags]
-    public enum VMRecoveryType
-    {
-        None = 0x0,
-        CBR = 0x1,
-        VM_Level = 0x2,
-        VM_File_Level = 0x4,
-        CBR_VM = 0x8
-    }
 }

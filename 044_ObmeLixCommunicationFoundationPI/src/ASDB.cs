@@ -10,7 +10,30 @@ namespace ObmeLix.CommunicationFoundation.PInvoke.ASDB
     public enum DatabaseType
     {
         ASDB_Express,
-        ASDB_MSSQL
+        ASDB_MSSQL,
+
+        // Other names the callers use: an alias has the value of the member it names.
+        ASDB_SQL_EXPRESS = ASDB_Express,
+        SQLEXPRESS = ASDB_Express,
+        SqlExpress = ASDB_Express,
+        SQLE = ASDB_Express,
+        EMBEDDED = ASDB_Express,
+        MSSQL = ASDB_MSSQL,
+        DATEBASE_MSSQL = ASDB_MSSQL,
+        MicrosoftSQLServer = ASDB_MSSQL,
+        MicrosoftSql = ASDB_MSSQL,
+        SQLSERVER = ASDB_MSSQL,
+        SqlServer = ASDB_MSSQL,
+        SQL2005 = ASDB_MSSQL,
+        SQLServer2005 = ASDB_MSSQL,
+        Sqldb = ASDB_MSSQL,
+        SQLMSD = ASDB_MSSQL,
+        RMDB = ASDB_MSSQL,
+        ASDB_INFORMIX = 2,
+        Access = 3,
+        AurolaDb = 4,
+        PostgreSQL = 5,
+        SybaseSQLAnywhere = 6,
     }
 
     /// <summary>

@@ -26,6 +26,13 @@ namespace Common.Utilities
         Polish = 17,
         Russian = 18,
         Swedish = 19,
-        Turkish = 20
+        Turkish = 20,
+
+        // Other names the callers use: an alias has the value of the member it names.
+        GERMAN = German,
+        JPN = Japanese,
+        JapaneseLanguage = Japanese,
+        SchineseLanguage = Chinese,
+        Unknown = 21,
     }
 }

@@ -34,6 +34,9 @@ namespace ObmeLix.UI.Dashboard.Util
         Ignore,
         Add,
         Replace,
+
+        // Other names the callers use: an alias has the value of the member it names.
+        Sum = Add,
     }
 
     /// <summary>

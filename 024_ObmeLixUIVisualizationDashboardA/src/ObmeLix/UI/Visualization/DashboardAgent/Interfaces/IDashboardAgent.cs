@@ -52,7 +52,27 @@ namespace ObmeLix.UI.Visualization.DashboardAgent.Interfaces
         HyperVServer = 9,
         VirtualMachine = 10,
         Device = 11,
-        SAN = 12
+        SAN = 12,
+
+        // Other names the callers use: an alias has the value of the member it names.
+        VcbProxy = VCBProxy,
+        PhysicalNode = Node,
+        SingleNode = Node,
+        NodeName = Node,
+        ServerNode = BackupServer,
+        RootNode = 13,
+        Empty = 14,
+        BranchGroup = 15,
+        HistoryJob = 16,
+        Job = 17,
+        RecoverySet = 18,
+        Sessions = 19,
+        WANConnectedSite = 20,
+        WANSource = 21,
+        WANSourceGroup = 22,
+        WANSourceOnDemand = 23,
+        WANTarget = 24,
+        WANTargetOnDemand = 25,
     }
 
     public interface IDashboardAgent
