@@ -312,7 +312,9 @@ namespace CertifiedVersionEngine
             // Starting a day back avoids rejection from clock skew; the certificate lasts one year
             // and is regenerated on every start.
             var certificate = request.CreateSelfSigned(DateTimeOffset.UtcNow.AddDays(-1), DateTimeOffset.UtcNow.AddDays(365));
-            certificate.FriendlyName = certName;
+            // FriendlyName can only be set on Windows.
+            if (System.OperatingSystem.IsWindows())
+                certificate.FriendlyName = certName;
 
             // Exporting and reimporting as PFX gives Kestrel a certificate whose private key is
             // usable after the ephemeral RSA object is disposed.

@@ -18,6 +18,12 @@ namespace CertifiedVersionEngine.Client.UsageData
         [FeatureCategory(FeatureCategory.Certify)]
         DidCheckDatabaseServerCompliance,
 
+        [FeatureCategory(FeatureCategory.Certify)]
+        DataRetrieveOSPolicy,
+
+        [FeatureCategory(FeatureCategory.Certify)]
+        DataRetrieveDbServerPolicy,
+
         [FeatureCategory(FeatureCategory.General)]
         Test,
     }

@@ -36,7 +36,7 @@ namespace CertifiedVersionEngine.Controllers
         [Route("oscompliance")]
         public ComplianceResult CheckOsCompliance()
         {
-            var eventUuid = _usageDataService.FeatureEnterEvent(Feature.OsCheck);
+            var eventUuid = _usageDataService.FeatureEnterEvent(Feature.DidCheckOsCompliance);
             var osInfo = _versionEngine.LoadOperatingSystemVersion();
             var osWorkflow = _versionEngine.LoadOperatingSystemWorkflow();
 
@@ -57,7 +57,7 @@ namespace CertifiedVersionEngine.Controllers
                 }
             }
 
-            _usageDataService.FeatureExitEvent(eventUuid: eventUuid, feature: Feature.OsCheck);
+            _usageDataService.FeatureExitEvent(aToken: eventUuid, feature: Feature.DidCheckOsCompliance);
             // A null result means no policy had an OS section; an Error from the last policy is
             // returned unchanged.
             return result ?? new ComplianceResult()
@@ -72,7 +72,7 @@ namespace CertifiedVersionEngine.Controllers
         [Route("dbcompliance")]
         public ComplianceResult CheckDbCompliance(string platform, string version)
         {
-            var eventUuid = _usageDataService.FeatureEnterEvent(Feature.DbCheck);
+            var eventUuid = _usageDataService.FeatureEnterEvent(Feature.DidCheckDatabaseServerCompliance);
             var databaseWorkflow = _versionEngine.LoadDatabaseServerWorkflow(platform);
             var database = _versionEngine.LoadDatabaseServerVersion(databaseWorkflow, version);
 
@@ -89,7 +89,7 @@ namespace CertifiedVersionEngine.Controllers
                 }
             }
 
-            _usageDataService.FeatureExitEvent(eventUuid: eventUuid, feature: Feature.DbCheck);
+            _usageDataService.FeatureExitEvent(aToken: eventUuid, feature: Feature.DidCheckDatabaseServerCompliance);
             return result ?? new ComplianceResult()
             {
                 Action = Action.Upgrade,

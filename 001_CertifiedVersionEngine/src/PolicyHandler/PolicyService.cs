@@ -52,7 +52,7 @@ namespace CertifiedVersionEngine.PolicyHandler
     {
       if (!internetAccessRestricted)
       {
-        var featureId = _usageDataService.FeatureEnterEvent(Feature.LoadPolicies);
+        var featureId = _usageDataService.FeatureEnterEvent(Feature.DidDownloadProductPolicy);
 
         // Blocks on the async download; a failed download returns null, which LoadPolicy treats as
         // no file.
@@ -82,7 +82,7 @@ namespace CertifiedVersionEngine.PolicyHandler
           }
         }
 
-        _usageDataService.FeatureExitEvent(featureId, Feature.LoadPolicies);
+        _usageDataService.FeatureExitEvent(featureId, Feature.DidDownloadProductPolicy);
       }
 
       // The pre-installed policy is loaded even when internet access is restricted.

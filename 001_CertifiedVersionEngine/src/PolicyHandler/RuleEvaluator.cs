@@ -45,7 +45,7 @@ namespace CertifiedVersionEngine.PolicyHandler
 
             // A new engine is built per call from the given rules, so rule changes take effect on
             // the next evaluation.
-            RulesEngine.RulesEngine rulesEngine = new RulesEngine.RulesEngine(rules.ToArray(), settings: _ruleEvaluationSettings.Settings);
+            RulesEngine.RulesEngine rulesEngine = new RulesEngine.RulesEngine(rules.ToArray(), reSettings: _ruleEvaluationSettings.Settings);
             List<RuleResultTree> resultList = null;
             ComplianceResult complianceResult = null;
             try
@@ -81,7 +81,7 @@ namespace CertifiedVersionEngine.PolicyHandler
         {
             System.Guid featureToken = _usageDataService.FeatureEnterEvent(Feature.DataRetrieveDbServerPolicy);
 
-            RulesEngine.RulesEngine rulesEngine = new RulesEngine.RulesEngine(rules.ToArray(), settings: _ruleEvaluationSettings.Settings);
+            RulesEngine.RulesEngine rulesEngine = new RulesEngine.RulesEngine(rules.ToArray(), reSettings: _ruleEvaluationSettings.Settings);
             List<RuleResultTree> resultList = null;
             // Unlike the OS path, this starts from a default result whose Result is Compliant,
             // then overwrites it.

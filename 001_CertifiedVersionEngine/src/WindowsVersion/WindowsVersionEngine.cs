@@ -37,8 +37,8 @@ namespace CertifiedVersionEngine.WindowsVersion
 
       // The exit event is only sent on the normal path; an exception from the registry read leaves
       // this feature entered without an exit.
-      var featureId = _usageDataService.FeatureEnterEvent(Feature.CheckWindowsVersion);
-      var osVersion = new Windows {
+      var featureId = _usageDataService.FeatureEnterEvent(Feature.DidScanOs);
+      var osVersion = new DataModel.Windows {
         Architecture = _runtimeInfo.OsArchitecture
       };
 
@@ -61,7 +61,7 @@ namespace CertifiedVersionEngine.WindowsVersion
 
       LogWindowsVersion(osVersion);
 
-      _usageDataService.FeatureExitEvent(featureId, Feature.CheckWindowsVersion);
+      _usageDataService.FeatureExitEvent(featureId, Feature.DidScanOs);
 
       return osVersion;
     }
@@ -154,7 +154,7 @@ namespace CertifiedVersionEngine.WindowsVersion
       return 0;
     }
 
-    private static void LogWindowsVersion(Windows windowsVersion)
+    private static void LogWindowsVersion(DataModel.Windows windowsVersion)
     {
       Log.Debug("Detected Windows version info:");
       Log.Debug($"MajorVersionNumber={windowsVersion.MajorVersionNumber}");
