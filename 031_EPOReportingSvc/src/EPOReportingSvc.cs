@@ -348,7 +348,8 @@ namespace EPOReportingSvc
             channelProperties["port"] = serverPort;
             channelProperties["rejectRemoteRequests"] = true;
             TcpChannel tcpChannel = new TcpChannel(channelProperties, null, null);
-            ChannelServices.RegisterChannel(tcpChannel, true);
+            // Mono has no secured TCP channel: there the channel is registered unsecured.
+            ChannelServices.RegisterChannel(tcpChannel, Type.GetType("Mono.Runtime") == null);
 
             // Set the class to serve
             Type t = typeof(ReportingManager);

@@ -27,7 +27,8 @@ namespace EPOReportingSvc
 					if (tcpChannel == null)
 					{
 						tcpChannel = new TcpChannel();
-						ChannelServices.RegisterChannel(tcpChannel, true);
+						// Mono has no secured TCP channel: there the channel is registered unsecured.
+						ChannelServices.RegisterChannel(tcpChannel, Type.GetType("Mono.Runtime") == null);
 					}
 
 					Type t = typeof(IReportingInterface);

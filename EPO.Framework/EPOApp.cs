@@ -1,0 +1,124 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Reflection;
+using EPO.Framework.Log;
+using EPO.Framework.Plugins;
+
+namespace EPO.Framework
+{
+    /// <summary>
+    /// Process-wide services of an EPO program: where it runs from, logging and the plugins
+    /// registered in this process.
+    /// </summary>
+    public static class EPOApp
+    {
+        private static readonly List<PluginEntry> plugins = new List<PluginEntry>();
+
+        /// <summary>
+        /// Full path of the program that was started (the host exe); when the host was started by
+        /// another runner (mono-service) the framework assembly stands in for it.
+        /// </summary>
+        public static string ApplicationExec
+        {
+            get
+            {
+                Assembly entry = Assembly.GetEntryAssembly() ?? typeof(EPOApp).Assembly;
+                return entry.Location;
+            }
+        }
+
+        /// <summary>
+        /// Folder of the program, where its configuration and data files live.
+        /// </summary>
+        public static string ApplicationRootPath
+        {
+            get { return Path.GetDirectoryName(ApplicationExec); }
+        }
+
+        public static string ProcessName
+        {
+            get
+            {
+                using (Process p = Process.GetCurrentProcess())
+                {
+                    return p.ProcessName;
+                }
+            }
+        }
+
+        public static OperatingSystem.OSServices OSServices
+        {
+            get { return OperatingSystem.OSServices.Instance; }
+        }
+
+        public static void LogD(string format, params object[] args)
+        {
+            Logger.Write(LogLevel.Debug, null, format, args);
+        }
+
+        public static void LogI(string format, params object[] args)
+        {
+            Logger.Write(LogLevel.Info, null, format, args);
+        }
+
+        public static void LogW(string format, params object[] args)
+        {
+            Logger.Write(LogLevel.Warning, null, format, args);
+        }
+
+        public static void LogE(string format, params object[] args)
+        {
+            Logger.Write(LogLevel.Error, null, format, args);
+        }
+
+        /// <summary>
+        /// Registers a plugin that lives in this process.
+        /// </summary>
+        public static PluginEntry RegisterPlugin(object plugin)
+        {
+            return RegisterPlugin(PluginLocations.Local, plugin);
+        }
+
+        /// <summary>
+        /// Registers a plugin; the entry returned unregisters it again.
+        /// </summary>
+        public static PluginEntry RegisterPlugin(PluginLocations location, object plugin)
+        {
+            PluginEntry entry = new PluginEntry(location, plugin);
+            lock (plugins)
+            {
+                plugins.Add(entry);
+            }
+            return entry;
+        }
+
+        public static void UnregisterPlugin(PluginEntry entry)
+        {
+            lock (plugins)
+            {
+                plugins.Remove(entry);
+            }
+        }
+
+        /// <summary>
+        /// The first registered plugin that is of the given type (a class or an interface it
+        /// implements), or null.
+        /// </summary>
+        public static object FindPlugin(Type type)
+        {
+            lock (plugins)
+            {
+                foreach (PluginEntry entry in plugins)
+                {
+                    if (type.IsInstanceOfType(entry.Plugin))
+                    {
+                        return entry.Plugin;
+                    }
+                }
+            }
+            return null;
+        }
+    }
+}

@@ -1,0 +1,73 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Reflection;
+using System.Xml;
+
+namespace EPO.Framework.Objects
+{
+    /// <summary>
+    /// Writes objects as XML in the form <see cref="XmlBuilder"/> reads.
+    /// </summary>
+    public static class XmlExporter
+    {
+        public static string ExportToXmlString(string rootName, object value)
+        {
+            XmlDocument document = new XmlDocument();
+            XmlElement root = document.CreateElement(rootName);
+            document.AppendChild(root);
+            if (value != null)
+            {
+                Export(root, value, value.GetType());
+            }
+            using (StringWriter writer = new StringWriter())
+            {
+                using (XmlTextWriter xml = new XmlTextWriter(writer))
+                {
+                    xml.Formatting = Formatting.Indented;
+                    document.WriteTo(xml);
+                }
+                return writer.ToString();
+            }
+        }
+
+        private static void Export(XmlElement element, object value, Type declaredType)
+        {
+            Type type = value.GetType();
+            if (type != (Nullable.GetUnderlyingType(declaredType) ?? declaredType))
+            {
+                element.SetAttribute("type", TypeSeeker.GetTypeName(type));
+            }
+
+            if (XmlBuilder.IsSimple(type))
+            {
+                element.InnerText = XmlBuilder.ToText(value);
+            }
+            else if (type.IsArray)
+            {
+                foreach (object item in (IEnumerable)value)
+                {
+                    if (item != null)
+                    {
+                        XmlElement child = element.OwnerDocument.CreateElement("item");
+                        element.AppendChild(child);
+                        Export(child, item, type.GetElementType());
+                    }
+                }
+            }
+            else
+            {
+                foreach (MemberInfo member in XmlBuilder.GetFields(type))
+                {
+                    object memberValue = XmlBuilder.GetValue(member, value);
+                    if (memberValue != null)
+                    {
+                        XmlElement child = element.OwnerDocument.CreateElement(member.Name);
+                        element.AppendChild(child);
+                        Export(child, memberValue, XmlBuilder.MemberType(member));
+                    }
+                }
+            }
+        }
+    }
+}
