@@ -8,7 +8,7 @@ namespace Alvovio.UI.Controls
     using System.Windows.Forms.Design;
     using Microsoft.Win32;
     using Alvovio.Resources;
-    using Alvovio.UI.Themes.Enterprise;
+    using static Alvovio.UI.Themes.Enterprise;
 
 
 

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using System.ComponentModel;
 
 using Alvovio.Resources;
-using Alvovio.UI.Themes.Enterprise;
+using static Alvovio.UI.Themes.Enterprise;
 
 namespace Alvovio.UI.Controls
 {

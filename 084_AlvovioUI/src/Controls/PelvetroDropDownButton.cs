@@ -8,7 +8,7 @@ using System.Windows.Forms;
 using System.Windows.Forms.Design;
 
 using Alvovio.UI.Drawing;
-using Alvovio.UI.Themes.Enterprise;
+using static Alvovio.UI.Themes.Enterprise;
 
 namespace Alvovio.UI.Controls
 {
@@ -735,8 +735,8 @@ namespace Alvovio.UI.Controls
       if (SystemInformation.HighContrast)
       {
         Rectangle rectangle = new Rectangle(0, 0, Width - 1, Height - 1);
-        SolidBrush brush = new SolidBrush(HomePage.ContentPaneBorderColor);
-        Pen pen = new Pen(brush, HomePage.ContentPaneBorderWidth);
+        SolidBrush brush = new SolidBrush(Themes.Enterprise.HomePage.ContentPaneBorderColor);
+        Pen pen = new Pen(brush, Themes.Enterprise.HomePage.ContentPaneBorderWidth);
 
         try
         {

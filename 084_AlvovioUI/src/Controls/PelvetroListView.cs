@@ -59,8 +59,8 @@ namespace Alvovio.UI.Controls
         {
             InitializeComponent();
             this.OwnerDraw = true;
-            ascendingImage = Resources.uptwistarrows16;
-            descendingImage = Resources.downtwistarrows16;
+            ascendingImage = Properties.Resources.uptwistarrows16;
+            descendingImage = Properties.Resources.downtwistarrows16;
             Sorting = SortOrder.Ascending;
             DrawItem += new System.Windows.Forms.DrawListViewItemEventHandler(OnDrawItem);
             DrawSubItem += new DrawListViewSubItemEventHandler(OnDrawSubItem);

@@ -1,7 +1,7 @@
 using System;
 using System.Drawing;
 using Crownwood.DotNetMagic.Controls;
-using Alvovio.UI.Themes.Enterprise;
+using static Alvovio.UI.Themes.Enterprise;
 
 namespace Alvovio.UI.Controls
 {

@@ -4,7 +4,7 @@ using MgSoft.ComponentModels;
 using Alvovio.UI.Controls;
 using System.Windows.Forms;
 using Alvovio.UI.Themes;
-using Alvovio.UI.Themes.Enterprise;
+using static Alvovio.UI.Themes.Enterprise;
 
 
 namespace Alvovio.UI.Controls

@@ -8,7 +8,7 @@ using System.Windows.Forms.VisualStyles;
 using System.IO;
 using Alvovio.UI;
 using Alvovio.UI.Controls;
-using Alvovio.UI.Themes.Enterprise;
+using static Alvovio.UI.Themes.Enterprise;
 using AlertDialogFonts = Alvovio.UI.Themes.Enterprise.AlertDialog;
 
 namespace Alvovio.UI.Forms
@@ -37,8 +37,8 @@ namespace Alvovio.UI.Forms
 		private System.Windows.Forms.Label labelResolutionHeader;
 		private System.Windows.Forms.Label labelResolution;
 		private System.Windows.Forms.LinkLabel linkLabelMoreHelp2;
-        private PelvetroButton buttonDetails;
-		private PelvetroButton buttonOK;
+        private Alvovio.UI.Controls.PelvetroButton buttonDetails;
+		private Alvovio.UI.Controls.PelvetroButton buttonOK;
 		private System.Windows.Forms.Panel panelTreeViewParent;
 		private System.Windows.Forms.TreeView treeViewDetails;
 		private SeverityLevel severity;

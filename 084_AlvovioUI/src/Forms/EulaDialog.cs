@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using System.Drawing.Printing;
 
 using Alvovio.UI.Controls;
-using Alvovio.UI.Themes.Enterprise;
+using static Alvovio.UI.Themes.Enterprise;
 
 namespace Alvovio.UI.Forms
 {
@@ -22,8 +22,8 @@ namespace Alvovio.UI.Forms
         /// </summary>
         private System.ComponentModel.IContainer components;
         private System.Windows.Forms.RichTextBox rtbEula;
-        private PelvetroButton btnClose;
-        private PelvetroButton btnPrint;
+        private Alvovio.UI.Controls.PelvetroButton btnClose;
+        private Alvovio.UI.Controls.PelvetroButton btnPrint;
         /// <summary>
         /// Reader over the wrapped text that stays alive across page events; it is set to null
         /// before each print so the text is wrapped again for the new job.

@@ -221,7 +221,7 @@ namespace Alvovio.UI.Forms
 
 	private void btnOK_Click(object sender, System.EventArgs e)
 	{
-		String siteURL = "https://feedback.example/feedback/smiley/commit.asp";
+		String siteURL = Properties.Settings.Default.FeedbackSiteUrl;
 		
 		this.Cursor = Cursors.WaitCursor;	
 		
@@ -299,7 +299,7 @@ namespace Alvovio.UI.Forms
 			{
 				Analyzer.Instance.Save();
 
-                String uploadURL = "http://feedback.example/" ;
+                String uploadURL = Properties.Settings.Default.FeedbackUploadUrl;
                 if (uploadURL != null && uploadURL.Length != 0)
                 {
                     sb.Append("&hidden_uploadpath=" + uploadURL);

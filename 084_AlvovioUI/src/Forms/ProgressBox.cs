@@ -7,7 +7,7 @@ using System.Text;
 using System.Drawing.Text;
 
 using Alvovio.UI.Controls;
-using Alvovio.UI.Themes.Enterprise;
+using static Alvovio.UI.Themes.Enterprise;
 using Alvovio.Resources;
 
 namespace Alvovio.UI.Forms

@@ -2,7 +2,7 @@ using System;
 using System.Runtime.InteropServices;
 using System.Resources;
 using System.Reflection;
-using Alvovio.UI.Themes.Enterprise;
+using static Alvovio.UI.Themes.Enterprise;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Drawing.Drawing2D;
@@ -590,8 +590,11 @@ namespace Alvovio.UI.Forms
 						this.mBackgroundBitmap.Width, 0 );
 					this.mTimer.Interval = this.mShowEventInterval;
 					this.mTimer.Start();
-					// Active remains false and it doesn't steal focus
-					Toaster.ShowWindow( this.Handle, 4 /*SW_SHOWNOACTIVATE*/ );
+					// Active remains false and it doesn't steal focus (Mono has no user32: a plain show)
+					if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+						Toaster.ShowWindow( this.Handle, 4 /*SW_SHOWNOACTIVATE*/ );
+					else
+						this.Visible = true;
 					break;
 
 				// Already sliding in, so the running timer finishes the animation.

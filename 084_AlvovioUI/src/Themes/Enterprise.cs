@@ -280,7 +280,7 @@ namespace Alvovio.UI.Themes
 				// even when there is no override file or it cannot be read.
 				if (m_bmpSmallOverride == null)
 				{
-					m_bmpSmallOverride = Resources.alvovio_logo_sm;
+					m_bmpSmallOverride = Properties.Resources.alvovio_logo_sm;
 					// The override is looked up only in the application startup folder, and only
 					// on the first request for this size.
 					string logoPath = Path.Combine(Application.StartupPath, "logo_small.png");
@@ -298,7 +298,7 @@ namespace Alvovio.UI.Themes
 						{
 							// Restores the built-in logo in case the failed load left the cache in
 							// an unknown state. No error is reported.
-							m_bmpSmallOverride = Resources.alvovio_logo_sm;
+							m_bmpSmallOverride = Properties.Resources.alvovio_logo_sm;
 						}
 					}
 				}
@@ -312,7 +312,7 @@ namespace Alvovio.UI.Themes
 				// resource.
 				if (m_bmpLargeOverride == null)
 				{
-					m_bmpLargeOverride = Resources.alvovio_logo;
+					m_bmpLargeOverride = Properties.Resources.alvovio_logo;
 					string logoPath = Path.Combine(Application.StartupPath, "logo_large.png");
 					if (File.Exists(logoPath))
 					{
@@ -322,7 +322,7 @@ namespace Alvovio.UI.Themes
 						}
 						catch
 						{
-							m_bmpLargeOverride = Resources.alvovio_logo;
+							m_bmpLargeOverride = Properties.Resources.alvovio_logo;
 						}
 					}
 				}
@@ -331,7 +331,7 @@ namespace Alvovio.UI.Themes
 			else
 			{
 				// Values outside the enum get the built-in large logo, uncached.
-				logo = Resources.alvovio_logo;
+				logo = Properties.Resources.alvovio_logo;
 			}
 			// Never null for Small or Large, because of the resource fallback. For other values it
 			// returns whatever the resource property gives.
