@@ -94,7 +94,7 @@ namespace CommonSelectorsModel64
     [ComSourceInterfaces(typeof(_ISelectorEvents))]
     [Guid("8992EBE7-98C4-4453-84A6-E5EC860D9A2F")]
     [TypeLibType(TypeLibTypeFlags.FCanCreate)]
-    public class CCommonVolumeSelectorClass : ICommonVolumeSelector, CCommonVolumeSelector, _ISelectorEvents_Event, ICommonSelector
+    public partial class CCommonVolumeSelectorClass : ICommonVolumeSelector, CCommonVolumeSelector, _ISelectorEvents_Event, ICommonSelector
     {
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         [DispId(5)]
@@ -176,7 +176,9 @@ namespace CommonSelectorsModel64
     [ClassInterface(ClassInterfaceType.None)]
     [ComSourceInterfaces(typeof(_ISelectorEvents))]
     [ComImport]
-    public class CCommonFileSelectorClass : ICommonFileSelector, CCommonFileSelector, _ISelectorEvents_Event, ICommonSelector
+    // _ISelectorEvents_Event is not listed: its ExpandPath event cannot stand beside the ExpandPath
+    // method in C#; handlers attach by casting the object to _ISelectorEvents_Event (ComSourceInterfaces).
+    public class CCommonFileSelectorClass : ICommonFileSelector, CCommonFileSelector, ICommonSelector
     {
         /// <summary>
         /// DispId 7 must stay equal to the one on ICommonFileSelector.AddQualifier.

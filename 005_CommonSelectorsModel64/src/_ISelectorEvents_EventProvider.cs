@@ -129,7 +129,7 @@ namespace CommonSelectorsModel64
 
             public void Dispose()
             {
-                this.Finalize();
+                this.ReleaseSinks();
                 GC.SuppressFinalize(this);
             }
         }
