@@ -161,6 +161,9 @@ namespace ObmeLix.CommunicationFoundation.TransferObject
     public class NicTrendDetail
     {
         [DataMember]
+        public string BranchName { get; set; }
+
+        [DataMember]
         public string NodeName { get; set; }
         [DataMember]
         public int Usage { get; set; }
@@ -188,6 +191,12 @@ namespace ObmeLix.CommunicationFoundation.TransferObject
     [DataContract]
     public class BackupJobStatusJobInfo
     {
+        [DataMember]
+        public long BranchId { get; set; }
+
+        [DataMember]
+        public string BranchName { get; set; }
+
         [DataMember]
         public string JobName { get; set; }
         [DataMember]

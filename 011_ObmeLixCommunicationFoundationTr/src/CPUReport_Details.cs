@@ -9,6 +9,12 @@ namespace ObmeLix.CommunicationFoundation.TransferObject
 	[DataContract]
 	public class CPUReport_Details
 	{
+        [DataMember]
+        public long BranchID { get; set; }
+
+        [DataMember]
+        public string BranchName { get; set; }
+
 		#region Properties
 		
 		[DataMember]

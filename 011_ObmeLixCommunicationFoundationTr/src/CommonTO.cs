@@ -21,6 +21,9 @@ namespace ObmeLix.CommunicationFoundation.TransferObject
 
         [EnumMember]
         ManagedByOtherServer = 3,
+
+        // Other names the callers use: an alias has the value of the member it names.
+        ABFMSNone = UnKnown,
     }
 
     /// <summary>
@@ -46,5 +49,10 @@ namespace ObmeLix.CommunicationFoundation.TransferObject
 
         [EnumMember]
         PELLARA_Member = 5,
+
+        // Other names the callers use: an alias has the value of the member it names.
+        ED_SRV_PRIMARY = GDB_PrimaryServer,
+        ED_SRV_MEMBER = PELLARA_Member,
+        ED_SRV_STANDALONE = STANDALONE_Server,
     }
 }

@@ -10,6 +10,12 @@ namespace ObmeLix.CommunicationFoundation.TransferObject
     public class DR_NodesWithDRStatus
     {
         [System.Runtime.Serialization.DataMember]
+        public long BranchID { get; set; }
+
+        [System.Runtime.Serialization.DataMember]
+        public string BranchName { get; set; }
+
+        [System.Runtime.Serialization.DataMember]
         public string NodeName
         {
             get;

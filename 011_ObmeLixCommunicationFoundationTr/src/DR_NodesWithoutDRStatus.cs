@@ -6,7 +6,13 @@ namespace ObmeLix.CommunicationFoundation.TransferObject
 	/// </summary>
 	[DataContract]
 	public class DR_NodesWithoutDRStatus
-	{		
+	{
+        [DataMember]
+        public long BranchID { get; set; }
+
+        [DataMember]
+        public string BranchName { get; set; }
+		
 		[DataMember]
 		public string NodeName { get; set; }
 		

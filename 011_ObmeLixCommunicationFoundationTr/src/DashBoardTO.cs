@@ -163,6 +163,9 @@ namespace ObmeLix.CommunicationFoundation.TransferObject
         ESX = EvteTo,
         EVTETO = EvteTo,
         HyperV = Hyperv,
+        VirtualMachine = 2,
+        ConfigFile = 3,
+        VirtualMachineAndConfigFile = 4,
     }
 
     public enum VMRecoveryType
@@ -248,6 +251,10 @@ namespace ObmeLix.CommunicationFoundation.TransferObject
         Windows = 1,
         [EnumMember]
         CurrentProcess = 2,
+
+        // Other names the callers use: an alias has the value of the member it names.
+        PELLARA = PellaRa,
+        OS = Windows,
     }
 
     public enum RecoveryPointStatus { Full, Partial, }

@@ -40,6 +40,12 @@ namespace ObmeLix.CommunicationFoundation.TransferObject
     public class SnapShortR_SnapShortData
     {
         [DataMember]
+        public long BranchID { get; set; }
+
+        [DataMember]
+        public string BranchName { get; set; }
+
+        [DataMember]
         public string NodeName { get; set; }
 
         [DataMember]
@@ -103,6 +109,14 @@ namespace ObmeLix.CommunicationFoundation.TransferObject
             STT_EVERY_SELECTED_WEEKDAYS = EverySelectedWeekdays,
             STT_SOME_DAY_OF_EVERY_MONTH = SomeDayOfEveryMonth,
         };
+
+        /// <summary>
+        /// What a schedule does when it fires; stored as its number.
+        /// </summary>
+        public enum TActionType
+        {
+            Email = 1
+        }
 
         [DataMember]
         public TScheduleType ScheduleType { get; set; }
@@ -355,6 +369,9 @@ namespace ObmeLix.CommunicationFoundation.TransferObject
     public class AgentLicensingData
     {
         [DataMember]
+        public string BranchName { get; set; }
+
+        [DataMember]
         public Int32 ComponentId { get; set; }
 
         [DataMember]
@@ -427,6 +444,9 @@ namespace ObmeLix.CommunicationFoundation.TransferObject
     [DataContract]
     public class MemoryTrendDetail
     {
+        [DataMember]
+        public string BranchName { get; set; }
+
         [DataMember]
         public string NodeName { get; set; }
 
@@ -815,6 +835,12 @@ namespace ObmeLix.CommunicationFoundation.TransferObject
     public class NodeUnchangedFileStatisticData
     {
         [DataMember]
+        public long BranchID { get; set; }
+
+        [DataMember]
+        public string BranchName { get; set; }
+
+        [DataMember]
         public String NodeName { get; set; }
 
         [DataMember]
@@ -869,6 +895,9 @@ namespace ObmeLix.CommunicationFoundation.TransferObject
     public class ExcludePattern
     {
         [DataMember]
+        public string BranchName { get; set; }
+
+        [DataMember]
         public Int32 ID { get; set; }
 
         [DataMember]
@@ -881,6 +910,9 @@ namespace ObmeLix.CommunicationFoundation.TransferObject
     [DataContract]
     public class ENCR_TapeWithoutEncryptedSessionsStatus
     {
+        [DataMember]
+        public string BranchName { get; set; }
+
         [DataMember]
         public String TapeName { get; set; }
 
@@ -921,6 +953,12 @@ namespace ObmeLix.CommunicationFoundation.TransferObject
     public class BackupCapacityInfo
     {
         [DataMember]
+        public long BranchId { get; set; }
+
+        [DataMember]
+        public string BranchName { get; set; }
+
+        [DataMember]
         public string NodeName { get; set; }
 
         [DataMember]
@@ -953,6 +991,12 @@ namespace ObmeLix.CommunicationFoundation.TransferObject
     [DataContract]
     public class NodeFailsReport
     {
+        [DataMember]
+        public long BranchId { get; set; }
+
+        [DataMember]
+        public string BranchName { get; set; }
+
         private string nodeName;
 
         private int failedCount;

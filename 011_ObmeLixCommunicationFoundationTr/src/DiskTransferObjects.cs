@@ -11,6 +11,12 @@ namespace ObmeLix.CommunicationFoundation.TransferObject
     [DataContract]
     public class DiskR_DiskReportData
     {
+        [DataMember]
+        public long BranchID { get; set; }
+
+        [DataMember]
+        public string BranchName { get; set; }
+
         /// <summary>
         /// Gets or sets name of protected server
         /// </summary>

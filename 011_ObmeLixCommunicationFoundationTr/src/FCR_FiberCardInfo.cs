@@ -10,6 +10,9 @@ namespace ObmeLix.CommunicationFoundation.TransferObject
 	[DataContract]
 	public class FCR_FiberCardInfo  
 	{
+        [DataMember]
+        public long BranchID { get; set; }
+
 		#region Properties
 		
 		[DataMember]

@@ -9,6 +9,12 @@ namespace ObmeLix.CommunicationFoundation.TransferObject
 	[DataContract]
 	public class MediaAssuranceReportSession
 	{
+        [DataMember]
+        public long BranchId { get; set; }
+
+        [DataMember]
+        public string BranchName { get; set; }
+
 		/// <summary>
         /// Gets or sets node name
         /// </summary>

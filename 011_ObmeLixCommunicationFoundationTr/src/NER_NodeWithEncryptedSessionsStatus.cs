@@ -7,6 +7,12 @@ namespace ObmeLix.CommunicationFoundation.TransferObject
 	[DataContract]
 	public class NER_NodeWithEncryptedSessionsStatus
 	{
+        [DataMember]
+        public long BranchID { get; set; }
+
+        [DataMember]
+        public string BranchName { get; set; }
+
 		#region Properties
 		
 		[DataMember]

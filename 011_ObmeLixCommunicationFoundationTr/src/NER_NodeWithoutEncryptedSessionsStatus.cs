@@ -7,7 +7,13 @@ namespace ObmeLix.CommunicationFoundation.TransferObject
 	/// </summary>
 	[DataContract]
 	public class NER_NodeWithoutEncryptedSessionsStatus
-	{		
+	{
+        [DataMember]
+        public long BranchID { get; set; }
+
+        [DataMember]
+        public string BranchName { get; set; }
+		
 		[DataMember]
 		public string NodeName { get; set; }
 

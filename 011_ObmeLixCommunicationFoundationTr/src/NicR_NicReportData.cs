@@ -9,6 +9,12 @@ namespace ObmeLix.CommunicationFoundation.TransferObject
     public class NicR_NicReportData
     {
         [DataMember]
+        public long BranchID { get; set; }
+
+        [DataMember]
+        public string BranchName { get; set; }
+
+        [DataMember]
         public string NodeName { get; set; }
 
         [DataMember]

@@ -11,6 +11,12 @@ namespace ObmeLix.CommunicationFoundation.TransferObject
     [DataContract]
     public class NodePerformanceReport
     {
+        [DataMember]
+        public long BranchID { get; set; }
+
+        [DataMember]
+        public string BranchName { get; set; }
+
         #region Member variables
 
         private int jobId;

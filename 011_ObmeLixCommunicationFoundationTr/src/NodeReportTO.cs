@@ -12,6 +12,12 @@ namespace ObmeLix.CommunicationFoundation.TransferObject
     [DataContract]
     public class OSR_NodeOSInfo
     {
+        [DataMember]
+        public long BranchID { get; set; }
+
+        [DataMember]
+        public string BranchName { get; set; }
+
         private string nodeName;
         private string osLongName;
         private string osName;

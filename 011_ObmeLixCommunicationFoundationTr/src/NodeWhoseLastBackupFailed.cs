@@ -9,6 +9,12 @@ namespace ObmeLix.CommunicationFoundation.TransferObject
     [System.Runtime.Serialization.DataContract()]
     public class NodeWhoseLastBackupFailed
     {
+        [System.Runtime.Serialization.DataMember()]
+        public long BranchID { get; set; }
+
+        [System.Runtime.Serialization.DataMember()]
+        public string BranchName { get; set; }
+
         private string nodeName;
         [System.Runtime.Serialization.DataMember()]
         public string NodeName

@@ -9,6 +9,12 @@ namespace ObmeLix.CommunicationFoundation.TransferObject
     public class RTORPONodeDetail
     {
         [DataMember]
+        public long BranchID { get; set; }
+
+        [DataMember]
+        public string BranchName { get; set; }
+
+        [DataMember]
         public string NodeName
         {
             get;

@@ -8,6 +8,12 @@ namespace ObmeLix.CommunicationFoundation.TransferObject
 	[DataContract]
 	public class RecoveryPointNode
 	{
+        [DataMember]
+        public long BranchID { get; set; }
+
+        [DataMember]
+        public string BranchName { get; set; }
+
 		#region Properties
 		
 		[DataMember]

@@ -8,6 +8,12 @@ namespace ObmeLix.CommunicationFoundation.TransferObject
     [DataContract]
     public class TierNodesDetail
     {
+        [DataMember]
+        public long BranchID { get; set; }
+
+        [DataMember]
+        public string BranchName { get; set; }
+
         /// <summary>
         /// name of the node
         /// </summary>

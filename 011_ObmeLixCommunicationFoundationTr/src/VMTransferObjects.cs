@@ -77,6 +77,9 @@ namespace ObmeLix.CommunicationFoundation.TransferObject
     public class ENCR_TapeWithEncryptedSessionsStatus
     {
         [DataMember]
+        public string BranchName { get; set; }
+
+        [DataMember]
         public String TapeName { get; set; }
         [DataMember]
         public ushort RandomID { get; set; }
@@ -107,6 +110,9 @@ namespace ObmeLix.CommunicationFoundation.TransferObject
     [DataContract]
     public class CPUUtilization_Details
     {
+        [DataMember]
+        public string BranchName { get; set; }
+
        [DataMember]
         public string NodeName { get; set; }
 
@@ -230,6 +236,12 @@ namespace ObmeLix.CommunicationFoundation.TransferObject
     [DataContract]
     public class VMR_VirtualMachineStatus
     {
+        [DataMember]
+        public long BranchID { get; set; }
+
+        [DataMember]
+        public string BranchName { get; set; }
+
         [DataMember]
         public string NodeName { get; set; }
 

@@ -10,6 +10,12 @@ namespace ObmeLix.CommunicationFoundation.TransferObject
     public class VolumeR_VolumeReportData
     {
         [DataMember]
+        public long BranchID { get; set; }
+
+        [DataMember]
+        public string BranchName { get; set; }
+
+        [DataMember]
         public string NodeName
         {
             get;

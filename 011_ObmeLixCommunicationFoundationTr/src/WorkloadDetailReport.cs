@@ -8,6 +8,9 @@ namespace ObmeLix.CommunicationFoundation.TransferObject
     [System.Runtime.Serialization.DataContract()]
     public class WorkloadDetailReport
     {
+        [System.Runtime.Serialization.DataMember()]
+        public string BranchName { get; set; }
+
         private string _BackupServer;
 
         [System.Runtime.Serialization.DataMember()]

@@ -94,6 +94,17 @@ namespace ObmeLix.CommunicationFoundation.Trace
             }
         }
 
+        /// <summary>
+        /// Writes a message at the given level, prefixed with the method that called this one.
+        /// </summary>
+        public static void TraceInfoWithFrame(TraceLevel level, string component, string format, params object[] args)
+        {
+            TraceEventType eventType = level == TraceLevel.Error ? TraceEventType.Error
+                : level == TraceLevel.Warning ? TraceEventType.Warning
+                : level == TraceLevel.Verbose ? TraceEventType.Verbose : TraceEventType.Information;
+            Trace(eventType, component, new StackFrame(1).GetMethod().Name + ": " + format, args);
+        }
+
         public static void TraceInformation(string component, string format, params object[] args)
         {
            Trace(TraceEventType.Information, component, format, args);
