@@ -97,12 +97,11 @@ namespace EPO.Framework.Application
         }
 
         /// <summary>
-        /// Called when the settings have changed; an application that cannot take the change while
-        /// running leaves handled false and is restarted.
+        /// Called when the settings have changed, with handled set; an application that cannot take
+        /// the change while running sets it false to be restarted.
         /// </summary>
         public virtual void SettingsHaveChanged(SettingsVersion newSettings, ref bool handled)
         {
-            handled = false;
         }
     }
 }
