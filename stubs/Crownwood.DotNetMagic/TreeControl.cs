@@ -112,7 +112,7 @@ namespace Crownwood.DotNetMagic.Controls
         public TreeControl()
         {
             Nodes = new NodeCollection(this);
-            SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw, true);
+            SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw | ControlStyles.SupportsTransparentBackColor, true);
             GroupFont = new Font(Font, FontStyle.Bold);
             GroupBackColor = SystemColors.Control;
         }

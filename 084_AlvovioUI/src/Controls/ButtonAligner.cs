@@ -21,7 +21,7 @@ namespace Alvovio.UI.Controls
             int width = Alvovio.UI.Themes.Enterprise.PelvetroButton.Size.Width;
             foreach (Control control in controls)
             {
-                width = System.Math.Max(width, control.GetPreferredSize(System.Drawing.Size.Empty).Width);
+                width = System.Math.Max(width, TextRenderer.MeasureText(control.Text, control.Font).Width + 16);
             }
             foreach (Control control in controls)
             {

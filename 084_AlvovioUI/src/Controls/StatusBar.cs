@@ -78,7 +78,7 @@ namespace Alvovio.UI.Controls {
 
 		private Image brandImage = Enterprise.GetProductLogo(Enterprise.LogoSize.Small);
 		private Color brandImageTransparencyKey = Enterprise.StatusBar.GradientFillEndColor;
-		private string statusBarText;
+		private string statusBarText = "";	// Mono cannot create a window whose caption is null
 		private Queue<string> history = new Queue<string>();
 		private int maxHistory = 25;
 		private int widthAdjust = 0;

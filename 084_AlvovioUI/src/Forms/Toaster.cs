@@ -44,7 +44,7 @@ namespace Alvovio.UI.Forms
 
 		#region Instance Fields
 		private string		mTitle;
-		private string		mText;
+		private string		mText = "";	// Mono cannot create a window whose caption is null
 
 		private bool		mAutoShow			= true;
 		/// <summary>
