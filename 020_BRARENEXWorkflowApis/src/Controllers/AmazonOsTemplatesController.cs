@@ -5,7 +5,6 @@ using System.Web.Http;
 using AutoMapper;
 using BRARENEX.Common.Helpers;
 using BRARENEX.Workflow.Apis.Attributes.Filters;
-using BRARENEX.Workflow.Apis.Extensions;
 using BRARENEX.Workflow.Apis.Models.CloudVirtualization;
 using BRARENEX.Workflow.Apis.Models.General;
 using BRARENEX.Workflow.Apis.Transactions.Interfaces;

@@ -11,10 +11,8 @@ namespace BRARENEX.Workflow.Apis.Controllers
     using Attributes.Filters;
     using Common.Constants;
     using Models.CloudVirtualization;
-    using Models.ServerResourcesReport;
     using Models.SnapShot;
     using Transactions.Interfaces;
-    using Common.Constants.Virtualization;
     using BRARENEX.Workflow.Apis.Models;
     using BRARENEX.Common.Constants;
 

@@ -4,25 +4,13 @@ using System.Web.Http;
 using AutoMapper;
 using BRARENEX.Common.Constants;
 using BRARENEX.Common.Provisioning.Dtos;
-using BRARENEX.Common.Provisioning.Endpoints;
-using BRARENEX.Common.Provisioning.Endpoints.ClassificationProvisioning.Models;
 using BRARENEX.Workflow.Apis.Attributes.Filters;
 using BRARENEX.Workflow.Apis.Helpers;
-using BRARENEX.Workflow.Apis.Models.Applications;
-using BRARENEX.Workflow.Apis.Models.Provisioning;
 using BRARENEX.Workflow.Apis.Transactions.Interfaces;
-using BRARENEX.Workflow.Amazon.CloudWatch;
-using BRARENEX.Workflow.Amazon.CloudWatch.Events.Models;
 using BRARENEX.Workflow.Apis.Models;
-using BRARENEX.Workflow.Apis.Models.Websites;
-using BRARENEX.Workflow.Apis.ProjectResources;
 using System.Net.Http;
 using EntityState = System.Data.Entity.EntityState;
-using BRARENEX.Provisioning.Endpoints.NodeProvisioning;
-using BRARENEX.Provisioning.Endpoints.NodeProvisioning.Models;
-using BRARENEX.Provisioning.Endpoints.SiteproProvisioning;
 using BRARENEX.Common.Logging;
-using BRARENEX.Common.Provisioning.Endpoints.Interfaces.Models;
 using static BRARENEX.Provisioning.Endpoints.SiteproProvisioning.SiteproProvisioningEndpoint;
 
 namespace BRARENEX.Workflow.Apis.Controllers

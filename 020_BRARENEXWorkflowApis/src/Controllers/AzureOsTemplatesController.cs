@@ -4,8 +4,6 @@ using System.Net.Http;
 using System.Web.Http;
 using BRARENEX.Common.Helpers;
 using BRARENEX.Workflow.Apis.Attributes.Filters;
-using BRARENEX.DAL.HCEntities;
-using BRARENEX.Workflow.Apis.Extensions;
 using BRARENEX.Workflow.Apis.Models.CloudVirtualization;
 using BRARENEX.Workflow.Apis.Models.General;
 using BRARENEX.Workflow.Apis.Transactions.Interfaces;

@@ -11,9 +11,7 @@ using BRARENEX.Workflow.Apis.Attributes.Filters;
 using BRARENEX.Common.Helpers;
 using System.Web;
 using BRARENEX.Workflow.Apis.Transactions.Interfaces;
-using BRARENEX.Workflow.Apis.Models.Invoice;
 using BRARENEX.Common.Constants;
-using BRARENEX.Workflow.Apis.Models.Accounts;
 
 namespace BRARENEX.Workflow.Apis.Controllers
 {

@@ -9,9 +9,6 @@ namespace BRARENEX.Workflow.Apis.Controllers
     using BRARENEX.Workflow.Apis.Attributes.Filters;
     using BRARENEX.Workflow.Apis.Helpers.Data;
     using BRARENEX.Workflow.Apis.Models.ClusterConfigurations;
-    using BRARENEX.Workflow.Apis.Models.Enums;
-    using BRARENEX.Workflow.Apis.Models.Others;
-    using BRARENEX.Workflow.Apis.Models.StoreProcedures;
     using BRARENEX.Workflow.Apis.Transactions.Interfaces;
 
     #endregion

@@ -3,7 +3,6 @@ using System.Web.Http;
 using System.Net.Http;
 using BRARENEX.Common.Helpers.Extensions;
 using BRARENEX.Workflow.Apis.Attributes.Filters;
-using BRARENEX.Workflow.Apis.Constants;
 using BRARENEX.Workflow.Apis.Models.ControlServers;
 using BRARENEX.Workflow.Apis.Transactions.Interfaces;
 

@@ -3,7 +3,6 @@ using System.Web.Http;
 using BRARENEX.Workflow.Apis.Attributes.Filters;
 using BRARENEX.Workflow.Apis.Transactions.Interfaces;
 using BRARENEX.Web.Models;
-using BRARENEX.Web.Models.CustomerSettings;
 using BRARENEX.Common.Helpers;
 
 namespace BRARENEX.Workflow.Apis.Controllers

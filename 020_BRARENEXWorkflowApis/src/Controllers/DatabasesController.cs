@@ -1,9 +1,6 @@
-using BRARENEX.Common.Constants.Users;
 using BRARENEX.Workflow.Apis.Attributes.Filters;
 using BRARENEX.Workflow.Apis.Models.Databases;
-using BRARENEX.Workflow.Apis.Models.Provisioning.Dtos.Websites;
 using BRARENEX.Workflow.Apis.Transactions.Interfaces;
-using BRARENEX.Workflow.Apis.Utilities.Extensions;
 using System.Net.Http;
 using System.Web.Http;
 

@@ -3,19 +3,12 @@ using System.Net.Http;
 using System.Web.Http;
 using AutoMapper;
 using HC.Common;
-using HC.Common.Constants;
-using HC.Common.Extensions;
 using BRARENEX.Workflow.Apis.Attributes.Controllers;
 using BRARENEX.Workflow.Apis.Attributes.Filters;
 using BRARENEX.Workflow.Apis.Models.Permissions;
 using BRARENEX.Workflow.Apis.Models.Shared;
-using BRARENEX.Workflow.Apis.Models.VirtualMachines;
-using BRARENEX.Workflow.Apis.Services.Shared;
 using BRARENEX.Workflow.Apis.Transactions.Interfaces;
 using System.Linq;
-using BRARENEX.Workflow.Apis.Services.Virtualization.VirtualMachines.Computes;
-using HC.Common.Enums;
-using BRARENEX.Workflow.Apis.Services.Virtualization.VirtualMachines.Storages.VirtualDisks;
 
 namespace BRARENEX.Workflow.Apis.Controllers
 {

@@ -1,7 +1,6 @@
 using BRARENEX.Workflow.Apis.Attributes.Filters;
 using BRARENEX.Workflow.Apis.Helpers;
 using BRARENEX.Workflow.Apis.Models.Common;
-using BRARENEX.Workflow.Apis.Models.DomainRegistration;
 using BRARENEX.Workflow.Apis.Transactions.Interfaces;
 using System;
 using System.Net;

@@ -7,17 +7,13 @@ using System.Web.Configuration;
 using System.Web.Http;
 using System.Web.Http.ModelBinding;
 using BRARENEX.Common.Constants;
-using BRARENEX.Common.Enums;
 using BRARENEX.Common.Helpers;
 using BRARENEX.Common.Logging;
-using BRARENEX.Provisioning.Endpoints.Interfaces.Endpoints;
 using BRARENEX.Workflow.Apis.Attributes.Filters;
-using BRARENEX.Workflow.Apis.Controllers.Common;
 using BRARENEX.Workflow.Apis.Models.Common;
 using BRARENEX.Workflow.Apis.Models.Emails;
 using BRARENEX.Workflow.Apis.Models.Errors;
 using BRARENEX.Workflow.Apis.Transactions.Interfaces;
-using BRARENEX.Workflow.DAL.Models;
 
 namespace BRARENEX.Workflow.Apis.Controllers
 {

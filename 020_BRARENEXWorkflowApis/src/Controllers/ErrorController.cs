@@ -3,15 +3,8 @@ using System.Net.Http;
 using System.Web.Http;
 using AutoMapper;
 using HC.Common;
-using HC.Common.Enums;
-using HC.Common.Meridian;
 using BRARENEX.Workflow.Apis.Attributes.Filters;
-using BRARENEX.Workflow.Apis.Models.Meridian;
-using BRARENEX.Workflow.Apis.Services.Meridian;
-using BRARENEX.Workflow.Apis.Services.Meridian.Applicance;
 using System;
-using HC.Common.Extensions;
-using BRARENEX.Workflow.Apis.Services.Virtualization.VirtualMachines.Computes;
 
 namespace BRARENEX.Workflow.Apis.Controllers
 {

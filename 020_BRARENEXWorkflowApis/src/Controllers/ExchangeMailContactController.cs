@@ -1,9 +1,7 @@
 using BRARENEX.Workflow.Apis.Dtos;
-using BRARENEX.Common.Exceptions;
 using System.Net.Http;
 using System.Web.Http;
 using System.Net;
-using BRARENEX.Common.AuthorizationConstants;
 using BRARENEX.Common.Constants;
 using BRARENEX.Workflow.Apis.Attributes.Filters;
 using BRARENEX.Workflow.Apis.Helpers;

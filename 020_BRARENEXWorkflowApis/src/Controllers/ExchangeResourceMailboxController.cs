@@ -16,10 +16,7 @@ using BRARENEX.Workflow.Apis.Attributes.Filters;
 using BRARENEX.Workflow.Apis.Exceptions;
 using BRARENEX.Workflow.Apis.Models.Exchange;
 using BRARENEX.Workflow.Apis.Models.ExchangeServer;
-using BRARENEX.Workflow.Apis.Models.Mobile;
-using BRARENEX.Workflow.Amazon.Utils;
 using BRARENEX.Workflow.Apis.Transactions.Interfaces;
-using BRARENEX.Workflow.Apis.Hooks;
 
 namespace BRARENEX.Workflow.Apis.Controllers
 {

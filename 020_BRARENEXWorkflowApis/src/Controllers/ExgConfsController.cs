@@ -9,7 +9,6 @@ using BRARENEX.Workflow.Apis.Transactions.Interfaces;
 using BRARENEX.Common.Constants;
 using BRARENEX.Workflow.Apis.Models.ExchangeServer;
 using BRARENEX.Workflow.Apis.Attributes.Filters;
-using BRARENEX.Workflow.Apis.Models.Exchange.ExchangeDomain;
 
 namespace BRARENEX.Workflow.Apis.Controllers
 {

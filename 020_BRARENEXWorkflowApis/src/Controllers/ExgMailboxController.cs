@@ -15,9 +15,7 @@ using System.Web.Http.ModelBinding;
 using BRARENEX.Common.Constants;
 using BRARENEX.Common.Helpers;
 using BRARENEX.Common.Logging;
-using BRARENEX.Provisioning.Endpoints.Interfaces;
 using BRARENEX.Workflow.Amazon;
-using BRARENEX.Workflow.Apis.Models.ServerResourcesReport;
 using BRARENEX.Workflow.Apis.Models.ServerRoles;
 
 namespace BRARENEX.Workflow.Apis.Controllers

@@ -9,37 +9,21 @@ using System.Net.Http.Formatting;
 using AutoMapper;
 using BRARENEX.Common.Logging;
 using BRARENEX.Common.Helpers;
-using BRARENEX.DAL.Entities.Operator;
-using BRARENEX.DAL.Provider.Interfaces;
-using BRARENEX.Workflow.Amazon.Communication;
-using BRARENEX.Workflow.Amazon.Interfaces;
 using BRARENEX.Workflow.Apis.Attributes.Filters;
-using BRARENEX.Workflow.Apis.Logging;
 using BRARENEX.Workflow.Apis.Models;
 using BRARENEX.Workflow.Apis.Models.Users;
 using BRARENEX.Workflow.Apis.Models.Gateway;
 using BRARENEX.Workflow.Apis.Services;
 using BRARENEX.Workflow.Apis.Transactions.Interfaces;
-using BRARENEX.Workflow.Apis.Transactions.Managers.Gateways;
-using BRARENEX.Workflow.Apis.Transactions.Managers.Operators;
-using BRARENEX.Workflow.Apis.Utilities;
 using System.Net.Http.Headers;
-using BRARENEX.Workflow.Apis.Models.Users.Operators;
-using BRARENEX.Workflow.Apis.Transactions.Managers.Streams;
 using static BRARENEX.Workflow.Apis.Constants.Enums.Operator;
 using static BRARENEX.Workflow.Apis.Constants.Enums.Streams;
 using static BRARENEX.DAL.Constant.Constants.Enum.BillingConfigEnum;
 using static BRARENEX.Workflow.Apis.Constants.Enums.Stream;
-using BRARENEX.Common.Hooks.Interfaces;
 using BRARENEX.Provisioning.Endpoints;
 using Newtonsoft.Json;
 using System.Web.Http.Results;
 using BRARENEX.Workflow.Apis.Models.Common;
-using BRARENEX.Workflow.Apis.Models.Rights;
-using BRARENEX.Workflow.Apis.Transactions.Managers.Company;
-using BRARENEX.Workflow.Apis.Transactions.Managers.Common;
-using BRARENEX.Workflow.Apis.Transactions.Managers.Rights;
-using BRARENEX.Workflow.Apis.Models.Dashboard;
 
 namespace BRARENEX.Workflow.Apis.Controllers
 {

@@ -3,18 +3,12 @@ using System.Net.Http;
 using System.Web.Http;
 using AutoMapper;
 using HC.Common;
-using HC.Common.Extensions;
 using BRARENEX.Workflow.Apis.Attributes.Filters;
 using BRARENEX.Workflow.Apis.Models.Ftp;
 using BRARENEX.Workflow.Apis.Models.IO;
 using BRARENEX.Workflow.Apis.Models.Virtualization;
-using BRARENEX.Workflow.Apis.Services.IO.Constants;
-using BRARENEX.Workflow.Apis.Services.IO.Directory;
-using BRARENEX.Workflow.Apis.Services.Ftp;
 using BRARENEX.Workflow.Apis.Attributes.Controllers;
-using BRARENEX.Workflow.Apis.Services.IO.Drive;
 using BRARENEX.Workflow.Apis.Transactions.Interfaces;
-using BRARENEX.Workflow.Apis.Services.Virtualization.VirtualMachines.Computes;
 
 namespace BRARENEX.Workflow.Apis.Controllers
 {

@@ -4,20 +4,10 @@ using System.Web.Http;
 using AutoMapper;
 using HC.Common.Ftp;
 using HC.Common;
-using HC.Common.Enums;
-using HC.Common.Extensions;
 using BRARENEX.Workflow.Apis.Attributes.Controllers;
 using BRARENEX.Workflow.Apis.Attributes.Filters;
-using BRARENEX.Workflow.Apis.Hooks.Virtualization.IpAddresses;
 using BRARENEX.Workflow.Apis.Models.Attachments;
-using BRARENEX.Workflow.Apis.Models.OperatingSystems;
-using BRARENEX.Workflow.Apis.Models.Tasks;
 using BRARENEX.Workflow.Apis.Models.Virtualization;
-using BRARENEX.Workflow.Apis.Services.Ftp;
-using BRARENEX.Workflow.Apis.Services.IO.Constants;
-using BRARENEX.Workflow.Apis.Services.Virtualization.Common;
-using BRARENEX.Workflow.Apis.Services.Virtualization.IpAddresses;
-using BRARENEX.Workflow.Apis.Services.Virtualization.IpAddresses.Commands;
 using BRARENEX.Workflow.Apis.Transactions.Interfaces;
 
 namespace BRARENEX.Workflow.Apis.Controllers

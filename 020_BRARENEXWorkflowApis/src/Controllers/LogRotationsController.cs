@@ -7,10 +7,7 @@ using AutoMapper;
 using BRARENEX.Workflow.Apis.Attributes.Filters;
 using BRARENEX.Workflow.Apis.Models.LogRotation;
 using BRARENEX.Workflow.Apis.Transactions.Interfaces;
-using BRARENEX.Workflow.Apis.Transactions.PreHookTransactions;
-using BRARENEX.Workflow.Apis.Transactions.Transactions;
 using BRARENEX.Workflow.Apis.Models.TransferedDomain;
-using BRARENEX.Workflow.Apis.Constants;
 
 namespace BRARENEX.Workflow.Apis.Controllers
 {

@@ -6,7 +6,6 @@ using System.Net;
 using System.Net.Http;
 using System.Web.Http;
 using BRARENEX.Common.Logging;
-using BRARENEX.Workflow.Apis.Logging;
 using BRARENEX.Workflow.Apis.Models;
 using BRARENEX.Workflow.Apis.Models.Logging;
 using BRARENEX.Workflow.Apis.Transactions.Interfaces;

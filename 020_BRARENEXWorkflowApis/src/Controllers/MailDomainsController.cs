@@ -7,7 +7,6 @@ using System.Web.Http;
 using BRARENEX.Common.Constants;
 using BRARENEX.Common.Helpers;
 using BRARENEX.Provisioning.Endpoints;
-using BRARENEX.Provisioning.Endpoints.DataContracts;
 using BRARENEX.Workflow.Apis.Attributes.Filters;
 using BRARENEX.Workflow.Apis.Mappers;
 using BRARENEX.Workflow.Apis.Models.MailDomain;

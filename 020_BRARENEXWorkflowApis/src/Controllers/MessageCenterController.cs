@@ -6,7 +6,6 @@ using BRARENEX.Workflow.Apis.Attributes.Filters;
 using BRARENEX.Workflow.Apis.Helpers;
 using BRARENEX.Workflow.Apis.Models;
 using BRARENEX.Workflow.Apis.Models.Common;
-using BRARENEX.Workflow.Apis.Models.MessageCenter;
 using BRARENEX.Workflow.Apis.Models.User;
 using BRARENEX.Common.Logging;
 using BRARENEX.Workflow.Apis.Transactions.Interfaces;

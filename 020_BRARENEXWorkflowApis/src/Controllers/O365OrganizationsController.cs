@@ -6,17 +6,12 @@ using System.Net.Http;
 using System.Threading.Tasks;
 using System.Web.Http;
 using BRARENEX.Common.Constants;
-using BRARENEX.Common.Enum;
 using BRARENEX.Common.Helpers;
 using BRARENEX.Common.Logging;
 using BRARENEX.DAL.Models;
 using BRARENEX.Workflow.Apis.Attributes.Filters;
-using BRARENEX.Workflow.Apis.Models.Center;
 using BRARENEX.Workflow.Apis.Models.Office365;
-using BRARENEX.Workflow.Apis.Models.Office365Skype;
 using BRARENEX.Workflow.Apis.Models.Organization;
-using BRARENEX.Workflow.Apis.Models.ReportResource;
-using BRARENEX.Workflow.Apis.Models.Server;
 using BRARENEX.Workflow.Apis.Models.ServerRoles;
 using BRARENEX.Workflow.Apis.Transactions.Interfaces;
 

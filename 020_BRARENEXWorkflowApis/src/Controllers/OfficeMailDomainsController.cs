@@ -1,10 +1,7 @@
 using BRARENEX.Common.Constants;
 using BRARENEX.Workflow.Apis.Attributes.Filters;
-using BRARENEX.Workflow.Apis.Hooks.Interfaces;
 using BRARENEX.Workflow.Apis.Models.Exchange;
-using BRARENEX.Workflow.Apis.Providers;
 using BRARENEX.Workflow.Apis.Transactions.Interfaces;
-using BRARENEX.Workflow.Apis.Transactions.Modules;
 using System.Net;
 using System.Net.Http;
 using System.Web;

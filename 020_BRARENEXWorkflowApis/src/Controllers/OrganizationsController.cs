@@ -7,11 +7,9 @@ namespace BRARENEX.Workflow.Apis.Controllers
     using System.Web.Http;
     using Attributes.Filters;
     using Common.Constants;
-    using Contexts;
     using DAL.Models;
     using Transactions.Interfaces;
     using Models.Organization;
-    using Models.ServerResourcesReport;
     using Transactions;
 
     #endregion

@@ -1,11 +1,8 @@
 using System.Net.Http;
 using System.Web.Http;
-using BRARENEX.DAL.HCEntities;
 using BRARENEX.Workflow.Apis.Attributes.Filters;
 using BRARENEX.Workflow.Apis.Models.General;
-using BRARENEX.Workflow.Apis.Models.Menu;
 using BRARENEX.Workflow.Apis.Models.PermissionCategory;
-using BRARENEX.Workflow.Apis.Models.UserPermission;
 using BRARENEX.Workflow.Apis.Transactions.Interfaces;
 
 namespace BRARENEX.Workflow.Apis.Controllers

@@ -6,8 +6,6 @@ using System.Net.Http;
 using System.Runtime.CompilerServices;
 using System.Web.Http;
 using BRARENEX.Common.Constants;
-using BRARENEX.Common.Exceptions;
-using BRARENEX.Common.Hooks.Interfaces;
 using BRARENEX.Common.Logging;
 using BRARENEX.Workflow.Apis.Attributes.Filters;
 using BRARENEX.Workflow.Apis.Models.Plan;

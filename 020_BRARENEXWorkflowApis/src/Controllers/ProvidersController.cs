@@ -4,7 +4,6 @@ using System.Net.Http;
 using System.Runtime.CompilerServices;
 using System.Web.Http;
 using BRARENEX.Common.Constants;
-using BRARENEX.Common.Hooks.Interfaces;
 using BRARENEX.Workflow.Apis.Attributes.Filters;
 using BRARENEX.Workflow.Apis.Models.Providers;
 using BRARENEX.Workflow.Apis.Transactions.Interfaces;

@@ -7,10 +7,8 @@ using BRARENEX.Provisioning.DataAccessLayer;
 using BRARENEX.Workflow.Apis.Attributes.Filters;
 using BRARENEX.Workflow.Apis.Common.Extensions;
 using BRARENEX.Workflow.Apis.Common.Results;
-using BRARENEX.Workflow.Apis.Constants;
 using BRARENEX.Workflow.Apis.Helpers;
 using BRARENEX.Workflow.Apis.Models.Queues;
-using BRARENEX.Workflow.Apis.Models.Repositories;
 using BRARENEX.Workflow.Apis.Transactions.Interfaces;
 
 namespace BRARENEX.Workflow.Apis.Controllers

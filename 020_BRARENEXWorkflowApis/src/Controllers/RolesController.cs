@@ -3,7 +3,6 @@ namespace BRARENEX.Workflow.Apis.Controllers
     using System.Net.Http;
     using System.Web.Http;
     using BRARENEX.Workflow.Apis.Attributes.Filters;
-    using BRARENEX.Workflow.Apis.Models.ServerRole;
     using Transactions.Interfaces;
 
     /// <summary>

@@ -1,6 +1,5 @@
 using System.Net.Http;
 using System.Web.Http;
-using BRARENEX.Common.Enum.Logging;
 using BRARENEX.Common.Logging;
 using BRARENEX.Workflow.Amazon;
 using BRARENEX.Workflow.Apis.Attributes.Filters;

@@ -1,10 +1,7 @@
 using System.Net.Http;
 using System.Web.Http;
-using BRARENEX.Workflow.Apis.Attributes.DocumentationAttributes;
-using BRARENEX.Workflow.Apis.Attributes.Enums;
 using BRARENEX.Workflow.Apis.Attributes.Filters;
 using BRARENEX.Workflow.Apis.Common;
-using BRARENEX.Workflow.Apis.Documentations;
 using BRARENEX.Workflow.Apis.Models.Databases;
 using BRARENEX.Workflow.Apis.Models.ServerRoles;
 using BRARENEX.Workflow.Apis.Transactions.Interfaces;

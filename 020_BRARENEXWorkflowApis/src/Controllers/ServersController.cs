@@ -1,6 +1,5 @@
 using AutoMapper;
 using BRARENEX.Common.Helpers;
-using BRARENEX.Common.Hooks.Interfaces;
 using BRARENEX.Common.Logging;
 using BRARENEX.Provisioning.Endpoints;
 using BRARENEX.Workflow.Apis.Attributes.Filters;

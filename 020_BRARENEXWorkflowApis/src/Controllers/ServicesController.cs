@@ -2,26 +2,16 @@ using System.Web.Http;
 using BRARENEX.Workflow.Apis.Models.Servers;
 using BRARENEX.Workflow.Apis.Models.Virtualization;
 using BRARENEX.Workflow.Apis.Transactions.Interfaces;
-using BRARENEX.Workflow.Apis.Models.Email;
 using Newtonsoft.Json;
 using AutoMapper;
 using BRARENEX.Common.Helpers;
-using BRARENEX.Workflow.Apis.Models.Websites;
 using System.Net.Http;
-using BRARENEX.DAL.Repositories;
-using BRARENEX.Common.Identity.Dtos;
-using BRARENEX.Workflow.Apis.Models.HostMessages;
-using BRARENEX.Workflow.Apis.Models.UserServices;
 using BRARENEX.Workflow.Apis.Models.MailDomain;
-using BRARENEX.Workflow.Apis.Models.ErrorLog;
 using BRARENEX.Workflow.Apis.Helpers;
-using BRARENEX.Workflow.Apis.Models.DiskBandwidth;
 using BRARENEX.Workflow.Apis.Models.LogRotation;
 using BRARENEX.Workflow.Apis.Models.Databases;
 using BRARENEX.Workflow.Apis.Attributes.Filters;
 using BRARENEX.Common.Provisioning;
-using BRARENEX.Workflow.Apis.Models.RbxBackup;
-using BRARENEX.Common.Provisioning.Dtos.AzureVM;
 using BRARENEX.Common.Constants;
 
 namespace BRARENEX.Workflow.Apis.Controllers

@@ -2,12 +2,9 @@ using System.Net.Http;
 using System.Web.Http;
 using BRARENEX.Common.Helpers;
 using BRARENEX.Common.Logging;
-using BRARENEX.Common.Provisioning.Dtos.Settings;
 using BRARENEX.Provisioning.Endpoints;
 using BRARENEX.Workflow.Apis.Attributes.Filters;
-using BRARENEX.Workflow.Apis.Constants;
 using BRARENEX.Workflow.Apis.Models;
-using BRARENEX.Workflow.Apis.Models.Setting;
 using BRARENEX.Workflow.Apis.Transactions.Interfaces;
 
 namespace BRARENEX.Workflow.Apis.Controllers

@@ -1,14 +1,12 @@
 using BRARENEX.Common.Constants;
 using BRARENEX.Workflow.Apis.Attributes.Filters;
 using BRARENEX.Workflow.Apis.Models;
-using BRARENEX.Workflow.Apis.Models.ServerResourcesReport;
 using BRARENEX.Workflow.Apis.Models.SharePoint;
 using BRARENEX.Workflow.Apis.Transactions.Interfaces;
 using System.Net;
 using System.Net.Http;
 using System.Web.Http;
 using System.Linq;
-using BRARENEX.Workflow.Apis.Extensions;
 
 namespace BRARENEX.Workflow.Apis.Controllers
 {

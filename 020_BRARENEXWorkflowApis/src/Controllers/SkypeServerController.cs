@@ -5,14 +5,11 @@ using System.Net.Http;
 using System.Web.Http;
 using Autofac;
 using BRARENEX.Common.Data;
-using BRARENEX.Common.Hooks;
-using BRARENEX.Workflow.Amazon.Services.Interfaces;
 using BRARENEX.Workflow.Apis.Attributes.Filters;
 using BRARENEX.Workflow.Apis.Common;
 using BRARENEX.Workflow.Apis.Models;
 using BRARENEX.Workflow.Apis.Models.Skype;
 using BRARENEX.Workflow.Apis.Transactions.Interfaces;
-using BRARENEX.Workflow.Data.Models;
 
 namespace BRARENEX.Workflow.Apis.Controllers
 {

@@ -12,8 +12,6 @@ using BRARENEX.Workflow.Apis.Models.Organization;
 using BRARENEX.Workflow.Apis.Models.Skype;
 using BRARENEX.Workflow.Apis.Transactions.Interfaces;
 using BRARENEX.Workflow.Apis.Helpers;
-using BRARENEX.Workflow.Apis.Models.ServerResourcesReport;
-using BRARENEX.Workflow.Apis.Models.Server;
 
 #endregion Using Directives
 

@@ -1,7 +1,6 @@
 using BRARENEX.Workflow.Apis.Attributes.Filters;
 using BRARENEX.Workflow.Apis.Common.Extensions;
 using BRARENEX.Workflow.Apis.Common.Results;
-using BRARENEX.Workflow.Apis.Constants;
 using BRARENEX.Workflow.Apis.Helpers;
 using BRARENEX.Workflow.Apis.Models.Queues;
 using BRARENEX.Workflow.Apis.Models.Skype;

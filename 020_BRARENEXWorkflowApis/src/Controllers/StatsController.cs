@@ -1,12 +1,7 @@
 using System.Net.Http;
 using System.Web.Http;
-using BRARENEX.Common.Extensions;
-using BRARENEX.Workflow.Apis.Resources;
 using System.Net.Http.Headers;
 using AutoMapper;
-using BRARENEX.Workflow.Apis.Models.Stats;
-using BRARENEX.Workflow.Apis.Resources.SuccessResources;
-using BRARENEX.Workflow.Apis.Storage;
 using BRARENEX.Workflow.Apis.Transactions.Helper;
 using BRARENEX.Workflow.Apis.Attributes.Filters;
 using BRARENEX.Workflow.Apis.Models.Ticket;

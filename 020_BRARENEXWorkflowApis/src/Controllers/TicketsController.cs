@@ -1,12 +1,8 @@
 using AutoMapper;
-using BRARENEX.Common.Extensions;
 using BRARENEX.Workflow.Apis.Attributes;
 using BRARENEX.Workflow.Apis.Attributes.Filters;
 using BRARENEX.Workflow.Apis.Models.Response;
 using BRARENEX.Workflow.Apis.Models.Ticket;
-using BRARENEX.Workflow.Apis.Resources;
-using BRARENEX.Workflow.Apis.Resources.SuccessResources;
-using BRARENEX.Workflow.Apis.Storage;
 using BRARENEX.Workflow.Apis.Transactions.Helper;
 using BRARENEX.Workflow.Apis.Transactions.Interfaces;
  

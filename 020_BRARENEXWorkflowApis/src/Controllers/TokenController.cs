@@ -2,14 +2,11 @@ using BRARENEX.Workflow.Apis.Attributes;
 using BRARENEX.Workflow.Apis.Attributes.Filters;
 using BRARENEX.Workflow.Apis.Models.Authentication;
 using BRARENEX.Workflow.Apis.Models.Response;
-using BRARENEX.Workflow.Apis.Resources;
-using BRARENEX.Workflow.Apis.Resources.SuccessResources;
 using BRARENEX.Workflow.Apis.Transactions.Helper;
 using BRARENEX.Workflow.Apis.Transactions.Interfaces;
 using System.Net.Http;
 using System.Web.Http;
  
-using BRARENEX.Workflow.Apis.Storage;
 using AutoMapper;
 
 namespace BRARENEX.Workflow.Apis.Controllers

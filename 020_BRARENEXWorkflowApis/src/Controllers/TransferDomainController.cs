@@ -3,11 +3,8 @@ using System.Web.Http;
 using AutoMapper;
 
 using BRARENEX.Workflow.Apis.Attributes.Filters;
-using BRARENEX.Workflow.Apis.Constants;
 using BRARENEX.Workflow.Apis.Models.TransferedDomain;
 using BRARENEX.Workflow.Apis.Transactions.Interfaces;
-using BRARENEX.Workflow.Apis.Transactions.PreHookTransactions;
-using BRARENEX.Workflow.Apis.Transactions.Transactions;
 
 namespace BRARENEX.Workflow.Apis.Controllers
 {

@@ -4,11 +4,8 @@ using System.Web.Http;
 using AutoMapper;
 
 using BRARENEX.Workflow.Apis.Attributes.Filters;
-using BRARENEX.Workflow.Apis.Constants;
 using BRARENEX.Workflow.Apis.Models.Trigges;
 using BRARENEX.Workflow.Apis.Transactions.Interfaces;
-using BRARENEX.Workflow.Apis.Transactions.PreHookTransactions;
-using BRARENEX.Workflow.Apis.Transactions.Transactions;
 
 using Newtonsoft.Json;
 

@@ -6,10 +6,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
 	using System.Net.Http;
 	using System.Web.Http;
 	using Attributes.Filters;
-	using BaseMediaApis.Controllers;
-	using Common.Logging;
 	using Models.BillingConfig;
-	using Models.Partner;
 	using Models.Report;
 	using Models.User;
 	using Transactions.Interfaces;

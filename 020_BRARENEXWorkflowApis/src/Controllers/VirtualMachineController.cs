@@ -15,24 +15,14 @@ using BRARENEX.Workflow.Apis.Attributes.Filters;
 using BRARENEX.Workflow.Apis.Helpers.Exceptions;
 using BRARENEX.Workflow.Apis.Models.CResource;
 using BRARENEX.Workflow.Apis.Models.CustomerAccountSetting.Dto;
-using BRARENEX.Workflow.Apis.Models.ManageDrive.Dto_s;
-using BRARENEX.Workflow.Apis.Models.OsTemplate;
-using BRARENEX.Workflow.Apis.Models.Prices;
-using BRARENEX.Workflow.Apis.Models.ServerResourcesReport;
 using BRARENEX.Workflow.Apis.Models.ServerRoles;
-using BRARENEX.Workflow.Apis.Models.Server;
 using BRARENEX.Workflow.Apis.Models.Shared;
 using BRARENEX.Workflow.Apis.Models.SnapShot;
-using BRARENEX.Workflow.Apis.Models.Vlans.Dto;
 using BRARENEX.Workflow.Apis.Models.Virtualization;
-using BRARENEX.Workflow.Apis.Resources;
 using BRARENEX.Workflow.Apis.Transactions.Interfaces;
 using System.Configuration;
-using BRARENEX.Provisioning.Endpoints.Execution;
 using BRARENEX.Workflow.Apis.Helpers;
-using BRARENEX.Workflow.Apis.Models.Summary.Dtos;
 using BRARENEX.Common.Constants;
-using BRARENEX.Workflow.Apis.EntityFramework;
 
 namespace BRARENEX.Workflow.Apis.Controllers
 {

@@ -3,18 +3,12 @@ using System.Net.Http;
 using System.Web.Http;
 using BRARENEX.Workflow.Apis.Attributes.Filters;
 using BRARENEX.Workflow.Apis.Models.Provider;
-using BRARENEX.Workflow.Apis.Models.Server;
 using BRARENEX.Workflow.Apis.Models.Website;
 using BRARENEX.Workflow.Apis.Transactions.Interfaces;
 using BRARENEX.Workflow.Apis.Mappers;
 using NLog;
-using BRARENEX.Workflow.Apis.Models.FileManager;
-using BRARENEX.Common.Services;
-using BRARENEX.Common.Services.CloudFlare;
 using BRARENEX.Workflow.Apis.Models.FtpUser;
 using BRARENEX.Workflow.Apis.Models.Common;
-using BRARENEX.Workflow.Amazon.TransactionalObjects;
-using BRARENEX.Common.Hooks.Interfaces;
 
 namespace BRARENEX.Workflow.Apis.Controllers
 {

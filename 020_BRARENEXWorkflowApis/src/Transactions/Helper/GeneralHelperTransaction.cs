@@ -1,9 +1,7 @@
 using System.Web.Http.Controllers;
 using AutoMapper;
 using BRARENEX.DAL.Core;
-using BRARENEX.Workflow.Apis.Balance.Models;
 using BRARENEX.Workflow.Apis.Transactions.Interfaces;
-using BRARENEX.Workflow.Apis.Utils.DataTypes;
 using Microsoft.Win32.TaskScheduler;
 
 namespace BRARENEX.Workflow.Apis.Transactions.Helper

@@ -163,7 +163,7 @@ namespace BRARENEX.Workflow.Apis.Transactions.Helper
                        .OrderBy(x => x.ServerId)
                        .ThenBy(x => x.UserId != userId).ToList();
 
-            ICollection<ServerDto> sortedServers;
+            ICollection<BRARENEX.Workflow.Apis.Models.Servers.ServerDto> sortedServers;
 
             // A positive websiteServerId narrows the choice to that single server, so the database
             // goes where the website is, if that server qualifies.
@@ -239,7 +239,7 @@ namespace BRARENEX.Workflow.Apis.Transactions.Helper
             int reqHardDriveSize, int reqRamSize, int reqCpuCores, int baseOsTypeId, ref int templateId, ref string errorCode)
         {
             var manualLoadBalancing = false;
-            var sortedServers = new List<ServerDto>();
+            var sortedServers = new List<BRARENEX.Workflow.Apis.Models.Servers.ServerDto>();
             int? selectedTemplateServerId = null;
             int? selectedTemplateDataStoreId = null;
             var satisfactoryTemplateFound = false;
@@ -268,7 +268,7 @@ namespace BRARENEX.Workflow.Apis.Transactions.Helper
 
             var serviceProviders = serviceProvidersTriggers.Select(x => x.ServiceProviders).Distinct();
 
-            List<ServerDto> filteredServers;
+            List<BRARENEX.Workflow.Apis.Models.Servers.ServerDto> filteredServers;
 
             // With userId -1 the owner tiebreak is skipped, since no server is preferred for
             // ownership.

@@ -1,0 +1,6 @@
+namespace BRARENEX.Workflow.Apis.Attributes.Controllers
+{
+    public static partial class ControllerContext
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace BRARENEX.Workflow.Apis.Attributes.Filters
+{
+    public static partial class Request
+    {
+    }
+}

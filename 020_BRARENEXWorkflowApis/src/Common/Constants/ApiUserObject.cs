@@ -1,0 +1,7 @@
+namespace BRARENEX.Workflow.Apis.Common.Constants
+{
+    public static partial class ApiUserObject
+    {
+        public static object UserId { get; set; }
+    }
+}

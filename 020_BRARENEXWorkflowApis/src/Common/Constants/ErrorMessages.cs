@@ -1,0 +1,7 @@
+namespace BRARENEX.Workflow.Apis.Common.Constants
+{
+    public partial class ErrorMessages
+    {
+        public static object NotAllowed { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace BRARENEX.Workflow.Apis.Common.Constants
+{
+    public static partial class ProviderTypeEnum
+    {
+        public static object Aws { get; set; }
+    }
+}

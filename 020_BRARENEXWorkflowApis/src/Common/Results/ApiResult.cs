@@ -1,0 +1,10 @@
+using System.Net;
+
+namespace BRARENEX.Workflow.Apis.Common.Results
+{
+    public partial class ApiResult
+    {
+        public HttpStatusCode Status { get; set; }
+        public BRARENEX.Workflow.Apis.Models.Queues.RepositoryDto Data { get; set; }
+    }
+}

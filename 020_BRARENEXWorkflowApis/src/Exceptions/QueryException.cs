@@ -1,0 +1,8 @@
+namespace BRARENEX.Workflow.Apis.Exceptions
+{
+    public partial class QueryException
+    {
+        public int Code { get; set; }
+        public object Message { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace BRARENEX.Workflow.Apis.Exceptions
+{
+    public partial class VmOsTemplateDto
+    {
+    }
+}

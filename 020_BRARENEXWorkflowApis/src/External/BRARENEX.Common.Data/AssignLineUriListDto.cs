@@ -1,0 +1,7 @@
+namespace BRARENEX.Common.Data
+{
+    public partial class AssignLineUriListDto
+    {
+        public object LineUris { get; set; }
+    }
+}

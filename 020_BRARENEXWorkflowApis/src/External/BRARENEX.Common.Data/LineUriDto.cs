@@ -1,0 +1,6 @@
+namespace BRARENEX.Common.Data
+{
+    public partial class LineUriDto
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace BRARENEX.Common.Helpers.Extensions
+{
+    public partial class ServiceResponse<T>
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace BRARENEX.Common.Helpers
+{
+    public static partial class RequestContext
+    {
+    }
+}

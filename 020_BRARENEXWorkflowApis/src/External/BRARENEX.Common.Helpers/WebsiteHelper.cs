@@ -1,0 +1,7 @@
+namespace BRARENEX.Common.Helpers
+{
+    public static partial class WebsiteHelper
+    {
+        public static string GetFormattedWebsiteName(string websiteName) { throw new System.NotImplementedException(); }
+    }
+}

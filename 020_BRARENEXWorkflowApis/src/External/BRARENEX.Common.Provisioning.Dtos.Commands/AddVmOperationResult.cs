@@ -1,0 +1,6 @@
+namespace BRARENEX.Common.Provisioning.Dtos.Commands
+{
+    public partial class AddVmOperationResult
+    {
+    }
+}

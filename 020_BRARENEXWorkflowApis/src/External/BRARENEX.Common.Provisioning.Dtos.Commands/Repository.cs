@@ -1,0 +1,7 @@
+namespace BRARENEX.Common.Provisioning.Dtos.Commands
+{
+    public static partial class Repository
+    {
+        public static object Get(object arg0) { throw new System.NotImplementedException(); }
+    }
+}

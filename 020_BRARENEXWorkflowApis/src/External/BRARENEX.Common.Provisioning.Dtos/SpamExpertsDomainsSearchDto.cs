@@ -1,0 +1,6 @@
+namespace BRARENEX.Common.Provisioning.Dtos
+{
+    public partial class SpamExpertsDomainsSearchDto
+    {
+    }
+}

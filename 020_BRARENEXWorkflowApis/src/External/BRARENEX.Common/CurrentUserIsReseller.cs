@@ -1,0 +1,6 @@
+namespace BRARENEX.Common
+{
+    public static partial class CurrentUserIsReseller
+    {
+    }
+}

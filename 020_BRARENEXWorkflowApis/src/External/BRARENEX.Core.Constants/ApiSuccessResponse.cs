@@ -1,0 +1,6 @@
+namespace BRARENEX.Core.Constants
+{
+    public partial class ApiSuccessResponse
+    {
+    }
+}

@@ -1,0 +1,12 @@
+namespace BRARENEX.DAL.Constant
+{
+    public static class Constants
+    {
+        public static class Enum
+        {
+            public enum BillingConfigEnum
+            {
+            }
+        }
+    }
+}

@@ -1,0 +1,6 @@
+namespace BRARENEX.DAL.Entities
+{
+    public partial class SoldItemBillingDetails
+    {
+    }
+}

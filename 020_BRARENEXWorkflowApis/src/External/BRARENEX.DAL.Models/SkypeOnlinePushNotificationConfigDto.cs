@@ -1,0 +1,6 @@
+namespace BRARENEX.DAL.Models
+{
+    public partial class SkypeOnlinePushNotificationConfigDto
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace BRARENEX.DAL.Models
+{
+    public partial class SubscriptionListDto
+    {
+        public object Subscriptions { get; set; }
+    }
+}

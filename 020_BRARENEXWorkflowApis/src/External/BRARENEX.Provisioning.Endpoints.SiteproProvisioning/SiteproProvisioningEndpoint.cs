@@ -1,0 +1,6 @@
+namespace BRARENEX.Provisioning.Endpoints.SiteproProvisioning
+{
+    public static class SiteproProvisioningEndpoint
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace BRARENEX.Provisioning.Endpoints
+{
+    public partial class CountrySearchDto
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace BRARENEX.Web.Models.Exchange
+{
+    public partial class ExchangeResourceMailboxDetailsResponseDto
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace BRARENEX.Web.Models
+{
+    public partial class LoadBalancerSettingDto
+    {
+    }
+}

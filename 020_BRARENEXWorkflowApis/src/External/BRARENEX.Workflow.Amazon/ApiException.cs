@@ -1,0 +1,7 @@
+namespace BRARENEX.Workflow.Amazon
+{
+    public partial class ApiException
+    {
+        public int ErrorCode { get; set; }
+    }
+}

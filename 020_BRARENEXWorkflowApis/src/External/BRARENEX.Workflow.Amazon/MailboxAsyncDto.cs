@@ -1,0 +1,6 @@
+namespace BRARENEX.Workflow.Amazon
+{
+    public partial class MailboxAsyncDto
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace BRARENEX.Workflow.Apis.Helper.Enums
+{
+    public partial class UsersPermissions
+    {
+    }
+}

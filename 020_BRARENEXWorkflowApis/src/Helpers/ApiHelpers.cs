@@ -1,0 +1,6 @@
+namespace BRARENEX.Workflow.Apis.Helpers
+{
+    public static class ApiHelpers
+    {
+    }
+}

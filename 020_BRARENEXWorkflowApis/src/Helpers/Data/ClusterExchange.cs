@@ -1,0 +1,6 @@
+namespace BRARENEX.Workflow.Apis.Helpers.Data
+{
+    public partial class ClusterExchange
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace BRARENEX.Workflow.Apis.Mappers
+{
+    public static partial class ResellerId
+    {
+    }
+}

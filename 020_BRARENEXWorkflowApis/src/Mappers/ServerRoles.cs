@@ -1,0 +1,7 @@
+namespace BRARENEX.Workflow.Apis.Mappers
+{
+    public static partial class ServerRoles
+    {
+        public static BRARENEX.Workflow.Apis.Models.Results.MailVirtual MailVirtual { get; set; }
+    }
+}

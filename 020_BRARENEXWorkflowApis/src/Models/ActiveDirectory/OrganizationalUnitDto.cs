@@ -1,0 +1,6 @@
+namespace BRARENEX.Workflow.Apis.Models.ActiveDirectory
+{
+    public partial class OrganizationalUnitDto
+    {
+    }
+}

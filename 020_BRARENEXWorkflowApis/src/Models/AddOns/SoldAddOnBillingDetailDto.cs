@@ -1,0 +1,6 @@
+namespace BRARENEX.Workflow.Apis.Models.AddOns
+{
+    public partial class SoldAddOnBillingDetailDto
+    {
+    }
+}

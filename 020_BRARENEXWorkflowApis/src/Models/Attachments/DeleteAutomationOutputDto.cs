@@ -1,0 +1,11 @@
+using System;
+
+namespace BRARENEX.Workflow.Apis.Models.Attachments
+{
+    public partial class DeleteAutomationOutputDto
+    {
+        public int Id { get; set; }
+        public string Message { get; set; }
+        public object Object { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace BRARENEX.Workflow.Apis.Models.Authentication
+{
+    public partial class AuthenticationDto
+    {
+    }
+}

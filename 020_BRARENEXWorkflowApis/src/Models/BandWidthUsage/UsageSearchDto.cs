@@ -1,0 +1,6 @@
+namespace BRARENEX.Workflow.Apis.Models.BandWidthUsage
+{
+    public partial class UsageSearchDto
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace BRARENEX.Workflow.Apis.Models.BillingConfig
+{
+    public static partial class GeneralConstants
+    {
+        public static int ALLOWED_LOG_TIME { get; set; }
+    }
+}

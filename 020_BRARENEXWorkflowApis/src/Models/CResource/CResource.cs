@@ -1,0 +1,6 @@
+namespace BRARENEX.Workflow.Apis.Models.CResource
+{
+    public partial class CResource
+    {
+    }
+}

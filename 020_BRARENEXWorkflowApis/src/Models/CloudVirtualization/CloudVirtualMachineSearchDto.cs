@@ -1,0 +1,6 @@
+namespace BRARENEX.Workflow.Apis.Models.CloudVirtualization
+{
+    public partial class CloudVirtualMachineSearchDto
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace BRARENEX.Workflow.Apis.Models.CloudVirtualization
+{
+    public partial class TransferCloudVmDto
+    {
+        public object NewOwnerId { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace BRARENEX.Workflow.Apis.Models.ClusterConfigurations
+{
+    public partial class ClusterConfigurationSearchDto
+    {
+    }
+}

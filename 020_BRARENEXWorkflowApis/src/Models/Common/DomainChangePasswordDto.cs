@@ -1,0 +1,6 @@
+namespace BRARENEX.Workflow.Apis.Models.Common
+{
+    public partial class DomainChangePasswordDto
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace BRARENEX.Workflow.Apis.Models.ControlServers
+{
+    public partial class ControlServerWithCredentialsDto
+    {
+    }
+}

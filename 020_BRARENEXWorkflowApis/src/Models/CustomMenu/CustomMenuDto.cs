@@ -1,0 +1,6 @@
+namespace BRARENEX.Workflow.Apis.Models.CustomMenu
+{
+    public partial class CustomMenuDto
+    {
+    }
+}

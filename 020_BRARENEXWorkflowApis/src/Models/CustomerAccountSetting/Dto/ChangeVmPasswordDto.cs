@@ -1,0 +1,7 @@
+namespace BRARENEX.Workflow.Apis.Models.CustomerAccountSetting.Dto
+{
+    public partial class ChangeVmPasswordDto
+    {
+        public object Password { get; set; }
+    }
+}

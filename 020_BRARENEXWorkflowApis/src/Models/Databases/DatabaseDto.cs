@@ -1,0 +1,6 @@
+namespace BRARENEX.Workflow.Apis.Models.Databases
+{
+    public partial class DatabaseDto
+    {
+    }
+}

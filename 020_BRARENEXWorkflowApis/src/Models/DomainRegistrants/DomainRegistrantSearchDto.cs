@@ -1,0 +1,6 @@
+namespace BRARENEX.Workflow.Apis.Models.DomainRegistrants
+{
+    public partial class DomainRegistrantSearchDto
+    {
+    }
+}

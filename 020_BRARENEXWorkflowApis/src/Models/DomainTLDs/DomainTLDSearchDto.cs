@@ -1,0 +1,6 @@
+namespace BRARENEX.Workflow.Apis.Models.DomainTLDs
+{
+    public partial class DomainTLDSearchDto
+    {
+    }
+}

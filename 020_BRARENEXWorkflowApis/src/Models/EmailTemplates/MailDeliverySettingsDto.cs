@@ -1,0 +1,6 @@
+namespace BRARENEX.Workflow.Apis.Models.EmailTemplates
+{
+    public partial class MailDeliverySettingsDto
+    {
+    }
+}

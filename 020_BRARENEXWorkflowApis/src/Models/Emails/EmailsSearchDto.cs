@@ -1,0 +1,7 @@
+namespace BRARENEX.Workflow.Apis.Models.Emails
+{
+    public partial class EmailsSearchDto
+    {
+        public int ByUserId { get; set; }
+    }
+}

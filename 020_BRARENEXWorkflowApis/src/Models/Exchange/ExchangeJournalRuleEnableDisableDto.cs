@@ -1,0 +1,7 @@
+namespace BRARENEX.Workflow.Apis.Models.Exchange
+{
+    public partial class ExchangeJournalRuleEnableDisableDto
+    {
+        public int EnableJournaling { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace BRARENEX.Workflow.Apis.Models.Exchange
+{
+    public partial class ExchangeMailDisclaimerEnableDisableDto
+    {
+    }
+}

@@ -1,0 +1,8 @@
+namespace BRARENEX.Workflow.Apis.Models.ExchangeServer
+{
+    public partial class AddRecipientEmailAddressDto
+    {
+        public object EmailAddress { get; set; }
+        public BRARENEX.Workflow.Apis.Models.Results.EmailAddresses EmailAddresses { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace BRARENEX.Workflow.Apis.Models.ExchangeServer
+{
+    public static partial class AppPermissions
+    {
+        public static object ExchangeMailDomainUpdate { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace BRARENEX.Workflow.Apis.Models.ExchangeServer
+{
+    public static partial class DefaultRoleNames
+    {
+        public static object Reseller { get; set; }
+    }
+}

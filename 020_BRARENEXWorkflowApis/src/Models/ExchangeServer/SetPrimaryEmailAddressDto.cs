@@ -1,0 +1,8 @@
+namespace BRARENEX.Workflow.Apis.Models.ExchangeServer
+{
+    public partial class SetPrimaryEmailAddressDto
+    {
+        public object EmailAddress { get; set; }
+        public bool MailboxId { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace BRARENEX.Workflow.Apis.Models.ExchangeServer
+{
+    public partial class UpdateMailboxASyncDto
+    {
+    }
+}

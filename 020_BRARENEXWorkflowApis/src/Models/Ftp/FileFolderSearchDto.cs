@@ -1,0 +1,8 @@
+namespace BRARENEX.Workflow.Apis.Models.Ftp
+{
+    public partial class FileFolderSearchDto
+    {
+        public int ServerId { get; set; }
+        public object SearchByLabel { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace BRARENEX.Workflow.Apis.Models.FtpUser
+{
+    public partial class UpdateFtpUserStatusDto
+    {
+    }
+}

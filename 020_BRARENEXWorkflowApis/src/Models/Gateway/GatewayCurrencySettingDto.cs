@@ -1,0 +1,6 @@
+namespace BRARENEX.Workflow.Apis.Models.Gateway
+{
+    public partial class GatewayCurrencySettingDto
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace BRARENEX.Workflow.Apis.Models.Gateway
+{
+    public partial class GatewaySearchDto
+    {
+        public object UserId { get; set; }
+    }
+}

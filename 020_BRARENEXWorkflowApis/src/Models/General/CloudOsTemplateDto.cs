@@ -1,0 +1,6 @@
+namespace BRARENEX.Workflow.Apis.Models.General
+{
+    public partial class CloudOsTemplateDto
+    {
+    }
+}

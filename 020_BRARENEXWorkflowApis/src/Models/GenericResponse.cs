@@ -1,0 +1,15 @@
+namespace BRARENEX.Workflow.Apis.Models
+{
+    /// <summary>
+    /// Answer body of the logging and payment actions: status, message and data.
+    /// </summary>
+    public partial class GenericResponse<T>
+    {
+        public bool Status { get; set; }
+        public string Message { get; set; }
+        public T Data { get; set; }
+        public object CurrencyFactor { get; set; }
+        public object CurrencyFormat { get; set; }
+        public object CurrencyView { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace BRARENEX.Workflow.Apis.Models.LogRotation
+{
+    public partial class LogRotationDto
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace BRARENEX.Workflow.Apis.Models.Logging
+{
+    public partial class ReadDatesDto
+    {
+    }
+}

@@ -1,0 +1,8 @@
+namespace BRARENEX.Workflow.Apis.Models.MailDomain
+{
+    public partial class InputMailServerSettingsDto
+    {
+        public object Email { get; set; }
+        public bool Ssl { get; set; }
+    }
+}

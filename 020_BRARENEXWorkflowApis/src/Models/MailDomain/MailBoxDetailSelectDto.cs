@@ -1,0 +1,6 @@
+namespace BRARENEX.Workflow.Apis.Models.MailDomain
+{
+    public partial class MailBoxDetailSelectDto
+    {
+    }
+}

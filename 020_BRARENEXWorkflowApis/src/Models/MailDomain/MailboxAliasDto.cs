@@ -1,0 +1,7 @@
+namespace BRARENEX.Workflow.Apis.Models.MailDomain
+{
+    public partial class MailboxAliasDto
+    {
+        public object EmailAddress { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace BRARENEX.Workflow.Apis.Models.MailSetting
+{
+    public partial class MailSettingsListDto
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace BRARENEX.Workflow.Apis.Models.Office365
+{
+    public partial class Office365ServerRole
+    {
+    }
+}

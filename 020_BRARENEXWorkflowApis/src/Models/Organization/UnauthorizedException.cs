@@ -1,0 +1,6 @@
+namespace BRARENEX.Workflow.Apis.Models.Organization
+{
+    public partial class UnauthorizedException
+    {
+    }
+}

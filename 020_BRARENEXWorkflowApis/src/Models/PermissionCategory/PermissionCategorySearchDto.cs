@@ -1,0 +1,6 @@
+namespace BRARENEX.Workflow.Apis.Models.PermissionCategory
+{
+    public partial class PermissionCategorySearchDto
+    {
+    }
+}

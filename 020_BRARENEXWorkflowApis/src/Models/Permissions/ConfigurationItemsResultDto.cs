@@ -1,0 +1,6 @@
+namespace BRARENEX.Workflow.Apis.Models.Permissions
+{
+    public partial class ConfigurationItemsResultDto
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace BRARENEX.Workflow.Apis.Models.Plan
+{
+    public static partial class CurrentScopes
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace BRARENEX.Workflow.Apis.Models.Plan
+{
+    public partial class Plan
+    {
+        public int Id { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace BRARENEX.Workflow.Apis.Models.Provider
+{
+    public partial class CustomErrorDto
+    {
+    }
+}

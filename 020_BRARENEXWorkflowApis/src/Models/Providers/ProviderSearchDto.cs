@@ -1,0 +1,7 @@
+namespace BRARENEX.Workflow.Apis.Models.Providers
+{
+    public partial class ProviderSearchDto
+    {
+        public string RoleTypeId { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace BRARENEX.Workflow.Apis.Models.QueuedOperation
+{
+    public partial class OperationsDto
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace BRARENEX.Workflow.Apis.Models.Rbx
+{
+    public static partial class ErrorCodes
+    {
+        public static object OK { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace BRARENEX.Workflow.Apis.Models.Rbx
+{
+    public partial class RbxAnalysis
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace BRARENEX.Workflow.Apis.Models.Rbx
+{
+    public partial class RbxLoggingSearchDto
+    {
+        public object SearchString { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace BRARENEX.Workflow.Apis.Models.Report
+{
+    public partial class MailboxReportSearchDto
+    {
+    }
+}

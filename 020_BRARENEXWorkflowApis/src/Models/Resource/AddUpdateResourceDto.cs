@@ -1,0 +1,6 @@
+namespace BRARENEX.Workflow.Apis.Models.Resource
+{
+    public partial class AddUpdateResourceDto
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace BRARENEX.Workflow.Apis.Models.Response
+{
+    public partial class TicketResponseDto
+    {
+    }
+}

@@ -1,0 +1,8 @@
+namespace BRARENEX.Workflow.Apis.Models.Results
+{
+    public partial class AddonProxyPaths
+    {
+        public object RoundcubeMailHostEndPoint { get; set; }
+        public object CpanelHostEndPoint { get; set; }
+    }
+}

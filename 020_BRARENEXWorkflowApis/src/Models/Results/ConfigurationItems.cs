@@ -1,0 +1,7 @@
+namespace BRARENEX.Workflow.Apis.Models.Results
+{
+    public partial class ConfigurationItems
+    {
+        public object Select(object arg0) { throw new System.NotImplementedException(); }
+    }
+}

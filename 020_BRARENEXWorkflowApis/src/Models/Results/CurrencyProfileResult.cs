@@ -1,0 +1,9 @@
+namespace BRARENEX.Workflow.Apis.Models.Results
+{
+    public partial class CurrencyProfileResult
+    {
+        public object CurrencyFactor { get; set; }
+        public object CurrencyFormat { get; set; }
+        public object CurrencyView { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace BRARENEX.Workflow.Apis.Models.Results
+{
+    public partial class CurrentSessionResult
+    {
+        public object ExecuteCommand { get; set; }
+    }
+}

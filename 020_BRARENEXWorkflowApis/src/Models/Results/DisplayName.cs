@@ -1,0 +1,7 @@
+namespace BRARENEX.Workflow.Apis.Models.Results
+{
+    public partial class DisplayName
+    {
+        public BRARENEX.Workflow.Apis.Models.Results.SplitResult Split(char arg0) { throw new System.NotImplementedException(); }
+    }
+}

@@ -1,0 +1,7 @@
+namespace BRARENEX.Workflow.Apis.Models.Results
+{
+    public partial class ExcahangeSpecificSubscriptionResult
+    {
+        public object ToList() { throw new System.NotImplementedException(); }
+    }
+}

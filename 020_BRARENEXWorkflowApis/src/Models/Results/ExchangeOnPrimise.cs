@@ -1,0 +1,7 @@
+namespace BRARENEX.Workflow.Apis.Models.Results
+{
+    public partial class ExchangeOnPrimise
+    {
+        public object GetStringValue() { throw new System.NotImplementedException(); }
+    }
+}

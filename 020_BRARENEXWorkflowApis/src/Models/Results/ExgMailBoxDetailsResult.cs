@@ -1,0 +1,10 @@
+namespace BRARENEX.Workflow.Apis.Models.Results
+{
+    public partial class ExgMailBoxDetailsResult
+    {
+        public int MailboxTypeId { get; set; }
+        public string MailboxPrimarySmtpAddress { get; set; }
+        public string MailboxFriendlyName { get; set; }
+        public bool IsHiveMailMigrationMailbox { get; set; }
+    }
+}

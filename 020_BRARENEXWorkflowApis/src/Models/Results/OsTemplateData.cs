@@ -1,0 +1,13 @@
+using System;
+
+namespace BRARENEX.Workflow.Apis.Models.Results
+{
+    public partial class OsTemplateData
+    {
+        public BRARENEX.Workflow.Apis.Models.Results.TypeData Type { get; set; }
+        public object DisplayName { get; set; }
+        public string Version { get; set; }
+        public string Bit { get; set; }
+        public object OsTemplateMetaDataOsTemplates { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace BRARENEX.Workflow.Apis.Models.Results
+{
+    public partial class PermissionEnum
+    {
+        public object ReadAccess { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace BRARENEX.Workflow.Apis.Models.Results
+{
+    public partial class ProvisioningPoolData
+    {
+        public BRARENEX.Workflow.Apis.Models.Results.RegionData Region { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace BRARENEX.Workflow.Apis.Models.Results
+{
+    public partial class ProvisioningSubnet
+    {
+        public BRARENEX.Workflow.Apis.Models.Results.ProvisioningPoolData ProvisioningPool { get; set; }
+        public BRARENEX.Workflow.Apis.Models.Results.ProvisioningVLAN ProvisioningVLAN { get; set; }
+        public BRARENEX.Workflow.Apis.Models.Results.SubnetResult Subnet { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+
+namespace BRARENEX.Workflow.Apis.Models.Results
+{
+    public partial class ProvisioningVLAN
+    {
+        public object Type { get; set; }
+        public string VLANID { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace BRARENEX.Workflow.Apis.Models.Results
+{
+    public partial class ResourceResult
+    {
+        public int Id { get; set; }
+    }
+}

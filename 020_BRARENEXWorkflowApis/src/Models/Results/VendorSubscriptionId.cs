@@ -1,0 +1,7 @@
+namespace BRARENEX.Workflow.Apis.Models.Results
+{
+    public partial class VendorSubscriptionId
+    {
+        public bool Any() { throw new System.NotImplementedException(); }
+    }
+}

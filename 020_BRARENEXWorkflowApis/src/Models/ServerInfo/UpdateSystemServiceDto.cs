@@ -1,0 +1,6 @@
+namespace BRARENEX.Workflow.Apis.Models.ServerInfo
+{
+    public partial class UpdateSystemServiceDto
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace BRARENEX.Workflow.Apis.Models.ServerRoles
+{
+    public partial class ServerRoleDto
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace BRARENEX.Workflow.Apis.Models.Servers
+{
+    public partial class ServersSearchDto
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace BRARENEX.Workflow.Apis.Models.SharePoint
+{
+    public static partial class ResourceTypeNames
+    {
+        public static object Domain { get; set; }
+    }
+}

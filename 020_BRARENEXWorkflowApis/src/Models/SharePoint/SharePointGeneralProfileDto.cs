@@ -1,0 +1,6 @@
+namespace BRARENEX.Workflow.Apis.Models.SharePoint
+{
+    public partial class SharePointGeneralProfileDto
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace BRARENEX.Workflow.Apis.Models.SharePointServer
+{
+    public partial class SharePointSettingsDto
+    {
+    }
+}

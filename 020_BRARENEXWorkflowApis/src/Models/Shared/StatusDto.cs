@@ -1,0 +1,6 @@
+namespace BRARENEX.Workflow.Apis.Models.Shared
+{
+    public partial class StatusDto
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace BRARENEX.Workflow.Apis.Models.Sites
+{
+    public partial class PagedResultFooter
+    {
+        public int Total { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace BRARENEX.Workflow.Apis.Models.Sites
+{
+    public partial class SiteDto
+    {
+    }
+}

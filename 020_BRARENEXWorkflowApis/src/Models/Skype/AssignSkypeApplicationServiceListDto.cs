@@ -1,0 +1,7 @@
+namespace BRARENEX.Workflow.Apis.Models.Skype
+{
+    public partial class AssignSkypeApplicationServiceListDto
+    {
+        public object UserApplicationServices { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace BRARENEX.Workflow.Apis.Models.Skype
+{
+    public partial class AssignSkypeServerPoolListDto
+    {
+        public object UserServerPools { get; set; }
+    }
+}

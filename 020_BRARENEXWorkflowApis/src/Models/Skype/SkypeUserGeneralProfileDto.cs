@@ -1,0 +1,6 @@
+namespace BRARENEX.Workflow.Apis.Models.Skype
+{
+    public partial class SkypeUserGeneralProfileDto
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace BRARENEX.Workflow.Apis.Models.SnapShot
+{
+    public partial class FetchCloudMachinePasswordDto
+    {
+    }
+}

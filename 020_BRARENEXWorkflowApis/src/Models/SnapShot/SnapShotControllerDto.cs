@@ -1,0 +1,7 @@
+namespace BRARENEX.Workflow.Apis.Models.SnapShot
+{
+    public partial class SnapShotControllerDto
+    {
+        public object SnapShots { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace BRARENEX.Workflow.Apis.Models.Ticket
+{
+    public partial class TicketDto
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace BRARENEX.Workflow.Apis.Models.TransferedDomain
+{
+    public partial class TransferedDomainDto
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace BRARENEX.Workflow.Apis.Models.Trigges
+{
+    public partial class TriggerTagsSearchDto
+    {
+    }
+}

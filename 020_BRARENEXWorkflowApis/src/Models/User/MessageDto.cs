@@ -1,0 +1,14 @@
+namespace BRARENEX.Workflow.Apis.Models.User
+{
+    public partial class MessageDto
+    {
+        public string Summary { get; set; }
+        public string Message { get; set; }
+        public int SenderId { get; set; }
+        public int ReceiverId { get; set; }
+        public string Flag { get; set; }
+        public int MessageCategoryHistoryId { get; set; }
+        public string Status { get; set; }
+        public object CurrentLevel { get; set; }
+    }
+}

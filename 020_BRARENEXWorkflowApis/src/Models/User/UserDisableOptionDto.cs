@@ -1,0 +1,6 @@
+namespace BRARENEX.Workflow.Apis.Models.User
+{
+    public partial class UserDisableOptionDto
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace BRARENEX.Workflow.Apis.Models.Users
+{
+    public partial class UserGatewayDto
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace BRARENEX.Workflow.Apis.Models
+{
+    public partial class VirtualMachine
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace BRARENEX.Workflow.Apis.Models.WebServer
+{
+    public partial class DomainControllerDto
+    {
+    }
+}

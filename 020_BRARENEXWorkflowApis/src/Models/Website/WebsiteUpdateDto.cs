@@ -1,0 +1,6 @@
+namespace BRARENEX.Workflow.Apis.Models.Website
+{
+    public partial class WebsiteUpdateDto
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace BRARENEX.Workflow.Apis.Results
+{
+    public partial class OrganizationSyncCollectionDto
+    {
+        public object Organizations { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace BRARENEX.Workflow.Apis.Results
+{
+    public partial class OrganizationSyncDetailDto
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace BRARENEX.Workflow.Apis.Transactions.Interfaces
+{
+    public partial interface IBillingReportTransaction
+    {
+    }
+}

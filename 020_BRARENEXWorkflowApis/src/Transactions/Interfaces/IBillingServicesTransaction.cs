@@ -1,0 +1,7 @@
+namespace BRARENEX.Workflow.Apis.Transactions.Interfaces
+{
+    public partial interface IBillingServicesTransaction
+    {
+        BRARENEX.Workflow.Apis.Models.Results.BillingServicesForUserResult GetBillingServicesForUser(object userId, int userId2);
+    }
+}

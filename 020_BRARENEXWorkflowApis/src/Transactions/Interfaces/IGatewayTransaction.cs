@@ -1,0 +1,18 @@
+using System.Collections.Generic;
+
+namespace BRARENEX.Workflow.Apis.Transactions.Interfaces
+{
+    public partial interface IGatewayTransaction
+    {
+        int GetAllGateways(BRARENEX.Workflow.Apis.Models.Gateway.GatewaySearchDto searchDto, int apiUserId);
+        int GetGatewaySettings(int gatewayId, int ownerId);
+        int AddGatewaySettings(BRARENEX.Workflow.Apis.Models.Gateway.GatewayDto input, int ownerId);
+        bool EditGatewaySettings(BRARENEX.Workflow.Apis.Models.Gateway.GatewayDto input, int ownerId);
+        int DeleteGateway(int gatewayId, int ownerId);
+        List<object> GetUserGateways(BRARENEX.Workflow.Apis.Models.Users.UserGatewaySearchDto searchDto, int ownerId);
+        int GetGatewayConfigVariables(int gatewayId, int ownerId);
+        bool AddGatewayConfigVariables(BRARENEX.Workflow.Apis.Models.Gateway.GatewayConfigVariablesDto input, int ownerId);
+        bool AddUserGatewayConfig(BRARENEX.Workflow.Apis.Models.Gateway.GatewayConfigVariablesDto input, int ownerId, int userId, bool arg3);
+        bool AddUpdateUserGatewayCurrencySetting(BRARENEX.Workflow.Apis.Models.Gateway.GatewayCurrencySettingDto input, int userId, int ownerId);
+    }
+}

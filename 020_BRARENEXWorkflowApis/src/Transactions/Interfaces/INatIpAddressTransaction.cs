@@ -1,0 +1,7 @@
+namespace BRARENEX.Workflow.Apis.Transactions.Interfaces
+{
+    public partial interface INatIpAddressTransaction
+    {
+        bool IsIpAddressAllowed(object ip, object internalIp);
+    }
+}

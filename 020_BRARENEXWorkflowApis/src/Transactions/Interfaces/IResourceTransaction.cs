@@ -1,0 +1,7 @@
+namespace BRARENEX.Workflow.Apis.Transactions.Interfaces
+{
+    public partial interface IResourceTransaction
+    {
+        BRARENEX.Workflow.Apis.Models.Results.GetResult Get(object arg0, object apiUserProfileId);
+    }
+}
