@@ -282,6 +282,7 @@ namespace DalvaVik
                 if (!readAssetProperties)
                 {
                     ReadHeaders(webResponse);
+                    AssetPartPath = assetPartPath;
                     readAssetProperties = true;
                 }
             }

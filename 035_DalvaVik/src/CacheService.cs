@@ -211,7 +211,7 @@ namespace DalvaVik
                     if (String.Compare(cacheObject.objName, objName, true) == 0)
                     {
                         // Object exists
-                        if (cacheObject.flag == CACHESERVICE_FLAGS.OBJECT_CREATE_ONLY)
+                        if (cacheObject.flag == CACHESERVICE_FLAGS.CREATION_START)
                         {
                             //Still object is under creation
                             objId = cacheObject.objId;

@@ -16,6 +16,7 @@ namespace DalvaVik
         /// Lower numbers are more severe; a threshold of N keeps levels 0 to N, so WARNING keeps
         /// ERROR and WARNING.
         /// </summary>
+        LOG_LEVEL_NONE = -1,
         ERROR       = 0,
         WARNING     = 1,
         INFORMATION = 2,

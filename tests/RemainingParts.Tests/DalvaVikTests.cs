@@ -1,0 +1,80 @@
+using System;
+using System.IO;
+using System.Text;
+using ArchiveService;
+using DalvaVik;
+using Xunit;
+
+namespace RemainingParts.Tests
+{
+	// The plug-in against the archive stand-in on 127.0.0.1:18035 (the port of the plug-in's
+	// service-address settings; the REST address comes from the VendorURL of the configuration).
+	public class DalvaVikTests : IDisposable
+	{
+		private readonly ArchiveServer server = new ArchiveServer("http://127.0.0.1:18035/");
+		private readonly CIMLibrary2 lib = new CIMLibrary2();
+
+		public DalvaVikTests()
+		{
+			server.Start();
+			string home = Path.Combine(Path.GetTempPath(), "dalvavik-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(home);
+			lib.CIMLibrary2ParameterizedConstructor(home);
+			string pfx = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "archive-test.pfx");
+			string cfg = "<CloudVendorInitialization><VendorName Name=\"TorbeTec\"><VendorURL>http://127.0.0.1:18035</VendorURL>"
+				+ "<Credentials><CertificatePath>" + pfx + "</CertificatePath><CertificatePwd>test</CertificatePwd></Credentials>"
+				+ "<LogPath>" + Path.Combine(home, "IM.log") + "</LogPath></VendorName></CloudVendorInitialization>";
+			Assert.Equal(IRM_ERRORID.NOERROR, lib.Init(cfg));
+		}
+
+		public void Dispose()
+		{
+			lib.DeInit();
+			server.Dispose();
+		}
+
+		[Fact]
+		public void WriteReadSearchAndDeleteAnObject()
+		{
+			byte[] data = Encoding.ASCII.GetBytes("hello archive");
+			CKeyValuePair[] metaData = { new CKeyValuePair { key = "Owner", value = new CValue { value = "ann", valueType = CTYPE.STRING } } };
+			string handle;
+			Assert.Equal(IRM_ERRORID.NOERROR, lib.WriteObject(@"dir\file.txt", data, data.Length, metaData, 1, out handle));
+			Assert.False(string.IsNullOrEmpty(handle));
+
+			bool exists = false;
+			Assert.Equal(IRM_ERRORID.NOERROR, lib.IsObjectExist(@"dir\file.txt", ref exists));
+			Assert.True(exists);
+
+			byte[] buffer = new byte[100];
+			long read = 0;
+			CKeyValuePair[] readMetaData;
+			int readMetaDataLength;
+			Assert.Equal(IRM_ERRORID.NOERROR, lib.ReadObjectByName(@"dir\file.txt", buffer, 0, buffer.Length, ref read,
+				new[] { "Owner" }, 1, out readMetaData, out readMetaDataLength));
+			Assert.Equal("hello archive", Encoding.ASCII.GetString(buffer, 0, (int)read));
+			Assert.Equal(1, readMetaDataLength);
+			Assert.Equal("ann", readMetaData[0].value.value);
+
+			CMetaDataListMap[] children;
+			int childCount;
+			Assert.Equal(IRM_ERRORID.NOERROR, lib.GetObjectSubList(@"dir\*", out children, out childCount));
+			Assert.Equal(1, childCount);
+			Assert.Equal(@"dir\file.txt", children[0].objName);
+
+			Assert.Equal(IRM_ERRORID.NOERROR, lib.DeleteObjectByName(@"dir\file.txt"));
+			Assert.Equal(IRM_ERRORID.NOERROR, lib.IsObjectExist(@"dir\file.txt", ref exists));
+			Assert.False(exists);
+			Assert.Equal(IRM_ERRORID.OBJECTALREADYDELETED, lib.DeleteObjectByName(@"dir\file.txt"));
+		}
+
+		[Fact]
+		public void MissingObjectsAreReportedByTheirErrorIds()
+		{
+			string handle;
+			Assert.Equal(IRM_ERRORID.OBJECTNOTPRESENT, lib.OpenObject(@"dir\none.txt", out handle));
+			// the archive's own fault (2007, no such asset) comes back as OBJECTNOTPRESENT
+			Assert.Equal(IRM_ERRORID.OBJECTNOTPRESENT, lib.DeleteObjectByHandle("asset-unknown"));
+		}
+	}
+}
