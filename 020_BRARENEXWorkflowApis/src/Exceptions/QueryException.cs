@@ -1,6 +1,6 @@
 namespace BRARENEX.Workflow.Apis.Exceptions
 {
-    public partial class QueryException
+    public partial class QueryException : System.Exception
     {
         public int Code { get; set; }
         public object Message { get; set; }

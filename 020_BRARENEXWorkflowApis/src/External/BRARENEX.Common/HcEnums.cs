@@ -1,11 +1,46 @@
+using System;
+
 namespace BRARENEX.Common
 {
-    public static partial class HcEnums
+    /// <summary>
+    /// Kinds of server, provider, operation state and server operation, by their stored ids.
+    /// </summary>
+    public static class HcEnums
     {
-        public static BRARENEX.Workflow.Apis.Models.Results.HcOperationStatus HcOperationStatus { get; set; }
-        public static BRARENEX.Workflow.Apis.Models.Results.HcServerType HcServerType { get; set; }
-        public static object ServerTypeId { get; set; }
-        public static BRARENEX.Workflow.Apis.Models.Results.HcProviderType HcProviderType { get; set; }
-        public static BRARENEX.Workflow.Apis.Models.Results.HcRsServerOperation HcRsServerOperation { get; set; }
+        public enum HcServerType
+        {
+            VirtualMachine = 1,
+            PhysicalVmHost = 2,
+            MultiOsVmHost = 3
+        }
+
+        public enum HcOperationStatus
+        {
+            InProgress = 1,
+            Completed = 2,
+            Failed = 3
+        }
+
+        public enum HcProviderType
+        {
+            Ibm = 1
+        }
+
+        public enum HcRsServerOperation
+        {
+            ServerDelete = 1,
+            ServerStart = 2,
+            ServerRestart = 3,
+            ServerShutdown = 4
+        }
+
+        /// <summary>Names a server type id (the HcServerType name, or the id itself when unknown).</summary>
+        public static class ServerTypeId
+        {
+            public static string ToString(int serverTypeId)
+            {
+                return Enum.IsDefined(typeof(HcServerType), serverTypeId) ? ((HcServerType)serverTypeId).ToString() : serverTypeId.ToString();
+            }
+        }
     }
 }

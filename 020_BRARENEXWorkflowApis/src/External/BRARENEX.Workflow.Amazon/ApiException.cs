@@ -1,6 +1,6 @@
 namespace BRARENEX.Workflow.Amazon
 {
-    public partial class ApiException
+    public partial class ApiException : System.Exception
     {
         public int ErrorCode { get; set; }
     }

@@ -1,6 +1,6 @@
 namespace BRARENEX.Workflow.Apis.Models.Organization
 {
-    public partial class BadRequestException
+    public partial class BadRequestException : System.Exception
     {
         public BadRequestException(object resultMessage) { }
     }

@@ -1,6 +1,6 @@
 namespace BRARENEX.Workflow.Apis.Models.Organization
 {
-    public partial class ConflictException
+    public partial class ConflictException : System.Exception
     {
         public ConflictException(string arg0) { }
     }

@@ -1,6 +1,6 @@
 namespace BRARENEX.Workflow.Apis.Models.Organization
 {
-    public partial class NetworkInternalErrorException
+    public partial class NetworkInternalErrorException : System.Exception
     {
         public NetworkInternalErrorException(string arg0) { }
     }

@@ -1,6 +1,6 @@
 namespace BRARENEX.Workflow.Apis.Models.Organization
 {
-    public partial class NotFoundException
+    public partial class NotFoundException : System.Exception
     {
         public NotFoundException(object resultMessage) { }
     }

@@ -1,6 +1,6 @@
 namespace BRARENEX.Workflow.Apis.Models.Organization
 {
-    public partial class UnauthorizedException
+    public partial class UnauthorizedException : System.Exception
     {
     }
 }

@@ -1,6 +1,6 @@
 namespace BRARENEX.Workflow.Apis.Services.ExceptionService.Exceptions
 {
-    public partial class ExchangeServerException
+    public partial class ExchangeServerException : System.Exception
     {
         public string Message { get; set; }
     }
