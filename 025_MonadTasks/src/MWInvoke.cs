@@ -518,7 +518,7 @@ namespace MonadTasks
             {
                 // There is no space between the switch name and $true, so the text produced is
                 // -ValidateOnly$true.
-                Params = Params + " -ValidateOnly" + "$true ";
+                Params = Params + " -ValidateOnly:" + "$true ";
             }
 
             trc.Trace(TraceFlag.VERBOSE, TraceHelperId.IDS_TRACEID_METHODPARMETER, Params);
