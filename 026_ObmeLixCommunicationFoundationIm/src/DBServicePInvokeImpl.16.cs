@@ -784,7 +784,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
                     LogonType = 2;
                 }
 
-                bool bl = ASDB.LogonUser(pAcct.user, pAcct.domain, pAcct.pw, LogonType, 0, out _impersonateTokenHandler);
+                bool bl = ASDB.LogonUser(pAcct.user, pAcct.domain, pAcct.pw, LogonType, 0, ref _impersonateTokenHandler);
                 if (!bl)
                 {
                     ASTrace.Trace(ASEvents.V000008, "ASDB.LogonUser");
