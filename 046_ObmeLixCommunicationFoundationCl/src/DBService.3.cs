@@ -5,7 +5,6 @@ using System.ServiceModel.Security;
 using System.ServiceModel.Channels;
 using ObmeLix.CommunicationFoundation.Contract;
 using ObmeLix.CommunicationFoundation.TransferObject;
-using Dashboard.WPF.Resource;
 namespace ObmeLix.CommunicationFoundation.Client
 {
     public partial class DBService
@@ -437,6 +436,31 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 sClient = new DBServiceInternal(this._binding, this._remoteAddress);
                 return sClient.GetServerVersion();
+            }
+            catch (Exception ex)
+            {
+                this.IsUserWantToContinue(ex, sClient.State);
+                throw;
+            }
+            finally
+            {
+                try
+                {
+                    if (sClient != null)
+                    {
+                        sClient.Close();
+                    }
+                }
+                catch { }
+            }
+        }
+        public DashboardVersion GetDashboardVersion()
+        {
+            DBServiceInternal sClient = null;
+            try
+            {
+                sClient = new DBServiceInternal(this._binding, this._remoteAddress);
+                return sClient.GetDashboardVersion();
             }
             catch (Exception ex)
             {

@@ -46,6 +46,11 @@ namespace ObmeLix.CommunicationFoundation.Client
                 return Channel.GetServerVersion();
             }
 
+            public DashboardVersion GetDashboardVersion()
+            {
+                return Channel.GetDashboardVersion();
+            }
+
             /// <summary>
             /// Same pattern as GetServerVersion. The item limit is raised on this operation only,
             /// because each operation description keeps its own behaviour collection.

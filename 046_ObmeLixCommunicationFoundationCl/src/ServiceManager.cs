@@ -295,5 +295,31 @@ namespace ObmeLix.CommunicationFoundation.Client
                 }
             }
         }
+
+        /// <summary>
+        /// Owner window of the visualization's dialogs when it is hosted in a native window.
+        /// </summary>
+        public static IntPtr VisualizationOwner { get; set; }
+
+        public static void SetVisualizationDialogBoxOwner(Window dialogBox)
+        {
+            if (dialogBox == null)
+            {
+                throw new ArgumentNullException("dialogBox");
+            }
+
+            if (!IsEmbeded)
+            {
+                dialogBox.Owner = Application.Current.MainWindow;
+            }
+            else
+            {
+                if (VisualizationOwner != IntPtr.Zero)
+                {
+                    WindowInteropHelper helper = new WindowInteropHelper(dialogBox);
+                    helper.Owner = VisualizationOwner;
+                }
+            }
+        }
     }
 }

@@ -87,8 +87,8 @@ namespace ASVisualization
                 // The service is initialized before the culture is applied and before the control
                 // is built. This lets the error path below check IsInitialized and show a
                 // localized message only when the service is up.
-                ObmeLix.UI.Dashboard.Service.ServiceManager.Initialize(new string(primaryServer), GetPortNumber(), new string(username), true);
-                ObmeLix.UI.Dashboard.Service.ServiceManager.VisualizationOwner = source.Handle;
+                ObmeLix.CommunicationFoundation.Client.ServiceManager.Initialize(new string(primaryServer), GetPortNumber(), new string(username), true);
+                ObmeLix.CommunicationFoundation.Client.ServiceManager.VisualizationOwner = source.Handle;
 
                                     
                 if (Common.Utilities.DashboardCulture.AsLanguage != Common.Utilities.ASLanguage.Default
@@ -119,7 +119,7 @@ namespace ASVisualization
             {
                 // When initialization did not complete, the message box is skipped and only the
                 // zero handle reports the failure to the native caller.
-                if (ObmeLix.UI.Dashboard.Service.ServiceManager.IsInitialized)
+                if (ObmeLix.CommunicationFoundation.Client.ServiceManager.IsInitialized)
                     System.Windows.MessageBox.Show(
                                                    ObmeLix.UI.Dashboard.Resource.WPFDashboard.ErrorMessage_FailedToOpenVisualization,
                                                    ObmeLix.UI.Dashboard.Resource.WPFDashboard.ErrorMessageTitle_FailedToOpenVisualization,
@@ -172,7 +172,7 @@ namespace ASVisualization
             {
                 // An IP address is reduced to a short host name before the service is
                 // re-initialized. The error message still shows the raw value that was passed in.
-                ObmeLix.UI.Dashboard.Service.ServiceManager.Initialize(GetPrimaryServerName(new string(primaryServer)), GetPortNumber(), new string(username), true);
+                ObmeLix.CommunicationFoundation.Client.ServiceManager.Initialize(GetPrimaryServerName(new string(primaryServer)), GetPortNumber(), new string(username), true);
 
                 // If the root visual is not a MainTopologyControl, the cast yields null and the
                 // next call throws. That path ends in the warning below.
@@ -181,7 +181,7 @@ namespace ASVisualization
             }
             catch (Exception)
             {
-                if (ObmeLix.UI.Dashboard.Service.ServiceManager.IsInitialized)
+                if (ObmeLix.CommunicationFoundation.Client.ServiceManager.IsInitialized)
                     System.Windows.MessageBox.Show(
                                                    string.Format(ObmeLix.UI.Dashboard.Resource.WPFDashboard.ErrorMessage_ErrorSwitchingToServer, new string(primaryServer)),
                                                    ObmeLix.UI.Dashboard.Resource.WPFDashboard.ErrorMessageTitle_ErrorSwitchingToServer,

@@ -6,7 +6,7 @@ using System.Windows.Interop;
 using System.Windows.Threading;
 using WPFHelper;
 using ObmeLix.UI.Dashboard;
-using ObmeLix.UI.Dashboard.Service;
+using ObmeLix.CommunicationFoundation.Client;
 using ObmeLix.UI.Dashboard.Dashboard;
 using ObmeLix.UI.Dashboard.Common;
 using ObmeLix.UI.Dashboard.Util;

@@ -7,7 +7,7 @@ using System.Windows.Shapes;
 using ObmeLix.UI.Dashboard;
 using ObmeLix.UI.Dashboard.Util;
 using ObmeLix.UI.Dashboard.Common;
-using ObmeLix.UI.Dashboard.Service;
+using ObmeLix.CommunicationFoundation.Client;
 using ObmeLix.UI.Dashboard.Common.Controls;
 
 namespace PriroTo

@@ -7,7 +7,7 @@ using System.Windows.Controls.Primitives;
 using ObmeLix.UI.Visualization.Graph.Impl;
 using ObmeLix.UI.Visualization.Graph.Impl.Nodes;
 using ObmeLix.UI.Visualization.Print;
-using ObmeLix.UI.Dashboard.Service;
+using ObmeLix.CommunicationFoundation.Client;
 using ObmeLix.UI.Visualization.DashboardAgent.Interfaces;
 using ObmeLix.UI.Dashboard.Common;
 using System.Security.Policy;

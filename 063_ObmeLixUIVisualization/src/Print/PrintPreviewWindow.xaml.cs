@@ -71,7 +71,7 @@ namespace ObmeLix.UI.Visualization.Print
             Mouse.OverrideCursor = System.Windows.Input.Cursors.Wait;
 
             System.Windows.Forms.Application.EnableVisualStyles();
-            ObmeLix.UI.Dashboard.Service.ServiceManager.SetVisualizationDialogBoxOwner(this);
+            ObmeLix.CommunicationFoundation.Client.ServiceManager.SetVisualizationDialogBoxOwner(this);
 
             // Reuses the settings from the last accepted page setup; on first use creates defaults
             // and stores that same instance as the shared one.

@@ -8,7 +8,7 @@ using System.Windows.Interop;
 using System.Runtime.Remoting.Lifetime;
 using ObmeLix.UI.Dashboard.Resource;
 using ObmeLix.UI.Dashboard.Dashboard.DashboardGrouping;
-using ObmeLix.UI.Dashboard.Service;
+using ObmeLix.CommunicationFoundation.Client;
 using ObmeLix.UI.Dashboard.Dashboard.NodesWhoseLastBackupFailedReport;
 using ObmeLix.UI.Dashboard.Dashboard.RecoveryPointReport;
 using ObmeLix.UI.Dashboard.Dashboard.RTORPO;

@@ -8,7 +8,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using Topo;
-using ObmeLix.UI.Dashboard.Service;
+using ObmeLix.CommunicationFoundation.Client;
 
 namespace ObmeLix.UI.Visualization.Graph.Impl
 {

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using ObmeLix.UI.Dashboard.Service;
+using ObmeLix.CommunicationFoundation.Client;
 using ObmeLix.UI.Visualization.DashboardAgent.Interfaces.Data;
 
 namespace ObmeLix.UI.Visualization.DashboardAgent.LocalDashboardImpl.Data
