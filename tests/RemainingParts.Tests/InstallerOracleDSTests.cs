@@ -1,4 +1,4 @@
-using DiagnosticServer.Install.Utilities;
+using Settings = DiagnosticServer.Install.Utilities.Installer;
 using InstallerCommonUI.ViewModels;
 using Xunit;
 
@@ -17,10 +17,10 @@ namespace RemainingParts.Tests
 			account.Details.Domain = "CORP";
 			account.Details.User = "svc";
 
-			Assert.False(Installer.installer.LocalHost);
-			Assert.Equal("srv1", Installer.installer.HostAddress);
-			Assert.Equal(@"C:\Prog\DS", Installer.installer.DSInstallFolder);
-			Assert.Equal(@"C:\Prog\DS\", Installer.installer.Def32bitPath);
+			Assert.False(Settings.installer.LocalHost);
+			Assert.Equal("srv1", Settings.installer.HostAddress);
+			Assert.Equal(@"C:\Prog\DS", Settings.installer.DSInstallFolder);
+			Assert.Equal(@"C:\Prog\DS\", Settings.installer.Def32bitPath);
 			Assert.Equal("CORP", InstallerCommonUI.Installer.installer.ServiceDomain);
 			Assert.Equal("svc", InstallerCommonUI.Installer.installer.ServiceUser);
 		}

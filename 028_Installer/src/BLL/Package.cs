@@ -6,7 +6,7 @@ using System.Reflection;
 using System.Xml;
 
 using Microsoft.Tools.WindowsInstallerXml.Bootstrapper;
-using Installer.Business;
+using static Installer.BLL.Business;
 
 namespace Installer.BLL
 {

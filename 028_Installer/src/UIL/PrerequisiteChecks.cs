@@ -563,7 +563,7 @@ namespace Installer.UIL
             string productCode = string.Empty;
             if (this.businessObj.AllInstallations != null)
             {
-                foreach (ProductInstallation installation in this.businessObj.AllInstallations)
+                foreach (var installation in this.businessObj.AllInstallations)
                 {
                     if (installation != null)
                     {
