@@ -54,6 +54,9 @@ namespace Alvovio.GIR.ShimService
             catch (Exception ex)
             {
                 Trace.WriteLine(ex.Message);
+                // Mono keeps named semaphores inside the process that made them: start without it.
+                if (ex is WaitHandleCannotBeOpenedException && Type.GetType("Mono.Runtime") != null)
+                    this.OnStart(args);
             }
         }
 
@@ -63,7 +66,7 @@ namespace Alvovio.GIR.ShimService
             try
             {
                 channel = new IpcServerChannel("ExchangeRetrieve");
-                ChannelServices.RegisterChannel(channel, true);
+                ChannelServices.RegisterChannel(channel, Type.GetType("Mono.Runtime") == null); // Mono's IPC channel is not securable
                 Trace.WriteLine("Register ExchangeRetrieve Channel ...");
                 ConfigureConnection();
             }

@@ -28,7 +28,38 @@ namespace Alvovio.GIR.GIRObjects {
 		UnknownException = 20,
 		MissingVCSP1x64 = 21,
 		MissingVCSP1x64InstallFailure = 22,
-        Ex2010IncorrectOS = 23
+        Ex2010IncorrectOS = 23,
+		// The names the restore parts use.
+		eNO_ERROR = Success, NO_ERROR = Success,
+		Cancel = Cancelled,
+		ERRORLIST_EIFNOTFOUND = MissingEif, FILE_NOT_FOUND = MissingEif,
+		ERRORLIST_START_FAILED = FailedToStart2007Engine,
+		ERRORLIST_ON32BIT = RunningOn32BitMachine,
+		ERRORLIST_NOENGINE = UnableToFindMailEngine,
+		ERRORLIST_PIPECONNECTFAILED = UnableToConnectToEngine,
+		ERRORLIST_PREPARE_FAILED = PrepareFailed, REPAIR_FAILED = PrepareFailed,
+		INVALID_DATA = BadMessageStore,
+		ERRORLIST_CORRUPTIMAGE = CorruptImage,
+		ERRORLIST_NODRIVER = V2IDriverNotFound,
+		ERRORLIST_NONETWORK = NetworkUnavailable,
+		ERRORLIST_MOUNT_FAILED = MountFailed, MOUNT_ERROR = MountFailed,
+		ERRORLIST_VERSIONMOUNT = VersionMountFailed,
+		ERRORLIST_OUTLOOK_MISSING = OutlookNotInstalled,
+		ERRORLIST_OUTOFDRIVES = OutOfDrives, NO_DRIVES = OutOfDrives, NOT_ENOUGH_DISKSPACE = OutOfDrives,
+		E_SINK_OUT_OF_DRIVE_SPACE = OutOfDrives, Out_Of_Space_On_Recovery_Drive = OutOfDrives,
+		ERRORLIST_FAILEDTOMAPPATH = FailedToMapPath, UNREACHABLE_PATH = FailedToMapPath,
+		ERRORLIST_NOLICENSE = NoLicense,
+		ERRORLIST_SPSINFONOTFOUND = MissingSpsInfo,
+		ERRORLIST_UNKNOWN = UnknownException, PLUGIN_EXCEPTION = UnknownException,
+		ERRORLIST_MISSING_VCSP1x64 = MissingVCSP1x64,
+		ERRORLIST_MISSING_VCSP1x64_INSTALL_FAILURE = MissingVCSP1x64InstallFailure,
+		ERRORLIST_OUTLOOK2010_INCORRECT_OS = Ex2010IncorrectOS,
+		eEXCHANGE_MAIL_PASSWORD_PROTECTED = 24,
+		RECOVERYPOINT_NOT_EXIST = 25,
+		BACKUP_SHAREPOINT_INIT_ERROR = 26,
+		BACKUP_SHAREPOINT_API_OOD = 27,
+		BACKUP_SHAREPOINT_FAILED_QUERY_SITE = 28,
+		BACKUP_SHAREPOINT_NETWORK_ERROR = 29
 	} // Enum ErrorList
 	/// <summary>
 	/// Progress states reported through the state-change delegates. Most loading steps come in
@@ -53,6 +84,23 @@ namespace Alvovio.GIR.GIRObjects {
 		SearchComplete = 15,
 		SearchCancelled = 16,
 		Clear = 17,
+		// The names the restore parts use.
+		NotInitialized = NotStarted,
+		MountingRestorePoint = Mounting,
+		RepairingStorageGroup = Repairing,
+		ConnectingToStorageGroup = Connecting,
+		AllProcessesComplete = Complete,
+		Cancelling = Cancelled,
+		FindingMailboxes = LoadingMailboxes,
+		FindingMailboxesComplete = LoadingMailboxesComplete,
+		Retrieving = LoadingMessages,
+		StopRetrieving = LoadingMessagesComplete,
+		OPENING = LoadingFile, BACKUP_OPENING_FILE = LoadingFile,
+		OPENED = LoadingFileComplete,
+		SEARCHING = Searching, BACKUP_SEARCHING = Searching,
+		SEARCHCOMPLETE = SearchComplete, BACKUP_SEARCH_COMPLETE = SearchComplete,
+		SEARCHSTOPCOMPLETE = SearchCancelled, BACKUP_SEARCH_CANCELLED = SearchCancelled,
+		IDLE = Clear,
 	}// CurrentState
 
 	/// <summary>
@@ -81,6 +129,16 @@ namespace Alvovio.GIR.GIRObjects {
 	public enum ExchangeMailType:byte {
 		Type2003,
 		Type2007,
-        Type2010
+        Type2010,
+		// The names the restore parts use.
+		eExchange2003Mailbox = Type2003,
+		eExchange2007Mailbox = Type2007,
+		eExchange2010Mailbox = Type2010,
+		Exchange2003Central,
+		Exchange2007Central,
+		Office365,
+		SharepointOnline,
+		WebService,
+		WebDav
 	} // Enum ExchangeMailType
 } // Namespace Alvovio.GIR.GIRObjects

@@ -12,6 +12,9 @@ namespace Alvovio.GIR.MessageObjectProcessor
         Licensed,
         NotActivated,
         Trial,
-        Expired
+        Expired,
+        // The names the restore parts use.
+        NONE = None, NOLICENSE = None, NoLicense = None,
+        ServerFull = 6
     }
 }

@@ -30,6 +30,29 @@ namespace Alvovio.GIR.MessageObjectProcessor
 			get { return instance; }
 		}
 
+		/// <summary>
+		/// Thread-pool entry: mounts MountArgs.ImageFilename and reports 0 and the mounted path, or
+		/// 1 and an empty path, through MountArgs.MountThreadComplete.
+		/// </summary>
+		public void Mount(object state)
+		{
+			MountArgs mountArgs = (MountArgs)state;
+			int result = 1;
+			string mountedPath = string.Empty;
+			try
+			{
+				RPAM.IMount mount = new RPAM.MountContainer().Mount(mountArgs.ImageFilename, mountArgs.Password, mountArgs.Win2kDriveLetter);
+				mountedPath = mount.Mountpoint;
+				result = 0;
+				DebugController.OutputDebugInfo("Mount Image: " + mountArgs.ImageFilename + " at " + mountedPath);
+			}
+			catch (Exception e)
+			{
+				DebugController.OutputDebugInfo(e.ToString());
+			}
+			mountArgs.MountThreadComplete(result, mountedPath);
+		}
+
 		public void Dismount(string volumeToDismount)
 		{
 			try

@@ -224,11 +224,11 @@ namespace Alvovio.GIR.MessageObjectProcessor
 			mountArgs.Password = password;
 			mountArgs.MountThreadComplete = new MountThreadCompleteDelegate(MountCompleteCallback);
 			mountArgs.Win2kDriveLetter = driveLetter;
-			if (ThreadPool.QueueUserWorkItem(new WaitCallback(RecoveryPointMountDriver.Instance.Mount), mountArgs))
+			// Set before queueing, so the callback's Reset cannot come first and leave it set.
+			this.mountingThreadEvent.Set();
+			if (!ThreadPool.QueueUserWorkItem(new WaitCallback(RecoveryPointMountDriver.Instance.Mount), mountArgs))
 			{
-				// If the callback runs before this Set, the event stays signalled and the loop
-				// below keeps waiting.
-				this.mountingThreadEvent.Set();
+				this.mountingThreadEvent.Reset();
 			}
 			// Keeps the UI responsive while the pool thread mounts; the callback clears the event
 			// when it finishes.
