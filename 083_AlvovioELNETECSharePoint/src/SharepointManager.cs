@@ -34,7 +34,10 @@ namespace Alvovio.ELNETEC.SharePoint
     {
         SP2003 = 0,  //SPS v2  - SharePoint Portal Server 2003
         SP2007,          //SPS v3  - Microsoft Office SharePoint Server 2007
-        SP2010           //SPS v4  - Microsoft SharePoint Server 2010
+        SP2010,          //SPS v4  - Microsoft SharePoint Server 2010
+        // The names the restore parts use.
+        SPS2007 = SP2007, MOSS2007 = SP2007, SharePoint2007 = SP2007,
+        SPS2010 = SP2010, MOSS2010 = SP2010, SharePoint2010 = SP2010
     }
     #region SharePointManager
     /// <summary>
