@@ -14,6 +14,7 @@ namespace ObmeLix.Agent.SPSO12
         Min = 0,
         Site = 0,
         Web = 1,
+        SPWeb = Web,
         Folder = 2,
         List = 3,
         ListItem = 4,

@@ -297,8 +297,8 @@ namespace ObmeLix.Agent.SPSO12
             // Each node exports into its own subfolder, named by object id, under the per-instance
             // temp folder. This keeps export and import logs from colliding between nodes.
             exportSettings.FileLocation = Path.Combine(this.m_docLevelDumpFolder, srcNode.ObjectId.ToString());
-            exportSettings.IncludeSecurity = m_restoreParams.Options.IncludeSecurity;
-            exportSettings.IncludeVersions = m_restoreParams.Options.IncludeVersions;
+            exportSettings.IncludeSecurity = (SPIncludeSecurity)m_restoreParams.Options.IncludeSecurity;
+            exportSettings.IncludeVersions = (SPIncludeVersions)m_restoreParams.Options.IncludeVersions;
             exportSettings.SiteUrl = siteFullUrl;     // !! very important, instance relative path
             exportSettings.LogFilePath = Path.Combine(exportSettings.FileLocation, "export.log");
             exportSettings.ExportMethod = SPExportMethodType.ExportAll;
@@ -324,8 +324,8 @@ namespace ObmeLix.Agent.SPSO12
 
             SPExportObject spExportObj = new SPExportObject();
             spExportObj.Id = srcNode.ObjectId;
-            spExportObj.Type = srcNode.ObjectType;
-            spExportObj.IncludeDescendants = srcNode.IncludeDescendants;
+            spExportObj.Type = (SPDeploymentObjectType)srcNode.ObjectType;
+            spExportObj.IncludeDescendants = (SPIncludeDescendants)srcNode.IncludeDescendants;
             exportSettings.ExportObjects.Add(spExportObj);
 
             // if export a file with version only, set IncludeVersion to all.
@@ -375,9 +375,99 @@ namespace ObmeLix.Agent.SPSO12
             return exportSettings.FileLocation;
         }
 
+        private string ExportO12(string newDBName, GranularRestoreParam.SourceInOneSite srcSite,
+                                           GranularRestoreParam.SourceNode srcNode)
+        {
+            string functionName = ClassName + ".Export(...)";
+            m_GRPhase = GRPhaseType.DocLevelExport;
+            EnterFunctionVerbose(functionName);
+
+            Guid siteId = srcSite.SiteId;
+            string siteFullUrl = srcSite.SiteFullUrl;
+
+            ObmeLix.Agent.SPSO12.DocLevel.Export.DLExportSettings exportSetting = new ObmeLix.Agent.SPSO12.DocLevel.Export.DLExportSettings();
+
+            exportSetting.ExcludeDependency = false;
+
+            exportSetting.ExportPublicSchema = false; 
+            // Each node exports into its own subfolder named by its object id, so the exports of
+            // several nodes never mix. Import and the import log use the same folder.
+            exportSetting.FileLocation = System.IO.Path.Combine(m_docLevelDumpFolder, srcNode.ObjectId.ToString());
+            exportSetting.IncludeSecurity = m_restoreParams.Options.IncludeSecurity;
+            exportSetting.IncludeVersions = m_restoreParams.Options.IncludeVersions;
+            
+            exportSetting.SiteCompleteUrl = siteFullUrl;
+            exportSetting.SiteId = siteId;
+            exportSetting.SPWebServerExt12Path = m_restoreParams.SPWebServerExt12Path;
+            exportSetting.WebVirtualDirRoot = m_restoreParams.GetWebVirtualDir(siteFullUrl);
+
+            // Content-level dump database name will be new name on restore to original
+            exportSetting.SqlConnInfo = m_restoreParams.SqlConnInfo.CloneForNewDB(newDBName);
+
+            // Microsoft full restore use this logic to decide whether the restore logic will
+            // include the site require properties.It's to help import wizard auto select a 
+            // wsp file
+            exportSetting.IgnoreWebPartsInRequirement = (null == exportSetting.WebVirtualDirRoot);
+
+            ObmeLix.Agent.SPSO12.DocLevel.Export.DLExportObject exportObjetct = new ObmeLix.Agent.SPSO12.DocLevel.Export.DLExportObject(srcNode.ObjectId, 
+                                                                             srcNode.ObjectType, srcNode.IncludeDescendants, srcNode.ObjectRelativeUrl);
+
+            // Single-file restores always export every version. ProcessForRestoreFileVersions then
+            // trims the package down to the versions that were chosen, so these two blocks must
+            // stay paired.
+            if (CatalogItemType.File == srcNode.ObjectCtlType)
+            {
+                exportSetting.IncludeVersions = ObmeLix.Agent.SPSO12.DocLevel.Export.DLIncludeVersions.All;
+                SPSO12Log.Warning(@"Export file version for file, change IncludeVersions to All. " +
+                                   "File Url: {0} Export Version Count: {1}. ", 
+                                    srcNode.ObjectRelativeUrl, srcNode.Versions.Count);
+            }
+        
+            exportSetting.AddExportObject(exportObjetct);
+
+            SPSO12Log.Debug("{0} Export Params:", functionName);
+            SPSO12Log.Debug(@"{0} DumpLocation: {1}", functionName, exportSetting.FileLocation);
+            SPSO12Log.Debug(@"{0} IncludeSecurity: {1}", functionName , exportSetting.IncludeSecurity);
+            SPSO12Log.Debug(@"{0} IncludeVersions: {1}", functionName, exportSetting.IncludeVersions);
+            SPSO12Log.Debug(@"{0} IgnoreWebPartsInRequirement: {1}", functionName, exportSetting.IgnoreWebPartsInRequirement);
+            SPSO12Log.Debug(@"{0} Full Site Url: {1}", functionName, siteFullUrl);
+            SPSO12Log.Debug(@"{0} Site Id {1}", functionName , siteId);
+            SPSO12Log.Debug(@"{0} WebServerExt12Path: {1}", functionName, exportSetting.SPWebServerExt12Path);
+            SPSO12Log.Debug(@"{0} WebVirtualdirRoot: {1}", functionName, exportSetting.WebVirtualDirRoot?? "null");
+            SPSO12Log.Debug(@"{0} Temp DB Instance: {1}", functionName, exportSetting.SqlConnInfo.DataSource);
+            SPSO12Log.Debug(@"{0} New Content DB Name: {1}", functionName, exportSetting.SqlConnInfo.DBName);
+            SPSO12Log.Debug("{0} Object Count: {1}", functionName, srcSite.Count);
+            SPSO12Log.Debug(@"{0} Id: {1} Type: {2} RelativeUrl: {3}", functionName,
+                                     srcNode.ObjectId, srcNode.ObjectType, srcNode.ObjectRelativeUrl);
+
+            ObmeLix.Agent.SPSO12.DocLevel.Export.DLExport dlExport = new ObmeLix.Agent.SPSO12.DocLevel.Export.DLExport(exportSetting);
+            dlExport.Run();
+
+            if (CatalogItemType.File == srcNode.ObjectCtlType)
+            {
+                SPSO12Log.Debug("Process for restore single version.");
+
+                ObmeLix.Agent.SPSO12.DocLevel.Export.ExportPostProcess.ProcessForRestoreFileVersions(exportSetting.FileLocation,
+                                                                        srcNode.ObjectRelativeUrl,
+                                                                        srcNode.Versions);
+            }
+
+            ExitFunctionVerbose(functionName);
+
+            return exportSetting.FileLocation;
+        }
+
+        /// <summary>
+        /// A SharePoint 2007 farm (build 12) is exported by the agent's own exporter, a later farm
+        /// through SharePoint's export.
+        /// </summary>
         private string Export(string newDBName, GranularRestoreParam.SourceInOneSite srcSite,
                               GranularRestoreParam.SourceNode srcNode)
         {
+            if (SPFarm.Local.BuildVersion.Major == 12)
+            {
+                return ExportO12(newDBName, srcSite, srcNode);
+            }
             return ExportO14(newDBName, srcSite, srcNode);
         }
 
@@ -474,9 +564,9 @@ namespace ObmeLix.Agent.SPSO12
 
             m_GRPhase = GRPhaseType.DoclevelImport;
             SPImportSettings importSettings = new SPImportSettings();
-            importSettings.UpdateVersions = m_restoreParams.Options.UpdateVersions;
+            importSettings.UpdateVersions = (SPUpdateVersions)m_restoreParams.Options.UpdateVersions;
             importSettings.SiteUrl = m_restoreParams.GetDstSiteUrlForRestoreSource(source);
-            importSettings.IncludeSecurity = m_restoreParams.Options.IncludeSecurity;
+            importSettings.IncludeSecurity = (SPIncludeSecurity)m_restoreParams.Options.IncludeSecurity;
             // Object identity is off by default. For an original-location restore, OnImportStart
             // may change it before import begins.
             importSettings.RetainObjectIdentity = false;
@@ -499,7 +589,7 @@ namespace ObmeLix.Agent.SPSO12
 
             if ( !bRestoreOriginalDateOwner )
             {
-                importSettings.UserInfoDateTime = m_restoreParams.Options.UserInfoDateTime;
+                importSettings.UserInfoDateTime = (SPImportUserInfoDateTimeOption)m_restoreParams.Options.UserInfoDateTime;
             }
             else
             {

@@ -284,8 +284,8 @@ namespace ObmeLix.Agent.SPSO12 {
             {
                 m_siteFullUrl = site.Url;
                 m_objectRelativeUrl = list.RootFolder.ServerRelativeUrl;
-                m_listBaseType = list.BaseType;
-                m_listTemplateType = list.BaseTemplate;
+                m_listBaseType = (ListBaseType)list.BaseType;
+                m_listTemplateType = (ListTemplateType)list.BaseTemplate;
                 // A list destination records its parent web template, but list sources only
                 // compare list types against it.
                 m_webTemplate = list.ParentWeb.WebTemplateId;
@@ -299,8 +299,8 @@ namespace ObmeLix.Agent.SPSO12 {
                 // Combines the parent web URL with the item's web-relative URL to form a
                 // server-relative path comparable to source paths.
                 m_objectRelativeUrl = SPUrlUtility.CombineUrl(item.ParentList.ParentWebUrl, item.Url);
-                m_listBaseType = item.ParentList.BaseType;
-                m_listTemplateType = item.ParentList.BaseTemplate;
+                m_listBaseType = (ListBaseType)item.ParentList.BaseType;
+                m_listTemplateType = (ListTemplateType)item.ParentList.BaseTemplate;
 
                 // Anything that is not a folder, including a plain list item, is treated as a
                 // document.

@@ -82,7 +82,9 @@ namespace ObmeLix.Agent.SPSO12
 
             // The stored path is upper-cased, so any later comparison against it must upper-case
             // the other side too or matching paths will differ. ToUpper uses the current culture.
-            m_SharedFolderPath = m_SharedFolderPath.ToUpper();
+            // Only Windows paths ignore case; elsewhere (Mono) the path is kept as given.
+            if (Path.DirectorySeparatorChar == '\\')
+                m_SharedFolderPath = m_SharedFolderPath.ToUpper();
             SPSO12Log.Debug("SPSO12BackupOption.SPSO12BackupOption() m_SharedFolderPath = {0}", m_SharedFolderPath);
 
             // backupMethod

@@ -370,43 +370,43 @@ namespace ObmeLix.Agent.SPSO12
         /// ListFolder becomes Folder. Any other value throws, so the Unknown starting value is
         /// never returned.
         /// </summary>
-        private SPSO12SPBackupRestoreObjectDetailType transferType(ObmeLix.Agent.SPSO12.DocLevel.ConsistentCatalog.CatalogItemType type)
+        private SPSO12SPBackupRestoreObjectDetailType transferType(CatalogItemType type)
         {
             SPSO12SPBackupRestoreObjectDetailType rettype = SPSO12SPBackupRestoreObjectDetailType.Unknown;
 
             switch (type)
             {
-                case ObmeLix.Agent.SPSO12.DocLevel.ConsistentCatalog.CatalogItemType.Site:
+                case CatalogItemType.Site:
                     {
                         rettype = SPSO12SPBackupRestoreObjectDetailType.Site;
                         break;
                     }
 
-                case ObmeLix.Agent.SPSO12.DocLevel.ConsistentCatalog.CatalogItemType.Web:
+                case CatalogItemType.Web:
                     {
                         rettype = SPSO12SPBackupRestoreObjectDetailType.Web;
                         break;
                     }
 
-                case ObmeLix.Agent.SPSO12.DocLevel.ConsistentCatalog.CatalogItemType.GeneralList:
+                case CatalogItemType.GeneralList:
                     {
                         rettype = SPSO12SPBackupRestoreObjectDetailType.GeneralList;
                         break;
                     }
 
-                case ObmeLix.Agent.SPSO12.DocLevel.ConsistentCatalog.CatalogItemType.ListItem:
+                case CatalogItemType.ListItem:
                     {
                         rettype = SPSO12SPBackupRestoreObjectDetailType.File;
                         break;
                     }
 
-                case ObmeLix.Agent.SPSO12.DocLevel.ConsistentCatalog.CatalogItemType.ListFolder:
+                case CatalogItemType.ListFolder:
                     {
                         rettype = SPSO12SPBackupRestoreObjectDetailType.Folder;
                         break;
                     }
 
-                case ObmeLix.Agent.SPSO12.DocLevel.ConsistentCatalog.CatalogItemType.Version:
+                case CatalogItemType.Version:
                     {
                         rettype = SPSO12SPBackupRestoreObjectDetailType.Version;
                         break;

@@ -75,7 +75,9 @@ namespace ObmeLix.Agent.SPSO12
                 m_SharedFolderPath = m_SharedFolderPath.Substring(0, m_SharedFolderPath.Length - 1);
             }
             // Change all letters to upper case. Prepare to compare with Path retrieved from Catalog DB
-            m_SharedFolderPath = m_SharedFolderPath.ToUpper();
+            // Only Windows paths ignore case; elsewhere (Mono) the path is kept as given.
+            if (System.IO.Path.DirectorySeparatorChar == '\\')
+                m_SharedFolderPath = m_SharedFolderPath.ToUpper();
 
             SPSO12Log.Debug("SPSO12RestoreOption.SPSO12RestoreOption() m_SharedFolderPath = {0}", m_SharedFolderPath);
 

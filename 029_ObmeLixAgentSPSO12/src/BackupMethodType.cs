@@ -7,6 +7,7 @@ namespace ObmeLix.Agent.SPSO12
     {
         None = 0,
         Full = 1,
-        Differential = 2
+        Differential = 2,
+        Diff = Differential
     }
 } //namespace

@@ -1,4 +1,3 @@
-using ObmeLix.Agent.Common;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -369,6 +368,14 @@ namespace ObmeLix.Agent.SPSO12
             Repository.Add(SPSO12LocalizedMessageCatalog.GR_DeleteSiteCollectionFailed, new SPSO12LocalizedMessage(
                                                     messageId_GR_DeleteSiteCollectionFailed,
                                                     message_GR_DeleteSiteCollectionFailed));
+
+            Repository.Add(SPSO12LocalizedMessageCatalog.C15023000_DOC_LEVEL_SOURCE_DEST_TYPE_NOT_MATCHED, new SPSO12LocalizedMessage(
+                                                    "MessageId_C15023000_DOC_LEVEL_SOURCE_DEST_TYPE_NOT_MATCHED",
+                                                    "The destination type does not match the type of the restore source"));
+
+            Repository.Add(SPSO12LocalizedMessageCatalog.C15023008_DOC_LEVEL_CANNOT_RESTOER_SITE_COLLECTION_TO_SAME_CONTENT_DB, new SPSO12LocalizedMessage(
+                                                    "MessageId_C15023008_DOC_LEVEL_CANNOT_RESTOER_SITE_COLLECTION_TO_SAME_CONTENT_DB",
+                                                    "Site collection {0} still exists in the content database it was backed up from, so it cannot be restored into that database"));
 
             SPSO12Log.Verbose("Static LocalizedMessageRepository::" +
                               "LocalizedMessageRepository() Exited");

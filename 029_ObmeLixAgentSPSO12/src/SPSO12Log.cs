@@ -42,9 +42,9 @@ namespace ObmeLix.Agent.SPSO12
                 nlmesg_InitialRegistryValueError_SW.Close();
             }
 
-            // Foreground thread with an endless loop, so it keeps the process alive until the
-            // process is terminated.
+            // Background thread with an endless loop: it ends with the process.
             RegistryMonitorProc = new Thread(new ThreadStart(RetrieveRegistryInformation));
+            RegistryMonitorProc.IsBackground = true;
             RegistryMonitorProc.Start();
         }
 

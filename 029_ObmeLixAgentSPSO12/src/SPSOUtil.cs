@@ -62,7 +62,11 @@ namespace ObmeLix.Agent.SPSO12
         /// reordered.
         /// </summary>
         Document = 0,
-        Folder = 1
+        Folder = 1,
+        // Other names the callers use.
+        FileType = Document,
+        FolderType = Folder,
+        LinkToDocument = 2
     }
 
     public enum ListTemplateType
@@ -138,7 +142,11 @@ namespace ObmeLix.Agent.SPSO12
         /// <summary>
         /// -1 is not an SPListBaseType value, so cast it only after checking for it.
         /// </summary>
-        UnspecifiedBaseType = -1
+        UnspecifiedBaseType = -1,
+        // Other names the callers use.
+        Invalid = UnspecifiedBaseType,
+        DocLib = DocumentLibrary,
+        DocLibrary = DocumentLibrary
     }
 
 
@@ -248,6 +256,53 @@ namespace ObmeLix.Agent.SPSO12
         GR_CreateSiteCollectionFailed = 0xC001000D,
         GR_DeleteSiteCollectionFailed = 0xC001000E,
 
+        // Other names the callers use for the entries above.
+        CommonSPSDocBackupException_CommonSPSDocServiceInformationRetriever5 = GetServiceInformationError,
+        CommonSPSDocBackupException_CommonSPSDocInvalidParameterException5 = InvalidParameter,
+        CommonSPSDocBackupException_CommonSPSDocMSSPSAPIErrorException6 = MSSPSAPIError,
+        CommonSPSDocBackupException_CommonSPSDocDifferentialRestrictionException7 = DifferentialRestriction,
+        CommonSPSDocBackupException_CommonSPSDocBackupComponentNotIntegrityException9 = BackupComponentNotIntegrity,
+        CommonSPSDocBackupException_CommonSPSDocFullBackupDifferetialObjectNotMatchException10 = FullBackupFarmIsNotTheSameAsDifferentialBackupFarm,
+        CommonSPSDocBackupException_CommonSPSDocSQLDataClientException10 = SQLDataClientError,
+        CommonSPSDocBackupException_CommonSPSDocWindowsPermissionException11 = WindowsPermissionSettingError,
+        CommonSPSDocBackupException_CommonSPSDocWindowsShareException12 = WindowsShareSettingError,
+        CommonSPSDocBackupException_CommonSPSDocFarmObjectIdentifierNotMatch13 = PathNodeMatchFarmTopology,
+        CommonSPSDocBackupHistoryFileNotFoundException_BackupHistoryFileNotFoundException0 = BackupHistoryFileNotFoundException,
+        CommonSPSDocBackupRestoreCatalogXmlFileFormatException_SPSDocBackupRestoreCatalogXmlFileFormat16 = BackupRestoreCatalogXmlFileFormatIncorrect,
+        CommonSPSDocBackup_NoEnoughFreeDiskSpace24 = NoEnoughFreeDiskSpaceInDestinationDisk,
+        CommonSPSDocBackupRestoreBackupCatalogXmlFileInPackageFormatException_SPSDocBackupRestoreCatalogXmlFileInJobPackageFormat25 = BackupRestoreCatalogXmlFileInJobPackageFormatIncorrect,
+        SPSO12BrowseBeforeFirstStartingBrowseGenerateErr = MSAPICreateBackupRestoreFirstTimeFailAndTrySecondTime,
+        DLE_SP_WEB_FEATURE_NOT_FOUND = GR_FeatureNotFound,
+        CreateSiteCollectionFailed = GR_CreateSiteCollectionFailed,
+        DeleteSiteCollectionFailed = GR_DeleteSiteCollectionFailed,
+        SPSO12_MSG_ID_RESTORE_SITE_NOT_EXIST = GR_OriginalSiteNotExist,
+        WorkProgressMessage = BackupRestoreBeginPhase,
+        C15023001_DOC_LEVEL_OBJECT_NOT_FOUND = GR_NoSourceNode,
+        C15023003_DOC_LEVEL_SOURCE_SITE_COLLECTION_MIX_WITH_OTHER_SOURCE_NODE = GR_SourceNodesTypeInvalid,
+        C15023005_DOC_LEVEL_SOURCE_NODE_MISMATCHED_TO_DESTINATION = GR_NoDestSiteForSourceSite,
+        C15023006_DOC_LEVEL_CANNOT_CONNECT_SQL = GR_ConnectTmplSqlFailed,
+        C15023017_DOC_LEVEL_SITE_IS_DELETED = GR_OriginalSiteNotExist,
+        C15023018_DOC_LEVEL_PARENT_URL_NOT_EXIST = GR_ParentLocationNotExist,
+        C15023044_DOC_LEVEL_LIST_TEMPLATE_TYPE_WARNING = GR_DstSrcListTypeDifferent,
+        C15023045_DOC_LEVEL_WEB_TEMPLATE_TYPE_WARNING = GR_DstSrcSiteTypeDifferent,
+        C15023046_DOC_LEVEL_ROOT_WEB_TEMPLATE_TYPE_WARNING = GR_DstSrcSiteCollectionTypeDifferent,
+        L1073741826 = MSAPICreateBackupRestoreFirstTimeFailAndTrySecondTime,
+        MessageLocalizedCatalogId_C073 = FoundNewTypeNotConsidered,
+        SPSO12PropertyValue_True = ProperyTrue,
+        SPSO12PropertyValue_False = ProperyFalse,
+        SPSO12PropertyValue_Bytes = ProperyBytes,
+        DBINVALIDCHANGEEVENTTYPEEXCEPTION = EventTypeInvalid,
+        XMLFILEHASEXISTEDEXCEPTION = XmlHasExisted,
+        XMLFILENOEXISTEDEXCEPTION = XmlNoExist,
+        XMLFILECONTENTERR = XmlFileContentError,
+        CANNOTHANDLECHANGEEVENTEXCEPTION = CannotHandleChangeEvent,
+        INVALIDCATALOGOBJECT = InvalidCatalogObject,
+        ERROR_UNEXPECTED = UnexpectedError,
+
+        // Messages with no entry of their own above.
+        C15023000_DOC_LEVEL_SOURCE_DEST_TYPE_NOT_MATCHED = 0xC001000F,
+        C15023008_DOC_LEVEL_CANNOT_RESTOER_SITE_COLLECTION_TO_SAME_CONTENT_DB = 0xC0010010,
+
         UnexpectedError = 0xFFFFFFFF
     }
 
@@ -324,6 +379,51 @@ namespace ObmeLix.Agent.SPSO12
         GR_CreateSiteCollectionFailed = 0xC001000D,
         GR_DeleteSiteCollectionFailed = 0xC001000E,
 
+        // Other names the callers use for the entries above.
+        CommonSPSDocBackupException_CommonSPSDocServiceInformationRetriever5 = GetServiceInformationError,
+        CommonSPSDocBackupException_CommonSPSDocInvalidParameterException5 = InvalidParameter,
+        CommonSPSDocBackupException_CommonSPSDocMSSPSAPIErrorException6 = MSSPSAPIError,
+        CommonSPSDocBackupException_CommonSPSDocDifferentialRestrictionException7 = DifferentialRestriction,
+        CommonSPSDocBackupException_CommonSPSDocBackupComponentNotIntegrityException9 = BackupComponentNotIntegrity,
+        CommonSPSDocBackupException_CommonSPSDocFullBackupDifferetialObjectNotMatchException10 = FullBackupFarmIsNotTheSameAsDifferentialBackupFarm,
+        CommonSPSDocBackupException_CommonSPSDocSQLDataClientException10 = SQLDataClientError,
+        CommonSPSDocBackupException_CommonSPSDocWindowsPermissionException11 = WindowsPermissionSettingError,
+        CommonSPSDocBackupException_CommonSPSDocWindowsShareException12 = WindowsShareSettingError,
+        CommonSPSDocBackupException_CommonSPSDocFarmObjectIdentifierNotMatch13 = PathNodeMatchFarmTopology,
+        CommonSPSDocBackupHistoryFileNotFoundException_BackupHistoryFileNotFoundException0 = BackupHistoryFileNotFoundException,
+        CommonSPSDocBackupRestoreCatalogXmlFileFormatException_SPSDocBackupRestoreCatalogXmlFileFormat16 = BackupRestoreCatalogXmlFileFormatIncorrect,
+        CommonSPSDocBackup_NoEnoughFreeDiskSpace24 = NoEnoughFreeDiskSpaceInDestinationDisk,
+        CommonSPSDocBackupRestoreBackupCatalogXmlFileInPackageFormatException_SPSDocBackupRestoreCatalogXmlFileInJobPackageFormat25 = BackupRestoreCatalogXmlFileInJobPackageFormatIncorrect,
+        SPSO12BrowseBeforeFirstStartingBrowseGenerateErr = MSAPICreateBackupRestoreFirstTimeFailAndTrySecondTime,
+        DLE_SP_WEB_FEATURE_NOT_FOUND = GR_FeatureNotFound,
+        CreateSiteCollectionFailed = GR_CreateSiteCollectionFailed,
+        DeleteSiteCollectionFailed = GR_DeleteSiteCollectionFailed,
+        SPSO12_MSG_ID_RESTORE_SITE_NOT_EXIST = GR_OriginalSiteNotExist,
+        WorkProgressMessage = BackupRestoreBeginPhase,
+        E15023001_DOC_LEVEL_OBJECT_NOT_FOUND = GR_NoSourceNode,
+        E15023003_DOC_LEVEL_SOURCE_SITE_COLLECTION_MIX_WITH_OTHER_SOURCE_NODE = GR_SourceNodesTypeInvalid,
+        E15023005_DOC_LEVEL_SOURCE_NODE_MISMATCHED_TO_DESTINATION = GR_NoDestSiteForSourceSite,
+        E15023006_DOC_LEVEL_CANNOT_CONNECT_SQL = GR_ConnectTmplSqlFailed,
+        E15023017_DOC_LEVEL_SITE_IS_DELETED = GR_OriginalSiteNotExist,
+        E15023018_DOC_LEVEL_PARENT_URL_NOT_EXIST = GR_ParentLocationNotExist,
+        W15023044_DOC_LEVEL_LIST_TEMPLATE_TYPE_WARNING = GR_DstSrcListTypeDifferent,
+        W15023045_DOC_LEVEL_WEB_TEMPLATE_TYPE_WARNING = GR_DstSrcSiteTypeDifferent,
+        W15023046_DOC_LEVEL_ROOT_WEB_TEMPLATE_TYPE_WARNING = GR_DstSrcSiteCollectionTypeDifferent,
+        MC1073741826 = MSAPICreateBackupRestoreFirstTimeFailAndTrySecondTime,
+        MessageId_C073 = FoundNewTypeNotConsidered,
+        INVALID_CHANGE_EVENT_TYPE = EventTypeInvalid,
+        XML_FILE_HAS_EXISTED = XmlHasExisted,
+        XML_FILE_NO_EXISTED = XmlNoExist,
+        XMLFILE_CONTENT_ERROR = XmlFileContentError,
+        CANNOT_HANDLE_CHANGE_EVENT = CannotHandleChangeEvent,
+        INVALID_CATELOG_OBJECT = InvalidCatalogObject,
+        SPSO12_MSG_ID_OK = Success,
+        ERROR_UNEXPECTED = UnexpectedError,
+
+        // Messages with no entry of their own above.
+        E15023000_DOC_LEVEL_SOURCE_DEST_TYPE_NOT_MATCHED = 0xC001000F,
+        E15023008_DOC_LEVEL_CANNOT_RESTOER_SITE_COLLECTION_TO_SAME_CONTENT_DB = 0xC0010010,
+
         /// <summary>
         /// Warning and UnexpectedError use the top two values of uint. New ids must be chosen below
         /// them.
@@ -388,7 +488,18 @@ namespace ObmeLix.Agent.SPSO12
         /// UInt32.MaxValue sits above Error, so None is ordered after every real severity by a
         /// numeric compare.
         /// </summary>
-        None = UInt32.MaxValue
+        None = UInt32.MaxValue,
+
+        // Other names the callers use: Error is the highest real severity.
+        ERROR = Error,
+        SPSO12_MSG_SEVERITY_ERROR = Error,
+        Critical = Error,
+        SPSO12SeverityCritical = Error,
+        FatalError = Error,
+        FATAL = Error,
+        WARNING = Warning,
+        SPSO12SeverityHigh = Warning,
+        SPSO12SeverityInformational = Information
     }
 
     enum SPSO12MessageDestination : uint

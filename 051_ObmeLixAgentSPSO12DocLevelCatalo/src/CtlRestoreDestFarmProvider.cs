@@ -234,7 +234,7 @@ namespace ObmeLix.Agent.SPSO12.DocLevel.Catalog
                 // Hidden lists are left out.
                 if (item.Hidden == false)
                 {
-                    CtlList ctlList = new CtlList(item.ID, item.Title, item.RootFolder.ServerRelativeUrl, item.BaseTemplate, item.BaseType, curCtlObj, curCtlObj.CtlProvider, item);
+                    CtlList ctlList = new CtlList(item.ID, item.Title, item.RootFolder.ServerRelativeUrl, (ListTemplateType)item.BaseTemplate, (ListBaseType)item.BaseType, curCtlObj, curCtlObj.CtlProvider, item);
                     ctlList.EnableVersioning = item.EnableVersioning;
                     retList.Add(ctlList);
                 }

@@ -5,7 +5,6 @@ using System.Xml.Serialization;
 using ObmeLix.Agent.SPSO12.DocLevel.Catalog;
 using System.Data;
 using System.Data.SqlClient;
-using ObmeLix.Agent.SPSO12.Common;
 
 namespace ObmeLix.Agent.SPSO12.DocLevel.ConsistentCatalog
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Xml.Serialization;
 using ObmeLix.Agent.SPSO12.DocLevel.Catalog;
-using ObmeLix.Agent.SPSO12.Common;
 
 namespace ObmeLix.Agent.SPSO12.DocLevel.ConsistentCatalog
 {

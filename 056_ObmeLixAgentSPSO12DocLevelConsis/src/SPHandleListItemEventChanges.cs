@@ -82,6 +82,7 @@ namespace ObmeLix.Agent.SPSO12.DocLevel.ConsistentCatalog
                         int listBaseType = 0;
                         int listServerTemplate = 0;
                         int listItemSize = 0;
+                        Guid parentID = Guid.Empty;
                         using (SqlDataReader reader = cmd.ExecuteReader())
                         {
                             if (reader.Read())
@@ -122,7 +123,7 @@ namespace ObmeLix.Agent.SPSO12.DocLevel.ConsistentCatalog
 
                                 // Read without a null check, so a row with a null ParentId throws
                                 // here.
-                                Guid parentID = reader.GetGuid(9);
+                                parentID = reader.GetGuid(9);
 
                                 if (!reader.IsDBNull(10))
                                 {

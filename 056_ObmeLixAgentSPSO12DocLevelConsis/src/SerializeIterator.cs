@@ -1,4 +1,3 @@
-using ObmeLix.Agent.SPSO12.DocLevel.Utility;
 using ObmeLix.Agent.SPSO12.DocLevel.Catalog;
 
 namespace ObmeLix.Agent.SPSO12.DocLevel.ConsistentCatalog

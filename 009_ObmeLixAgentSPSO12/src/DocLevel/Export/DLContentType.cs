@@ -731,7 +731,7 @@ namespace ObmeLix.Agent.SPSO12.DocLevel.Export
             // getter runs first fills in both values. A null folder becomes an empty string, which
             // stops later reloads.
             m_templateMgr.SqlSession.GetContentType(m_templateMgr.SiteId, 1, m_id.ToByteArray(),
-                                                    out m_folderPath, out m_scope);
+                                                    ref m_folderPath, ref m_scope);
             m_folderPath = m_folderPath != null ? "_cts/" + m_folderPath : String.Empty;
             m_scope = "/" + m_scope;
         }

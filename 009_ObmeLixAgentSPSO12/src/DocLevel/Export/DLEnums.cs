@@ -123,6 +123,9 @@ namespace ObmeLix.Agent.SPSO12.DocLevel.Export
         /// without colliding with it.
         /// </summary>
         Invalid = 99,
+
+        // The name the restore code uses for a document.
+        Document = File,
     }
 
     /// <summary>
@@ -144,7 +147,12 @@ namespace ObmeLix.Agent.SPSO12.DocLevel.Export
         /// <summary>
         /// Export the selected item and all of its descendant items and all content and security information.
         /// </summary>
-        All
+        All,
+
+        /// <summary>
+        /// The item is added ahead of the objects that depend on it (content type documents).
+        /// </summary>
+        PreOrder
     }
 
     /// <summary>

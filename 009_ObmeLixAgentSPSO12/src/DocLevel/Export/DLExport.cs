@@ -249,7 +249,7 @@ namespace ObmeLix.Agent.SPSO12.DocLevel.Export
 
                 SqlCommand command = PrepareCommandToAddExportObject();
                 AddExportObjectToTempTable(command, m_settings.SiteId, xmlTemplateDoc.Id, url,
-                    (int)SPObjectType.DocLibFile, (int)SPIncludeDescendants.PreOrder, linksOnly, false);
+                    (int)SPObjectType.DocLibFile, (int)DLIncludeDescendants.PreOrder, linksOnly, false);
             }
         }
 
@@ -274,7 +274,7 @@ namespace ObmeLix.Agent.SPSO12.DocLevel.Export
             }
 
             bool updated = false;
-            int result = m_exportSqlSession.CreateDir(record.SiteId, record.WebId, parentDirName, dirName, record.Level, false, 0, 0, userId, Guid.Empty, Guid.Empty, -1, Guid.Empty, out updated);
+            int result = m_exportSqlSession.CreateDir(record.SiteId, record.WebId, parentDirName, dirName, record.Level, false, 0, 0, userId, Guid.Empty, Guid.Empty, -1, Guid.Empty, ref updated);
             return (0 == result);
         }
 

@@ -13,6 +13,12 @@ namespace ObmeLix.Agent.SPSO12.DocLevel.Export
         {
         }
 
+        protected override SqlCommand GetNextBatchQuery()
+        {
+            // Field templates are not read in batches.
+            throw new NotSupportedException();
+        }
+
         public override void RetrieveData(ExportObject exportObject)
         {
             exportObject.Type = typeof(DLRDeploymentFieldTemplate);

@@ -22,7 +22,7 @@ namespace ObmeLix.Agent.SPSO12.DocLevel.Export
 		internal MD5HashProvider()
 		{
 			// CRYPT_VERIFYCONTEXT needs no key container, which is all that hashing requires.
-			if (!DLAdvApi32.UnsafeNativeMethods.CryptAcquireContext(out hProv, null, null, 1 /*PROV_RSA_FULL*/, DLAdvApi32.UnsafeNativeMethods.CRYPT_VERIFYCONTEXT))
+			if (!DLAdvApi32.UnsafeNativeMethods.CryptAcquireContext(out hProv, null, null, 1 /*PROV_RSA_FULL*/, DLAdvApi32.CRYPT_VERIFYCONTEXT))
             {
                 throw new CryptographicException();
             }
@@ -47,14 +47,14 @@ namespace ObmeLix.Agent.SPSO12.DocLevel.Export
 			// Calculate and allocate the byte array to receive the hash value.
 			// NOTE:  We assume MD5 and hence do the size determination only once.
 			if (DLAdvApi32.UnsafeNativeMethods.CryptGetHashParam(
-						hHash, DLAdvApi32.UnsafeNativeMethods.HP_HASHSIZE, out hashSize, ref cbHashSize, 0))
+						hHash, DLAdvApi32.HP_HASHSIZE, out hashSize, ref cbHashSize, 0))
 			{
 				if (hashSize == 16 /*MD5 hash size*/)
 				{
 					hashValue = new byte[16];
 
 					// Finalize the hash and retrieve its value.
-					if (DLAdvApi32.UnsafeNativeMethods.CryptGetHashParam(hHash, DLAdvApi32.UnsafeNativeMethods.HP_HASHVAL, hashValue, ref hashSize, 0))
+					if (DLAdvApi32.UnsafeNativeMethods.CryptGetHashParam(hHash, DLAdvApi32.HP_HASHVAL, hashValue, ref hashSize, 0))
 					{
 						succeeded = true;
 					}

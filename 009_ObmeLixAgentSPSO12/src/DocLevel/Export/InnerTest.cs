@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using ObmeLix.Agent.SPSO12;
 using System.IO;
 using System.Collections;
-using ObmeLix.Agent.SPSO12.DocLevel.Common;
 using System.Xml;
 using System.Data.SqlClient;
 using System.Resources;

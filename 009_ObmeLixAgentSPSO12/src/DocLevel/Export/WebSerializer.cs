@@ -103,7 +103,7 @@ namespace ObmeLix.Agent.SPSO12.DocLevel.Export
 			info.AddValue("SiteLogoDescription", web.SiteLogoDescription==null ? String.Empty : web.SiteLogoDescription);
 			
 			// Role and access data is written only when the export includes security.
-			if (m_context.ExportSettings.IncludeSecurity != SecurityIncludeOptions.None)
+			if (m_context.ExportSettings.IncludeSecurity != DLIncludeSecurity.None)
 			{
 				info.AddValue("HasUniqueRoleDefinitions", web.HasUniqueRoleDefinition());
 				info.AddValue("HasUniqueRoleAssignments", web.HasUniqueRoleAssignment());

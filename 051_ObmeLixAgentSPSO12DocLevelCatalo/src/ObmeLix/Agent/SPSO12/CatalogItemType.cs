@@ -24,7 +24,24 @@ namespace ObmeLix.Agent.SPSO12
         List = 8,
         Folder = 9,
         File = 10,
-        FileVersion = 11
+        FileVersion = 11,
+        #endregion
+
+        #region Other names the callers use
+        ctlDatabase = DB,
+        ctlSite = Site,
+        ctlWeb = Web,
+        ctlList = List,
+        GeneralList = List,
+        ctlFolder = Folder,
+        ListFolder = Folder,
+        CATALOG_FOLDER = Folder,
+        ctlFile = File,
+        CATALOG_FILE = File,
+        Document = File,
+        ListItem = File,
+        CATALOG_VERSION = FileVersion,
+        Version = FileVersion
         #endregion
     }
 }
