@@ -90,12 +90,13 @@ namespace ObmeLixNative.Tests
         }
 
         [Fact]
-        public void VersionAndProductNamesComeFromTheSettings()
+        public void VersionLanguageAndProductNamesComeFromTheSettings()
         {
-            Settings("Version=16.5.0", "BuildNumber=6001", "Product.42=Client Agent for Linux");
+            Settings("Version=16.5.0", "BuildNumber=6001", "Product.42=Client Agent for Linux", "Language=2");
             var version = VersionUtil.GetServerVersion();
             Assert.Equal(new[] { 16, 5, 6001 }, new[] { version.MajorVersion, version.MinorVersion, version.BuildNumber });
             Assert.Equal("Client Agent for Linux", AgentLicensingUtil.GetComponentNameById(42));
+            Assert.Equal(ASLanguage.German, DashboardCulture.AsLanguage);
         }
     }
 }
