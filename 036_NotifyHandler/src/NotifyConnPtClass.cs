@@ -44,6 +44,7 @@ namespace NotifyHandler {
             [param: System.Runtime.InteropServices.In]
             set;
         }
+        public virtual extern event _INotifyConnPtEvents_NotifyEventEventHandler NotifyEvent;
         /// <summary>
         /// Serialized variant passes a result string instead of a description; parameter order must
         /// stay identical to the native signature.

@@ -15,7 +15,7 @@ public interface _ISreAPIEvents {
 /// </summary>
 [DispId(1)]
 [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-void API([In] uint msgId, [In] [MarshalAs(UnmanagedType.IDispatch)] object pIData, out uint dwMsgRet);
+void API([In] uint msgId, [In] [MarshalAs(UnmanagedType.IDispatch)] object pIData, ref uint dwMsgRet);
 }
 
 /// <summary>
