@@ -7,11 +7,6 @@ namespace Vim25Api {
     
     
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.3038")]
-    [System.Xml.Serialization.XmlSerializerAssemblyAttribute(AssemblyName="Vim25Service2005.XmlSerializers")]
-    [System.Web.Services.WebServiceBindingAttribute(Name="VimBinding", Namespace="urn:vim25")]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
     public partial class VimService : System.Web.Services.Protocols.SoapHttpClientProtocol {
         
         /// <remarks/>

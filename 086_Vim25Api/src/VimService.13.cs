@@ -14,11 +14,11 @@ namespace Vim25Api {
         /// included.
         /// </summary>
         private void OnQueryConfigTargetOperationCompleted(object arg) {
-                if ((this.cd != null)) {
+                if ((this.QueryConfigTargetCompleted != null)) {
                     System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                     // QueryConfigTargetCompletedEventArgs receives the raw Results array, not a
                     // converted value.
-                    this.cd(this, new QueryConfigTargetCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                    this.QueryConfigTargetCompleted(this, new QueryConfigTargetCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
                 }
             }
         
@@ -92,13 +92,13 @@ namespace Vim25Api {
         /// null the outcome, including any Error, is dropped without being raised or thrown.
         /// </summary>
         private void OnQueryTargetCapabilitiesOperationCompleted(object arg) {
-                if ((this.ce != null)) {
+                if ((this.QueryTargetCapabilitiesCompleted != null)) {
                     // The base class always passes an InvokeCompletedEventArgs to this callback; a
                     // direct cast would throw on anything else.
                     System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                     // The raw Results array is handed over unconverted, together with Error,
                     // Cancelled and UserState as received.
-                    this.ce(this, new QueryTargetCapabilitiesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                    this.QueryTargetCapabilitiesCompleted(this, new QueryTargetCapabilitiesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
                 }
             }
         
@@ -140,11 +140,11 @@ namespace Vim25Api {
         }
         
         private void OnsetCustomValueOperationCompleted(object arg) {
-                if ((this.cf != null)) {
+                if ((this.setCustomValueCompleted != null)) {
                     System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                     // This operation returns nothing, so plain AsyncCompletedEventArgs carries
                     // only Error, Cancelled and UserState.
-                    this.cf(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                    this.setCustomValueCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
                 }
             }
         
@@ -180,9 +180,9 @@ namespace Vim25Api {
         }
         
         private void OnUnregisterExtensionOperationCompleted(object arg) {
-                if ((this.cg != null)) {
+                if ((this.UnregisterExtensionCompleted != null)) {
                     System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                    this.cg(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                    this.UnregisterExtensionCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
                 }
             }
         
@@ -224,9 +224,9 @@ namespace Vim25Api {
         }
         
         private void OnFindExtensionOperationCompleted(object arg) {
-                if ((this.ch != null)) {
+                if ((this.FindExtensionCompleted != null)) {
                     System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                    this.ch(this, new FindExtensionCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                    this.FindExtensionCompleted(this, new FindExtensionCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
                 }
             }
         
@@ -263,9 +263,9 @@ namespace Vim25Api {
         }
         
         private void OnRegisterExtensionOperationCompleted(object arg) {
-                if ((this.ci != null)) {
+                if ((this.RegisterExtensionCompleted != null)) {
                     System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                    this.ci(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                    this.RegisterExtensionCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
                 }
             }
         
@@ -300,9 +300,9 @@ namespace Vim25Api {
         }
         
         private void OnUpdateExtensionOperationCompleted(object arg) {
-                if ((this.cj != null)) {
+                if ((this.UpdateExtensionCompleted != null)) {
                     System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                    this.cj(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                    this.UpdateExtensionCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
                 }
             }
         
@@ -339,9 +339,9 @@ namespace Vim25Api {
         }
         
         private void OnGetPublicKeyOperationCompleted(object arg) {
-                if ((this.ck != null)) {
+                if ((this.GetPublicKeyCompleted != null)) {
                     System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                    this.ck(this, new GetPublicKeyCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                    this.GetPublicKeyCompleted(this, new GetPublicKeyCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
                 }
             }
         
@@ -381,9 +381,9 @@ namespace Vim25Api {
         }
         
         private void OnSetPublicKeyOperationCompleted(object arg) {
-                if ((this.cl != null)) {
+                if ((this.SetPublicKeyCompleted != null)) {
                     System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                    this.cl(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                    this.SetPublicKeyCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
                 }
             }
         
@@ -446,9 +446,9 @@ namespace Vim25Api {
         }
         
         private void OnMoveDatastoreFileOperationCompleted(object arg) {
-                if ((this.cm != null)) {
+                if ((this.MoveDatastoreFileCompleted != null)) {
                     System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                    this.cm(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                    this.MoveDatastoreFileCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
                 }
             }
         
@@ -502,11 +502,11 @@ namespace Vim25Api {
         }
         
         private void OnMoveDatastoreFile_TaskOperationCompleted(object arg) {
-                if ((this.cn != null)) {
+                if ((this.MoveDatastoreFile_TaskCompleted != null)) {
                     System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                     // The result-bearing forms pass the raw Results to typed arguments; the void
                     // forms above use AsyncCompletedEventArgs instead.
-                    this.cn(this, new MoveDatastoreFile_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                    this.MoveDatastoreFile_TaskCompleted(this, new MoveDatastoreFile_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
                 }
             }
         
@@ -558,9 +558,9 @@ namespace Vim25Api {
         }
         
         private void OnCopyDatastoreFileOperationCompleted(object arg) {
-                if ((this.co != null)) {
+                if ((this.CopyDatastoreFileCompleted != null)) {
                     System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                    this.co(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                    this.CopyDatastoreFileCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
                 }
             }
         
@@ -614,9 +614,9 @@ namespace Vim25Api {
         }
         
         private void OnCopyDatastoreFile_TaskOperationCompleted(object arg) {
-                if ((this.cp != null)) {
+                if ((this.CopyDatastoreFile_TaskCompleted != null)) {
                     System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                    this.cp(this, new CopyDatastoreFile_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                    this.CopyDatastoreFile_TaskCompleted(this, new CopyDatastoreFile_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
                 }
             }
     }

@@ -62,11 +62,11 @@ namespace Vim25Api {
             // The outcome is delivered only while this field is non-null. Otherwise the call still
             // runs to the end, but its result and any error in invokeArgs.Error are dropped and
             // never rethrown.
-            if ((this.dc != null)) {
+            if ((this.CreateClusterExCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // Results, Error, Cancelled and UserState are passed on exactly as received. When
                 // Error is set or Cancelled is true, Results holds no usable return value.
-                this.dc(this, new CreateClusterExCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.CreateClusterExCompleted(this, new CreateClusterExCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -124,9 +124,9 @@ namespace Vim25Api {
         }
         
         private void OnAddStandaloneHostOperationCompleted(object arg) {
-            if ((this.dd != null)) {
+            if ((this.AddStandaloneHostCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.dd(this, new AddStandaloneHostCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.AddStandaloneHostCompleted(this, new AddStandaloneHostCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -185,9 +185,9 @@ namespace Vim25Api {
         }
         
         private void OnAddStandaloneHost_TaskOperationCompleted(object arg) {
-            if ((this.de != null)) {
+            if ((this.AddStandaloneHost_TaskCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.de(this, new AddStandaloneHost_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.AddStandaloneHost_TaskCompleted(this, new AddStandaloneHost_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -234,9 +234,9 @@ namespace Vim25Api {
         }
         
         private void OnCreateDatacenterOperationCompleted(object arg) {
-            if ((this.df != null)) {
+            if ((this.CreateDatacenterCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.df(this, new CreateDatacenterCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.CreateDatacenterCompleted(this, new CreateDatacenterCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -277,11 +277,11 @@ namespace Vim25Api {
         }
         
         private void OnUnregisterAndDestroyOperationCompleted(object arg) {
-            if ((this.dg != null)) {
+            if ((this.UnregisterAndDestroyCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // This operation returns nothing, so the plain AsyncCompletedEventArgs is raised
                 // and the Results array is not passed on.
-                this.dg(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.UnregisterAndDestroyCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -324,9 +324,9 @@ namespace Vim25Api {
         }
         
         private void OnUnregisterAndDestroy_TaskOperationCompleted(object arg) {
-            if ((this.dh != null)) {
+            if ((this.UnregisterAndDestroy_TaskCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.dh(this, new UnregisterAndDestroy_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.UnregisterAndDestroy_TaskCompleted(this, new UnregisterAndDestroy_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -371,9 +371,9 @@ namespace Vim25Api {
         }
         
         private void OnFolderCreateDVSOperationCompleted(object arg) {
-            if ((this.di != null)) {
+            if ((this.FolderCreateDVSCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.di(this, new FolderCreateDVSCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.FolderCreateDVSCompleted(this, new FolderCreateDVSCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -419,11 +419,11 @@ namespace Vim25Api {
         }
         
         private void OnSetCollectorPageSizeOperationCompleted(object arg) {
-            if ((this.dj != null)) {
+            if ((this.SetCollectorPageSizeCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // With no return value there is nothing more to report than Error, Cancelled and
                 // UserState.
-                this.dj(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.SetCollectorPageSizeCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -462,9 +462,9 @@ namespace Vim25Api {
         }
         
         private void OnRewindCollectorOperationCompleted(object arg) {
-            if ((this.dk != null)) {
+            if ((this.RewindCollectorCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.dk(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.RewindCollectorCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -503,9 +503,9 @@ namespace Vim25Api {
         }
         
         private void OnResetCollectorOperationCompleted(object arg) {
-            if ((this.dl != null)) {
+            if ((this.ResetCollectorCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.dl(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ResetCollectorCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -546,11 +546,11 @@ namespace Vim25Api {
         }
         
         private void OnDestroyCollectorOperationCompleted(object arg) {
-            if ((this.dm != null)) {
+            if ((this.DestroyCollectorCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // An error from the service appears in Error here and is not thrown. When this
                 // field is null, the error is not seen at all.
-                this.dm(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.DestroyCollectorCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -594,11 +594,11 @@ namespace Vim25Api {
         }
         
         private void OnQueryHostConnectionInfoOperationCompleted(object arg) {
-            if ((this.dn != null)) {
+            if ((this.QueryHostConnectionInfoCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // The typed args receive the whole Results array. The return value sits in slot 0,
                 // just as it does for the blocking call.
-                this.dn(this, new QueryHostConnectionInfoCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.QueryHostConnectionInfoCompleted(this, new QueryHostConnectionInfoCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -640,11 +640,11 @@ namespace Vim25Api {
         }
         
         private void OnUpdateSystemResourcesOperationCompleted(object arg) {
-            if ((this.dp != null)) {
+            if ((this.UpdateSystemResourcesCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // As with the other void operations, success shows up as Error being null and
                 // Cancelled being false.
-                this.dp(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.UpdateSystemResourcesCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -688,11 +688,11 @@ namespace Vim25Api {
         }
         
         private void OnReconnectHostOperationCompleted(object arg) {
-            if ((this.dq != null)) {
+            if ((this.ReconnectHostCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // ReconnectHost returns nothing, so the event carries only Error, Cancelled and
                 // UserState.
-                this.dq(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ReconnectHostCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
     }

@@ -81,14 +81,14 @@ public partial class VimService : SoapHttpClientProtocol
     {
         // When dr is null the completion is dropped. The result and any error of the call are then
         // not seen by anyone.
-        if ((this.dr != null))
+        if ((this.ReconnectHost_TaskCompleted != null))
         {
             // This cast holds because InvokeAsync always passes InvokeCompletedEventArgs to this
             // callback.
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
             // Results, Error, Cancelled and UserState are copied through as they are. When Error
             // is set, the results should not be read.
-            this.dr(this, new ReconnectHost_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.ReconnectHost_TaskCompleted(this, new ReconnectHost_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
 
@@ -140,12 +140,12 @@ public partial class VimService : SoapHttpClientProtocol
     private void OnDisconnectHostOperationCompleted(object arg)
     {
         // When dt is null the completion, including any error, is dropped.
-        if ((this.dt != null))
+        if ((this.DisconnectHostCompleted != null))
         {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
             // This operation returns no value, so the plain AsyncCompletedEventArgs carries only
             // the error, cancel flag and user state.
-            this.dt(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.DisconnectHostCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
 
@@ -190,10 +190,10 @@ public partial class VimService : SoapHttpClientProtocol
     private void OnDisconnectHost_TaskOperationCompleted(object arg)
     {
         // When du is null the completion is dropped.
-        if ((this.du != null))
+        if ((this.DisconnectHost_TaskCompleted != null))
         {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.du(this, new DisconnectHost_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.DisconnectHost_TaskCompleted(this, new DisconnectHost_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
 
@@ -258,10 +258,10 @@ public partial class VimService : SoapHttpClientProtocol
     private void OnEnterMaintenanceModeOperationCompleted(object arg)
     {
         // When dv is null the completion is dropped.
-        if ((this.dv != null))
+        if ((this.EnterMaintenanceModeCompleted != null))
         {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.dv(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.EnterMaintenanceModeCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
 
@@ -318,12 +318,12 @@ public partial class VimService : SoapHttpClientProtocol
     private void OnEnterMaintenanceMode_TaskOperationCompleted(object arg)
     {
         // When dw is null the completion is dropped.
-        if ((this.dw != null))
+        if ((this.EnterMaintenanceMode_TaskCompleted != null))
         {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
             // The Results array goes into the typed args, so the returned reference can be read
             // from there.
-            this.dw(this, new EnterMaintenanceMode_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.EnterMaintenanceMode_TaskCompleted(this, new EnterMaintenanceMode_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
 
@@ -370,10 +370,10 @@ public partial class VimService : SoapHttpClientProtocol
     private void OnExitMaintenanceModeOperationCompleted(object arg)
     {
         // When dx is null the completion is dropped.
-        if ((this.dx != null))
+        if ((this.ExitMaintenanceModeCompleted != null))
         {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.dx(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.ExitMaintenanceModeCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
 
@@ -419,10 +419,10 @@ public partial class VimService : SoapHttpClientProtocol
     private void OnExitMaintenanceMode_TaskOperationCompleted(object arg)
     {
         // When dy is null the completion is dropped.
-        if ((this.dy != null))
+        if ((this.ExitMaintenanceMode_TaskCompleted != null))
         {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.dy(this, new ExitMaintenanceMode_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.ExitMaintenanceMode_TaskCompleted(this, new ExitMaintenanceMode_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
 
@@ -468,10 +468,10 @@ public partial class VimService : SoapHttpClientProtocol
     private void OnRebootHostOperationCompleted(object arg)
     {
         // When dz is null the completion is dropped.
-        if ((this.dz != null))
+        if ((this.RebootHostCompleted != null))
         {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.dz(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.RebootHostCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
 
@@ -517,10 +517,10 @@ public partial class VimService : SoapHttpClientProtocol
     private void OnRebootHost_TaskOperationCompleted(object arg)
     {
         // When ea is null the completion is dropped.
-        if ((this.ea != null))
+        if ((this.RebootHost_TaskCompleted != null))
         {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.ea(this, new RebootHost_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.RebootHost_TaskCompleted(this, new RebootHost_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
 
@@ -567,10 +567,10 @@ public partial class VimService : SoapHttpClientProtocol
     private void OnShutdownHostOperationCompleted(object arg)
     {
         // When eb is null the completion is dropped.
-        if ((this.eb != null))
+        if ((this.ShutdownHostCompleted != null))
         {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.eb(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.ShutdownHostCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
 
@@ -616,10 +616,10 @@ public partial class VimService : SoapHttpClientProtocol
     private void OnShutdownHost_TaskOperationCompleted(object arg)
     {
         // When ec is null the completion is dropped.
-        if ((this.ec != null))
+        if ((this.ShutdownHost_TaskCompleted != null))
         {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.ec(this, new ShutdownHost_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.ShutdownHost_TaskCompleted(this, new ShutdownHost_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
 
@@ -676,10 +676,10 @@ public partial class VimService : SoapHttpClientProtocol
     private void OnPowerDownHostToStandByOperationCompleted(object arg)
     {
         // When ed is null the completion, including any error, is dropped.
-        if ((this.ed != null))
+        if ((this.PowerDownHostToStandByCompleted != null))
         {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.ed(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.PowerDownHostToStandByCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
 

@@ -18,14 +18,14 @@ public partial class VimService : System.Web.Services.Protocols.SoapHttpClientPr
     }
     
     private void OnRemoveLicenseLabelOperationCompleted(object arg) {
-        if ((this.fe != null)) {
+        if ((this.RemoveLicenseLabelCompleted != null)) {
             // arg is the InvokeCompletedEventArgs handed back by InvokeAsync. Only the error,
             // cancellation flag and user state are forwarded, since this operation returns
             // nothing. If Error is set, no result exists and the call has already ended.
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
             // Only the error, cancellation flag and user state reach the handler;
             // RemoveLicenseLabel returns nothing.
-            this.fe(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.RemoveLicenseLabelCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
     
@@ -76,9 +76,9 @@ public partial class VimService : System.Web.Services.Protocols.SoapHttpClientPr
     }
     
     private void OnReloadOperationCompleted(object arg) {
-        if ((this.ff != null)) {
+        if ((this.ReloadCompleted != null)) {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.ff(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.ReloadCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
     
@@ -112,9 +112,9 @@ public partial class VimService : System.Web.Services.Protocols.SoapHttpClientPr
     }
     
     private void OnRenameOperationCompleted(object arg) {
-        if ((this.fg != null)) {
+        if ((this.RenameCompleted != null)) {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.fg(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.RenameCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
     
@@ -155,11 +155,11 @@ public partial class VimService : System.Web.Services.Protocols.SoapHttpClientPr
     }
     
     private void OnRename_TaskOperationCompleted(object arg) {
-        if ((this.fh != null)) {
+        if ((this.Rename_TaskCompleted != null)) {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
             // The raw Results array is handed on with the error, cancellation flag and user state,
             // unlike the void operations, which drop it.
-            this.fh(this, new Rename_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.Rename_TaskCompleted(this, new Rename_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
     
@@ -189,9 +189,9 @@ public partial class VimService : System.Web.Services.Protocols.SoapHttpClientPr
     }
     
     private void OnDestroyOperationCompleted(object arg) {
-        if ((this.fi != null)) {
+        if ((this.DestroyCompleted != null)) {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.fi(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.DestroyCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
     
@@ -226,9 +226,9 @@ public partial class VimService : System.Web.Services.Protocols.SoapHttpClientPr
     }
     
     private void OnDestroy_TaskOperationCompleted(object arg) {
-        if ((this.fj != null)) {
+        if ((this.Destroy_TaskCompleted != null)) {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.fj(this, new Destroy_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.Destroy_TaskCompleted(this, new Destroy_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
     
@@ -267,9 +267,9 @@ public partial class VimService : System.Web.Services.Protocols.SoapHttpClientPr
     }
     
     private void OnupdateNetworkIpConfigOperationCompleted(object arg) {
-        if ((this.fk != null)) {
+        if ((this.updateNetworkIpConfigCompleted != null)) {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.fk(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.updateNetworkIpConfigCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
     
@@ -299,9 +299,9 @@ public partial class VimService : System.Web.Services.Protocols.SoapHttpClientPr
     }
     
     private void OnDestroyNetworkOperationCompleted(object arg) {
-        if ((this.fl != null)) {
+        if ((this.DestroyNetworkCompleted != null)) {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.fl(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.DestroyNetworkCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
     
@@ -347,9 +347,9 @@ public partial class VimService : System.Web.Services.Protocols.SoapHttpClientPr
     }
     
     private void OnValidateHostOperationCompleted(object arg) {
-        if ((this.fm != null)) {
+        if ((this.ValidateHostCompleted != null)) {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.fm(this, new ValidateHostCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.ValidateHostCompleted(this, new ValidateHostCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
     
@@ -388,9 +388,9 @@ public partial class VimService : System.Web.Services.Protocols.SoapHttpClientPr
     }
     
     private void OnParseDescriptorOperationCompleted(object arg) {
-        if ((this.fn != null)) {
+        if ((this.ParseDescriptorCompleted != null)) {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.fn(this, new ParseDescriptorCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.ParseDescriptorCompleted(this, new ParseDescriptorCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
     
@@ -441,9 +441,9 @@ public partial class VimService : System.Web.Services.Protocols.SoapHttpClientPr
     }
     
     private void OnCreateImportSpecOperationCompleted(object arg) {
-        if ((this.fo != null)) {
+        if ((this.CreateImportSpecCompleted != null)) {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.fo(this, new CreateImportSpecCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.CreateImportSpecCompleted(this, new CreateImportSpecCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
     
@@ -484,9 +484,9 @@ public partial class VimService : System.Web.Services.Protocols.SoapHttpClientPr
     }
     
     private void OnCreateDescriptorOperationCompleted(object arg) {
-        if ((this.fp != null)) {
+        if ((this.CreateDescriptorCompleted != null)) {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.fp(this, new CreateDescriptorCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.CreateDescriptorCompleted(this, new CreateDescriptorCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
     
@@ -526,9 +526,9 @@ public partial class VimService : System.Web.Services.Protocols.SoapHttpClientPr
     }
     
     private void OnQueryPerfProviderSummaryOperationCompleted(object arg) {
-        if ((this.fq != null)) {
+        if ((this.QueryPerfProviderSummaryCompleted != null)) {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.fq(this, new QueryPerfProviderSummaryCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.QueryPerfProviderSummaryCompleted(this, new QueryPerfProviderSummaryCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
         }
     }
     

@@ -7,11 +7,6 @@ namespace Vim25Api {
     
     
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.3038")]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Web.Services.WebServiceBindingAttribute(Name="VimBinding", Namespace="urn:vim25")]
-    [System.Xml.Serialization.XmlSerializerAssemblyAttribute(AssemblyName="Vim25Service2005.XmlSerializers")]
     public partial class VimService : System.Web.Services.Protocols.SoapHttpClientProtocol {
         public event CheckLicenseFeatureCompletedEventHandler CheckLicenseFeatureCompleted;
         public event EnableFeatureCompletedEventHandler EnableFeatureCompleted;
@@ -49,17 +44,6 @@ namespace Vim25Api {
         public event CreateResourcePoolCompletedEventHandler CreateResourcePoolCompleted;
         public event DestroyChildrenCompletedEventHandler DestroyChildrenCompleted;
         public event CreateVServiceCompletedEventHandler CreateVServiceCompleted;
-        public event CreateChildVMCompletedEventHandler CreateChildVMCompleted;
-        public event CreateChildVM_TaskCompletedEventHandler CreateChildVM_TaskCompleted;
-        public event ImportApplianceCompletedEventHandler ImportApplianceCompleted;
-        public event FindByUuidCompletedEventHandler FindByUuidCompleted;
-        public event FindByDatastorePathCompletedEventHandler FindByDatastorePathCompleted;
-        public event FindByDnsNameCompletedEventHandler FindByDnsNameCompleted;
-        public event FindByIpCompletedEventHandler FindByIpCompleted;
-        public event FindByInventoryPathCompletedEventHandler FindByInventoryPathCompleted;
-        public event FindChildCompletedEventHandler FindChildCompleted;
-        public event FindAllByUuidCompletedEventHandler FindAllByUuidCompleted;
-        public event FindAllByDnsNameCompletedEventHandler FindAllByDnsNameCompleted;
         public event FindAllByIpCompletedEventHandler FindAllByIpCompleted;
         public event CurrentTimeCompletedEventHandler CurrentTimeCompleted;
         public event RetrieveServiceContentCompletedEventHandler RetrieveServiceContentCompleted;

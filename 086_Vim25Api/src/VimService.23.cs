@@ -62,39 +62,6 @@ namespace Vim25Api {
         private System.Threading.SendOrPostCallback DefragmentVirtualDiskOperationCompleted;
 
         /// <remarks/>
-        public event CreateVirtualDisk_TaskCompletedEventHandler CreateVirtualDisk_TaskCompleted;
-
-        /// <remarks/>
-        public event DeleteVirtualDiskCompletedEventHandler DeleteVirtualDiskCompleted;
-
-        /// <remarks/>
-        public event DeleteVirtualDisk_TaskCompletedEventHandler DeleteVirtualDisk_TaskCompleted;
-
-        /// <remarks/>
-        public event MoveVirtualDiskCompletedEventHandler MoveVirtualDiskCompleted;
-
-        /// <remarks/>
-        public event MoveVirtualDisk_TaskCompletedEventHandler MoveVirtualDisk_TaskCompleted;
-
-        /// <remarks/>
-        public event CopyVirtualDiskCompletedEventHandler CopyVirtualDiskCompleted;
-
-        /// <remarks/>
-        public event CopyVirtualDisk_TaskCompletedEventHandler CopyVirtualDisk_TaskCompleted;
-
-        /// <remarks/>
-        public event ExtendVirtualDiskCompletedEventHandler ExtendVirtualDiskCompleted;
-
-        /// <remarks/>
-        public event ExtendVirtualDisk_TaskCompletedEventHandler ExtendVirtualDisk_TaskCompleted;
-
-        /// <remarks/>
-        public event QueryVirtualDiskFragmentationCompletedEventHandler QueryVirtualDiskFragmentationCompleted;
-
-        /// <remarks/>
-        public event DefragmentVirtualDiskCompletedEventHandler DefragmentVirtualDiskCompleted;
-
-        /// <remarks/>
         public void CreateVirtualDisk_TaskAsync(ManagedObjectReference _this, string name, ManagedObjectReference datacenter, VirtualDiskSpec spec, object userState) {
             // The null check means the delegate is built once per proxy instance. Without it,
             // every call would allocate a new delegate bound to the same handler. Two threads

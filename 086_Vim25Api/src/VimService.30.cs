@@ -30,14 +30,14 @@ namespace Vim25Api {
         /// synchronization context InvokeAsync captured when the call began, such as a UI thread.
         /// </summary>
         private void OnRemoveAlarmOperationCompleted(object arg) {
-            if ((this.lz != null)) {
+            if ((this.RemoveAlarmCompleted != null)) {
                 // InvokeAsync hands its completion to this callback as InvokeCompletedEventArgs
                 // boxed as object, so the cast holds for calls routed here.
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // RemoveAlarm returns nothing, so plain AsyncCompletedEventArgs is enough. A
                 // server fault arrives in Error instead of being thrown, and the caller's
                 // userState comes back unchanged.
-                this.lz(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.RemoveAlarmCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -96,11 +96,11 @@ namespace Vim25Api {
         }
         
         private void OnReconfigureAlarmOperationCompleted(object arg) {
-            if ((this.ma != null)) {
+            if ((this.ReconfigureAlarmCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // ReconfigureAlarm has no result, so only Error, Cancelled and UserState are
                 // forwarded.
-                this.ma(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ReconfigureAlarmCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -152,11 +152,11 @@ namespace Vim25Api {
         }
         
         private void OnCreateAlarmOperationCompleted(object arg) {
-            if ((this.mb != null)) {
+            if ((this.CreateAlarmCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // CreateAlarm returns a value, so the raw Results array, with the reference at
                 // index 0, goes to the typed args together with Error, Cancelled and UserState.
-                this.mb(this, new CreateAlarmCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.CreateAlarmCompleted(this, new CreateAlarmCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -197,11 +197,11 @@ namespace Vim25Api {
         }
         
         private void OnGetAlarmOperationCompleted(object arg) {
-            if ((this.mc != null)) {
+            if ((this.GetAlarmCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // Passes the raw Results array, with the reference array at index 0, to the typed
                 // args rather than unpacking it here.
-                this.mc(this, new GetAlarmCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetAlarmCompleted(this, new GetAlarmCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -243,11 +243,11 @@ namespace Vim25Api {
         }
         
         private void OnGetAlarmActionsEnabledOperationCompleted(object arg) {
-            if ((this.md != null)) {
+            if ((this.GetAlarmActionsEnabledCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // Results here carries the boxed bool at index 0, the same slot the blocking call
                 // unboxes.
-                this.md(this, new GetAlarmActionsEnabledCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetAlarmActionsEnabledCompleted(this, new GetAlarmActionsEnabledCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -288,11 +288,11 @@ namespace Vim25Api {
         }
         
         private void OnSetAlarmActionsEnabledOperationCompleted(object arg) {
-            if ((this.me != null)) {
+            if ((this.SetAlarmActionsEnabledCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // SetAlarmActionsEnabled has no result, so only the error, cancel flag and state
                 // are forwarded.
-                this.me(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.SetAlarmActionsEnabledCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -332,9 +332,9 @@ namespace Vim25Api {
         }
         
         private void OnGetAlarmStateOperationCompleted(object arg) {
-            if ((this.mf != null)) {
+            if ((this.GetAlarmStateCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.mf(this, new GetAlarmStateCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetAlarmStateCompleted(this, new GetAlarmStateCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -378,11 +378,11 @@ namespace Vim25Api {
         }
         
         private void OnAcknowledgeAlarmOperationCompleted(object arg) {
-            if ((this.mg != null)) {
+            if ((this.AcknowledgeAlarmCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // AcknowledgeAlarm returns nothing, so completion carries only Error, Cancelled
                 // and UserState.
-                this.mg(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.AcknowledgeAlarmCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -422,11 +422,11 @@ namespace Vim25Api {
         }
         
         private void OnDVPortgroupReconfigureOperationCompleted(object arg) {
-            if ((this.mh != null)) {
+            if ((this.DVPortgroupReconfigureCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // No result exists for the reconfigure, so plain AsyncCompletedEventArgs is
                 // raised.
-                this.mh(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.DVPortgroupReconfigureCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -463,9 +463,9 @@ namespace Vim25Api {
         }
         
         private void OnDVSManagerQueryAvailableSwitchSpecOperationCompleted(object arg) {
-            if ((this.mi != null)) {
+            if ((this.DVSManagerQueryAvailableSwitchSpecCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.mi(this, new DVSManagerQueryAvailableSwitchSpecCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.DVSManagerQueryAvailableSwitchSpecCompleted(this, new DVSManagerQueryAvailableSwitchSpecCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -516,10 +516,10 @@ namespace Vim25Api {
         }
         
         private void OnDVSManagerQueryCompatibleHostOperationCompleted(object arg) {
-            if ((this.mj != null)) {
+            if ((this.DVSManagerQueryCompatibleHostCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // Results holds the host reference array at index 0 and is passed on unopened.
-                this.mj(this, new DVSManagerQueryCompatibleHostCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.DVSManagerQueryCompatibleHostCompleted(this, new DVSManagerQueryCompatibleHostCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -559,9 +559,9 @@ namespace Vim25Api {
         }
         
         private void OnDVSManagerQueryCompatibleHostSpecOperationCompleted(object arg) {
-            if ((this.mk != null)) {
+            if ((this.DVSManagerQueryCompatibleHostSpecCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.mk(this, new DVSManagerQueryCompatibleHostSpecCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.DVSManagerQueryCompatibleHostSpecCompleted(this, new DVSManagerQueryCompatibleHostSpecCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -603,11 +603,11 @@ namespace Vim25Api {
         }
         
         private void OnDVSManagerQuerySwitchByUuidOperationCompleted(object arg) {
-            if ((this.ml != null)) {
+            if ((this.DVSManagerQuerySwitchByUuidCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // Results holds the switch reference at index 0 and is handed to the typed args as
                 // is.
-                this.ml(this, new DVSManagerQuerySwitchByUuidCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.DVSManagerQuerySwitchByUuidCompleted(this, new DVSManagerQuerySwitchByUuidCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
     }

@@ -71,9 +71,9 @@ namespace Vim25Api {
             // invokeArgs.Error, so a failed call goes unreported. This handler is posted through
             // the AsyncOperation that InvokeAsync captured, so it runs on the caller's
             // synchronization context, such as a UI thread, rather than on the I/O thread.
-            if ((this.si != null)) {
+            if ((this.ProfileQueryPolicyMetadataCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.si(this, new ProfileQueryPolicyMetadataCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ProfileQueryPolicyMetadataCompleted(this, new ProfileQueryPolicyMetadataCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -123,9 +123,9 @@ namespace Vim25Api {
         private void OnProfileFindAssociatedProfileOperationCompleted(object arg) {
             // As with si above, when sj is null nothing is raised and any error in the completion
             // is lost.
-            if ((this.sj != null)) {
+            if ((this.ProfileFindAssociatedProfileCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.sj(this, new ProfileFindAssociatedProfileCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ProfileFindAssociatedProfileCompleted(this, new ProfileFindAssociatedProfileCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -169,11 +169,11 @@ namespace Vim25Api {
         }
         
         private void OnClusterProfileUpdateOperationCompleted(object arg) {
-            if ((this.sk != null)) {
+            if ((this.ClusterProfileUpdateCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // Plain AsyncCompletedEventArgs is used because a void operation has no Results to
                 // carry. Only the error, the cancelled flag and the user state reach the handler.
-                this.sk(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ClusterProfileUpdateCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -215,9 +215,9 @@ namespace Vim25Api {
         }
         
         private void OnHostProfileUpdateReferenceHostOperationCompleted(object arg) {
-            if ((this.sl != null)) {
+            if ((this.HostProfileUpdateReferenceHostCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.sl(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.HostProfileUpdateReferenceHostCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -259,9 +259,9 @@ namespace Vim25Api {
         }
         
         private void OnHostProfileUpdateOperationCompleted(object arg) {
-            if ((this.sm != null)) {
+            if ((this.HostProfileUpdateCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.sm(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.HostProfileUpdateCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -312,9 +312,9 @@ namespace Vim25Api {
         }
         
         private void OnHostProfileExecuteOperationCompleted(object arg) {
-            if ((this.sn != null)) {
+            if ((this.HostProfileExecuteCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.sn(this, new HostProfileExecuteCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.HostProfileExecuteCompleted(this, new HostProfileExecuteCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -360,9 +360,9 @@ namespace Vim25Api {
         }
         
         private void OnHostProfileApplyOperationCompleted(object arg) {
-            if ((this.so != null)) {
+            if ((this.HostProfileApplyCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.so(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.HostProfileApplyCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -413,9 +413,9 @@ namespace Vim25Api {
         }
         
         private void OnHostProfileApply_TaskOperationCompleted(object arg) {
-            if ((this.sp != null)) {
+            if ((this.HostProfileApply_TaskCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.sp(this, new HostProfileApply_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.HostProfileApply_TaskCompleted(this, new HostProfileApply_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -461,9 +461,9 @@ namespace Vim25Api {
         }
         
         private void OnHostProfileQueryProfileMetadataOperationCompleted(object arg) {
-            if ((this.sq != null)) {
+            if ((this.HostProfileQueryProfileMetadataCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.sq(this, new HostProfileQueryProfileMetadataCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.HostProfileQueryProfileMetadataCompleted(this, new HostProfileQueryProfileMetadataCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -508,9 +508,9 @@ namespace Vim25Api {
         }
         
         private void OnHostProfileCreateDefaultProfileOperationCompleted(object arg) {
-            if ((this.sr != null)) {
+            if ((this.HostProfileCreateDefaultProfileCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.sr(this, new HostProfileCreateDefaultProfileCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.HostProfileCreateDefaultProfileCompleted(this, new HostProfileCreateDefaultProfileCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -556,9 +556,9 @@ namespace Vim25Api {
         private void OnRemoveScheduledTaskOperationCompleted(object arg) {
             // When ss is null, the completion of this removal is discarded along with any error it
             // carries.
-            if ((this.ss != null)) {
+            if ((this.RemoveScheduledTaskCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ss(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.RemoveScheduledTaskCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -599,9 +599,9 @@ namespace Vim25Api {
         }
         
         private void OnReconfigureScheduledTaskOperationCompleted(object arg) {
-            if ((this.st != null)) {
+            if ((this.ReconfigureScheduledTaskCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.st(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ReconfigureScheduledTaskCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -641,9 +641,9 @@ namespace Vim25Api {
         
         private void OnRunScheduledTaskOperationCompleted(object arg) {
             // When su is null, nothing is raised and any error from running the task is lost.
-            if ((this.su != null)) {
+            if ((this.RunScheduledTaskCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.su(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.RunScheduledTaskCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
     }

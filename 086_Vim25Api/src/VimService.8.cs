@@ -71,13 +71,13 @@ namespace Vim25Api {
         /// that the base class builds for this call.
         /// </summary>
         private void OnUpdateAuthorizationRoleOperationCompleted(object arg) {
-            // When this.m is null nothing is raised, so any Error from the finished call is not
+            // When this.UpdateAuthorizationRoleCompleted is null nothing is raised, so any Error from the finished call is not
             // reported anywhere.
-            if ((this.m != null)) {
+            if ((this.UpdateAuthorizationRoleCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // The operation returns nothing, so only Error, Cancelled and UserState are passed
                 // on.
-                this.m(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.UpdateAuthorizationRoleCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -129,11 +129,11 @@ namespace Vim25Api {
         }
         
         private void OnMergePermissionsOperationCompleted(object arg) {
-            // Nothing is raised while this.n is null.
-            if ((this.n != null)) {
+            // Nothing is raised while this.MergePermissionsCompleted is null.
+            if ((this.MergePermissionsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // No result is forwarded because the operation is void.
-                this.n(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.MergePermissionsCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -185,12 +185,12 @@ namespace Vim25Api {
         }
         
         private void OnRetrieveRolePermissionsOperationCompleted(object arg) {
-            // When this.o is null the result and any error are discarded.
-            if ((this.o != null)) {
+            // When this.RetrieveRolePermissionsCompleted is null the result and any error are discarded.
+            if ((this.RetrieveRolePermissionsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // Results is passed whole, so the typed argument class can extract the Permission
                 // array from position 0.
-                this.o(this, new RetrieveRolePermissionsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.RetrieveRolePermissionsCompleted(this, new RetrieveRolePermissionsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -244,11 +244,11 @@ namespace Vim25Api {
         }
         
         private void OnRetrieveEntityPermissionsOperationCompleted(object arg) {
-            // Nothing is raised while this.p is null.
-            if ((this.p != null)) {
+            // Nothing is raised while this.RetrieveEntityPermissionsCompleted is null.
+            if ((this.RetrieveEntityPermissionsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // Results is forwarded so the typed argument class can read the Permission array.
-                this.p(this, new RetrieveEntityPermissionsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.RetrieveEntityPermissionsCompleted(this, new RetrieveEntityPermissionsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -295,11 +295,11 @@ namespace Vim25Api {
         }
         
         private void OnRetrieveAllPermissionsOperationCompleted(object arg) {
-            // Nothing is raised while this.q is null.
-            if ((this.q != null)) {
+            // Nothing is raised while this.RetrieveAllPermissionsCompleted is null.
+            if ((this.RetrieveAllPermissionsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // The typed argument class receives the raw Results array.
-                this.q(this, new RetrieveAllPermissionsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.RetrieveAllPermissionsCompleted(this, new RetrieveAllPermissionsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -349,11 +349,11 @@ namespace Vim25Api {
         }
         
         private void OnSetEntityPermissionsOperationCompleted(object arg) {
-            // Nothing is raised while this.r is null.
-            if ((this.r != null)) {
+            // Nothing is raised while this.SetEntityPermissionsCompleted is null.
+            if ((this.SetEntityPermissionsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // The operation is void, so no result is forwarded.
-                this.r(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.SetEntityPermissionsCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -403,11 +403,11 @@ namespace Vim25Api {
         }
         
         private void OnResetEntityPermissionsOperationCompleted(object arg) {
-            // Nothing is raised while this.s is null.
-            if ((this.s != null)) {
+            // Nothing is raised while this.ResetEntityPermissionsCompleted is null.
+            if ((this.ResetEntityPermissionsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // No result is forwarded because the operation is void.
-                this.s(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ResetEntityPermissionsCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -459,11 +459,11 @@ namespace Vim25Api {
         }
         
         private void OnRemoveEntityPermissionOperationCompleted(object arg) {
-            // Nothing is raised while this.t is null.
-            if ((this.t != null)) {
+            // Nothing is raised while this.RemoveEntityPermissionCompleted is null.
+            if ((this.RemoveEntityPermissionCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // The operation is void, so no result is forwarded.
-                this.t(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.RemoveEntityPermissionCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -512,12 +512,12 @@ namespace Vim25Api {
         }
         
         private void OnReconfigureClusterOperationCompleted(object arg) {
-            // Nothing is raised while this.u is null.
-            if ((this.u != null)) {
+            // Nothing is raised while this.ReconfigureClusterCompleted is null.
+            if ((this.ReconfigureClusterCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // No result is forwarded; the _Task variant below is the one that returns a
                 // reference.
-                this.u(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ReconfigureClusterCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -572,12 +572,12 @@ namespace Vim25Api {
         }
         
         private void OnReconfigureCluster_TaskOperationCompleted(object arg) {
-            // Nothing is raised while this.v is null.
-            if ((this.v != null)) {
+            // Nothing is raised while this.ReconfigureCluster_TaskCompleted is null.
+            if ((this.ReconfigureCluster_TaskCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // Results is forwarded so the typed argument class can expose the returned
                 // reference.
-                this.v(this, new ReconfigureCluster_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ReconfigureCluster_TaskCompleted(this, new ReconfigureCluster_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -622,11 +622,11 @@ namespace Vim25Api {
         }
         
         private void OnApplyRecommendationOperationCompleted(object arg) {
-            // Nothing is raised while this.w is null.
-            if ((this.w != null)) {
+            // Nothing is raised while this.ApplyRecommendationCompleted is null.
+            if ((this.ApplyRecommendationCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // The operation is void, so no result is forwarded.
-                this.w(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ApplyRecommendationCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -681,11 +681,11 @@ namespace Vim25Api {
         }
         
         private void OnRecommendHostsForVmOperationCompleted(object arg) {
-            // Nothing is raised while this.z is null.
-            if ((this.z != null)) {
+            // Nothing is raised while this.RecommendHostsForVmCompleted is null.
+            if ((this.RecommendHostsForVmCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // The typed argument class receives the raw Results array.
-                this.z(this, new RecommendHostsForVmCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.RecommendHostsForVmCompleted(this, new RecommendHostsForVmCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -745,13 +745,13 @@ namespace Vim25Api {
         }
         
         private void OnAddHostOperationCompleted(object arg) {
-            // Nothing is raised while this.aa is null, so the added host's reference is not
+            // Nothing is raised while this.AddHostCompleted is null, so the added host's reference is not
             // delivered anywhere.
-            if ((this.aa != null)) {
+            if ((this.AddHostCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // Results is forwarded so the typed argument class can expose the returned
                 // reference.
-                this.aa(this, new AddHostCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.AddHostCompleted(this, new AddHostCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
     }

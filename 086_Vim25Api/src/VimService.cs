@@ -1,7 +1,6 @@
 namespace Vim25Api {
     [System.Web.Services.WebServiceBinding(Name = "VimBinding", Namespace = "urn:vim25")]
     [System.ComponentModel.DesignerCategory("code")]
-    [System.Xml.Serialization.XmlSerializerAssembly(AssemblyName = "Vim25Service2005.XmlSerializers")]
     [System.CodeDom.Compiler.GeneratedCode("wsdl", "2.0.50727.3038")]
     [System.Diagnostics.DebuggerStepThrough]
     public partial class VimService : System.Web.Services.Protocols.SoapHttpClientProtocol {

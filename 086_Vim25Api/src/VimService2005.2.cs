@@ -69,15 +69,15 @@ namespace Vim25Api {
         }
 
         private void OnRevertToSnapshot_TaskOperationCompleted(object arg) {
-            // When this.ti is null, the completion is dropped. No exception is thrown on any
+            // When this.RevertToSnapshot_TaskCompleted is null, the completion is dropped. No exception is thrown on any
             // thread, and an error from the call goes unreported.
-            if ((this.ti != null)) {
+            if ((this.RevertToSnapshot_TaskCompleted != null)) {
                 // InvokeAsync always hands its completion callback an InvokeCompletedEventArgs, so
                 // this cast matches what InvokeAsync posts.
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // Results, Error, Cancelled and UserState from the completed call are passed on
                 // unchanged.
-                this.ti(this, new RevertToSnapshot_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.RevertToSnapshot_TaskCompleted(this, new RevertToSnapshot_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -116,12 +116,12 @@ namespace Vim25Api {
         }
 
         private void OnRemoveSnapshotOperationCompleted(object arg) {
-            // A null this.tj drops the completion, including any error from RemoveSnapshot.
-            if ((this.tj != null)) {
+            // A null this.RemoveSnapshotCompleted drops the completion, including any error from RemoveSnapshot.
+            if ((this.RemoveSnapshotCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // The operation has no return value, so plain AsyncCompletedEventArgs without
                 // Results are raised.
-                this.tj(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.RemoveSnapshotCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -162,12 +162,12 @@ namespace Vim25Api {
         }
 
         private void OnRemoveSnapshot_TaskOperationCompleted(object arg) {
-            // A null this.tk drops the completion, including any error.
-            if ((this.tk != null)) {
+            // A null this.RemoveSnapshot_TaskCompleted drops the completion, including any error.
+            if ((this.RemoveSnapshot_TaskCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // Unlike RemoveSnapshot, this variant has a return value, so Results are forwarded
                 // to the typed event args.
-                this.tk(this, new RemoveSnapshot_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.RemoveSnapshot_TaskCompleted(this, new RemoveSnapshot_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -209,11 +209,11 @@ namespace Vim25Api {
         }
 
         private void OnRenameSnapshotOperationCompleted(object arg) {
-            // A null this.tl drops the completion, including any error.
-            if ((this.tl != null)) {
+            // A null this.RenameSnapshotCompleted drops the completion, including any error.
+            if ((this.RenameSnapshotCompleted != null)) {
                 // No return value here either, so no Results are passed on.
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.tl(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.RenameSnapshotCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -265,11 +265,11 @@ namespace Vim25Api {
         }
 
         private void OnCheckCompatibilityOperationCompleted(object arg) {
-            // As in the other completion methods, a null this.tm means the outcome and any error
+            // As in the other completion methods, a null this.CheckCompatibilityCompleted means the outcome and any error
             // are dropped.
-            if ((this.tm != null)) {
+            if ((this.CheckCompatibilityCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.tm(this, new CheckCompatibilityCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.CheckCompatibilityCompleted(this, new CheckCompatibilityCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -322,10 +322,10 @@ namespace Vim25Api {
         }
 
         private void OnCheckCompatibility_TaskOperationCompleted(object arg) {
-            // A null this.tn drops the completion without reporting it.
-            if ((this.tn != null)) {
+            // A null this.CheckCompatibility_TaskCompleted drops the completion without reporting it.
+            if ((this.CheckCompatibility_TaskCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.tn(this, new CheckCompatibility_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.CheckCompatibility_TaskCompleted(this, new CheckCompatibility_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -366,10 +366,10 @@ namespace Vim25Api {
         }
 
         private void OnQueryVMotionCompatibilityExOperationCompleted(object arg) {
-            // A null this.tp drops the completion without reporting it.
-            if ((this.tp != null)) {
+            // A null this.QueryVMotionCompatibilityExCompleted drops the completion without reporting it.
+            if ((this.QueryVMotionCompatibilityExCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.tp(this, new QueryVMotionCompatibilityExCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.QueryVMotionCompatibilityExCompleted(this, new QueryVMotionCompatibilityExCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -412,10 +412,10 @@ namespace Vim25Api {
         }
 
         private void OnQueryVMotionCompatibilityEx_TaskOperationCompleted(object arg) {
-            // A null this.tq drops the completion without reporting it.
-            if ((this.tq != null)) {
+            // A null this.QueryVMotionCompatibilityEx_TaskCompleted drops the completion without reporting it.
+            if ((this.QueryVMotionCompatibilityEx_TaskCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.tq(this, new QueryVMotionCompatibilityEx_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.QueryVMotionCompatibilityEx_TaskCompleted(this, new QueryVMotionCompatibilityEx_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -479,10 +479,10 @@ namespace Vim25Api {
         }
 
         private void OnCheckMigrateOperationCompleted(object arg) {
-            // A null this.tr drops the completion without reporting it.
-            if ((this.tr != null)) {
+            // A null this.CheckMigrateCompleted drops the completion without reporting it.
+            if ((this.CheckMigrateCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.tr(this, new CheckMigrateCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.CheckMigrateCompleted(this, new CheckMigrateCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -541,10 +541,10 @@ namespace Vim25Api {
         }
 
         private void OnCheckMigrate_TaskOperationCompleted(object arg) {
-            // A null this.ts drops the completion without reporting it.
-            if ((this.ts != null)) {
+            // A null this.CheckMigrate_TaskCompleted drops the completion without reporting it.
+            if ((this.CheckMigrate_TaskCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ts(this, new CheckMigrate_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.CheckMigrate_TaskCompleted(this, new CheckMigrate_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -593,10 +593,10 @@ namespace Vim25Api {
         }
 
         private void OnCheckRelocateOperationCompleted(object arg) {
-            // A null this.tt drops the completion without reporting it.
-            if ((this.tt != null)) {
+            // A null this.CheckRelocateCompleted drops the completion without reporting it.
+            if ((this.CheckRelocateCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.tt(this, new CheckRelocateCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.CheckRelocateCompleted(this, new CheckRelocateCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
     }
