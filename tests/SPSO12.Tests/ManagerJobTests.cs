@@ -1,0 +1,189 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Microsoft.SharePoint;
+using ObmeLix.Agent.SPSO12;
+using Xunit;
+
+namespace SPSO12.Tests
+{
+    /// <summary>
+    /// The agent's jobs as the native backup agent runs them: through the manager of the COM+
+    /// component, over the stand-in farm.
+    /// </summary>
+    public class ManagerJobTests
+    {
+        [Fact]
+        public void EnvironmentCheck_ReportsTheFarmBuildVersion()
+        {
+            int build = 0, major = 0, minor = 0, revision = 0;
+            Assert.True(AgentHost.Manager.CheckSPSO12Environment(ref build, ref major, ref minor, ref revision).IsSucceed);
+            Assert.Equal(12, major);
+        }
+
+        [Fact]
+        public void Browse_ShowsTheFarmTreeAndProperties()
+        {
+            AgentHost.EnsureFarm();
+            ISPSO12BrowseManager browse = null;
+            Assert.True(AgentHost.Manager.CreateSPSO12BrowseManager(ref browse).IsSucceed);
+            Assert.True(browse.ReloadFarm().IsSucceed);
+
+            // Farm -> content web service -> web application -> content database
+            string path = "";
+            ISPSO12BrowseNodeList nodes = null;
+            Assert.True(browse.GetChildrenList(AgentHost.Identifier(path), ref nodes).IsSucceed);
+            Assert.Equal(SPSO12SPBackupRestoreObjectDetailType.Farm, nodes[0].Type);
+            path = nodes[0].Id;
+            foreach (SPSO12SPBackupRestoreObjectDetailType type in new[] { SPSO12SPBackupRestoreObjectDetailType.UserWebService, SPSO12SPBackupRestoreObjectDetailType.UserWebApplication, SPSO12SPBackupRestoreObjectDetailType.UserWebApplicationContentDatabase })
+            {
+                Assert.True(browse.GetChildrenList(AgentHost.Identifier(path), ref nodes).IsSucceed);
+                ISPSO12BrowseNode node = Find(nodes, type);
+                path += "\\" + node.Id;
+            }
+            Assert.Equal("WSS_Content", Find(nodes, SPSO12SPBackupRestoreObjectDetailType.UserWebApplicationContentDatabase).Name);
+
+            // (a database's properties ask its SQL Server, which is not to be had here)
+            ISPSO12BrowseNodePropertyList properties = null;
+            Assert.True(browse.GetPropertyList(AgentHost.Identifier(path.Substring(0, path.LastIndexOf('\\'))), ref properties).IsSucceed);
+            List<string> values = new List<string>();
+            for (int i = 0; i < properties.Count; i++)
+                if (properties[i].Value.IsString)
+                    values.Add(properties[i].Value.StringValue);
+            Assert.Contains(@"Farm\Microsoft SharePoint Foundation Web Application\SharePoint - 80", values);
+        }
+
+        [Fact]
+        public void DocLevelBrowse_GoesDownToTheFileVersions()
+        {
+            AgentHost.EnsureFarm();
+            ISPSO12BrowseManager browse = null;
+            AgentHost.Manager.CreateSPSO12BrowseManager(ref browse);
+            string path = AgentHost.ContentDatabase.Id.ToString();
+            string[] expected = { "/", "", "Shared Documents", "Reports", "q1.txt" };
+            ISPSO12BrowseNodeList nodes = null;
+            foreach (string name in expected)
+            {
+                Assert.True(browse.GetDocLevelChildrenList(path, ref nodes).IsSucceed);
+                Assert.Equal(name, nodes[0].Name);
+                path += "\\" + nodes[0].Id;
+            }
+            Assert.True(browse.GetDocLevelChildrenList(path, ref nodes).IsSucceed);
+            Assert.Equal(2, nodes.Count);
+            Assert.Equal(SPSO12SPBackupRestoreObjectDetailType.Version, nodes[0].Type);
+            Assert.Equal("2.0", nodes[0].Name);
+        }
+
+        [Fact]
+        public void FarmBackup_WritesThePackageAndItsHistory()
+        {
+            ISPSO12BackupCatalogManager catalog;
+            string share = AgentHost.BackupFarm(out catalog);
+
+            Assert.Equal("spbr0000", catalog.DirectoryName);
+            Assert.True(File.Exists(Path.Combine(share, "spbrtoc.xml")));
+            Assert.True(File.Exists(Path.Combine(Path.Combine(share, "spbr0000"), "spbackup.xml")));
+            // After a full backup the agent keeps the history in its home folder.
+            Assert.True(File.Exists(Path.Combine(AgentHost.Home, "spbrtoc.xml")));
+        }
+
+        [Fact]
+        public void BackupCatalog_ListsEveryObjectWithItsDumpFiles()
+        {
+            ISPSO12BackupCatalogManager catalog;
+            AgentHost.BackupFarm(out catalog);
+
+            ISPSO12CatalogNode db = null;
+            for (int i = 0; i < catalog.CatalogNodeList.Count; i++)
+                if (catalog.CatalogNodeList[i].ObjectDetailType == SPSO12SPBackupRestoreObjectDetailType.UserWebApplicationContentDatabase)
+                    db = catalog.CatalogNodeList[i];
+            Assert.Equal(@"Farm\Microsoft SharePoint Foundation Web Application\SharePoint - 80\WSS_Content", db.FullPath);
+            Assert.True(db.CanRestore);
+            // the state file and the database dump
+            Assert.Equal(2, db.CatalogData.CatalogRelatedFileList.Count);
+        }
+
+        [Fact]
+        public void FarmRestore_BringsBackADeletedSite()
+        {
+            ISPSO12BackupCatalogManager catalog;
+            string share = AgentHost.BackupFarm(out catalog);
+            string dbObjectId = null;
+            for (int i = 0; i < catalog.CatalogNodeList.Count; i++)
+                if (catalog.CatalogNodeList[i].ObjectDetailType == SPSO12SPBackupRestoreObjectDetailType.UserWebApplicationContentDatabase)
+                    dbObjectId = catalog.CatalogNodeList[i].ObjectId;
+            new SPSite(AgentHost.SiteId).Delete();
+
+            ISPSO12RestoreCatalogManager restoreCatalog = null;
+            Assert.True(AgentHost.Manager.CreateSPSO12RestoreCatalogManager(dbObjectId, AgentHost.CatalogXml(catalog), false, ref restoreCatalog).IsSucceed);
+            Assert.True(restoreCatalog.GenerateCatalogInformation().IsSucceed);
+            ISPSO12RestoreOption option = null;
+            Assert.True(AgentHost.Manager.CreateSPSO12RestoreOption(dbObjectId, share, SPSO12RestoreMethod.OverwriteRestore, false, 5, false, @"DOMAIN\admin", "secret", false, false, ref option).IsSucceed);
+            ISPSO12RestoreManager restore = null;
+            Assert.True(AgentHost.Manager.CreateSPSO12RestoreManager(restoreCatalog, option, ref restore).IsSucceed);
+            try
+            {
+                Assert.True(restore.PrepareForRestore().IsSucceed);
+                Assert.True(restore.RunRestore().IsSucceed);
+                for (int i = 0; i < 300 && !restore.IsRestoreCompleted; i++)
+                    System.Threading.Thread.Sleep(100);
+                Assert.True(restore.RestoreResult);
+                Assert.True(restore.PostRestore().IsSucceed);
+                Assert.True(restore.CleanUpForRestore(true).IsSucceed);
+            }
+            finally
+            {
+                restore.RunDispose();
+            }
+
+            using (SPSite site = new SPSite(AgentHost.SiteId))
+            {
+                SPListItem file = site.RootWeb.Lists[AgentHost.ListId].Items[AgentHost.FileId];
+                Assert.Equal("second", System.Text.Encoding.UTF8.GetString(file.File.OpenBinary()));
+                Assert.Equal(1, file.File.Versions.Count);
+            }
+        }
+
+        [Fact]
+        public void BackupHistoryXml_AddsQueriesRemovesSavesAndLoads()
+        {
+            IBackupHistoryXmlToolsMgr tools = null;
+            Assert.True(AgentHost.Manager.CreateBackupHistoryXmlToolsMgr(ref tools).IsSucceed);
+            IBackupHistoryXml history = null;
+            tools.CreateBackupHistoryXml(ref history);
+            history.DeleteHistoryFile();
+            foreach (string method in new[] { "Full", "Differential", "Full" })
+            {
+                IBackupHistoryData data = null;
+                tools.CreateBackupHistoryData(ref data);
+                data.setBackupMethod(method);
+                data.setBackupParam(Guid.NewGuid().ToString(), "", "2024-01-02 03:04:05", @"\\server\sessions");
+                data.setDumpLocationParam(1, "pellara", "other", "share", @"D:\dump", "folder");
+                history.AddBackupHistoryData(data);
+            }
+            IBackupHistoryDataList found = null;
+            Assert.True(history.QueryByBackupMethod("Full", ref found).IsSucceed);
+            Assert.Equal(2, found.Count);
+            string removedId = found[0].BackupID;
+            Assert.True(history.RemoveItemByBackupId(removedId).IsSucceed);
+            Assert.True(history.SerializeXML().IsSucceed);
+
+            IBackupHistoryXml loaded = null;
+            tools.CreateBackupHistoryXml(ref loaded);
+            Assert.True(loaded.DeserializeXML().IsSucceed);
+            Assert.Equal(2, loaded.GetItemCount());
+            Assert.True(loaded.QueryByBackupId(removedId, ref found).IsSucceed);
+            Assert.Equal(0, found.Count);
+            Assert.True(loaded.QueryByBackupMethod("Differential", ref found).IsSucceed);
+            Assert.Equal(@"D:\dump", found[0].PhysicalPath);
+        }
+
+        private static ISPSO12BrowseNode Find(ISPSO12BrowseNodeList nodes, SPSO12SPBackupRestoreObjectDetailType type)
+        {
+            for (int i = 0; i < nodes.Count; i++)
+                if (nodes[i].Type == type)
+                    return nodes[i];
+            throw new Xunit.Sdk.XunitException("no " + type + " node");
+        }
+    }
+}
