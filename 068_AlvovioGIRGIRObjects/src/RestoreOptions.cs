@@ -11,7 +11,11 @@ namespace Alvovio.GIR.GIRObjects {
 		public enum OverwriteRule: byte  {
 			AlwaysOverwrite = 0,
 			PromptToOverwrite = 1,
-			NeverOverwrite = 2
+			NeverOverwrite = 2,
+			// The names the restore dialogs use.
+			Always = AlwaysOverwrite, Overwrite = AlwaysOverwrite, Unconditional = AlwaysOverwrite,
+			Prompt = PromptToOverwrite, Ask = PromptToOverwrite,
+			Never = NeverOverwrite, Older = NeverOverwrite
 		} // Enum OverwriteRule
 		private bool restoreToOriginalLocation = true;
 		private string location = string.Empty;

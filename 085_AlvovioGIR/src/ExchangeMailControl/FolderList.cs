@@ -7,9 +7,9 @@ using System.Resources;
 using ShimLibrary;
 
 using Alvovio.GIR.GIRObjects;
-using Alvovio.GIR.RestoreEventsLibrary;
 using Alvovio.GIR.UIControl;
 using Alvovio.GIR.MessageObjectProcessor;
+using Properties = Alvovio.GIR.UIControl.Properties;
 
 namespace Alvovio.GIR.ExchangeMailControl
 {

@@ -226,7 +226,7 @@ namespace Alvovio.GIR.ExchangeMailControl
             // DisplayAttachments must stay the left operand so it always runs. The file route is
             // taken only for an HTML body with hidden attachments, so relative references in the
             // body resolve against the temp folder where those attachments were just saved.
-            if (DisplayAttachments(msg) && content.ContentType==MessageContent.ContentType.HTML)
+            if (DisplayAttachments(msg) && content.Type==MessageContent.ContentType.HTML)
             {
                 RestoreToDiskAndDisplay(msg);
             } 
@@ -275,7 +275,7 @@ namespace Alvovio.GIR.ExchangeMailControl
         [PermissionSet(SecurityAction.Demand,Name="FullTrust")]
         private void RestoreToMemoryAndDisplay(MessageContent email)
         {
-            switch (email.ContentType)
+            switch (email.Type)
             {
                 case MessageContent.ContentType.HTML:
                     //restore HTML text to memory

@@ -570,7 +570,7 @@ namespace Alvovio.GIR.FilesAndFoldersControl
 				if (IsSelected(serverCheckState))
 				{
 					// get all the drives on the server
-					List<RecoveryDriveNode> drivenodes = FilesAndFoldersSearchEngine.GetDrives(args.ServerNode);
+					List<RecoveryDriveNode> drivenodes = FilesAndFoldersSearchEngine.GetDrives((RecoveryServerNode)args.ServerNode);
 					// get the logical drives on the computer
 					string[] logicalDrives = Directory.GetLogicalDrives();
 

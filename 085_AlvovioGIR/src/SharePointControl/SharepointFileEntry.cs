@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Drawing;
 using System.Windows.Forms;
-using Alvovio.GIR.Event;
 using Alvovio.GIR.UIControl;
 using Alvovio.ELNETEC.SharePoint;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Alvovio.GIR.UIControl.Properties;
-using Alvovio.win32.API;
 
 namespace Alvovio.GIR.UIControl
 {
