@@ -53,6 +53,15 @@ namespace EPO.Framework
             get { return OperatingSystem.OSServices.Instance; }
         }
 
+        /// <summary>
+        /// A file name with its environment variables expanded; a relative one is taken from the
+        /// program's folder (<see cref="ApplicationRootPath"/>).
+        /// </summary>
+        public static string ExpandFileName(string fileName)
+        {
+            return Path.Combine(ApplicationRootPath, Environment.ExpandEnvironmentVariables(fileName));
+        }
+
         public static void LogD(string format, params object[] args)
         {
             Logger.Write(LogLevel.Debug, null, format, args);

@@ -6,14 +6,11 @@ namespace DatabaseSchema
 	using System.ComponentModel;
 	using System.Data.Common;
 	using System.Drawing;
-	using EPO.Collections.WeakReferenced;
 	using EPO.Database;
 	using EPO.Database.Sql;
 	using EPO.Database.Sql.Objects;
 	using EPO.Database.Sql.Queries;
-	using EPO.Database.Sql.Statements;
 	using EPO.Framework;
-	using EPO.Framework.Classes;
 	using EPO.Framework.Objects;
 	using EPO.Interfaces;
 	

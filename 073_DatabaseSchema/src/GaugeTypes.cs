@@ -1,10 +1,7 @@
 using System;
 using EPO.Database.Sql;
-using EPO.Database.Sql.Options;
 using EPO.Database.Sql.Queries;
-using EPO.Database.Sql.Queries.SelectQueries.Expressions;
 using EPO.Database.Sql.Objects;
-using EPO.Utils.Log;
 using EPO.Framework;
 using EPO.Framework.Objects;		
 

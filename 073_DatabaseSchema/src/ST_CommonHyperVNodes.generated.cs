@@ -1,20 +1,11 @@
 using System;
 using System.Linq;
 using System.Data.SqlClient;
-using LORVATRO.Framework.EncryptedConnection;
-using LORVATRO.Database.Sql;
-using LORVATRO.Database.Sql.Queries;
-using LORVATRO.Database.Sql.Queries.Conditions;
-using LORVATRO.Database.Sql.Connections;
-using LORVATRO.Database.Sql.Objects;
-using LORVATRO.Framework;
-using LORVATRO.Framework.Filters;
-using LORVATRO.Framework.FilteredLists;
-using LORVATRO.Framework.FilteredLists.FilterLogic;
-using LORVATRO.Framework.FilteredLists.OrderByLogic;
-using LORVATRO.Framework.FilteredLists.RetrievingLogic;
-using LORVATRO.Framework.FilteredLists.TextSearch;
-using LORVATRO.Framework.Objects;
+using EPO.Database.Sql;
+using EPO.Database.Sql.Queries;
+using EPO.Database.Sql.Objects;
+using EPO.Framework;
+using EPO.Framework.Objects;
 
 namespace DatabaseSchema
 {

@@ -5,8 +5,6 @@ namespace DatabaseSchema
 	using EPO.Database.Sql.Objects;
 	using EPO.Framework;
 	using EPO.Framework.Objects;
-	using EPO.Framework.Language;
-	using EPO.Collections;
 
 	[Serializable]
 	[DBTable("ST_CommonICMPPingNodes")]

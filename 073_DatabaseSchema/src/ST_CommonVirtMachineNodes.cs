@@ -1,9 +1,7 @@
 using System;
-using LORVATRO.Framework.Drawers;
-using LORVATRO.Database.Sql.Objects;
-using LORVATRO.Database.Sql.Queries;
-using LORVATRO.Framework.Objects;
-using LORVATRO.Framework.Binders;
+using EPO.Database.Sql.Objects;
+using EPO.Database.Sql.Queries;
+using EPO.Framework.Objects;
 using System.ComponentModel;
 
 namespace DatabaseSchema
@@ -286,7 +284,7 @@ namespace DatabaseSchema
 			private DBSchema() { }
 			/// <summary>Schema for table `ST_CommonVirtMachineNodes`</summary>
 			[Serializable]
-	    public class ST_CommonVirtMachineNodesTable : LORVATRO.Database.Sql.Queries.Table
+	    public class ST_CommonVirtMachineNodesTable : EPO.Database.Sql.Queries.Table
             {
             	/// <summary>
             	/// The name passed to the base class must match DBNames.TableName and the DBTable
@@ -308,7 +306,7 @@ namespace DatabaseSchema
 				/// <summary>
 				/// This must agree with the Int type in the DBColumn attribute on Id.
 				/// </summary>
-				private static readonly LORVATRO.Database.Sql.SqlType _SqlType = LORVATRO.Database.Sql.SqlType.Int;
+				private static readonly EPO.Database.Sql.SqlType _SqlType = EPO.Database.Sql.SqlType.Int;
 				private static readonly Boolean _PrimaryKey = false;
 				/// <summary>
 				/// This matches ForeignTableName on the Id property's DBColumn attribute.
@@ -347,7 +345,7 @@ namespace DatabaseSchema
 				/// <summary>
 				/// The size 150 must match VarChar(150) on the Caption property.
 				/// </summary>
-				private static readonly LORVATRO.Database.Sql.SqlType _SqlType = LORVATRO.Database.Sql.SqlType.VarChar.ChangeSize(150);
+				private static readonly EPO.Database.Sql.SqlType _SqlType = EPO.Database.Sql.SqlType.VarChar.ChangeSize(150);
 				private static readonly Boolean _PrimaryKey = false;
 				private static readonly String _ForeignTableName = null;
 				private static readonly Boolean _Required = true;
@@ -374,7 +372,7 @@ namespace DatabaseSchema
 				/// <summary>
 				/// The size 50 must match VarChar(50) on the Device property.
 				/// </summary>
-				private static readonly LORVATRO.Database.Sql.SqlType _SqlType = LORVATRO.Database.Sql.SqlType.VarChar.ChangeSize(50);
+				private static readonly EPO.Database.Sql.SqlType _SqlType = EPO.Database.Sql.SqlType.VarChar.ChangeSize(50);
 				private static readonly Boolean _PrimaryKey = false;
 				private static readonly String _ForeignTableName = null;
 				private static readonly Boolean _Required = true;
@@ -396,7 +394,7 @@ namespace DatabaseSchema
 				/// <summary>
 				/// The size 200 must match VarChar(200) on the Counter property.
 				/// </summary>
-				private static readonly LORVATRO.Database.Sql.SqlType _SqlType = LORVATRO.Database.Sql.SqlType.VarChar.ChangeSize(200);
+				private static readonly EPO.Database.Sql.SqlType _SqlType = EPO.Database.Sql.SqlType.VarChar.ChangeSize(200);
 				private static readonly Boolean _PrimaryKey = false;
 				private static readonly String _ForeignTableName = null;
 				private static readonly Boolean _Required = true;
@@ -418,7 +416,7 @@ namespace DatabaseSchema
 				/// <summary>
 				/// The size 200 must match VarChar(200) on the ESXServer property.
 				/// </summary>
-				private static readonly LORVATRO.Database.Sql.SqlType _SqlType = LORVATRO.Database.Sql.SqlType.VarChar.ChangeSize(200);
+				private static readonly EPO.Database.Sql.SqlType _SqlType = EPO.Database.Sql.SqlType.VarChar.ChangeSize(200);
 				private static readonly Boolean _PrimaryKey = false;
 				private static readonly String _ForeignTableName = null;
 				private static readonly Boolean _Required = true;
@@ -440,7 +438,7 @@ namespace DatabaseSchema
 				/// <summary>
 				/// The size 50 must match Units and limits the enum names that can be stored.
 				/// </summary>
-				private static readonly LORVATRO.Database.Sql.SqlType _SqlType = LORVATRO.Database.Sql.SqlType.VarChar.ChangeSize(50);
+				private static readonly EPO.Database.Sql.SqlType _SqlType = EPO.Database.Sql.SqlType.VarChar.ChangeSize(50);
 				private static readonly Boolean _PrimaryKey = false;
 				private static readonly String _ForeignTableName = null;
 				private static readonly Boolean _Required = true;
@@ -463,7 +461,7 @@ namespace DatabaseSchema
 				/// Real maps to the nullable Single Warning property. Null is allowed because
 				/// _Required is false.
 				/// </summary>
-				private static readonly LORVATRO.Database.Sql.SqlType _SqlType = LORVATRO.Database.Sql.SqlType.Real;
+				private static readonly EPO.Database.Sql.SqlType _SqlType = EPO.Database.Sql.SqlType.Real;
 				private static readonly Boolean _PrimaryKey = false;
 				private static readonly String _ForeignTableName = null;
 				private static readonly Boolean _Required = false;
@@ -485,7 +483,7 @@ namespace DatabaseSchema
 				/// <summary>
 				/// This is nullable Real, matching Critical as Single.
 				/// </summary>
-				private static readonly LORVATRO.Database.Sql.SqlType _SqlType = LORVATRO.Database.Sql.SqlType.Real;
+				private static readonly EPO.Database.Sql.SqlType _SqlType = EPO.Database.Sql.SqlType.Real;
 				private static readonly Boolean _PrimaryKey = false;
 				private static readonly String _ForeignTableName = null;
 				private static readonly Boolean _Required = false;
@@ -507,7 +505,7 @@ namespace DatabaseSchema
 				/// <summary>
 				/// This is nullable Real, matching LowerWarning as Single.
 				/// </summary>
-				private static readonly LORVATRO.Database.Sql.SqlType _SqlType = LORVATRO.Database.Sql.SqlType.Real;
+				private static readonly EPO.Database.Sql.SqlType _SqlType = EPO.Database.Sql.SqlType.Real;
 				private static readonly Boolean _PrimaryKey = false;
 				private static readonly String _ForeignTableName = null;
 				private static readonly Boolean _Required = false;
@@ -529,7 +527,7 @@ namespace DatabaseSchema
 				/// <summary>
 				/// This is nullable Real, matching LowerCritical as Single.
 				/// </summary>
-				private static readonly LORVATRO.Database.Sql.SqlType _SqlType = LORVATRO.Database.Sql.SqlType.Real;
+				private static readonly EPO.Database.Sql.SqlType _SqlType = EPO.Database.Sql.SqlType.Real;
 				private static readonly Boolean _PrimaryKey = false;
 				private static readonly String _ForeignTableName = null;
 				private static readonly Boolean _Required = false;
@@ -552,7 +550,7 @@ namespace DatabaseSchema
 				/// This is a nullable Int, matching the StatusUpdateDelay property typed as
 				/// nullable Int32.
 				/// </summary>
-				private static readonly LORVATRO.Database.Sql.SqlType _SqlType = LORVATRO.Database.Sql.SqlType.Int;
+				private static readonly EPO.Database.Sql.SqlType _SqlType = EPO.Database.Sql.SqlType.Int;
 				private static readonly Boolean _PrimaryKey = false;
 				private static readonly String _ForeignTableName = null;
 				private static readonly Boolean _Required = false;

@@ -1,6 +1,5 @@
 using System;
 
-using EPO.Framework.Interfaces;
 using EPO.Framework.Objects;
 using EPO.Database.Sql.Objects;
 using EPO.Database.Sql;

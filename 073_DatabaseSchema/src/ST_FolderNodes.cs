@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 
-using EPO.Framework.Interfaces;
 using EPO.Framework.Objects;
 using EPO.Database.Sql.Objects;
 using EPO.Database.Sql;

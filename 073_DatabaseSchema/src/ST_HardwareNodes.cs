@@ -3,9 +3,9 @@ namespace DatabaseSchema {
     /// Server Tree Hardware Nodes abstract (associative) object that has object level accessors.  To obtain an instance to this class, use the static Factory.Instance.ST_HardwareNodes.Create() method.  To obtain a collection of this object, use the GetObjects(PropertyName, PropertyValue) method.  If an object is not found using this method, a null object or empty collection is returned.  This class is abstract because it has contructors - to instantiate the object, use the Factory as indicated.
     /// </summary>
     [global::System.Serializable,
-    global::LORVATRO.Database.Sql.Objects.DBTable("ST_HardwareNodes"),
-    global::LORVATRO.Framework.Objects.ShortTypeName("ST_HardwareNodes")]
-    public abstract class ST_HardwareNodes : global::LORVATRO.Database.Sql.Objects.DBObject<ST_HardwareNodes> {
+    global::EPO.Database.Sql.Objects.DBTable("ST_HardwareNodes"),
+    global::EPO.Framework.Objects.ShortTypeName("ST_HardwareNodes")]
+    public abstract class ST_HardwareNodes : global::EPO.Database.Sql.Objects.DBObject<ST_HardwareNodes> {
         /// <summary>
         /// Class that defines the database names for the columns, table and schema associated with this object.
         /// </summary>
@@ -103,7 +103,7 @@ namespace DatabaseSchema {
             /// <summary>
             /// Singleton implementation for this object's table.
             /// </summary>
-            public static readonly global::LORVATRO.Database.Sql.Queries.Table Table = new ST_HardwareNodesTable();
+            public static readonly global::EPO.Database.Sql.Queries.Table Table = new ST_HardwareNodesTable();
 
             /// <summary>
             /// Singleton implementation for this object's Id column.
@@ -175,7 +175,7 @@ namespace DatabaseSchema {
             /// Extended Table class that adds constants to the base class that define the database naming.
             /// </summary>
             [global::System.Serializable]
-            public class ST_HardwareNodesTable : global::LORVATRO.Database.Sql.Queries.Table {
+            public class ST_HardwareNodesTable : global::EPO.Database.Sql.Queries.Table {
                 /// <summary>
                 /// Base constructor that calls the base passing the TableName.
                 /// </summary>
@@ -186,7 +186,7 @@ namespace DatabaseSchema {
             /// Extended Column class that adds constants to the base class that define the database naming.
             /// </summary>
             [global::System.Serializable]
-            public class IdColumn : global::LORVATRO.Database.Sql.Objects.ExtendedColumn {
+            public class IdColumn : global::EPO.Database.Sql.Objects.ExtendedColumn {
                 /// <summary>
                 /// This constant names the column in the constructor and in the key test. It has to
                 /// match DBNames.Id and the database column.
@@ -202,7 +202,7 @@ namespace DatabaseSchema {
                 /// constructor above already sees this value. It must describe the same type as the
                 /// DBColumn attribute on the Id property, "Int", because both describe one column.
                 /// </summary>
-                private static readonly global::LORVATRO.Database.Sql.SqlType _SqlType = global::LORVATRO.Database.Sql.SqlType.Int;
+                private static readonly global::EPO.Database.Sql.SqlType _SqlType = global::EPO.Database.Sql.SqlType.Int;
                 private static readonly bool _PrimaryKey = false;
                 private static readonly string _ForeignTableName = "ST_Nodes";
                 private static readonly bool _Required = true;
@@ -226,7 +226,7 @@ namespace DatabaseSchema {
             /// Extended Column class that adds constants to the base class that define the database naming.
             /// </summary>
             [global::System.Serializable]
-            public class CaptionColumn : global::LORVATRO.Database.Sql.Objects.ExtendedColumn {
+            public class CaptionColumn : global::EPO.Database.Sql.Objects.ExtendedColumn {
                 private const string _ColumnName = "Caption";
                 /// <summary>
                 /// Main constructor that calls the base passing the Table, Name, SqlType, PrimaryKey, ForeignTableName and Required.
@@ -237,7 +237,7 @@ namespace DatabaseSchema {
                 /// The size 150 must stay equal to the "VarChar(150)" in the Caption property's
                 /// DBColumn attribute, since the two describe the same column.
                 /// </summary>
-                private static readonly global::LORVATRO.Database.Sql.SqlType _SqlType = global::LORVATRO.Database.Sql.SqlType.VarChar.ChangeSize(150);
+                private static readonly global::EPO.Database.Sql.SqlType _SqlType = global::EPO.Database.Sql.SqlType.VarChar.ChangeSize(150);
                 private static readonly bool _PrimaryKey = false;
                 private static readonly string _ForeignTableName = null;
                 private static readonly bool _Required = true;
@@ -255,7 +255,7 @@ namespace DatabaseSchema {
             /// Extended Column class that adds constants to the base class that define the database naming.
             /// </summary>
             [global::System.Serializable]
-            public class DisplayColumn : global::LORVATRO.Database.Sql.Objects.ExtendedColumn {
+            public class DisplayColumn : global::EPO.Database.Sql.Objects.ExtendedColumn {
                 private const string _ColumnName = "Display";
                 /// <summary>
                 /// Main constructor that calls the base passing the Table, Name, SqlType, PrimaryKey, ForeignTableName and Required.
@@ -266,7 +266,7 @@ namespace DatabaseSchema {
                 /// The size 50 must hold every eHardwareDisplay name written by the HardwareDisplay
                 /// setter. The longest, "OverallHealth", is 13 characters.
                 /// </summary>
-                private static readonly global::LORVATRO.Database.Sql.SqlType _SqlType = global::LORVATRO.Database.Sql.SqlType.VarChar.ChangeSize(50);
+                private static readonly global::EPO.Database.Sql.SqlType _SqlType = global::EPO.Database.Sql.SqlType.VarChar.ChangeSize(50);
                 private static readonly bool _PrimaryKey = false;
                 private static readonly string _ForeignTableName = null;
                 private static readonly bool _Required = true;
@@ -279,14 +279,14 @@ namespace DatabaseSchema {
             /// Extended Column class that adds constants to the base class that define the database naming.
             /// </summary>
             [global::System.Serializable]
-            public class ServerColumn : global::LORVATRO.Database.Sql.Objects.ExtendedColumn {
+            public class ServerColumn : global::EPO.Database.Sql.Objects.ExtendedColumn {
                 private const string _ColumnName = "Server";
                 /// <summary>
                 /// Main constructor that calls the base passing the Table, Name, SqlType, PrimaryKey, ForeignTableName and Required.
                 /// </summary>
                 public ServerColumn() : base(DBSchema.Table, _ColumnName, _SqlType, IsThisPrimaryKey(_ColumnName), GetThisForeignTableName(_ColumnName), IsThisRequired(_ColumnName)) { }
 
-                private static readonly global::LORVATRO.Database.Sql.SqlType _SqlType = global::LORVATRO.Database.Sql.SqlType.VarChar.ChangeSize(150);
+                private static readonly global::EPO.Database.Sql.SqlType _SqlType = global::EPO.Database.Sql.SqlType.VarChar.ChangeSize(150);
                 private static readonly bool _PrimaryKey = false;
                 private static readonly string _ForeignTableName = null;
                 private static readonly bool _Required = true;
@@ -299,14 +299,14 @@ namespace DatabaseSchema {
             /// Extended Column class that adds constants to the base class that define the database naming.
             /// </summary>
             [global::System.Serializable]
-            public class HardwareHostColumn : global::LORVATRO.Database.Sql.Objects.ExtendedColumn {
+            public class HardwareHostColumn : global::EPO.Database.Sql.Objects.ExtendedColumn {
                 private const string _ColumnName = "HardwareHost";
                 /// <summary>
                 /// Main constructor that calls the base passing the Table, Name, SqlType, PrimaryKey, ForeignTableName and Required.
                 /// </summary>
                 public HardwareHostColumn() : base(DBSchema.Table, _ColumnName, _SqlType, IsThisPrimaryKey(_ColumnName), GetThisForeignTableName(_ColumnName), IsThisRequired(_ColumnName)) { }
 
-                private static readonly global::LORVATRO.Database.Sql.SqlType _SqlType = global::LORVATRO.Database.Sql.SqlType.VarChar.ChangeSize(150);
+                private static readonly global::EPO.Database.Sql.SqlType _SqlType = global::EPO.Database.Sql.SqlType.VarChar.ChangeSize(150);
                 private static readonly bool _PrimaryKey = false;
                 private static readonly string _ForeignTableName = null;
                 private static readonly bool _Required = true;
@@ -319,7 +319,7 @@ namespace DatabaseSchema {
             /// Extended Column class that adds constants to the base class that define the database naming.
             /// </summary>
             [global::System.Serializable]
-            public class CounterColumn : global::LORVATRO.Database.Sql.Objects.ExtendedColumn {
+            public class CounterColumn : global::EPO.Database.Sql.Objects.ExtendedColumn {
                 private const string _ColumnName = "Counter";
                 /// <summary>
                 /// Main constructor that calls the base passing the Table, Name, SqlType, PrimaryKey, ForeignTableName and Required.
@@ -329,7 +329,7 @@ namespace DatabaseSchema {
                 /// <summary>
                 /// Counter is the widest text column, at 200 characters, and it is required.
                 /// </summary>
-                private static readonly global::LORVATRO.Database.Sql.SqlType _SqlType = global::LORVATRO.Database.Sql.SqlType.VarChar.ChangeSize(200);
+                private static readonly global::EPO.Database.Sql.SqlType _SqlType = global::EPO.Database.Sql.SqlType.VarChar.ChangeSize(200);
                 private static readonly bool _PrimaryKey = false;
                 private static readonly string _ForeignTableName = null;
                 private static readonly bool _Required = true;
@@ -342,14 +342,14 @@ namespace DatabaseSchema {
             /// Extended Column class that adds constants to the base class that define the database naming.
             /// </summary>
             [global::System.Serializable]
-            public class UnitsColumn : global::LORVATRO.Database.Sql.Objects.ExtendedColumn {
+            public class UnitsColumn : global::EPO.Database.Sql.Objects.ExtendedColumn {
                 private const string _ColumnName = "Units";
                 /// <summary>
                 /// Main constructor that calls the base passing the Table, Name, SqlType, PrimaryKey, ForeignTableName and Required.
                 /// </summary>
                 public UnitsColumn() : base(DBSchema.Table, _ColumnName, _SqlType, IsThisPrimaryKey(_ColumnName), GetThisForeignTableName(_ColumnName), IsThisRequired(_ColumnName)) { }
 
-                private static readonly global::LORVATRO.Database.Sql.SqlType _SqlType = global::LORVATRO.Database.Sql.SqlType.VarChar.ChangeSize(50);
+                private static readonly global::EPO.Database.Sql.SqlType _SqlType = global::EPO.Database.Sql.SqlType.VarChar.ChangeSize(50);
                 private static readonly bool _PrimaryKey = false;
                 private static readonly string _ForeignTableName = null;
                 /// <summary>
@@ -366,7 +366,7 @@ namespace DatabaseSchema {
             /// Extended Column class that adds constants to the base class that define the database naming.
             /// </summary>
             [global::System.Serializable]
-            public class MessageTypeColumn : global::LORVATRO.Database.Sql.Objects.ExtendedColumn {
+            public class MessageTypeColumn : global::EPO.Database.Sql.Objects.ExtendedColumn {
                 private const string _ColumnName = "MessageType";
                 /// <summary>
                 /// Main constructor that calls the base passing the Table, Name, SqlType, PrimaryKey, ForeignTableName and Required.
@@ -377,7 +377,7 @@ namespace DatabaseSchema {
                 /// MessageType holds the names of eHardwareMessageType, "Status" or "Number", and
                 /// is required. An empty value would make the HardwareMessageType getter throw.
                 /// </summary>
-                private static readonly global::LORVATRO.Database.Sql.SqlType _SqlType = global::LORVATRO.Database.Sql.SqlType.VarChar.ChangeSize(50);
+                private static readonly global::EPO.Database.Sql.SqlType _SqlType = global::EPO.Database.Sql.SqlType.VarChar.ChangeSize(50);
                 private static readonly bool _PrimaryKey = false;
                 private static readonly string _ForeignTableName = null;
                 private static readonly bool _Required = true;
@@ -390,7 +390,7 @@ namespace DatabaseSchema {
             /// Extended Column class that adds constants to the base class that define the database naming.
             /// </summary>
             [global::System.Serializable]
-            public class WarningColumn : global::LORVATRO.Database.Sql.Objects.ExtendedColumn {
+            public class WarningColumn : global::EPO.Database.Sql.Objects.ExtendedColumn {
                 private const string _ColumnName = "Warning";
                 /// <summary>
                 /// Main constructor that calls the base passing the Table, Name, SqlType, PrimaryKey, ForeignTableName and Required.
@@ -402,7 +402,7 @@ namespace DatabaseSchema {
                 /// null becomes a float? with no value. The same holds for Critical, LowerWarning
                 /// and LowerCritical.
                 /// </summary>
-                private static readonly global::LORVATRO.Database.Sql.SqlType _SqlType = global::LORVATRO.Database.Sql.SqlType.Real;
+                private static readonly global::EPO.Database.Sql.SqlType _SqlType = global::EPO.Database.Sql.SqlType.Real;
                 private static readonly bool _PrimaryKey = false;
                 private static readonly string _ForeignTableName = null;
                 private static readonly bool _Required = false;
@@ -415,14 +415,14 @@ namespace DatabaseSchema {
             /// Extended Column class that adds constants to the base class that define the database naming.
             /// </summary>
             [global::System.Serializable]
-            public class CriticalColumn : global::LORVATRO.Database.Sql.Objects.ExtendedColumn {
+            public class CriticalColumn : global::EPO.Database.Sql.Objects.ExtendedColumn {
                 private const string _ColumnName = "Critical";
                 /// <summary>
                 /// Main constructor that calls the base passing the Table, Name, SqlType, PrimaryKey, ForeignTableName and Required.
                 /// </summary>
                 public CriticalColumn() : base(DBSchema.Table, _ColumnName, _SqlType, IsThisPrimaryKey(_ColumnName), GetThisForeignTableName(_ColumnName), IsThisRequired(_ColumnName)) { }
 
-                private static readonly global::LORVATRO.Database.Sql.SqlType _SqlType = global::LORVATRO.Database.Sql.SqlType.Real;
+                private static readonly global::EPO.Database.Sql.SqlType _SqlType = global::EPO.Database.Sql.SqlType.Real;
                 private static readonly bool _PrimaryKey = false;
                 private static readonly string _ForeignTableName = null;
                 private static readonly bool _Required = false;
@@ -435,14 +435,14 @@ namespace DatabaseSchema {
             /// Extended Column class that adds constants to the base class that define the database naming.
             /// </summary>
             [global::System.Serializable]
-            public class LowerWarningColumn : global::LORVATRO.Database.Sql.Objects.ExtendedColumn {
+            public class LowerWarningColumn : global::EPO.Database.Sql.Objects.ExtendedColumn {
                 private const string _ColumnName = "LowerWarning";
                 /// <summary>
                 /// Main constructor that calls the base passing the Table, Name, SqlType, PrimaryKey, ForeignTableName and Required.
                 /// </summary>
                 public LowerWarningColumn() : base(DBSchema.Table, _ColumnName, _SqlType, IsThisPrimaryKey(_ColumnName), GetThisForeignTableName(_ColumnName), IsThisRequired(_ColumnName)) { }
 
-                private static readonly global::LORVATRO.Database.Sql.SqlType _SqlType = global::LORVATRO.Database.Sql.SqlType.Real;
+                private static readonly global::EPO.Database.Sql.SqlType _SqlType = global::EPO.Database.Sql.SqlType.Real;
                 private static readonly bool _PrimaryKey = false;
                 private static readonly string _ForeignTableName = null;
                 private static readonly bool _Required = false;
@@ -455,14 +455,14 @@ namespace DatabaseSchema {
             /// Extended Column class that adds constants to the base class that define the database naming.
             /// </summary>
             [global::System.Serializable]
-            public class LowerCriticalColumn : global::LORVATRO.Database.Sql.Objects.ExtendedColumn {
+            public class LowerCriticalColumn : global::EPO.Database.Sql.Objects.ExtendedColumn {
                 private const string _ColumnName = "LowerCritical";
                 /// <summary>
                 /// Main constructor that calls the base passing the Table, Name, SqlType, PrimaryKey, ForeignTableName and Required.
                 /// </summary>
                 public LowerCriticalColumn() : base(DBSchema.Table, _ColumnName, _SqlType, IsThisPrimaryKey(_ColumnName), GetThisForeignTableName(_ColumnName), IsThisRequired(_ColumnName)) { }
 
-                private static readonly global::LORVATRO.Database.Sql.SqlType _SqlType = global::LORVATRO.Database.Sql.SqlType.Real;
+                private static readonly global::EPO.Database.Sql.SqlType _SqlType = global::EPO.Database.Sql.SqlType.Real;
                 private static readonly bool _PrimaryKey = false;
                 private static readonly string _ForeignTableName = null;
                 private static readonly bool _Required = false;
@@ -475,7 +475,7 @@ namespace DatabaseSchema {
             /// Extended Column class that adds constants to the base class that define the database naming.
             /// </summary>
             [global::System.Serializable]
-            public class StatusUpdateDelayColumn : global::LORVATRO.Database.Sql.Objects.ExtendedColumn {
+            public class StatusUpdateDelayColumn : global::EPO.Database.Sql.Objects.ExtendedColumn {
                 private const string _ColumnName = "StatusUpdateDelay";
                 /// <summary>
                 /// Main constructor that calls the base passing the Table, Name, SqlType, PrimaryKey, ForeignTableName and Required.
@@ -486,7 +486,7 @@ namespace DatabaseSchema {
                 /// StatusUpdateDelay is an optional Int, read as int?. A missing value leaves
                 /// HasStatusUpdateDelay false rather than 0.
                 /// </summary>
-                private static readonly global::LORVATRO.Database.Sql.SqlType _SqlType = global::LORVATRO.Database.Sql.SqlType.Int;
+                private static readonly global::EPO.Database.Sql.SqlType _SqlType = global::EPO.Database.Sql.SqlType.Int;
                 private static readonly bool _PrimaryKey = false;
                 private static readonly string _ForeignTableName = null;
                 private static readonly bool _Required = false;
@@ -499,92 +499,92 @@ namespace DatabaseSchema {
         /// <summary>
         /// Abstract Accessor Id for the Id aka Id field that allows the Get() and Set().  Use the static Factory.Create() to instantiate.
         /// </summary>
-        [global::LORVATRO.Database.Sql.Objects.DBColumn(Type = "Int", PrimaryKey = false, ForeignTableName = "ST_Nodes", Required = true),
-        global::LORVATRO.Framework.Objects.Field]
+        [global::EPO.Database.Sql.Objects.DBColumn(Type = "Int", PrimaryKey = false, ForeignTableName = "ST_Nodes", Required = true),
+        global::EPO.Framework.Objects.Field]
         public abstract int Id { get; set; }
 
         /// <summary>
         /// Abstract Accessor Caption for the Caption field that allows the Get() and Set().  Use the static Factory.Create() to instantiate.
         /// </summary>
-        [global::LORVATRO.Database.Sql.Objects.DBColumn(Type = "VarChar(150)", PrimaryKey = false, ForeignTableName = null, Required = true),
-        global::LORVATRO.Framework.Objects.Field]
+        [global::EPO.Database.Sql.Objects.DBColumn(Type = "VarChar(150)", PrimaryKey = false, ForeignTableName = null, Required = true),
+        global::EPO.Framework.Objects.Field]
         public abstract string Caption { get; set; }
 
         /// <summary>
         /// Abstract Accessor Display for the Display field that allows the Get() and Set().  Use the static Factory.Create() to instantiate.
         /// </summary>
-        [global::LORVATRO.Database.Sql.Objects.DBColumn(Type = "VarChar(50)", PrimaryKey = false, ForeignTableName = null, Required = true),
-        global::LORVATRO.Framework.Objects.Field]
+        [global::EPO.Database.Sql.Objects.DBColumn(Type = "VarChar(50)", PrimaryKey = false, ForeignTableName = null, Required = true),
+        global::EPO.Framework.Objects.Field]
         public abstract string Display { get; set; }
 
         /// <summary>
         /// Abstract Accessor Server for the Server field that allows the Get() and Set().  Use the static Factory.Create() to instantiate.
         /// </summary>
-        [global::LORVATRO.Database.Sql.Objects.DBColumn(Type = "VarChar(150)", PrimaryKey = false, ForeignTableName = null, Required = true),
-        global::LORVATRO.Framework.Objects.Field]
+        [global::EPO.Database.Sql.Objects.DBColumn(Type = "VarChar(150)", PrimaryKey = false, ForeignTableName = null, Required = true),
+        global::EPO.Framework.Objects.Field]
         public abstract string Server { get; set; }
 
         /// <summary>
         /// Abstract Accessor HardwareHost for the HardwareHost field that allows the Get() and Set().  Use the static Factory.Create() to instantiate.
         /// </summary>
-        [global::LORVATRO.Database.Sql.Objects.DBColumn(Type = "VarChar(150)", PrimaryKey = false, ForeignTableName = null, Required = true),
-        global::LORVATRO.Framework.Objects.Field]
+        [global::EPO.Database.Sql.Objects.DBColumn(Type = "VarChar(150)", PrimaryKey = false, ForeignTableName = null, Required = true),
+        global::EPO.Framework.Objects.Field]
         public abstract string HardwareHost { get; set; }
 
         /// <summary>
         /// Abstract Accessor Counter for the Counter field that allows the Get() and Set().  Use the static Factory.Create() to instantiate.
         /// </summary>
-        [global::LORVATRO.Database.Sql.Objects.DBColumn(Type = "VarChar(200)", PrimaryKey = false, ForeignTableName = null, Required = true),
-        global::LORVATRO.Framework.Objects.Field]
+        [global::EPO.Database.Sql.Objects.DBColumn(Type = "VarChar(200)", PrimaryKey = false, ForeignTableName = null, Required = true),
+        global::EPO.Framework.Objects.Field]
         public abstract string Counter { get; set; }
 
         /// <summary>
         /// Abstract Accessor Units for the Units field that allows the Get() and Set().  Use the static Factory.Create() to instantiate.
         /// </summary>
-        [global::LORVATRO.Database.Sql.Objects.DBColumn(Type = "VarChar(50)", PrimaryKey = false, ForeignTableName = null, Required = false),
-        global::LORVATRO.Framework.Objects.Field]
+        [global::EPO.Database.Sql.Objects.DBColumn(Type = "VarChar(50)", PrimaryKey = false, ForeignTableName = null, Required = false),
+        global::EPO.Framework.Objects.Field]
         public abstract string Units { get; set; }
 
         /// <summary>
         /// Abstract Accessor MessageType for the MessageType field that allows the Get() and Set().  Use the static Factory.Create() to instantiate.
         /// </summary>
-        [global::LORVATRO.Database.Sql.Objects.DBColumn(Type = "VarChar(50)", PrimaryKey = false, ForeignTableName = null, Required = true),
-        global::LORVATRO.Framework.Objects.Field]
+        [global::EPO.Database.Sql.Objects.DBColumn(Type = "VarChar(50)", PrimaryKey = false, ForeignTableName = null, Required = true),
+        global::EPO.Framework.Objects.Field]
         public abstract string MessageType { get; set; }
 
         /// <summary>
         /// Abstract Accessor Warning for the Warning field that allows the Get() and Set().  Use the static Factory.Create() to instantiate.
         /// </summary>
-        [global::LORVATRO.Database.Sql.Objects.DBColumn(Type = "Real", PrimaryKey = false, ForeignTableName = null, Required = false),
-        global::LORVATRO.Framework.Objects.Field]
+        [global::EPO.Database.Sql.Objects.DBColumn(Type = "Real", PrimaryKey = false, ForeignTableName = null, Required = false),
+        global::EPO.Framework.Objects.Field]
         public abstract float? Warning { get; set; }
 
         /// <summary>
         /// Abstract Accessor Critical for the Critical field that allows the Get() and Set().  Use the static Factory.Create() to instantiate.
         /// </summary>
-        [global::LORVATRO.Database.Sql.Objects.DBColumn(Type = "Real", PrimaryKey = false, ForeignTableName = null, Required = false),
-        global::LORVATRO.Framework.Objects.Field]
+        [global::EPO.Database.Sql.Objects.DBColumn(Type = "Real", PrimaryKey = false, ForeignTableName = null, Required = false),
+        global::EPO.Framework.Objects.Field]
         public abstract float? Critical { get; set; }
 
         /// <summary>
         /// Abstract Accessor LowerWarning for the LowerWarning field that allows the Get() and Set().  Use the static Factory.Create() to instantiate.
         /// </summary>
-        [global::LORVATRO.Database.Sql.Objects.DBColumn(Type = "Real", PrimaryKey = false, ForeignTableName = null, Required = false),
-        global::LORVATRO.Framework.Objects.Field]
+        [global::EPO.Database.Sql.Objects.DBColumn(Type = "Real", PrimaryKey = false, ForeignTableName = null, Required = false),
+        global::EPO.Framework.Objects.Field]
         public abstract float? LowerWarning { get; set; }
 
         /// <summary>
         /// Abstract Accessor LowerCritical for the LowerCritical field that allows the Get() and Set().  Use the static Factory.Create() to instantiate.
         /// </summary>
-        [global::LORVATRO.Database.Sql.Objects.DBColumn(Type = "Real", PrimaryKey = false, ForeignTableName = null, Required = false),
-        global::LORVATRO.Framework.Objects.Field]
+        [global::EPO.Database.Sql.Objects.DBColumn(Type = "Real", PrimaryKey = false, ForeignTableName = null, Required = false),
+        global::EPO.Framework.Objects.Field]
         public abstract float? LowerCritical { get; set; }
 
         /// <summary>
         /// Abstract Accessor StatusUpdateDelay for the StatusUpdateDelay field that allows the Get() and Set().  Use the static Factory.Create() to instantiate.
         /// </summary>
-        [global::LORVATRO.Database.Sql.Objects.DBColumn(Type = "Int", PrimaryKey = false, ForeignTableName = null, Required = false),
-        global::LORVATRO.Framework.Objects.Field]
+        [global::EPO.Database.Sql.Objects.DBColumn(Type = "Int", PrimaryKey = false, ForeignTableName = null, Required = false),
+        global::EPO.Framework.Objects.Field]
         public abstract int? StatusUpdateDelay { get; set; }
 
 

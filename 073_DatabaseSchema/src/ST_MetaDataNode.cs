@@ -1,7 +1,7 @@
 using System;
 using System.ComponentModel;
-using LORVATRO.Framework.Objects;
-using LORVATRO.Database.Sql.Objects;
+using EPO.Framework.Objects;
+using EPO.Database.Sql.Objects;
 
 
 namespace DatabaseSchema
@@ -39,7 +39,7 @@ namespace DatabaseSchema
 			/// Static fields initialise in textual order, so moving this below the columns would
 			/// hand them a null table.
 			/// </summary>
-			public static readonly LORVATRO.Database.Sql.Queries.Table Table = new ST_MetaDataNodeTable();
+			public static readonly EPO.Database.Sql.Queries.Table Table = new ST_MetaDataNodeTable();
 			public static readonly IdColumn Id = new IdColumn();
 			public static readonly CaptionColumn Caption = new CaptionColumn();
 			public static readonly WarningColumn Warning = new WarningColumn();
@@ -47,13 +47,13 @@ namespace DatabaseSchema
 			public static readonly MDTypeColumn MDType = new MDTypeColumn();
 			
 			[Serializable]
-			public class ST_MetaDataNodeTable: LORVATRO.Database.Sql.Queries.Table
+			public class ST_MetaDataNodeTable: EPO.Database.Sql.Queries.Table
 			{
 				public ST_MetaDataNodeTable(): base("ST_MetaDataNode") {}
 			}
 			
 			[Serializable]
-			public class IdColumn: LORVATRO.Database.Sql.Objects.ExtendedColumn
+			public class IdColumn: EPO.Database.Sql.Objects.ExtendedColumn
 			{
 				private const string _ColumnName = "Id";
 				private static bool IsThisPrimaryKey(string name)
@@ -80,14 +80,14 @@ namespace DatabaseSchema
 				/// instance exists, because static initialisers run before the first constructor
 				/// call.
 				/// </summary>
-				private static readonly LORVATRO.Database.Sql.SqlType _SqlType = LORVATRO.Database.Sql.SqlType.Int;
+				private static readonly EPO.Database.Sql.SqlType _SqlType = EPO.Database.Sql.SqlType.Int;
 				private static readonly bool _PrimaryKey = false;
 				private static readonly string _ForeignTableName = "ST_Nodes";
 				private static readonly bool _Required = true;
 			}
 			
 			[Serializable]
-			public class CaptionColumn: LORVATRO.Database.Sql.Objects.ExtendedColumn
+			public class CaptionColumn: EPO.Database.Sql.Objects.ExtendedColumn
 			{
 				private const string _ColumnName = "Caption";
 				private static bool IsThisPrimaryKey(string name)
@@ -110,14 +110,14 @@ namespace DatabaseSchema
 				/// Both Caption and MDType are capped at 150 characters, matching VarChar(150) in
 				/// their attributes.
 				/// </summary>
-				private static readonly LORVATRO.Database.Sql.SqlType _SqlType = LORVATRO.Database.Sql.SqlType.VarChar.ChangeSize(150);
+				private static readonly EPO.Database.Sql.SqlType _SqlType = EPO.Database.Sql.SqlType.VarChar.ChangeSize(150);
 				private static readonly bool _PrimaryKey = false;
 				private static readonly string _ForeignTableName = null;
 				private static readonly bool _Required = true;
 			}
 			
 			[Serializable]
-			public class WarningColumn: LORVATRO.Database.Sql.Objects.ExtendedColumn
+			public class WarningColumn: EPO.Database.Sql.Objects.ExtendedColumn
 			{
 				private const string _ColumnName = "Warning";
 				private static bool IsThisPrimaryKey(string name)
@@ -134,7 +134,7 @@ namespace DatabaseSchema
 					GetThisForeignTableName("Warning"),
 					IsThisRequired("Warning")) {}
 				
-				private static readonly LORVATRO.Database.Sql.SqlType _SqlType = LORVATRO.Database.Sql.SqlType.Real;
+				private static readonly EPO.Database.Sql.SqlType _SqlType = EPO.Database.Sql.SqlType.Real;
 				private static readonly bool _PrimaryKey = false;
 				private static readonly string _ForeignTableName = null;
 				/// <summary>
@@ -145,7 +145,7 @@ namespace DatabaseSchema
 			}
 			
 			[Serializable]
-			public class CriticalColumn: LORVATRO.Database.Sql.Objects.ExtendedColumn
+			public class CriticalColumn: EPO.Database.Sql.Objects.ExtendedColumn
 			{
 				private const string _ColumnName = "Critical";
 				private static bool IsThisPrimaryKey(string name)
@@ -162,14 +162,14 @@ namespace DatabaseSchema
 					GetThisForeignTableName("Critical"),
 					IsThisRequired("Critical")) {}
 				
-				private static readonly LORVATRO.Database.Sql.SqlType _SqlType = LORVATRO.Database.Sql.SqlType.Real;
+				private static readonly EPO.Database.Sql.SqlType _SqlType = EPO.Database.Sql.SqlType.Real;
 				private static readonly bool _PrimaryKey = false;
 				private static readonly string _ForeignTableName = null;
 				private static readonly bool _Required = false;
 			}
 			
 			[Serializable]
-			public class MDTypeColumn: LORVATRO.Database.Sql.Objects.ExtendedColumn
+			public class MDTypeColumn: EPO.Database.Sql.Objects.ExtendedColumn
 			{
 				private const string _ColumnName = "MDType";
 				private static bool IsThisPrimaryKey(string name)
@@ -186,7 +186,7 @@ namespace DatabaseSchema
 					GetThisForeignTableName("MDType"),
 					IsThisRequired("MDType")) {}
 				
-				private static readonly LORVATRO.Database.Sql.SqlType _SqlType = LORVATRO.Database.Sql.SqlType.VarChar.ChangeSize(150);
+				private static readonly EPO.Database.Sql.SqlType _SqlType = EPO.Database.Sql.SqlType.VarChar.ChangeSize(150);
 				private static readonly bool _PrimaryKey = false;
 				private static readonly string _ForeignTableName = null;
 				private static readonly bool _Required = true;
@@ -206,23 +206,23 @@ namespace DatabaseSchema
 		/// Must match IdColumn: Int, not a primary key, foreign key to ST_Nodes, required.
 		/// </summary>
 		[DBColumn(Type="Int", PrimaryKey=false, ForeignTableName="ST_Nodes", Required=true)]
-		[LORVATRO.Framework.Objects.Field]
+		[EPO.Framework.Objects.Field]
 		public abstract int Id { get; set; }
 		
 		[DBColumn(Type="VarChar(150)", PrimaryKey=false, ForeignTableName=null, Required=true)]
-		[LORVATRO.Framework.Objects.Field]
+		[EPO.Framework.Objects.Field]
 		public abstract string Caption { get; set; }
 		
 		[DBColumn(Type="Real", PrimaryKey=false, ForeignTableName=null, Required=false)]
-		[LORVATRO.Framework.Objects.Field]
+		[EPO.Framework.Objects.Field]
 		public abstract float? Warning { get; set; }
 		
 		[DBColumn(Type="Real", PrimaryKey=false, ForeignTableName=null, Required=false)]
-		[LORVATRO.Framework.Objects.Field]
+		[EPO.Framework.Objects.Field]
 		public abstract float? Critical { get; set; }
 		
 		[DBColumn(Type="VarChar(150)", PrimaryKey=false, ForeignTableName=null, Required=true)]
-		[LORVATRO.Framework.Objects.Field]
+		[EPO.Framework.Objects.Field]
 		public abstract string MDType { get; set; }
 		
 		public override bool Equals(object obj)

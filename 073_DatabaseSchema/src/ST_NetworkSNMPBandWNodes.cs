@@ -7,7 +7,6 @@ namespace DatabaseSchema
 	using EPO.Database.Sql.Objects;
 	using EPO.Database.Sql.Queries;
 	using EPO.Database.Sql;
-	using EPO.Framework.Types;
 
 
 	/// <summary>

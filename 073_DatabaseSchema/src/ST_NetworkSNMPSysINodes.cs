@@ -3,11 +3,8 @@ using System.ComponentModel;
 using EPO.Database.Sql;
 using EPO.Database.Sql.Queries;
 using EPO.Database.Sql.Objects;
-using EPO.Database.Sql.Requests;
 using EPO.Framework.Objects;
-using EPO.Interfaces.Alarms;
 using EPO.Interfaces.Security;
-using EPO.Interfaces.Trackings;
 
 namespace DatabaseSchema
 {

@@ -7,7 +7,6 @@ using EPO;
 using EPO.Database.Sql;
 using EPO.Database.Sql.Objects;
 using EPO.Database.Sql.Queries;
-using EPO.Interfaces.Editor;
 using EPO.Framework.Objects;
 namespace DatabaseSchema
 {

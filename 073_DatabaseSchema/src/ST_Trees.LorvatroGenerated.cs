@@ -1,8 +1,8 @@
 using System;
-using LORVATRO.Framework.Objects;
-using LORVATRO.Database.Sql;
-using LORVATRO.Database.Sql.Objects;
-using LORVATRO.Database.Sql.Queries;
+using EPO.Framework.Objects;
+using EPO.Database.Sql;
+using EPO.Database.Sql.Objects;
+using EPO.Database.Sql.Queries;
 
 namespace DatabaseSchema
 {
@@ -172,9 +172,9 @@ namespace DatabaseSchema
         /// rows and announces the group-access change. It then defers to the base implementation,
         /// whose return value decides the result.
         /// </summary>
-        protected override bool BeforeDelete(System.Data.IDbConnection connection, System.Data.IDbTransaction transaction, LORVATRO.Interfaces.Database.IDTracer idTracer)
+        protected override bool BeforeDelete(System.Data.IDbConnection connection, System.Data.IDbTransaction transaction, EPO.Interfaces.Database.IDTracer idTracer)
         {
-            using (LORVATRO.Interfaces.StatusTree.StatusTreeClient tree = new LORVATRO.Interfaces.StatusTree.StatusTreeClient(Id))
+            using (EPO.Interfaces.StatusTree.StatusTreeClient tree = new EPO.Interfaces.StatusTree.StatusTreeClient(Id))
             {
                 // Waits for the client to finish loading or updating, at most about 200 × 100 ms =
                 // 20 seconds. When that time runs out the loop simply exits, and deletion
@@ -185,13 +185,13 @@ namespace DatabaseSchema
                     if (--tryCount < 0) break;
                     System.Threading.Thread.Sleep(100);
                 }
-                using (LORVATRO.Interfaces.StatusTree.Editor.StatusTreeEditor editor = new LORVATRO.Interfaces.StatusTree.Editor.StatusTreeEditor(null, tree))
+                using (EPO.Interfaces.StatusTree.Editor.StatusTreeEditor editor = new EPO.Interfaces.StatusTree.Editor.StatusTreeEditor(null, tree))
                 {
                     // Only the direct children of the root node are deleted here. Any deeper nodes
                     // are left to the editor's Delete call.
-                    foreach (LORVATRO.Interfaces.StatusTree.IStatusTreeNode rootNode in editor.RootNode.Children)
+                    foreach (EPO.Interfaces.StatusTree.IStatusTreeNode rootNode in editor.RootNode.Children)
                     {
-                        LORVATRO.Interfaces.StatusTree.Editor.TreeNodeEditor nodeEditor = rootNode.GetEditor();
+                        EPO.Interfaces.StatusTree.Editor.TreeNodeEditor nodeEditor = rootNode.GetEditor();
                         // Nodes without an editor are skipped and are not deleted by this loop.
                         if (nodeEditor != null)
                             nodeEditor.Delete(editor.ActiveEditContext, false);
@@ -207,7 +207,7 @@ namespace DatabaseSchema
             DeleteQuery deleteQuery = ST_TreesGroupAccess.CreateDeleteQuery();
             deleteQuery.AddWhere(ST_TreesGroupAccess.DBSchema.TreeId, MatchType.Equals, this.Id);
             deleteQuery.ExecuteNonQueryWithTransaction(connection, transaction);
-            LORVATRO.Database.Sql.Plugin.DatabaseChanges changes = new LORVATRO.Database.Sql.Plugin.DatabaseChanges();
+            EPO.Database.Sql.Plugin.DatabaseChanges changes = new EPO.Database.Sql.Plugin.DatabaseChanges();
             // Marks every ST_TreesGroupAccess record as changed, not just this tree's rows, so
             // listeners reload the whole table.
             changes[ST_TreesGroupAccess.DBSchema.Table].MarkAllRecordsAsChanged();

@@ -1,13 +1,8 @@
 namespace DatabaseSchema
 {
 	using System;
-	using EPO.Framework.Data;
 	using EPO.Framework.Calendar;
-	using EPO.Framework.Common;
-	using EPO.Framework.Expressions;
 	using EPO.Framework.Objects;
-	using EPO.Framework.Queries;
-	using EPO.Framework.Serialization;
 	using EPO.Database.Sql;
 	using EPO.Database.Sql.Objects;
 	using EPO.Database.Sql.Queries;

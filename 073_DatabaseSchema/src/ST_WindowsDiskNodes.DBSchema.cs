@@ -1,7 +1,6 @@
 using System;
 using EPO.Database.Sql;
 using EPO.Database.Sql.Queries;
-using EPO.Database.Sql.Queries.Functions;
 using EPO.Database.Sql.Objects;
 
 namespace DatabaseSchema

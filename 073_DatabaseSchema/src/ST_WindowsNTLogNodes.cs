@@ -1,10 +1,9 @@
 using System;
 
-using LORVATRO.Framework.Objects;
-using LORVATRO.Framework.Common;
-using LORVATRO.Database.Sql;
-using LORVATRO.Database.Sql.Objects;
-using LORVATRO.Database.Sql.Queries;
+using EPO.Framework.Objects;
+using EPO.Database.Sql;
+using EPO.Database.Sql.Objects;
+using EPO.Database.Sql.Queries;
 
 namespace DatabaseSchema {
   [Serializable()]

@@ -2,12 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
-using LORVATRO.Database.Sql;
-using LORVATRO.Database.Sql.Objects;
-using LORVATRO.Database.Sql.Plugin;
-using LORVATRO.Database.Sql.Queries;
-using LORVATRO.Framework.Objects;
-using LORVATRO.Interfaces.Database;
+using EPO.Database.Sql;
+using EPO.Database.Sql.Objects;
+using EPO.Database.Sql.Plugin;
+using EPO.Database.Sql.Queries;
+using EPO.Framework.Objects;
+using EPO.Interfaces.Database;
 namespace DatabaseSchema
 {
 	/// <summary>

@@ -1,6 +1,5 @@
 using EPO.Interfaces.Database;
 using EPO.Database.Sql.Objects;
-using EPO.Framework.Objects.Interfaces;
 using EPO.Framework.Objects;
 
 namespace DBObject.Impl_DatabaseSchema

@@ -1,6 +1,4 @@
-using EPO.Database.Sql.Objects.Interfaces;
 using EPO.Interfaces.Database;
-using EPO.Framework.Objects.Interfaces;
 
 namespace DBObject.Impl_DatabaseSchema
 {

@@ -1,7 +1,6 @@
 using System;
 using EPO.Interfaces.Database;
 using EPO.Database.Sql.Objects;
-using EPO.Framework.Objects.Interfaces;
 using EPO.Framework.Objects;
 
 namespace DBObject.Impl_DatabaseSchema

@@ -2,11 +2,6 @@ using System;
 using EPO.Framework.Objects;
 using EPO.Database.Sql.Queries;
 using EPO.Database.Sql.Objects;
-using EPO.Database.Sql.Objects.Impl;
-using EPO.Database.Sql.Queries.Impl;
-using EPO.Database.Sql.Operators;
-using EPO.Database.Sql.Partition.Impl;
-using EPO.Partition;
 using System.Data;
 
 namespace DBObject.Impl_DatabaseSchema

@@ -2,12 +2,9 @@ using System;
 using System.Data;
 using EPO.Interfaces.Database;
 using EPO.Framework.Objects;
-using EPO.Framework.ObjectsV1;
-using EPO.Framework.SqlV1;
 using EPO.Database.Sql;
 using EPO.Database.Sql.Objects;
 using EPO.Database.Sql.Queries;
-using EPO.Database.Sql.Schema;
 using DatabaseSchema;
 namespace DBObject.Impl_DatabaseSchema
 {

@@ -2,28 +2,18 @@ using System;
 using System.Data;
 using System.Text;
 using EPO.Framework;
-using EPO.Framework.BasicDataTypes;
-using EPO.Framework.Conversions;
 using EPO.Framework.Objects;
-using EPO.Framework.Profiling;
-using EPO.Framework.Server;
-using EPO.Framework.Server.Logging;
-using EPO.Framework.Session;
-using EPO.Database.Core;
-using EPO.Database.Schemas;
 using EPO.Database.Sql;
-using EPO.Database.Sql.Database;
-using EPO.Database.Sql.Language;
 using EPO.Database.Sql.Objects;
-using EPO.Database.Sql.Order;
 using EPO.Database.Sql.Queries;
-using EPO.Database.Sql.Type;
 using DatabaseSchema;
 using EPO.Interfaces.Database;
 using DBObject.Impl_DatabaseSchema;
 #pragma warning disable 168 // Unreferenced local variable
 
 namespace DBObject.Impl_DatabaseSchema {
+// Left out of the build: repeats of the ST_Trees accessors of ST_Trees.cs, which are built.
+#if LEFT_OUT
     /// <summary>
     /// Column accessor for the Id column of ST_Trees: loads from a reader without change tracking
     /// and reads or writes through the tracked property otherwise.
@@ -97,6 +87,7 @@ ST_Trees t = (ST_Trees)target;
 t.NoGroupsMeansAll = (Boolean)value;
 }
 }
+#endif
 
     /// <summary>
     /// Row object for the shared monitoring node table. Every setter skips unchanged values, marks

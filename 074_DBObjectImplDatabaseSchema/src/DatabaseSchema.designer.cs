@@ -178,7 +178,7 @@ public override bool UpdateAllForeignKeys(IDTracer idTracer)
 	int realId = 0;
 	if (IDTracer.IsFakeId(Id))
 	{
-		if (idTracer.IsRealIdKnown(Id, ref realId))
+		if (idTracer.IsRealIdKnown(Id, out realId))
 		{
 			Id = realId;
 		}
@@ -670,7 +670,7 @@ public override bool UpdateAllForeignKeys(IDTracer idTracer)
 	int realId = 0;
 	if (IDTracer.IsFakeId(Id))
 	{
-		if (idTracer.IsRealIdKnown(Id, ref realId))
+		if (idTracer.IsRealIdKnown(Id, out realId))
 		{
 			Id = realId;
 		}

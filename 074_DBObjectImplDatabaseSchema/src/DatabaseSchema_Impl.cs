@@ -8,6 +8,8 @@ using EPO.Interfaces.Database;
 
 namespace DBObject.Impl_DatabaseSchema
 {
+// Left out of the build: a repeat of the Sec_Users class of Sec_Users.cs, which is built (it maps all five columns).
+#if LEFT_OUT
 /// <summary>
 /// Typed row object for Sec_Users. Each setter ignores equal values, so reassigning a value neither
 /// marks the row dirty nor raises a notification.
@@ -69,6 +71,7 @@ public sealed class Sec_Users : DatabaseSchema.Sec_Users
 	internal static ExtendedColumn _DBColumn_PasswordHash=EPO.Database.Sql.Objects.DBObject<DatabaseSchema.Sec_Users>.FindColumn("Sec_Users","PasswordHash");
 	internal static ExtendedColumn _DBColumn_Comment=EPO.Database.Sql.Objects.DBObject<DatabaseSchema.Sec_Users>.FindColumn("Sec_Users","Comment");
 } // end of class
+#endif
 
 public class Sec_Users_FA_Sec_Users_PasswordHash : IDBColumnAccess
 {

@@ -1,4 +1,6 @@
 namespace DBObject.Impl_DatabaseSchema {
+// Left out of the build: repeats of the Id, Caption, Device and LowerWarning accessors of Impl_DatabaseSchema_ST_CommonProcessNodes.cs (built), and accessors of DataKey, UpperWarning and UpperCritical, which ST_CommonProcessNodes does not have.
+#if LEFT_OUT
 	/// <summary>
 	/// Column accessor for ST_CommonProcessNodes.Id. Every accessor in this file casts its target
 	/// to ST_CommonProcessNodes, so passing any other object throws InvalidCastException.
@@ -243,6 +245,7 @@ namespace DBObject.Impl_DatabaseSchema {
 				actual_target.LowerWarning = (float?)value;
 		}
 	}
+#endif
 
 	public class ST_CommonProcessNodes_FA_ST_CommonProcessNodes_LowerCritical : EPO.Database.Sql.Objects.IDBColumnAccess {
 		public virtual EPO.Database.Sql.Objects.ExtendedColumn Column {

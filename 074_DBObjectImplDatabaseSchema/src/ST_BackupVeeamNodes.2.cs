@@ -4,12 +4,13 @@ using EPO.Database.Sql.Objects;
 using EPO.Interfaces.Database;
 using System.Data;
 using System.Text;
-using DBObject.Interfaces_DatabaseSchema;
 
 using DatabaseSchema;
 
 namespace DBObject.Impl_DatabaseSchema
 {
+// Left out of the build: a repeat of the ST_BackupVeeamNodes class of ST_BackupVeeamNodes.cs, which is built (it also maps Id); the accessors below are built.
+#if LEFT_OUT
 	// @Implementation
 	[System.Serializable]
 	[EPO.Framework.Objects.ShortTypeName("DatabaseSchema.ST_BackupVeeamNodes")]
@@ -165,6 +166,7 @@ namespace DBObject.Impl_DatabaseSchema
 		internal static ExtendedColumn _DBColumn_StatusUpdateDelay = DBObject<DatabaseSchema.ST_BackupVeeamNodes>.FindColumn("ST_BackupVeeamNodes", "StatusUpdateDelay");
 
 	}
+#endif
 
 	// @Implementation
 	public class ST_BackupVeeamNodes_FA_ST_BackupVeeamNodes_Caption : IDBColumnAccess

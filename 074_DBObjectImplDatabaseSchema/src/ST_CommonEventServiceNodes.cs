@@ -4,7 +4,6 @@ using EPO.Database.Sql.Objects;
 using EPO.Interfaces.Database;
 using System.Data;
 using System.Text;
-using DBObject.Interfaces_DatabaseSchema;
 
 using DatabaseSchema;
 

@@ -1,7 +1,6 @@
 using System;
 
 using EPO.Framework.Objects;
-using EPO.Framework.Tools;
 
 namespace DBObject.Impl_DatabaseSchema
 {
@@ -366,9 +365,9 @@ namespace DBObject.Impl_DatabaseSchema
     
     public override bool UpdateAllForeignKeys(EPO.Interfaces.Database.IDTracer idTracer)
     {
-      // Ask the base class to resolve its keys first. Its "not found" result is kept, so one
-      // unresolved key anywhere makes the whole call return true.
-      bool someoneNotFound = base.UpdateAllForeignKeys(idTracer);
+      // Ask the base class to resolve its keys first. Its result is kept, so one unresolved key
+      // anywhere makes the whole call return false.
+      bool allFound = base.UpdateAllForeignKeys(idTracer);
       // Only a value the tracer writes back here is used. The -1 start value is never assigned to
       // Id, because Id changes only when IsRealIdKnown returns true.
       int refFakeId = -1;
@@ -381,15 +380,15 @@ namespace DBObject.Impl_DatabaseSchema
       if(EPO.Interfaces.Database.IDTracer.IsFakeId(fakeId))
       {
         // When the real id is not known yet, Id keeps its temporary value. The caller is told to
-        // try again through the true return value.
-        if(!idTracer.IsRealIdKnown(fakeId, ref refFakeId))
-          someoneNotFound = true;
+        // try again through the false return value.
+        if(!idTracer.IsRealIdKnown(fakeId, out refFakeId))
+          allFound = false;
         else
           this.Id = refFakeId;
       }
-      // true means at least one temporary id, here or in the base class, is still unresolved.
-      // false means all ids are real.
-      return someoneNotFound;
+      // false means at least one temporary id, here or in the base class, is still unresolved.
+      // true means all ids are real.
+      return allFound;
     }
   }
     

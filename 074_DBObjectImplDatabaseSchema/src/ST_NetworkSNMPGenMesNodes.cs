@@ -182,12 +182,12 @@ namespace DBObject.Impl_DatabaseSchema {
 		/// </summary>
 		public override bool UpdateAllForeignKeys ( IDTracer idTracer ) {
 			bool changed = base.UpdateAllForeignKeys(idTracer);
-			// Stays 0 unless IsRealIdKnown fills it through the ref parameter.
+			// Filled by IsRealIdKnown through the out parameter.
 			int newKeyVal = default;
 			
 			int key = Id;
 			if ( IDTracer.IsFakeId ( key )) {
-				if ( idTracer.IsRealIdKnown ( key, ref newKeyVal )) {
+				if ( idTracer.IsRealIdKnown ( key, out newKeyVal )) {
 					// Assigns through the property, so the swapped key marks the row dirty and
 					// raises Id's change notification.
 					Id = newKeyVal;

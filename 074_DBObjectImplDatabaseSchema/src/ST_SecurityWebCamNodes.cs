@@ -3,21 +3,16 @@ using System;
 using System.Data;
 
 using EPO.Framework.Objects;
-using EPO.Framework.Database;
 
 using EPO.Database.Sql.Queries;
-using EPO.Database.Sql.Expressions;
 using EPO.Database.Sql.Objects;
-using EPO.Database.Sql.Sql;
 
-using EPO.Database.Stats;
 
 using EPO.Interfaces.Database;
 
 using DBObject;
 using DatabaseSchema;
 
-using EPO.Localization;
 
 
 

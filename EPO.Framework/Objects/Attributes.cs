@@ -9,6 +9,17 @@ namespace EPO.Framework.Objects
     [AttributeUsage(AttributeTargets.Property | AttributeTargets.Field)]
     public class FieldAttribute : Attribute
     {
+        public FieldAttribute()
+        {
+        }
+
+        /// <summary>
+        /// The form generated database records use, describing the column (name, type, size,
+        /// nullable, key, ...); only the marking counts here.
+        /// </summary>
+        public FieldAttribute(string name, Type type, int size, int precision, bool nullable, bool key, bool readOnly, int order, string comment)
+        {
+        }
     }
 
     /// <summary>

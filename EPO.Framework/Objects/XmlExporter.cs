@@ -13,6 +13,19 @@ namespace EPO.Framework.Objects
     {
         public static string ExportToXmlString(string rootName, object value)
         {
+            using (StringWriter writer = new StringWriter())
+            {
+                using (XmlTextWriter xml = new XmlTextWriter(writer))
+                {
+                    xml.Formatting = Formatting.Indented;
+                    ExportToXml(xml, rootName, value);
+                }
+                return writer.ToString();
+            }
+        }
+
+        public static void ExportToXml(XmlWriter writer, string rootName, object value)
+        {
             XmlDocument document = new XmlDocument();
             XmlElement root = document.CreateElement(rootName);
             document.AppendChild(root);
@@ -20,15 +33,7 @@ namespace EPO.Framework.Objects
             {
                 Export(root, value, value.GetType());
             }
-            using (StringWriter writer = new StringWriter())
-            {
-                using (XmlTextWriter xml = new XmlTextWriter(writer))
-                {
-                    xml.Formatting = Formatting.Indented;
-                    document.WriteTo(xml);
-                }
-                return writer.ToString();
-            }
+            document.WriteTo(writer);
         }
 
         private static void Export(XmlElement element, object value, Type declaredType)

@@ -1,13 +1,11 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using LORVATRO.Database.Sql;
-using LORVATRO.Database.Sql.Objects;
-using LORVATRO.Database.Sql.Queries;
-using LORVATRO.Database.Sql.Schema;
-using LORVATRO.Framework.Remoting;
-using LORVATRO.Interfaces.Security.Authenticate;
-using LORVATRO.Interfaces.Server;
+using EPO.Database.Sql;
+using EPO.Database.Sql.Objects;
+using EPO.Database.Sql.Queries;
+using EPO.Framework.Remoting;
+using EPO.Interfaces.Server;
 namespace DatabaseSchema.Actions
 
 {

@@ -1,14 +1,12 @@
 using System;
-using LORVATRO.Database.Sql.Objects;
+using EPO.Database.Sql.Objects;
 using System.Collections.Generic;
-using LORVATRO.Framework.Remoting;
-using LORVATRO.Database.Sql;
-using LORVATRO.Interfaces.Security.Authenticate;
-using LORVATRO.Interfaces.Server;
-using LORVATRO.Database.Sql.Schema;
+using EPO.Framework.Remoting;
+using EPO.Database.Sql;
+using EPO.Interfaces.Server;
 using System.Collections;
-using LORVATRO.Database.Sql.Plugin;
-using LORVATRO.Interfaces.Database;
+using EPO.Database.Sql.Plugin;
+using EPO.Interfaces.Database;
 
 
 namespace DatabaseSchema.Actions
@@ -154,6 +152,32 @@ namespace DatabaseSchema.Actions
                 return new SaveDBResult<T>(IDTracer, SaveList);
 
             return base.Run();
+        }
+
+        /// <summary>
+        /// Saves the items in one transaction, in rounds: an item whose foreign keys are fake ids
+        /// of items not yet inserted waits for a later round. Throws (and saves nothing) when a
+        /// round saves nothing while items are left.
+        /// </summary>
+        public override SaveDBResult<T> RealExecute()
+        {
+            using (SqlConnection conn = SqlConnection.CreateFromServer(DatabaseName))
+            {
+                conn.Open();
+                using (System.Data.IDbTransaction trans = conn.BeginTransaction())
+                {
+                    List<T> left = new List<T>(SaveList);
+                    while (left.Count > 0)
+                    {
+                        if (left.RemoveAll(t => t.Save(conn, trans, IDTracer)) == 0)
+                        {
+                            throw new ApplicationException(String.Format("Unable to save {0} of the items", left.Count));
+                        }
+                    }
+                    trans.Commit();
+                }
+            }
+            return new SaveDBResult<T>(IDTracer, SaveList);
         }
 
     }

@@ -1,13 +1,13 @@
 using System;
-using LORVATRO.Database.Sql.Queries;
-using LORVATRO.Database.Sql;
-using LORVATRO.Framework.Objects;
-using LORVATRO.Interfaces.Database;
-using LORVATRO.Interfaces.StatusTree.Editor;
-using LORVATRO.Database.Sql.Objects;
+using EPO.Database.Sql.Queries;
+using EPO.Database.Sql;
+using EPO.Framework.Objects;
+using EPO.Interfaces.Database;
+using EPO.Interfaces.StatusTree.Editor;
+using EPO.Database.Sql.Objects;
 using System.Data;
 using System.Collections.Generic;
-using LORVATRO.Interfaces.StatusTree;
+using EPO.Interfaces.StatusTree;
 using System.Data.SqlClient;
 
 namespace DatabaseSchema.StatusTreeEditors

@@ -1,9 +1,9 @@
 using System;
-using LORVATRO.Database.Sql.Queries;
-using LORVATRO.Framework.Objects;
-using LORVATRO.Interfaces.Database;
-using LORVATRO.Interfaces.StatusTree.Editor;
-using LORVATRO.Database.Sql.Objects;
+using EPO.Database.Sql.Queries;
+using EPO.Framework.Objects;
+using EPO.Interfaces.Database;
+using EPO.Interfaces.StatusTree.Editor;
+using EPO.Database.Sql.Objects;
 using System.Data;
 
 namespace DatabaseSchema.StatusTreeEditors

@@ -1,12 +1,12 @@
 using System;
-using LORVATRO.Database.Sql.Queries;
-using LORVATRO.Database.Sql;
-using LORVATRO.Framework.Objects;
-using LORVATRO.Interfaces.Database;
-using LORVATRO.Interfaces.StatusTree.Editor;
-using LORVATRO.Database.Sql.Objects;
+using EPO.Database.Sql.Queries;
+using EPO.Database.Sql;
+using EPO.Framework.Objects;
+using EPO.Interfaces.Database;
+using EPO.Interfaces.StatusTree.Editor;
+using EPO.Database.Sql.Objects;
 using System.Data;
-using LORVATRO.Interfaces.StatusTree;
+using EPO.Interfaces.StatusTree;
 
 namespace DatabaseSchema.StatusTreeEditors
 {

@@ -1,7 +1,7 @@
 using System;
-using LORVATRO.Framework.Objects;
-using LORVATRO.Interfaces.StatusTree.Editor;
-using LORVATRO.Database.Sql.Objects;
+using EPO.Framework.Objects;
+using EPO.Interfaces.StatusTree.Editor;
+using EPO.Database.Sql.Objects;
 using System.Data;
 
 namespace DatabaseSchema.StatusTreeEditors

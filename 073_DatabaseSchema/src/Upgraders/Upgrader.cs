@@ -1,16 +1,16 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using LORVATRO.Framework;
-using LORVATRO.Framework.Objects;
-using LORVATRO.Interfaces.Server;
+using EPO.Framework;
+using EPO.Framework.Objects;
+using EPO.Interfaces.Server;
 
 namespace DatabaseSchema.Upgraders
 {
 	[ShortTypeName("Upgrader")]
-	public class Upgrader : LORVATRO.Interfaces.Server.Upgrader
+	public class Upgrader : EPO.Interfaces.Server.Upgrader
 	{
-		public override System.Collections.Generic.ICollection<LORVATRO.Interfaces.Server.UpgradeStep> GetInstallSteps()
+		public override System.Collections.Generic.ICollection<EPO.Interfaces.Server.UpgradeStep> GetInstallSteps()
 		{
 			// Starts at 1, so with no upgrade steps the install still targets revision 1.
 			int maxVersion = 1;
@@ -30,7 +30,7 @@ namespace DatabaseSchema.Upgraders
 			return result;
 		}
 		
-		public override System.Collections.Generic.ICollection<LORVATRO.Interfaces.Server.UpgradeStep> GetUpgradeSteps()
+		public override System.Collections.Generic.ICollection<EPO.Interfaces.Server.UpgradeStep> GetUpgradeSteps()
 		{
 			// Steps are listed in ascending revision order and grouped by the namespace of each
 			// release.

@@ -1,6 +1,6 @@
 using System;
-using LORVATRO.Framework.Objects;
-using LORVATRO.Database.Sql.Objects;
+using EPO.Framework.Objects;
+using EPO.Database.Sql.Objects;
 
 namespace DatabaseSchema.Views
 {

@@ -1,6 +1,6 @@
-using LORVATRO.Database.Sql;
-using LORVATRO.Database.Sql.Objects;
-using LORVATRO.Interfaces.Server;
+using EPO.Database.Sql;
+using EPO.Database.Sql.Objects;
+using EPO.Interfaces.Server;
 using System;
 
 

@@ -1,9 +1,8 @@
 using System;
-using LORVATRO.Database.Sql;
-using LORVATRO.Database.Sql.Objects;
-using LORVATRO.Framework.Remoting;
-using LORVATRO.Interfaces.Security.Authenticate;
-using LORVATRO.Interfaces.Server;
+using EPO.Database.Sql;
+using EPO.Database.Sql.Objects;
+using EPO.Framework.Remoting;
+using EPO.Interfaces.Server;
 using System.Collections.Generic;
 
 namespace DatabaseSchema.Actions.Security

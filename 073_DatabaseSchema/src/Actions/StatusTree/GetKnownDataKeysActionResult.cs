@@ -1,12 +1,12 @@
 using System;
 using System.Collections.Generic;
-using LORVATRO.Interfaces.Server;
+using EPO.Interfaces.Server;
 using System.IO.Compression;
 using System.IO;
-using LORVATRO.Database.Sql.Objects;
-using LORVATRO.Database.Sql.Queries;
-using LORVATRO.Database.Sql;
-using LORVATRO.Database.Sql.Plugin;
+using EPO.Database.Sql.Objects;
+using EPO.Database.Sql.Queries;
+using EPO.Database.Sql;
+using EPO.Database.Sql.Plugin;
 
 namespace DatabaseSchema.Actions.StatusTree
 {

@@ -1,10 +1,10 @@
 using System;
-using LORVATRO.Database.Sql.Objects;
-using LORVATRO.Database.Sql.Queries;
+using EPO.Database.Sql.Objects;
+using EPO.Database.Sql.Queries;
 using System.Collections.Generic;
-using LORVATRO.Interfaces.Server;
-using LORVATRO.Database.Sql;
-using LORVATRO.Database.Sql.Plugin;
+using EPO.Interfaces.Server;
+using EPO.Database.Sql;
+using EPO.Database.Sql.Plugin;
 
 namespace DatabaseSchema.Actions.StatusTree
 {

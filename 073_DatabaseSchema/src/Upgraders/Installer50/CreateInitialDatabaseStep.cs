@@ -1,4 +1,5 @@
 using System;
+using EPO.Framework;
 using EPO.Interfaces.Server;
 using EPO.Database.Sql;
 using System.Collections.Generic;

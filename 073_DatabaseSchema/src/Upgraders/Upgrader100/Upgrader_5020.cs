@@ -1,7 +1,7 @@
-using LORVATRO.Interfaces.Server;
+using EPO.Interfaces.Server;
 using System.IO;
 using System.Xml;
-using LORVATRO.Framework;
+using EPO.Framework;
 
 namespace DatabaseSchema.Upgraders.Upgrader100
 {
@@ -18,7 +18,7 @@ namespace DatabaseSchema.Upgraders.Upgrader100
 
         public override void Upgrade()
         {
-            string fileName = LORVATROApp.ExpandFileName("LORVATRO.Plugin.Gui.Notifications.Module");
+            string fileName = EPOApp.ExpandFileName("LORVATRO.Plugin.Gui.Notifications.Module");
             if (File.Exists(fileName))
             {
                 XmlDocument xDoc = new XmlDocument();

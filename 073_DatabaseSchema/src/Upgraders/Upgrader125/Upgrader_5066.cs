@@ -1,8 +1,8 @@
-using LORVATRO.Database.Sql;
-using LORVATRO.Database.Sql.Dialects;
-using LORVATRO.Database.Sql.Objects;
-using LORVATRO.Database.Sql.Queries;
-using LORVATRO.Interfaces.Server;
+using EPO.Database.Sql;
+using EPO.Database.Sql.Dialects;
+using EPO.Database.Sql.Objects;
+using EPO.Database.Sql.Queries;
+using EPO.Interfaces.Server;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
@@ -67,7 +67,7 @@ namespace DatabaseSchema.Upgraders.Upgrader125
                 }
             }
             const string configFileoldLORVATRO = "TreeExtenders.module";
-            string dllFileNameoldLORVATRO = LORVATRO.Framework.LORVATROApp.ExpandFileName(configFileoldLORVATRO);
+            string dllFileNameoldLORVATRO = EPO.Framework.EPOApp.ExpandFileName(configFileoldLORVATRO);
             if (File.Exists(dllFileNameoldLORVATRO))
             {
                 XmlDocument xDoc = new XmlDocument();

@@ -1,7 +1,7 @@
-using LORVATRO.Interfaces.Server;
+using EPO.Interfaces.Server;
 using System.IO;
 using System.Xml;
-using LORVATRO.Framework;
+using EPO.Framework;
 
 namespace DatabaseSchema.Upgraders.Upgrader50
 {
@@ -18,7 +18,7 @@ namespace DatabaseSchema.Upgraders.Upgrader50
 
         public override void Upgrade()
         {
-            string fileName = LORVATROApp.ExpandFileName("LORVATRO.Plugin.StatusTree.module");
+            string fileName = EPOApp.ExpandFileName("LORVATRO.Plugin.StatusTree.module");
             if (File.Exists(fileName))
             {
                 XmlDocument xDoc = new XmlDocument();

@@ -1,11 +1,11 @@
-using LORVATRO.Database.Sql;
-using LORVATRO.Database.Sql.Dialects;
-using LORVATRO.Database.Sql.Queries;
-using LORVATRO.Database.Sql.Objects;
-using LORVATRO.Interfaces.Server;
+using EPO.Database.Sql;
+using EPO.Database.Sql.Dialects;
+using EPO.Database.Sql.Queries;
+using EPO.Database.Sql.Objects;
+using EPO.Interfaces.Server;
 using System;
 using System.Collections.Generic;
-using LORVATRO.Framework;
+using EPO.Framework;
 
 namespace DatabaseSchema.Upgraders.Upgrader50
 {

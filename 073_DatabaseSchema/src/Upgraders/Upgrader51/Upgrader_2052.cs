@@ -1,15 +1,15 @@
-using LORVATRO.Database.Sql;
-using LORVATRO.Database.Sql.Dialects;
-using LORVATRO.Database.Sql.Objects;
-using LORVATRO.Database.Sql.Queries;
-using LORVATRO.Interfaces.Database;
-using LORVATRO.Interfaces.Server;
+using EPO.Database.Sql;
+using EPO.Database.Sql.Dialects;
+using EPO.Database.Sql.Objects;
+using EPO.Database.Sql.Queries;
+using EPO.Interfaces.Database;
+using EPO.Interfaces.Server;
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Xml;
-using LORVATRO.Framework;
+using EPO.Framework;
 
 namespace DatabaseSchema.Upgraders.Upgrader51
 {
@@ -31,7 +31,7 @@ namespace DatabaseSchema.Upgraders.Upgrader51
         /// </summary>
         private void AddRightTo(string moduleFileName, string right)
         {
-            string fileName = LORVATROApp.ExpandFileName(moduleFileName);
+            string fileName = EPOApp.ExpandFileName(moduleFileName);
             if (File.Exists(fileName))
             {
                 XmlDocument xDoc = new XmlDocument();

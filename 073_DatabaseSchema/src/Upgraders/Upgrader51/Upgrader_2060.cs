@@ -1,6 +1,6 @@
-using LORVATRO.Database.Sql;
-using LORVATRO.Database.Sql.Dialects;
-using LORVATRO.Interfaces.Server;
+using EPO.Database.Sql;
+using EPO.Database.Sql.Dialects;
+using EPO.Interfaces.Server;
 using System.Collections.Generic;
 using System.Data;
 

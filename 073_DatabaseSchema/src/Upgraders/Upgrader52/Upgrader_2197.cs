@@ -2,10 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Xml;
-using LORVATRO.Database.Sql;
-using LORVATRO.Database.Sql.Queries;
-using LORVATRO.Framework;
-using LORVATRO.Interfaces.Server;
+using EPO.Database.Sql;
+using EPO.Database.Sql.Queries;
+using EPO.Framework;
+using EPO.Interfaces.Server;
 
 namespace DatabaseSchema.Upgraders.Upgrader52
 {
@@ -27,7 +27,7 @@ namespace DatabaseSchema.Upgraders.Upgrader52
     private void AddRightTo(string moduleFileName, string right)
     {
       //Load the module file to see if the right exists
-      string roleList = LORVATROApp.ExpandFileName(moduleFileName);
+      string roleList = EPOApp.ExpandFileName(moduleFileName);
 
       if (System.IO.File.Exists(roleList))
       {

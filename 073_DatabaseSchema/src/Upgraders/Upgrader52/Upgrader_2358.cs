@@ -3,10 +3,10 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Xml;
-using LORVATRO.Database.Sql;
-using LORVATRO.Database.Sql.Queries;
-using LORVATRO.Framework;
-using LORVATRO.Interfaces.Server;
+using EPO.Database.Sql;
+using EPO.Database.Sql.Queries;
+using EPO.Framework;
+using EPO.Interfaces.Server;
 
 namespace DatabaseSchema.Upgraders.Upgrader52
 {
@@ -28,12 +28,12 @@ namespace DatabaseSchema.Upgraders.Upgrader52
         List<string> scripts = new List<string>();
 
         //Add the SQL script that depends on the connection SqlDialect type
-        if (connection.SqlDialect is LORVATRO.Database.Sql.Dialects.FirebirdDialect)
+        if (connection.SqlDialect is EPO.Database.Sql.Dialects.FirebirdDialect)
         {
           // There is at most one script, so the loop body, including Open, runs at most once.
           scripts.Add(fbSqlScript);
         }
-        else if (connection.SqlDialect is LORVATRO.Database.Sql.Dialects.MsSqlDialectBase)
+        else if (connection.SqlDialect is EPO.Database.Sql.Dialects.MsSqlDialectBase)
         {
           scripts.Add(msSqlScript);
         }
@@ -66,7 +66,7 @@ namespace DatabaseSchema.Upgraders.Upgrader52
           {
             using (IDbTransaction tr = connection.BeginTransaction(IsolationLevel.Unspecified))
             {
-              LORVATRO.Database.Sql.ScriptHelper.ExecuteScript(connection, tr, scriptText);
+              EPO.Database.Sql.ScriptHelper.ExecuteScript(connection, tr, scriptText);
               tr.Commit();
             }
           }
@@ -74,7 +74,7 @@ namespace DatabaseSchema.Upgraders.Upgrader52
       }
 
       //Load the module file to see if the module change needs to be done
-      string pluginDefinitions = LORVATROApp.ExpandFileName("TreeExtenders.module");
+      string pluginDefinitions = EPOApp.ExpandFileName("TreeExtenders.module");
 
       // If the module file does not exist, the plugin registration is skipped without any error.
       if (File.Exists(pluginDefinitions))

@@ -2,8 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
-using LORVATRO.Database.Sql;
-using LORVATRO.Interfaces.Server;
+using EPO.Database.Sql;
+using EPO.Interfaces.Server;
 
 namespace DatabaseSchema.Upgraders.Upgrader53
 {
@@ -31,12 +31,12 @@ namespace DatabaseSchema.Upgraders.Upgrader53
         List<string> scripts = new List<string>();
 
         //Add the SQL script that depends on the connection SqlDialect type
-        if (connection.SqlDialect is LORVATRO.Database.Sql.Dialects.FirebirdDialect)
+        if (connection.SqlDialect is EPO.Database.Sql.Dialects.FirebirdDialect)
         {
           // Each column is added by its own ALTER statement, with GO separating the batches.
           scripts.Add(fbSqlScript1);
         }
-        else if (connection.SqlDialect is LORVATRO.Database.Sql.Dialects.MsSqlDialectBase)
+        else if (connection.SqlDialect is EPO.Database.Sql.Dialects.MsSqlDialectBase)
         {
           // Any dialect other than Firebird or a SQL Server dialect adds no script, so the loop
           // below does nothing.
@@ -48,7 +48,7 @@ namespace DatabaseSchema.Upgraders.Upgrader53
           // Each script runs in its own transaction and is committed before the next one starts.
           using (IDbTransaction tr = connection.BeginTransaction(IsolationLevel.Unspecified))
           {
-            LORVATRO.Database.Sql.ScriptHelper.ExecuteScript(connection, tr, scriptText);
+            EPO.Database.Sql.ScriptHelper.ExecuteScript(connection, tr, scriptText);
             tr.Commit();
           }
         }

@@ -1,8 +1,7 @@
-using LORVATRO.Database.Sql;
-using LORVATRO.Database.Sql.Dialects;
-using LORVATRO.Framework;
-using LORVATRO.Interfaces.Common;
-using LORVATRO.Interfaces.Server;
+using EPO.Database.Sql;
+using EPO.Database.Sql.Dialects;
+using EPO.Framework;
+using EPO.Interfaces.Server;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
@@ -47,7 +46,7 @@ namespace DatabaseSchema.Upgraders.Upgrader53
 				}
 			}
 		
-			string msTreeExtender = LORVATROApp.ExpandFileName("LORVATRO.Plugin.Measurements.module");
+			string msTreeExtender = EPOApp.ExpandFileName("LORVATRO.Plugin.Measurements.module");
 
 			if (File.Exists(msTreeExtender))
 			{

@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using LORVATRO.Database.Sql;
-using LORVATRO.Interfaces.Server;
+using EPO.Database.Sql;
+using EPO.Interfaces.Server;
 
 namespace DatabaseSchema.Upgraders.Upgrader53
 {
@@ -27,14 +27,14 @@ namespace DatabaseSchema.Upgraders.Upgrader53
         List<string> scripts = new List<string>();
 
         //Add the SQL script that depends on the connection SqlDialect type
-        if (connection.SqlDialect is LORVATRO.Database.Sql.Dialects.FirebirdDialect)
+        if (connection.SqlDialect is EPO.Database.Sql.Dialects.FirebirdDialect)
         {
           // The REAL threshold columns are nullable, so existing rows keep them empty. The
           // propagation flags are NOT NULL and default to 1, so existing rows start with
           // propagation on.
           scripts.Add(fbSqlScript1);
         }
-        else if (connection.SqlDialect is LORVATRO.Database.Sql.Dialects.MsSqlDialectBase)
+        else if (connection.SqlDialect is EPO.Database.Sql.Dialects.MsSqlDialectBase)
         {
           // This script has the same columns as the Firebird one but adds them in a different
           // order. The flags use BIT instead of NUMERIC(1).
@@ -46,7 +46,7 @@ namespace DatabaseSchema.Upgraders.Upgrader53
           // Each script has its own transaction.
           using (IDbTransaction tr = connection.BeginTransaction(IsolationLevel.Unspecified))
           {
-            LORVATRO.Database.Sql.ScriptHelper.ExecuteScript(connection, tr, scriptText);
+            EPO.Database.Sql.ScriptHelper.ExecuteScript(connection, tr, scriptText);
             // Nothing is committed if ExecuteScript throws, because disposing the transaction
             // without a commit leaves it uncommitted.
             tr.Commit();

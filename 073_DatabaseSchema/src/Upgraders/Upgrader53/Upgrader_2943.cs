@@ -1,9 +1,9 @@
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
-using LORVATRO.Database.Sql;
-using LORVATRO.Interfaces.Server;
-using LORVATRO.Database.Sql.Queries;
+using EPO.Database.Sql;
+using EPO.Interfaces.Server;
+using EPO.Database.Sql.Queries;
 
 namespace DatabaseSchema.Upgraders.Upgrader53
 {
@@ -27,14 +27,14 @@ namespace DatabaseSchema.Upgraders.Upgrader53
         List<string> scripts = new List<string>();
 
         //Add the SQL script that depends on the connection SqlDialect type
-        if (connection.SqlDialect is LORVATRO.Database.Sql.Dialects.FirebirdDialect)
+        if (connection.SqlDialect is EPO.Database.Sql.Dialects.FirebirdDialect)
         {
           // The resource name must match the embedded file's namespace path exactly, or
           // GetManifestResourceStream returns null.
           scripts.Add(new StreamReader(
             GetType().Assembly.GetManifestResourceStream("DatabaseSchema.Upgraders.Upgrader53.fbEscalationDelay.txt")).ReadToEnd());
         }
-        else if (connection.SqlDialect is LORVATRO.Database.Sql.Dialects.MsSqlDialectBase)
+        else if (connection.SqlDialect is EPO.Database.Sql.Dialects.MsSqlDialectBase)
         {
           scripts.Add(new StreamReader(
             GetType().Assembly.GetManifestResourceStream("DatabaseSchema.Upgraders.Upgrader53.mssqlEscalationDelay.txt")).ReadToEnd());
@@ -68,7 +68,7 @@ namespace DatabaseSchema.Upgraders.Upgrader53
           {
             using (IDbTransaction tr = connection.BeginTransaction(IsolationLevel.Unspecified))
             {
-              LORVATRO.Database.Sql.ScriptHelper.ExecuteScript(connection, tr, scriptText);
+              EPO.Database.Sql.ScriptHelper.ExecuteScript(connection, tr, scriptText);
               tr.Commit();
             }
           }

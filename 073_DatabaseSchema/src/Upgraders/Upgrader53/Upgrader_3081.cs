@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using LORVATRO.Database.Sql;
-using LORVATRO.Interfaces.Server;
+using EPO.Database.Sql;
+using EPO.Interfaces.Server;
 
 namespace DatabaseSchema.Upgraders.Upgrader53
 {
@@ -27,12 +27,12 @@ namespace DatabaseSchema.Upgraders.Upgrader53
         List<string> scripts = new List<string>();
 
         //Add the SQL script that depends on the connection SqlDialect type
-        if (connection.SqlDialect is LORVATRO.Database.Sql.Dialects.FirebirdDialect)
+        if (connection.SqlDialect is EPO.Database.Sql.Dialects.FirebirdDialect)
         {
           // The Firebird script is a single ALTER statement followed by GO.
           scripts.Add(fbSqlScript1);
         }
-        else if (connection.SqlDialect is LORVATRO.Database.Sql.Dialects.MsSqlDialectBase)
+        else if (connection.SqlDialect is EPO.Database.Sql.Dialects.MsSqlDialectBase)
         {
           scripts.Add(msSqlScript1);
         }
@@ -41,7 +41,7 @@ namespace DatabaseSchema.Upgraders.Upgrader53
         {
           using (IDbTransaction tr = connection.BeginTransaction(IsolationLevel.Unspecified))
           {
-            LORVATRO.Database.Sql.ScriptHelper.ExecuteScript(connection, tr, scriptText);
+            EPO.Database.Sql.ScriptHelper.ExecuteScript(connection, tr, scriptText);
             tr.Commit();
           }
         }

@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using LORVATRO.Database.Sql;
-using LORVATRO.Database.Sql.Queries;
-using LORVATRO.Database.Sql.Objects;
-using LORVATRO.Interfaces.Server;
+using EPO.Database.Sql;
+using EPO.Database.Sql.Queries;
+using EPO.Database.Sql.Objects;
+using EPO.Interfaces.Server;
 
 namespace DatabaseSchema.Upgraders.Upgrader53
 {
@@ -27,11 +27,11 @@ namespace DatabaseSchema.Upgraders.Upgrader53
         List<string> scripts = new List<string>();
 
         //Add the SQL script that depends on the connection SqlDialect type
-        if (connection.SqlDialect is LORVATRO.Database.Sql.Dialects.FirebirdDialect)
+        if (connection.SqlDialect is EPO.Database.Sql.Dialects.FirebirdDialect)
         {
           scripts.Add(fbSqlScript1);
         }
-        else if (connection.SqlDialect is LORVATRO.Database.Sql.Dialects.MsSqlDialectBase)
+        else if (connection.SqlDialect is EPO.Database.Sql.Dialects.MsSqlDialectBase)
         {
           scripts.Add(msSqlScript1);
         }
@@ -61,7 +61,7 @@ namespace DatabaseSchema.Upgraders.Upgrader53
           {
             using (IDbTransaction tr = connection.BeginTransaction(IsolationLevel.Unspecified))
             {
-              LORVATRO.Database.Sql.ScriptHelper.ExecuteScript(connection, tr, scriptText);
+              EPO.Database.Sql.ScriptHelper.ExecuteScript(connection, tr, scriptText);
               tr.Commit();
             }
           }

@@ -1,5 +1,5 @@
-using LORVATRO.Framework;
-using LORVATRO.Interfaces.Server;
+using EPO.Framework;
+using EPO.Interfaces.Server;
 using System.Xml;
 using System.IO;
 
@@ -14,7 +14,7 @@ namespace DatabaseSchema.Upgraders.Upgrader60
 
 		public override void Upgrade()
 		{
-			string msTreeExtender = LORVATROApp.ExpandFileName("LORVATRO.Plugin.Gui.Notifications.module");
+			string msTreeExtender = EPOApp.ExpandFileName("LORVATRO.Plugin.Gui.Notifications.module");
 
 			if (File.Exists(msTreeExtender))
 			{

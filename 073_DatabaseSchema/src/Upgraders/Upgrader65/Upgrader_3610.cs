@@ -1,5 +1,5 @@
-using LORVATRO.Framework;
-using LORVATRO.Interfaces.Server;
+using EPO.Framework;
+using EPO.Interfaces.Server;
 using System.Xml;
 using System.IO;
 
@@ -15,7 +15,7 @@ namespace DatabaseSchema.Upgraders.Upgrader65
 
 		public override void Upgrade()
 		{
-			string msTreeExtender = LORVATROApp.ExpandFileName("LORVATRO.Plugin.StatusTree.module");
+			string msTreeExtender = EPOApp.ExpandFileName("LORVATRO.Plugin.StatusTree.module");
 
 			if (File.Exists(msTreeExtender))
 			{

@@ -1,9 +1,8 @@
-using LORVATRO.Database.Sql;
-using LORVATRO.Database.Sql.Dialects;
-using LORVATRO.Database.Sql.Queries;
-using LORVATRO.Framework;
-using LORVATRO.Interfaces.Common;
-using LORVATRO.Interfaces.Server;
+using EPO.Database.Sql;
+using EPO.Database.Sql.Dialects;
+using EPO.Database.Sql.Queries;
+using EPO.Framework;
+using EPO.Interfaces.Server;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
@@ -66,7 +65,7 @@ namespace DatabaseSchema.Upgraders.Upgrader65
 				}
 			}
 
-			string msTreeExtender = LORVATROApp.ExpandFileName("TreeExtenders.module");
+			string msTreeExtender = EPOApp.ExpandFileName("TreeExtenders.module");
 
 			if (File.Exists(msTreeExtender))
 			{

@@ -1,7 +1,7 @@
-using LORVATRO.Framework;
-using LORVATRO.Framework.Objects;
-using LORVATRO.Database.Sql;
-using LORVATRO.Interfaces.Server;
+using EPO.Framework;
+using EPO.Framework.Objects;
+using EPO.Database.Sql;
+using EPO.Interfaces.Server;
 
 namespace DatabaseSchema.Upgraders.Upgrader70
 {

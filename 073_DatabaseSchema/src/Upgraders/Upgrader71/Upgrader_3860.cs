@@ -1,10 +1,10 @@
 using System;
 using System.Data;
 using System.Collections.Generic;
-using LORVATRO.Framework;
-using LORVATRO.Framework.Objects;
-using LORVATRO.Database.Sql;
-using LORVATRO.Interfaces.Server;
+using EPO.Framework;
+using EPO.Framework.Objects;
+using EPO.Database.Sql;
+using EPO.Interfaces.Server;
 
 namespace DatabaseSchema.Upgraders.Upgrader71
 {
@@ -30,11 +30,11 @@ namespace DatabaseSchema.Upgraders.Upgrader71
 			{
 				connection.Open();
 				List<string> scripts = new List<string>();
-				if(connection.SqlDialect is LORVATRO.Database.Sql.Dialects.FirebirdDialect)
+				if(connection.SqlDialect is EPO.Database.Sql.Dialects.FirebirdDialect)
 				{
 					scripts.Add(fbSqlScript1);
 				}
-				else if(connection.SqlDialect is LORVATRO.Database.Sql.Dialects.MsSqlDialectBase)
+				else if(connection.SqlDialect is EPO.Database.Sql.Dialects.MsSqlDialectBase)
 				{
 					scripts.Add(msSqlScript1);
 				}
@@ -43,7 +43,7 @@ namespace DatabaseSchema.Upgraders.Upgrader71
 				{
 					using(IDbTransaction transaction = connection.BeginTransaction(IsolationLevel.Unspecified))
 					{
-						LORVATRO.Database.Sql.ScriptHelper.ExecuteScript(connection, transaction, script);
+						EPO.Database.Sql.ScriptHelper.ExecuteScript(connection, transaction, script);
 						transaction.Commit();
 					}
 				}

@@ -3,12 +3,12 @@ using System.IO;
 using System.Data;
 using System.Collections.Generic;
 using System.Xml;
-using LORVATRO.Framework;
-using LORVATRO.Framework.Objects;
-using LORVATRO.Database.Sql;
-using LORVATRO.Database.Sql.Objects;
-using LORVATRO.Database.Sql.Queries;
-using LORVATRO.Interfaces.Server;
+using EPO.Framework;
+using EPO.Framework.Objects;
+using EPO.Database.Sql;
+using EPO.Database.Sql.Objects;
+using EPO.Database.Sql.Queries;
+using EPO.Interfaces.Server;
 
 namespace DatabaseSchema.Upgraders.Upgrader85
 {
@@ -44,11 +44,11 @@ namespace DatabaseSchema.Upgraders.Upgrader85
 			{
 				connection.Open();
 				List<string> scripts = new List<string>();
-				if(connection.SqlDialect is LORVATRO.Database.Sql.Dialects.FirebirdDialect)
+				if(connection.SqlDialect is EPO.Database.Sql.Dialects.FirebirdDialect)
 				{
 					scripts.Add(fbSqlScript1);
 				}
-				else if(connection.SqlDialect is LORVATRO.Database.Sql.Dialects.MsSqlDialectBase)
+				else if(connection.SqlDialect is EPO.Database.Sql.Dialects.MsSqlDialectBase)
 				{
 					scripts.Add(msSqlScript1);
 				}
@@ -74,14 +74,14 @@ namespace DatabaseSchema.Upgraders.Upgrader85
 					{
 						using(IDbTransaction transaction = connection.BeginTransaction(IsolationLevel.Unspecified))
 						{
-							LORVATRO.Database.Sql.ScriptHelper.ExecuteScript(connection, transaction, script);
+							EPO.Database.Sql.ScriptHelper.ExecuteScript(connection, transaction, script);
 							transaction.Commit();
 						}
 					}
 				}
 			}
 			// Now we can add the new extenders to the tree extenders configuration
-			string moduleFile = LORVATROApp.ExpandFileName("TreeExtenders.module");
+			string moduleFile = EPOApp.ExpandFileName("TreeExtenders.module");
 			// The XML edit is skipped when the file, the Configuration element or the
 			// TreeExtenders plugin factory is missing. The file is saved only after all four names
 			// are appended.

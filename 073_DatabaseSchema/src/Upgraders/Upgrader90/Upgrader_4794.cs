@@ -2,11 +2,11 @@ using System.IO;
 using System.Data;
 using System.Collections.Generic;
 using System.Xml;
-using LORVATRO.Framework;
-using LORVATRO.Framework.Objects;
-using LORVATRO.Database.Sql;
-using LORVATRO.Database.Sql.Queries;
-using LORVATRO.Interfaces.Server;
+using EPO.Framework;
+using EPO.Framework.Objects;
+using EPO.Database.Sql;
+using EPO.Database.Sql.Queries;
+using EPO.Interfaces.Server;
 
 namespace DatabaseSchema.Upgraders.Upgrader90
 {
@@ -23,7 +23,7 @@ namespace DatabaseSchema.Upgraders.Upgrader90
 
 		public override void Upgrade()
 		{
-			string moduleFile = LORVATROApp.ExpandFileName("LORVATRO.Plugin.WCF.Module");
+			string moduleFile = EPOApp.ExpandFileName("LORVATRO.Plugin.WCF.Module");
 			if (File.Exists(moduleFile))
 			{
 				XmlDocument doc = new XmlDocument();
@@ -59,11 +59,11 @@ namespace DatabaseSchema.Upgraders.Upgrader90
 			{
 				connection.Open();
 				List<string> scripts = new List<string>();
-				if(connection.SqlDialect is LORVATRO.Database.Sql.Dialects.FirebirdDialect)
+				if(connection.SqlDialect is EPO.Database.Sql.Dialects.FirebirdDialect)
 				{
 					scripts.Add(fbSqlScript1);
 				}
-				else if(connection.SqlDialect is LORVATRO.Database.Sql.Dialects.MsSqlDialectBase)
+				else if(connection.SqlDialect is EPO.Database.Sql.Dialects.MsSqlDialectBase)
 				{
 					scripts.Add(msSqlScript1);
 				}
@@ -73,7 +73,7 @@ namespace DatabaseSchema.Upgraders.Upgrader90
 				{
 					using(IDbTransaction transaction = connection.BeginTransaction(IsolationLevel.Unspecified))
 					{
-						LORVATRO.Database.Sql.ScriptHelper.ExecuteScript(connection, transaction, script);
+						EPO.Database.Sql.ScriptHelper.ExecuteScript(connection, transaction, script);
 						transaction.Commit();
 					}
 				}
