@@ -106,7 +106,6 @@ namespace Microsoft.SharePoint
         public SPWeb RootWeb { get { return new SPWeb(m_data.RootWeb); } }
         public SPWebCollection AllWebs { get { return new SPWebCollection(m_data.RootWeb.SelfAndDescendants().ToList(), null); } }
         public SPContentDatabase ContentDatabase { get { return m_data.ContentDatabase; } }
-        public SPWebApplication WebApplication { get { return m_data.WebApplication; } }
         public SPUser Owner { get { return m_data.Owner; } }
         public DateTime LastContentModifiedDate { get { return m_data.LastContentModified; } }
         public DateTime LastSecurityModifiedDate { get { return m_data.LastSecurityModified; } }
@@ -150,8 +149,6 @@ namespace Microsoft.SharePoint
         public int WebTemplateId { get { return Data.WebTemplateId; } }
         public SPUser Author { get { return Data.Site.Owner; } }
         public DateTime Created { get { return Data.Created; } }
-        public SPSite Site { get { return new SPSite(Data.Site); } }
-        public SPWeb ParentWeb { get { return Data.Parent == null ? null : new SPWeb(Data.Parent); } }
         public SPWebCollection Webs { get { return new SPWebCollection(Data.Webs, Data); } }
         public SPListCollection Lists { get { return new SPListCollection(Data); } }
 
@@ -220,16 +217,6 @@ namespace Microsoft.SharePoint
         public SPFolder RootFolder { get { return new SPFolder(Data.RootFolder); } }
         public SPListItemCollection Items { get { return new SPListItemCollection(Data.AllItems().Where(i => i.Folder == null).ToList()); } }
         public SPListItemCollection Folders { get { return new SPListItemCollection(Data.AllItems().Where(i => i.Folder != null).ToList()); } }
-    }
-
-    public class SPDocumentLibrary : SPList
-    {
-        internal SPDocumentLibrary(ListData data) : base(data) { }
-    }
-
-    public class SPPictureLibrary : SPDocumentLibrary
-    {
-        internal SPPictureLibrary(ListData data) : base(data) { }
     }
 
     public class SPListCollection : IEnumerable
@@ -386,10 +373,8 @@ namespace Microsoft.SharePoint
         public Guid UniqueId { get { return Data.Id; } }
         public long Length { get { return Data.Content.Length; } }
         public int UIVersion { get { return Data.UIVersion; } }
-        public string UIVersionLabel { get { return ItemData.Label(Data.UIVersion); } }
         public DateTime TimeCreated { get { return Data.Created; } }
         public DateTime TimeLastModified { get { return Data.Modified; } }
-        public SPListItem Item { get { return new SPListItem(Data); } }
         public SPFileVersionCollection Versions { get { return new SPFileVersionCollection(Data); } }
 
         public byte[] OpenBinary() { return (byte[])Data.Content.Clone(); }
@@ -419,8 +404,7 @@ namespace Microsoft.SharePoint
 
     public class SPListItemVersion
     {
-        internal SPListItemVersion(int uiVersion) { VersionId = uiVersion; VersionLabel = ItemData.Label(uiVersion); }
-        public int VersionId { get; private set; }
+        internal SPListItemVersion(int uiVersion) { VersionLabel = ItemData.Label(uiVersion); }
         public string VersionLabel { get; private set; }
     }
 
@@ -435,18 +419,6 @@ namespace Microsoft.SharePoint
             return new[] { m_item.UIVersion }.Concat(m_item.Versions.Select(v => v.UIVersion).Reverse())
                 .Select(v => new SPListItemVersion(v)).GetEnumerator();
         }
-    }
-
-    public class SPContentType
-    {
-    }
-
-    public class SPFieldLink
-    {
-    }
-
-    public class SPFeature
-    {
     }
 
     #region In-memory content of the farm

@@ -188,7 +188,6 @@ namespace Microsoft.SharePoint.Administration
     {
         private readonly SPFarm m_farm;
         public SPWebServiceCollection(SPFarm farm) { m_farm = farm; }
-        public int Count { get { return m_farm.Services.Items.OfType<SPWebService>().Count(); } }
         public IEnumerator GetEnumerator() { return m_farm.Services.Items.OfType<SPWebService>().GetEnumerator(); }
     }
 
@@ -200,7 +199,6 @@ namespace Microsoft.SharePoint.Administration
         internal SPWebApplicationCollection(SPWebService service) { m_service = service; }
 
         public int Count { get { return Items.Count; } }
-        public SPWebApplication this[int index] { get { return Items[index]; } }
 
         // The stand-in's way to build a web application answering at responseUri.
         public SPWebApplication Add(string name, Uri responseUri)
@@ -344,7 +342,6 @@ namespace Microsoft.SharePoint.Administration
         internal SPContentDatabaseCollection(SPWebApplication webApplication) { m_webApplication = webApplication; }
 
         public int Count { get { return Items.Count; } }
-        public SPContentDatabase this[int index] { get { return Items[index]; } }
 
         public SPContentDatabase Add(string databaseServer, string databaseName, string databaseUsername, string databasePassword, int warningSiteCount, int maximumSiteCount, int status)
         {
