@@ -1,6 +1,5 @@
 using System;
 using System.Data.SqlClient;
-using ObmeLix.CommunicationFoundation.Impl;
 
 namespace ObmeLix.CentralDashboard.RemotingService
 {

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Runtime.InteropServices;
 using Microsoft.Win32;
-using ObmeLix.CommunicationFoundation.Impl;
 
 namespace ObmeLix.CentralDashboard.RemotingService
 {
@@ -10,6 +9,7 @@ namespace ObmeLix.CentralDashboard.RemotingService
     {
         Windows = 0,
         SQLServer = 1,
+        WINDOWS = Windows,
     }
 
     public enum SQLServerType
@@ -150,10 +150,11 @@ namespace ObmeLix.CentralDashboard.RemotingService
             PellaRaInfo instance = new PellaRaInfo();
 
             /* Get PellaRa home path from registry */
-            object obj = Registry.GetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\EvbeRex\CA PellaRa Backup\Base\Path", "HOME", "");
+            /* Default null: Mono answers the default value, not null, for a key that is missing */
+            object obj = Registry.GetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\EvbeRex\CA PellaRa Backup\Base\Path", "HOME", null);
             if (obj == null)
             {
-                obj = Registry.GetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\Wow6432Node\EvbeRex\CA PellaRa Backup\Base\Path", "HOME", "");
+                obj = Registry.GetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\Wow6432Node\EvbeRex\CA PellaRa Backup\Base\Path", "HOME", null);
                 if (obj == null)
                 {
                     return null;

@@ -8,9 +8,6 @@ using System.Security.AccessControl;
 using System.Security.Principal;
 using System.IO;
 using ObmeLix.CentralDashboard.RemotingService;
-using DatabaseMgrAPI_NET;
-using ObmeLix.Communication.Utilities;
-using ASDBNET;
 
 
 namespace ObmeLix.CentralDashboard.RemotingService
@@ -275,7 +272,7 @@ namespace ObmeLix.CentralDashboard.RemotingService
             string nPathName = "Path";
             string nBinRoot = System.IO.Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
             string nArcRoot = System.IO.Path.GetDirectoryName(nBinRoot);
-            string origPaths = Environment.GetEnvironmentVariable(nPathName);
+            string origPaths = Environment.GetEnvironmentVariable(nPathName) ?? string.Empty; // Mono on Linux has no "Path"
             string[] nPathArray = origPaths.Split(';');
             bool bFound = false;
 

@@ -15,7 +15,8 @@ namespace ObmeLix.CentralDashboard.RemotingService
         public DB DB { get; set; }
         public CentralManager CentralManager { get; set; }
         public SyncService SyncService { get; set; }
-        public static string fileFullPath = Path.Combine(Path.GetDirectoryName(Process.GetCurrentProcess().Modules[0].FileName), "CentralManagerConfig.xml");
+        public static string fileFullPath = Path.Combine(Path.GetDirectoryName(Type.GetType("Mono.Runtime") == null ? Process.GetCurrentProcess().Modules[0].FileName // Mono's module 0 is mono itself
+            : (System.Reflection.Assembly.GetEntryAssembly() ?? System.Reflection.Assembly.GetExecutingAssembly()).Location), "CentralManagerConfig.xml");
 
         private static int maxTryCount = 50;
         private static int tryInterval = 100;

@@ -12,10 +12,6 @@ using System.Net;
 using System.Security.Principal;
 using System.Diagnostics;
 
-using RD.CommonLib.Security;
-using RD.CommonLib.Compress;
-using RD.CommonLib.Trace;
-using ObmeLix.CommunicationFoundation.License;
 using ObmeLix.CommunicationFoundation.PInvoke.cstool;
 
 namespace ObmeLix.CentralDashboard.RemotingService
@@ -3853,6 +3849,7 @@ namespace ObmeLix.CentralDashboard.RemotingService
                 }
                 catch (Exception e)
                 {
+                    checkResult = LicenseCheckResults.UnknonwError; // a check that failed grants nothing
                     if (!(e is GoOutException))
                     {
                         logWriter.Write(string.Format("{0} exception: {1}", MethodInfo.GetCurrentMethod(), e.Message), LogLevel.ERROR);
@@ -3873,6 +3870,7 @@ namespace ObmeLix.CentralDashboard.RemotingService
                 }
                 catch (Exception e)
                 {
+                    checkResult = LicenseCheckResults.UnknonwError; // a check that failed grants nothing
                     if (!(e is GoOutException))
                     {
                         logWriter.Write(string.Format("{0} exception: {1}", MethodInfo.GetCurrentMethod(), e.Message), LogLevel.ERROR);
@@ -3894,6 +3892,7 @@ namespace ObmeLix.CentralDashboard.RemotingService
                 }
                 catch (Exception e)
                 {
+                    checkResult = LicenseCheckResults.UnknonwError; // a check that failed grants nothing
                     if (!(e is GoOutException))
                     {
                         logWriter.Write(string.Format("{0} exception: {1}", MethodInfo.GetCurrentMethod(), e.Message), LogLevel.ERROR);
@@ -3946,6 +3945,7 @@ namespace ObmeLix.CentralDashboard.RemotingService
                 }
                 catch (Exception e)
                 {
+                    checkResult = LicenseCheckResults.UnknonwError; // a check that failed grants nothing
                     if (!(e is GoOutException))
                     {
                         logWriter.Write(string.Format("{0} exception: {1}", MethodInfo.GetCurrentMethod(), e.Message), LogLevel.ERROR);
@@ -3999,6 +3999,7 @@ namespace ObmeLix.CentralDashboard.RemotingService
                 }
                 catch (Exception e)
                 {
+                    checkResult = LicenseCheckResults.UnknonwError; // a check that failed grants nothing
                     if (!(e is GoOutException))
                     {
                         logWriter.Write(string.Format("{0} exception: {1}", MethodInfo.GetCurrentMethod(), e.Message), LogLevel.ERROR);

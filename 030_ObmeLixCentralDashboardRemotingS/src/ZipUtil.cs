@@ -3,7 +3,6 @@ using System.IO;
 using System.IO.Compression;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Runtime.Remoting.Messaging;
-using ObmeLix.CommunicationFoundation.Impl;
 
 namespace ObmeLix.CentralDashboard.RemotingService
 {
