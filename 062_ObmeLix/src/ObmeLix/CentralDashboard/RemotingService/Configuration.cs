@@ -9,7 +9,7 @@ namespace ObmeLix.CentralDashboard.RemotingService
     {
         private static LogWriter logWriter = new LogWriter();
 
-        public static string fileFullPath = Path.Combine(Path.GetDirectoryName(System.Diagnostics.Process.GetCurrentProcess().Modules[0].FileName), "Config.xml");
+        public static string fileFullPath = Path.Combine(Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location) /* the service; Mono's module 0 is mono itself */, "Config.xml");
         public BranchSetting BranchSetting
         {
             get;
