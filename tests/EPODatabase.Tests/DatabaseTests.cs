@@ -143,5 +143,163 @@ namespace EPODatabase.Tests
                 }
             }
         }
+            [Fact]
+        public void DisabledInfoView_ListsTheJoinedRowsInItsOrder_AndDeletingTheGroupRemovesThem()
+        {
+            IDTracer tracer = new IDTracer();
+            ST_Trees tree = NewTree(tracer);
+            ST_Nodes node = NewNode(tracer, tree.Id, null);
+            List<IDBObject> items = new List<IDBObject> { tree, node };
+            foreach (int day in new[] { 20, 10 })
+            {
+                ST_DisabledGroup group = ST_DisabledGroup.Create(tracer);
+                group.Summary = "Maintenance " + day;
+                group.From = new DateTime(2024, 6, day);
+                ST_DisabledNode member = ST_DisabledNode.Create();
+                member.DisabledGroupId = group.Id;
+                member.NodeId = node.Id;
+                items.Add(member);
+                items.Add(group);
+            }
+            new SaveDBAction<IDBObject>(tracer, items).Run();
+
+            List<ST_DisabledInfoPerNode> info = new ReadDBListAction<ST_DisabledInfoPerNode>()
+                .AddWhere(ST_DisabledNode.DBSchema.NodeId, MatchType.Equals, tracer.GetRealId(node.Id)).Run().ToList();
+            Assert.Equal(new[] { 10, 20 }, info.Select(i => i.From.Day));
+            Assert.Null(info[0].Till);
+
+            new DeleteDisabledGroupAction(info[0].GroupId).Run();
+            Assert.Single(new ReadDBListAction<ST_DisabledInfoPerNode>().AddWhere(ST_DisabledNode.DBSchema.NodeId, MatchType.Equals, tracer.GetRealId(node.Id)).Run());
+        }
+
+        [Fact]
+        public void Save_WithAForeignKeyNoItemResolves_SavesNothing()
+        {
+            IDTracer tracer = new IDTracer();
+            ST_Trees tree = NewTree(tracer);
+            ST_Nodes orphan = NewNode(tracer, tree.Id, tracer.NewFakeId());
+
+            Assert.Throws<ApplicationException>(() => new SaveDBAction<IDBObject>(tracer, new IDBObject[] { tree, orphan }).Run());
+            Assert.Empty(new ReadDBListAction<ST_Trees>().AddWhere(ST_Trees.DBSchema.TreeName, MatchType.Equals, tree.TreeName).Run());
+        }
+
+        [Fact]
+        public void StatusTreeEdits_CreateNodesWithIds_Move_DeleteOrphanLabels_AndDelete()
+        {
+            IDTracer tracer = new IDTracer();
+            ST_Trees tree = Save(tracer, NewTree(tracer));
+            int parent = tracer.NewFakeId(), child = tracer.NewFakeId();
+            TreeNodeConstructActionWithDBId createChild = new TreeNodeConstructActionWithDBId(child, parent, new NodeWithIdCreator());
+            createChild.Properties["Node.Propagate"] = false;
+            IDTracer ids = new SaveTreeEditsAction(tree.Id, tracer,
+                new TreeNodeConstructActionWithDBId(parent, null, new NodeWithIdCreator()), createChild).Run();
+            int parentId = ids.GetRealId(parent), childId = ids.GetRealId(child);
+            ST_Nodes created = new ReadDBByIdAction<ST_Nodes>(childId).Run();
+            Assert.Equal(parentId, created.ParentId);
+            Assert.False(created.Propagate);
+
+            ST_LabelNodes label = ST_LabelNodes.Create();
+            label.Id = childId;
+            label.Name = "AssetTag";
+            label.Text = "42";
+            ST_Note note = ST_Note.Create(ids);
+            note.NodeId = childId;
+            note.When = DateTime.Now;
+            note.UserName = "admin";
+            note.Note = "moved";
+            new SaveDBAction<IDBObject>(ids, new IDBObject[] { label, note }).Run();
+
+            new SaveTreeEditsAction(tree.Id, ids, new MoveAction(childId, null), new DeleteOrphanLabelsAction(childId)).Run();
+            Assert.Null(new ReadDBByIdAction<ST_Nodes>(childId).Run().ParentId);
+            Assert.Null(new ReadDBByIdAction<ST_LabelNodes>(childId).Run());
+
+            new SaveTreeEditsAction(tree.Id, ids, new DeleteAction(childId, false)).Run();
+            Assert.Null(new ReadDBByIdAction<ST_Nodes>(childId).Run());
+            Assert.Empty(new ReadDBListAction<ST_Note>().AddWhere(ST_Note.DBSchema.NodeId, MatchType.Equals, childId).Run());
+            Assert.NotNull(new ReadDBByIdAction<ST_Nodes>(parentId).Run());
+        }
+
+        [Fact]
+        public void KnownDataKeys_AreReadCompressed_AliveAndAddedAfter()
+        {
+            IDTracer tracer = new IDTracer();
+            List<MS_KnownDataKeys> keys = new List<MS_KnownDataKeys>();
+            foreach (string name in new[] { "srv1.cpu", "srv1.disk", "srv2.cpu" })
+            {
+                MS_KnownDataKeys key = MS_KnownDataKeys.Create(tracer);
+                key.DataKey = name;
+                key.DataKeyHash = HashCalculator.TextToInt32(name.ToUpperInvariant());
+                key.Alive = name != "srv1.disk";
+                key.Added = name == "srv2.cpu" ? new DateTime(2030, 1, 1) : new DateTime(2020, 1, 1);
+                keys.Add(key);
+            }
+            new SaveDBAction<MS_KnownDataKeys>(tracer, keys).Run();
+
+            ICollection<string> alive = new GetKnownDataKeysAction(true, null).Run().DataKeys;
+            Assert.Contains("srv1.cpu", alive);
+            Assert.DoesNotContain("srv1.disk", alive);
+            Assert.Contains("srv1.disk", new GetKnownDataKeysAction(false, null).Run().DataKeys);
+            Assert.Equal(new[] { "srv2.cpu" }, new GetKnownDataKeysAction(false, new DateTime(2029, 1, 1)).Run().DataKeys);
+        }
+
+        [Fact]
+        public void Notes_AreFoundByNodeOrByDataKeyIgnoringCase_WithinTheTimes()
+        {
+            IDTracer tracer = new IDTracer();
+            ST_Trees tree = NewTree(tracer);
+            ST_Nodes node = NewNode(tracer, tree.Id, null);
+            List<IDBObject> items = new List<IDBObject> { tree, node };
+            foreach (int hour in new[] { 8, 12, 18 })
+            {
+                ST_Note note = ST_Note.Create(tracer);
+                note.NodeId = hour == 12 ? (int?)null : node.Id;
+                note.NoteDataKey = hour == 12 ? "Srv9.CPU" : null;
+                note.When = new DateTime(2024, 7, 1, hour, 0, 0);
+                note.UserName = "admin";
+                note.Note = "at " + hour;
+                items.Add(note);
+            }
+            new SaveDBAction<IDBObject>(tracer, items).Run();
+            int nodeId = tracer.GetRealId(node.Id);
+            DateTime from = new DateTime(2024, 7, 1, 7, 0, 0), till = new DateTime(2024, 7, 1, 17, 0, 0);
+
+            Assert.Equal(new[] { "at 8" }, new GetNotesAction(nodeId, from, till).Run().Select(n => n.Note));
+            Assert.Equal(new[] { "at 12" }, new GetNotesAction("srv9.cpu", from, till).Run().Select(n => n.Note));
+            GetNotesAction both = new GetNotesAction(nodeId, from, till.AddHours(2)) { NoteDataKey = "SRV9.cpu" };
+            Assert.Equal(new[] { "at 12", "at 18", "at 8" }, both.Run().Select(n => n.Note).OrderBy(n => n));
+        }
+
+        [Fact]
+        public void UsersAndGroups_AreUpdatedAndRead_AndADeletedUserLeavesItsGroups()
+        {
+            IDTracer tracer = new IDTracer();
+            Sec_Users user = Sec_Users.Create(tracer);
+            user.UserName = "Oper" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            user.Enabled = true;
+            Sec_Groups group = Sec_Groups.Create(tracer);
+            group.GroupName = "Night shift";
+            Sec_UsersInGroup member = Sec_UsersInGroup.Create();
+            member.UserId = user.Id;
+            member.GroupId = group.Id;
+            Sec_RolesInGroup role = Sec_RolesInGroup.Create();
+            role.GroupId = group.Id;
+            role.RoleName = EPO.Interfaces.StatusTree.ViewStatusTreeRole.Instance.Name;
+            new UpdateUsersAndGroupsAction { IDTracer = tracer, Users = new[] { user }, Groups = new[] { group }, UsersInGroups = new[] { member }, RolesInGroup = new[] { role } }.Run();
+
+            UsersAndGroups all = new ReadUsersAndGroupsAction().Run();
+            Sec_Users read = all.Users.Single(u => u.UserName == user.UserName);
+            Assert.Contains(all.UsersInGroups, m => m.UserId == read.Id && m.GroupId == tracer.GetRealId(group.Id));
+            using (SqlConnection conn = OpenConnection())
+            {
+                Assert.Equal(read.Id, Sec_Users.FindByUserName(conn, user.UserName.ToUpperInvariant()).Id);
+                Assert.Equal(new[] { "EPO.Interfaces-ViewStatusTreeRole" }, read.GetRoles(conn));
+            }
+
+            read.MarkForDeletion();
+            new UpdateUsersAndGroupsAction { IDTracer = tracer, Users = new[] { read }, Groups = new Sec_Groups[0], UsersInGroups = new Sec_UsersInGroup[0], RolesInGroup = new Sec_RolesInGroup[0] }.Run();
+            all = new ReadUsersAndGroupsAction().Run();
+            Assert.DoesNotContain(all.Users, u => u.Id == read.Id);
+            Assert.DoesNotContain(all.UsersInGroups, m => m.UserId == read.Id);
+        }
     }
 }
