@@ -33,17 +33,6 @@ namespace VmApp
 
 		#region Public methods
 
-		public static void AddPendingServer(string svr)
-		{
-			lock (_lock)
-				_pendingServers = _pendingServers.Append(svr).Distinct(StringComparer.InvariantCultureIgnoreCase);
-		}
-		public static void RemovePendingServer(string svr)
-		{
-			lock (_lock)
-				_pendingServers = _pendingServers.Where(x => !x.Equals(svr, StringComparison.InvariantCultureIgnoreCase));
-		}
-
 		public static string GetSnapshotName()
 		{
 			return "Automatic Snapshot  - ValteMex® VM Console";
@@ -75,8 +64,6 @@ namespace VmApp
 
 		#region Private fields
 
-		private static IEnumerable<string> _pendingServers = Enumerable.Empty<string>();
-		private static readonly object _lock = new object();
 
 		#endregion
 
@@ -135,8 +122,7 @@ namespace VmApp
 						// See if it's in the list...
                         if (Settings.Servers.Contains(svr, StringComparer.InvariantCultureIgnoreCase))
 							return true;  // it's gone through already. Continue.
-						lock (_lock)
-							return _pendingServers.Contains(svr, StringComparer.InvariantCultureIgnoreCase);
+						return PendingServers.Contains(svr);
 					};
 			}
 

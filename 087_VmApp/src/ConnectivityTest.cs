@@ -1,7 +1,7 @@
 using System;
 using System.Net;
 using System.Threading;
-using VimApi;
+using Vim25Api;
 
 namespace VmApp
 {
@@ -39,9 +39,9 @@ namespace VmApp
                         // The timeout is in milliseconds, giving each call a 60-second limit.
                         VimService svc = new VimService { Timeout = 60000, Url = "https://" + this.Host + "/sdk", CookieContainer = new CookieContainer() };
                         WebRequest.Create("https://" + Host + "/sdk");
-                        // RemovePendingServer in finally runs on every exit from this block,
+                        // PendingServers.Remove in finally runs on every exit from this block,
                         // including the early return and exceptions.
-                        App.AddPendingServer(this.Host);
+                        PendingServers.Add(this.Host);
 
                         ManagedObjectReference searchRef = new ManagedObjectReference { type = "ServiceInstance", Value = "ServiceInstance" };
                         ServiceContent svcContent = svc.RetrieveServiceContent(searchRef);
@@ -69,7 +69,7 @@ namespace VmApp
                     }
                     finally
                     {
-                        App.RemovePendingServer(this.Host);
+                        PendingServers.Remove(this.Host);
                     }
                 };
 

@@ -19,6 +19,7 @@ using System.Windows.Media.Animation;
 using System.Windows.Media.Imaging;
 using VmApp.DataModel;
 using VmApp.Poll;
+using VmApp.Tabs;
 using VmApp.TreeItems;
 using Forms = System.Windows.Forms;
 
@@ -769,7 +770,7 @@ namespace VmApp
 				_poller.Stop(blocking: true);
 			}
 
-			WebBug.SendEmailShareCount(appClosing: true);
+			WebBug.SendEmailShareCount(force: true);
 
 			// Disposing the notify icon removes it from the notification area before shutdown.
 			_trayIcon.Dispose();

@@ -45,7 +45,7 @@ namespace VmApp
                 this._serverName = value ?? string.Empty;
                 // Setting ServerName overwrites the description box, so any text already typed
                 // there is lost.
-                txtSnapshotDesc.Text = App.GetSnapshotDesc(restartOpt: true, username: Settings.GetUsernameForServer(this._serverName));
+                txtSnapshotDesc.Text = App.GetSnapshotDesc(preRestart: true, username: Settings.GetUsernameForServer(this._serverName));
             }
         }
 

@@ -294,7 +294,7 @@ namespace VmApp
         // member data
         private static bool _hasManifest = false;
         private static string _urlEmailShare = string.Empty;
-        private static string _urlManifest = "http://www.toolvendor.example/embedded_in_products/vm_console/getManifest.aspx?userhash=";
+        private static string _urlManifest = new Properties.AppSettings().ManifestUrl;
         private static string _hash = string.Empty;
         private static int _emailShareCount = 0;
         private static string _emailSubject = string.Empty;

@@ -97,7 +97,7 @@ namespace VmApp.Poll
         /// Store aboutInfo in the server object
         /// </summary>
         /// <param name="aboutInfo">AboutInfo to assign to the server</param> 
-        public void SetAboutInfo(VimApi.AboutInfo aboutInfo)
+        public void SetAboutInfo(Vim25Api.AboutInfo aboutInfo)
         {
             // A null argument keeps the previously stored details, IsEsx included.
             if (aboutInfo == null)

@@ -1,6 +1,6 @@
 using System;
 using System.Net;
-using VimApi;
+using Vim25Api;
 using System.Collections.Generic;
 using System.IO;
 using VmApp.Poll;
@@ -578,6 +578,8 @@ namespace VmApp.Poll
         {
             foreach(vmDataCenter dc in _server.Datacenters)
             {
+                foreach (vmHost host in dc.Hosts)
+                    host.CalculateRollupStatus();
                 dc.CalculateRollupStatus();
             }
         }

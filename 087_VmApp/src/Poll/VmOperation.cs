@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using System.Net;
 using System.Threading;
-using VimApi;
+using Vim25Api;
 
 namespace VmApp.Poll
 {

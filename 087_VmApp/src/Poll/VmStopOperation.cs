@@ -1,4 +1,4 @@
-using VimApi;
+using Vim25Api;
 
 namespace VmApp.Poll
 {

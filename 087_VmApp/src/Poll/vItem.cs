@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using VimApi;
+using Vim25Api;
 
 namespace VmApp.Poll
 {
