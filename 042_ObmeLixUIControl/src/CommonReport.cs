@@ -1,6 +1,7 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Markup;
 
 namespace ObmeLix.UIControl
 {
@@ -15,6 +16,7 @@ namespace ObmeLix.UIControl
     [TemplatePart(Name = "PART_Email", Type = typeof(UIElement))]
     [TemplatePart(Name = "PART_Print", Type = typeof(UIElement))]
     [TemplatePart(Name = "PART_Save", Type = typeof(UIElement))]
+    [ContentProperty("Summary")]
     public class CommonReport : Control
     {
         #region Dependency Property
