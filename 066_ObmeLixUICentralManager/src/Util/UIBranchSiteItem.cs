@@ -14,7 +14,10 @@ namespace ObmeLix.UI.CentralManager.Util
         Synchronizing,
         Suspend,
         IncrementalSynchronizing,
-        NotUpdated
+        NotUpdated,
+
+        // Other names the callers use: an alias has the value of the member it names.
+        All = None,
     }
 
     /// <summary>

@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using ObmeLix.UI.CentralManager.Dialog;
 using ObmeLix.UI.CentralManager.Util;
 
 namespace ObmeLix.UI.CentralManager.Windows
