@@ -3,7 +3,6 @@ using ObmeLix.CommunicationFoundation.Contract;
 using ObmeLix.CommunicationFoundation.PInvoke.Auth;
 using ObmeLix.CommunicationFoundation.Trace;
 using ObmeLix.CommunicationFoundation.TransferObject;
-using ObmeLix.CommunicationFoundation.DBEngineExceptions;
 using System.ServiceModel;
 using System.Security.Cryptography;
 

@@ -20,7 +20,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
         /// Returns the recovery points of one virtual machine found in the catalog for the last
         /// 'days' days. An empty array means none matched.
         /// </summary>
-        public VMR_VirtualMachineRecoveryPoint[] VMR_QueryVirtualMachineReoveryPoints(string vmNodeName, int days)
+        public VMR_VirtualMachineRecoveryPoint[] VMR_QueryVirtualMachineReoveryPoints(string vmNodeName, int days, long branchId)
         {
             ASTrace.Trace(ASEvents.V000004, MethodInfo.GetCurrentMethod());
 
@@ -40,7 +40,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
                         OdbcCommand command = new OdbcCommand();
                         command.Connection = conn;
                         command.CommandTimeout = commandTimeOut;
-                        if (dbType == ASDB.DatabaseType.AurolaDb)
+                        if (dbType == PInvoke.ASDB.DatabaseType.AurolaDb)
                         {
                             // Distinct removes duplicates caused by the joins to asjobmap and
                             // astpses, which repeat one node execution once per matching session.
@@ -124,7 +124,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
         /// Returns the volumes backed up under one recovery point, identified by master job id,
         /// common job id and VM node name, together with each volume's size and start time.
         /// </summary>
-        public VMR_VMRecoveryPointVolume[] VMR_QueryVirtualMachineRecoveryPointVolumes(string vmNodeName, int masterJobId, int commonJobId)
+        public VMR_VMRecoveryPointVolume[] VMR_QueryVirtualMachineRecoveryPointVolumes(string vmNodeName, int masterJobId, int commonJobId, long branchId)
         {
             ASTrace.Trace(ASEvents.V000004, MethodInfo.GetCurrentMethod());
 
@@ -140,7 +140,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
                         // Both branches run the same query. They differ only in where aspathname
                         // is read from: the current database for AurolaDb, and the aspath database
                         // otherwise.
-                        if (dbType == ASDB.DatabaseType.AurolaDb)
+                        if (dbType == PInvoke.ASDB.DatabaseType.AurolaDb)
                         {
                             // ANDing with 0xffffffff reads the 32-bit kb columns as unsigned
                             // values, so a stored -1 becomes 4294967295 instead of a negative
@@ -308,7 +308,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
         /// Returns the total size in GB of the latest backup of each qualifying node during the
         /// past week.
         /// </summary>
-        public double GetBackupSizeInGBLastWeek()
+        public double GetBackupSizeInGBLastWeek(BranchParameter[] parameters)
         {
             ASTrace.Trace(ASEvents.V000004, MethodInfo.GetCurrentMethod());
             DateTime now = DateTime.Now;

@@ -21,14 +21,14 @@ namespace ObmeLix.CommunicationFoundation.Impl
     {
         #region Get All Applications
 
-        public NodeAppInfo[] GetAllApplications(int notBackupDays, NodeFilter nodeFilter)
+        public NodeAppInfo[] GetAllApplications(int notBackupDays, NodeFilter nodeFilter, BranchParameter[] parameters)
         {
             #region Init code
             List<NodeAppInfo> nodesWithApps = new List<NodeAppInfo>();
             NodeAppInfo nwapp;
             DateTime fromDateTime, toDateTime;
 
-            Common.AgentInformationInternal[] agents;
+            AgentInformationInternal[] agents;
             #endregion
 
             #region Implementation

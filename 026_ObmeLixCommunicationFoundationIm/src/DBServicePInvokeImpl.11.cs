@@ -6,19 +6,13 @@ using System.ServiceProcess;
 using System.Linq;
 using System.Data.Odbc;
 
-using ObmeLix.CommunicationFoundation.PInvoke.Dashboard;
 using ObmeLix.CommunicationFoundation.Contract;
 using ObmeLix.CommunicationFoundation.Impl.Common;
 using ObmeLix.CommunicationFoundation.PInvoke;
 using ObmeLix.CommunicationFoundation.Trace;
 using ObmeLix.CommunicationFoundation.TransferObject;
 
-using EmailContactInfo = ObmeLix.CommunicationFoundation.PInvoke.Dashboard.EmailContactInfo;
-using ReturnCode = ObmeLix.CommunicationFoundation.TransferObject.ReturnCode;
-using VMDBMessageType = ObmeLix.CommunicationFoundation.TransferObject.VMDBMessageType;
-using VMDBMessage = ObmeLix.CommunicationFoundation.PInvoke.Dashboard.VMDBMessage;
 using ObmeLix.CommunicationFoundation.PInvoke.ASDB;
-using VMUsageInfo = ObmeLix.CommunicationFoundation.PInvoke.Dashboard.VMUsageInfo;
 
 
 namespace ObmeLix.CommunicationFoundation.Impl

@@ -13,7 +13,6 @@ using ObmeLix.CommunicationFoundation.Trace;
 using System.ComponentModel;
 using System.Data;
 using System.Data.SqlClient;
-using ObmeLix.Authorization.NET;
 using System.Security.Policy;
 using dbdata = ObmeLix.CommunicationFoundation.PInvoke;
 using ObmeLix.CommunicationFoundation.PInvoke;
@@ -185,7 +184,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
                                             agentInfos = GetAgentInformationInternal(nodeFilter);
                                         }
 
-                                        AgentInformationInternal tempA = FindRelevantAgent(agentInfos, nodeName, appAgentType);
+                                        AgentInformation tempA = FindRelevantAgent(agentInfos, nodeName, appAgentType);
                                         if (tempA != null)
                                         {
                                             // Names are compared case-insensitively so each host
@@ -207,7 +206,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
                                         agentInfos = GetAgentInformationInternal(nodeFilter);
                                     }
 
-                                    AgentInformationInternal tempAgent = FindRelevantAgent(agentInfos, nodeName, appAgentType);
+                                    AgentInformation tempAgent = FindRelevantAgent(agentInfos, nodeName, appAgentType);
                                     if (tempAgent != null)
                                     {
 

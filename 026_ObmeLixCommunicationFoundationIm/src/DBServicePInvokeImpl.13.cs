@@ -470,7 +470,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
             }
         }
         #endregion
-        public NodeFailsReport[] QueryTopBackupFailedNodes(int top, int days, NodeFilter filter)
+        public NodeFailsReport[] QueryTopBackupFailedNodes(int top, int days, NodeFilter filter, BranchParameter[] parameters)
         {
             ASTrace.Trace(ASEvents.V000004,
                          MethodBase.GetCurrentMethod());
@@ -506,7 +506,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
                                         from ashost 
                                         {3}
                                         group by rhostname having sum(case ashost.IsVisible when 1 then 1 when 3 then 1 else 0 end) > 0) h on dbo.GetNodeName(asnode.nodename) = h.rhostname and h.rhostname like ? {0} and h.version >= 12.00005",
-                                        this.GetNodesPatternEscape(), tierStr, versionStr, GroupFilterString(filter.Group));
+                                        GetNodesPatternEscape(), tierStr, versionStr, GroupFilterString(filter.Group));
             }
             // A negative Tier means no tier restriction; the extra placeholder is appended only
             // here, so the bound parameters must follow the same condition.

@@ -25,7 +25,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
         /// The row carries the failure count in the window, days since the last status 1 run, and
         /// throughput.
         /// </summary>
-        public NodeWhoseLastBackupFailed[] QueryNodesWhoseLastBackupFailed(int days, NodeFilter filter)
+        public NodeWhoseLastBackupFailed[] QueryNodesWhoseLastBackupFailed(int days, NodeFilter filter, BranchParameter[] parameters)
         {
             // The exit trace sits in the finally block, so it is written even when the query
             // throws.
@@ -179,7 +179,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
         /// Counts the latest master run of each common job in the window, grouped by status. Runs
         /// with status 0 are left out.
         /// </summary>
-        public BackupJobStatusReport[] GetBackupJobStatusReport(int days, string serverName, BackupType backupType, string jobNamePattern, NodeFilter filter)
+        public BackupJobStatusReport[] GetBackupJobStatusReport(int days, string serverName, BackupType backupType, string jobNamePattern, NodeFilter filter, BranchParameter[] parameters)
         {
             ASTrace.Trace(ASEvents.V000004, System.Reflection.MethodBase.GetCurrentMethod());
             DateTime fromDate = GetStartDate(days);
@@ -292,7 +292,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
         /// Same counting as the overall report, but split per calendar day of the start time. Every
         /// day in the range is padded with zero counts.
         /// </summary>
-        public BackupJobStatusReportDayByDay[] GetBackupJobStatusReportDayByDay(int days, string serverName, BackupType backupType, string jobNamePattern, NodeFilter filter)
+        public BackupJobStatusReportDayByDay[] GetBackupJobStatusReportDayByDay(int days, string serverName, BackupType backupType, string jobNamePattern, NodeFilter filter, BranchParameter[] parameters)
         {
             ASTrace.Trace(ASEvents.V000004, System.Reflection.MethodBase.GetCurrentMethod());
             DateTime fromDate = GetStartDate(days);

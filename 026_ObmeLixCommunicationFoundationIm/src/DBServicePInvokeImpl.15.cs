@@ -21,7 +21,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
         /// count summed over its sessions. It is filtered by server, backup type, status, job name
         /// and node group.
         /// </summary>
-        public BackupJobStatusJobInfo[] GetBackupJobStatusReportJobInfoList(int days, string serverName, BackupType backupType, JSStatus status, int dayIndex, string jobNamePattern, NodeFilter filter)
+        public BackupJobStatusJobInfo[] GetBackupJobStatusReportJobInfoList(int days, string serverName, BackupType backupType, JSStatus status, int dayIndex, string jobNamePattern, NodeFilter filter, BranchParameter[] parameters)
         {
             ASTrace.Trace(ASEvents.V000004, MethodBase.GetCurrentMethod());
 
@@ -198,7 +198,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
         /// window. Entries are filtered by severity and sorted by the named column. total receives
         /// the count of entries left after filtering.
         /// </summary>
-        public BackupJobStatusLogRecord[] GetBackupJobStatusReportLogRecord(int days, int commonJobId, int dayIndex, LogType types, Pagination pagination, out int total)
+        public BackupJobStatusLogRecord[] GetBackupJobStatusReportLogRecord(int days, int commonJobId, int dayIndex, LogType types, Pagination pagination, out int total, long branchId)
         {
             ASTrace.Trace(ASEvents.V000004, MethodBase.GetCurrentMethod());
 

@@ -32,7 +32,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
         /// VolumeNames. Rows for the same node and disk are merged only while they arrive one after
         /// another from the reader.
         /// </summary>
-        public DiskR_DiskReportData[] DiskR_QueryDisks(NodeFilter filter)
+        public DiskR_DiskReportData[] DiskR_QueryDisks(NodeFilter filter, BranchParameter[] parameters)
         {
             ASTrace.Trace(ASEvents.V000004, MethodInfo.GetCurrentMethod());
             string innerStr = null;
@@ -443,7 +443,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
         }
 
         #region IDBService Members
-        string[] IDBService.GetCurrentDomainServers(string domainName)
+        string[] IDBService.GetCurrentDomainServers(string domainName, BranchParameter[] parameters)
         {
             ASTrace.Trace(ASEvents.V000004, MethodInfo.GetCurrentMethod());
 

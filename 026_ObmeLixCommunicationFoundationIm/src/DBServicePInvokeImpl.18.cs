@@ -130,7 +130,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
         /// </summary>
         /// <param name="primaryServer"></param>
         /// <returns></returns>
-        public string GetDomainName(string primaryServer)
+        public string GetDomainName(string primaryServer, BranchParameter[] branchParameter)
         {
             Trace.ASTrace.Trace(ASEvents.V000004, MethodBase.GetCurrentMethod());
             ASTrace.TraceVerbose(COMPONENT_NAME, "{0}: primaryServer: '{1}'", MethodBase.GetCurrentMethod(), primaryServer);
@@ -184,7 +184,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
         /// </summary>
         /// <param name="primaryServer"></param>
         /// <returns></returns>
-        public Topo_BackupServer[] GetBackupServers(string primaryServer)
+        public Topo_BackupServer[] GetBackupServers(string primaryServer, BranchParameter[] branchParameter)
         {
             Trace.ASTrace.Trace(ASEvents.V000004, MethodBase.GetCurrentMethod());
 
@@ -289,9 +289,11 @@ namespace ObmeLix.CommunicationFoundation.Impl
         /// <returns></returns>
         public Topo_NodeInfo[] GetAllNodesInfo(
             string primaryServer,
-            int tier,
-            string nodePattern)
+            NodeFilter nodeFilter,
+            BranchParameter[] branchParameter)
         {
+            int tier = nodeFilter.Tier;
+            string nodePattern = nodeFilter.NamePattern;
             Trace.ASTrace.Trace(ASEvents.V000004, MethodBase.GetCurrentMethod());
             ASTrace.TraceVerbose(COMPONENT_NAME, "{0}: primaryServer: '{1}', tier: {2}, nodePattern: '{3}'",
                 MethodBase.GetCurrentMethod(),

@@ -8,7 +8,6 @@ using System.Linq;
 using System.Security.Principal;
 
 // PellaRa Base Class Library
-using Accounts = ACore.NET.Accounts;
 
 // PellaRa Communication Foundation
 using ObmeLix.CommunicationFoundation.Contract;
@@ -20,10 +19,8 @@ using ObmeLix.CommunicationFoundation.TransferObject;
 
 namespace ObmeLix.CommunicationFoundation.Impl
 {
-    using cstool.CSToolLib;
     using System.ServiceModel;
     using System.Reflection;
-    using Structures;
     using System.ServiceProcess;
 
     // ----------------------------------------------------------- Class Header
@@ -34,8 +31,10 @@ namespace ObmeLix.CommunicationFoundation.Impl
     // ============================================================= Class Body
     public partial class DBServicePInvokeImpl : IDBService
     {
-        public Topo_VMInfo[] GetAllVMInfo(string primaryServer, int tier, string nodePattern)
+        public Topo_VMInfo[] GetAllVMInfo(string primaryServer, NodeFilter nodeFilter, BranchParameter[] branchParameter)
         {
+            int tier = nodeFilter.Tier;
+            string nodePattern = nodeFilter.NamePattern;
             ASTrace.Trace( ASEvents.V000004, MethodInfo.GetCurrentMethod() );
             ASTrace.TraceVerbose( COMPONENT_NAME,
                                   "{0}: primaryServer: '{1}', tier: {2}, nodePattern: '{3}'",
@@ -213,7 +212,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
             }
         }
 
-        public Topo_DeviceInfo[] GetAllDeviceInfo(string primaryServer)
+        public Topo_DeviceInfo[] GetAllDeviceInfo(string primaryServer, BranchParameter[] branchParameter)
         {
             ASTrace.Trace( ASEvents.V000004, MethodInfo.GetCurrentMethod() );
             ASTrace.TraceVerbose( COMPONENT_NAME,
@@ -273,7 +272,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
             }
         }
 
-        public Topo_DeviceConnectionInfo[] GetAllDeviceConnectionInfo(string primaryServer)
+        public Topo_DeviceConnectionInfo[] GetAllDeviceConnectionInfo(string primaryServer, BranchParameter[] branchParameter)
         {
             ASTrace.Trace( ASEvents.V000004, MethodInfo.GetCurrentMethod() );
             ASTrace.TraceVerbose( COMPONENT_NAME,
@@ -324,7 +323,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
             }
         }
 
-        public Topo_Device[] GetDevices(string serverName, bool includeSharedDevices)
+        public Topo_Device[] GetDevices(string serverName, bool includeSharedDevices, BranchParameter[] branchParameter)
         {
             ASTrace.Trace( ASEvents.V000004, MethodInfo.GetCurrentMethod() );
             ASTrace.TraceVerbose( COMPONENT_NAME,
@@ -425,7 +424,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
             }
         }
 
-        public Topo_Device[] GetDevicesByID(string deviceID)
+        public Topo_Device[] GetDevicesByID(string deviceID, BranchParameter[] branchParameter)
         {
             ASTrace.Trace(ASEvents.V000004, MethodInfo.GetCurrentMethod());
             ASTrace.TraceVerbose( COMPONENT_NAME,
@@ -482,7 +481,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
             }
         }
 
-        public Topo_Device[] GetChildDevices(string serialno)
+        public Topo_Device[] GetChildDevices(string serialno, BranchParameter[] branchParameter)
         {
             ASTrace.Trace(ASEvents.V000004, MethodInfo.GetCurrentMethod() );
             ASTrace.TraceVerbose( COMPONENT_NAME, "{0}: serialno: '{1}'",

@@ -16,7 +16,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
         /// Returns one hardware summary per visible node: OS, CPU count and top speed, number of
         /// disks, volumes and network cards, memory, and tier.
         /// </summary>
-        public SnapShortR_SnapShortData[] SnapShortR_QuerySnapShortData(NodeFilter filter)
+        public SnapShortR_SnapShortData[] SnapShortR_QuerySnapShortData(NodeFilter filter, BranchParameter[] parameters)
         {
             ASTrace.Trace(ASEvents.V000004, MethodBase.GetCurrentMethod());
             string visibleHostsFilter;

@@ -19,7 +19,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
         /// count or by size. Each row carries the node's last full backup time. Results are
         /// restricted by name pattern, group, tier and, when enabled, agent version.
         /// </summary>
-        public NodeUnchangedFileStatisticData[] GetNodesLargestUnchangedFileStatistics(int topNodes, NodeUnchangedFileTopFilter topFilter, DurationFilterMode durationFilter, NodeFilter filter)
+        public NodeUnchangedFileStatisticData[] GetNodesLargestUnchangedFileStatistics(int topNodes, NodeUnchangedFileTopFilter topFilter, DurationFilterMode durationFilter, NodeFilter filter, BranchParameter[] parameters)
         {
             List<NodeUnchangedFileStatisticData> result = new List<NodeUnchangedFileStatisticData>();
             try
@@ -138,7 +138,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
         /// Returns one entry per fibre-channel card row together with the node's OS name and
         /// service pack. The rows are limited to visible hosts that pass the node filter.
         /// </summary>
-        public FCR_FiberCardInfo[] FCR_GetFiberCardInfo(NodeFilter filter)
+        public FCR_FiberCardInfo[] FCR_GetFiberCardInfo(NodeFilter filter, BranchParameter[] parameters)
         {
             // Entry trace. The matching exit trace is written in the finally block.
             ASTrace.Trace(ASEvents.V000004, MethodBase.GetCurrentMethod());
@@ -288,7 +288,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
         /// Reports how many nodes have each CPU count. The query counts distinct CPU IDs per host,
         /// and the summary then groups hosts by that number.
         /// </summary>
-        public CPUReport_SummaryByNumOfCPUs[] CPUReport_GetSummaryByNumOfCPUs(NodeFilter filter)
+        public CPUReport_SummaryByNumOfCPUs[] CPUReport_GetSummaryByNumOfCPUs(NodeFilter filter, BranchParameter[] parameters)
         {
             ASTrace.Trace(ASEvents.V000004, MethodBase.GetCurrentMethod());
             string filterStr;
@@ -365,7 +365,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
         /// Reports how many distinct nodes have a processor from each manufacturer. A node with
         /// processors from two makers is counted under both.
         /// </summary>
-        public CPUReport_SummaryByManufacturer[] CPUReport_GetSummaryByManufacturer(NodeFilter filter)
+        public CPUReport_SummaryByManufacturer[] CPUReport_GetSummaryByManufacturer(NodeFilter filter, BranchParameter[] parameters)
         {
             ASTrace.Trace(ASEvents.V000004, MethodBase.GetCurrentMethod());
             string filterStr;
@@ -435,7 +435,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
         /// Reports how many distinct nodes have processors of each data width. A node with mixed
         /// widths is counted under each.
         /// </summary>
-        public CPUReport_SummaryByArchitecture[] CPUReport_GetSummaryByArchitecture(NodeFilter filter)
+        public CPUReport_SummaryByArchitecture[] CPUReport_GetSummaryByArchitecture(NodeFilter filter, BranchParameter[] parameters)
         {
            ASTrace.Trace(ASEvents.V000004, MethodBase.GetCurrentMethod());
 
@@ -509,7 +509,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
         /// Returns per-node processor details with OS name and service pack. Each row covers one
         /// combination of width, manufacturer and poll time for a node.
         /// </summary>
-        public CPUReport_Details[] CPUReport_GetDetails(NodeFilter filter)
+        public CPUReport_Details[] CPUReport_GetDetails(NodeFilter filter, BranchParameter[] parameters)
         {
             ASTrace.Trace(ASEvents.V000004, MethodBase.GetCurrentMethod());
 

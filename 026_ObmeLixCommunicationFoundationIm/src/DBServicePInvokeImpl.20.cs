@@ -28,7 +28,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
         /// Returns one entry per distinct set of servers, listing the storage devices that this
         /// exact set of servers shares.
         /// </summary>
-        public Topo_SAN[] GetSANs()
+        public Topo_SAN[] GetSANs(BranchParameter[] branchParameter)
         {
             ASTrace.Trace(ASEvents.V000004, MethodInfo.GetCurrentMethod());
 
@@ -38,7 +38,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
             {
                 Hashtable htable = new Hashtable();
 
-                using (WindowsImpersonationContext context = this.Impersonate())
+                using (WindowsImpersonationContext context = Impersonate())
                 using (OdbcConnection conn = new OdbcConnection(this.connectionString))
                 using (OdbcCommand comm = conn.CreateCommand())
                 {
@@ -71,8 +71,8 @@ namespace ObmeLix.CommunicationFoundation.Impl
                     OdbcDataReader reader = comm.ExecuteReader();
                     while (reader.Read())
                     {
-                        string deviceId = this.GetString(reader, "deviceid");
-                        string hostName = this.GetString(reader, "tdhostname");
+                        string deviceId = GetString(reader, "deviceid");
+                        string hostName = GetString(reader, "tdhostname");
                         // Joins the host names of one device with '|'. Example: device D1 with
                         // rows s1, s2 gives "s1|s2".
                         if (htable.ContainsKey(deviceId))
@@ -146,7 +146,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
 
             try
             {
-                using (WindowsImpersonationContext context = this.Impersonate())
+                using (WindowsImpersonationContext context = Impersonate())
                 using (OdbcConnection conn = new OdbcConnection(this.connectionString))
                 using (OdbcCommand comm = conn.CreateCommand())
                 {
@@ -230,8 +230,8 @@ namespace ObmeLix.CommunicationFoundation.Impl
                     while (reader.Read())
                     {
                         group = new Topo_SubnetGroup();
-                        group.Subnet = this.GetString(reader, "Subnet");
-                        group.Count = this.GetInt32(reader, "nodes");
+                        group.Subnet = GetString(reader, "Subnet");
+                        group.Count = GetInt32(reader, "nodes");
                         groups.Add(group);
                     }
 
@@ -277,7 +277,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
 
             try
             {
-                using (WindowsImpersonationContext context = this.Impersonate())
+                using (WindowsImpersonationContext context = Impersonate())
                 using (OdbcConnection conn = new OdbcConnection(this.connectionString))
                 {
                     OdbcCommand comm = new OdbcCommand();
@@ -325,8 +325,8 @@ namespace ObmeLix.CommunicationFoundation.Impl
 
                     while (reader.Read())
                     {
-                        DateTime time = this.GetDateTime(reader, "time");
-                        long usage = this.GetLong(reader, usageFieldName);
+                        DateTime time = GetDateTime(reader, "time");
+                        long usage = GetLong(reader, usageFieldName);
 
                         // For Month, only points that fall on the archive weekday are kept.
                         // Data.Add would throw on a repeated time, and grouping by time keeps each
@@ -392,7 +392,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
 
                 string groupBy = isGroup ? "group by t.rhostname" : string.Empty;
 
-                using (WindowsImpersonationContext context = this.Impersonate())
+                using (WindowsImpersonationContext context = Impersonate())
                 using (OdbcConnection conn = new OdbcConnection(this.connectionString))
                 {
                     OdbcCommand comm = new OdbcCommand();
@@ -484,7 +484,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
 
             try
             {
-                using (WindowsImpersonationContext context = this.Impersonate())
+                using (WindowsImpersonationContext context = Impersonate())
                 using (OdbcConnection conn = new OdbcConnection(this.connectionString))
                 {
                     OdbcCommand comm = new OdbcCommand();
@@ -525,8 +525,8 @@ namespace ObmeLix.CommunicationFoundation.Impl
                     result.Data = new SortedDictionary<DateTime, double>();
                     while (reader.Read())
                     {
-                        DateTime time = this.GetDateTime(reader, "time");
-                        long usage = this.GetLong(reader, usageFieldName);
+                        DateTime time = GetDateTime(reader, "time");
+                        long usage = GetLong(reader, usageFieldName);
                         if (type != DateType.Month || time.DayOfWeek == HWDateRange.ArchiveDayOfWeek)
                         {
                             result.Data.Add(time, usage);
@@ -548,12 +548,12 @@ namespace ObmeLix.CommunicationFoundation.Impl
             return new Dictionary<string, object>() { { "rhostname", nodeName } };
         }
 
-        public TrendLineData GetCPUUtilizationData(NodeFilter filter, DateType type)
+        public TrendLineData GetCPUUtilizationData(NodeFilter filter, BranchParameter[] parameters, DateType type)
         {
             return this.GetHWTrendData(filter, type, "tbl_wcf_cpuTrending", "usage", true);
         }
 
-        public CPUUtilization_Details[] GetCPUUtilizationDetail(NodeFilter filter, DateTime time, DateType type)
+        public CPUUtilization_Details[] GetCPUUtilizationDetail(NodeFilter filter, BranchParameter[] parameters, DateTime time, DateType type)
         {
             List<object[]> rows = this.GetHWTrendDetails(filter, time, type, "tbl_wcf_cpuTrending", true, new string[] { "usage" });
 
@@ -613,7 +613,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
                     Index = (Int16)data[2]
                 }).ToArray();
 
-            DiskR_DiskReportData[] disks = this.DiskR_QueryDisks(filter);
+            DiskR_DiskReportData[] disks = this.DiskR_QueryDisks(filter, null);
             Dictionary<string, Dictionary<int, string>> disksDic = new Dictionary<string, Dictionary<int, string>>();
             if (disks != null)
             {
@@ -648,7 +648,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
             return result;
         }
 
-        public TrendLineData GetNodeDiskTrendData(DiskUtilization_Details detail, DateType type, DateTime from, DateTime to)
+        public TrendLineData GetNodeDiskTrendData(DiskTrendDetail detail, DateType type, DateTime from, DateTime to)
         {
             Dictionary<string, object> keys = this.GetCommonKeys(detail.NodeName);
             // Adding diskindex narrows the trend to one disk of the node, not all of its disks.
@@ -659,12 +659,12 @@ namespace ObmeLix.CommunicationFoundation.Impl
         #endregion
 
         #region Memory
-        public TrendLineData GetMemoryTrendData(NodeFilter filter, DateType type)
+        public TrendLineData GetMemoryTrendData(NodeFilter filter, BranchParameter[] parameters, DateType type)
         {
             return this.GetHWTrendData(filter, type, "tbl_wcf_memTrending", "usage", false);
         }
 
-        public MemoryTrendDetail[] GetMemoryTrendDetails(NodeFilter filter, DateTime time, DateType type)
+        public MemoryTrendDetail[] GetMemoryTrendDetails(NodeFilter filter, BranchParameter[] parameters, DateTime time, DateType type)
         {
             // The field order fixes the positions read below: usage, capacity, PFusage, PFcapacity
             // after the node name.

@@ -6,13 +6,10 @@ using ObmeLix.CommunicationFoundation.Contract;
 using ObmeLix.CommunicationFoundation.TransferObject;
 using System.Security.Principal;
 using System.Security.AccessControl;
-using ObmeLix.CommunicationFoundation.Impl.Util;
 using System.Reflection;
 using System.Data.Common;
 using ObmeLix.CommunicationFoundation.Trace;
-using ObmeLix.CommunicationFoundation.Impl.TLV.ASDB.DAO;
 using System.Linq;
-using ObmeLix.CommunicationFoundation.Impl.Trend;
 using System.Diagnostics;
 
 namespace ObmeLix.CommunicationFoundation.Impl
@@ -20,12 +17,12 @@ namespace ObmeLix.CommunicationFoundation.Impl
     public partial class DBServicePInvokeImpl : IDBService
     {
         #region Nic Data
-        public TrendLineData GetNicTrendData(NodeFilter filter, DateType type)
+        public TrendLineData GetNicTrendData(NodeFilter filter, BranchParameter[] parameters, DateType type)
         {
             return this.GetHWTrendData(filter, type, "tbl_wcf_nicTrending", "usage", false);
         }
 
-        public NicTrendDetail[] GetNicTrendDetails(NodeFilter filter, DateTime time, DateType type)
+        public NicTrendDetail[] GetNicTrendDetails(NodeFilter filter, BranchParameter[] parameters, DateTime time, DateType type)
         {
             // The column order here sets the data indexes: index 0 is the node name, followed by
             // these columns in order.
@@ -57,7 +54,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
 
         #region Dedupe
 
-        DedupeStatus[] IDBService.Dedupe_QueryDedupeStatus(int days, NodeFilter nodeFilter)
+        DedupeStatus[] IDBService.Dedupe_QueryDedupeStatus(int days, NodeFilter nodeFilter, BranchParameter[] parameters)
         {
             ASTrace.Trace(ASEvents.V000004, MethodBase.GetCurrentMethod());
             DateTime startDate = GetStartDate(days);
@@ -134,7 +131,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
         }
 
 
-        String[] IDBService.QueryNodeNamesForDedupeStatus(int days, bool isBenefitFromDedupe, NodeFilter nodeFilter)
+        DedupeStatusNode[] IDBService.QueryNodeNamesForDedupeStatus(int days, bool isBenefitFromDedupe, NodeFilter nodeFilter, BranchParameter[] parameters)
         {
             ASTrace.Trace(ASEvents.V000004, MethodBase.GetCurrentMethod());
             DateTime startDate = GetStartDate(days);
@@ -180,7 +177,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
                         }
                         reader.Close();
 
-                        return nodeNames.ToArray();
+                        return nodeNames.Select(n => new DedupeStatusNode { NodeName = n, BranchName = LocalBranchName }).ToArray();
                     }
                 }
             }
@@ -194,7 +191,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
         /// Returns one row per job for the given node, with sizes summed over the job's sessions
         /// and IsDedupe set when any session used a dedupe-flagged tape.
         /// </summary>
-        DedupeNodeDetail[] IDBService.QueryNodeDetailForDedupeStatus(string agentNodeName, int days, NodeFilter nodeFilter)
+        DedupeNodeDetail[] IDBService.QueryNodeDetailForDedupeStatus(string agentNodeName, int days, NodeFilter nodeFilter, Int64 branchId)
         {
             ASTrace.Trace(ASEvents.V000004, MethodBase.GetCurrentMethod());
             DateTime startDate = GetStartDate(days);
@@ -267,7 +264,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
 
         #region Data Disribution
 
-        public DataDistributionOnMedia[] DataDistribution_QueryDataDistributionOnMediaStatus(int days, NodeFilter nodeFilter)
+        public DataDistributionOnMedia[] DataDistribution_QueryDataDistributionOnMediaStatus(int days, NodeFilter nodeFilter, BranchParameter[] parameters)
         {
             ASTrace.Trace(ASEvents.V000004, MethodBase.GetCurrentMethod());
             DateTime startDate = GetStartDate(days);
@@ -360,7 +357,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
             }
         }
 
-        public string[] DataDistribution_GetServerListOnDevice(int days, DeviceTypeOnMedia deviceType, NodeFilter nodeFilter)
+        public DedupeStatusNode[] DataDistribution_GetServerListOnDevice(int days, DeviceTypeOnMedia deviceType, NodeFilter nodeFilter, BranchParameter[] parameters)
         {
             ASTrace.Trace(ASEvents.V000004, MethodBase.GetCurrentMethod());
             DateTime startDate = GetStartDate(days);
@@ -407,7 +404,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
                         }
                         reader.Close();
 
-                        return serverNames.ToArray();
+                        return serverNames.Select(n => new DedupeStatusNode { NodeName = n, BranchName = LocalBranchName }).ToArray();
                     }
                 }
             }
@@ -417,7 +414,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
             }
         }
 
-        public DataDistributionOnDevice[] DataDistribution_QueryDataDistributionOnDeviceStatus(int days, DeviceTypeOnMedia deviceType, NodeFilter nodeFilter, String serverName)
+        public DataDistributionOnDevice[] DataDistribution_QueryDataDistributionOnDeviceStatus(int days, DeviceTypeOnMedia deviceType, long branchId, NodeFilter nodeFilter, String serverName)
         {
             ASTrace.Trace(ASEvents.V000004, MethodBase.GetCurrentMethod());
             DateTime startDate = GetStartDate(days);
@@ -524,7 +521,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
         #endregion
 
         #region Application Data
-        public ApplicationDataEntry GetApplicationDataTrendEntry(NodeFilter filter)
+        public ApplicationDataEntry GetApplicationDataTrendEntry(NodeFilter filter, BranchParameter[] parameters)
         {
             ASTrace.Trace(ASEvents.V000004, MethodBase.GetCurrentMethod());
             String filteredNodes = GetFilteredNodes(filter);

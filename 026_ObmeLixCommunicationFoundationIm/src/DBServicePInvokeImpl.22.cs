@@ -3,6 +3,7 @@ using ObmeLix.CommunicationFoundation.TransferObject;
 using ObmeLix.CommunicationFoundation.Trace;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Data.Odbc;
 using System.Reflection;
 using System.Text;
@@ -15,7 +16,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
         /// Sums size per update time, date type and category for the nodes selected by filter. Both
         /// from and to are inclusive, because the query uses between.
         /// </summary>
-        public ApplicationData[] GetApplicationData(NodeFilter filter, DateTime from, DateTime to)
+        public ApplicationData[] GetApplicationData(NodeFilter filter, BranchParameter[] parameters, DateTime from, DateTime to)
         {
             ASTrace.Trace(ASEvents.V000004, (object)MethodBase.GetCurrentMethod());
             // The filter text from GetFilteredNodes is placed straight into the query, so its
@@ -71,7 +72,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
         /// Returns per-node sizes at exactly one update time. When appTypes is null or empty, all
         /// categories are included.
         /// </summary>
-        public ApplicationDetails[] GetApplicationDetails(NodeFilter filter, DateTime time, ApplicationType[] appTypes)
+        public ApplicationDetails[] GetApplicationDetails(NodeFilter filter, BranchParameter[] parameters, DateTime time, ApplicationType[] appTypes)
         {
             ASTrace.Trace(ASEvents.V000004, (object)MethodBase.GetCurrentMethod());
             string text = GetFilteredNodes(filter);
@@ -223,7 +224,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
         /// Returns one row per session and tape for every visible node that matches the filter,
         /// with sessions started from GetStartDate(days) up to the current time.
         /// </summary>
-        public MediaAssuranceReportSession[] GetMediaAssuranceSessionsForNodes(int days, NodeFilter nodeFilter)
+        public MediaAssuranceReportSession[] GetMediaAssuranceSessionsForNodes(int days, NodeFilter nodeFilter, BranchParameter[] parameters, Pagination pagination, out Int32 result)
         {
             ASTrace.Trace(ASEvents.V000004, (object)MethodBase.GetCurrentMethod());
             DateTime startDate = GetStartDate(days);
@@ -345,7 +346,8 @@ namespace ObmeLix.CommunicationFoundation.Impl
                         list.Add(mediaAssuranceReportSession);
                     }
                     odbcDataReader.Close();
-                    return list.ToArray();
+                    result = list.Count;
+                    return GetPage(list, pagination);
                 }
             }
             finally
@@ -359,7 +361,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
         /// assured session (Assured) or none (NotAssured). A node with no qualifying sessions in
         /// the window produces no row, so it appears in neither list.
         /// </summary>
-        public string[] GetMediaAssuranceNodeList(MediaAssuranceStatusType statusType, int days, NodeFilter nodeFilter)
+        public MediaAssuranceNode[] GetMediaAssuranceNodeList(MediaAssuranceStatusType statusType, int days, NodeFilter nodeFilter, BranchParameter[] parameters)
         {
             ASTrace.Trace(ASEvents.V000004, (object)MethodBase.GetCurrentMethod());
             DateTime startDate = GetStartDate(days);
@@ -453,7 +455,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
                         }
                     }
                     odbcDataReader.Close();
-                    return list.ToArray();
+                    return list.Select(n => new MediaAssuranceNode { Name = n, BranchName = LocalBranchName }).ToArray();
                 }
             }
             finally
@@ -466,7 +468,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
         /// Lists the sessions and tapes of one node within the last days. The statusType argument
         /// does not filter the rows returned here.
         /// </summary>
-        public MediaAssuranceReportSession[] GetMediaAssuranceSessions(MediaAssuranceStatusType statusType, string nodeName, int days)
+        public MediaAssuranceReportSession[] GetMediaAssuranceSessions(MediaAssuranceStatusType statusType, string nodeName, int days, Int64 branchId)
         {
             ASTrace.Trace(ASEvents.V000004, (object)MethodBase.GetCurrentMethod());
             DateTime startDate = GetStartDate(days);

@@ -57,7 +57,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
 
         #region IDBService Members
 
-        public VolumeR_VolumeReportData[] VolumeR_QueryVolumes(int freeSpacePercentFrom, int freeSpacePercentTo, NodeFilter filter)
+        public VolumeR_VolumeReportData[] VolumeR_QueryVolumes(int freeSpacePercentFrom, int freeSpacePercentTo, NodeFilter filter, BranchParameter[] parameters)
         {
             ASTrace.Trace(ASEvents.V000004, MethodInfo.GetCurrentMethod());
 
@@ -218,7 +218,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
             }
         }
 
-        public NodePerformanceReport[] QueryTopPerformanceNodes(int top, int days, bool isFastest, NodeFilter filter)
+        public NodePerformanceReport[] QueryTopPerformanceNodes(int top, int days, bool isFastest, NodeFilter filter, BranchParameter[] parameters)
         {
             ASTrace.Trace(ASEvents.V000004, MethodInfo.GetCurrentMethod());
             var from = GetStartDate(days);
@@ -255,7 +255,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
            
             switch (dbType)
             {
-                case ASDB.DatabaseType.SqlServer:
+                case PInvoke.ASDB.DatabaseType.SqlServer:
                     sqlBuilder.Append("SELECT TOP ");
                     sqlBuilder.Append(top);
                     // Totals of 60 seconds or less are divided by a fixed 60, so a short job
@@ -275,7 +275,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
                     sqlBuilder.Append("GROUP BY dbo.GetNodeName(NodeName)) as T3 ");
                     sqlBuilder.Append("ORDER BY Throughput");
                     break;
-                case ASDB.DatabaseType.SqlExpress:
+                case PInvoke.ASDB.DatabaseType.SqlExpress:
                     sqlBuilder.Append("SELECT TOP ");
                     sqlBuilder.Append(top);
                     sqlBuilder.Append(" dbo.GetNodeName(NodeName) NodeName, dbo.GetNodeName(NodeName) NodeName, TotalKBs, TotalTimeInSecs, CASE  WHEN TotalTimeInSecs <= 60 THEN TotalKBs/60.0 ELSE TotalKBs/TotalTimeInSecs END as Throughput from( ");
@@ -349,7 +349,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
             }
         }
 
-        public MemR_MemoryReportData[] MemR_QueryMemory(int memSize, NodeFilter filter)
+        public MemR_MemoryReportData[] MemR_QueryMemory(int memSize, NodeFilter filter, BranchParameter[] parameters)
         {
             ASTrace.Trace(ASEvents.V000004, MethodInfo.GetCurrentMethod());
 
@@ -514,7 +514,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
             }
         }
 
-        public AgentLicensingData[] GetAgentLicesingData()
+        public AgentLicensingData[] GetAgentLicesingData(BranchParameter[] parameters)
         {
             ASTrace.Trace(ASEvents.V000004, MethodInfo.GetCurrentMethod());
             try
@@ -609,7 +609,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
             try
             {
                 int agentType = 0;
-                AgentLicensingUtil.CPGetAgentType((uint)componentId, out agentType);
+                AgentLicensingUtil.CPGetAgentType((uint)componentId, ref agentType);
 
                 ASTrace.TraceVerbose(COMPONENT_NAME, "{0}: componentId = {1}, agentType = {2}", MethodInfo.GetCurrentMethod(), componentId, agentType);
                 // An agent type of zero or less gives -1, which separates an unknown component
@@ -622,7 +622,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
 
                 // An empty NodeFilter is used, so the discovered count is not narrowed by the
                 // caller's tier or group.
-                AgentDistribution[] agentDistributions = GetAgentDistribution(AgentDistributionUtil.Int32ToAgentType(agentType), new NodeFilter());
+                AgentDistribution[] agentDistributions = GetAgentDistribution(AgentDistributionUtil.Int32ToAgentType(agentType), new NodeFilter(), null);
                 foreach (AgentDistribution ad in agentDistributions)
                 {
                     if (majorVersion == ad.MajorVersion && minorVersion == ad.MinorVersion)

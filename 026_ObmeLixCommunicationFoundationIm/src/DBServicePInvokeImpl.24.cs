@@ -16,7 +16,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
     {
         #region Service Contract Implement
 
-        public BackupCapacityInfo[] GetBackupCapacityInfo(int lastDays, BackupType backupType, NodeFilter nodeFilter)
+        public BackupCapacityInfo[] GetBackupCapacityInfo(int lastDays, BackupType backupType, NodeFilter nodeFilter, BranchParameter[] branchParameter)
         {
             ASTrace.Trace(ASEvents.V000004, MethodBase.GetCurrentMethod());
 
@@ -209,7 +209,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
             }
         }
 
-        public VolumeTrendEntry GetVolumeTrendEntry(NodeFilter filter)
+        public VolumeTrendEntry GetVolumeTrendEntry(NodeFilter filter, BranchParameter[] parameters)
         {
             ASTrace.Trace(ASEvents.V000004, MethodBase.GetCurrentMethod());
 
@@ -308,7 +308,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
             }
         }
 
-        public VolumeTrendData[] GetVolumeTrendData(NodeFilter filter, DateTime from, DateTime to, VolumeDataKey[] excluded)
+        public VolumeTrendData[] GetVolumeTrendData(NodeFilter filter, BranchParameter[] parameters, DateTime from, DateTime to, VolumeDataKey[] excluded)
         {
             ASTrace.Trace(ASEvents.V000004, MethodBase.GetCurrentMethod());
 
@@ -394,7 +394,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
             }
         }
 
-        public VolumeTrendDetails[] GetVolumeTrendDetails(string node, DateTime time)
+        public VolumeTrendDetails[] GetVolumeTrendDetails(Int64 branchId, string node, DateTime time)
         {
             ASTrace.Trace(ASEvents.V000004, MethodBase.GetCurrentMethod());
             try
@@ -449,7 +449,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
             }
         }
 
-        public OSR_NodeOSInfo[] OSR_QueryNodeOSInfo(string osName, string servicePackVersion, NodeFilter filter)
+        public OSR_NodeOSInfo[] OSR_QueryNodeOSInfo(string osName, string servicePackVersion, NodeFilter filter, BranchParameter[] parameters)
         {
             ASTrace.Trace(ASEvents.V000004, MethodBase.GetCurrentMethod());
             string hostsQueryStr;

@@ -23,7 +23,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
     {
         #region DR
 
-        public DR_NodesWithDRStatus[] DR_GetNodesWithDRStatus(int days, NodeFilter filter)
+        public DR_NodesWithDRStatus[] DR_GetNodesWithDRStatus(int days, NodeFilter filter, BranchParameter[] parameters)
         {
             ASTrace.Trace(ASEvents.V000004, MethodBase.GetCurrentMethod());
 
@@ -216,7 +216,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
             }
         }
 
-        public DR_NodesWithoutDRStatus[] DR_GetNodesWithoutDRStatus(int days, NodeFilter filter)
+        public DR_NodesWithoutDRStatus[] DR_GetNodesWithoutDRStatus(int days, NodeFilter filter, BranchParameter[] parameters)
         {
             ASTrace.Trace(ASEvents.V000004, MethodBase.GetCurrentMethod());
 
@@ -352,7 +352,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
             }
         }
 
-        public DR_NodeDRStatus[] DR_GetNodeStatus(int days, NodeFilter filter)
+        public DR_NodeDRStatus[] DR_GetNodeStatus(int days, NodeFilter filter, BranchParameter[] parameters)
         {
             ASTrace.Trace(ASEvents.V000004, MethodBase.GetCurrentMethod());
 

@@ -110,7 +110,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
             try
             {
 
-                using (var impersonateContext = this.Impersonate())
+                using (var impersonateContext = Impersonate())
                 {
                     using (var conn = new OdbcConnection(connectionString))
                     {
@@ -195,7 +195,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
 
             try
             {
-                using (var impersonateContext = this.Impersonate())
+                using (var impersonateContext = Impersonate())
                 {
                     using (var conn = new OdbcConnection(connectionString))
                     {
@@ -293,7 +293,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
             try
             {
                
-                using (var impersonateContext = this.Impersonate())
+                using (var impersonateContext = Impersonate())
                 {
                     using (var conn = new OdbcConnection(connectionString))
                     {
@@ -418,7 +418,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
 
             try
             {
-                using (var impersonateContext = this.Impersonate())
+                using (var impersonateContext = Impersonate())
                 {
                     using (var conn = new OdbcConnection(connectionString))
                     {
@@ -535,7 +535,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
 
             try
             {
-                using (var impersonateContext = this.Impersonate())
+                using (var impersonateContext = Impersonate())
                 {
                     using (var conn = new OdbcConnection(connectionString))
                     {
@@ -665,7 +665,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
 
             try
             {
-                using (var impersonateContext = this.Impersonate())
+                using (var impersonateContext = Impersonate())
                 {
                     using (var conn = new OdbcConnection(connectionString))
                     {

@@ -14,7 +14,6 @@ using System.Security.Principal;
 using System.Reflection;
 using ObmeLix.CommunicationFoundation.Trace;
 using ObmeLix.CommunicationFoundation.PInvoke;
-using ObmeLix.CommunicationFoundation.PInvoke.CstCommon;
 
 namespace ObmeLix.CommunicationFoundation.Impl
 {
@@ -25,7 +24,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
         /// relates to recPointsNum as "order" says, together with whether the newest of them is
         /// complete and disaster-recovery ready.
         /// </summary>
-        public RecoveryPointNode[] QueryRecoveryPoints(int recPointsNum, int days, Relation order, NodeFilter filter)
+        public RecoveryPointNode[] QueryRecoveryPoints(int recPointsNum, int days, Relation order, NodeFilter filter, BranchParameter[] parameters)
         {
             ASTrace.Trace(ASEvents.V000004, MethodBase.GetCurrentMethod());
 
@@ -151,12 +150,12 @@ namespace ObmeLix.CommunicationFoundation.Impl
                             {
                                 RecoveryPointNode aRecoveryPointNode = new RecoveryPointNode();
 
-                                aRecoveryPointNode.NodeName = this.GetString(reader, "NodeName");
-                                aRecoveryPointNode.RecoveryPointNumber = this.GetInt32(reader, "RecoveryPointNumber");
-                                aRecoveryPointNode.MostRecentRecoveryPointTime = this.GetDateTime(reader, "MostRecentRecoveryPointTime");
+                                aRecoveryPointNode.NodeName = GetString(reader, "NodeName");
+                                aRecoveryPointNode.RecoveryPointNumber = GetInt32(reader, "RecoveryPointNumber");
+                                aRecoveryPointNode.MostRecentRecoveryPointTime = GetDateTime(reader, "MostRecentRecoveryPointTime");
                                 // Only a value of exactly 1 counts as complete; null or any other
                                 // value is reported as incomplete.
-                                aRecoveryPointNode.MostRecentRecoveryPointIntegrality = this.GetInt16(reader, "IsFullySelected") == 1 ? RecoveryPointIntegrality.BackupComplete : RecoveryPointIntegrality.BackupIncomplete;
+                                aRecoveryPointNode.MostRecentRecoveryPointIntegrality = GetInt16(reader, "IsFullySelected") == 1 ? RecoveryPointIntegrality.BackupComplete : RecoveryPointIntegrality.BackupIncomplete;
 
                                 short drStatus = GetInt16(reader, "DRBackup");
                                 // Both the duplicated and the single disaster-recovery state count
@@ -196,7 +195,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
         /// Lists a machine's restore points in the period, newest first, with the job identifiers
         /// that QueryRecoveryPointPathDetails takes as input.
         /// </summary>
-        public RecoveryPointDetail[] QueryRecoveryPointDetails(string nodeName, int days)
+        public RecoveryPointDetail[] QueryRecoveryPointDetails(string nodeName, int days, long branchId)
         {
             ASTrace.Trace(ASEvents.V000004, MethodBase.GetCurrentMethod());
 
@@ -260,7 +259,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
         /// Lists the sessions and media behind one restore point, identified by common job id,
         /// master job id and machine name.
         /// </summary>
-        public RecoveryPointPathDetail[] QueryRecoveryPointPathDetails(string nodeName, int masterJobId, int commonJobId)
+        public RecoveryPointPathDetail[] QueryRecoveryPointPathDetails(string nodeName, int masterJobId, int commonJobId, long branchId)
         {
             ASTrace.Trace(ASEvents.V000004, MethodBase.GetCurrentMethod());
 
@@ -345,7 +344,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
         /// Counts tapes that took sessions in the period, split into those holding any encrypted
         /// session and those holding none.
         /// </summary>
-        public ENCR_TapeEncryptionStatus[] ENCR_GetTapesByEncryptionStatus(int days, NodeFilter filter)
+        public ENCR_TapeEncryptionStatus[] ENCR_GetTapesByEncryptionStatus(int days, NodeFilter filter, BranchParameter[] parameters)
         {
             ASTrace.Trace(ASEvents.V000004, MethodBase.GetCurrentMethod());
 
@@ -392,7 +391,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
 
                         // The two queries differ only in how the path table is reached, by its
                         // plain name for Access and by a database-qualified name otherwise.
-                        if (dbType == ASDB.DatabaseType.Access)
+                        if (dbType == PInvoke.ASDB.DatabaseType.Access)
                         {
                             command.CommandText = string.Format(
                                             @"select ts.id, sum(case p.encr_loc when 0 then 1 else 0 end) Unknown,
@@ -438,9 +437,9 @@ namespace ObmeLix.CommunicationFoundation.Impl
 
                         while (reader.Read())
                         {
-                            unknown = this.GetInt32(reader, "Unknown");
-                            encrypted = this.GetInt32(reader, "Encrypted");
-                            nonEncrypted = this.GetInt32(reader, "NonEncrypted");
+                            unknown = GetInt32(reader, "Unknown");
+                            encrypted = GetInt32(reader, "Encrypted");
+                            nonEncrypted = GetInt32(reader, "NonEncrypted");
                             // A tape with even one encrypted session counts as encrypted; tapes
                             // whose sessions are all unknown or non-encrypted go into the
                             // non-encrypted count, and the unknown tally is not used.

@@ -15,7 +15,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
     public partial class DBServicePInvokeImpl : IDBService
     {
         #region Public  Methods
-        public ENCR_TapeWithEncryptedSessionsStatus[] ENCR_GetTapeStatusWithEncryptedSessions(int days, NodeFilter filter)
+        public ENCR_TapeWithEncryptedSessionsStatus[] ENCR_GetTapeStatusWithEncryptedSessions(int days, NodeFilter filter, BranchParameter[] parameters)
         {
             ASTrace.Trace(ASEvents.V000004, MethodBase.GetCurrentMethod());
             // The session window is [dStart, now), because the query uses >= start and < end.
@@ -159,7 +159,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
             }
         }
 
-        public ENCR_TapeWithoutEncryptedSessionsStatus[] ENCR_GetTapeStatusWithoutEncryptedSessions(int days, NodeFilter filter)
+        public ENCR_TapeWithoutEncryptedSessionsStatus[] ENCR_GetTapeStatusWithoutEncryptedSessions(int days, NodeFilter filter, BranchParameter[] parameters)
         {
             ASTrace.Trace(ASEvents.V000004, MethodBase.GetCurrentMethod());
             DateTime dStart = GetStartDate(days);
@@ -246,7 +246,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
             }
         }
 
-        public TierNode GetTierNodes(NodeFilter filter)
+        public TierNode GetTierNodes(NodeFilter filter, BranchParameter[] parameters)
         {
             ASTrace.Trace(ASEvents.V000004, MethodBase.GetCurrentMethod());
             
@@ -318,7 +318,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
 
         }
 
-        public TierNodesDetail[] GetTierNodesDetail(NodeFilter filter)
+        public TierNodesDetail[] GetTierNodesDetail(NodeFilter filter, BranchParameter[] parameters)
         {
             // V000005 is written in the finally block, so it runs on both normal return and
             // exception.

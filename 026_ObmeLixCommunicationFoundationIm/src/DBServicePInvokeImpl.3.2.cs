@@ -6,9 +6,7 @@ using ObmeLix.CommunicationFoundation.Trace;
 using System.Data.Odbc;
 using System.ServiceModel;
 using ObmeLix.CommunicationFoundation.TransferObject;
-using ObmeLix.CommunicationFoundation.PInvoke.ABFuncWrapper;
 using ObmeLix.CommunicationFoundation.Impl;
-using ASDBNET = ObmeLix.CommunicationFoundation.PInvoke.ASDB.ASDB_NET;
 
 namespace ObmeLix.CommunicationFoundation.Impl
 {
@@ -39,11 +37,5 @@ namespace ObmeLix.CommunicationFoundation.Impl
                                     end)";
 
         private string connectionString = null;
-        /// <summary>
-        /// The service is a single instance serving concurrent calls, so these shared fields are
-        /// read by many requests at once. A CommandTimeout of 0 means ODBC waits without limit.
-        /// </summary>
-        private static int commandTimeOut = 0;
-        private static bool isAgentFilterEnabled = false;
     }
 }

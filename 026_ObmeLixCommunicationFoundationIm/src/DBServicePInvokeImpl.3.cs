@@ -13,7 +13,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
     {
         #region Protection Plan - CPU
 
-        public CPUReport_Details[] CPUReport_GetDetailsByNumOfCPUs(int numberOfCPUs, NodeFilter filter)
+        public CPUReport_Details[] CPUReport_GetDetailsByNumOfCPUs(int numberOfCPUs, NodeFilter filter, BranchParameter[] parameters)
         {
             ObmeLix.CommunicationFoundation.Trace.ASTrace.Trace(ObmeLix.CommunicationFoundation.Trace.ASEvents.V000004, new object[] { MethodBase.GetCurrentMethod() });
             string deviceGroupString;
@@ -63,7 +63,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
                 // report; the check sits inside try so the exit trace is still written.
                 if (numberOfCPUs < 1)
                 {
-                    return CPUReport_GetDetails(filter);
+                    return CPUReport_GetDetails(filter, parameters);
                 }
                 using (WindowsImpersonationContext winCtx = Impersonate())
                 using(OdbcConnection conn = new OdbcConnection(this.connectionString))
@@ -135,7 +135,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
             }
         }
 
-        public CPUReport_Details[] CPUReport_GetDetailsByManufacturer(String manufacturer, NodeFilter filter)
+        public CPUReport_Details[] CPUReport_GetDetailsByManufacturer(String manufacturer, NodeFilter filter, BranchParameter[] parameters)
         {
             ObmeLix.CommunicationFoundation.Trace.ASTrace.Trace(ObmeLix.CommunicationFoundation.Trace.ASEvents.V000004, new object[] { MethodBase.GetCurrentMethod() });
             string deviceGroupString;
@@ -174,7 +174,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
                 // A null or empty maker means no filter and returns the full report.
                 if (String.IsNullOrEmpty(manufacturer))
                 {
-                    return CPUReport_GetDetails(filter);
+                    return CPUReport_GetDetails(filter, parameters);
                 }
                 using (WindowsImpersonationContext winCtx = Impersonate())
                 using (OdbcConnection conn = new OdbcConnection(this.connectionString))
@@ -238,7 +238,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
             }
         }
 
-        public CPUReport_Details[] CPUReport_GetDetailsByArchitecture(int dataWidth, NodeFilter filter)
+        public CPUReport_Details[] CPUReport_GetDetailsByArchitecture(int dataWidth, NodeFilter filter, BranchParameter[] parameters)
         {
             ObmeLix.CommunicationFoundation.Trace.ASTrace.Trace(ObmeLix.CommunicationFoundation.Trace.ASEvents.V000004, new object[] { MethodBase.GetCurrentMethod() });
             string deviceGroupString;
@@ -279,7 +279,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
                 // must match DataWidth exactly.
                 if (dataWidth <= 0)
                 {
-                    return CPUReport_GetDetails(filter);
+                    return CPUReport_GetDetails(filter, parameters);
                 }
                 using (WindowsImpersonationContext winCtx = Impersonate())
                 using (OdbcConnection conn = new OdbcConnection(this.connectionString))
@@ -349,7 +349,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
         /// Returns one RPONode per day from the start date through today, each counting the
         /// distinct nodes that had a successful session of each kind on that day.
         /// </summary>
-        public RPONode[] QueryRPONodesDaily(String bkpServerName, int days, NodeFilter filter)
+        public RPONode[] QueryRPONodesDaily(String bkpServerName, int days, NodeFilter filter, BranchParameter[] parameters)
         {
             ObmeLix.CommunicationFoundation.Trace.ASTrace.Trace(ObmeLix.CommunicationFoundation.Trace.ASEvents.V000004, new object[] { MethodBase.GetCurrentMethod() });
             DateTime fromTime = GetStartDate(days);

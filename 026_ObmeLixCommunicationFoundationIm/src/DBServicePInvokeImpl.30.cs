@@ -24,7 +24,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
         /// Sessions of type 110 are left out, and only sessions from visible nodes that pass the
         /// node filter count.
         /// </summary>
-        public WorkloadReport[] QueryWorkloadReport(int days, BackupMethod method, NodeFilter filter)
+        public WorkloadReport[] QueryWorkloadReport(int days, BackupMethod method, NodeFilter filter, BranchParameter[] parameters)
         {
             ASTrace.Trace(ASEvents.V000004, MethodBase.GetCurrentMethod());
             DateTime startDate = GetStartDate(days);
@@ -34,7 +34,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
             // Both branches must keep the same placeholder order: the node-name LIKE marker first,
             // then the optional tier marker. AddNodeFilterParameters binds them by position, ahead
             // of the date markers.
-            if (!this.isAgentFilterEnabled)
+            if (!isAgentFilterEnabled)
             {
                 // The inner select keeps only host names with at least one row whose IsVisible is
                 // 1 or 3. A node whose every row is some other value drops out of the report.
@@ -71,7 +71,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
             query.Append("SUM((convert(bigint, 0xffffffff) & s.totalkb) / (1024.00 * 1024.00)) AS TotalGB ");
             // On the embedded database the path table is in the same catalog. Otherwise it is
             // reached through the aspath database by a three-part name.
-            if (dbType == ASDB.DatabaseType.EMBEDDED)
+            if (dbType == PInvoke.ASDB.DatabaseType.EMBEDDED)
             {
                 query.AppendFormat("FROM astpses s inner join aspathname T2 on s.srchostid = T2.id {0} ", nodeClause);
             }
@@ -167,7 +167,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
         /// Like QueryWorkloadReport, but it splits each server's totals per calendar day. Each
         /// server gets a full run of consecutive days, and days with no backups stay at zero.
         /// </summary>
-        public WorkloadDetailReport[] QueryWorkloadDetailReport(int days, BackupMethod method, NodeFilter filter)
+        public WorkloadDetailReport[] QueryWorkloadDetailReport(int days, BackupMethod method, NodeFilter filter, BranchParameter[] parameters)
         {
             ASTrace.Trace(ASEvents.V000004, MethodBase.GetCurrentMethod());
             DateTime endDate = DateTime.Now;
@@ -175,7 +175,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
 
 
             string nodeClause;
-            if (!this.isAgentFilterEnabled)
+            if (!isAgentFilterEnabled)
             {
                 nodeClause = string.Format(@"inner join 
                                         (select rhostname,
@@ -204,7 +204,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
             query.Append("CONVERT(datetime, CONVERT(varchar, s.starttime, 112), 120) AS Date, ");
             query.Append("SUM(DATEDIFF(minute, s.starttime, s.endtime)) AS ElapsedMinutes, ");
             query.Append("SUM((convert(bigint, 0xffffffff) & s.totalkb) / (1024.00 * 1024.00)) AS TotalGB ");
-            if (dbType == ASDB.DatabaseType.EMBEDDED)
+            if (dbType == PInvoke.ASDB.DatabaseType.EMBEDDED)
             {
                 query.AppendFormat("FROM astpses s inner join aspathname T2 on s.srchostid = T2.id {0} ", nodeClause);
             }
@@ -335,13 +335,13 @@ namespace ObmeLix.CommunicationFoundation.Impl
         /// Counts nodes that had at least one encrypted session in the window against those that
         /// had none. Nodes with no qualifying session at all appear in neither count.
         /// </summary>
-        public NER_NodeEncryptionStatus[] NER_GetNodeEncryptionStatus(int days, NodeFilter filter)
+        public NER_NodeEncryptionStatus[] NER_GetNodeEncryptionStatus(int days, NodeFilter filter, BranchParameter[] parameters)
         {
             ASTrace.Trace(ASEvents.V000004, MethodBase.GetCurrentMethod());
             DateTime startDate = GetStartDate(days);            
             DateTime endDate = DateTime.Now;
             string nodeClause;
-            if (!this.isAgentFilterEnabled)
+            if (!isAgentFilterEnabled)
             {
                 nodeClause = string.Format(@"inner join
                                         (select rhostname,
@@ -469,13 +469,13 @@ namespace ObmeLix.CommunicationFoundation.Impl
         /// Lists only nodes that have at least one session with encr_loc 1, 2 or 3, along with
         /// per-location method flags and password details for each.
         /// </summary>
-        public NER_NodeWithEncryptedSessionsStatus[] NER_GetNodeStatusWithEncryptedSessions(int days, NodeFilter filter)
+        public NER_NodeWithEncryptedSessionsStatus[] NER_GetNodeStatusWithEncryptedSessions(int days, NodeFilter filter, BranchParameter[] parameters)
         {
             ASTrace.Trace(ASEvents.V000004, MethodBase.GetCurrentMethod());
             DateTime startDate = GetStartDate(days);
             DateTime endDate = DateTime.Now;
             string nodeClause;
-            if (!this.isAgentFilterEnabled)
+            if (!isAgentFilterEnabled)
             {
                 nodeClause = string.Format(@"inner join
                                         (select rhostname,
@@ -512,7 +512,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
                         cmd.CommandTimeout = commandTimeOut;
                         // The two texts differ only in how aspathname is qualified, so any change
                         // to one must be made in the other as well.
-                        if (dbType == ASDB.DatabaseType.EMBEDDED)
+                        if (dbType == PInvoke.ASDB.DatabaseType.EMBEDDED)
                         {
                             // n_e counts sessions with encr_loc 0 or 4. The pairs na, ns and nm
                             // split encr_loc 1, 2 and 3 by encr_type 2 or 3, and pwed counts

@@ -15,7 +15,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
 {
     public partial class DBServicePInvokeImpl : IDBService
     {
-        public NER_NodeWithoutEncryptedSessionsStatus[] NER_GetNodeStatusWithoutEncryptedSessions(int days, NodeFilter filter)
+        public NER_NodeWithoutEncryptedSessionsStatus[] NER_GetNodeStatusWithoutEncryptedSessions(int days, NodeFilter filter, BranchParameter[] parameters)
         {
             ASTrace.Trace(ASEvents.V000004, MethodInfo.GetCurrentMethod());
 
@@ -151,7 +151,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
         /// Counts nodes by the status of their latest job in the period. The counters in
         /// backupStatusReport together hold one entry per distinct node name.
         /// </summary>
-        public BackupStatusReport QueryBackupStatusReport(int days, BackupType backupType, NodeFilter filter)
+        public BackupStatusReport QueryBackupStatusReport(int days, BackupType backupType, NodeFilter filter, BranchParameter[] parameters)
         {
             ASTrace.Trace(ASEvents.V000004, MethodInfo.GetCurrentMethod());
 
@@ -331,7 +331,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
         /// merged exactly as in QueryBackupStatusReport, so the list matches that report's counts
         /// when the inputs are the same.
         /// </summary>
-        public string[] QueryNodeListForBackupStatusOfNodesDetail(int days, BackupType backupType, JSStatusExtention status, int dayIndex, NodeFilter filter)
+        public BackupStatusNodeInfo[] QueryNodeListForBackupStatusOfNodesDetail(int days, BackupType backupType, JSStatusExtention status, int dayIndex, NodeFilter filter, BranchParameter[] parameters)
         {
             ASTrace.Trace(ASEvents.V000004, MethodInfo.GetCurrentMethod());
 
@@ -428,7 +428,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
 
                 // Ordering follows the order in which the dictionary got its keys, which is the
                 // query's order by nodename. If no node matches, the result is an empty array.
-                return buf.Select(item => item.Key).Where(k => buf[k] == status).ToArray();
+                return buf.Select(item => item.Key).Where(k => buf[k] == status).Select(n => new BackupStatusNodeInfo { NodeName = n, BranchName = LocalBranchName }).ToArray();
             }
         }
     }

@@ -12,8 +12,6 @@ using ObmeLix.CommunicationFoundation.TransferObject;
 using ObmeLix.CommunicationFoundation.Trace;
 
 using Microsoft.Win32;
-using ASDBCOMLib;
-using Logon.NET;
 using Common;
 using System.Security.Principal;
 
@@ -26,7 +24,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
         /// </summary>
         /// <param name="days">The time to collect data</param>
         /// <param name="backupType">The backup type: full, incremental</param>
-        public BackupStatusOfNodesLogRecord[] QueryBackupStatusOfNodesLogRecord(int days, BackupType backupType, string agentHost, int dayIndex, LogType types, Pagination pagination, out int total, bool isForLastJobOnly)
+        public BackupStatusOfNodesLogRecord[] QueryBackupStatusOfNodesLogRecord(int days, BackupType backupType, string agentHost, int dayIndex, LogType types, Pagination pagination, out int total, bool isForLastJobOnly, long branchId)
         {
             // The entry trace is paired with the exit trace just before the final return.
             ASTrace.Trace(ASEvents.V000004, MethodBase.GetCurrentMethod());

@@ -11,17 +11,13 @@ using System.Diagnostics;
 using Microsoft.Win32;
 
 using ObmeLix.CommunicationFoundation.Contract;
-using ObmeLix.CommunicationFoundation.Impl.SyncServiceDumpImple.DataSync.ABTransform;
 using ObmeLix.CommunicationFoundation.Impl.SyncServiceDumpImple.GDBSync;
-using ObmeLix.CommunicationFoundation.PInvoke.ASCORE;
 using ObmeLix.CommunicationFoundation.PInvoke.ASDB;
 using ObmeLix.CommunicationFoundation.Trace;
 using ObmeLix.CommunicationFoundation.TransferObject;
-using ArcWeb.TransferObject;
 using ObmeLix.UI.Dashboard.Resource;
 using ObmeLix.CommunicationFoundation.PInvoke.cstool;
 using System.ServiceModel.Dispatcher;
-using ASDBCOMLib;
 
 namespace ObmeLix.CommunicationFoundation.Impl
 {
@@ -39,7 +35,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
         /// per node and day in nodes. A node counts at most once per status on a given day, however
         /// many jobs it ran.
         /// </summary>
-        public BackupStatusDetail[] QueryBackupStatusDetail(int days, BackupType backupType, out NodeBackedupStatus[] nodes, NodeFilter filter)
+        public BackupStatusDetail[] QueryBackupStatusDetail(int days, BackupType backupType, out NodeBackedupStatus[] nodes, NodeFilter filter, BranchParameter[] parameters)
         {
             ASTrace.Trace(ASEvents.V000004, new object[] { MethodBase.GetCurrentMethod() });
             //asdb all time related fields are store as UTC, so we won't override it with local

@@ -19,7 +19,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
         /// distinct backup times its node has. BkpMethod is reduced to three classes from the raw
         /// ss.method code.
         /// </summary>
-        public RPONodeDetail[] QueryRPONodesDetail(string backupHostName, int days, MediaType mType, BackupMethod backupMethod, int dayIndex, NodeFilter filter)
+        public RPONodeDetail[] QueryRPONodesDetail(string backupHostName, int days, MediaType mType, BackupMethod backupMethod, int dayIndex, NodeFilter filter, BranchParameter[] parameters)
         {
             ASTrace.Trace(ASEvents.V000004, MethodBase.GetCurrentMethod());
             // By default the window runs from GetStartDate(days) up to the moment of the call.

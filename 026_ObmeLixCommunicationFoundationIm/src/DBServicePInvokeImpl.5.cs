@@ -16,7 +16,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
     {
         #region IDBService Members
 
-        public NicR_NicReportData[] NicR_QueryNics(NodeFilter filter)
+        public NicR_NicReportData[] NicR_QueryNics(NodeFilter filter, BranchParameter[] parameters)
         {
             ASTrace.Trace(ASEvents.V000004, MethodBase.GetCurrentMethod());
             // filter by node name
@@ -187,7 +187,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
             return speed1;
         }
 
-        public RTORPONodeDetail[] GetRTORPONodesDetail(string backupHostName, BackupMethod backupMethod, int days, MediaType mtype, NodeFilter nodeFilter)
+        public RTORPONodeDetail[] GetRTORPONodesDetail(string backupHostName, BackupMethod backupMethod, int days, MediaType mtype, NodeFilter nodeFilter, BranchParameter[] parameters)
         {
             ASTrace.Trace(ASEvents.V000004, MethodBase.GetCurrentMethod());
             // Rows with tapeflag_ext 4 never count here; CloudCountExpression counts those rows
@@ -304,7 +304,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
                         // case, CommandText stays unset.
                         switch (dbType)
                         {
-                            case ASDB.DatabaseType.SQLEXPRESS:
+                            case PInvoke.ASDB.DatabaseType.SQLEXPRESS:
                                 // Placeholder {7} (the node join) comes before WHERE, so its
                                 // parameters come first. After them come from, to and the host
                                 // name, matching the order the parameters are added below.
@@ -320,7 +320,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
                                         AND (RTRIM(astpses.hostname) {4} ?) {5}
                                         GROUP BY Path {6}", tapeCountExpression, tapeCountOnsite, tapeCountOffsite, deduplicationExpression, backupHostName == @"%" ? "LIKE" : "=", methodCondition, statement, nodeFilterString, CloudCountExpression);
                                 break;
-                            case ASDB.DatabaseType.SQLSERVER:
+                            case PInvoke.ASDB.DatabaseType.SQLSERVER:
                                 cmd.CommandText = string.Format(@"SELECT T2.path AS Path,
                                         {0} AS RAMDisk, {1} AS TapeOnSite,{2} AS TapeOffSite,{3} AS Replica, {8} AS Cloud 
                                         FROM astpses INNER JOIN

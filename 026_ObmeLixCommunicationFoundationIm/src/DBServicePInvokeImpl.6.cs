@@ -15,7 +15,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
 {
     public partial class DBServicePInvokeImpl : IDBService
     { 
-        public RTORPONodeStatistics GetRTORPONodes(string backupHostName, BackupMethod backupMethod, int days, NodeFilter nodeFilter)
+        public RTORPONodeStatistics GetRTORPONodes(string backupHostName, BackupMethod backupMethod, int days, NodeFilter nodeFilter, BranchParameter[] parameters)
         {
             ASTrace.Trace(ASEvents.V000004, MethodBase.GetCurrentMethod());
 
@@ -24,7 +24,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
 
             RTORPONodeStatistics rtorpoStats = new RTORPONodeStatistics();
 
-            using (WindowsImpersonationContext impersonationContext = this.Impersonate())
+            using (WindowsImpersonationContext impersonationContext = Impersonate())
             {
                 using (OdbcConnection sqlConnection = new OdbcConnection(this.connectionString))
                 {
@@ -64,7 +64,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
 	                                        {1} tier 
                                         from ashost
                                         {2}
-                                        group by rhostname having sum(case ashost.IsVisible when 1 then 1 when 3 then 1 else 0 end) > 0) h on dbo.GetNodeName(T2.path) = h.rhostname and h.rhostname like ? {0}", this.GetNodesPatternEscape(), tierStr, this.GroupFilterString(nodeFilter.Group));
+                                        group by rhostname having sum(case ashost.IsVisible when 1 then 1 when 3 then 1 else 0 end) > 0) h on dbo.GetNodeName(T2.path) = h.rhostname and h.rhostname like ? {0}", GetNodesPatternEscape(), tierStr, this.GroupFilterString(nodeFilter.Group));
                     }
                     else
                     {
@@ -74,7 +74,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
 	                                        {2} version 
                                         from ashost 
                                         {3}
-                                        group by rhostname having sum(case ashost.IsVisible when 1 then 1 when 3 then 1 else 0 end) > 0) h on dbo.GetNodeName(T2.path) = h.rhostname and h.rhostname like ? {0} and h.version >= 12.00005", this.GetNodesPatternEscape(), tierStr, versionStr, this.GroupFilterString(nodeFilter.Group));
+                                        group by rhostname having sum(case ashost.IsVisible when 1 then 1 when 3 then 1 else 0 end) > 0) h on dbo.GetNodeName(T2.path) = h.rhostname and h.rhostname like ? {0} and h.version >= 12.00005", GetNodesPatternEscape(), tierStr, versionStr, this.GroupFilterString(nodeFilter.Group));
                     }
 
                     if (nodeFilter.Tier >= 0)
@@ -317,12 +317,12 @@ namespace ObmeLix.CommunicationFoundation.Impl
             }
         }
 
-        public String[] GetCurrentDomainServers(String domainName)
+        public String[] GetCurrentDomainServers(String domainName, BranchParameter[] parameters)
         {
             ASTrace.Trace(ASEvents.V000004, MethodBase.GetCurrentMethod());
             domainName = Environment.MachineName;
 
-            using (WindowsImpersonationContext impersonationContext = this.Impersonate())
+            using (WindowsImpersonationContext impersonationContext = Impersonate())
             {
                 using (OdbcConnection connection = new OdbcConnection(this.connectionString))
                 {
@@ -354,7 +354,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
             }
         }
 
-        public AgentType GetAgentNameList(NodeFilter filter)
+        public AgentType GetAgentNameList(NodeFilter filter, BranchParameter[] parameters)
         {
             ASTrace.Trace(ASEvents.V000004, MethodBase.GetCurrentMethod());
             string queryString = string.Format(@"select networktype, ostype from ashost
@@ -373,7 +373,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
             }
 
             queryString = string.Format(@"{0})r
-                                on ashost.ostype not in ({2}) and ashost.IsVisible <> 2 and ashost.rhostname = r.rhostname and r.rhostname like ? {1} ", queryString, this.GetNodesPatternEscape(), DBServicePInvokeImpl.invalidNodeOsType);
+                                on ashost.ostype not in ({2}) and ashost.IsVisible <> 2 and ashost.rhostname = r.rhostname and r.rhostname like ? {1} ", queryString, GetNodesPatternEscape(), DBServicePInvokeImpl.invalidNodeOsType);
 
             try
             {
@@ -431,7 +431,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
             }
         }
 
-        public AgentDistribution[] GetAgentDistribution(AgentType agentType, NodeFilter filter)
+        public AgentDistribution[] GetAgentDistribution(AgentType agentType, NodeFilter filter, BranchParameter[] parameters)
         {
             ASTrace.Trace(ASEvents.V000004, MethodBase.GetCurrentMethod());
             string firstParameter;
@@ -472,11 +472,11 @@ namespace ObmeLix.CommunicationFoundation.Impl
             {
                 queryString = string.Format("{0} and {1} = ? ", queryString, DBServicePInvokeImpl.tierStr);
             }
-            queryString = string.Format(@"{0})r where r.rhostname like ? {1} group by r.version", queryString, this.GetNodesPatternEscape());
+            queryString = string.Format(@"{0})r where r.rhostname like ? {1} group by r.version", queryString, GetNodesPatternEscape());
 
             try
             {
-                using (WindowsImpersonationContext impersonationContext = this.Impersonate())
+                using (WindowsImpersonationContext impersonationContext = Impersonate())
                 {
                     using (OdbcConnection cn = new OdbcConnection(this.connectionString))
                     {

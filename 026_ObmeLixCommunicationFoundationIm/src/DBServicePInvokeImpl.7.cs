@@ -19,7 +19,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
         /// are merged and then split per agent bit by AppendAgentInfoInstance. An empty result
         /// gives an empty array, never null.
         /// </summary>
-        public AgentInformation[] GetAgentInformation(int minorVersion, int majorVersion, AgentType agentType, NodeFilter filter)
+        public AgentInformation[] GetAgentInformation(int minorVersion, int majorVersion, AgentType agentType, NodeFilter filter, BranchParameter[] parameters)
         {
             ASTrace.Trace(ASEvents.TracingDBServiceMethodEnter, MethodInfo.GetCurrentMethod());
             string agentCondition;

@@ -21,7 +21,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
 {
     public partial class DBServicePInvokeImpl : IDBService
     {
-        public SoftwareReportStatistics GetSoftwareInstallationStatistics(NodeFilter nodeFilter, int notBacukupDays)
+        public SoftwareReportStatistics GetSoftwareInstallationStatistics(NodeFilter nodeFilter, int notBacukupDays, BranchParameter[] parameters)
         {
             SoftwareReportStatistics statistics = new SoftwareReportStatistics();
             // This writes the "*" default back into the caller's nodeFilter, which the caller will
@@ -426,7 +426,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
             }
         }
 
-        public NodeInfo[] GetSoftwareInstallationNodes(SoftwareCategory appType, SoftwareStatisticType getType, int notBacukupDays, NodeFilter nodeFilter)
+        public BranchNodeInfo[] GetSoftwareInstallationNodes(SoftwareCategory appType, SoftwareStatisticType getType, int notBacukupDays, NodeFilter nodeFilter, BranchParameter[] parameters)
         {
             // EvteTo, Hyper-V and vCenter always yield an empty array here. Every other category
             // goes to the non-VM query.
@@ -435,15 +435,15 @@ namespace ObmeLix.CommunicationFoundation.Impl
                 case SoftwareCategory.EvteTo:
                 case SoftwareCategory.Hyper_V:
                 case SoftwareCategory.EvteToVCenter:
-                    return new List<NodeInfo>().ToArray();
+                    return new List<BranchNodeInfo>().ToArray();
                 default:
                     break;
             }
 
-            return GetNoneVMInstallationNodes(appType, getType, notBacukupDays, nodeFilter);
+            return ToBranchNodes(GetNoneVMInstallationNodes(appType, getType, notBacukupDays, nodeFilter));
         }
 
-        public NodeAppInfo[] GetNodeApplications(NodeInfo node, int appType, bool getHistory, SoftwareStatisticType appStatus, int notBacukupDays)
+        public NodeAppInfo[] GetNodeApplications(BranchNodeInfo node, int appType, bool getHistory, SoftwareStatisticType appStatus, int notBacukupDays, BranchParameter[] parameters)
         {
 
             List<NodeAppInfo> appInfos = new List<NodeAppInfo>();
@@ -510,7 +510,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
                         command.Parameters.Add(new OdbcParameter("@to", toDate));
                         // Added after the two window bounds to match the "?" order in the text. A
                         // null node name is sent as an empty string instead of a null parameter.
-                        command.Parameters.Add(new OdbcParameter("@name", node.Name ?? string.Empty));
+                        command.Parameters.Add(new OdbcParameter("@name", node.NodeName ?? string.Empty));
                         TraceOdbcCommand(command);
                         connection.Open();
 

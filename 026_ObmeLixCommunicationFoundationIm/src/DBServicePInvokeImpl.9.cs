@@ -15,7 +15,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
     public partial class DBServicePInvokeImpl : IDBService
     {
         #region GetAllSoftwareNodes
-        public NodeInfo[] GetAllSoftwareNodes(NodeFilter nodeFilter)
+        public BranchNodeInfo[] GetAllSoftwareNodes(NodeFilter nodeFilter, BranchParameter[] parameters)
         {
             #region variables
             List<NodeInfo> nodeInfos = new List<NodeInfo>();
@@ -119,7 +119,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
                 ASTrace.Trace(ASEvents.V000005, MethodBase.GetCurrentMethod());
             }
 
-            return nodeInfos.ToArray();
+            return ToBranchNodes(nodeInfos);
         }
 
         #endregion
@@ -129,7 +129,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
         /// ending inside the window of the last notBackupDays. With backup set to false, it returns
         /// the hosts that do not. Group, tier and name filters apply in both cases.
         /// </summary>
-        public NodeInfo[] GetHyperVNodes(bool backup, int notBackupDays, NodeFilter filter)
+        public BranchNodeInfo[] GetHyperVNodes(bool backup, int notBackupDays, NodeFilter filter, BranchParameter[] parameters)
         {
             #region variables
             List<NodeInfo> nodeInfos = new List<NodeInfo>();
@@ -269,12 +269,12 @@ namespace ObmeLix.CommunicationFoundation.Impl
                 ASTrace.Trace(ASEvents.V000005, MethodBase.GetCurrentMethod());
             }
 
-            return nodeInfos.ToArray();
+            return ToBranchNodes(nodeInfos);
         }
 
         #region GetESXServerNodes
 
-        public NodeInfo[] GetESXServerNodes(NodeFilter filter)
+        public BranchNodeInfo[] GetESXServerNodes(NodeFilter filter, BranchParameter[] parameters)
         {
             #region variables
             List<NodeInfo> nodeInfos = new List<NodeInfo>();
@@ -359,7 +359,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
                 ASTrace.Trace(ASEvents.V000005, MethodBase.GetCurrentMethod());
             }
 
-            return nodeInfos.ToArray();
+            return ToBranchNodes(nodeInfos);
         }
 
         #endregion
@@ -370,7 +370,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
         /// Returns one row per virtual machine whose topology names vmHostingServer as its physical
         /// host. Machines never backed up are excluded by the inner join on the most recent status.
         /// </summary>
-        public VMR_VirtualMachineStatus[] QueryVirtualMachineStatus(string vmHostingServer)
+        public VMR_VirtualMachineStatus[] QueryVirtualMachineStatus(Int64 branchId, string vmHostingServer)
         {
             // Unlike the other methods, this writes an entry trace as well as the exit trace in
             // finally.

@@ -41,10 +41,12 @@ namespace ObmeLix.CommunicationFoundation.Impl
         /// The seconds count from the configuration is read but not returned. Only the year, month
         /// and day reach the caller.
         /// </summary>
-        public void GetUnchangedFileDuration(ref int year, ref int month, ref int day)
+        public UnchangedFileDuration[] GetUnchangedFileDuration(BranchParameter[] parameters)
         {
             long secondsCount = 0;
+            int year = 0, month = 0, day = 0;
             GetUnchangeFilesTimeCfg(ref secondsCount, ref year, ref month, ref day);
+            return new UnchangedFileDuration[] { new UnchangedFileDuration { BranchName = LocalBranchName, Year = year, Month = month, Day = day } };
         }
         #endregion
 
@@ -55,7 +57,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
         /// the last days, then narrows the rows to the requested type. Every date parameter uses
         /// the same window, from GetStartDate(days) up to now.
         /// </summary>
-        public VMR_VirtualMachineStatus[] VMR_QueryVirtualMachineStatus(NodeFilter filter, int days, ItemType type)
+        public VMR_VirtualMachineStatus[] VMR_QueryVirtualMachineStatus(NodeFilter filter, int days, ItemType type, BranchParameter[] parameters)
         {
             DateTime from;
             DateTime to;
@@ -645,7 +647,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
         /// settings methods, database errors are not turned into an error code here and reach the
         /// caller directly.
         /// </summary>
-        public ExcludePattern[] GetMergeCatExclusions()
+        public ExcludePattern[] GetMergeCatExclusions(BranchParameter[] parameters)
         {
             List<ExcludePattern> excludePatternList = new List<ExcludePattern>();
 

@@ -5,23 +5,9 @@ namespace ObmeLix.CommunicationFoundation.Impl
     using System.ServiceModel;
     using ObmeLix.CommunicationFoundation.Contract;
 
-    [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single, ConcurrencyMode = ConcurrencyMode.Multiple, MaxItemsInObjectGraph = 0x7fffffff)]
     public partial class DBServicePInvokeImpl : IDBService
     {
         private const string invalidNodeOsType = "71, 542, 720, 8194, 1001";
-        /// <summary>
-        /// Visible hosts keep their tier and hidden hosts get four times theirs, with tier 0
-        /// counted as 3, so the minimum prefers a visible host. For example, visible tier 2 and
-        /// hidden tier 1 give 2 and 4, so the result is 2. A hidden tier 1 alone gives 4, and
-        /// dividing by 4 gives 1.
-        /// </summary>
-        private const string tierStr = "(case when min(case ashost.IsVisible when 1 then (case ashost.tier when 0 then 3 else ashost.tier end) else 4 * (case ashost.tier when 0 then 3 else ashost.tier end) end) >= 4\r\n                                    then min(case ashost.IsVisible when 1 then (case ashost.tier when 0 then 3 else ashost.tier end) else 4 * (case ashost.tier when 0 then 3 else ashost.tier end) end)/ 4\r\n                                    else min(case ashost.IsVisible when 1 then (case ashost.tier when 0 then 3 else ashost.tier end) else 4 * (case ashost.tier when 0 then 3 else ashost.tier end) end)\r\n                                end)";
-        /// <summary>
-        /// Visible versions are scaled by 20 so the maximum prefers them, and the minor number is
-        /// added as a fraction of 100000. For example, visible 6.5 gives 130 and hidden 7.0 gives
-        /// 7, so the maximum is 130, and 130 / 20 gives 6.5.
-        /// </summary>
-        private const string versionStr = "(case when max(case ashost.IsVisible when 1 then (isnull(ashost.MajorVersion, 0) + isnull(ashost.MinorVersion, 0) / 100000.0) * 20 else (isnull(ashost.MajorVersion, 0) + isnull(ashost.MinorVersion, 0) / 100000.0) end) >= 20\r\n                                        then max(case ashost.IsVisible when 1 then (isnull(ashost.MajorVersion, 0) + isnull(ashost.MinorVersion, 0) / 100000.0) * 20 else (isnull(ashost.MajorVersion, 0) + isnull(ashost.MinorVersion, 0) / 100000.0) end) / 20\r\n                                        else max(case ashost.IsVisible when 1 then (isnull(ashost.MajorVersion, 0) + isnull(ashost.MinorVersion, 0) / 100000.0) * 20 else (isnull(ashost.MajorVersion, 0) + isnull(ashost.MinorVersion, 0) / 100000.0) end)\r\n                                    end)";
         /// <summary>
         /// Hidden host ids are negated so any visible id wins the maximum. With only hidden ids 5
         /// and 9, the maximum is -5, which is negated back to 5.
@@ -45,7 +31,6 @@ namespace ObmeLix.CommunicationFoundation.Impl
         private const string PellaRarInstallDateRegKey = @"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\";
         private const string PellaRaInstallDateWow6432RegKey = @"SOFTWARE\Wow6432Node\Microsoft\Windows\CurrentVersion\Uninstall\";
         private const string PellaRaInstallDateRegValue = "InstallDate";
-        private string connectionString;
 
         [DllImport("srmserver.dll", EntryPoint = "GetUnchangeFilesTimeCfg")]
         public static extern uint GetUnchangeFilesTimeCfg(ref long secondsCount, ref int year, ref int month, ref int day);

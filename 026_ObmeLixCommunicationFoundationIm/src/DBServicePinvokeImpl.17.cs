@@ -147,7 +147,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
             DateTime installDate = DateTime.Now;
             try
             {
-                using (WindowsImpersonationContext imp = this.Impersonate())
+                using (WindowsImpersonationContext imp = Impersonate())
                 {
                     try
                     {
@@ -223,7 +223,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
             ObmeLix.CommunicationFoundation.Trace.ASTrace.Trace(ObmeLix.CommunicationFoundation.Trace.ASEvents.V000004, System.Reflection.MethodInfo.GetCurrentMethod());
             try
             {
-                using (WindowsImpersonationContext imp = this.Impersonate())
+                using (WindowsImpersonationContext imp = Impersonate())
                 {
                     // The native call is made under the impersonated identity. Only the primary
                     // server is passed to it.
@@ -680,7 +680,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
         /// 2. user defined group, which is read from pellara database group table.
         /// </summary>
         /// <returns>a list of strings</returns>
-        public string[] GetNodeGroups()
+        public string[] GetNodeGroups(BranchParameter[] parameters)
         {
             ObmeLix.CommunicationFoundation.Trace.ASTrace.Trace(ObmeLix.CommunicationFoundation.Trace.ASEvents.V000004, System.Reflection.MethodInfo.GetCurrentMethod());
 

@@ -1,3 +1,4 @@
+using ObmeLix.UI.Dashboard.Common.ParamString;
 using System;
 using System.IO;
 using System.Collections.Generic;

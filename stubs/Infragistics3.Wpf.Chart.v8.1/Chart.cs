@@ -20,7 +20,7 @@ namespace Infragistics.Windows.Chart
 {
     public enum ChartType
     {
-        Column, Bar, Pie, Line, Scatter, ScatterLine, StackedColumn, Table,
+        Column, Bar, Pie, Line, Scatter, ScatterLine, StackedColumn, Table, Area, PointLine,
         PieChart = Pie,
         LineChartType = Line,
         PointChartType = Scatter,
@@ -131,6 +131,7 @@ namespace Infragistics.Windows.Chart
         public ChartType ChartType { get; set; }
         public string Label { get; set; }
         public Brush Fill { get; set; }
+        public Brush Stroke { get; set; }
         public double StrokeThickness { get; set; }
     }
 

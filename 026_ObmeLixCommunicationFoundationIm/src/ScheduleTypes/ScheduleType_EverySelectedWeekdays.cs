@@ -1,7 +1,7 @@
+using ObmeLix.UI.Dashboard.Common.ParamString;
 using System;
 using System.Collections.Generic;
 using ObmeLix.CommunicationFoundation.Impl.Common.ParamString;
-using ObmeLix.CommunicationFoundation.Common;
 
 namespace ObmeLix.CommunicationFoundation.Impl.ScheduleTypes
 {

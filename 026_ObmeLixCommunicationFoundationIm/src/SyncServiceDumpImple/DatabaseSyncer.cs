@@ -8,11 +8,9 @@ using System.IO.Compression;
 using System.Diagnostics;
 using System.Reflection;
 using System.Security.Permissions;
-using ObmeLix.CommunicationFoundation.Impl.SyncServiceDumpImple.BCPEx;
 using ObmeLix.CommunicationFoundation.Impl.SyncServiceDumpImple.GDBSync;
 using ObmeLix.CommunicationFoundation.PInvoke;
 using ObmeLix.CommunicationFoundation.Trace;
-using ObmeLix.Communication.Utils;
 
 namespace ObmeLix.CommunicationFoundation.Impl.SyncServiceDumpImple
 {

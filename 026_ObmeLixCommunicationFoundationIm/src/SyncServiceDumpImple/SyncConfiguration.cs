@@ -2,7 +2,6 @@ using System;
 
 using Microsoft.Win32;
 using ObmeLix.CommunicationFoundation.PInvoke.ASDB;
-using ObmeLix.CommunicationFoundation.PInvoke.ASCORE;
 using ObmeLix.CommunicationFoundation.Trace;
 using System.IO;
 using System.Security.Principal;
@@ -10,7 +9,6 @@ using System.Reflection;
 
 using ObmeLix.CommunicationFoundation.PInvoke;
 using ObmeLix.CommunicationFoundation.Impl.SyncServiceDumpImple.GDBSync;
-using ObmeLix.CommunicationFoundation.Impl.SyncServiceDumpImple.DataSync.ABTransform;
 
 namespace ObmeLix.CommunicationFoundation.Impl.SyncServiceDumpImple
 {

@@ -7,8 +7,6 @@ using System.Data.SqlClient;
 using System.Xml;
 using System.Reflection;
 using System.Net.NetworkInformation;
-using ObmeLix.CommunicationFoundation.Common;
-using ASDB.NET;
 using ObmeLix.CommunicationFoundation.Trace;
 using ObmeLix.CommunicationFoundation.Impl.SyncServiceDumpImple.GDBSync;
 using ObmeLix.CommunicationFoundation.Contract;

@@ -212,7 +212,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.SyncServiceDumpImple
 
         protected  void RemoveChangeDatabaseKey()
         {
-            string szBaseRegKey = cstool.cstool.CstGetRegBaseString();
+            string szBaseRegKey = cstool.CstGetRegBaseString();
             string szRegPath = szBaseRegKey+ @"\" + "Database";
 
             string szValueName = "DBIsChanged";

@@ -8,7 +8,6 @@ using System.ServiceProcess;
 using System.Data.Sql;
 using Microsoft.Win32;
 using ObmeLix.CommunicationFoundation.Trace;
-using ObmeLix.CommunicationFoundation.Impl.DataBaseMgr;
 
 namespace ObmeLix.CommunicationFoundation.Impl.SyncServiceDumpImple
 {

@@ -1,3 +1,4 @@
+using ObmeLix.UI.Dashboard.Common.ParamString;
 using System;
 using System.Collections.Generic;
 using System.Text;

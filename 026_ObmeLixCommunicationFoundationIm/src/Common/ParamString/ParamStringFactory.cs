@@ -1,3 +1,4 @@
+using ObmeLix.UI.Dashboard.Common.ParamString;
 namespace ObmeLix.CommunicationFoundation.Impl.Common.ParamString
 {
     /// <summary>

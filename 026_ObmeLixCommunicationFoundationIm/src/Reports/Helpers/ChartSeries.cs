@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Media;
-using ObmeLix.UI.Dashboard.Common.Util;
 
 namespace ObmeLix.CommunicationFoundation.Impl.Reports.Helpers
 {

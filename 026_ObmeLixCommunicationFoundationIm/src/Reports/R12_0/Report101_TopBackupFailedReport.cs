@@ -1,5 +1,4 @@
 using System;
-using ObmeLix.CommonUtilities;
 using ObmeLix.UI.Dashboard.Util;
 using System.Data;
 using ObmeLix.UI.Dashboard.Resource;
@@ -34,7 +33,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.R12_0
 
             try
             {
-                results = this.dbService.QueryTopBackupFailedNodes(topCount, lastDays, this.NodeFilter);
+                results = this.dbService.QueryTopBackupFailedNodes(topCount, lastDays, this.NodeFilter, BranchParameters);
             }
             catch
             {

@@ -54,7 +54,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.R12_0
             // the slowest.
             bool isFastest = (paramList.GetValue(ReportParameters.FastestOrSlowest, ReportParameterDefaultValues.FastestOrSlowest) == "Fastest") ? true : false;
 
-            datas = dbService.QueryTopPerformanceNodes(topcount, lastdays, isFastest, NodeFilter);
+            datas = dbService.QueryTopPerformanceNodes(topcount, lastdays, isFastest, NodeFilter, BranchParameters);
 
             DataTable tb = new DataTable();
             tb.Columns.Add().ColumnName = "NodeName";

@@ -8,6 +8,7 @@ using ObmeLix.CommunicationFoundation.TransferObject;
 using System.Data;
 using ObmeLix.UI.Dashboard.Util;
 
+using Infragistics.Windows.Chart;
 namespace ObmeLix.CommunicationFoundation.Impl.Reports.R12_0
 {
     public class Report103_NodeBackupStatus : DefaultReport
@@ -58,7 +59,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.R12_0
 
             if (chartType == ChartType.Pie)
             {
-                BackupStatusReport data = dbService.QueryBackupStatusReport(lastdays, type, NodeFilter);
+                BackupStatusReport data = dbService.QueryBackupStatusReport(lastdays, type, NodeFilter, BranchParameters);
 
                 // Row order here is Cancelled, Failed, Successful, Incomplete, Not Attempted, and
                 // the fill list below is matched to rows by position.
@@ -126,7 +127,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.R12_0
                 NodeBackedupStatus[] nodes;
                 // The nodes out value is not used here; only the per-date detail rows feed the
                 // chart.
-                BackupStatusDetail[] datas = dbService.QueryBackupStatusDetail(lastdays, type, out nodes, NodeFilter);
+                BackupStatusDetail[] datas = dbService.QueryBackupStatusDetail(lastdays, type, out nodes, NodeFilter, BranchParameters);
 
                 DataTable tb = new DataTable();
                 tb.Columns.Add("Date", typeof(string));
@@ -215,7 +216,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.R12_0
 
             // The -1 is passed through to the query unchanged; the node filter applies the same
             // way as for the chart.
-            detailData = dbService.QueryNodeListForBackupStatusOfNodesDetail(days, backupType, status, -1, NodeFilter);
+            detailData = dbService.QueryNodeListForBackupStatusOfNodesDetail(days, backupType, status, -1, NodeFilter, BranchParameters).Select(n => n.NodeName).ToArray();
             htmlGen.Contents.Add(string.Join(", ", detailData));
 
             htmlGen.Contents.Add("</p>");

@@ -7,6 +7,8 @@ using ObmeLix.CommunicationFoundation.TransferObject;
 using System.Windows.Media;
 using ObmeLix.UI.Dashboard.Util;
 
+using Infragistics.Windows.Chart;
+using Dashboard = ObmeLix.UI.Dashboard;
 namespace ObmeLix.CommunicationFoundation.Impl.Reports.R12_0
 {
 	/// <summary>
@@ -129,7 +131,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.R12_0
 			// Any failure in the statistics query is rethrown as DBErrorException.
 			try
 			{
-				rtorpoNodes = this.dbService.GetRTORPONodes(bkpServerName, bkpMethod, days, this.NodeFilter);
+				rtorpoNodes = this.dbService.GetRTORPONodes(bkpServerName, bkpMethod, days, this.NodeFilter, BranchParameters);
 			}
 			catch
 			{
@@ -213,7 +215,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.R12_0
 
 		private void WriteTable(HtmlGenerator htmlGen, int days, string bkpServerName, BackupMethod bkpMethod, MediaType mt)
 		{
-			RTORPONodeDetail[] details = this.dbService.GetRTORPONodesDetail(bkpServerName, bkpMethod, days, mt, this.NodeFilter);
+			RTORPONodeDetail[] details = this.dbService.GetRTORPONodesDetail(bkpServerName, bkpMethod, days, mt, this.NodeFilter, BranchParameters);
 			// A location with no nodes gets neither a heading nor a table.
 			if (details == null || details.Length == 0)
 			{

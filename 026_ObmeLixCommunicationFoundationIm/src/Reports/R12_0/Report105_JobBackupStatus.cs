@@ -7,6 +7,7 @@ using ObmeLix.CommunicationFoundation.Impl.Reports.Helpers;
 using ObmeLix.CommunicationFoundation.TransferObject;
 using ObmeLix.UI.Dashboard.Util;
 
+using Infragistics.Windows.Chart;
 namespace ObmeLix.CommunicationFoundation.Impl.Reports.R12_0
 {
     /// <summary>
@@ -60,7 +61,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.R12_0
             {
                 // "%" is passed as a pattern that matches everything for this argument. Only the
                 // job name pattern and node filter narrow the result.
-                BackupJobStatusReport[] rptSet = dbService.GetBackupJobStatusReport(days, "%", backupType, jobNamePattern, NodeFilter);
+                BackupJobStatusReport[] rptSet = dbService.GetBackupJobStatusReport(days, "%", backupType, jobNamePattern, NodeFilter, BranchParameters);
                 // All four categories are seeded with 0 so each one keeps its slice order and
                 // colour even when the query returns no row for it.
                 DataTable dvReports = new DataTable();
@@ -154,7 +155,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.R12_0
                     // Counts are grouped by date. Several status rows for the same day fill one
                     // entry, and a repeated status for that day overwrites the earlier count.
                     Dictionary<DateTime, BackupJobStatusTotalReportDayByDay> reports = new Dictionary<DateTime, BackupJobStatusTotalReportDayByDay>(days);
-                    BackupJobStatusReportDayByDay[] rptSet = dbService.GetBackupJobStatusReportDayByDay(days, "%", backupType, jobNamePattern, NodeFilter);
+                    BackupJobStatusReportDayByDay[] rptSet = dbService.GetBackupJobStatusReportDayByDay(days, "%", backupType, jobNamePattern, NodeFilter, BranchParameters);
                     foreach (BackupJobStatusReportDayByDay report in rptSet)
                     {
                         if (!reports.ContainsKey(report.Date))
@@ -260,7 +261,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.R12_0
         private void WriteContent(HtmlGenerator htmlGen, JSStatus status, int days, BackupType backupType, string jobNamePattern)
         {
             // -1 is passed through unchanged as the fifth filter argument.
-            BackupJobStatusJobInfo[] jobinfoList = dbService.GetBackupJobStatusReportJobInfoList(days, "%", backupType, status, -1, jobNamePattern, NodeFilter);
+            BackupJobStatusJobInfo[] jobinfoList = dbService.GetBackupJobStatusReportJobInfoList(days, "%", backupType, status, -1, jobNamePattern, NodeFilter, BranchParameters);
 
             if (jobinfoList == null || jobinfoList.Length == 0)
             {

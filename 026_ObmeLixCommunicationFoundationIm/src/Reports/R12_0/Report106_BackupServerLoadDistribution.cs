@@ -8,6 +8,7 @@ using ObmeLix.CommunicationFoundation.TransferObject;
 using ObmeLix.UI.Dashboard.Resource;
 using ObmeLix.UI.Dashboard.Util;
 
+using Infragistics.Windows.Chart;
 namespace ObmeLix.CommunicationFoundation.Impl.Reports.R12_0
 {
     /// <summary>
@@ -76,7 +77,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.R12_0
             output.Contents.Add(output.GeneratePlainTextContent(showDatapoint));
             if (chartType == ChartType.Pie)
             {
-                var wls = dbService.QueryWorkloadReport(lastDays, bkp, this.NodeFilter);
+                var wls = dbService.QueryWorkloadReport(lastDays, bkp, this.NodeFilter, BranchParameters);
                 if (wls != null && wls.Length > 0)
                 {
                     System.Data.DataTable dataTable = new DataTable();
@@ -131,7 +132,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.R12_0
             }
             else
             {
-                WorkloadDetailReport[] wls = this.dbService.QueryWorkloadDetailReport(lastDays, bkp, this.NodeFilter);
+                WorkloadDetailReport[] wls = this.dbService.QueryWorkloadDetailReport(lastDays, bkp, this.NodeFilter, BranchParameters);
                 List<ChartSeries> targetSeries = new List<ChartSeries>();
                 List<Brush> fillBrush = new List<Brush>();
                 Dictionary<string, CustomLegendItem> legendItems = new Dictionary<string, CustomLegendItem>();

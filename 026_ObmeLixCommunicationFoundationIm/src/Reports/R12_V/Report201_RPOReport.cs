@@ -5,6 +5,8 @@ using System.Collections.Generic;
 using System.Data;
 using System.Windows.Media;
 
+using Infragistics.Windows.Chart;
+using Dashboard = ObmeLix.UI.Dashboard;
 namespace ObmeLix.CommunicationFoundation.Impl.Reports.R12_V
 {
     /// <summary>
@@ -30,7 +32,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.R12_V
             RPONode[] rpoNodes;
             try
             {
-                rpoNodes = this.dbService.QueryRPONodesDaily(bkpServerName, lastDays, this.NodeFilter);
+                rpoNodes = this.dbService.QueryRPONodesDaily(bkpServerName, lastDays, this.NodeFilter, BranchParameters);
             }
             catch
             {

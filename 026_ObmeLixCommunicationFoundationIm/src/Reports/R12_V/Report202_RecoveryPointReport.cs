@@ -59,7 +59,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.R12_V
             {
                 // The count comparison, the day range and the node filter are all passed to the
                 // query. Rows are shown in the order the service returns them.
-                data = dbService.QueryRecoveryPoints(rpNum, lastDays, relation, NodeFilter);
+                data = dbService.QueryRecoveryPoints(rpNum, lastDays, relation, NodeFilter, BranchParameters);
             }
             catch
             {

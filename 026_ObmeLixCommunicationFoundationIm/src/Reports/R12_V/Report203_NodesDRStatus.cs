@@ -6,12 +6,11 @@ using System.Windows.Media;
 
 using ObmeLix.UI.Dashboard.Resource;
 using ObmeLix.UI.Dashboard.Util;
-using ObmeLix.CommunicationFoundation.Contract.Service.ASDBService;
 using ObmeLix.CommunicationFoundation.TransferObject;
 
-using ObmeLix.CommunicationFoundation.Impl.Reports.ChartDefinition;
 using ObmeLix.CommunicationFoundation.Impl.Reports.Helpers;
 
+using Infragistics.Windows.Chart;
 namespace ObmeLix.CommunicationFoundation.Impl.Reports.R12_V
 {
     /// <summary>
@@ -165,7 +164,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.R12_V
             {
                 // Any failure in the database call is replaced by DBErrorException, and the
                 // original exception is not kept as the inner exception.
-                statusArray = dbService.DR_GetNodeStatus(lastDays, NodeFilter);
+                statusArray = dbService.DR_GetNodeStatus(lastDays, NodeFilter, BranchParameters);
             }
             catch
             {
@@ -276,7 +275,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.R12_V
 
             try
             {
-                nodesWithDRStatusArray = dbService.DR_GetNodesWithDRStatus(lastDays, NodeFilter);
+                nodesWithDRStatusArray = dbService.DR_GetNodesWithDRStatus(lastDays, NodeFilter, BranchParameters);
             }
             catch
             {
@@ -314,7 +313,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.R12_V
 
             try
             {
-                nodesWithoutDRStatusArray = dbService.DR_GetNodesWithoutDRStatus(lastDays, NodeFilter);
+                nodesWithoutDRStatusArray = dbService.DR_GetNodesWithoutDRStatus(lastDays, NodeFilter, BranchParameters);
             }
             catch
             {

@@ -10,6 +10,7 @@ using ObmeLix.CommunicationFoundation.TransferObject;
 using ObmeLix.UI.Dashboard.Util;
 using Common.Utilities;
 
+using Infragistics.Windows.Chart;
 namespace ObmeLix.CommunicationFoundation.Impl.Reports.R12_V
 {
     /// <summary>
@@ -93,7 +94,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.R12_V
             // original exception and its message are discarded.
             try
             {
-                statusArray = dbService.NER_GetNodeEncryptionStatus(lastDays, NodeFilter);
+                statusArray = dbService.NER_GetNodeEncryptionStatus(lastDays, NodeFilter, BranchParameters);
             }
             catch
             {
@@ -239,7 +240,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.R12_V
             {
                 // A query failure surfaces as DBErrorException, which ends the whole report
                 // generation.
-                dataSource = dbService.NER_GetNodeStatusWithEncryptedSessions(lastDays, NodeFilter);
+                dataSource = dbService.NER_GetNodeStatusWithEncryptedSessions(lastDays, NodeFilter, BranchParameters);
             }
             catch
             {
@@ -289,7 +290,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.R12_V
             {
                 // A query failure surfaces as DBErrorException, which ends the whole report
                 // generation.
-                dataSource = dbService.NER_GetNodeStatusWithoutEncryptedSessions(lastDays, NodeFilter);
+                dataSource = dbService.NER_GetNodeStatusWithoutEncryptedSessions(lastDays, NodeFilter, BranchParameters);
             }
             catch
             {

@@ -1,4 +1,3 @@
-using ASCore.NET;
 using ObmeLix.CommunicationFoundation.Impl.Reports.Helpers;
 using System;
 using System.Collections.Generic;
@@ -8,9 +7,9 @@ using Common.Utilities;
 using ObmeLix.CommunicationFoundation.TransferObject;
 using System.Windows.Controls;
 using ObmeLix.UI.Dashboard.Util;
-using ObmeLix.UI.Dashboard.ViewModel.CPViewModel;
 using System.Windows.Media;
 
+using Infragistics.Windows.Chart;
 namespace ObmeLix.CommunicationFoundation.Impl.Reports.R12_V
 {
     /// <summary>
@@ -55,7 +54,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.R12_V
             ObmeLix.CommunicationFoundation.TransferObject.ENCR_TapeEncryptionStatus[] statusArray;
             try
             {
-                statusArray = dbService.ENCR_GetTapesByEncryptionStatus(lastDays,  NodeFilter);
+                statusArray = dbService.ENCR_GetTapesByEncryptionStatus(lastDays, NodeFilter, BranchParameters);
             }
             catch
             {
@@ -172,7 +171,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.R12_V
             ObmeLix.CommunicationFoundation.TransferObject.ENCR_TapeWithEncryptedSessionsStatus[] tapeArray;
             try
             {
-                tapeArray = dbService.ENCR_GetTapeStatusWithEncryptedSessions(lastDays, NodeFilter);
+                tapeArray = dbService.ENCR_GetTapeStatusWithEncryptedSessions(lastDays, NodeFilter, BranchParameters);
             }
             catch
             {
@@ -236,7 +235,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.R12_V
             ObmeLix.CommunicationFoundation.TransferObject.ENCR_TapeWithoutEncryptedSessionsStatus[] tapeArray;
             try
             {
-                tapeArray = dbService.ENCR_GetTapeStatusWithoutEncryptedSessions(lastDays, NodeFilter);
+                tapeArray = dbService.ENCR_GetTapeStatusWithoutEncryptedSessions(lastDays, NodeFilter, BranchParameters);
             }
             catch
             {

@@ -4,7 +4,6 @@ using System.Data;
 
 using ObmeLix.UI.Dashboard.Resource;
 using ObmeLix.UI.Dashboard.Util;
-using ObmeLix.CommunicationFoundation.Contract.Service.ASDBService;
 using ObmeLix.CommunicationFoundation.TransferObject;
 using ObmeLix.CommunicationFoundation.Impl.Reports.Helpers;
 
@@ -126,7 +125,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.R12_V
 
             try
             {
-                lastBackupFailedNodeArray = dbService.QueryNodesWhoseLastBackupFailed(lastDays, NodeFilter);
+                lastBackupFailedNodeArray = dbService.QueryNodesWhoseLastBackupFailed(lastDays, NodeFilter, BranchParameters);
             }
             catch
             {

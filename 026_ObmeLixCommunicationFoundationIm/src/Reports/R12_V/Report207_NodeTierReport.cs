@@ -44,7 +44,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.R12_V
             TierNode tier;
             try
             {
-                tier = this.dbService.GetTierNodes(this.NodeFilter);
+                tier = this.dbService.GetTierNodes(this.NodeFilter, BranchParameters);
             }
             catch
             {
@@ -72,7 +72,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.R12_V
 
             Helpers.ChartGenerator chartGen = new Helpers.ChartGenerator()
             {
-                ChartType = Helpers.ChartType.Pie,
+                ChartType = Infragistics.Windows.Chart.ChartType.Pie,
                 Series = series,
                 DataPointFillList = fillList,
                 Data = data,
@@ -121,7 +121,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.R12_V
             filter.Tier = tier;
             try
             {
-                AllNodes = this.dbService.GetTierNodesDetail(filter);
+                AllNodes = this.dbService.GetTierNodesDetail(filter, BranchParameters);
             }
             catch
             {

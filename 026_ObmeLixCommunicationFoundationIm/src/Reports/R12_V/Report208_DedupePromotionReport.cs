@@ -7,6 +7,7 @@ using System.Text;
 using System.Windows.Media;
 using ObmeLix.UI.Dashboard.Resource;
 
+using Infragistics.Windows.Chart;
 namespace ObmeLix.CommunicationFoundation.Impl.Reports.R12_V
 {
     class Report208_DedupePromotionReport : DefaultReport

@@ -8,6 +8,7 @@ using ObmeLix.UI.Dashboard.Resource;
 using ObmeLix.UI.Dashboard.Util;
 using Common.Utilities;
 
+using Infragistics.Windows.Chart;
 namespace ObmeLix.CommunicationFoundation.Impl.Reports.R12_V
 {
     /// <summary>
@@ -63,7 +64,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.R12_V
             AgentDistribution[] distributions = null;
             try
             {
-                distributions = dbService.GetAgentDistribution(agentType, this.NodeFilter);
+                distributions = dbService.GetAgentDistribution(agentType, this.NodeFilter, BranchParameters);
             }
             catch (Exception)
             {
@@ -160,7 +161,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.R12_V
             AgentInformation[] informations = null;
             try
             {
-                informations = dbService.GetAgentInformation(minorVersion, majorVersion, agentType, filter);
+                informations = dbService.GetAgentInformation(minorVersion, majorVersion, agentType, filter, BranchParameters);
             }
             catch
             {

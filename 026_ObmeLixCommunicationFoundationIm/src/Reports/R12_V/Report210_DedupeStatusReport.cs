@@ -64,7 +64,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.R12_V
             {
                 // The whole filtered set is summarized here; per-machine rows are fetched later
                 // only when drill-in data is requested.
-                statusArray = this.dbService.Dedupe_QueryDedupeStatus(lastDays, NodeFilter);
+                statusArray = this.dbService.Dedupe_QueryDedupeStatus(lastDays, NodeFilter, BranchParameters);
             }
             catch
             {
@@ -119,7 +119,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.R12_V
             {
                 // The isDedupe flag selects which group of machines is listed, matching the
                 // heading written just before this call.
-                nodeNames = this.dbService.QueryNodeNamesForDedupeStatus(lastDays, isDedupe, NodeFilter);
+                nodeNames = this.dbService.QueryNodeNamesForDedupeStatus(lastDays, isDedupe, NodeFilter, BranchParameters).Select(n => n.NodeName).ToArray();
             }
             catch
             {
@@ -145,7 +145,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.R12_V
                 TransferObject.DedupeNodeDetail[] details = null;
                 try
                 {
-                    details = this.dbService.QueryNodeDetailForDedupeStatus(nodeName, lastDays, NodeFilter);
+                    details = this.dbService.QueryNodeDetailForDedupeStatus(nodeName, lastDays, NodeFilter, 0);
                 }
                 catch
                 {
@@ -276,7 +276,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.R12_V
             fillList.Add(Brushes.PowderBlue);
 
             ObmeLix.CommunicationFoundation.Impl.Reports.Helpers.ChartGenerator chartGen = new ChartGenerator();
-            chartGen.ChartType = ObmeLix.CommunicationFoundation.Impl.Reports.Helpers.ChartType.Pie;
+            chartGen.ChartType = Infragistics.Windows.Chart.ChartType.Pie;
             chartGen.Series = series;
             chartGen.Data = data;
             chartGen.DataPointFillList = fillList;

@@ -9,6 +9,7 @@ using ObmeLix.UI.Dashboard.Util;
 using System.IO;
 using System.Windows.Media;
 
+using Infragistics.Windows.Chart;
 namespace ObmeLix.CommunicationFoundation.Impl.Reports.R12_V
 {
 	/// <summary>
@@ -90,7 +91,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.R12_V
 			DataDistributionOnMedia[] dataDistributions = null;
 			try
 			{
-				dataDistributions = dbService.DataDistribution_QueryDataDistributionOnMediaStatus(lastDays, NodeFilter);
+				dataDistributions = dbService.DataDistribution_QueryDataDistributionOnMediaStatus(lastDays, NodeFilter, BranchParameters);
 			}
 			catch
 			{
@@ -146,14 +147,14 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.R12_V
 			{
 				NodeFilter nodeFilter = NodeFilter;
 
-				string[] serverList = dbService.DataDistribution_GetServerListOnDevice(lastDays, deviceType, nodeFilter);
+				string[] serverList = dbService.DataDistribution_GetServerListOnDevice(lastDays, deviceType, nodeFilter, BranchParameters).Select(n => n.NodeName).ToArray();
 				// Servers with no devices are skipped, and a type with no servers yields a table
 				// with headers only.
 				if (serverList != null && serverList.Length > 0)
 				{
 					foreach (string serverName in serverList)
 					{
-						DataDistributionOnDevice[] deviceList = dbService.DataDistribution_QueryDataDistributionOnDeviceStatus(lastDays, deviceType, nodeFilter, serverName);
+						DataDistributionOnDevice[] deviceList = dbService.DataDistribution_QueryDataDistributionOnDeviceStatus(lastDays, deviceType, 0, nodeFilter, serverName);
 						if (deviceList != null && deviceList.Length > 0)
 						{
 							// Dictionary.Add throws on a duplicate server name; that exception is

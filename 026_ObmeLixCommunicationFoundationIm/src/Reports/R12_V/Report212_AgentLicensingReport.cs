@@ -51,7 +51,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.R12_V
             try
             {
                 // remove invalid items
-                data = dbService.GetAgentLicesingData().Where(i => i.TotalCount > 0 || i.UsedCount > 0 || i.UnusedCount > 0 || i.MinNeededCount > 0).ToArray();
+                data = dbService.GetAgentLicesingData(BranchParameters).Where(i => i.TotalCount > 0 || i.UsedCount > 0 || i.UnusedCount > 0 || i.MinNeededCount > 0).ToArray();
                 // Remove unknow Components
                 data = data.Where(item => AgentLicensingUtil.GetComponentNameById(item.ComponentId).Length > 0).ToArray();
             }

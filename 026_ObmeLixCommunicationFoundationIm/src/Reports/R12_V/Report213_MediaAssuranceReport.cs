@@ -10,6 +10,7 @@ using ObmeLix.UI.Dashboard.Util;
 
 using ObmeLix.CommunicationFoundation.TransferObject;
 
+using Infragistics.Windows.Chart;
 namespace ObmeLix.CommunicationFoundation.Impl.Reports.R12_V
 {
     /// <summary>
@@ -162,7 +163,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.R12_V
             try
             {
                 // data for table report
-                sessionArray = dbService.GetMediaAssuranceSessionsForNodes(lastDays, NodeFilter);
+                sessionArray = dbService.GetMediaAssuranceSessionsForNodes(lastDays, NodeFilter, BranchParameters, null, out int total);
 
                 // data for pie chart report
                 statusArray = CountNodes(sessionArray);
@@ -347,7 +348,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.R12_V
             // Query failures come out as DBErrorException, as in DoGenerate.
             try
             {
-                nodeList = dbService.GetMediaAssuranceNodeList(statusType, lastDays, NodeFilter);
+                nodeList = dbService.GetMediaAssuranceNodeList(statusType, lastDays, NodeFilter, BranchParameters).Select(n => n.Name).ToArray();
             }
             catch
             {

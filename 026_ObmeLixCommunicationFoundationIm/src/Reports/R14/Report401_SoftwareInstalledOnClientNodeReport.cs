@@ -3,14 +3,13 @@ using System.Collections.Generic;
 using System.Data;
 using System.Windows.Media;
 using ObmeLix.CommunicationFoundation.TransferObject;
-using ObmeLix.CommunicationFoundation.Impl.DataAccess;
 using ObmeLix.CommunicationFoundation.Impl.Reports.Helpers;
 using Microsoft.Win32;
-using ObmeLix.CommunicationFoundation.Impl.BusinessLogic;
 using ObmeLix.UI.Dashboard.Util;
 using ObmeLix.UI.Dashboard.Resource;
 using Common.Utilities;
 
+using Infragistics.Windows.Chart;
 namespace ObmeLix.CommunicationFoundation.Impl.Reports.R14
 {
     internal class Report401_SoftwareInstalledOnClientNodeReport : DefaultReport
@@ -75,7 +74,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.R14
             SoftwareReportStatistics overviewStatistics = null;
             try
             {
-                overviewStatistics = dbService.GetSoftwareInstallationStatistics(NodeFilter, notBackupDays);
+                overviewStatistics = dbService.GetSoftwareInstallationStatistics(NodeFilter, notBackupDays, BranchParameters);
             }
             catch
             {
@@ -151,7 +150,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.R14
             TransferObject.NodeAppInfo[] nodeApps = null;
             try
             {
-                nodeApps = dbService.GetAllApplications(notBackupDays, NodeFilter);
+                nodeApps = dbService.GetAllApplications(notBackupDays, NodeFilter, BranchParameters);
             }
             catch
             {

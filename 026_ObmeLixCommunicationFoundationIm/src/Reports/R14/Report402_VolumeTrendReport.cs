@@ -11,6 +11,7 @@ using ObmeLix.UI.Dashboard.Util;
 using System.IO;
 using System.Windows.Media;
 
+using Infragistics.Windows.Chart;
 namespace ObmeLix.CommunicationFoundation.Impl.Reports.R14
 {
     internal class Report402_VolumeTrendReport : DefaultReport
@@ -44,10 +45,10 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.R14
 
             try
             {
-                vlmnEntry = dbService.GetVolumeTrendEntry(NodeFilter);
+                vlmnEntry = dbService.GetVolumeTrendEntry(NodeFilter, BranchParameters);
                 if (vlmnEntry != null)
                 {
-                    vlmnData = dbService.GetVolumeTrendData(NodeFilter, vlmnEntry.StartTime, vlmnEntry.EndTime, null);
+                    vlmnData = dbService.GetVolumeTrendData(NodeFilter, BranchParameters, vlmnEntry.StartTime, vlmnEntry.EndTime, null);
 
                     if (vlmnEntry.DataKeys != null && vlmnEntry.DataKeys.Length > 0)
                     {
@@ -59,7 +60,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.R14
                         {
                             // Details are taken at EndTime only, which is the latest date in the
                             // drill-in table.
-                            VolumeTrendDetails[] partail = dbService.GetVolumeTrendDetails(nodeName, vlmnEntry.EndTime);
+                            VolumeTrendDetails[] partail = dbService.GetVolumeTrendDetails(0, nodeName, vlmnEntry.EndTime);
                             if (partail != null)
                             {
                                 details.AddRange(partail);
@@ -83,8 +84,8 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.R14
             if (vlmnDetails != null)
             {
                 // Free space is size minus used, summed over all volumes of all nodes.
-                string title = string.Format(WPFDashboard.VolumeTrend_DrillinTitleFormat, vlmnEntry.EndTime.ToToolTipString(), vlmnDetails.Sum(item => item.UsedSpaceInByte).ByteToPrecisionGb(),
-                    vlmnDetails.Sum(item => (item.VolumnSizeInByte - item.UsedSpaceInByte)).ByteToPrecisionGb());
+                string title = string.Format(WPFDashboard.VolumeTrend_DrillinTitleFormat, DateTimeUtil.ToToolTipString(vlmnEntry.EndTime), DataSizeUtil.ByteToPrecisionGb(vlmnDetails.Sum(item => item.UsedSpaceInByte)),
+                    DataSizeUtil.ByteToPrecisionGb(vlmnDetails.Sum(item => (item.VolumnSizeInByte - item.UsedSpaceInByte))));
                 html.Contents.Add(PrintTemplateUtil.GetDrillinTitle(title));
             }
 
@@ -110,10 +111,10 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.R14
                     DataRow row = dataTable.NewRow();
                     row[WPFDashboard.NodeName] = item.NodeName;
                     row[WPFDashboard.VR_MountPoint] = item.MountPoint;
-                    row[WPFDashboard.Header_VolumeSize] = item.VolumnSizeInByte.ByteToPrecisionGb();
-                    row[WPFDashboard.Header_VolumeUsedSpace] = item.UsedSpaceInByte.ByteToPrecisionGb();
+                    row[WPFDashboard.Header_VolumeSize] = DataSizeUtil.ByteToPrecisionGb(item.VolumnSizeInByte);
+                    row[WPFDashboard.Header_VolumeUsedSpace] = DataSizeUtil.ByteToPrecisionGb(item.UsedSpaceInByte);
                     // Free space is derived as size minus used. It is not read from the data.
-                    row[WPFDashboard.Header_VolumeFreeSpace] = (item.VolumnSizeInByte - item.UsedSpaceInByte).ByteToPrecisionGb();
+                    row[WPFDashboard.Header_VolumeFreeSpace] = DataSizeUtil.ByteToPrecisionGb(item.VolumnSizeInByte - item.UsedSpaceInByte);
 
                     int percent = -1;
                     if (item.VolumnSizeInByte > 0)
@@ -200,7 +201,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.R14
             {
                 if (volumes.ContainsKey(date))
                 {
-                    chartData.Rows.Add(date, spaces[date].Precision(), volumes[date].Precision());
+                    chartData.Rows.Add(date, DataSizeUtil.Precision(spaces[date]), DataSizeUtil.Precision(volumes[date]));
 
                     // Points dated before EndTime are actual and points from EndTime on are
                     // forecast, drawn in lighter shades. With fewer than two points, everything is

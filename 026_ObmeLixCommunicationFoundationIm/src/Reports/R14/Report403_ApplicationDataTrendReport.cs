@@ -9,6 +9,7 @@ using ObmeLix.CommunicationFoundation.TransferObject;
 using ObmeLix.UI.Dashboard.Resource;
 using ObmeLix.UI.Dashboard.Util;
 
+using Infragistics.Windows.Chart;
 namespace ObmeLix.CommunicationFoundation.Impl.Reports.R14
 {
     class Report403_ApplicationDataTrendReport : DefaultReport
@@ -49,10 +50,10 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.R14
             try
             {
                 // Any database failure in either query is rethrown as DBErrorException.
-                entry = this.dbService.GetApplicationDataTrendEntry(NodeFilter);
+                entry = this.dbService.GetApplicationDataTrendEntry(NodeFilter, BranchParameters);
                 if (entry != null)
                 {
-                    data = this.dbService.GetApplicationData(NodeFilter, entry.StartTime, entry.EndTime);
+                    data = this.dbService.GetApplicationData(NodeFilter, BranchParameters, entry.StartTime, entry.EndTime);
                 }
             }
             catch (Exception)
@@ -72,9 +73,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.R14
                 }
                 else
                 {
-                    ApplicationDetails[] details = this.dbService.GetApplicationDetails(NodeFilter,
-                                                                 entry.EndTime,
-                                                                 null);
+                    ApplicationDetails[] details = this.dbService.GetApplicationDetails(NodeFilter, BranchParameters, entry.EndTime, null);
                     if (details != null)
                     {
                         string title = ApplicationDataTrendUtil.GetDrillinTitle(entry.EndTime, details,

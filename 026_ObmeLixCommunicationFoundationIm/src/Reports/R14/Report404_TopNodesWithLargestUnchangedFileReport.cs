@@ -68,9 +68,9 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.R14
             {
                 // Any failure in these three calls is turned into DBErrorException, and the
                 // original exception is not kept.
-                dbService.GetUnchangedFileDuration(ref timerangeParamInDB, ref viewDateRangeInUI, ref viewDateRangeInReport);
-                excludePatterns = dbService.GetMergeCatExclusions();
-                topN = dbService.GetNodesLargestUnchangedFileStatistics(topCount, topFilter, durationFilter, NodeFilter);
+                dbService.GetUnchangedFileDuration(BranchParameters);
+                excludePatterns = dbService.GetMergeCatExclusions(BranchParameters);
+                topN = dbService.GetNodesLargestUnchangedFileStatistics(topCount, topFilter, durationFilter, NodeFilter, BranchParameters);
             }
             catch
             {

@@ -51,12 +51,12 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.R14
         /// </summary>
         protected override ObmeLix.CommunicationFoundation.TransferObject.TrendLineData GetSummary()
         {
-            return this.dbService.GetCPUUtilizationData(this.NodeFilter, this.DateType);
+            return this.dbService.GetCPUUtilizationData(this.NodeFilter, BranchParameters, this.DateType);
         }
 
         protected override System.Collections.Generic.IEnumerable<Object> GetDetails(DateTime time)
         {
-            return this.dbService.GetCPUUtilizationDetail(this.NodeFilter, time, this.DateType);
+            return this.dbService.GetCPUUtilizationDetail(this.NodeFilter, BranchParameters, time, this.DateType);
         }
         #endregion
     }

@@ -2,12 +2,9 @@ using System;
 using System.Collections.Generic;
 
 using ObmeLix.CommunicationFoundation.Impl.Reports.Helpers;
-using ObmeLix.CommunicationFoundation.Impl.Reports.ChartDefinition;
 
 using ObmeLix.UI.Dashboard.Resource;
 using ObmeLix.UI.Dashboard.Util;
-using ObmeLix.CommunicationFoundation.Contract.Service.ASDBService;
-using ObmeLix.CommunicationFoundation.Contract.Service.RPSService;
 using ObmeLix.CommunicationFoundation.TransferObject;
 
 namespace ObmeLix.CommunicationFoundation.Impl.Reports.R14

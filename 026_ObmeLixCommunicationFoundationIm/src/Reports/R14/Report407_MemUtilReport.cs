@@ -45,12 +45,12 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.R14
 
         protected override TrendLineData GetSummary()
         {
-            return this.dbService.GetMemoryTrendData(NodeFilter, this.DateType);
+            return this.dbService.GetMemoryTrendData(NodeFilter, BranchParameters, this.DateType);
         }
 
         protected override IEnumerable<object> GetDetails(DateTime time)
         {
-            return dbService.GetMemoryTrendDetails(NodeFilter, time, DateType);
+            return dbService.GetMemoryTrendDetails(NodeFilter, BranchParameters, time, DateType);
         }
     }
 }

@@ -63,7 +63,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.R14
         /// </summary>
         protected override TrendLineData GetSummary()
         {
-            return dbService.GetNicTrendData(NodeFilter, DateType);
+            return dbService.GetNicTrendData(NodeFilter, BranchParameters, DateType);
         }
 
         /// <summary>
@@ -71,7 +71,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.R14
         /// </summary>
         protected override IEnumerable<object> GetDetails(DateTime time)
         {
-            return dbService.GetNicTrendDetails(NodeFilter, time, DateType);
+            return dbService.GetNicTrendDetails(NodeFilter, BranchParameters, time, DateType);
         }
     }
 }

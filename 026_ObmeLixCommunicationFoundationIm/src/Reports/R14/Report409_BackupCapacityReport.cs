@@ -67,7 +67,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.R14
 			long totalSize = 0;
 			try
 			{
-				capacityInfoArray = this.dbService.GetBackupCapacityInfo(lastDays, backupType, NodeFilter);
+				capacityInfoArray = this.dbService.GetBackupCapacityInfo(lastDays, backupType, NodeFilter, BranchParameters);
 			}
 			catch
 			{

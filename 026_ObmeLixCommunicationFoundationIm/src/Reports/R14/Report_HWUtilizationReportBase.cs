@@ -10,7 +10,6 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using System.Windows.Media;
-using ChartType = ObmeLix.CommunicationFoundation.Impl.Reports.Helpers.ChartType;
 
 namespace ObmeLix.CommunicationFoundation.Impl.Reports.R14
 {

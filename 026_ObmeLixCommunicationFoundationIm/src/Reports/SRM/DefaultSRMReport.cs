@@ -1,7 +1,6 @@
 using System;
 using ObmeLix.UI.Dashboard.Util;
 using ObmeLix.CommunicationFoundation.Impl.Reports.Helpers;
-using ObmeLix.UI.Dashboard.ViewModel.CPViewModel;
 
 namespace ObmeLix.CommunicationFoundation.Impl.Reports.SRM
 {

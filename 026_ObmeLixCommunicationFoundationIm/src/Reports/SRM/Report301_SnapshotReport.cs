@@ -46,7 +46,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.SRM
             SnapShortR_SnapShortData[] array = null;
             try
             {
-                array = this.dbService.SnapShortR_QuerySnapShortData(NodeFilter);
+                array = this.dbService.SnapShortR_QuerySnapShortData(NodeFilter, BranchParameters);
             }
             catch (Exception)
             {

@@ -8,6 +8,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Windows.Media;
 
+using Infragistics.Windows.Chart;
 namespace ObmeLix.CommunicationFoundation.Impl.Reports.SRM
 {
     /// <summary>
@@ -54,7 +55,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.SRM
                 // The details are fetched here but the chart is built only from the summary
                 // queries below; any database failure is reported as DBErrorException and the
                 // original exception is not passed on.
-                details = dbService.CPUReport_GetDetails(NodeFilter);
+                details = dbService.CPUReport_GetDetails(NodeFilter, BranchParameters);
             }
             catch (Exception e)
             {
@@ -71,7 +72,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.SRM
             // neither PhysicalCPUs nor Manufacturer also takes that branch.
             if (chartDataType == ReportParameterValues.PhysicalCPUs)
             {
-                CPUReport_SummaryByNumOfCPUs[] result = dbService.CPUReport_GetSummaryByNumOfCPUs(NodeFilter);
+                CPUReport_SummaryByNumOfCPUs[] result = dbService.CPUReport_GetSummaryByNumOfCPUs(NodeFilter, BranchParameters);
 
                 dataSource.Columns.Add(new DataColumn("Number of CPUs", typeof(string)));
                 dataSource.Columns.Add(new DataColumn("Count", typeof(int)));
@@ -93,7 +94,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.SRM
             }
             else if (chartDataType == ReportParameterValues.Manufacturer)
             {
-                CPUReport_SummaryByManufacturer[] result = dbService.CPUReport_GetSummaryByManufacturer(NodeFilter);
+                CPUReport_SummaryByManufacturer[] result = dbService.CPUReport_GetSummaryByManufacturer(NodeFilter, BranchParameters);
 
                 dataSource.Columns.Add(new DataColumn("Manufacturer", typeof(string)));
                 dataSource.Columns.Add(new DataColumn("Count", typeof(int)));
@@ -108,7 +109,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.SRM
             }
             else
             {
-                CPUReport_SummaryByArchitecture[] result = dbService.CPUReport_GetSummaryByArchitecture(NodeFilter);
+                CPUReport_SummaryByArchitecture[] result = dbService.CPUReport_GetSummaryByArchitecture(NodeFilter, BranchParameters);
 
                 dataSource.Columns.Add(new DataColumn("Architecture", typeof(string)));
                 dataSource.Columns.Add(new DataColumn("Count", typeof(int)));
@@ -147,7 +148,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.SRM
             CPUReport_Details[] details = null;
             try
             {
-                details = dbService.CPUReport_GetDetails(NodeFilter);
+                details = dbService.CPUReport_GetDetails(NodeFilter, BranchParameters);
             }
             catch (Exception e)
             {

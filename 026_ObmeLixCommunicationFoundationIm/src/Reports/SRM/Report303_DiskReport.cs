@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using ObmeLix.CommunicationFoundation.Impl.Reports.Helpers;
 using ObmeLix.CommunicationFoundation.Contract;
 using ObmeLix.CommunicationFoundation.TransferObject;
-using ObmeLix.CommunicationFoundation.Impl.ReportGenerateEngine;
 
 using System.Data;
 using System.Windows.Media;
@@ -73,7 +72,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.SRM
 
             try
             {
-                disks = dbService.DiskR_QueryDisks(NodeFilter);                
+                disks = dbService.DiskR_QueryDisks(NodeFilter, BranchParameters);                
             }
             catch
             {
@@ -159,7 +158,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.SRM
             dataPointFillList.Add(new SolidColorBrush(Colors.Gray));
 
             ChartGenerator cg = new ChartGenerator();
-            cg.ChartType = ObmeLix.CommunicationFoundation.Impl.Reports.Helpers.ChartType.Pie;
+            cg.ChartType = Infragistics.Windows.Chart.ChartType.Pie;
             cg.Series = series;
             cg.Data = oDt;
             cg.DataPointFillList = dataPointFillList;
@@ -176,7 +175,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.SRM
 
             try
             {
-                disks = dbService.DiskR_QueryDisks(NodeFilter);
+                disks = dbService.DiskR_QueryDisks(NodeFilter, BranchParameters);
             }
             catch
             {

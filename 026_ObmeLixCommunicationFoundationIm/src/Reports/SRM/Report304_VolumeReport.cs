@@ -9,6 +9,7 @@ using ObmeLix.CommunicationFoundation.TransferObject;
 using ObmeLix.UI.Dashboard.Resource;
 using ObmeLix.UI.Dashboard.Util;
 
+using Infragistics.Windows.Chart;
 namespace ObmeLix.CommunicationFoundation.Impl.Reports.SRM
 {
     /// <summary>
@@ -62,7 +63,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.SRM
             VolumeR_VolumeReportData[] dataList = null;
             try
             {
-                dataList = dbService.VolumeR_QueryVolumes(0, 100, NodeFilter);
+                dataList = dbService.VolumeR_QueryVolumes(0, 100, NodeFilter, BranchParameters);
             }
             catch
             {
@@ -142,7 +143,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.SRM
             dataPointFillList2.Add(new SolidColorBrush(Color.FromArgb(255, 186, 12, 12)));
             dataPointFillList2.Add(new SolidColorBrush(Color.FromArgb(255, 210, 111, 5)));
             dataPointFillList2.Add(new SolidColorBrush(Color.FromArgb(255, 255, 218, 120)));
-            dataPointFillList2.Add(ColorUtil.GetPriorityColor(Module.Nsm.ServerPriority.NORMAL));
+            dataPointFillList2.Add(ColorUtil.GetPriorityColor(PriorityStatus.NONE));
             dataPointFillList2.Add(new SolidColorBrush(Color.FromArgb(255, 11, 94, 165)));
             dataPointFillList2.Add(new SolidColorBrush(Color.FromArgb(255, 9, 141, 9)));
             #endregion
@@ -168,7 +169,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.SRM
             VolumeR_VolumeReportData[] dataList = null;
             try
             {
-                dataList = dbService.VolumeR_QueryVolumes(0, 100, NodeFilter);
+                dataList = dbService.VolumeR_QueryVolumes(0, 100, NodeFilter, BranchParameters);
             }
             catch
             {

@@ -11,6 +11,7 @@ using ObmeLix.UI.Dashboard.Resource;
 using ObmeLix.CommunicationFoundation.TransferObject;
 
 
+using Infragistics.Windows.Chart;
 namespace ObmeLix.CommunicationFoundation.Impl.Reports.SRM
 {
     /// <summary>
@@ -87,7 +88,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.SRM
             {
                 // The same query with -1 and NodeFilter is repeated in GenerateTable, so the chart
                 // and the table are drawn from separate reads.
-                dataTable = dbService.MemR_QueryMemory(-1, this.NodeFilter);
+                dataTable = dbService.MemR_QueryMemory(-1, this.NodeFilter, BranchParameters);
             }
             catch
             {
@@ -209,7 +210,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.SRM
             MemR_MemoryReportData[] dataTable = null;
             try
             {
-                dataTable = dbService.MemR_QueryMemory(-1, this.NodeFilter);
+                dataTable = dbService.MemR_QueryMemory(-1, this.NodeFilter, BranchParameters);
             }
             catch
             {

@@ -25,7 +25,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.SRM
             NicR_NicReportData[] copResult = null;
             try
             {
-                copResult = dbService.NicR_QueryNics(NodeFilter);
+                copResult = dbService.NicR_QueryNics(NodeFilter, BranchParameters);
             }
             catch
             {
@@ -165,7 +165,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.SRM
             {
                 // This queries the database again instead of reusing the chart's result, so the
                 // table and the chart may differ if the data changes in between.
-                copResult = dbService.NicR_QueryNics(NodeFilter);
+                copResult = dbService.NicR_QueryNics(NodeFilter, BranchParameters);
             }
             catch
             {

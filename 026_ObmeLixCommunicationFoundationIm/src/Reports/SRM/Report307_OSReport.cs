@@ -69,7 +69,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.SRM
                 {
                     spFilter = "";
                 }
-                nodeOSInfoArray = dbService.OSR_QueryNodeOSInfo(osNameFilter, spFilter, NodeFilter);
+                nodeOSInfoArray = dbService.OSR_QueryNodeOSInfo(osNameFilter, spFilter, NodeFilter, BranchParameters);
             }
             catch (Exception)
             {

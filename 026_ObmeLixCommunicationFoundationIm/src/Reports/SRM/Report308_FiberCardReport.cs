@@ -8,6 +8,7 @@ using ObmeLix.CommunicationFoundation.TransferObject;
 using System.Windows.Media;
 using System.Data;
 
+using Infragistics.Windows.Chart;
 namespace ObmeLix.CommunicationFoundation.Impl.Reports.SRM
 {
     class Report308_FiberCardReport : DefaultSRMReport
@@ -48,7 +49,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.SRM
             FCR_FiberCardInfo[] data = null;
             try
             {
-                data = dbService.FCR_GetFiberCardInfo(NodeFilter);
+                data = dbService.FCR_GetFiberCardInfo(NodeFilter, BranchParameters);
                 HandleUndetectedInformation(data);
             }
             catch (Exception)
@@ -156,7 +157,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.SRM
 
             try
             {
-                data = dbService.FCR_GetFiberCardInfo(NodeFilter);
+                data = dbService.FCR_GetFiberCardInfo(NodeFilter, BranchParameters);
                 HandleUndetectedInformation(data);
             }
             catch (Exception)

@@ -8,6 +8,7 @@ using System.Windows.Media;
 using ObmeLix.UI.Dashboard.Resource;
 using ObmeLix.UI.Dashboard.Util;
 
+using Infragistics.Windows.Chart;
 namespace ObmeLix.CommunicationFoundation.Impl.Reports.SRM
 {
     /// <summary>
@@ -85,7 +86,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.SRM
             VMR_VirtualMachineStatus[] data = null;
             try
             {
-                data = dbService.VMR_QueryVirtualMachineStatus(NodeFilter, days, vmType);
+                data = dbService.VMR_QueryVirtualMachineStatus(NodeFilter, days, vmType, BranchParameters);
                 // Each caller queries and merges again, so a report with both chart and table
                 // reads the database twice.
                 data = MergeProxies(data);
@@ -169,7 +170,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.SRM
             VMR_VirtualMachineStatus[] data = null;
             try
             {
-                data = dbService.VMR_QueryVirtualMachineStatus(NodeFilter, days, vmType);
+                data = dbService.VMR_QueryVirtualMachineStatus(NodeFilter, days, vmType, BranchParameters);
                 data = MergeProxies(data);
             }
             catch

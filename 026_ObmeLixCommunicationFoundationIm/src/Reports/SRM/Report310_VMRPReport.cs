@@ -68,7 +68,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.SRM
             VMR_VirtualMachineStatus[] nodeStatusArray = null;
             try
             {
-                nodeStatusArray = dbService.VMR_QueryVirtualMachineStatus(NodeFilter, lastDays, vmType);
+                nodeStatusArray = dbService.VMR_QueryVirtualMachineStatus(NodeFilter, lastDays, vmType, BranchParameters);
 
                 // Machines with no recovery points are dropped before merging, so they never show
                 // up in the table.

@@ -1,5 +1,3 @@
-using ASDBCom;
-using ASDBCOMDLL;
 using System;
 using System.Data.SqlClient;
 
