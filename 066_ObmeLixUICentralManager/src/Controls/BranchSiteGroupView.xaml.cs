@@ -472,6 +472,7 @@ namespace ObmeLix.UI.CentralManager.Controls
                        // nor added again.
                        if (toGroup.BranchIDs == null || !toGroup.BranchIDs.Contains(branch.ID))
                        {
+                           ServiceManager.ASDB.MoveBranchsToNewGroup(new long[] { branch.ID }, fromGroup.ID, toGroup.ID);
                            // The branch is removed before it is added, so it is never listed in
                            // both groups at once.
                            fromGroup.RemoveBranchSiteFromGroup(branch, this.UIBranchSites);
