@@ -112,15 +112,15 @@ namespace ObmeLix.UI.CentralManager.Controls {
             WndSplash _splash = new WndSplash();
             _splash.Owner = Configuration.MainWindow;
             _splash.Title = WPFCentralManager.Message_UpdatingServiceStatus;
-            // The current ServiceStatus picks the operation: Started runs the start call and
-            // Stopped runs the stop call. On success the value flips to the other one. Any other
+            // The current ServiceStatus picks the operation: Started (running) runs the stop call and
+            // Stopped runs the start call. On success the value flips to the other one. Any other
             // value throws here, before the worker starts or the splash is shown. This switch must
             // stay in step with the one in DoWork.
             switch (this.ServiceStatus) {
-                case ServiceStatus.Started:
+                case ServiceStatus.Stopped:
                     _splash.Text = WPFCentralManager.Message_StartingService;
                     break;
-                case ServiceStatus.Stopped:
+                case ServiceStatus.Started:
                     _splash.Text = WPFCentralManager.Message_StoppingService;
                     break;
                 default:
@@ -133,13 +133,13 @@ namespace ObmeLix.UI.CentralManager.Controls {
                 ServiceStatus _src = (ServiceStatus)ex.Argument;
                 switch (_src) {
 
-                    case ServiceStatus.Started:
+                    case ServiceStatus.Stopped:
                         ServiceManager.ASDB.StartCentralService();
                         // The log entry is written only after the service call returns. If the
                         // call throws, nothing is logged and the status does not flip.
                         ServiceManager.ASDB.AddEventLogIntoDB(-1, LogSeverity.Information, WPFCentralManager.LogMsg_CentralServiceStarted);
                         break;
-                    case ServiceStatus.Stopped:
+                    case ServiceStatus.Started:
                         ServiceManager.ASDB.StopCentralService();
                         ServiceManager.ASDB.AddEventLogIntoDB(-1, LogSeverity.Information, WPFCentralManager.LogMsg_CentralServiceStopped);
                         break;
