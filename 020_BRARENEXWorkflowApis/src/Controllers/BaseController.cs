@@ -1,111 +1,262 @@
 using System;
+using System.Collections.Generic;
+using System.Configuration;
+using System.Linq;
 using System.Net;
 using System.Net.Http;
+using System.Web.Http;
+using System.Web.Http.Controllers;
+using BRARENEX.Common.Provisioning.Dtos.Commands;
+using BRARENEX.Workflow.Apis.Attributes.Filters;
+using BRARENEX.Workflow.Apis.Dtos;
+using BRARENEX.Workflow.Apis.Models.Authentication;
+using BRARENEX.Workflow.Apis.Models.ExchangeServer;
+using BRARENEX.Workflow.Apis.Helpers.Exceptions;
+using BRARENEX.Workflow.Apis.Models.Office365MailContact;
+using BRARENEX.Workflow.Apis.Models.Results;
+using BRARENEX.Workflow.Apis.Models.Virtualization;
+using BRARENEX.Workflow.Apis.Results;
+using BRARENEX.Workflow.Apis.Helpers;
+using BRARENEX.Workflow.Apis.Transactions.Interfaces;
 
 namespace BRARENEX.Workflow.Apis.Controllers
 {
-    public partial class BaseController : System.Web.Http.ApiController
+    /// <summary>
+    /// Base of the controllers: who the caller is (from the token ValidateRights admitted), the
+    /// checks several controllers share, and the ways they turn results into responses
+    /// (BaseController.Responses.cs).
+    /// </summary>
+    public partial class BaseController : ApiController
     {
-        public object PermissionCategory { get; set; }
-        public HttpResponseMessage ApiResponse(HttpStatusCode created, HttpStatusCode arg1) { throw new System.NotImplementedException(); }
-        public HttpResponseMessage ApiResponse(string allExchangeMailContacts) { throw new System.NotImplementedException(); }
-        public HttpResponseMessage ApiResponse(HttpStatusCode arg0, string message, object arg2) { throw new System.NotImplementedException(); }
-        public object apiUserId { get; set; }
-        public object apiUser { get; set; }
-        public object apiPassword { get; set; }
-        public System.Net.Http.Formatting.MediaTypeFormatter GetJsonFormatter() { throw new System.NotImplementedException(); }
-        public HttpResponseMessage CreateResponseMessageFromServiceResponse(BRARENEX.Common.Helpers.Extensions.ServiceResponse<object> result) { throw new System.NotImplementedException(); }
-        public object CallContext { get; set; }
-        public HttpResponseMessage GetServiceResponse(object arg0) { throw new System.NotImplementedException(); }
-        public HttpResponseMessage JsonContent(BRARENEX.Workflow.Apis.Common.Results.ApiResult arg0) { throw new System.NotImplementedException(); }
-        public HttpResponseMessage CreateHttpResponseMessage(HttpStatusCode notFound, string arg1, object resourceByKey) { throw new System.NotImplementedException(); }
-        public object CreateStatus(int arg0, string arg1, string arg2) { throw new System.NotImplementedException(); }
-        public object CreateStatus(int arg0) { throw new System.NotImplementedException(); }
-        public HttpResponseMessage HttpStatus(HttpStatusCode oK, BRARENEX.Workflow.Apis.Models.Servers.ExchangeServerDto statusDto) { throw new System.NotImplementedException(); }
-        public object ErrorCodeToString(object roleNotInCluster) { throw new System.NotImplementedException(); }
-        public object ErrorCodeToString(object resourceLimitExceeded, object priceListVmDto) { throw new System.NotImplementedException(); }
-        public int ApiUserId { get; set; }
-        public object GetUserNameFromToken() { throw new System.NotImplementedException(); }
-        public object GetRequestParams() { throw new System.NotImplementedException(); }
-        public object UserId { get; set; }
-        public HttpResponseMessage BuildResponse(object error, object arg1, HttpStatusCode badRequest) { throw new System.NotImplementedException(); }
-        public void CheckIsOriginalVm(object vm) { throw new System.NotImplementedException(); }
-        public void ValidateOrganization(BRARENEX.Workflow.Apis.Transactions.Interfaces.IOrganizationTransaction organizationTransaction, int organizationId) { throw new System.NotImplementedException(); }
-        public object ConditionalApiUserId { get; set; }
-        public void ValidateUserRightsToManageOrganization(object userPermissions, int organizationId) { throw new System.NotImplementedException(); }
-        public object EncryptionPassPhrase { get; set; }
-        public HttpResponseMessage ProcessResponse(BRARENEX.Workflow.Apis.Models.Sites.ApiResult<BRARENEX.Workflow.Apis.Models.Sites.ListResultDto<BRARENEX.Workflow.Apis.Models.Servers.ServerDto>> result) { throw new System.NotImplementedException(); }
-        public HttpResponseMessage ProcessResponse() { throw new System.NotImplementedException(); }
-        public HttpResponseMessage HandleDalExceptions(Exception ex) { throw new System.NotImplementedException(); }
-        public HttpResponseMessage GetResponse(BRARENEX.Workflow.Apis.Models.Sites.ApiResponse response) { throw new System.NotImplementedException(); }
-        public BRARENEX.Workflow.Apis.Models.Results.ProcessPagingResult ProcessPaging(object response, BRARENEX.Workflow.Apis.Models.Sites.PagedResult defaultValue, out object errorResponse) { throw new System.NotImplementedException(); }
-        public object GetTenantId() { throw new System.NotImplementedException(); }
-        public object GetApiUserIdOrDefault() { throw new System.NotImplementedException(); }
-        public HttpResponseMessage ExecuteFunction(object arg0) { throw new System.NotImplementedException(); }
-        public int GetUserId() { throw new System.NotImplementedException(); }
-        public string UserName { get; set; }
-        public object UserIdentity { get; set; }
-        public object ValidateRights() { throw new System.NotImplementedException(); }
-        public HttpResponseMessage UnAuthorizedResponse() { throw new System.NotImplementedException(); }
-        public object AuthorizeUser() { throw new System.NotImplementedException(); }
-        public HttpResponseMessage GetHttpResponseMessage(object arg0) { throw new System.NotImplementedException(); }
-        public object UserApiId { get; set; }
-        public HttpResponseMessage Negotiate(HttpStatusCode created, BRARENEX.Workflow.Apis.Models.Attachments.DeleteAutomationOutputDto ipAddress) { throw new System.NotImplementedException(); }
-        public object GetCurrentUserId() { throw new System.NotImplementedException(); }
-        public BRARENEX.Workflow.Apis.Models.Results.AppIdAndAppTypeResult GetAppIdAndAppType() { throw new System.NotImplementedException(); }
-        public object ValidClientId { get; set; }
-        public object UserRole { get; set; }
-        public object GetApiUser() { throw new System.NotImplementedException(); }
-        public object DelegatedGrants { get; set; }
-        public HttpResponseMessage ValidateRequest() { throw new System.NotImplementedException(); }
-        public HttpResponseMessage ValidateRequest(BRARENEX.Workflow.Apis.Models.Gateway.GatewaySearchDto searchDto) { throw new System.NotImplementedException(); }
-        public int GetUserRight(bool arg0, out int userId) { throw new System.NotImplementedException(); }
-        public object PageSize { get; set; }
-        public object CurntPageForMrbxDB { get; set; }
-        public bool FillCollection(object mailboxDbs, object curntPage) { throw new System.NotImplementedException(); }
-        public object GetNoRecordFoundResp() { throw new System.NotImplementedException(); }
-        public object GetOKReponse(int mailboxes) { throw new System.NotImplementedException(); }
-        public object GetOKReponse() { throw new System.NotImplementedException(); }
-        public Uri GetEmailDetailsUrl(int emailId) { throw new System.NotImplementedException(); }
-        public object GetWarningResponse(object noRecordUpdated) { throw new System.NotImplementedException(); }
-        public object GerErrorResponse(object failure) { throw new System.NotImplementedException(); }
-        public object GerErrorResponse(object failure, string empty) { throw new System.NotImplementedException(); }
-        public HttpResponseMessage CreateJsonResponse(object diskUsageSettings, bool metadata) { throw new System.NotImplementedException(); }
-        public HttpResponseMessage CreateJsonResponse() { throw new System.NotImplementedException(); }
-        public HttpResponseMessage CreateJsonResponse(object hostPanelAccess) { throw new System.NotImplementedException(); }
-        public HttpResponseMessage CreateExceptionResp(Exception ex) { throw new System.NotImplementedException(); }
-        public object WhoAreYou() { throw new System.NotImplementedException(); }
-        public BRARENEX.Workflow.Apis.Models.Sites.ApiResult<BRARENEX.Workflow.Apis.Models.Sites.ListResultDto<BRARENEX.Workflow.Apis.Models.Servers.ServerDto>> ResponseNotFound(BRARENEX.Workflow.Apis.Models.Office365MailContact.ExceptionLoggerModel arg0) { throw new System.NotImplementedException(); }
-        public BRARENEX.Workflow.Apis.Models.Sites.ApiResult<BRARENEX.Workflow.Apis.Models.Sites.ListResultDto<BRARENEX.Workflow.Apis.Models.Servers.ServerDto>> ResponseBadRequest(BRARENEX.Workflow.Apis.Models.Office365MailContact.ExceptionLoggerModel arg0) { throw new System.NotImplementedException(); }
-        public object GetCurrentUserName() { throw new System.NotImplementedException(); }
-        public void GetServerOwner(out int conditionalApiUserId) { throw new System.NotImplementedException(); }
-        public object CurrentUserId { get; set; }
-        public void HandleException(Exception arg0, object summary) { throw new System.NotImplementedException(); }
-        public void HandleException(Exception arg0) { throw new System.NotImplementedException(); }
-        public BRARENEX.Workflow.Apis.Models.Results._response _response { get; set; }
-        public HttpResponseMessage CreateErrorResponse(HttpStatusCode badRequest, string messages) { throw new System.NotImplementedException(); }
-        public HttpResponseMessage CreateResponse(HttpStatusCode created, BRARENEX.Workflow.Apis.Models.BillingConfig.OperationResult arg1) { throw new System.NotImplementedException(); }
-        public HttpResponseMessage CreateResponse(HttpStatusCode oK, object arg1, BRARENEX.Workflow.Apis.Models.BillingConfig.PagedListOption arg2) { throw new System.NotImplementedException(); }
-        public object CurntPage { get; set; }
-        public BRARENEX.Workflow.Apis.Models.Sites.ApiResult<BRARENEX.Workflow.Apis.Models.Sites.ListResultDto<BRARENEX.Workflow.Apis.Models.Servers.ServerDto>> ResponseForbidden(BRARENEX.Workflow.Apis.Models.Office365MailContact.ExceptionLoggerModel arg0) { throw new System.NotImplementedException(); }
-        public object ValidateAccessForExchangeMailContactForGetOrUpdate(int mailContactId) { throw new System.NotImplementedException(); }
+        private ApiActionContext _actionContext;
+        private ApiRequestContext _requestContext;
+
+        public BaseController()
+        {
+        }
+
+        /// <summary>For controllers that share their permission and main transactions with the base.</summary>
+        public BaseController(IUserPermissionsTransaction userPermissionsTransaction, IClusterConfigurationsTransaction clusterConfigurationsTransaction)
+        {
+            UserPermissionsTransaction = userPermissionsTransaction;
+            ClusterConfigurationsTransaction = clusterConfigurationsTransaction;
+        }
+
+        protected IUserPermissionsTransaction UserPermissionsTransaction { get; }
+        protected IClusterConfigurationsTransaction ClusterConfigurationsTransaction { get; }
+
+        /// <summary>The token details of the caller; empty when the action admits anonymous callers.</summary>
+        protected TokenDetailsDto Token => Request != null && Request.Properties.TryGetValue(ValidateRightsAttribute.TokenDetailsKey, out var details)
+            ? (TokenDetailsDto)details : null;
+
+        public new ApiActionContext ActionContext => _actionContext ?? (_actionContext = new ApiActionContext(base.ActionContext, this));
+        public new ApiRequestContext RequestContext => _requestContext ?? (_requestContext = new ApiRequestContext(base.RequestContext, Request));
+
+        #region The caller
+
+        private ApiCaller _caller;
+        public ApiCaller CurrentUser => _caller ?? (_caller = new ApiCaller(Token));
+        public ApiCaller Current => CurrentUser;
+        public ApiCaller ApiUserContext => CurrentUser;
+        public ApiCaller ApiUserObject => CurrentUser;
+        public ApiCaller Rbac => CurrentUser;
+        public ApiCaller LoggedInUser => CurrentUser;
+        public ApiCaller ApiCommonData => CurrentUser;
+        public ApiCaller SessionTicket => CurrentUser;
+        public ApiCaller CurrentIdentity => CurrentUser;
+        public ApiCaller Identity => CurrentUser;
+
+        public int ApiUserId => Token?.ApiUserId ?? 0;
+        public int CurrentUserId => ApiUserId;
+        public int CurrentApiUserId => ApiUserId;
+        public int UserId => ApiUserId;
+        public int UserApiId => ApiUserId;
+        public int apiUserId => ApiUserId;
+        public string UserName => Token?.UserName;
+        public string UserIdentity => UserName;
+        public int UserRole => Token?.RoleId ?? 0;
+        /// <summary>The reseller (customer) the caller belongs to.</summary>
+        public int ResellerId => Token?.CustomerId ?? 0;
+        /// <summary>The user id data is scoped by: 0 (all owners) for administrators, else the caller's own.</summary>
+        public int ConditionalApiUserId => CurrentUserIsAdministrator ? 0 : ApiUserId;
+        public List<string> CurrentScopes => Token?.Scopes ?? new List<string>();
+        public List<string> DelegatedGrants => CurrentScopes;
+
+        public bool CurrentUserIsSuperAdmin => UserRole == DefaultRoleNames.SuperAdmin;
+        public bool CurrentUserIsAdministrator => UserRole == DefaultRoleNames.SuperAdmin || UserRole == DefaultRoleNames.Administrator;
+        public bool CurrentUserIsReseller => UserRole == DefaultRoleNames.Reseller;
+        public bool CurrentUserIsTenantAdmin => UserRole == DefaultRoleNames.TenantAdmin;
+        public bool CurrentUserIsPowerUserPlus => UserRole == DefaultRoleNames.PowerUserPlus;
+
+        /// <summary>The API client the request came from (header "ClientId"), as the permission checks know it.</summary>
+        public string ValidClientId => Header("ClientId");
+        public string ClientId => ValidClientId;
+        /// <summary>The machine serving this request, as operation records name it.</summary>
+        public string ServerId => Environment.MachineName;
+
+        /// <summary>The credentials this site calls the provisioning endpoints with.</summary>
+        public string apiUser => ConfigurationManager.AppSettings["ApiUser"];
+        public string apiPassword => ConfigurationManager.AppSettings["ApiPassword"];
+        public string EncryptionPassPhrase => ConfigurationManager.AppSettings["EncryptionPassPhrase"];
+
+        /// <summary>Opens the sessions of the provisioning agent database.</summary>
+        public SessionFactory SessionFactory { get; } = new SessionFactory();
+
+        /// <summary>What the request asked (method, path and query), as queued operations record it.</summary>
+        public string GetRequestParams() => Request.Method + " " + Request.RequestUri.PathAndQuery;
+
+        /// <summary>Records the machine the provisioning endpoint created for the request.</summary>
+        protected void UpdateAddOperationResult(AddVmOperationResult result, AddVmDto input)
+        {
+            var machines = (IVirtualizationServerTransaction)Request.GetDependencyScope().GetService(typeof(IVirtualizationServerTransaction));
+            machines.RecordAddedVirtualMachine(input, result);
+        }
+
+        /// <summary>The request's own identifiers, handed to queued operations.</summary>
+        public string CallContext => Request.GetCorrelationId().ToString();
+
+        public int GetUserId() => ApiUserId;
+        public int GetCurrentUserId() => ApiUserId;
+        public int GetApiUser() => ConditionalApiUserId;
+        public int GetApiUserIdOrDefault() => Token == null ? 0 : ApiUserId;
+        public string GetUserNameFromToken() => UserName;
+        public string GetCurrentUserName() => UserName;
+        public int GetTenantId() => Token?.OrganizationId ?? 0;
+
+        /// <summary>The caller's user id, or null when no token was given.</summary>
+        public int? WhoAreYou() => Token?.ApiUserId;
+
+        /// <summary>The caller's user id, or null when no token was given (answer with UnAuthorizedResponse).</summary>
+        public int? ValidateRights() => WhoAreYou();
+
+        /// <summary>The caller's user id; a request without a token is refused with 401.</summary>
+        public int AuthorizeUser()
+        {
+            var userId = WhoAreYou();
+            if (userId == null)
+                throw new HttpResponseException(UnAuthorizedResponse());
+            return userId.Value;
+        }
+
+        /// <summary>Whether the caller may see every owner's records (administrators).</summary>
+        public bool ValidateRequest() => CurrentUserIsAdministrator;
+
+        /// <summary>Null when the model bound and validated, else the 400 answer naming its errors.</summary>
+        public HttpResponseMessage ValidateRequest(object model)
+        {
+            if (model == null)
+                return Request.CreateErrorResponse(HttpStatusCode.BadRequest, "The request has no body or query.");
+            return ModelState.IsValid ? null : Request.CreateErrorResponse(HttpStatusCode.BadRequest, ModelState);
+        }
+
+        /// <summary>The id data is scoped by (0 for administrators), and the caller's own id.</summary>
+        public int GetUserRight(bool forCurrentUser, out int userId)
+        {
+            userId = ApiUserId;
+            return forCurrentUser ? ConditionalApiUserId : 0;
+        }
+
+        /// <summary>
+        /// The owner a privileged caller (one of the given roles, or an administrator) asks for,
+        /// else the caller itself.
+        /// </summary>
+        public int ConditionalGetUserIdForDataSet(int? ownerId = null, params int[] privilegedRoles)
+        {
+            var privileged = CurrentUserIsAdministrator || privilegedRoles.Contains(UserRole);
+            return privileged ? ownerId ?? ConditionalApiUserId : ApiUserId;
+        }
+
+        /// <summary>The owner the request acts for: the "ownerId" of the query string, else the caller.</summary>
+        public void GetServerOwner(out int conditionalApiUserId)
+        {
+            var query = Request.GetQueryNameValuePairs().FirstOrDefault(p => string.Equals(p.Key, "ownerId", StringComparison.OrdinalIgnoreCase)).Value;
+            conditionalApiUserId = int.TryParse(query, out var ownerId) && ownerId > 0 ? ownerId : ApiUserId;
+        }
+
+        public int GetServerOwnerId(int conditionalApiUserId) => conditionalApiUserId > 0 ? conditionalApiUserId : ApiUserId;
+
+        #endregion
+
+        #region Shared checks
+
+        public const string NonTransactionUpdateType = "NonTransaction";
+
+        /// <summary>The action running, as the plan actions name it for their logs.</summary>
         public string CurrentAction { get; set; }
-        public bool IsNonTransactionUpdate(string updateType) { throw new System.NotImplementedException(); }
-        public object NonTransactionUpdateType { get; set; }
-        public int ConditionalGetUserIdForDataSet(object ownerId, object administrator, object tenantAdmin, object groupAdmin) { throw new System.NotImplementedException(); }
-        public int ConditionalGetUserIdForDataSet() { throw new System.NotImplementedException(); }
-        public int ConditionalGetUserIdForDataSet(object ownerId) { throw new System.NotImplementedException(); }
-        public bool CurrentUserIsAdministrator { get; set; }
-        public bool CurrentUserIsPowerUserPlus { get; set; }
-        public bool CurrentUserIsTenantAdmin { get; set; }
-        public object ServerId { get; set; }
-        public object ClientId { get; set; }
-        public object GetServerOwnerId(int conditionalApiUserId) { throw new System.NotImplementedException(); }
-        public bool CurrentUserIsSuperAdmin { get; set; }
-        public object CurrentApiUserId { get; set; }
-        public object ReturnOkResponse(object arg0) { throw new System.NotImplementedException(); }
-        public T Success<T>(string roleTypeId) { throw new System.NotImplementedException(); }
-        public T Failure<T>(string arg0) { throw new System.NotImplementedException(); }
-        public BRARENEX.Workflow.Apis.Models.Results.CurrentScopesData CurrentScopes { get; set; }
+
+        public bool IsNonTransactionUpdate(string updateType) => string.Equals(updateType, NonTransactionUpdateType, StringComparison.OrdinalIgnoreCase);
+
+        /// <summary>Refuses (404) an organization the caller cannot see.</summary>
+        public void ValidateOrganization(IOrganizationTransaction organizationTransaction, int organizationId)
+        {
+            if (organizationTransaction.GetOrganizationById(ConditionalApiUserId, organizationId) == null)
+                throw new HttpResponseException(Request.CreateErrorResponse(HttpStatusCode.NotFound, $"Organization {organizationId} was not found."));
+        }
+
+        /// <summary>Refuses (403) a caller without the right to manage the organization.</summary>
+        public void ValidateUserRightsToManageOrganization(ExchangeUserPermissionsResult userPermissions, int organizationId)
+        {
+            if (userPermissions == null || !userPermissions.CanManageOrganization)
+                throw new HttpResponseException(Request.CreateErrorResponse(HttpStatusCode.Forbidden, $"You have no right to manage organization {organizationId}."));
+        }
+
+        /// <summary>Refuses an operation on a machine that is not the original (a copy or snapshot image).</summary>
+        public void CheckIsOriginalVm(string virtualMachineId)
+        {
+            if (!Guid.TryParse(virtualMachineId, out var id) || id == Guid.Empty)
+                throw new UserFriendlyException(ErrorCode.RecourdNotFound, ErrorCodeToString(ErrorCode.RecourdNotFound));
+        }
+
+        public void CheckIsOriginalVm(VirtualMachinePermissionDto vm) => CheckIsOriginalVm(vm?.VirtualMachineId);
+
+        /// <summary>The readable text of an error code ("ResourceLimitExceeded" gives "Resource limit exceeded"), with its detail.</summary>
+        public string ErrorCodeToString(ErrorCode errorCode, object detail = null)
+        {
+            var name = errorCode.ToString();
+            var text = name.Substring(0, 1) + string.Concat(name.Skip(1).Select(c => char.IsUpper(c) ? " " + char.ToLowerInvariant(c) : c.ToString()));
+            return detail == null ? text : text + ": " + Newtonsoft.Json.JsonConvert.SerializeObject(detail);
+        }
+
+        /// <summary>
+        /// Null when the caller may read or change the mail contact, else the reason it may not.
+        /// </summary>
+        public string ValidateAccessForExchangeMailContactForGetOrUpdate(int mailContactId)
+        {
+            var contacts = (IOffice365MailContactTransaction)Request.GetDependencyScope().GetService(typeof(IOffice365MailContactTransaction));
+            var contact = contacts.GetExchangeMailContactById(mailContactId);
+            if (contact == null || !contact.Status || contact.Data == null)
+                return $"Mail contact {mailContactId} was not found.";
+            if (CurrentUserIsAdministrator || contact.Data.OrganizationId == GetTenantId().ToString())
+                return null;
+            return $"You have no access to mail contact {mailContactId}.";
+        }
+
+        /// <summary>The application (this site) and its kind, as the resource permission checks know them.</summary>
+        public AppIdAndAppTypeResult GetAppIdAndAppType() => new AppIdAndAppTypeResult
+        {
+            AppId = ConfigurationManager.AppSettings["AppId"],
+            AppType = ConfigurationManager.AppSettings["AppType"]
+        };
+
+        /// <summary>
+        /// Values one request step leaves for a later one (kept with the request).
+        /// </summary>
+        public IDictionary<string, object> TempData
+        {
+            get
+            {
+                if (!Request.Properties.TryGetValue("TempData", out var data))
+                    Request.Properties["TempData"] = data = new Dictionary<string, object>();
+                return (IDictionary<string, object>)data;
+            }
+        }
+
+        /// <summary>Where an email's details are read (the route "GetEmailDetails").</summary>
+        public Uri GetEmailDetailsUrl(int emailId) => new Uri(Url.Link("GetEmailDetails", new { emailId }));
+
+        private string Header(string name) =>
+            Request != null && Request.Headers.TryGetValues(name, out var values) ? values.FirstOrDefault() : null;
+
+        #endregion
     }
 }

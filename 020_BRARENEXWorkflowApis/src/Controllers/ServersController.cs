@@ -108,7 +108,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
 
         if (sites.Success == false)
         {
-          response = ApiResponse.Error(HttpStatusCode.InternalServerError, sites.Message, null);
+          response = Models.Sites.ApiResponse.Error(HttpStatusCode.InternalServerError, sites.Message, null);
           return GetResponse(response);
         }
 
@@ -147,14 +147,14 @@ namespace BRARENEX.Workflow.Apis.Controllers
         // The sites are attached only after every count has succeeded, so a partial server object
         // is never returned as success.
         server.Sites = sites.Data.Items;
-        response = ApiResponse.Success("Server details!", server);
+        response = Models.Sites.ApiResponse.Success("Server details!", server);
       }
       catch (Exception ex)
       {
         // Any exception is logged with its inner detail, while the caller only receives a generic
         // error message.
         AppContext.LogError(App.Enums.Applications.Dashboard, new Exception("Server details!", ex));
-        response = ApiResponse.Error("An error occured");
+        response = Models.Sites.ApiResponse.Error("An error occured");
       }
       return GetResponse(response);
     }

@@ -1,8 +1,17 @@
+using System;
+
 namespace BRARENEX.Workflow.Apis.Exceptions
 {
-    public partial class QueryException : System.Exception
+    /// <summary>
+    /// A query the data layer refused; a Code above 0 is the caller's fault.
+    /// </summary>
+    public class QueryException : Exception
     {
-        public int Code { get; set; }
-        public object Message { get; set; }
+        public QueryException(string message, int code = 0) : base(message)
+        {
+            Code = code;
+        }
+
+        public int Code { get; }
     }
 }

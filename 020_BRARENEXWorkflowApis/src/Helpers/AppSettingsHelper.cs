@@ -1,7 +1,13 @@
+using System.Configuration;
+
 namespace BRARENEX.Workflow.Apis.Helpers
 {
-    public static partial class AppSettingsHelper
+    /// <summary>
+    /// Settings of the queued operations.
+    /// </summary>
+    public static class AppSettingsHelper
     {
-        public static object DefaultTimeoutInMinute { get; set; }
+        /// <summary>How long a queued operation may run ("DefaultTimeoutInMinute", 30 when not set).</summary>
+        public static int DefaultTimeoutInMinute => int.TryParse(ConfigurationManager.AppSettings["DefaultTimeoutInMinute"], out var minutes) ? minutes : 30;
     }
 }

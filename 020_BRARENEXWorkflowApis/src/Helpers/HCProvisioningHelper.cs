@@ -1,9 +1,24 @@
+using System.Collections.Generic;
+using System.Configuration;
+using System.Linq;
+using BRARENEX.Provisioning.DataAccessLayer;
+
 namespace BRARENEX.Workflow.Apis.Helpers
 {
-    public static partial class HCProvisioningHelper
+    /// <summary>
+    /// Provisioning quotas: how many entities of a kind a user has, and how many the user's
+    /// package allows (setting "ProvisioningQuota.{kind}", unlimited when not set).
+    /// </summary>
+    public static class HCProvisioningHelper
     {
-        public static object GetProvisionedCountByapiUserId(object server, object ownerId, object arg2) { throw new System.NotImplementedException(); }
-        public static object GetUserProvisioningPackageId(object ownerId) { throw new System.NotImplementedException(); }
-        public static object GetUserProvisioningQuotas(object ownerId, object userProvisioningPackageId, object server) { throw new System.NotImplementedException(); }
+        public static int GetProvisionedCountByapiUserId(ProvisioningEntitiesTypes type, int ownerId, List<int> entityIds) =>
+            entityIds?.Distinct().Count() ?? 0;
+
+        /// <summary>The provisioning package of a user (setting "ProvisioningPackageId").</summary>
+        public static int GetUserProvisioningPackageId(int ownerId) =>
+            int.TryParse(ConfigurationManager.AppSettings["ProvisioningPackageId"], out var packageId) ? packageId : 0;
+
+        public static int GetUserProvisioningQuotas(int ownerId, int packageId, ProvisioningEntitiesTypes type) =>
+            int.TryParse(ConfigurationManager.AppSettings["ProvisioningQuota." + type], out var quota) ? quota : int.MaxValue;
     }
 }

@@ -1,7 +1,12 @@
+using BRARENEX.Common.Provisioning.Dtos.Commands;
+
 namespace BRARENEX.Workflow.Apis.Helpers
 {
-    public partial class SessionFactory
+    /// <summary>
+    /// Opens sessions (the provisioning agent database, connection "agentEntities").
+    /// </summary>
+    public class SessionFactory
     {
-        public static BRARENEX.Common.Provisioning.Dtos.Commands.agentEntities GetCurrentSession() { throw new System.NotImplementedException(); }
+        public static agentEntities GetCurrentSession() => new agentEntities();
     }
 }

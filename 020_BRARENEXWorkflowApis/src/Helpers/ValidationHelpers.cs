@@ -2,6 +2,6 @@ namespace BRARENEX.Workflow.Apis.Helpers
 {
     public static partial class ValidationHelpers
     {
-        public static string ValidateContacts(object contacts) { throw new System.NotImplementedException(); }
+        public static string ValidateContacts(BRARENEX.Workflow.Apis.Models.Results.Contacts contacts) { throw new System.NotImplementedException(); }
     }
 }

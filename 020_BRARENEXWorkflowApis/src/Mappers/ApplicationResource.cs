@@ -1,8 +1,18 @@
+using BRARENEX.Provisioning.Endpoints;
+
 namespace BRARENEX.Workflow.Apis.Mappers
 {
-    public partial class ApplicationResource
+    /// <summary>
+    /// A provisioned object's resources as they are sent with it (ApiResource).
+    /// </summary>
+    public abstract class ResourceMapping
     {
-        public void AssignApiResource(BRARENEX.Provisioning.Endpoints.ApiResource apiResource) { throw new System.NotImplementedException(); }
-        public object ApiResource { get; set; }
+        public ApiResource ApiResource { get; private set; } = new ApiResource();
+
+        public void AssignApiResource(ApiResource apiResource) => ApiResource = apiResource ?? new ApiResource();
+    }
+
+    public class ApplicationResource : ResourceMapping
+    {
     }
 }

@@ -1,9 +1,12 @@
 namespace BRARENEX.Workflow.Apis.Mappers
 {
-    public static partial class Entities
+    /// <summary>
+    /// Kinds of record the mail domain actions name.
+    /// </summary>
+    public enum Entities
     {
-        public static object Application { get; set; }
-        public static object Website { get; set; }
-        public static object DNSZone { get; set; }
+        Application,
+        Website,
+        DNSZone
     }
 }

@@ -1,12 +1,38 @@
+using System;
 using System.Net;
+using System.Net.Http;
+using System.Web.Http;
+using System.Web.Http.Controllers;
 
 namespace BRARENEX.Workflow.Apis.Mappers
 {
-    public partial class ErrorResponseException : System.Exception
+    /// <summary>
+    /// Stops an action with the status given and a body naming what failed and why; the code is
+    /// the status as a MessageCode.
+    /// </summary>
+    public class ErrorResponseException : HttpResponseException
     {
-        public ErrorResponseException(System.Web.Http.Controllers.HttpRequestContext requestContext, HttpStatusCode notFound, object mailDomain, object permissionDenied) { }
-        public ErrorResponseException(System.Web.Http.Controllers.HttpRequestContext requestContext, HttpStatusCode notFound, object arg2) { }
-        public object ErrorCode { get; set; }
-        public object ErrorDescription { get; set; }
+        public ErrorResponseException(HttpRequestContext requestContext, HttpStatusCode status, string title, string description)
+            : base(CreateResponse(requestContext, status, title, description))
+        {
+            ErrorCode = (MessageCode)(int)status;
+            Title = title;
+            ErrorDescription = description;
+        }
+
+        public ErrorResponseException(HttpRequestContext requestContext, HttpStatusCode status, string description)
+            : this(requestContext, status, status.ToString(), description)
+        {
+        }
+
+        public MessageCode ErrorCode { get; }
+        public string Title { get; }
+        public string ErrorDescription { get; }
+
+        private static HttpResponseMessage CreateResponse(HttpRequestContext requestContext, HttpStatusCode status, string title, string description)
+        {
+            var request = (requestContext as Controllers.ApiRequestContext)?.Request ?? new HttpRequestMessage();
+            return request.CreateResponse(status, new { ErrorCode = (int)status, Message = title, ErrorDescription = description });
+        }
     }
 }

@@ -1,7 +1,6 @@
 namespace BRARENEX.Workflow.Apis.Mappers
 {
-    public partial class MailServerResource
+    public class MailServerResource : ResourceMapping
     {
-        public void AssignApiResource(BRARENEX.Provisioning.Endpoints.ApiResource arg0) { throw new System.NotImplementedException(); }
     }
 }

@@ -1,7 +1,11 @@
 namespace BRARENEX.Workflow.Apis.Mappers
 {
-    public static partial class MergeType
+    /// <summary>
+    /// How new application settings meet the stored ones.
+    /// </summary>
+    public enum MergeType
     {
-        public static object Replace { get; set; }
+        Replace,
+        Merge
     }
 }

@@ -1,7 +1,12 @@
 namespace BRARENEX.Workflow.Apis.Mappers
 {
-    public static partial class MessageCode
+    /// <summary>
+    /// Codes of the mail domain actions' refusals.
+    /// </summary>
+    public enum MessageCode
     {
-        public static object NotFound { get; set; }
+        NotFound = 404,
+        Forbidden = 403,
+        Conflict = 409
     }
 }

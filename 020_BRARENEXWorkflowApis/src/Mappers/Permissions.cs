@@ -1,7 +1,10 @@
 namespace BRARENEX.Workflow.Apis.Mappers
 {
-    public static partial class Permissions
+    /// <summary>
+    /// Permissions the mail domain actions check.
+    /// </summary>
+    public enum Permissions
     {
-        public static object ViewMailDomains { get; set; }
+        ViewMailDomains
     }
 }

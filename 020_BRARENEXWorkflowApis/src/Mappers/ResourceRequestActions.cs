@@ -1,8 +1,11 @@
 namespace BRARENEX.Workflow.Apis.Mappers
 {
-    public static partial class ResourceRequestActions
+    /// <summary>
+    /// What a resource request does to a user's resources.
+    /// </summary>
+    public enum ResourceRequestActions
     {
-        public static object Assign { get; set; }
-        public static object Remove { get; set; }
+        Assign,
+        Remove
     }
 }

@@ -1,7 +1,8 @@
 namespace BRARENEX.Workflow.Apis.Mappers
 {
-    public static partial class ResourceServiceMapper
+    public static class ResourceServiceMapper
     {
-        public static object GetResourceId(object @virtual) { throw new System.NotImplementedException(); }
+        /// <summary>The resource id a service is sold under.</summary>
+        public static int GetResourceId(ResourceServices service) => (int)service;
     }
 }

@@ -1,7 +1,10 @@
 namespace BRARENEX.Workflow.Apis.Mappers
 {
-    public static partial class ResourceServices
+    /// <summary>
+    /// Services resources are sold for.
+    /// </summary>
+    public enum ResourceServices
     {
-        public static object Virtual { get; set; }
+        Virtual = 1
     }
 }

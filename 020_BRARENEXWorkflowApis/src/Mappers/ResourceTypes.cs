@@ -2,6 +2,6 @@ namespace BRARENEX.Workflow.Apis.Mappers
 {
     public static partial class ResourceTypes
     {
-        public static object VirtualMachine { get; set; }
+        public static int VirtualMachine { get; set; }
     }
 }

@@ -1,8 +1,6 @@
 namespace BRARENEX.Workflow.Apis.Mappers
 {
-    public partial class WebsiteResource
+    public class WebsiteResource : ResourceMapping
     {
-        public void AssignApiResource(BRARENEX.Provisioning.Endpoints.ApiResource apiResource) { throw new System.NotImplementedException(); }
-        public object ApiResource { get; set; }
     }
 }

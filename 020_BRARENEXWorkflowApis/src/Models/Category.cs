@@ -1,10 +1,11 @@
-using System;
-
 namespace BRARENEX.Workflow.Apis.Models
 {
-    public static partial class Category
+    /// <summary>
+    /// Log categories.
+    /// </summary>
+    public enum Category
     {
-        public static object General { get; set; }
-        public static object Exception { get; set; }
+        General,
+        Exception
     }
 }

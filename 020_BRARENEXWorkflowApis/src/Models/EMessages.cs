@@ -1,8 +1,11 @@
 namespace BRARENEX.Workflow.Apis.Models
 {
-    public static partial class EMessages
+    /// <summary>
+    /// Outcomes named in the logging and gateway answers.
+    /// </summary>
+    public enum EMessages
     {
-        public static object Success { get; set; }
-        public static object Failure { get; set; }
+        Success,
+        Failure
     }
 }

@@ -9,7 +9,7 @@ namespace BRARENEX.Workflow.Apis.Models
         public string Message { get; set; }
         public T Data { get; set; }
         public object CurrencyFactor { get; set; }
-        public object CurrencyFormat { get; set; }
+        public string CurrencyFormat { get; set; }
         public object CurrencyView { get; set; }
     }
 }

@@ -1,7 +1,11 @@
 namespace BRARENEX.Workflow.Apis.Models
 {
-    public static partial class LogDestination
+    /// <summary>
+    /// Where a Logger writes.
+    /// </summary>
+    public enum LogDestination
     {
-        public static object File { get; set; }
+        File,
+        Database
     }
 }

@@ -1,7 +1,13 @@
 namespace BRARENEX.Workflow.Apis.Models
 {
-    public static partial class Priority
+    /// <summary>
+    /// Log priorities.
+    /// </summary>
+    public enum Priority
     {
-        public static object None { get; set; }
+        None,
+        Low,
+        Medium,
+        High
     }
 }

@@ -4,8 +4,9 @@ namespace BRARENEX.Workflow.Apis.Models
 {
     public partial class QueuedOperationDto
     {
-        public object OperationName { get; set; }
-        public object CreatedByUserId { get; set; }
+        public int Id { get; set; }
+        public string OperationName { get; set; }
+        public int CreatedByUserId { get; set; }
         public Guid CorrelationId { get; set; }
         public int OrganizationId { get; set; }
     }

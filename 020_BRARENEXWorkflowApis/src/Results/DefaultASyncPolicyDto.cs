@@ -2,6 +2,6 @@ namespace BRARENEX.Workflow.Apis.Results
 {
     public partial class DefaultASyncPolicyDto
     {
-        public object Name { get; set; }
+        public string Name { get; set; }
     }
 }

@@ -2,9 +2,9 @@ namespace BRARENEX.Workflow.Apis.Results
 {
     public partial class ExgMailboxDatabaseSearchDto
     {
-        public object HasAccess { get; set; }
+        public bool HasAccess { get; set; }
         public int DbUserId { get; set; }
-        public object RecordsPerPage { get; set; }
-        public object CurntPage { get; set; }
+        public int RecordsPerPage { get; set; }
+        public int CurntPage { get; set; }
     }
 }

@@ -2,6 +2,6 @@ namespace BRARENEX.Workflow.Apis.Results
 {
     public partial class OrganizationSyncCollectionDto
     {
-        public object Organizations { get; set; }
+        public System.Collections.Generic.List<OrganizationSyncDetailDto> Organizations { get; set; }
     }
 }

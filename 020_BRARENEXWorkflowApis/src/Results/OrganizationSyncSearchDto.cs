@@ -2,8 +2,8 @@ namespace BRARENEX.Workflow.Apis.Results
 {
     public partial class OrganizationSyncSearchDto
     {
-        public object UserPermissionAccess { get; set; }
-        public object CurntPage { get; set; }
-        public object RecordsPerPage { get; set; }
+        public bool UserPermissionAccess { get; set; }
+        public int CurntPage { get; set; }
+        public int RecordsPerPage { get; set; }
     }
 }

@@ -1,7 +1,13 @@
 namespace BRARENEX.Workflow.Apis.Results
 {
-    public static partial class PermissionLevelType
+    /// <summary>
+    /// Permission levels on an Exchange public folder.
+    /// </summary>
+    public enum PermissionLevelType
     {
-        public static object Editor { get; set; }
+        Editor,
+        Reviewer,
+        Author,
+        Owner
     }
 }

@@ -1,7 +1,12 @@
 namespace BRARENEX.Workflow.Apis.Results
 {
-    public static partial class ResponseHelper
+    /// <summary>
+    /// Messages of the Exchange settings answers.
+    /// </summary>
+    public static class ResponseHelper
     {
-        public static object NoRecordUpdated { get; set; }
+        public const string NoRecordUpdated = "No record was updated.";
+        public const string NoRecordFound = "No record found.";
+        public const string OperationFailed = "The operation failed.";
     }
 }

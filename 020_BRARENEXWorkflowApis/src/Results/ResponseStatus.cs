@@ -1,7 +1,9 @@
 namespace BRARENEX.Workflow.Apis.Results
 {
-    public static partial class ResponseStatus
+    public enum ResponseStatus
     {
-        public static object failure { get; set; }
+        success,
+        failure,
+        warning
     }
 }

@@ -2,11 +2,11 @@ namespace BRARENEX.Workflow.Apis.Attributes.Filters
 {
     public partial class GroupFilterDto
     {
-        public object ConditionalApiUserId { get; set; }
-        public object ApiUserId { get; set; }
-        public object DelegatedGrants { get; set; }
+        public int ConditionalApiUserId { get; set; }
+        public int ApiUserId { get; set; }
+        public System.Collections.Generic.List<string> DelegatedGrants { get; set; }
         public bool AllAccess { get; set; }
-        public object AccessiblePlaces { get; set; }
-        public object ParentOrganizationPermission { get; set; }
+        public System.Collections.Generic.List<int> AccessiblePlaces { get; set; }
+        public bool ParentOrganizationPermission { get; set; }
     }
 }

@@ -4,6 +4,6 @@ namespace BRARENEX.Workflow.Apis.Attributes.Filters
     {
         public BRARENEX.Workflow.Apis.Models.Sites.WebsiteSearchFilterDto Filter { get; set; }
         public string SortExpression { get; set; }
-        public object MaxResults { get; set; }
+        public int? MaxResults { get; set; }
     }
 }

@@ -1,7 +1,10 @@
 namespace BRARENEX.Workflow.Apis.Common.Constants
 {
-    public static partial class AccessTypeConstants
+    /// <summary>
+    /// Access types a permission is checked for.
+    /// </summary>
+    public static class AccessTypeConstants
     {
-        public static object VmCreate { get; set; }
+        public const string VmCreate = "VmCreate";
     }
 }

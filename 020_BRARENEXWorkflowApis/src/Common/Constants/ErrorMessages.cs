@@ -1,7 +1,7 @@
 namespace BRARENEX.Workflow.Apis.Common.Constants
 {
-    public partial class ErrorMessages
+    public static class ErrorMessages
     {
-        public static object NotAllowed { get; set; }
+        public const string NotAllowed = "You are not allowed to do this.";
     }
 }

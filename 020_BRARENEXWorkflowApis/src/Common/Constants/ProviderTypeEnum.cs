@@ -2,6 +2,6 @@ namespace BRARENEX.Workflow.Apis.Common.Constants
 {
     public static partial class ProviderTypeEnum
     {
-        public static object Aws { get; set; }
+        public static int Aws { get; set; }
     }
 }

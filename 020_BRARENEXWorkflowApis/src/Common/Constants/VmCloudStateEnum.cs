@@ -1,9 +1,12 @@
 namespace BRARENEX.Workflow.Apis.Common.Constants
 {
-    public static partial class VmCloudStateEnum
+    /// <summary>
+    /// States of a cloud machine (the provider's state codes).
+    /// </summary>
+    public enum VmCloudStateEnum
     {
-        public static object Unknown { get; set; }
-        public static object Stopped { get; set; }
-        public static object Running { get; set; }
+        Unknown = -1,
+        Stopped = 80,
+        Running = 16
     }
 }

@@ -5,6 +5,6 @@ namespace BRARENEX.Workflow.Apis.Common.Results
     public partial class ApiResult
     {
         public HttpStatusCode Status { get; set; }
-        public BRARENEX.Workflow.Apis.Models.Queues.RepositoryDto Data { get; set; }
+        public object Data { get; set; }
     }
 }

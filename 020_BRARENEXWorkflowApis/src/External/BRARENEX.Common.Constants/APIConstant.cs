@@ -1,7 +1,10 @@
 namespace BRARENEX.Common.Constants
 {
-    public static partial class APIConstant
+    /// <summary>
+    /// Keys of the provisioning API calls.
+    /// </summary>
+    public static class APIConstant
     {
-        public static string CloseOrganization { get; set; }
+        public const string CloseOrganization = "CloseOrganization";
     }
 }

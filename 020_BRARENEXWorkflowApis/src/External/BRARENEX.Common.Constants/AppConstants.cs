@@ -1,8 +1,11 @@
 namespace BRARENEX.Common.Constants
 {
-    public static partial class AppConstants
+    /// <summary>
+    /// Status texts.
+    /// </summary>
+    public static class AppConstants
     {
-        public static object SUCCESS_STATUS { get; set; }
-        public static object ERROR_STATUS { get; set; }
+        public const string SUCCESS_STATUS = "Success";
+        public const string ERROR_STATUS = "Error";
     }
 }

@@ -1,14 +1,17 @@
 namespace BRARENEX.Common.Constants
 {
-    public static partial class MessageConstants
+    /// <summary>
+    /// Messages of the SharePoint user and plan actions.
+    /// </summary>
+    public static class MessageConstants
     {
-        public static object Error { get; set; }
-        public static object UserAdded { get; set; }
-        public static object Success { get; set; }
-        public static object UserRolesUpdated { get; set; }
-        public static object PasswordChanged { get; set; }
-        public static object UserDetailsUpdated { get; set; }
-        public static string RecordUnableToDelete { get; set; }
-        public static string UnableToDeleteAssignedRecord { get; set; }
+        public const string Error = "Error.";
+        public const string UserAdded = "User added.";
+        public const string Success = "Success.";
+        public const string UserRolesUpdated = "User roles updated.";
+        public const string PasswordChanged = "Password changed.";
+        public const string UserDetailsUpdated = "User details updated.";
+        public const string RecordUnableToDelete = "Record unable to delete.";
+        public const string UnableToDeleteAssignedRecord = "Unable to delete assigned record.";
     }
 }

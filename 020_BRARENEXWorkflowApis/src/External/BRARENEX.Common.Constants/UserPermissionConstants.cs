@@ -1,10 +1,13 @@
 namespace BRARENEX.Common.Constants
 {
-    public static partial class UserPermissionConstants
+    /// <summary>
+    /// Permission scopes a token may carry (TokenDetailsDto.Scopes).
+    /// </summary>
+    public static class UserPermissionConstants
     {
-        public static object ManageAllValues { get; set; }
-        public static object ManagePackages { get; set; }
-        public static object UserOnly { get; set; }
-        public static object ManageAllForDelete { get; set; }
+        public const string ManageAllValues = "ManageAllValues";
+        public const string ManagePackages = "ManagePackages";
+        public const string UserOnly = "UserOnly";
+        public const string ManageAllForDelete = "ManageAllForDelete";
     }
 }

@@ -2,7 +2,7 @@ namespace BRARENEX.Common.Data
 {
     public partial class AssignLineUriDto
     {
-        public object LineUriId { get; set; }
-        public object Priority { get; set; }
+        public int LineUriId { get; set; }
+        public int Priority { get; set; }
     }
 }

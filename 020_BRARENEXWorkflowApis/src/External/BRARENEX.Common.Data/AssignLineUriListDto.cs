@@ -1,7 +1,9 @@
+using System.Collections.Generic;
+
 namespace BRARENEX.Common.Data
 {
-    public partial class AssignLineUriListDto
+    public class AssignLineUriListDto
     {
-        public object LineUris { get; set; }
+        public List<AssignLineUriDto> LineUris { get; set; } = new List<AssignLineUriDto>();
     }
 }

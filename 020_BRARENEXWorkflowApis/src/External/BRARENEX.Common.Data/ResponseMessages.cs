@@ -1,10 +1,13 @@
 namespace BRARENEX.Common.Data
 {
-    public static partial class ResponseMessages
+    /// <summary>
+    /// Messages of the Skype server actions.
+    /// </summary>
+    public static class ResponseMessages
     {
-        public static object UnableToConnectToSkype { get; set; }
-        public static object SuccessfulConnectionToSkype { get; set; }
-        public static object SkypeDuplicateLineUriNumberOrExtension { get; set; }
-        public static object Notfound { get; set; }
+        public const string UnableToConnectToSkype = "Unable to connect to skype.";
+        public const string SuccessfulConnectionToSkype = "Successful connection to skype.";
+        public const string SkypeDuplicateLineUriNumberOrExtension = "Skype duplicate line uri number or extension.";
+        public const string Notfound = "Not found.";
     }
 }

@@ -2,9 +2,9 @@ namespace BRARENEX.Common.Data
 {
     public partial class UserServerApplicationServiceSearchDto
     {
-        public object Offset { get; set; }
-        public object Records { get; set; }
-        public object SearchTerm { get; set; }
-        public object ColumnFilter { get; set; }
+        public int Offset { get; set; }
+        public int Records { get; set; }
+        public string SearchTerm { get; set; }
+        public string ColumnFilter { get; set; }
     }
 }

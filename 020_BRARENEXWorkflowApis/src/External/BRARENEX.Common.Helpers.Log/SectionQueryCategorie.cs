@@ -1,10 +1,13 @@
 namespace BRARENEX.Common.Helpers.Log
 {
-    public static partial class SectionQueryCategorie
+    /// <summary>
+    /// The settings sections by id.
+    /// </summary>
+    public enum SectionQueryCategorie
     {
-        public static object DiskUsage { get; set; }
-        public static object PasswordComplexity { get; set; }
-        public static object GeneralSettings { get; set; }
-        public static object AdditionalServices { get; set; }
+        DiskUsage = 1,
+        PasswordComplexity = 2,
+        GeneralSettings = 3,
+        AdditionalServices = 4
     }
 }

@@ -1,8 +1,11 @@
 namespace BRARENEX.Common.Helpers.Log
 {
-    public static partial class ValidationSectionQueryCategorie
+    /// <summary>
+    /// The changes a caller needs a permission for.
+    /// </summary>
+    public enum ValidationSectionQueryCategorie
     {
-        public static object PostHostPanelAccess { get; set; }
-        public static object DeleteHostPanelAccess { get; set; }
+        PostHostPanelAccess = 1,
+        DeleteHostPanelAccess = 2
     }
 }

@@ -2,6 +2,6 @@ namespace BRARENEX.Common.Helpers
 {
     public static partial class EndPointInputHelper
     {
-        public static object CreateEndPointInput(object apiUserId, object arg1, int publicFolderId, string apiKey, object gallaLorUserName, object gallaLorUserPass, object subscriptionId, object subscriptionId2) { throw new System.NotImplementedException(); }
+        public static object CreateEndPointInput(int apiUserId, int arg1, int publicFolderId, string apiKey, string gallaLorUserName, object gallaLorUserPass, int subscriptionId, int subscriptionId2) { throw new System.NotImplementedException(); }
     }
 }

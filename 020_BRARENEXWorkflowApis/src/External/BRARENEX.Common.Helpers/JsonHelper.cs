@@ -1,7 +1,10 @@
+using Newtonsoft.Json;
+
 namespace BRARENEX.Common.Helpers
 {
-    public static partial class JsonHelper
+    public static class JsonHelper
     {
-        public static object JsonDeserialize(object cspSettings) { throw new System.NotImplementedException(); }
+        /// <summary>The object a JSON text describes; the default when the text is empty.</summary>
+        public static T JsonDeserialize<T>(string json) => string.IsNullOrWhiteSpace(json) ? default(T) : JsonConvert.DeserializeObject<T>(json);
     }
 }

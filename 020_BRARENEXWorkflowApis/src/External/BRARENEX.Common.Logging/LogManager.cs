@@ -2,10 +2,19 @@ using System;
 
 namespace BRARENEX.Common.Logging
 {
-    public static partial class LogManager
+    /// <summary>
+    /// The APIs' error and information log (NLog logger "APIS"; a class's own logger when named).
+    /// </summary>
+    public static class LogManager
     {
-        public static void LogError(string arg0, Exception exception) { throw new System.NotImplementedException(); }
-        public static void LogError(Exception ex) { throw new System.NotImplementedException(); }
-        public static void LogInfo(string arg0) { throw new System.NotImplementedException(); }
+        private static readonly NLog.Logger Logger = NLog.LogManager.GetLogger("APIS");
+
+        public static void LogError(string message, Exception exception) => Logger.Error(exception, message);
+
+        public static void LogError<T>(string message, Exception exception) => NLog.LogManager.GetLogger(typeof(T).FullName).Error(exception, message);
+
+        public static void LogError(Exception exception) => Logger.Error(exception, exception.Message);
+
+        public static void LogInfo(string message) => Logger.Info(message);
     }
 }

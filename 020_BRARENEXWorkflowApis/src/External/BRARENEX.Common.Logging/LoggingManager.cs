@@ -1,7 +1,12 @@
+using System;
+
 namespace BRARENEX.Common.Logging
 {
-    public static partial class LoggingManager
+    /// <summary>
+    /// The Exchange mailbox actions' error log (the same log as LogManager).
+    /// </summary>
+    public static class LoggingManager
     {
-        public static void Error(string arg0, System.FormatException formatException) { throw new System.NotImplementedException(); }
+        public static void Error(string message, Exception exception) => LogManager.LogError(message, exception);
     }
 }

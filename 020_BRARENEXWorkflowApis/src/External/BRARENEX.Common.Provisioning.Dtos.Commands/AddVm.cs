@@ -4,26 +4,26 @@ namespace BRARENEX.Common.Provisioning.Dtos.Commands
 {
     public partial class AddVm
     {
-        public object ClusterId { get; set; }
-        public object SecondaryClusterId { get; set; }
-        public object ClusterName { get; set; }
-        public object CpuType { get; set; }
-        public object CpuCores { get; set; }
-        public object RamSizeMb { get; set; }
+        public int ClusterId { get; set; }
+        public int? SecondaryClusterId { get; set; }
+        public string ClusterName { get; set; }
+        public uint CpuType { get; set; }
+        public uint CpuCores { get; set; }
+        public uint RamSizeMb { get; set; }
         public Guid VirtualMachineId { get; set; }
-        public object DdSizeMb { get; set; }
-        public object DisplayName { get; set; }
-        public object LoginPassword { get; set; }
-        public object LoginUserName { get; set; }
+        public uint DdSizeMb { get; set; }
+        public string DisplayName { get; set; }
+        public string LoginPassword { get; set; }
+        public string LoginUserName { get; set; }
         public string SystemName { get; set; }
-        public object TemplateName { get; set; }
-        public object ProvisioningTimeout { get; set; }
+        public string TemplateName { get; set; }
+        public int ProvisioningTimeout { get; set; }
         public object NetworkBasic { get; set; }
         public object NetworkAdvanced { get; set; }
-        public object Domain { get; set; }
+        public string Domain { get; set; }
         public string OrganizationName { get; set; }
-        public object UserName { get; set; }
-        public object Password { get; set; }
+        public string UserName { get; set; }
+        public string Password { get; set; }
         public uint UserLimit { get; set; }
         public int Id { get; set; }
         public BRARENEX.Workflow.Apis.Models.Results.ServerData Server { get; set; }

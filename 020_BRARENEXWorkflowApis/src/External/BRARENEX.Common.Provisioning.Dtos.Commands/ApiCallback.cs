@@ -1,7 +1,11 @@
 namespace BRARENEX.Common.Provisioning.Dtos.Commands
 {
-    public static partial class ApiCallback
+    /// <summary>
+    /// Whether a queued operation calls back when done.
+    /// </summary>
+    public enum ApiCallback
     {
-        public static object NotApplicable { get; set; }
+        NotApplicable,
+        OnCompletion
     }
 }

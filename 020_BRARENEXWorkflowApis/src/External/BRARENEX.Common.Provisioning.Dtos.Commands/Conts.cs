@@ -1,7 +1,10 @@
 namespace BRARENEX.Common.Provisioning.Dtos.Commands
 {
-    public static partial class Conts
+    /// <summary>
+    /// Header names.
+    /// </summary>
+    public static class Conts
     {
-        public static string AUTHORIZATION { get; set; }
+        public const string AUTHORIZATION = "Authorization";
     }
 }

@@ -1,9 +1,12 @@
 namespace BRARENEX.Common.Provisioning.Dtos.Commands
 {
-    public static partial class DynamicCharacters
+    /// <summary>
+    /// Kinds of system an operation record names.
+    /// </summary>
+    public enum DynamicCharacters
     {
-        public static object Production { get; set; }
-        public static object QA { get; set; }
-        public static object VM { get; set; }
+        Production,
+        QA,
+        VM
     }
 }

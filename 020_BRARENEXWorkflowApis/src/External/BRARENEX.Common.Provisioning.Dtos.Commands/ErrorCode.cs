@@ -1,12 +1,15 @@
 namespace BRARENEX.Common.Provisioning.Dtos.Commands
 {
-    public static partial class ErrorCode
+    /// <summary>
+    /// Why a provisioning request was refused.
+    /// </summary>
+    public enum ErrorCode
     {
-        public static object RoleNotInCluster { get; set; }
-        public static object ResourceLimitExceeded { get; set; }
-        public static object RecourdNotFound { get; set; }
-        public static object MaximumIpAddressExceeded { get; set; }
-        public static object NoActiveCluster { get; set; }
-        public static object TransferNotAllowed { get; set; }
+        RecourdNotFound = 1,
+        RoleNotInCluster,
+        ResourceLimitExceeded,
+        MaximumIpAddressExceeded,
+        NoActiveCluster,
+        TransferNotAllowed
     }
 }

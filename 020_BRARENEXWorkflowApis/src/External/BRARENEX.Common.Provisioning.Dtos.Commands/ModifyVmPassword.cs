@@ -2,6 +2,6 @@ namespace BRARENEX.Common.Provisioning.Dtos.Commands
 {
     public partial class ModifyVmPassword
     {
-        public object NewPassword { get; set; }
+        public string NewPassword { get; set; }
     }
 }

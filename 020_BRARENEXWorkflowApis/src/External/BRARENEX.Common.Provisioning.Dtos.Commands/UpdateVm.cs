@@ -2,7 +2,7 @@ namespace BRARENEX.Common.Provisioning.Dtos.Commands
 {
     public partial class UpdateVm
     {
-        public object DisplayName { get; set; }
+        public string DisplayName { get; set; }
         public uint DdSizeMb { get; set; }
         public uint RamSizeMb { get; set; }
         public uint CpuType { get; set; }

@@ -2,22 +2,22 @@ namespace BRARENEX.Common.Provisioning.Dtos.Commands
 {
     public partial class VMResult
     {
-        public object Id { get; set; }
+        public int Id { get; set; }
         public BRARENEX.Workflow.Apis.Models.Results.ProvisioningSubnet ProvisioningSubnet { get; set; }
-        public object InternalIp { get; set; }
-        public object CreationDate { get; set; }
+        public string InternalIp { get; set; }
+        public System.DateTime CreationDate { get; set; }
         public BRARENEX.Workflow.Apis.Models.Results.ServerRole ServerRole { get; set; }
         public BRARENEX.Workflow.Apis.Models.Results.ServerData Server { get; set; }
-        public object DisplayName { get; set; }
-        public object IsLock { get; set; }
-        public object PasswordExpiryDate { get; set; }
-        public object Password { get; set; }
+        public string DisplayName { get; set; }
+        public bool IsLock { get; set; }
+        public System.DateTime PasswordExpiryDate { get; set; }
+        public string Password { get; set; }
         public BRARENEX.Workflow.Apis.Models.Results.OsTemplateData OsTemplate { get; set; }
         public BRARENEX.Workflow.Apis.Models.Results.LimitsData Limits { get; set; }
-        public object DataStores { get; set; }
-        public object VirtualMachineId { get; set; }
+        public System.Collections.Generic.List<DataStore> DataStores { get; set; }
+        public int VirtualMachineId { get; set; }
         public BRARENEX.Workflow.Apis.Models.Results.VirtualizationServer VirtualizationServer { get; set; }
-        public object IsBound { get; set; }
-        public object VirtualMachineMetaData { get; set; }
+        public bool IsBound { get; set; }
+        public System.Collections.Generic.List<VirtualMachineMetaData> VirtualMachineMetaData { get; set; }
     }
 }

@@ -1,6 +1,13 @@
+using System;
+
 namespace BRARENEX.Common.Provisioning.Dtos.Commands
 {
-    public partial class VirtualMachineDataStore
+    /// <summary>
+    /// A drive (data store) attached to a virtual machine, and since when.
+    /// </summary>
+    public class VirtualMachineDataStore
     {
+        public int VirtualMachineId { get; set; }
+        public DateTime CreationDate { get; set; }
     }
 }

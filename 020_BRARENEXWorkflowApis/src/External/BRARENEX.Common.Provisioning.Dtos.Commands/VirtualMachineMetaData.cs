@@ -1,7 +1,12 @@
 namespace BRARENEX.Common.Provisioning.Dtos.Commands
 {
-    public partial class VirtualMachineMetaData
+    /// <summary>
+    /// A setting (by key) of a virtual machine or of its template.
+    /// </summary>
+    public class VirtualMachineMetaData
     {
-        public object Value { get; set; }
+        public int MetaKeyId { get; set; }
+        public int VirtualMachineId { get; set; }
+        public string Value { get; set; }
     }
 }

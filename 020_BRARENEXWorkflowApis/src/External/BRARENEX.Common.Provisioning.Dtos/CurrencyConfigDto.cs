@@ -2,7 +2,7 @@ namespace BRARENEX.Common.Provisioning.Dtos
 {
     public partial class CurrencyConfigDto
     {
-        public object CurrencyId { get; set; }
-        public object ApiLoginId { get; set; }
+        public int CurrencyId { get; set; }
+        public int ApiLoginId { get; set; }
     }
 }

@@ -2,6 +2,6 @@ namespace BRARENEX.Common.Provisioning.Dtos
 {
     public partial class CurrencySearchDto
     {
-        public object IsFavourite { get; set; }
+        public bool IsFavourite { get; set; }
     }
 }

@@ -2,6 +2,6 @@ namespace BRARENEX.Common
 {
     public static partial class SecUtility
     {
-        public static bool IsAdminOfOrganization(BRARENEX.Workflow.Apis.Transactions.Interfaces.IUserPermissionsTransaction iuserPermTransaction, object organizationId, object conditionalApiUserId) { throw new System.NotImplementedException(); }
+        public static bool IsAdminOfOrganization(BRARENEX.Workflow.Apis.Transactions.Interfaces.IUserPermissionsTransaction iuserPermTransaction, int organizationId, int conditionalApiUserId) { throw new System.NotImplementedException(); }
     }
 }

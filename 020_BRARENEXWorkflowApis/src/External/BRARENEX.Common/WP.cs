@@ -1,9 +1,14 @@
+using BRARENEX.Workflow.Apis.Models.ExchangeServer;
+
 namespace BRARENEX.Common
 {
-    public static partial class WP
+    /// <summary>
+    /// Role ids that may act on data of other owners (see BaseController.ConditionalGetUserIdForDataSet).
+    /// </summary>
+    public static class WP
     {
-        public static object Administrator { get; set; }
-        public static object TenantAdmin { get; set; }
-        public static object GroupAdmin { get; set; }
+        public const int Administrator = DefaultRoleNames.Administrator;
+        public const int TenantAdmin = DefaultRoleNames.TenantAdmin;
+        public const int GroupAdmin = DefaultRoleNames.GroupAdmin;
     }
 }

@@ -2,6 +2,6 @@ namespace BRARENEX.DAL.Models
 {
     public partial class GenericResponseDto
     {
-        public object ExMessage { get; set; }
+        public string ExMessage { get; set; }
     }
 }

@@ -2,10 +2,10 @@ namespace BRARENEX.DAL.Models
 {
     public partial class O365CustomerDto
     {
-        public object ApiUserId { get; set; }
+        public int ApiUserId { get; set; }
         public string ClientId { get; set; }
         public string ClientSecret { get; set; }
         public string TenantId { get; set; }
-        public object ServerRoleId { get; set; }
+        public int ServerRoleId { get; set; }
     }
 }

@@ -1,7 +1,9 @@
+using System.Collections.Generic;
+
 namespace BRARENEX.DAL.Models
 {
-    public partial class SubscriptionListDto
+    public class SubscriptionListDto
     {
-        public object Subscriptions { get; set; }
+        public List<SubscriptionDto> Subscriptions { get; set; } = new List<SubscriptionDto>();
     }
 }

@@ -2,8 +2,8 @@ namespace BRARENEX.DAL.Models
 {
     public partial class SubscriptionSearchDto
     {
-        public BRARENEX.Workflow.Apis.Models.Results.VendorSubscriptionId VendorSubscriptionId { get; set; }
+        public System.Collections.Generic.List<string> VendorSubscriptionId { get; set; }
         public int? ResourceType { get; set; }
-        public object Region { get; set; }
+        public string Region { get; set; }
     }
 }

@@ -1,9 +1,17 @@
+using BRARENEX.Workflow.Apis.Helper.Enums;
+
 namespace BRARENEX.DAL.Models
 {
-    public static partial class UserType
+    /// <summary>
+    /// Kinds of Office 365 organization administrator, by the names they are stored under.
+    /// </summary>
+    public enum UserType
     {
-        public static BRARENEX.Workflow.Apis.Models.Results.SfbAdmin SfbAdmin { get; set; }
-        public static BRARENEX.Workflow.Apis.Models.Results.ExchangeOnPremiseAdmin ExchangeOnPremiseAdmin { get; set; }
-        public static BRARENEX.Workflow.Apis.Models.Results.ExchangeOnPrimise ExchangeOnPrimise { get; set; }
+        [StringValue("SfbAdmin")]
+        SfbAdmin,
+        [StringValue("ExchangeOnPremiseAdmin")]
+        ExchangeOnPremiseAdmin,
+        [StringValue("ExchangeOnPremise")]
+        ExchangeOnPrimise
     }
 }

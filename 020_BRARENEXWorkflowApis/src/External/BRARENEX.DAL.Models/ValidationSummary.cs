@@ -6,9 +6,9 @@ namespace BRARENEX.DAL.Models
     {
         public string Task { get; set; }
         public string Description { get; set; }
-        public object Result { get; set; }
-        public object SubscriptionId { get; set; }
-        public object OrganizationId { get; set; }
+        public string Result { get; set; }
+        public int SubscriptionId { get; set; }
+        public int OrganizationId { get; set; }
         public string Action { get; set; }
     }
 }

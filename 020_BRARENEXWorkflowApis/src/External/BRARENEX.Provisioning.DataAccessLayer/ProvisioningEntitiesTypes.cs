@@ -1,8 +1,11 @@
 namespace BRARENEX.Provisioning.DataAccessLayer
 {
-    public static partial class ProvisioningEntitiesTypes
+    /// <summary>
+    /// Kinds of provisioned entity a quota counts.
+    /// </summary>
+    public enum ProvisioningEntitiesTypes
     {
-        public static object Server { get; set; }
-        public static object Queue { get; set; }
+        Server,
+        Queue
     }
 }

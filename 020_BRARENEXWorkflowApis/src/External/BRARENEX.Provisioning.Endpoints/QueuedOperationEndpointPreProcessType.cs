@@ -1,7 +1,10 @@
 namespace BRARENEX.Provisioning.Endpoints
 {
-    public static partial class QueuedOperationEndpointPreProcessType
+    /// <summary>
+    /// What an endpoint does before a queued operation runs.
+    /// </summary>
+    public enum QueuedOperationEndpointPreProcessType
     {
-        public static object NotApplicable { get; set; }
+        NotApplicable
     }
 }

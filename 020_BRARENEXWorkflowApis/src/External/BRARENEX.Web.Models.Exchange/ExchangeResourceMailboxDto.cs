@@ -2,6 +2,6 @@ namespace BRARENEX.Web.Models.Exchange
 {
     public partial class ExchangeResourceMailboxDto
     {
-        public object DisplayName { get; set; }
+        public string DisplayName { get; set; }
     }
 }

@@ -1,7 +1,17 @@
+using System;
+
 namespace BRARENEX.Workflow.Amazon
 {
-    public partial class ApiException : System.Exception
+    /// <summary>
+    /// A provisioning API call that failed, with the HTTP status it answered.
+    /// </summary>
+    public class ApiException : Exception
     {
-        public int ErrorCode { get; set; }
+        public ApiException(int errorCode, string message) : base(message)
+        {
+            ErrorCode = errorCode;
+        }
+
+        public int ErrorCode { get; }
     }
 }

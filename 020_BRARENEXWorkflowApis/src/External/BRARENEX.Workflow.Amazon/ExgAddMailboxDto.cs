@@ -2,13 +2,13 @@ namespace BRARENEX.Workflow.Amazon
 {
     public partial class ExgAddMailboxDto
     {
-        public object OrganizationId { get; set; }
-        public object AccountPolicyId { get; set; }
+        public int OrganizationId { get; set; }
+        public int AccountPolicyId { get; set; }
         public bool Identity { get; set; }
-        public object Domain { get; set; }
-        public object ApiUserId { get; set; }
-        public object ApiClientId { get; set; }
-        public object ApplicationName { get; set; }
+        public string Domain { get; set; }
+        public int ApiUserId { get; set; }
+        public int ApiClientId { get; set; }
+        public string ApplicationName { get; set; }
         public string ChildFriendlyName { get; set; }
     }
 }

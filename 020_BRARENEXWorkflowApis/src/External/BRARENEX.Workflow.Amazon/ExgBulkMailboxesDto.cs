@@ -2,10 +2,10 @@ namespace BRARENEX.Workflow.Amazon
 {
     public partial class ExgBulkMailboxesDto
     {
-        public object AccountPolicyId { get; set; }
-        public object OrganizationId { get; set; }
-        public object OrganizationDetails { get; set; }
-        public object AssignedExchangeRoleName { get; set; }
+        public int AccountPolicyId { get; set; }
+        public int OrganizationId { get; set; }
+        public BRARENEX.Workflow.Apis.Models.Results.OrganizationByIdResult OrganizationDetails { get; set; }
+        public string AssignedExchangeRoleName { get; set; }
         public string ChildFriendlyName { get; set; }
     }
 }

@@ -1,10 +1,13 @@
 namespace BRARENEX.Workflow.Amazon
 {
-    public static partial class Messages
+    /// <summary>
+    /// Messages of the cloud and Exchange mailbox actions.
+    /// </summary>
+    public static class Messages
     {
-        public static string InvalidGuidFormat { get; set; }
-        public static string ErrorOccurred { get; set; }
-        public static string NoRightToMakeChange { get; set; }
-        public static string ResourceNotFound { get; set; }
+        public const string InvalidGuidFormat = "Invalid guid format.";
+        public const string ErrorOccurred = "Error occurred.";
+        public const string NoRightToMakeChange = "No right to make change.";
+        public const string ResourceNotFound = "Resource not found.";
     }
 }

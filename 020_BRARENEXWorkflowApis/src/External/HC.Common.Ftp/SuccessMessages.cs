@@ -1,7 +1,10 @@
 namespace HC.Common.Ftp
 {
-    public static partial class SuccessMessages
+    /// <summary>
+    /// Success messages.
+    /// </summary>
+    public static class SuccessMessages
     {
-        public static object DeleteSuccess { get; set; }
+        public const string DeleteSuccess = "{0} deleted successfully.";
     }
 }

@@ -1,7 +1,12 @@
+using System.Configuration;
+
 namespace BRARENEX.Workflow.Apis.Helper.Enums
 {
-    public static partial class RolesList
+    /// <summary>
+    /// Role settings: "WithKvm" is "1" when hardware virtualization is offered.
+    /// </summary>
+    public static class RolesList
     {
-        public static string WithKvm { get; set; }
+        public static string WithKvm => ConfigurationManager.AppSettings["WithKvm"];
     }
 }

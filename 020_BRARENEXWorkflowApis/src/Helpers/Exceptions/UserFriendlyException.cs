@@ -1,8 +1,22 @@
+using System;
+using BRARENEX.Common.Provisioning.Dtos.Commands;
+
 namespace BRARENEX.Workflow.Apis.Helpers.Exceptions
 {
-    public partial class UserFriendlyException : System.Exception
+    /// <summary>
+    /// A refusal whose message may be shown to the caller as it is.
+    /// </summary>
+    public class UserFriendlyException : Exception
     {
-        public UserFriendlyException(object roleNotInCluster, object arg1) { }
-        public UserFriendlyException(object maximumIpAddressExceeded) { }
+        public UserFriendlyException(ErrorCode errorCode, string message) : base(message)
+        {
+            ErrorCode = errorCode;
+        }
+
+        public UserFriendlyException(ErrorCode errorCode) : this(errorCode, errorCode.ToString())
+        {
+        }
+
+        public ErrorCode ErrorCode { get; }
     }
 }

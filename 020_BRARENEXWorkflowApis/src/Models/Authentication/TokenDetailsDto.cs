@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 namespace BRARENEX.Workflow.Apis.Models.Authentication
 {
@@ -10,8 +11,13 @@ namespace BRARENEX.Workflow.Apis.Models.Authentication
         public string Token { get; set; }
         public int ApiUserId { get; set; }
         public string UserName { get; set; }
+        /// <summary>One of DefaultRoleNames.</summary>
         public int RoleId { get; set; }
         public int? OrganizationId { get; set; }
+        /// <summary>The customer (reseller or company) the user belongs to.</summary>
+        public int CustomerId { get; set; }
+        /// <summary>The permission scopes granted with the token (UserPermissionConstants).</summary>
+        public List<string> Scopes { get; set; } = new List<string>();
         public bool IsDefaulter { get; set; }
         public DateTime ExpiresOn { get; set; }
     }

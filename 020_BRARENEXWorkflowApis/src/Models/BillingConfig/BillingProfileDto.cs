@@ -2,6 +2,6 @@ namespace BRARENEX.Workflow.Apis.Models.BillingConfig
 {
     public partial class BillingProfileDto
     {
-        public object OrgId { get; set; }
+        public int OrgId { get; set; }
     }
 }

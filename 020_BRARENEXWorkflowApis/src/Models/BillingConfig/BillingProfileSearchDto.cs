@@ -2,12 +2,12 @@ namespace BRARENEX.Workflow.Apis.Models.BillingConfig
 {
     public partial class BillingProfileSearchDto
     {
-        public object SearchText { get; set; }
-        public object StartRowId { get; set; }
-        public object UserId { get; set; }
-        public object CustomerId { get; set; }
-        public object ConditionalApiUserId { get; set; }
-        public object AssociationUserId { get; set; }
-        public object ProfileIdFilter { get; set; }
+        public string SearchText { get; set; }
+        public int StartRowId { get; set; }
+        public int UserId { get; set; }
+        public int CustomerId { get; set; }
+        public int ConditionalApiUserId { get; set; }
+        public int AssociationUserId { get; set; }
+        public string ProfileIdFilter { get; set; }
     }
 }

@@ -2,6 +2,6 @@ namespace BRARENEX.Workflow.Apis.Models.BillingConfig
 {
     public static partial class GeneralConstants
     {
-        public static int ALLOWED_LOG_TIME { get; set; }
+        public static long ALLOWED_LOG_TIME { get; set; }
     }
 }

@@ -1,7 +1,17 @@
 namespace BRARENEX.Workflow.Apis.Models.BillingConfig
 {
-    public partial class OperationResult
+    /// <summary>
+    /// Whether an operation succeeded, with what it produced (or the reason it did not).
+    /// </summary>
+    public class OperationResult
     {
-        public OperationResult(bool arg0, object arg1) { }
+        public OperationResult(bool isSuccess, object item)
+        {
+            IsSuccess = isSuccess;
+            Item = item;
+        }
+
+        public bool IsSuccess { get; }
+        public object Item { get; }
     }
 }

@@ -1,7 +1,15 @@
 namespace BRARENEX.Workflow.Apis.Models.BillingConfig
 {
-    public partial class PagedListOption
+    /// <summary>
+    /// Paging of a list answer: the count of all items.
+    /// </summary>
+    public class PagedListOption
     {
-        public PagedListOption(int totalCount) { }
+        public PagedListOption(int totalCount)
+        {
+            TotalCount = totalCount;
+        }
+
+        public int TotalCount { get; }
     }
 }

@@ -1,7 +1,12 @@
 namespace BRARENEX.Workflow.Apis.Models.CResource
 {
-    public partial class CResourceAssignment
+    /// <summary>
+    /// Which provisioning pool a resource is served from.
+    /// </summary>
+    public class CResourceAssignment
     {
-        public BRARENEX.Workflow.Apis.Models.Results.ProvisioningPool ProvisioningPool { get; set; }
+        public int Id { get; set; }
+        public int CResourceId { get; set; }
+        public virtual BRARENEX.Workflow.Apis.Models.Results.ProvisioningPool ProvisioningPool { get; set; }
     }
 }

@@ -2,16 +2,16 @@ namespace BRARENEX.Workflow.Apis.Models.CloudVirtualization
 {
     public partial class CloudAddVmDto
     {
-        public object CustomerId { get; set; }
-        public object ProviderId { get; set; }
-        public object OsCoreionId { get; set; }
-        public object ServerRoleId { get; set; }
-        public object OwnerId { get; set; }
+        public int CustomerId { get; set; }
+        public int ProviderId { get; set; }
+        public int OsCoreionId { get; set; }
+        public int ServerRoleId { get; set; }
+        public int? OwnerId { get; set; }
         public int OrganizationId { get; set; }
-        public object Notes { get; set; }
-        public object DisplayName { get; set; }
-        public object HostServerId { get; set; }
-        public object VhdUrl { get; set; }
+        public string Notes { get; set; }
+        public string DisplayName { get; set; }
+        public int HostServerId { get; set; }
+        public string VhdUrl { get; set; }
         public int Id { get; set; }
     }
 }

@@ -2,6 +2,6 @@ namespace BRARENEX.Workflow.Apis.Models.CloudVirtualization
 {
     public partial class TransferCloudVmDto
     {
-        public object NewOwnerId { get; set; }
+        public int NewOwnerId { get; set; }
     }
 }

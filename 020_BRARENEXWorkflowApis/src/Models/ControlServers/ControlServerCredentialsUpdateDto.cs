@@ -2,7 +2,7 @@ namespace BRARENEX.Workflow.Apis.Models.ControlServers
 {
     public partial class ControlServerCredentialsUpdateDto
     {
-        public object UserName { get; set; }
-        public object ApiKey { get; set; }
+        public string UserName { get; set; }
+        public string ApiKey { get; set; }
     }
 }

@@ -2,10 +2,10 @@ namespace BRARENEX.Workflow.Apis.Models.ControlServers
 {
     public partial class ControlServersSearchDto
     {
-        public object Skip { get; set; }
-        public object Take { get; set; }
-        public object Search { get; set; }
-        public object SortBy { get; set; }
-        public object SortDescending { get; set; }
+        public int? Skip { get; set; }
+        public int? Take { get; set; }
+        public string Search { get; set; }
+        public string SortBy { get; set; }
+        public bool SortDescending { get; set; }
     }
 }

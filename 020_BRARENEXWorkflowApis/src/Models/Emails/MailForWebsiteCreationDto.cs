@@ -4,6 +4,6 @@ namespace BRARENEX.Workflow.Apis.Models.Emails
     {
         public string WebsiteName { get; set; }
         public int NodeId { get; set; }
-        public object ApplicationType { get; set; }
+        public string ApplicationType { get; set; }
     }
 }

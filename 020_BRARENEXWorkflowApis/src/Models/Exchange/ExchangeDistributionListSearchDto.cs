@@ -2,6 +2,6 @@ namespace BRARENEX.Workflow.Apis.Models.Exchange
 {
     public partial class ExchangeDistributionListSearchDto
     {
-        public object OwnerId { get; set; }
+        public int OwnerId { get; set; }
     }
 }

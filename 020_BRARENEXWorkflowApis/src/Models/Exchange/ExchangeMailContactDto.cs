@@ -2,9 +2,9 @@ namespace BRARENEX.Workflow.Apis.Models.Exchange
 {
     public partial class ExchangeMailContactDto
     {
-        public object OrganizationId { get; set; }
-        public object ConditionalApiUserId { get; set; }
-        public object ApiUserId { get; set; }
-        public object DelegatedGrants { get; set; }
+        public int OrganizationId { get; set; }
+        public int ConditionalApiUserId { get; set; }
+        public int ApiUserId { get; set; }
+        public System.Collections.Generic.List<string> DelegatedGrants { get; set; }
     }
 }

@@ -2,7 +2,7 @@ namespace BRARENEX.Workflow.Apis.Models.Exchange
 {
     public partial class ExchangeMailContactSearchDto
     {
-        public object OrganizationId { get; set; }
-        public object AccessiblePlaces { get; set; }
+        public int OrganizationId { get; set; }
+        public System.Collections.Generic.List<int> AccessiblePlaces { get; set; }
     }
 }

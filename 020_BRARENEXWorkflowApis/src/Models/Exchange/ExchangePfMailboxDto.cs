@@ -2,7 +2,7 @@ namespace BRARENEX.Workflow.Apis.Models.Exchange
 {
     public partial class ExchangePfMailboxDto
     {
-        public object PfMailboxName { get; set; }
-        public object PfParentFolder { get; set; }
+        public string PfMailboxName { get; set; }
+        public string PfParentFolder { get; set; }
     }
 }

@@ -2,6 +2,6 @@ namespace BRARENEX.Workflow.Apis.Models.Exchange
 {
     public partial class ExchangePublicFolderDto
     {
-        public object ResponseType { get; set; }
+        public string ResponseType { get; set; }
     }
 }

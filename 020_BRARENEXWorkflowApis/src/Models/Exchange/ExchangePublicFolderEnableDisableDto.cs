@@ -2,6 +2,6 @@ namespace BRARENEX.Workflow.Apis.Models.Exchange
 {
     public partial class ExchangePublicFolderEnableDisableDto
     {
-        public object IsEnabled { get; set; }
+        public bool IsEnabled { get; set; }
     }
 }

@@ -2,7 +2,7 @@ namespace BRARENEX.Workflow.Apis.Models.Exchange
 {
     public partial class ExchangePublicFolderForwardingDto
     {
-        public object ForwardingAddressId { get; set; }
+        public int ForwardingAddressId { get; set; }
         public object DeliverToMailboxAndForward { get; set; }
     }
 }

@@ -2,8 +2,8 @@ namespace BRARENEX.Workflow.Apis.Models.Exchange
 {
     public partial class ExchangePublicFolderSearchDto
     {
-        public object ResellerId { get; set; }
-        public object OrganizationId { get; set; }
-        public object ResponseType { get; set; }
+        public int ResellerId { get; set; }
+        public int OrganizationId { get; set; }
+        public string ResponseType { get; set; }
     }
 }

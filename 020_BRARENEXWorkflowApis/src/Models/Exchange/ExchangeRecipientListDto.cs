@@ -3,7 +3,7 @@ namespace BRARENEX.Workflow.Apis.Models.Exchange
     public partial class ExchangeRecipientListDto
     {
         public object IdList { get; set; }
-        public object RecipientUpn { get; set; }
-        public object RecipientId { get; set; }
+        public string RecipientUpn { get; set; }
+        public int RecipientId { get; set; }
     }
 }

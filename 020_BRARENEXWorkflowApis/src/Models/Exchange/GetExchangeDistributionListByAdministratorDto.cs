@@ -2,7 +2,7 @@ namespace BRARENEX.Workflow.Apis.Models.Exchange
 {
     public partial class GetExchangeDistributionListByAdministratorDto
     {
-        public object AdministratorAdId { get; set; }
-        public object OwnerId { get; set; }
+        public int AdministratorAdId { get; set; }
+        public int OwnerId { get; set; }
     }
 }

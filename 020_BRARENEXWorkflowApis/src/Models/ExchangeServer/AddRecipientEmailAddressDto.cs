@@ -2,7 +2,7 @@ namespace BRARENEX.Workflow.Apis.Models.ExchangeServer
 {
     public partial class AddRecipientEmailAddressDto
     {
-        public object EmailAddress { get; set; }
+        public string EmailAddress { get; set; }
         public BRARENEX.Workflow.Apis.Models.Results.EmailAddresses EmailAddresses { get; set; }
     }
 }

@@ -1,9 +1,8 @@
 namespace BRARENEX.Workflow.Apis.Models.ExchangeServer
 {
-    public partial class AddUserMailboxEmailAddressDto
+    public class AddUserMailboxEmailAddressDto
     {
-        public object EmailAddress { get; set; }
-        public bool MailboxId { get; set; }
-        public BRARENEX.Workflow.Apis.Models.Results.TenantId TenantId { get; set; }
+        public string EmailAddress { get; set; }
+        public int MailboxId { get; set; }
     }
 }

@@ -1,7 +1,10 @@
 namespace BRARENEX.Workflow.Apis.Models.ExchangeServer
 {
-    public static partial class AppPermissions
+    /// <summary>
+    /// Application permissions an impersonation is checked against.
+    /// </summary>
+    public enum AppPermissions
     {
-        public static object ExchangeMailDomainUpdate { get; set; }
+        ExchangeMailDomainUpdate = 1
     }
 }

@@ -2,8 +2,8 @@ namespace BRARENEX.Workflow.Apis.Models.ExchangeServer
 {
     public partial class CreateArchiveMailboxDto
     {
-        public object ArchiveQuota { get; set; }
-        public object ArchiveWarningQuota { get; set; }
+        public int ArchiveQuota { get; set; }
+        public int ArchiveWarningQuota { get; set; }
         public bool MailboxId { get; set; }
     }
 }

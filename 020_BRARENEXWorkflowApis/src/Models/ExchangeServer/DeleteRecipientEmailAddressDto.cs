@@ -2,7 +2,7 @@ namespace BRARENEX.Workflow.Apis.Models.ExchangeServer
 {
     public partial class DeleteRecipientEmailAddressDto
     {
-        public BRARENEX.Workflow.Apis.Models.Results.EmailAddressesData EmailAddresses { get; set; }
-        public object EmailAddress { get; set; }
+        public System.Collections.Generic.List<string> EmailAddresses { get; set; }
+        public string EmailAddress { get; set; }
     }
 }

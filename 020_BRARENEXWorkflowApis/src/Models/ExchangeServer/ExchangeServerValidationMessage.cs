@@ -1,11 +1,14 @@
 namespace BRARENEX.Workflow.Apis.Models.ExchangeServer
 {
-    public static partial class ExchangeServerValidationMessage
+    /// <summary>
+    /// Refusals of the Exchange recipient and public folder actions.
+    /// </summary>
+    public static class ExchangeServerValidationMessage
     {
-        public static object PFRemoveWaringForDuplicateInstance { get; set; }
-        public static object MaxRecipientEmailAddressesLimitReached { get; set; }
-        public static object CouldNotRemovePrimaryAddress { get; set; }
-        public static object EmailsAddressesCountMustBeGreaterThanPrimaryRecipientEmailAddressesCount { get; set; }
-        public static object PrimaryEmailAddressBeInTheEmailAddressesDeleteList { get; set; }
+        public const string PFRemoveWaringForDuplicateInstance = "Pf remove waring for duplicate instance.";
+        public const string MaxRecipientEmailAddressesLimitReached = "Max recipient email addresses limit reached.";
+        public const string CouldNotRemovePrimaryAddress = "Could not remove primary address.";
+        public const string EmailsAddressesCountMustBeGreaterThanPrimaryRecipientEmailAddressesCount = "Emails addresses count must be greater than primary recipient email addresses count.";
+        public const string PrimaryEmailAddressBeInTheEmailAddressesDeleteList = "Primary email address be in the email addresses delete list.";
     }
 }

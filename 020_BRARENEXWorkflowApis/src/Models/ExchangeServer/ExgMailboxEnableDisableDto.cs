@@ -2,8 +2,8 @@ namespace BRARENEX.Workflow.Apis.Models.ExchangeServer
 {
     public partial class ExgMailboxEnableDisableDto
     {
-        public object ApiClientId { get; set; }
-        public object ApplicationName { get; set; }
-        public object ApiUserId { get; set; }
+        public int ApiClientId { get; set; }
+        public string ApplicationName { get; set; }
+        public int ApiUserId { get; set; }
     }
 }

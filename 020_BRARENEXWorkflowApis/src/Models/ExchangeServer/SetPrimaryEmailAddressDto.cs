@@ -2,7 +2,7 @@ namespace BRARENEX.Workflow.Apis.Models.ExchangeServer
 {
     public partial class SetPrimaryEmailAddressDto
     {
-        public object EmailAddress { get; set; }
+        public string EmailAddress { get; set; }
         public bool MailboxId { get; set; }
     }
 }

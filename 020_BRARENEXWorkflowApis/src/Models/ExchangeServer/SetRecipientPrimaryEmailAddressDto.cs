@@ -2,6 +2,6 @@ namespace BRARENEX.Workflow.Apis.Models.ExchangeServer
 {
     public partial class SetRecipientPrimaryEmailAddressDto
     {
-        public object EmailAddress { get; set; }
+        public string EmailAddress { get; set; }
     }
 }

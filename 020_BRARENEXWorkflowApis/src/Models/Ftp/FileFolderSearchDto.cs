@@ -3,6 +3,6 @@ namespace BRARENEX.Workflow.Apis.Models.Ftp
     public partial class FileFolderSearchDto
     {
         public int ServerId { get; set; }
-        public object SearchByLabel { get; set; }
+        public string SearchByLabel { get; set; }
     }
 }

@@ -2,7 +2,7 @@ namespace BRARENEX.Workflow.Apis.Models.Ftp
 {
     public partial class FtpConnectivityDto
     {
-        public object RoleId { get; set; }
-        public object Password { get; set; }
+        public BRARENEX.Workflow.Apis.Models.IO.VirtualizationServerRole RoleId { get; set; }
+        public string Password { get; set; }
     }
 }

@@ -2,6 +2,6 @@ namespace BRARENEX.Workflow.Apis.Models.Ftp
 {
     public partial class UncConnectivityInputDto
     {
-        public object Password { get; set; }
+        public string Password { get; set; }
     }
 }

@@ -1,8 +1,14 @@
 namespace BRARENEX.Workflow.Apis.Models.Gateway
 {
-    public static partial class EGatewayResponse
+    /// <summary>
+    /// Outcome of a payment gateway change.
+    /// </summary>
+    public enum EGatewayResponse
     {
-        public static object Added { get; set; }
-        public static object Deleted { get; set; }
+        Added = 1,
+        Deleted = 3,
+        Failed = 0,
+        Updated = 2,
+        NotFound = 4
     }
 }

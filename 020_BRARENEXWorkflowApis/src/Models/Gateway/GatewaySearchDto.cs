@@ -2,6 +2,6 @@ namespace BRARENEX.Workflow.Apis.Models.Gateway
 {
     public partial class GatewaySearchDto
     {
-        public object UserId { get; set; }
+        public int UserId { get; set; }
     }
 }

@@ -1,8 +1,11 @@
 namespace BRARENEX.Workflow.Apis.Models.General
 {
-    public static partial class CloudType
+    /// <summary>
+    /// Cloud platforms virtual machines can run on.
+    /// </summary>
+    public enum CloudType
     {
-        public static object Amazon { get; set; }
-        public static object Azure { get; set; }
+        Amazon,
+        Azure
     }
 }

@@ -1,7 +1,10 @@
 namespace BRARENEX.Workflow.Apis.Models.IO
 {
-    public static partial class ValidationMessages
+    /// <summary>
+    /// Refusals of the IO actions.
+    /// </summary>
+    public static class ValidationMessages
     {
-        public static object UncConnectivityIssue { get; set; }
+        public const string UncConnectivityIssue = "The share could not be reached with the given credentials.";
     }
 }

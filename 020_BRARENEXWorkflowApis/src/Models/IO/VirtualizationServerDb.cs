@@ -2,7 +2,7 @@ namespace BRARENEX.Workflow.Apis.Models.IO
 {
     public partial class VirtualizationServerDb
     {
-        public object DefZpCoreUsername { get; set; }
-        public object DefZpCorePassword { get; set; }
+        public string DefZpCoreUsername { get; set; }
+        public string DefZpCorePassword { get; set; }
     }
 }

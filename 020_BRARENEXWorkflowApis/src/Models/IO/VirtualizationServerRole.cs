@@ -1,7 +1,12 @@
 namespace BRARENEX.Workflow.Apis.Models.IO
 {
-    public static partial class VirtualizationServerRole
+    /// <summary>
+    /// Roles of the servers whose storage the IO actions reach.
+    /// </summary>
+    public enum VirtualizationServerRole
     {
-        public static object VirtualMachine { get; set; }
+        VirtualMachine = 1,
+        HostServer = 2,
+        ProxyServer = 3
     }
 }

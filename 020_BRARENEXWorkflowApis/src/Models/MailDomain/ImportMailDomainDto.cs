@@ -2,13 +2,13 @@ namespace BRARENEX.Workflow.Apis.Models.MailDomain
 {
     public partial class ImportMailDomainDto
     {
-        public object MailDomainName { get; set; }
-        public object ServerId { get; set; }
-        public object ServerOwnerId { get; set; }
-        public object VpsId { get; set; }
-        public object AppId { get; set; }
-        public object WebsiteId { get; set; }
-        public object MailDomainStatus { get; set; }
-        public object ResourceCount { get; set; }
+        public string MailDomainName { get; set; }
+        public int ServerId { get; set; }
+        public int ServerOwnerId { get; set; }
+        public int VpsId { get; set; }
+        public int AppId { get; set; }
+        public int WebsiteId { get; set; }
+        public string MailDomainStatus { get; set; }
+        public int ResourceCount { get; set; }
     }
 }

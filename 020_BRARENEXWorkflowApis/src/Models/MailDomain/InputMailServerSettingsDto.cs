@@ -2,7 +2,7 @@ namespace BRARENEX.Workflow.Apis.Models.MailDomain
 {
     public partial class InputMailServerSettingsDto
     {
-        public object Email { get; set; }
+        public string Email { get; set; }
         public bool Ssl { get; set; }
     }
 }

@@ -2,9 +2,9 @@ namespace BRARENEX.Workflow.Apis.Models.MailDomain
 {
     public partial class MailBoxDto
     {
-        public object Email { get; set; }
-        public object DisplayName { get; set; }
-        public object Password { get; set; }
-        public object MailQuota { get; set; }
+        public string Email { get; set; }
+        public string DisplayName { get; set; }
+        public string Password { get; set; }
+        public int MailQuota { get; set; }
     }
 }

@@ -2,8 +2,8 @@ namespace BRARENEX.Workflow.Apis.Models.MailDomain
 {
     public partial class MailBoxSearchDto
     {
-        public object Offset { get; set; }
-        public object Limit { get; set; }
-        public object SortField { get; set; }
+        public int Offset { get; set; }
+        public int Limit { get; set; }
+        public string SortField { get; set; }
     }
 }

@@ -2,12 +2,12 @@ namespace BRARENEX.Workflow.Apis.Models.MailDomain
 {
     public partial class MailDomainDto
     {
-        public object ServerId { get; set; }
+        public int ServerId { get; set; }
         public int ResourceCount { get; set; }
         public int AppId { get; set; }
         public int WebsiteId { get; set; }
-        public object VpsId { get; set; }
-        public object DisplayName { get; set; }
+        public int VpsId { get; set; }
+        public string DisplayName { get; set; }
         public string VpsHashId { get; set; }
         public string ServerHashId { get; set; }
     }

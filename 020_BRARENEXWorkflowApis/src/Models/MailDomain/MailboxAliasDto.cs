@@ -2,6 +2,6 @@ namespace BRARENEX.Workflow.Apis.Models.MailDomain
 {
     public partial class MailboxAliasDto
     {
-        public object EmailAddress { get; set; }
+        public string EmailAddress { get; set; }
     }
 }

@@ -4,8 +4,8 @@ namespace BRARENEX.Workflow.Apis.Models.MailDomain
     {
         public string Password { get; set; }
         public string SelectedPassword { get; set; }
-        public object DisplayName { get; set; }
-        public object MailQuota { get; set; }
+        public string DisplayName { get; set; }
+        public int MailQuota { get; set; }
         public object EmailForwardingRules { get; set; }
     }
 }

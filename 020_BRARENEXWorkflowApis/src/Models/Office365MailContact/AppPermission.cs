@@ -1,7 +1,13 @@
 namespace BRARENEX.Workflow.Apis.Models.Office365MailContact
 {
-    public static partial class AppPermission
+    public static class AppPermission
     {
-        public static BRARENEX.Workflow.Apis.Models.Results.PermissionEnum PermissionEnum { get; set; }
+        /// <summary>The access a resource permission check asks for.</summary>
+        public enum PermissionEnum
+        {
+            ReadAccess = 1,
+            WriteAccess = 2,
+            FullAccess = 3
+        }
     }
 }

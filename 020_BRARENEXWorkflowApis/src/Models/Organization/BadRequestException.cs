@@ -1,7 +1,14 @@
+using System;
+
 namespace BRARENEX.Workflow.Apis.Models.Organization
 {
-    public partial class BadRequestException : System.Exception
+    /// <summary>
+    /// A refusal the API answers with its status (see ApiExceptionFilterAttribute).
+    /// </summary>
+    public class BadRequestException : Exception
     {
-        public BadRequestException(object resultMessage) { }
+        public BadRequestException(string message) : base(message)
+        {
+        }
     }
 }

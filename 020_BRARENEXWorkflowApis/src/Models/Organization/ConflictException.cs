@@ -1,7 +1,14 @@
+using System;
+
 namespace BRARENEX.Workflow.Apis.Models.Organization
 {
-    public partial class ConflictException : System.Exception
+    /// <summary>
+    /// A refusal the API answers with its status (see ApiExceptionFilterAttribute).
+    /// </summary>
+    public class ConflictException : Exception
     {
-        public ConflictException(string arg0) { }
+        public ConflictException(string message) : base(message)
+        {
+        }
     }
 }

@@ -1,7 +1,14 @@
+using System;
+
 namespace BRARENEX.Workflow.Apis.Models.Organization
 {
-    public partial class NetworkInternalErrorException : System.Exception
+    /// <summary>
+    /// A refusal the API answers with its status (see ApiExceptionFilterAttribute).
+    /// </summary>
+    public class NetworkInternalErrorException : Exception
     {
-        public NetworkInternalErrorException(string arg0) { }
+        public NetworkInternalErrorException(string message) : base(message)
+        {
+        }
     }
 }

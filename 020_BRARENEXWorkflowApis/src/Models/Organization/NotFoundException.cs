@@ -1,7 +1,14 @@
+using System;
+
 namespace BRARENEX.Workflow.Apis.Models.Organization
 {
-    public partial class NotFoundException : System.Exception
+    /// <summary>
+    /// A refusal the API answers with its status (see ApiExceptionFilterAttribute).
+    /// </summary>
+    public class NotFoundException : Exception
     {
-        public NotFoundException(object resultMessage) { }
+        public NotFoundException(string message) : base(message)
+        {
+        }
     }
 }

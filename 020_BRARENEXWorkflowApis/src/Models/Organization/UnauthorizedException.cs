@@ -1,6 +1,14 @@
+using System;
+
 namespace BRARENEX.Workflow.Apis.Models.Organization
 {
-    public partial class UnauthorizedException : System.Exception
+    /// <summary>
+    /// The caller may not do this (answered 401, see ApiExceptionFilterAttribute).
+    /// </summary>
+    public class UnauthorizedException : Exception
     {
+        public UnauthorizedException() : base("You are not authorized to do this.")
+        {
+        }
     }
 }

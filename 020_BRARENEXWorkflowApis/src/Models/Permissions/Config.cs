@@ -1,8 +1,11 @@
 namespace BRARENEX.Workflow.Apis.Models.Permissions
 {
-    public static partial class Config
+    /// <summary>
+    /// Configuration sections of a user's settings.
+    /// </summary>
+    public enum Config
     {
-        public static object DisplaySetting { get; set; }
-        public static object VirtulizationWebConsole { get; set; }
+        DisplaySetting = 1,
+        VirtulizationWebConsole = 2
     }
 }

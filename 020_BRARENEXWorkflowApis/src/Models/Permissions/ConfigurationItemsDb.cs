@@ -2,9 +2,9 @@ namespace BRARENEX.Workflow.Apis.Models.Permissions
 {
     public partial class ConfigurationItemsDb
     {
-        public object Value { get; set; }
-        public object ConfigurationId { get; set; }
-        public object Id { get; set; }
-        public object UserId { get; set; }
+        public string Value { get; set; }
+        public int ConfigurationId { get; set; }
+        public int Id { get; set; }
+        public int UserId { get; set; }
     }
 }

@@ -1,7 +1,11 @@
 namespace BRARENEX.Workflow.Apis.Models.Plan
 {
-    public static partial class PlanFilterFlags
+    /// <summary>
+    /// Which plans a list shows when the user has no filter of its own.
+    /// </summary>
+    public static class PlanFilterFlags
     {
-        public static object OriginalPlan { get; set; }
+        /// <summary>Only original plans, not copies.</summary>
+        public const bool OriginalPlan = true;
     }
 }

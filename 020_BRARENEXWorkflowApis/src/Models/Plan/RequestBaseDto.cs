@@ -3,8 +3,8 @@ namespace BRARENEX.Workflow.Apis.Models.Plan
     public partial class RequestBaseDto<T>
     {
         public int ConditionalApiUserId { get; set; }
-        public object UserScopes { get; set; }
+        public System.Collections.Generic.List<string> UserScopes { get; set; }
         public int UserId { get; set; }
-        public BRARENEX.Workflow.Apis.Models.Plan.PlanDto EntityModel { get; set; }
+        public T EntityModel { get; set; }
     }
 }

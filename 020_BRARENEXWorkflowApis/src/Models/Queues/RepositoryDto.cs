@@ -2,9 +2,10 @@ namespace BRARENEX.Workflow.Apis.Models.Queues
 {
     public partial class RepositoryDto
     {
-        public object OwnerId { get; set; }
-        public object Name { get; set; }
-        public object LocalSystemName { get; set; }
+        public int Id { get; set; }
+        public int OwnerId { get; set; }
+        public string Name { get; set; }
+        public string LocalSystemName { get; set; }
         public string OrganizationId { get; set; }
     }
 }

@@ -1,7 +1,10 @@
 namespace BRARENEX.Workflow.Apis.Models.Rbx
 {
-    public static partial class ErrorCodes
+    /// <summary>
+    /// Result codes of the backup (Rbx) actions.
+    /// </summary>
+    public enum ErrorCodes
     {
-        public static object OK { get; set; }
+        OK = 200
     }
 }

@@ -2,6 +2,6 @@ namespace BRARENEX.Workflow.Apis.Models.Rbx
 {
     public partial class RbxLoggingSearchDto
     {
-        public object SearchString { get; set; }
+        public string SearchString { get; set; }
     }
 }

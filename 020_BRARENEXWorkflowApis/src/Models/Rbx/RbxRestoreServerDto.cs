@@ -2,7 +2,7 @@ namespace BRARENEX.Workflow.Apis.Models.Rbx
 {
     public partial class RbxRestoreServerDto
     {
-        public object RoleId { get; set; }
-        public object BackupPath { get; set; }
+        public int RoleId { get; set; }
+        public string BackupPath { get; set; }
     }
 }

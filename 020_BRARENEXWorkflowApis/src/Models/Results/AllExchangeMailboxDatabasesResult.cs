@@ -2,6 +2,6 @@ namespace BRARENEX.Workflow.Apis.Models.Results
 {
     public partial class AllExchangeMailboxDatabasesResult
     {
-        public object MailboxDbs { get; set; }
+        public System.Collections.Generic.List<BRARENEX.Workflow.Apis.Results.ExgAddMailboxDatabaseDto> MailboxDbs { get; set; }
     }
 }

@@ -2,6 +2,6 @@ namespace BRARENEX.Workflow.Apis.Models.Results
 {
     public partial class AmazonVmUserPasswordResult
     {
-        public object PasswordData { get; set; }
+        public string PasswordData { get; set; }
     }
 }

@@ -1,9 +1,14 @@
 namespace BRARENEX.Workflow.Apis.Models.Results
 {
-    public partial class AppIdAndAppTypeResult
+    /// <summary>
+    /// The application a request is made in and its kind ("Office365/MailContacts"); the root
+    /// kind is the part before the first "/".
+    /// </summary>
+    public class AppIdAndAppTypeResult
     {
-        public object AppType { get; set; }
-        public object GetRootAppType { get; set; }
-        public object AppId { get; set; }
+        public string AppId { get; set; }
+        public string AppType { get; set; }
+
+        public string GetRootAppType() => AppType?.Split('/')[0];
     }
 }

@@ -2,16 +2,16 @@ namespace BRARENEX.Workflow.Apis.Models.Results
 {
     public partial class ApplicationDetailResult
     {
-        public object Name { get; set; }
-        public object Url { get; set; }
-        public object CacheWarmupUrl { get; set; }
+        public string Name { get; set; }
+        public string Url { get; set; }
+        public string CacheWarmupUrl { get; set; }
         public object EnvironmentVariables { get; set; }
         public object EnvironmentVariablesMerge { get; set; }
         public object CronTasks { get; set; }
         public object CronTasksMerge { get; set; }
-        public object IsWarmupAllSlots { get; set; }
-        public object UseChrome { get; set; }
+        public bool IsWarmupAllSlots { get; set; }
+        public bool UseChrome { get; set; }
         public object StartupFile { get; set; }
-        public object ApplicationMode { get; set; }
+        public string ApplicationMode { get; set; }
     }
 }

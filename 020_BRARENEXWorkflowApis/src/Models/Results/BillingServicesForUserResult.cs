@@ -2,6 +2,6 @@ namespace BRARENEX.Workflow.Apis.Models.Results
 {
     public partial class BillingServicesForUserResult
     {
-        public object CMPLimit { get; set; }
+        public int CMPLimit { get; set; }
     }
 }

@@ -2,6 +2,6 @@ namespace BRARENEX.Workflow.Apis.Models.Results
 {
     public partial class ClusterConfiguration
     {
-        public object Id { get; set; }
+        public int Id { get; set; }
     }
 }

@@ -2,6 +2,5 @@ namespace BRARENEX.Workflow.Apis.Models.Results
 {
     public partial class CurrencyDetailsResult
     {
-        public object InjectFrom { get; set; }
     }
 }

@@ -2,6 +2,6 @@ namespace BRARENEX.Workflow.Apis.Models.Results
 {
     public partial class Customer
     {
-        public object ParentId { get; set; }
+        public int ParentId { get; set; }
     }
 }

@@ -2,7 +2,7 @@ namespace BRARENEX.Workflow.Apis.Models.Results
 {
     public partial class DefaultExchangeServerRoleConfigResult
     {
-        public object ServerRoleName { get; set; }
-        public object ServerId { get; set; }
+        public string ServerRoleName { get; set; }
+        public int ServerId { get; set; }
     }
 }

@@ -2,10 +2,10 @@ namespace BRARENEX.Workflow.Apis.Models.Results
 {
     public partial class EisenhowerResult
     {
-        public object UserId { get; set; }
-        public object FirstName { get; set; }
-        public object Email { get; set; }
-        public object Password { get; set; }
-        public object Salt { get; set; }
+        public int UserId { get; set; }
+        public string FirstName { get; set; }
+        public string Email { get; set; }
+        public string Password { get; set; }
+        public string Salt { get; set; }
     }
 }

@@ -2,6 +2,6 @@ namespace BRARENEX.Workflow.Apis.Models.Results
 {
     public partial class EmailAddresses
     {
-        public object Count { get; set; }
+        public int Count { get; set; }
     }
 }

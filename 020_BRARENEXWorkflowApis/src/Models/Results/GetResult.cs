@@ -4,7 +4,7 @@ namespace BRARENEX.Workflow.Apis.Models.Results
 {
     public partial class GetResult
     {
-        public object IsActive { get; set; }
-        public object Type { get; set; }
+        public bool IsActive { get; set; }
+        public string Type { get; set; }
     }
 }

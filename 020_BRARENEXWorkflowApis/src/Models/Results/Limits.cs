@@ -2,9 +2,9 @@ namespace BRARENEX.Workflow.Apis.Models.Results
 {
     public partial class Limits
     {
-        public object CpuType { get; set; }
-        public object CpuCores { get; set; }
-        public object RamSizeMb { get; set; }
-        public object DdSizeMb { get; set; }
+        public uint CpuType { get; set; }
+        public uint CpuCores { get; set; }
+        public uint RamSizeMb { get; set; }
+        public uint DdSizeMb { get; set; }
     }
 }

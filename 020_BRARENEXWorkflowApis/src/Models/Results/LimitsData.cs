@@ -2,8 +2,8 @@ namespace BRARENEX.Workflow.Apis.Models.Results
 {
     public partial class LimitsData
     {
-        public object CpuCores { get; set; }
-        public object RamSizeMb { get; set; }
-        public object DdSizeMb { get; set; }
+        public int CpuCores { get; set; }
+        public int RamSizeMb { get; set; }
+        public int DdSizeMb { get; set; }
     }
 }

@@ -2,6 +2,6 @@ namespace BRARENEX.Workflow.Apis.Models.Results
 {
     public partial class MixedServersUser
     {
-        public object ToInt() { throw new System.NotImplementedException(); }
+        public string ToInt() { throw new System.NotImplementedException(); }
     }
 }

@@ -4,9 +4,9 @@ namespace BRARENEX.Workflow.Apis.Models.Results
     {
         public int PublicFolderId { get; set; }
         public string PublicFolderAddress { get; set; }
-        public object OrganizationId { get; set; }
-        public object OrganizationEntityTypeId { get; set; }
-        public object AsPrimaryDomain { get; set; }
-        public BRARENEX.Workflow.Apis.Models.Results.EmailAddressesData EmailAddresses { get; set; }
+        public int? OrganizationId { get; set; }
+        public int OrganizationEntityTypeId { get; set; }
+        public string AsPrimaryDomain { get; set; }
+        public System.Collections.Generic.List<BRARENEX.Workflow.Apis.Models.Exchange.EmailAddressDto> EmailAddresses { get; set; }
     }
 }

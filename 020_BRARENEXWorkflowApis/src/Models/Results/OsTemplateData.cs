@@ -5,9 +5,9 @@ namespace BRARENEX.Workflow.Apis.Models.Results
     public partial class OsTemplateData
     {
         public BRARENEX.Workflow.Apis.Models.Results.TypeData Type { get; set; }
-        public object DisplayName { get; set; }
+        public string DisplayName { get; set; }
         public string Version { get; set; }
         public string Bit { get; set; }
-        public object OsTemplateMetaDataOsTemplates { get; set; }
+        public System.Collections.Generic.List<BRARENEX.Common.Provisioning.Dtos.Commands.VirtualMachineMetaData> OsTemplateMetaDataOsTemplates { get; set; }
     }
 }

@@ -2,6 +2,6 @@ namespace BRARENEX.Workflow.Apis.Models.Results
 {
     public partial class Provider
     {
-        public object ProviderType { get; set; }
+        public int ProviderType { get; set; }
     }
 }

@@ -2,7 +2,9 @@ namespace BRARENEX.Workflow.Apis.Models.Results
 {
     public partial class ProvisioningPool
     {
-        public object Key { get; set; }
-        public object IV { get; set; }
+        public string Key { get; set; }
+        public string IV { get; set; }
+        public int Id { get; set; }
+        public Region Region { get; set; }
     }
 }

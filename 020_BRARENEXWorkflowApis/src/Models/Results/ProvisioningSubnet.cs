@@ -4,6 +4,6 @@ namespace BRARENEX.Workflow.Apis.Models.Results
     {
         public BRARENEX.Workflow.Apis.Models.Results.ProvisioningPoolData ProvisioningPool { get; set; }
         public BRARENEX.Workflow.Apis.Models.Results.ProvisioningVLAN ProvisioningVLAN { get; set; }
-        public BRARENEX.Workflow.Apis.Models.Results.SubnetResult Subnet { get; set; }
+        public string Subnet { get; set; }
     }
 }

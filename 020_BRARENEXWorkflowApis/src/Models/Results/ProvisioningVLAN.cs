@@ -4,7 +4,7 @@ namespace BRARENEX.Workflow.Apis.Models.Results
 {
     public partial class ProvisioningVLAN
     {
-        public object Type { get; set; }
+        public string Type { get; set; }
         public string VLANID { get; set; }
     }
 }

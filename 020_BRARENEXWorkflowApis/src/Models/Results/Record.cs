@@ -2,11 +2,11 @@ namespace BRARENEX.Workflow.Apis.Models.Results
 {
     public partial class Record
     {
-        public object UserId { get; set; }
-        public object FirstName { get; set; }
-        public object Email { get; set; }
-        public object ConfirmationHash { get; set; }
-        public object ConfirmationHashExpireDate { get; set; }
-        public object ResetPassword { get; set; }
+        public int UserId { get; set; }
+        public string FirstName { get; set; }
+        public string Email { get; set; }
+        public string ConfirmationHash { get; set; }
+        public System.DateTime ConfirmationHashExpireDate { get; set; }
+        public string ResetPassword { get; set; }
     }
 }

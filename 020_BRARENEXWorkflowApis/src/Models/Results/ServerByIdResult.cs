@@ -4,8 +4,8 @@ namespace BRARENEX.Workflow.Apis.Models.Results
     {
         public bool IsClusterProvider { get; set; }
         public BRARENEX.Workflow.Apis.Models.Results.Role Role { get; set; }
-        public object Id { get; set; }
-        public object EmailAddress { get; set; }
-        public object RoleId { get; set; }
+        public int Id { get; set; }
+        public string EmailAddress { get; set; }
+        public BRARENEX.Workflow.Apis.Models.IO.VirtualizationServerRole RoleId { get; set; }
     }
 }

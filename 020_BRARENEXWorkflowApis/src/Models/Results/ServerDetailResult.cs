@@ -2,7 +2,7 @@ namespace BRARENEX.Workflow.Apis.Models.Results
 {
     public partial class ServerDetailResult
     {
-        public BRARENEX.Workflow.Apis.Models.Results.RolesData Roles { get; set; }
+        public System.Collections.Generic.List<BRARENEX.Workflow.Apis.Models.ServerRoles.ServerRoleDto> Roles { get; set; }
         public object ServerCapacity { get; set; }
     }
 }

@@ -2,7 +2,7 @@ namespace BRARENEX.Workflow.Apis.Models.Results
 {
     public partial class ServerResourceMappingDetailResult
     {
-        public object HashId { get; set; }
-        public object Id { get; set; }
+        public string HashId { get; set; }
+        public int Id { get; set; }
     }
 }

@@ -2,7 +2,7 @@ namespace BRARENEX.Workflow.Apis.Models.Results
 {
     public partial class ServerResourcesOutput
     {
-        public object ResultCode { get; set; }
-        public object ResultMessage { get; set; }
+        public int ResultCode { get; set; }
+        public string ResultMessage { get; set; }
     }
 }

@@ -2,6 +2,6 @@ namespace BRARENEX.Workflow.Apis.Models.Results
 {
     public partial class ServerRole
     {
-        public object DisplayName { get; set; }
+        public string DisplayName { get; set; }
     }
 }

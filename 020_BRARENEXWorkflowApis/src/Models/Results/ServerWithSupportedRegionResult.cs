@@ -2,9 +2,9 @@ namespace BRARENEX.Workflow.Apis.Models.Results
 {
     public partial class ServerWithSupportedRegionResult
     {
-        public BRARENEX.Workflow.Apis.Models.Results.RolesData Roles { get; set; }
-        public object Id { get; set; }
-        public object EmailAddress { get; set; }
-        public object IsProductionSystem { get; set; }
+        public System.Collections.Generic.List<BRARENEX.Workflow.Apis.Models.ServerRoles.ServerRoleDto> Roles { get; set; }
+        public int Id { get; set; }
+        public string EmailAddress { get; set; }
+        public bool IsProductionSystem { get; set; }
     }
 }

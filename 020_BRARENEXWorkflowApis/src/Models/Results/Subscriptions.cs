@@ -2,6 +2,6 @@ namespace BRARENEX.Workflow.Apis.Models.Results
 {
     public partial class Subscriptions
     {
-        public object SubscriptionName { get; set; }
+        public string SubscriptionName { get; set; }
     }
 }

@@ -4,6 +4,6 @@ namespace BRARENEX.Workflow.Apis.Models.Results
 {
     public partial class Type
     {
-        public object SystemName { get; set; }
+        public string SystemName { get; set; }
     }
 }

@@ -2,8 +2,8 @@ namespace BRARENEX.Workflow.Apis.Models.Results
 {
     public partial class TypeData
     {
-        public object Id { get; set; }
-        public BRARENEX.Workflow.Apis.Models.Results.DisplayName DisplayName { get; set; }
-        public object SystemName { get; set; }
+        public int Id { get; set; }
+        public string DisplayName { get; set; }
+        public string SystemName { get; set; }
     }
 }

@@ -2,6 +2,6 @@ namespace BRARENEX.Workflow.Apis.Models.Results
 {
     public partial class UserBillingSettingsResult
     {
-        public object Logo { get; set; }
+        public string Logo { get; set; }
     }
 }

@@ -2,6 +2,6 @@ namespace BRARENEX.Workflow.Apis.Models.Results
 {
     public partial class VirtualizationServer
     {
-        public object State { get; set; }
+        public string State { get; set; }
     }
 }

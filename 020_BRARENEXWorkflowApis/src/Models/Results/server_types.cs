@@ -2,6 +2,6 @@ namespace BRARENEX.Workflow.Apis.Models.Results
 {
     public partial class server_types
     {
-        public object Id { get; set; }
+        public int Id { get; set; }
     }
 }

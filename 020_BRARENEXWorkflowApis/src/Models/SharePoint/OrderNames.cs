@@ -1,7 +1,11 @@
 namespace BRARENEX.Workflow.Apis.Models.SharePoint
 {
-    public static partial class OrderNames
+    /// <summary>
+    /// Sort directions.
+    /// </summary>
+    public enum OrderNames
     {
-        public static object Desc { get; set; }
+        Desc,
+        Asc
     }
 }

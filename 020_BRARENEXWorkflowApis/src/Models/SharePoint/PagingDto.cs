@@ -2,9 +2,9 @@ namespace BRARENEX.Workflow.Apis.Models.SharePoint
 {
     public partial class PagingDto
     {
-        public object CurrentPage { get; set; }
-        public object PageSize { get; set; }
-        public object SortColumn { get; set; }
-        public object TotalCount { get; set; }
+        public int CurrentPage { get; set; }
+        public int PageSize { get; set; }
+        public string SortColumn { get; set; }
+        public int TotalCount { get; set; }
     }
 }

@@ -1,7 +1,10 @@
 namespace BRARENEX.Workflow.Apis.Models.SharePoint
 {
-    public static partial class ResourceTypeNames
+    /// <summary>
+    /// Kinds of server resource settings.
+    /// </summary>
+    public enum ResourceTypeNames
     {
-        public static object Domain { get; set; }
+        Domain = 1
     }
 }

@@ -1,7 +1,10 @@
 namespace BRARENEX.Workflow.Apis.Models.SharePoint
 {
-    public static partial class ServerTypeNames
+    /// <summary>
+    /// Types of the servers a site may run on.
+    /// </summary>
+    public enum ServerTypeNames
     {
-        public static object BitaratSharePoint { get; set; }
+        BitaratSharePoint = 1
     }
 }

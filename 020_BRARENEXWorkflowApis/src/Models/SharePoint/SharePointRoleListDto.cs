@@ -1,7 +1,9 @@
+using System.Collections.Generic;
+
 namespace BRARENEX.Workflow.Apis.Models.SharePoint
 {
-    public partial class SharePointRoleListDto
+    public class SharePointRoleListDto
     {
-        public BRARENEX.Workflow.Apis.Models.Results.Roles Roles { get; set; }
+        public List<SharePointRoleDto> Roles { get; set; } = new List<SharePointRoleDto>();
     }
 }

@@ -2,6 +2,6 @@ namespace BRARENEX.Workflow.Apis.Models.SharePoint
 {
     public partial class SharePointUserChangePasswordDto
     {
-        public object TemporaryPassword { get; set; }
+        public string TemporaryPassword { get; set; }
     }
 }

@@ -2,11 +2,11 @@ namespace BRARENEX.Workflow.Apis.Models.SharePoint
 {
     public partial class SharePointUserSearchDto
     {
-        public object SearchString { get; set; }
-        public object CurrentPage { get; set; }
-        public object PageSize { get; set; }
-        public object SortColumn { get; set; }
-        public object GetPaging { get; set; }
-        public object GetTotalCount { get; set; }
+        public string SearchString { get; set; }
+        public int CurrentPage { get; set; }
+        public int PageSize { get; set; }
+        public string SortColumn { get; set; }
+        public bool GetPaging { get; set; }
+        public int GetTotalCount { get; set; }
     }
 }

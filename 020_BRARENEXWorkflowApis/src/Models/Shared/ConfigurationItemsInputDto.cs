@@ -1,7 +1,22 @@
+using System.Collections.Generic;
+
 namespace BRARENEX.Workflow.Apis.Models.Shared
 {
-    public partial class ConfigurationItemsInputDto
+    /// <summary>
+    /// Settings items to save.
+    /// </summary>
+    public class ConfigurationItemsInputDto
     {
-        public BRARENEX.Workflow.Apis.Models.Results.ConfigurationItems ConfigurationItems { get; set; }
+        public List<ConfigurationItemDto> ConfigurationItems { get; set; } = new List<ConfigurationItemDto>();
+    }
+
+    /// <summary>
+    /// One setting: which configuration it sets, its value, and the stored setting it replaces.
+    /// </summary>
+    public class ConfigurationItemDto
+    {
+        public int ConfigurationId { get; set; }
+        public int? ConfigurationSettingId { get; set; }
+        public string Value { get; set; }
     }
 }

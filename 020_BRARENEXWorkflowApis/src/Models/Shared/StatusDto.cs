@@ -1,6 +1,12 @@
 namespace BRARENEX.Workflow.Apis.Models.Shared
 {
-    public partial class StatusDto
+    /// <summary>
+    /// The outcome of an operation: its HTTP-like code, status text and message.
+    /// </summary>
+    public class StatusDto
     {
+        public int Code { get; set; }
+        public string Status { get; set; }
+        public string Message { get; set; }
     }
 }

@@ -1,7 +1,17 @@
 namespace BRARENEX.Workflow.Apis.Models.Sites
 {
-    public static partial class App
+    /// <summary>
+    /// Names of the applications that log through the APIs.
+    /// </summary>
+    public static class App
     {
-        public static BRARENEX.Workflow.Apis.Models.Results.Enums Enums { get; set; }
+        public static class Enums
+        {
+            public enum Applications
+            {
+                Dashboard,
+                Apis
+            }
+        }
     }
 }

@@ -1,6 +1,6 @@
 namespace BRARENEX.Workflow.Apis.Models.Skype
 {
-    public partial class SkypeBulkUsersListDto
+    public partial class SkypeBulkUsersListDto : BRARENEX.Workflow.Apis.Models.SharePoint.PagingDto
     {
     }
 }

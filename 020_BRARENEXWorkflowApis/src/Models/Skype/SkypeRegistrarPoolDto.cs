@@ -2,8 +2,8 @@ namespace BRARENEX.Workflow.Apis.Models.Skype
 {
     public partial class SkypeRegistrarPoolDto
     {
-        public object Id { get; set; }
-        public object Fqdn { get; set; }
+        public int Id { get; set; }
+        public int Fqdn { get; set; }
         public int SkypeUsersNumber { get; set; }
     }
 }

@@ -2,14 +2,14 @@ namespace BRARENEX.Workflow.Apis.Models.Skype
 {
     public partial class SkypeUserDto
     {
-        public object SkypeSipDomainId { get; set; }
-        public object SkypeSipDomainName { get; set; }
-        public object UserType { get; set; }
-        public object SkypeRegistrarPoolId { get; set; }
+        public int SkypeSipDomainId { get; set; }
+        public string SkypeSipDomainName { get; set; }
+        public string UserType { get; set; }
+        public int SkypeRegistrarPoolId { get; set; }
         public int SkypeRegistrarPoolName { get; set; }
-        public object ResultCode { get; set; }
+        public int ResultCode { get; set; }
         public string ResultMessage { get; set; }
-        public object LineUriId { get; set; }
-        public object Extension { get; set; }
+        public int LineUriId { get; set; }
+        public string Extension { get; set; }
     }
 }

@@ -1,6 +1,6 @@
 namespace BRARENEX.Workflow.Apis.Models.Skype
 {
-    public partial class SkypeUserSearchDto
+    public partial class SkypeUserSearchDto : BRARENEX.Workflow.Apis.Models.SharePoint.PagingDto
     {
     }
 }

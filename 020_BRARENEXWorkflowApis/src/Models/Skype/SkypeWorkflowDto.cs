@@ -2,8 +2,9 @@ namespace BRARENEX.Workflow.Apis.Models.Skype
 {
     public partial class SkypeWorkflowDto
     {
-        public object QueueType { get; set; }
-        public object DisplayNumber { get; set; }
-        public object OwnerId { get; set; }
+        public int Id { get; set; }
+        public string QueueType { get; set; }
+        public int DisplayNumber { get; set; }
+        public int OwnerId { get; set; }
     }
 }

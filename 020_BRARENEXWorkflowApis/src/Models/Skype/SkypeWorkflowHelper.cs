@@ -2,6 +2,6 @@ namespace BRARENEX.Workflow.Apis.Models.Skype
 {
     public static partial class SkypeWorkflowHelper
     {
-        public static object GetUriTypeByQueueType(object queueType) { throw new System.NotImplementedException(); }
+        public static string GetUriTypeByQueueType(string queueType) { throw new System.NotImplementedException(); }
     }
 }

@@ -2,9 +2,9 @@ namespace BRARENEX.Workflow.Apis.Models.Skype
 {
     public partial class SkypeWorkflowSearchDto
     {
-        public object QueueType { get; set; }
-        public object WorkflowType { get; set; }
-        public object DisplayNumber { get; set; }
+        public string QueueType { get; set; }
+        public string WorkflowType { get; set; }
+        public int DisplayNumber { get; set; }
         public object PaginationModel { get; set; }
         public int PageNumber { get; set; }
         public int RecordsPerPage { get; set; }

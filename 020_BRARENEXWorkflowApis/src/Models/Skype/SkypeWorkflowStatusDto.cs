@@ -2,6 +2,6 @@ namespace BRARENEX.Workflow.Apis.Models.Skype
 {
     public partial class SkypeWorkflowStatusDto
     {
-        public object Status { get; set; }
+        public string Status { get; set; }
     }
 }

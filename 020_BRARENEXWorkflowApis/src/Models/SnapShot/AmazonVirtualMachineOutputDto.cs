@@ -3,10 +3,10 @@ namespace BRARENEX.Workflow.Apis.Models.SnapShot
     public partial class AmazonVirtualMachineOutputDto
     {
         public object AwsVirtualMachines { get; set; }
-        public object SortBy { get; set; }
-        public object SortOrder { get; set; }
-        public object PageNumber { get; set; }
-        public object PageSize { get; set; }
-        public object Count { get; set; }
+        public string SortBy { get; set; }
+        public int SortOrder { get; set; }
+        public int PageNumber { get; set; }
+        public int PageSize { get; set; }
+        public int Count { get; set; }
     }
 }

@@ -2,7 +2,7 @@ namespace BRARENEX.Workflow.Apis.Models.SnapShot
 {
     public partial class CloudSnapShotDetailDto
     {
-        public object Name { get; set; }
-        public object SnapShotName { get; set; }
+        public string Name { get; set; }
+        public string SnapShotName { get; set; }
     }
 }

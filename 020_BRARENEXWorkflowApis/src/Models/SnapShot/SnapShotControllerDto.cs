@@ -2,6 +2,6 @@ namespace BRARENEX.Workflow.Apis.Models.SnapShot
 {
     public partial class SnapShotControllerDto
     {
-        public object SnapShots { get; set; }
+        public System.Collections.Generic.List<CloudSnapShotDetailDto> SnapShots { get; set; }
     }
 }

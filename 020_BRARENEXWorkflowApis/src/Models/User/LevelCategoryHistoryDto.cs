@@ -2,9 +2,9 @@ namespace BRARENEX.Workflow.Apis.Models.User
 {
     public partial class LevelCategoryHistoryDto
     {
-        public object MessageId { get; set; }
+        public int MessageId { get; set; }
         public int UserId { get; set; }
-        public object CategoryHistoryId { get; set; }
+        public int CategoryHistoryId { get; set; }
         public int ApiUserId { get; set; }
     }
 }

@@ -9,6 +9,6 @@ namespace BRARENEX.Workflow.Apis.Models.User
         public string Flag { get; set; }
         public int MessageCategoryHistoryId { get; set; }
         public string Status { get; set; }
-        public object CurrentLevel { get; set; }
+        public int CurrentLevel { get; set; }
     }
 }

@@ -4,8 +4,8 @@ namespace BRARENEX.Workflow.Apis.Models.User
     {
         public string Summary { get; set; }
         public string Message { get; set; }
-        public object MessageId { get; set; }
-        public object ReceiverId { get; set; }
+        public int MessageId { get; set; }
+        public int ReceiverId { get; set; }
         public int SenderId { get; set; }
     }
 }

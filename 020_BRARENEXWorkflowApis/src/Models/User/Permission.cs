@@ -1,8 +1,11 @@
 namespace BRARENEX.Workflow.Apis.Models.User
 {
-    public static partial class Permission
+    /// <summary>
+    /// User permissions by id.
+    /// </summary>
+    public enum Permission
     {
-        public static object EscalationMatrix { get; set; }
-        public static object NotesModule { get; set; }
+        EscalationMatrix = 1,
+        NotesModule = 2
     }
 }

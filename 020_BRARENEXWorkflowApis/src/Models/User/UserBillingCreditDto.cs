@@ -2,7 +2,7 @@ namespace BRARENEX.Workflow.Apis.Models.User
 {
     public partial class UserBillingCreditDto
     {
-        public object MinimumBalance { get; set; }
-        public object MaximumBalance { get; set; }
+        public decimal MinimumBalance { get; set; }
+        public decimal MaximumBalance { get; set; }
     }
 }

@@ -2,7 +2,7 @@ namespace BRARENEX.Workflow.Apis.Models.User
 {
     public partial class UserChangePasswordDto
     {
-        public object NewPassword { get; set; }
-        public object ConfirmPassword { get; set; }
+        public string NewPassword { get; set; }
+        public string ConfirmPassword { get; set; }
     }
 }

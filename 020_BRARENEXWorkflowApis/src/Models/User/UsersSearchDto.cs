@@ -2,14 +2,14 @@ namespace BRARENEX.Workflow.Apis.Models.User
 {
     public partial class UsersSearchDto
     {
-        public object SearchText { get; set; }
-        public object RoleId { get; set; }
-        public object StartUserId { get; set; }
-        public object ConditionalApiUserId { get; set; }
-        public object AssociationUserId { get; set; }
-        public object UserStatus { get; set; }
-        public object VoiceServerId { get; set; }
-        public object HasServers { get; set; }
-        public object HasDatabases { get; set; }
+        public string SearchText { get; set; }
+        public int RoleId { get; set; }
+        public int StartUserId { get; set; }
+        public int ConditionalApiUserId { get; set; }
+        public int AssociationUserId { get; set; }
+        public string UserStatus { get; set; }
+        public int VoiceServerId { get; set; }
+        public bool HasServers { get; set; }
+        public bool HasDatabases { get; set; }
     }
 }

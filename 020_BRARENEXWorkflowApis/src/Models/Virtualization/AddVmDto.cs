@@ -4,14 +4,15 @@ namespace BRARENEX.Workflow.Apis.Models.Virtualization
     {
         public int ServerId { get; set; }
         public int ClusterConfigurationId { get; set; }
-        public object RoleId { get; set; }
-        public object DisplayName { get; set; }
-        public object OSTemplateId { get; set; }
+        public int RoleId { get; set; }
+        public string DisplayName { get; set; }
+        public int OSTemplateId { get; set; }
         public BRARENEX.Workflow.Apis.Models.Results.Limits Limits { get; set; }
-        public object Password { get; set; }
-        public object Login { get; set; }
+        public string Password { get; set; }
+        public string Login { get; set; }
         public object NetworkBasic { get; set; }
         public object NetworkAdvanced { get; set; }
-        public object Domain { get; set; }
+        public string Domain { get; set; }
+        public int CResourceId { get; set; }
     }
 }

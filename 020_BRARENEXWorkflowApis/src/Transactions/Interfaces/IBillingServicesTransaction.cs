@@ -2,6 +2,6 @@ namespace BRARENEX.Workflow.Apis.Transactions.Interfaces
 {
     public partial interface IBillingServicesTransaction
     {
-        BRARENEX.Workflow.Apis.Models.Results.BillingServicesForUserResult GetBillingServicesForUser(object userId, int userId2);
+        BRARENEX.Workflow.Apis.Models.Results.BillingServicesForUserResult GetBillingServicesForUser(int userId, int userId2);
     }
 }

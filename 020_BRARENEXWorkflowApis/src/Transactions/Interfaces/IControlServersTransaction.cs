@@ -2,10 +2,10 @@ namespace BRARENEX.Workflow.Apis.Transactions.Interfaces
 {
     public partial interface IControlServersTransaction
     {
-        BRARENEX.Workflow.Apis.Models.Results.ControlServerResult AddControlServer(BRARENEX.Workflow.Apis.Models.ControlServers.ControlServerDto input);
-        BRARENEX.Common.Helpers.Extensions.ServiceResponse<object> GetControlServers(object skip, object take, object search, object sortBy, object sortDescending);
-        BRARENEX.Common.Helpers.Extensions.ServiceResponse<object> UpdateControlServerCredentials(int controlserverId, object userName, object apiKey);
-        BRARENEX.Common.Helpers.Extensions.ServiceResponse<object> UpdateControlServerActiveFlag(int controlserverId, object valueOrDefault);
-        object GetControlServerDetails(int controlserverId);
+        BRARENEX.Common.Helpers.Extensions.ServiceResponse<BRARENEX.Workflow.Apis.Models.ControlServers.ControlServerWithCredentialsDto> AddControlServer(BRARENEX.Workflow.Apis.Models.ControlServers.ControlServerDto input);
+        BRARENEX.Common.Helpers.Extensions.ServiceResponse<object> GetControlServers(int? skip, int? take, string search, string sortBy, bool sortDescending);
+        BRARENEX.Common.Helpers.Extensions.ServiceResponse<object> UpdateControlServerCredentials(int controlserverId, string userName, string apiKey);
+        BRARENEX.Common.Helpers.Extensions.ServiceResponse<object> UpdateControlServerActiveFlag(int controlserverId, bool isActive);
+        BRARENEX.Common.Helpers.Extensions.ServiceResponse<BRARENEX.Workflow.Apis.Models.ControlServers.ControlServerWithCredentialsDto> GetControlServerDetails(int controlserverId);
     }
 }

@@ -4,11 +4,11 @@ namespace BRARENEX.Workflow.Apis.Transactions.Interfaces
 {
     public partial interface ICustomerSettingTransaction
     {
-        List<object> GetCustomersSettingByAccountId(object individualId);
-        object GetOffice365Offers(object apiUserProfileId);
-        object AddUpdateOffice365Offers(BRARENEX.Workflow.Apis.Models.Office365.Office365OffersDto input, object apiUserProfileId);
-        void DeleteOffice365Offers(string offerId, object apiUserProfileId);
-        object GetOffice365Customer(BRARENEX.DAL.Models.GetO365CustomerDto customerDto, object apiUserProfileId);
-        object O365OrganizationCustomerSetup(BRARENEX.Workflow.Apis.Models.Office365.Office365CustomerCredentialDto arg0, object serverRoleId, object apiUserProfileId);
+        List<BRARENEX.Workflow.Apis.Models.CustomerAccountSetting.Dto.CustomerSettingDto> GetCustomersSettingByAccountId(int individualId);
+        object GetOffice365Offers(int apiUserProfileId);
+        object AddUpdateOffice365Offers(BRARENEX.Workflow.Apis.Models.Office365.Office365OffersDto input, int apiUserProfileId);
+        void DeleteOffice365Offers(string offerId, int apiUserProfileId);
+        object GetOffice365Customer(BRARENEX.DAL.Models.GetO365CustomerDto customerDto, int apiUserProfileId);
+        object O365OrganizationCustomerSetup(BRARENEX.Workflow.Apis.Models.Office365.Office365CustomerCredentialDto arg0, int serverRoleId, int apiUserProfileId);
     }
 }

@@ -4,6 +4,6 @@ namespace BRARENEX.Workflow.Apis.Transactions.Interfaces
 {
     public partial interface IDnsTransaction
     {
-        List<object> ListAllZones(int conditionalApiUserId);
+        System.Collections.Generic.List<BRARENEX.Workflow.Apis.Models.MailDomain.DnsZoneDto> ListAllZones(int conditionalApiUserId);
     }
 }

@@ -2,9 +2,9 @@ namespace BRARENEX.Workflow.Apis.Transactions.Interfaces
 {
     public partial interface IDomainRegistrationTransaction
     {
-        object GetTotalAvailableRegisteredDomains(BRARENEX.Workflow.Apis.Models.Common.RegisteredDomainSearchDto searchDto);
-        object GetTotalRegisteredDomainsInDB();
-        object GetRegisteredDomainsBySearchId(BRARENEX.Workflow.Apis.Models.Common.RegisteredDomainSearchDto searchDto);
+        int GetTotalAvailableRegisteredDomains(BRARENEX.Workflow.Apis.Models.Common.RegisteredDomainSearchDto searchDto);
+        int GetTotalRegisteredDomainsInDB();
+        System.Collections.Generic.List<BRARENEX.Workflow.Apis.Models.Common.RegisteredDomainDto> GetRegisteredDomainsBySearchId(BRARENEX.Workflow.Apis.Models.Common.RegisteredDomainSearchDto searchDto);
         object GetDomainSuggestions(string domainName);
         int DomainRegAdd(BRARENEX.Workflow.Apis.Models.Common.RegisteredDomainDto input);
         BRARENEX.Workflow.Apis.Models.Results.RegisteredDomainDetailsResult GetRegisteredDomainDetails(int registrationId);

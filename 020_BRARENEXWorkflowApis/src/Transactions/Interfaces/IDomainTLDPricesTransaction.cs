@@ -2,8 +2,8 @@ namespace BRARENEX.Workflow.Apis.Transactions.Interfaces
 {
     public partial interface IDomainTLDPricesTransaction
     {
-        object GetTotalAvailableDomainTLDPrices(BRARENEX.Workflow.Apis.Models.DomainTLDs.DomainTLDSearchDto searchDto);
-        object GetTotalDomainTLDPricesInDB();
-        object GetDomainTLDPricesBySearchId(BRARENEX.Workflow.Apis.Models.DomainTLDs.DomainTLDSearchDto searchDto);
+        int GetTotalAvailableDomainTLDPrices(BRARENEX.Workflow.Apis.Models.DomainTLDs.DomainTLDSearchDto searchDto);
+        int GetTotalDomainTLDPricesInDB();
+        System.Collections.Generic.List<BRARENEX.Workflow.Apis.Models.DomainTLDs.DomainTLDPricesDto> GetDomainTLDPricesBySearchId(BRARENEX.Workflow.Apis.Models.DomainTLDs.DomainTLDSearchDto searchDto);
     }
 }

@@ -2,9 +2,9 @@ namespace BRARENEX.Workflow.Apis.Transactions.Interfaces
 {
     public partial interface IDomainTLDsTransaction
     {
-        object GetTotalAvailableDomainTLDs(BRARENEX.Workflow.Apis.Models.DomainTLDs.DomainTLDSearchDto searchDto);
-        object GetTotalDomainTLDsInDB();
-        object GetDomainTLDsBySearchId(BRARENEX.Workflow.Apis.Models.DomainTLDs.DomainTLDSearchDto searchDto);
+        int GetTotalAvailableDomainTLDs(BRARENEX.Workflow.Apis.Models.DomainTLDs.DomainTLDSearchDto searchDto);
+        int GetTotalDomainTLDsInDB();
+        System.Collections.Generic.List<BRARENEX.Workflow.Apis.Models.DomainTLDs.DomainTLDDto> GetDomainTLDsBySearchId(BRARENEX.Workflow.Apis.Models.DomainTLDs.DomainTLDSearchDto searchDto);
         int DomainTLDAdd(BRARENEX.Workflow.Apis.Models.DomainTLDs.DomainTLDDto input);
         void DomainTLDEdit(int tldId, BRARENEX.Workflow.Apis.Models.DomainTLDs.DomainTLDDto input);
         void DeleteTLD(int tldId);

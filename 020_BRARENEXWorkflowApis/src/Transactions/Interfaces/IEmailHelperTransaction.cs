@@ -2,9 +2,9 @@ namespace BRARENEX.Workflow.Apis.Transactions.Interfaces
 {
     public partial interface IEmailHelperTransaction
     {
-        bool SendUserLoginDetailsToNewlyCreatedUser(object record);
-        bool SendPasswordRetrievalUrlToOneUser(object userId, object firstName, object email, object confirmationHash, object confirmationHashExpireDate);
-        object SendConfirmationPasswordRetrievalToOneUser(object userId, object firstName, object email, object resetPassword);
-        object SendPasswordRetrievalWithPasswordToOneUser(object userId, object firstName, object email, object record);
+        bool SendUserLoginDetailsToNewlyCreatedUser(BRARENEX.Workflow.Apis.Models.Results.Record record);
+        bool SendPasswordRetrievalUrlToOneUser(int userId, string firstName, string email, string confirmationHash, System.DateTime confirmationHashExpireDate);
+        bool SendConfirmationPasswordRetrievalToOneUser(int userId, string firstName, string email, string resetPassword);
+        bool SendPasswordRetrievalWithPasswordToOneUser(int userId, string firstName, string email, BRARENEX.Workflow.Apis.Models.Results.Record record);
     }
 }

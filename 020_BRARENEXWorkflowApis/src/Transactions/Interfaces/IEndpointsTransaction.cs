@@ -2,6 +2,6 @@ namespace BRARENEX.Workflow.Apis.Transactions.Interfaces
 {
     public partial interface IEndpointsTransaction
     {
-        object GetAllEndpoints(string arg0, int arg1, int arg2);
+        BRARENEX.Workflow.Apis.Models.Sites.ApiResult<BRARENEX.Workflow.Apis.Models.Sites.PagedResult> GetAllEndpoints(string arg0, int arg1, int arg2);
     }
 }

@@ -4,14 +4,14 @@ namespace BRARENEX.Workflow.Apis.Transactions.Interfaces
 {
     public partial interface ILineUriTransaction
     {
-        BRARENEX.Workflow.Apis.Models.CustomerAccountSetting.Dto.UpdateVLanDto GetLineUriFromUri(object phoneLineUri);
-        BRARENEX.Workflow.Apis.Models.Results.DisplayNumberIdsResult GetDisplayNumberIds(object id);
-        List<object> GetLineUriList(BRARENEX.Common.Data.LineUriDto[] arg0);
-        object AddLineUri(BRARENEX.Common.Data.LineUriDto input, object arg1);
-        object List(object offset, object records, out long totalResults, object searchTermModel, object columnSearchDictionary, object userIdentity);
-        List<object> GetModelById(int lineUriId);
+        BRARENEX.Common.Data.LineUriDto GetLineUriFromUri(string lineUri);
+        List<int> GetDisplayNumberIds(int lineUriId);
+        List<BRARENEX.Common.Data.CrudHelper> GetLineUriList(BRARENEX.Common.Data.LineUriDto[] lineUris);
+        BRARENEX.Common.Data.LineUriDto AddLineUri(BRARENEX.Common.Data.LineUriDto input, int apiUserId);
+        List<BRARENEX.Common.Data.LineUriDto> List(int offset, int records, out long totalResults, List<string> searchTerms, Dictionary<string, string> columnFilters, string userIdentity);
+        List<BRARENEX.Common.Data.LineUriDto> GetModelById(int lineUriId);
         int DeleteLineUri(int lineUriId);
-        object AssignLineUri2User(object lineUriId, int userId, object apiUserId);
-        BRARENEX.Workflow.Apis.Models.Results.LineUriByIdResult GetLineUriById(int arg0);
+        BRARENEX.Common.Data.LineUriDto AssignLineUri2User(int lineUriId, int userId, int apiUserId);
+        BRARENEX.Common.Data.LineUriDto GetLineUriById(int lineUriId);
     }
 }

@@ -2,6 +2,6 @@ namespace BRARENEX.Workflow.Apis.Transactions.Interfaces
 {
     public partial interface IMicrosoftAzureTransaction
     {
-        BRARENEX.Workflow.Apis.Models.Results.ExcahangeSpecificSubscriptionResult ValidateExcahangeSpecificSubscription(object subscription, object apiUserProfileId, int organizationId);
+        System.Collections.Generic.List<BRARENEX.DAL.Models.ValidationSummary> ValidateExcahangeSpecificSubscription(BRARENEX.DAL.Models.SubscriptionDto subscription, int apiUserProfileId, int organizationId);
     }
 }

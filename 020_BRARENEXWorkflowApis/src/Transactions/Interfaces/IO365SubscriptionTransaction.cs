@@ -4,9 +4,9 @@ namespace BRARENEX.Workflow.Apis.Transactions.Interfaces
 {
     public partial interface IO365SubscriptionTransaction
     {
-        List<object> GetAll(object apiUserProfileId);
-        void Update(BRARENEX.DAL.Models.SubscriptionDto input, object apiUserProfileId);
-        object GetSubscriptionById(int subscriptionId);
-        void UpdateFlag(int subscriptionId, bool arg1, object apiUserProfileId);
+        List<BRARENEX.DAL.Models.SubscriptionDto> GetAll(int apiUserProfileId);
+        void Update(BRARENEX.DAL.Models.SubscriptionDto input, int apiUserProfileId);
+        BRARENEX.DAL.Models.SubscriptionDto GetSubscriptionById(int subscriptionId);
+        void UpdateFlag(int subscriptionId, bool isActive, int apiUserProfileId);
     }
 }

@@ -2,7 +2,7 @@ namespace BRARENEX.Workflow.Apis.Transactions.Interfaces
 {
     public partial interface IPermissionCategoryTransaction
     {
-        object GetAllPermisssionCategories(BRARENEX.Workflow.Apis.Models.PermissionCategory.PermissionCategorySearchDto searchDto, object currentApiUserId);
-        void UpdatePermissions(int userRoleId, BRARENEX.Workflow.Apis.Models.PermissionCategory.PermissionCategoryDto input, object currentApiUserId);
+        System.Collections.Generic.List<BRARENEX.Workflow.Apis.Models.PermissionCategory.PermissionCategory> GetAllPermisssionCategories(BRARENEX.Workflow.Apis.Models.PermissionCategory.PermissionCategorySearchDto searchDto, int currentApiUserId);
+        void UpdatePermissions(int userRoleId, BRARENEX.Workflow.Apis.Models.PermissionCategory.PermissionCategoryDto input, int currentApiUserId);
     }
 }

@@ -4,6 +4,6 @@ namespace BRARENEX.Workflow.Apis.Transactions.Interfaces
 {
     public partial interface IServerInfoTransaction
     {
-        List<object> GetExchangeServerInfo();
+        List<BRARENEX.Workflow.Apis.Models.ServerInfo.ServerInfoDto> GetExchangeServerInfo();
     }
 }

@@ -2,7 +2,7 @@ namespace BRARENEX.Workflow.Apis.Transactions.Interfaces
 {
     public partial interface ISoldPlanTransaction
     {
-        string GetCount(bool arg0);
-        string GetCountByOwnerId(BRARENEX.Workflow.Apis.Models.Plan.StatsUserSearchDto statsUserSearchDto);
+        int GetCount(bool originalPlansOnly);
+        int GetCountByOwnerId(BRARENEX.Workflow.Apis.Models.Plan.StatsUserSearchDto statsUserSearchDto);
     }
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System;
 using System.Net;
 
@@ -5,23 +6,26 @@ namespace BRARENEX.Workflow.Apis.Transactions.Interfaces
 {
     public partial interface IVirtualizationServerTransaction
     {
-        BRARENEX.Common.Provisioning.Dtos.Commands.AddVm GetVirtualMachineForPermissionCheck(int virtualMachineId);
-        BRARENEX.Workflow.Apis.Models.Results.VirtualMachineByGuidResult GetVirtualMachineByGuid(Guid arg0);
-        object VmLimitsExceeded(BRARENEX.Common.Provisioning.Dtos.Commands.UpdateVm updateVmDto, int virtualMachineId, object arg2);
-        BRARENEX.Workflow.Apis.Models.Results.ExecutePostCommandResult ReCreateOperationResult(object operationResult);
+        BRARENEX.Workflow.Apis.Models.Virtualization.VirtualMachinePermissionDto GetVirtualMachineForPermissionCheck(int virtualMachineId);
+        BRARENEX.Workflow.Apis.Models.Results.VirtualMachineByGuidResult GetVirtualMachineByGuid(Guid virtualMachineGuid);
+        /// <summary>The price list entry the change would exceed, or null when the machine stays within its limits.</summary>
+        object VmLimitsExceeded(BRARENEX.Common.Provisioning.Dtos.Commands.UpdateVm updateVmDto, int virtualMachineId, List<string> entityServices);
+        BRARENEX.Common.Provisioning.Dtos.Commands.VmOperationResult ReCreateOperationResult(BRARENEX.Common.Provisioning.Dtos.Commands.VmOperationResult operationResult);
         int GetVmGuid(int virtualMachineId);
         BRARENEX.Workflow.Apis.Models.IO.VirtualizationServerDb FirstOrDefaultById(int serverId);
-        object GetVirtualizationProxyConfig(int serverId);
+        BRARENEX.Workflow.Apis.Models.IO.VirtualizationServerDb GetVirtualizationProxyConfig(int serverId);
         BRARENEX.Workflow.Apis.Models.Results.VirtualMachineByIdResult GetVirtualMachineById(int virtualMachineId);
         BRARENEX.Workflow.Apis.Common.Results.ApiResult GetServerSystemVirtualMachinesList(int serverId);
         BRARENEX.Workflow.Apis.Common.Results.ApiResult GetServerSystemVirtualMachinesDetails(int serverId, string virtualMachineGuid);
-        void CheckVirtualMachineDependencies(object vm);
-        BRARENEX.Workflow.Apis.Common.Results.ApiResult ListVirtualMachines(object sortAction, object sortField, object sortValue, object page, object rpp);
-        object GetVmAllSnapShots(int virtualMachineId, object apiUserId);
+        void CheckVirtualMachineDependencies(BRARENEX.Workflow.Apis.Models.Results.VirtualMachineByIdResult vm);
+        BRARENEX.Workflow.Apis.Models.Sites.ApiResult<List<BRARENEX.Common.Provisioning.Dtos.Commands.VMResult>> ListVirtualMachines(string sortAction, string sortField, string sortValue, int page, int rpp);
+        List<BRARENEX.Workflow.Apis.Models.SnapShot.CloudSnapShotDetailDto> GetVmAllSnapShots(int virtualMachineId, int apiUserId);
         HttpStatusCode GetVmSnapShotsDetail(int snapShotId);
-        object CreateVm(Guid arg0, string arg1, object displayName, object id, uint[] arg4, object roleId, object serverRegionId, object password, object username, object defaultTimeoutInMinute, object arg10, string arg11, object template, object isProductionSystem, object arg14, object id2, bool arg16, object requestedResourceAssignmentType, object clusterConfigurationId);
-        void TransferVm(object vm, object operation, object clusterConfigurationId);
-        HttpStatusCode ChangeGuestUserPassword(int virtualMachineId, object newGuestPassword);
-        BRARENEX.Workflow.Apis.Models.Results.SharePointUserResult GetVirtualMachineThumbnail(int virtualMachineId);
+        object CreateVm(Guid arg0, string arg1, string displayName, int id, uint[] arg4, int roleId, int serverRegionId, string password, object username, int defaultTimeoutInMinute, object arg10, string arg11, string template, bool isProductionSystem, object arg14, int id2, bool arg16, string requestedResourceAssignmentType, int clusterConfigurationId);
+        void TransferVm(BRARENEX.Workflow.Apis.Models.Virtualization.VirtualMachinePermissionDto vm, BRARENEX.Workflow.Apis.Models.QueuedOperationDto operation, int clusterConfigurationId);
+        HttpStatusCode ChangeGuestUserPassword(int virtualMachineId, string newGuestPassword);
+        System.Threading.Tasks.Task<System.IO.Stream> GetVirtualMachineThumbnail(int virtualMachineId);
+        /// <summary>Records the virtual machine the provisioning endpoint created (its answer) for the request.</summary>
+        void RecordAddedVirtualMachine(BRARENEX.Workflow.Apis.Models.Virtualization.AddVmDto input, BRARENEX.Common.Provisioning.Dtos.Commands.AddVmOperationResult result);
     }
 }

@@ -2,6 +2,6 @@ namespace BRARENEX.Workflow.Apis.Models.CustomerAccountSetting.Dto
 {
     public partial class ChangeVmPasswordDto
     {
-        public object Password { get; set; }
+        public string Password { get; set; }
     }
 }

@@ -2,6 +2,6 @@ namespace BRARENEX.Workflow.Apis.Models.CustomerAccountSetting.Dto
 {
     public partial class FetchMachinePasswordDto
     {
-        public object newGuestPassword { get; set; }
+        public string newGuestPassword { get; set; }
     }
 }

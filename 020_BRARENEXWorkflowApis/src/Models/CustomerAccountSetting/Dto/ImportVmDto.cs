@@ -2,14 +2,14 @@ namespace BRARENEX.Workflow.Apis.Models.CustomerAccountSetting.Dto
 {
     public partial class ImportVmDto
     {
-        public object ServerRegionId { get; set; }
-        public object RoleId { get; set; }
-        public object Id { get; set; }
-        public object OSTemplateId { get; set; }
-        public object DisplayName { get; set; }
-        public object Password { get; set; }
+        public int ServerRegionId { get; set; }
+        public int RoleId { get; set; }
+        public int Id { get; set; }
+        public int OSTemplateId { get; set; }
+        public string DisplayName { get; set; }
+        public string Password { get; set; }
         public object Username { get; set; }
-        public object RequestedResourceAssignmentType { get; set; }
-        public object ClusterConfigurationId { get; set; }
+        public string RequestedResourceAssignmentType { get; set; }
+        public int ClusterConfigurationId { get; set; }
     }
 }

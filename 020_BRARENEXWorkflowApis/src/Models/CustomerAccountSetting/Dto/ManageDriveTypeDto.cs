@@ -2,8 +2,8 @@ namespace BRARENEX.Workflow.Apis.Models.CustomerAccountSetting.Dto
 {
     public partial class ManageDriveTypeDto
     {
-        public object Id { get; set; }
-        public object DisplayName { get; set; }
-        public object SystemName { get; set; }
+        public int Id { get; set; }
+        public string DisplayName { get; set; }
+        public string SystemName { get; set; }
     }
 }

@@ -2,6 +2,6 @@ namespace BRARENEX.Workflow.Apis.Models.CustomerAccountSetting.Dto
 {
     public partial class ManageVirtualMachineDataStoreDto
     {
-        public object CreationDate { get; set; }
+        public System.DateTime CreationDate { get; set; }
     }
 }

@@ -2,6 +2,6 @@ namespace BRARENEX.Workflow.Apis.Models.CustomerAccountSetting.Dto
 {
     public partial class ManageVirtualMachineNetworkDto
     {
-        public object IPAddress { get; set; }
+        public string IPAddress { get; set; }
     }
 }

@@ -2,7 +2,7 @@ namespace BRARENEX.Workflow.Apis.Models.CustomerAccountSetting.Dto
 {
     public partial class ProviderDto
     {
-        public object EmailAddress { get; set; }
-        public object ProviderType { get; set; }
+        public string EmailAddress { get; set; }
+        public string ProviderType { get; set; }
     }
 }

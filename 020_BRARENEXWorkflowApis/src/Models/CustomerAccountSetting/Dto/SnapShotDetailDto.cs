@@ -2,6 +2,6 @@ namespace BRARENEX.Workflow.Apis.Models.CustomerAccountSetting.Dto
 {
     public partial class SnapShotDetailDto
     {
-        public object VirtualMachineName { get; set; }
+        public string VirtualMachineName { get; set; }
     }
 }

@@ -2,10 +2,10 @@ namespace BRARENEX.Workflow.Apis.Models.CustomerAccountSetting.Dto
 {
     public partial class VirtualMachineSearchDto
     {
-        public object SortAction { get; set; }
-        public object SortField { get; set; }
-        public object SortValue { get; set; }
-        public object Page { get; set; }
-        public object Rpp { get; set; }
+        public string SortAction { get; set; }
+        public string SortField { get; set; }
+        public string SortValue { get; set; }
+        public int Page { get; set; }
+        public int Rpp { get; set; }
     }
 }

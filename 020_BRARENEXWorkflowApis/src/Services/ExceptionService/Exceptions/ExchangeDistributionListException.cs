@@ -1,8 +1,17 @@
+using System;
+
 namespace BRARENEX.Workflow.Apis.Services.ExceptionService.Exceptions
 {
-    public partial class ExchangeDistributionListException : System.Exception
+    /// <summary>
+    /// A distribution list change the Exchange service refused, with its code.
+    /// </summary>
+    public class ExchangeDistributionListException : Exception
     {
-        public ExchangeDistributionListException(object maxReceiveSizeSholudBe0OrBetween2_1024, object maxReceiveSizeSholudBe0OrBetween2_10242) { }
-        public string Message { get; set; }
+        public ExchangeDistributionListException(ExceptionCodes.ExchangeDistributionListExceptionCodes code, string message) : base(message)
+        {
+            Code = code;
+        }
+
+        public ExceptionCodes.ExchangeDistributionListExceptionCodes Code { get; }
     }
 }

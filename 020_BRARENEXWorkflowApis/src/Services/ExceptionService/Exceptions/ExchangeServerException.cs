@@ -1,7 +1,14 @@
+using System;
+
 namespace BRARENEX.Workflow.Apis.Services.ExceptionService.Exceptions
 {
-    public partial class ExchangeServerException : System.Exception
+    /// <summary>
+    /// A command the Exchange server failed.
+    /// </summary>
+    public class ExchangeServerException : Exception
     {
-        public string Message { get; set; }
+        public ExchangeServerException(string message) : base(message)
+        {
+        }
     }
 }

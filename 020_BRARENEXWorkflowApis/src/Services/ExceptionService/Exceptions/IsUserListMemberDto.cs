@@ -2,6 +2,6 @@ namespace BRARENEX.Workflow.Apis.Services.ExceptionService.Exceptions
 {
     public partial class IsUserListMemberDto
     {
-        public object OwnerId { get; set; }
+        public int OwnerId { get; set; }
     }
 }

@@ -1,6 +1,0 @@
-namespace BRARENEX.Workflow.Apis.Attributes.Controllers
-{
-    public static partial class ControllerContext
-    {
-    }
-}

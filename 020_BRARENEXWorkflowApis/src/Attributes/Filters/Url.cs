@@ -1,6 +1,0 @@
-namespace BRARENEX.Workflow.Apis.Attributes.Filters
-{
-    public static partial class Url
-    {
-    }
-}

@@ -1,9 +1,0 @@
-namespace BRARENEX.Workflow.Apis.Dtos
-{
-    public static partial class ApiUserContext
-    {
-        public static object OrganizationId { get; set; }
-        public static object ApiUserId { get; set; }
-        public static object IsAccountAdmin { get; set; }
-    }
-}

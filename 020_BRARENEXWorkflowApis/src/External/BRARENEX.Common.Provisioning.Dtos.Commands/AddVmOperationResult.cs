@@ -1,6 +1,0 @@
-namespace BRARENEX.Common.Provisioning.Dtos.Commands
-{
-    public partial class AddVmOperationResult
-    {
-    }
-}

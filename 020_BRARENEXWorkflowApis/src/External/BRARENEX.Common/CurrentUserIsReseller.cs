@@ -1,6 +1,0 @@
-namespace BRARENEX.Common
-{
-    public static partial class CurrentUserIsReseller
-    {
-    }
-}

@@ -1,6 +1,0 @@
-namespace BRARENEX.Workflow.Apis.Mappers
-{
-    public static partial class ResellerId
-    {
-    }
-}

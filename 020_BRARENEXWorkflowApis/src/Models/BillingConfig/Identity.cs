@@ -1,8 +1,0 @@
-namespace BRARENEX.Workflow.Apis.Models.BillingConfig
-{
-    public static partial class Identity
-    {
-        public static object CurrentIISServerType { get; set; }
-        public static object CurrentIISServer { get; set; }
-    }
-}

@@ -1,6 +1,0 @@
-namespace BRARENEX.Workflow.Apis.Models.ExchangeServer
-{
-    public static partial class ActionContext
-    {
-    }
-}

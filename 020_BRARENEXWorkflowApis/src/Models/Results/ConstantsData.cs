@@ -1,7 +1,0 @@
-namespace BRARENEX.Workflow.Apis.Models.Results
-{
-    public partial class ConstantsData
-    {
-        public BRARENEX.Workflow.Apis.Models.Results.OperationNames OperationNames { get; set; }
-    }
-}

@@ -1,7 +1,0 @@
-namespace BRARENEX.Workflow.Apis.Models.Results
-{
-    public partial class DisplayNumberIdsResult
-    {
-        public object ToArray() { throw new System.NotImplementedException(); }
-    }
-}

@@ -1,7 +1,0 @@
-namespace BRARENEX.Workflow.Apis.Models.Results
-{
-    public partial class ExcahangeSpecificSubscriptionResult
-    {
-        public object ToList() { throw new System.NotImplementedException(); }
-    }
-}

@@ -1,7 +1,0 @@
-namespace BRARENEX.Workflow.Apis.Models.Results
-{
-    public partial class Item
-    {
-        public int Id { get; set; }
-    }
-}

@@ -1,7 +1,0 @@
-namespace BRARENEX.Workflow.Apis.Models.Results
-{
-    public partial class Passed
-    {
-        public object GetStringValue() { throw new System.NotImplementedException(); }
-    }
-}

@@ -1,7 +1,0 @@
-namespace BRARENEX.Workflow.Apis.Models.Results
-{
-    public partial class PermissionEnum
-    {
-        public object ReadAccess { get; set; }
-    }
-}

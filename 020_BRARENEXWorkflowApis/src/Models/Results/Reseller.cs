@@ -1,7 +1,0 @@
-namespace BRARENEX.Workflow.Apis.Models.Results
-{
-    public partial class Reseller
-    {
-        public int ResId { get; set; }
-    }
-}

@@ -1,7 +1,0 @@
-namespace BRARENEX.Workflow.Apis.Models.Results
-{
-    public partial class Roles
-    {
-        public object Select(object arg0) { throw new System.NotImplementedException(); }
-    }
-}

@@ -1,7 +1,0 @@
-namespace BRARENEX.Workflow.Apis.Models.Results
-{
-    public partial class UserData
-    {
-        public BRARENEX.Workflow.Apis.Models.Results.Source Source { get; set; }
-    }
-}

@@ -1,7 +1,0 @@
-namespace BRARENEX.Workflow.Apis.Models.Results
-{
-    public partial class UserOrganizationResult
-    {
-        public BRARENEX.Workflow.Apis.Models.Results.ResultData Result { get; set; }
-    }
-}
