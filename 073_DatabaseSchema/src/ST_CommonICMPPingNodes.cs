@@ -70,7 +70,7 @@ namespace DatabaseSchema
 		/// </summary>
 		public enum eICMPDisplay
 		{
-			ResponseMs, GoodResponses, BadResponses, PacketLoss, PacketsReceived
+			ResponseMs, GoodResponses, BadResponses, PacketLoss, PacketsReceived, Always
 		}
 
 		/// <summary>

@@ -1,16 +1,16 @@
 #region
 
 using System.Collections.Generic;
-using LORVATRO.Framework;
-using LORVATRO.Framework.Objects;
-using LORVATRO.Framework.Plugins;
-using LORVATRO.General.TreeExtenders;
-using LORVATRO.Probes.Common.TreeExtenders.ICMPPing;
-using LORVATRO.ExternalObjects.TreeExtenders.Toolbox;
+using EPO.Framework;
+using EPO.Framework.Objects;
+using EPO.Framework.Plugins;
+using EPO.General.TreeExtenders;
+using EPO.Probes.Common.TreeExtenders.ICMPPing;
+using EPO.ExternalObjects.TreeExtenders.Toolbox;
 
 #endregion
 
-namespace LORVATRO.ExternalObjects.TreeExtenders
+namespace EPO.ExternalObjects.TreeExtenders
 {
 	[ShortTypeName("LORVATRO.ExternalObjects.TreeExtenders")]
 	public class PluginFactory : IPluginFactory
@@ -35,11 +35,11 @@ namespace LORVATRO.ExternalObjects.TreeExtenders
 		{
 			// Unregisters everything StartLoad registered; the list is then cleared so a second
 			// unload does nothing.
-			foreach (PluginEntry plugin in plugins) LORVATROApp.UnregisterPlugin(plugin);
+			foreach (PluginEntry plugin in plugins) EPOApp.UnregisterPlugin(plugin);
 			plugins.Clear();
 		}
 
-		public void StartLoad() { plugins.Add(LORVATROApp.RegisterPlugin(new ExternalObjectsToolboxExtender(this))); }
+		public void StartLoad() { plugins.Add(EPOApp.RegisterPlugin(new ExternalObjectsToolboxExtender(this))); }
 		public void StartUnload() { }
 	}
 }

@@ -4,19 +4,20 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using DatabaseSchema;
-using LORVATRO.Database.Sql;
-using LORVATRO.Database.Sql.Objects;
-using LORVATRO.Database.Sql.Queries;
-using LORVATRO.Framework;
-using LORVATRO.Framework.Objects;
-using LORVATRO.Framework.Plugins;
-using LORVATRO.Framework.Probes;
-using LORVATRO.Interfaces.Snipeit;
-using LORVATRO.Interfaces.SettingsManager;
-using LORVATRO.Probes.Common.Settings;
+using EPO.Database.Sql;
+using EPO.Database.Sql.Objects;
+using EPO.Database.Sql.Queries;
+using EPO.Framework;
+using EPO.Framework.Objects;
+using EPO.Framework.Plugins;
+using EPO.Framework.Probes;
+using EPO.Interfaces.Snipeit;
+using EPO.Interfaces.SettingsManager;
+using EPO.Probes.Common.Settings;
 using SnipeitAPI;
+using SIObjects = SnipeitAPI.SIObjects;
 
-namespace LORVATRO.Plugin.SnipeitAPI
+namespace EPO.Plugin.SnipeitAPI
 {
     /// <summary>
     /// Registered by the factory as an ISnipeitAPIPlugin; holds the settings and the factory's
@@ -64,12 +65,12 @@ namespace LORVATRO.Plugin.SnipeitAPI
                     catch (Exception ex)
                     {
 
-                        LORVATROApp.LogE($"Error gettings assets from category {categoryId} - {ex.Message} - {ex.InnerException?.Message}");
+                        EPOApp.LogE($"Error gettings assets from category {categoryId} - {ex.Message} - {ex.InnerException?.Message}");
                     }
 
                 }
 
-                ISettingsManager settingsManager = (ISettingsManager)LORVATROApp.FindPlugin(typeof(ISettingsManager));
+                ISettingsManager settingsManager = (ISettingsManager)EPOApp.FindPlugin(typeof(ISettingsManager));
                 ISettingFile probeServiceSettingFile = settingsManager.GetSettingFile(new SettingFileName(this.settings.ProbeTargetDevice, "LORVATROProbeSvc", "LORVATROProbeSvc"));
                 ProbeServiceSettings probeServiceSettings = (ProbeServiceSettings)probeServiceSettingFile?.Current?.GetSettings();
                 if (probeServiceSettings != null)
@@ -135,7 +136,7 @@ namespace LORVATRO.Plugin.SnipeitAPI
             }
             catch (Exception ex)
             {
-                LORVATROApp.LogE("Error getting assets from Snipe-IT: " + ex.Message + " - " +ex.StackTrace);
+                EPOApp.LogE("Error getting assets from Snipe-IT: " + ex.Message + " - " +ex.StackTrace);
             }
             return new string[0];
 

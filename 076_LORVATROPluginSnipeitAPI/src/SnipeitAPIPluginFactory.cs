@@ -1,10 +1,10 @@
 using System.Threading;
-using LORVATRO.Framework;
-using LORVATRO.Framework.Objects;
-using LORVATRO.Framework.Plugins;
-using LORVATRO.Interfaces.Snipeit;
+using EPO.Framework;
+using EPO.Framework.Objects;
+using EPO.Framework.Plugins;
+using EPO.Interfaces.Snipeit;
 
-namespace LORVATRO.Plugin.SnipeitAPI
+namespace EPO.Plugin.SnipeitAPI
 {
     [ShortTypeName("LORVATRO.Plugin.SnipeitAPI")]
     public class SnipeitAPIPluginFactory : IPluginFactory
@@ -26,12 +26,12 @@ namespace LORVATRO.Plugin.SnipeitAPI
 
         public void FinishedUnload()
         {
-            LORVATRO.Framework.LORVATROApp.UnregisterPlugin(pluginEntry);
+            EPO.Framework.EPOApp.UnregisterPlugin(pluginEntry);
         }
 
         public void StartLoad()
         {
-            pluginEntry = LORVATROApp.RegisterPlugin(new SnipeitAPIPlugin(Settings, cancelationTokenSource));
+            pluginEntry = EPOApp.RegisterPlugin(new SnipeitAPIPlugin(Settings, cancelationTokenSource));
         }
 
         public void StartUnload()

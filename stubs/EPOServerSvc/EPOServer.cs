@@ -1,7 +1,8 @@
 // Stand-in for the EPO server (EPOServerSvc), which is not in the code base: it publishes
 // "EPOServerSvc" at tcp://<address>:7471/EPOUiSvc (the framework's gtcp URI), accepts the logins of
 // the accounts it was given, and runs the actions its clients send, keeping in memory who logged
-// in and what ran.
+// in and what ran. Its settings store is registered in its process and, with the Snipe-IT and
+// status-tree extender plug-ins it loaded, handed to each client session.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -10,11 +11,15 @@ using System.Runtime.Remoting.Channels;
 using System.Runtime.Remoting.Channels.Tcp;
 using System.Runtime.Serialization.Formatters;
 using System.Security.Principal;
+using EPO.Framework;
 using EPO.Framework.Actions;
 using EPO.Framework.Lifetime;
+using EPO.Framework.Plugins;
 using EPO.Framework.Security;
 using EPO.Interfaces.Security;
 using EPO.Interfaces.Server;
+using EPO.Interfaces.Snipeit;
+using EPO.Interfaces.StatusTree.Extenders;
 
 namespace EPOServerSvc
 {
@@ -37,6 +42,9 @@ namespace EPOServerSvc
         private readonly List<string> logins = new List<string>();
         private readonly List<ExecutedAction> executedActions = new List<ExecutedAction>();
         private TcpChannel channel;
+        private readonly PluginEntry settingsEntry;
+
+        public readonly SettingsStore Settings = new SettingsStore();
 
         /// <param name="accounts">"user:password" of each account that may log in</param>
         public EPOServer(IEnumerable<string> accounts)
@@ -46,6 +54,7 @@ namespace EPOServerSvc
                 int colon = account.IndexOf(':');
                 this.accounts[account.Substring(0, colon)] = account.Substring(colon + 1);
             }
+            settingsEntry = EPOApp.RegisterPlugin(Settings);
         }
 
         /// <summary>
@@ -66,6 +75,7 @@ namespace EPOServerSvc
 
         public void Dispose()
         {
+            EPOApp.UnregisterPlugin(settingsEntry);
             RemotingServices.Disconnect(this);
             if (channel != null)
             {
@@ -129,7 +139,16 @@ namespace EPOServerSvc
             public ClientSession(EPOServer server, string userName)
             {
                 principal = new EPOPrincipal(userName, new string[0]);
-                globalPlugins = new object[] { new ActionServer(server, userName) };
+                List<object> plugins = new List<object> { new ActionServer(server, userName), server.Settings };
+                foreach (Type type in new[] { typeof(ISnipeitAPIPlugin), typeof(IStatusTreeExtender) })
+                {
+                    object plugin = EPOApp.FindPlugin(type);
+                    if (plugin != null)
+                    {
+                        plugins.Add(plugin);
+                    }
+                }
+                globalPlugins = plugins.ToArray();
             }
 
             public IPrincipal Principal

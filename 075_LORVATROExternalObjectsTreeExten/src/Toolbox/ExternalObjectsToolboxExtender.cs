@@ -4,16 +4,16 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 using DatabaseSchema;
-using LORVATRO.Framework;
-using LORVATRO.General.TreeExtenders;
-using LORVATRO.General.TreeExtenders.Folder;
-using LORVATRO.Interfaces.StatusTree.Editor;
-using LORVATRO.Interfaces.StatusTree.Extenders;
-using LORVATRO.Probes.Common.TreeExtenders.ICMPPing;
+using EPO.Framework;
+using EPO.General.TreeExtenders;
+using EPO.General.TreeExtenders.Folder;
+using EPO.Interfaces.StatusTree.Editor;
+using EPO.Interfaces.StatusTree.Extenders;
+using EPO.Probes.Common.TreeExtenders.ICMPPing;
 
 #endregion
 
-namespace LORVATRO.ExternalObjects.TreeExtenders.Toolbox
+namespace EPO.ExternalObjects.TreeExtenders.Toolbox
 {
 	public class ExternalObjectsToolboxExtender : EPOMBRObject, IStatusTreeExtender
 	{
