@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Reflection;
+using Microsoft.Win32;
 using EPO.Framework.Log;
 using EPO.Framework.Plugins;
 
@@ -60,6 +61,46 @@ namespace EPO.Framework
         public static string ExpandFileName(string fileName)
         {
             return Path.Combine(ApplicationRootPath, Environment.ExpandEnvironmentVariables(fileName));
+        }
+
+        /// <summary>
+        /// Joins two paths; the backslashes the code writes become the platform's separator.
+        /// </summary>
+        public static string CombinePaths(string path1, string path2)
+        {
+            return Path.Combine(path1.Replace('\\', Path.DirectorySeparatorChar), path2.Replace('\\', Path.DirectorySeparatorChar));
+        }
+
+        /// <summary>
+        /// The name by which this machine is known to the other EPO devices.
+        /// </summary>
+        public static string DeviceName
+        {
+            get { return Environment.MachineName; }
+        }
+
+        private const string CentralSettingsKey = @"SOFTWARE\EPO\CentralSettings";
+
+        /// <summary>
+        /// Stores a setting shared by every EPO program on this machine (such as the network key).
+        /// </summary>
+        public static void StoreCentralSettings(string name, string value)
+        {
+            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(CentralSettingsKey))
+            {
+                key.SetValue(name, value);
+            }
+        }
+
+        /// <summary>
+        /// A setting stored by <see cref="StoreCentralSettings"/>, or null.
+        /// </summary>
+        public static string ReadCentralSettings(string name)
+        {
+            using (RegistryKey key = Registry.LocalMachine.OpenSubKey(CentralSettingsKey, false))
+            {
+                return key == null ? null : key.GetValue(name) as string;
+            }
         }
 
         public static void LogD(string format, params object[] args)

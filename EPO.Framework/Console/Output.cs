@@ -9,6 +9,14 @@ namespace EPO.Framework.Console
     {
         private static readonly object lockObject = new object();
 
+        /// <summary>
+        /// The writer the output goes to.
+        /// </summary>
+        public static System.IO.TextWriter Out
+        {
+            get { return System.Console.Out; }
+        }
+
         public static void Write(string format, params object[] args)
         {
             lock (lockObject)
