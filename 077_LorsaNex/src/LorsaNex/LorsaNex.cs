@@ -13,7 +13,7 @@ using EPO.Framework.Messaging.Clients;
 using EPO.Framework.Messaging.Encryption;
 using EPO.Framework.Messaging.Commands;
 using EPO.Framework.Net;
-using LORVATRO.Plugin.StatusTreeHost.Commands;
+using EPO.Plugin.StatusTreeHost.Commands;
 using EPO.Framework.Objects;
 using EPO.Framework.Application;
 
