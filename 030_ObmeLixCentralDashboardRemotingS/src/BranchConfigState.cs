@@ -6,6 +6,7 @@ namespace ObmeLix.CentralDashboard.RemotingService
     public enum BranchConfigState
     {
         Updated = 0,
-        Applied = 1
+        Applied = 1,
+        Disabled = 2
     }
 }

@@ -23,6 +23,8 @@ namespace ObmeLix.CentralDashboard.RemotingService
         Suspend_Normal = 5,
         Deleted = 6,
         ClearingDB = 7,
-        Incremental_Sync = 8
+        Incremental_Sync = 8,
+        // Other names the callers use: an alias has the value of the member it names.
+        Ready = DB_Created,
     }
 }

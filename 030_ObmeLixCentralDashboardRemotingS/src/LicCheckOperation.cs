@@ -8,6 +8,8 @@ namespace ObmeLix.CentralDashboard.RemotingService
         Register,
         FullSync,
         IncrementalSync,
-        Others
+        Others,
+        // Other names the callers use: an alias has the value of the member it names.
+        CHKOP_REGISTER = Register,
     }
 }

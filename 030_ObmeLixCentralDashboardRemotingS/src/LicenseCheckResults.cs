@@ -11,6 +11,8 @@ namespace ObmeLix.CentralDashboard.RemotingService
         NoProduct = 2,
         Expired = 3,
         UserLimitReached = 4,
-        UnknonwError = 5
+        UnknonwError = 5,
+        // Other names the callers use: an alias has the value of the member it names.
+        CHKRES_SUCCESSED = Success,
     }
 }

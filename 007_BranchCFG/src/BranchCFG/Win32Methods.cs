@@ -219,6 +219,11 @@ namespace BranchCFG
         /// </summary>
         public const uint SERVICE_NO_CHANGE = 0xFFFFFFFF;
 
+        // Other names the callers use: the values of the enum members they name.
+        public const uint DELETE = (uint)STANDARD_ACCESS_TYPE.DELETE;
+        public const uint SERVICE_QUERY_CONFIG = (uint)SERVICE_ACCESS_TYPE.SERVICE_QUERY_CONFIG;
+        public const uint ERROR_INSUFFICIENT_BUFFER = (uint)WIN32_ERROR.ERROR_INSUFFICIENT_BUFFER;
+
         /// <summary>
         /// SetLastError lets Marshal.GetLastWin32Error report why a false result happened.
         /// </summary>

@@ -3,7 +3,6 @@ using System.Data;
 using System.Data.SqlClient;
 
 
-using ALROREN.Sql.LumDataCollector;
 using ObmeLix.CentralDashboard.RemotingService;
 
 namespace BranchCFG

@@ -7,20 +7,17 @@ using System.Runtime.Remoting.Channels;
 using System.Runtime.Remoting.Channels.Tcp;
 using System.Runtime.Remoting.Channels.Http;
 
-using ObmeLix.CentralDashboard.CentralManager.ServiceProxy;
 using ObmeLix.CentralDashboard.CentralManager.Utilities;
 using ObmeLix.CentralDashboard.CentralInstallConfig.Utilities;
 
-using ObmeLix.CentralDashboard.CentralManager.WebClient;
-using ObmeLix.CentralDashboard.CentralManager.Interfaces;
 
 using ObmeLix.CentralDashboard.CentralInstallConfig.Interfaces;
 using ObmeLix.CentralDashboard.CentralInstallConfig.Windows;
 
-using ObmeLix.CentralDashboard.CentralResourceSetting;
 using ALROREN.CentralManager.CentralInstallConfig.Resources;
 
 using ObmeLix.CentralDashboard.RemotingService;
+using PellaRaInfo = ObmeLix.CentralDashboard.CentralManager.Utilities.PellaRaInfo;
 
 namespace ObmeLix.CentralDashboard.CentralInstallConfig
 {
@@ -62,7 +59,7 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig
             {
                 GlobalConfiguration.SQLServerType = info.DatabaseType;
                 CentralConfiguration.Current.InstallationPath = System.IO.Path.Combine(info.HomePath, "GlobalDashboard");
-                CentralConfiguration.Current.DBSetting.AuthType = info.AuthType == AuthType.NTAuthentication ? AuthenticationType.NTAuthentication : AuthenticationType.SqlServerAuthentication;
+                CentralConfiguration.Current.DBSetting.AuthType = info.AuthType == ASDB.AuthenticationType.Windows ? AuthenticationType.NTAuthentication : AuthenticationType.SqlServerAuthentication;
                 CentralConfiguration.Current.DBSetting.SqlServer = info.DBInstanceName;
                 CentralConfiguration.Current.DBSetting.ASDBName = info.DBName;
                 CentralConfiguration.Current.DBSetting.UserName = info.DBUsername;

@@ -117,8 +117,8 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig
 
         private void btnCancel_Click(object sender, RoutedEventArgs e)
         {
-            if (MessageBox.Show(CentralManager.CentralInstallConfig.Resources.Installation.Message_QuestionCancelTheConfig,
-                CentralManager.CentralInstallConfig.Resources.Installation.MessageBox_CaptionQuestion,
+            if (MessageBox.Show(ALROREN.CentralManager.CentralInstallConfig.Resources.Installation.Message_QuestionCancelTheConfig,
+                ALROREN.CentralManager.CentralInstallConfig.Resources.Installation.MessageBox_CaptionQuestion,
                 MessageBoxButton.YesNo,
                 MessageBoxImage.Question) == MessageBoxResult.Yes)
             {

@@ -15,6 +15,7 @@ using System.Data.SqlClient;
 using System.Data.OleDb;
 using System.Data;
 using ObmeLix.CentralDashboard.RemotingService;
+using static ObmeLix.CentralDashboard.CentralManager.Utilities.ASDB;
 
 #endregion
 

@@ -6,7 +6,6 @@ using System.Windows.Controls;
 using ALROREN.CentralManager.CentralInstallConfig.Resources;
 using ObmeLix.CentralDashboard.CentralInstallConfig.Interfaces;
 using ObmeLix.CentralDashboard.CentralInstallConfig.Utilities;
-using ObmeLix.CentralDashboard.TempData;
 
 namespace ObmeLix.CentralDashboard.CentralInstallConfig.Controls
 {

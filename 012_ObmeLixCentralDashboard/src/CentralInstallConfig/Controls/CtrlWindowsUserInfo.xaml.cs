@@ -7,9 +7,6 @@ using System.Security.Permissions;
 using System.Security.Principal;
 
 using ObmeLix.CentralDashboard.CentralManager.Utilities;
-using ObmeLix.CentralDashboard.CentralManager.WebClient;
-using ObmeLix.CentralDashboard.CentralManager.ServiceProxy;
-using ObmeLix.CentralDashboard.CentralManager.Interfaces;
 using ObmeLix.CentralDashboard.CentralInstallConfig.Utilities;
 using ObmeLix.CentralDashboard.CentralInstallConfig.Interfaces;
 using ObmeLix.CentralDashboard.RemotingService;

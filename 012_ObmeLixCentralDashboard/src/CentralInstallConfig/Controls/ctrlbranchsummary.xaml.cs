@@ -7,8 +7,6 @@ using Microsoft.Win32;
 using ObmeLix.CentralDashboard.CentralInstallConfig.Interfaces;
 using ALROREN.CentralManager.CentralInstallConfig.Resources;
 using ObmeLix.CentralDashboard.CentralManager.Utilities;
-using CentralSetup;
-using ObmeLix.CentralDashboard.CentralInstallConfig.Service;
 
 namespace ObmeLix.CentralDashboard.CentralInstallConfig.Controls
 {

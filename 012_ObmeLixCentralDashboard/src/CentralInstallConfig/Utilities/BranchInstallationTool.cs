@@ -9,11 +9,12 @@ using System.Diagnostics;
 using ALROREN.CentralManager.CentralInstallConfig.Resources;
 using ObmeLix.CentralDashboard.CentralManager.Utilities;
 using ObmeLix.CentralDashboard.RemotingService;
+using PellaRaInfo = ObmeLix.CentralDashboard.CentralManager.Utilities.PellaRaInfo;
+using BranchCFG;
 using System.Reflection;
 using System.Runtime.Remoting.Channels;
 using System.Threading;
 using System.ComponentModel;
-using SyncUpDump;
 using ObmeLix.CentralDashboard.CentralInstallConfig.Windows;
 
 namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities {
@@ -97,7 +98,7 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities {
             string errMsg = string.Empty;
 
             Logger.Current.InitNormalLog("BranchInstallConfig", Environment.GetEnvironmentVariable("TEMP"));
-            Logger.Current.WriteLog("BranchInstallConfig.Uninstall() entered, silent = " + ( silent ? "true" : "false" ), ObmeLix.CentralDashboard.CentralInstallConfig.LogLevel.DEBUG);
+            Logger.Current.WriteLog("BranchInstallConfig.Uninstall() entered, silent = " + ( silent ? "true" : "false" ), LogLevel.DEBUG);
 
             bool skipDBCleaning = false;
             // On a cluster the database is not touched at all, not even a connection check.
@@ -114,7 +115,7 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities {
             {
                 while (!IsSQLServerReady())
                 {
-                    Logger.Current.WriteLog("BranchInstallConfig -- Uninstall(), Cannot connect to SQL Server.", ObmeLix.CentralDashboard.CentralInstallConfig.LogLevel.WARNING);
+                    Logger.Current.WriteLog("BranchInstallConfig -- Uninstall(), Cannot connect to SQL Server.", LogLevel.WARNING);
                     if (silent)
                     {
                         skipDBCleaning = true;
@@ -130,12 +131,12 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities {
                                                                         MessageBoxImage.Warning);
                             if (result == MessageBoxResult.Yes)
                             {
-                                Logger.Current.WriteLog("BranchInstallConfig -- Uninstall(), retry to connect to SQL Server.", ObmeLix.CentralDashboard.CentralInstallConfig.LogLevel.WARNING);
+                                Logger.Current.WriteLog("BranchInstallConfig -- Uninstall(), retry to connect to SQL Server.", LogLevel.WARNING);
                                 continue;
                             }
                             else
                             {
-                                Logger.Current.WriteLog("BranchInstallConfig -- Uninstall(), ignore database cleaning.", ObmeLix.CentralDashboard.CentralInstallConfig.LogLevel.WARNING);
+                                Logger.Current.WriteLog("BranchInstallConfig -- Uninstall(), ignore database cleaning.", LogLevel.WARNING);
                                 skipDBCleaning = true;
                                 break;
                             }
@@ -197,19 +198,19 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities {
                 CentralVersionInfo centralVersionInfo = GetCentralVersion();
                 if (centralVersionInfo == null)
                 {
-                    Logger.Current.WriteLog("BranchInstallationTool.Upgrade() cannot get Central Version.", ObmeLix.CentralDashboard.CentralInstallConfig.LogLevel.ERROR);
+                    Logger.Current.WriteLog("BranchInstallationTool.Upgrade() cannot get Central Version.", LogLevel.ERROR);
                     BranchDBLogWriter.AddBranchDBLog(SyncLogSeverity.LS_ERROR, Installation.BranchDBLog_CannotGetCentralVersionInfo);
                     goto ERROR_RETURN;
                 }
-                Logger.Current.WriteLog(string.Format("BranchInstallationTool.Upgrade(), Central version: {0}.{1}.{2}.", centralVersionInfo.MajorVersion, centralVersionInfo.MinorVersion, centralVersionInfo.BuildNumber), ObmeLix.CentralDashboard.CentralInstallConfig.LogLevel.ERROR);
+                Logger.Current.WriteLog(string.Format("BranchInstallationTool.Upgrade(), Central version: {0}.{1}.{2}.", centralVersionInfo.MajorVersion, centralVersionInfo.MinorVersion, centralVersionInfo.BuildNumber), LogLevel.ERROR);
 
-                PellaRaVersionInfo version = ObmeLix.CentralDashboard.CentralInstallConfig.Helper.GetServerVersion();
+                PellaRaVersionInfo version = Helper.GetServerVersion();
                 if (version == null)
                 {
-                    Logger.Current.WriteLog("BranchInstallationTool.Upgrade() cannot get PellaRa Version.", ObmeLix.CentralDashboard.CentralInstallConfig.LogLevel.ERROR);
+                    Logger.Current.WriteLog("BranchInstallationTool.Upgrade() cannot get PellaRa Version.", LogLevel.ERROR);
                     goto ERROR_RETURN;
                 }
-                Logger.Current.WriteLog(string.Format("BranchInstallationTool.Upgrade(), Local version: {0}.{1}.{2}.", version.MajorVersion, version.MinorVersion, version.BuildNumber), ObmeLix.CentralDashboard.CentralInstallConfig.LogLevel.ERROR);
+                Logger.Current.WriteLog(string.Format("BranchInstallationTool.Upgrade(), Local version: {0}.{1}.{2}.", version.MajorVersion, version.MinorVersion, version.BuildNumber), LogLevel.ERROR);
 
                 // Upgrade is refused when the central server is older than this server, comparing
                 // major, then minor, then build. Example: central 3.2.5 and local 3.2.6 is
@@ -218,7 +219,7 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities {
                    (centralVersionInfo.MajorVersion == version.MajorVersion && centralVersionInfo.MinorVersion < version.MinorVersion) ||
                    (centralVersionInfo.MajorVersion == version.MajorVersion && centralVersionInfo.MinorVersion == version.MinorVersion && centralVersionInfo.BuildNumber < version.BuildNumber))
                 {
-                    Logger.Current.WriteLog("BranchInstallationTool.Upgrade() Central Server has not been upgraded.", ObmeLix.CentralDashboard.CentralInstallConfig.LogLevel.ERROR);
+                    Logger.Current.WriteLog("BranchInstallationTool.Upgrade() Central Server has not been upgraded.", LogLevel.ERROR);
                     BranchDBLogWriter.AddBranchDBLog(SyncLogSeverity.LS_ERROR, Installation.BranchDBLog_CentralNotUpgraded);
                     goto ERROR_RETURN;
                 }
@@ -245,7 +246,7 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities {
                 #endregion
 
                 #region 2 - Stop PellaRa services
-                Logger.Current.WriteLog(string.Format("BranchInstallationTool.Upgrade(), step {0}, stopping PellaRa services.", stepIdx), ObmeLix.CentralDashboard.CentralInstallConfig.LogLevel.DEBUG);
+                Logger.Current.WriteLog(string.Format("BranchInstallationTool.Upgrade(), step {0}, stopping PellaRa services.", stepIdx), LogLevel.DEBUG);
                 #endregion
 
                 #region 3 - Clear-up DB
@@ -260,14 +261,14 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities {
                     case DBClearResult.Success:
                         {
                             stepIdx++;
-                            Logger.Current.WriteLog(string.Format("BranchInstallationTool.Upgrade(), step {0}, stopping PellaRa services.", stepIdx), ObmeLix.CentralDashboard.CentralInstallConfig.LogLevel.DEBUG);
+                            Logger.Current.WriteLog(string.Format("BranchInstallationTool.Upgrade(), step {0}, stopping PellaRa services.", stepIdx), LogLevel.DEBUG);
                             // Services are stopped only after the central data has been cleared,
                             // and are restarted below on every path through this case.
                             StopPellaRaServices();
 
                             #region 4 - Stop sync-up service
                             stepIdx++;
-                            Logger.Current.WriteLog(string.Format("BranchInstallationTool.Upgrade(), step {0}, stopping sync-up service.", stepIdx), ObmeLix.CentralDashboard.CentralInstallConfig.LogLevel.DEBUG);
+                            Logger.Current.WriteLog(string.Format("BranchInstallationTool.Upgrade(), step {0}, stopping sync-up service.", stepIdx), LogLevel.DEBUG);
                             Service.KillService("CADashboardSync");
                             #endregion
 
@@ -281,7 +282,7 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities {
                             if (!DropTriggers(ref errMsg))
                             {
                                 failed = true;
-                                Logger.Current.WriteLog(string.Format(Installation.Message_DBErrorDuingInstall, errMsg), ObmeLix.CentralDashboard.CentralInstallConfig.LogLevel.DEBUG);
+                                Logger.Current.WriteLog(string.Format(Installation.Message_DBErrorDuingInstall, errMsg), LogLevel.DEBUG);
                             }
 
                             errMsg = "";
@@ -299,7 +300,7 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities {
                                 {
                                     errMsg = errMsg.TrimEnd('.');
                                 }
-                                Logger.Current.WriteLog(string.Format(Installation.Message_DBErrorDuingInstall, errMsg), ObmeLix.CentralDashboard.CentralInstallConfig.LogLevel.ERROR);
+                                Logger.Current.WriteLog(string.Format(Installation.Message_DBErrorDuingInstall, errMsg), LogLevel.ERROR);
                                 failed = true;
                             }
                             #endregion
@@ -308,10 +309,10 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities {
                             errMsg = "";
                             if (!failed)
                             {
-                                Logger.Current.WriteLog(string.Format("BranchInstallationTool.Upgrade(), step {0}, launch sync-up.", stepIdx), ObmeLix.CentralDashboard.CentralInstallConfig.LogLevel.DEBUG);
+                                Logger.Current.WriteLog(string.Format("BranchInstallationTool.Upgrade(), step {0}, launch sync-up.", stepIdx), LogLevel.DEBUG);
                                 if (!Sync(ref errMsg))
                                 {
-                                    Logger.Current.WriteLog("BranchInstallationTool.Upgrade(), step 10, error occurred when sync-up data, error message: " + errMsg, ObmeLix.CentralDashboard.CentralInstallConfig.LogLevel.DEBUG);
+                                    Logger.Current.WriteLog("BranchInstallationTool.Upgrade(), step 10, error occurred when sync-up data, error message: " + errMsg, LogLevel.DEBUG);
                                 }
                                 stepIdx++;
                             }
@@ -320,13 +321,13 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities {
                             #region 7 - Create trigger
                             if (!failed)
                             {
-                                Logger.Current.WriteLog(string.Format("BranchInstallationTool.Upgrade(), step {0}, Create table trigger.", stepIdx), ObmeLix.CentralDashboard.CentralInstallConfig.LogLevel.DEBUG);
+                                Logger.Current.WriteLog(string.Format("BranchInstallationTool.Upgrade(), step {0}, Create table trigger.", stepIdx), LogLevel.DEBUG);
                                 // Triggers come back only after the full sync has finished. Any
                                 // earlier failure skips this block.
                                 DropTriggers(ref errMsg);                                   // call this anyway
                                 if (!CreateTriggers(ref errMsg))
                                 {
-                                    Logger.Current.WriteLog(string.Format(Installation.Message_DBErrorDuingInstall, errMsg), ObmeLix.CentralDashboard.CentralInstallConfig.LogLevel.DEBUG);
+                                    Logger.Current.WriteLog(string.Format(Installation.Message_DBErrorDuingInstall, errMsg), LogLevel.DEBUG);
                                 }
                                 stepIdx++;
                             }
@@ -334,7 +335,7 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities {
 
                             #region 6 - Start PellaRa services
                             {
-                                Logger.Current.WriteLog(string.Format("BranchInstallationTool.Upgrade(), step {0}, start PellaRa services.", stepIdx), ObmeLix.CentralDashboard.CentralInstallConfig.LogLevel.DEBUG);
+                                Logger.Current.WriteLog(string.Format("BranchInstallationTool.Upgrade(), step {0}, start PellaRa services.", stepIdx), LogLevel.DEBUG);
                                 StartPellaRaServices();
                                 stepIdx++;
                             }
@@ -343,7 +344,7 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities {
                             #region 8 - Start sync-up service
                             if (!failed)
                             {
-                                Logger.Current.WriteLog(string.Format("BranchInstallationTool.Upgrade(), step {0}, start sync-up service.", stepIdx), ObmeLix.CentralDashboard.CentralInstallConfig.LogLevel.DEBUG);
+                                Logger.Current.WriteLog(string.Format("BranchInstallationTool.Upgrade(), step {0}, start sync-up service.", stepIdx), LogLevel.DEBUG);
                                 // SyncFlag is saved before the service starts, so the service
                                 // reads 1 when it comes up.
                                 BranchConfig.Instance.Sync.SyncFlag = 1;
@@ -365,14 +366,14 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities {
                         {
                             errMsg = errMsg.TrimEnd('.');
                         }
-                        Logger.Current.WriteLog(string.Format(Installation.Message_ClearDBFailed, errMsg), ObmeLix.CentralDashboard.CentralInstallConfig.LogLevel.ERROR);
+                        Logger.Current.WriteLog(string.Format(Installation.Message_ClearDBFailed, errMsg), LogLevel.ERROR);
                         break;
                 }
                 #endregion
             }
             catch (Exception ex)
             {
-                Logger.Current.WriteLog("BranchInstallationTool.Upgrade(), Exception occurred, message: " + ex.Message, ObmeLix.CentralDashboard.CentralInstallConfig.LogLevel.DEBUG);
+                Logger.Current.WriteLog("BranchInstallationTool.Upgrade(), Exception occurred, message: " + ex.Message, LogLevel.DEBUG);
                 goto ERROR_RETURN;
             }
             goto SUCCESS_RETURN;
@@ -380,12 +381,12 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities {
         // The error path falls through into SUCCESS_RETURN. Every outcome reports RESULT_SUCCESSED
         // and shuts the application down; failures show only in the logs and the branch DB log.
         ERROR_RETURN:
-            Logger.Current.WriteLog("BranchInstallationTool.Upgrade(), Upgrade with error, clear sync-flag.", ObmeLix.CentralDashboard.CentralInstallConfig.LogLevel.DEBUG);
+            Logger.Current.WriteLog("BranchInstallationTool.Upgrade(), Upgrade with error, clear sync-flag.", LogLevel.DEBUG);
             BranchConfig.Instance.Sync.SyncFlag = 0;
             BranchConfig.Instance.Save();
             Helper.StopService("CADashboardSync");
         SUCCESS_RETURN:
-            Logger.Current.WriteLog("BranchInstallationTool.Upgrade(), Upgrade finished.", ObmeLix.CentralDashboard.CentralInstallConfig.LogLevel.DEBUG);
+            Logger.Current.WriteLog("BranchInstallationTool.Upgrade(), Upgrade finished.", LogLevel.DEBUG);
             SetReturnValue((int)Result.RESULT_SUCCESSED);
             Application.Current.Shutdown();
         }
@@ -551,7 +552,7 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities {
             }
             catch (Exception ex)
             {
-                Logger.Current.WriteLog(string.Format("Create remoting object failed: {0}", ex.Message), ObmeLix.CentralDashboard.CentralInstallConfig.LogLevel.ERROR);
+                Logger.Current.WriteLog(string.Format("Create remoting object failed: {0}", ex.Message), LogLevel.ERROR);
                 throw new Exception(BranchDBLogMessage.LicenseCheck_CheckServerError);
             }
             return cash;
@@ -570,7 +571,7 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities {
                 return;
             }
 
-            PellaRaVersionInfo version = ObmeLix.CentralDashboard.CentralInstallConfig.Helper.GetServerVersion();
+            PellaRaVersionInfo version = Helper.GetServerVersion();
             RemotingService.BranchVersionInfo verInfo = new RemotingService.BranchVersionInfo();
             verInfo.BuildNumber = version.BuildNumber;
             verInfo.MajorVersion = version.MajorVersion;
@@ -619,7 +620,7 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities {
             info.OffsetMinutesToUTC = GetOffsetMinutesToUTC();
             info.hostName = System.Environment.MachineName;
             info.Email = BranchConfig.Instance.Branch.Email;
-            PellaRaVersionInfo version = ObmeLix.CentralDashboard.CentralInstallConfig.Helper.GetServerVersion();
+            PellaRaVersionInfo version = Helper.GetServerVersion();
             info.MajorVersion = version.MajorVersion;
             info.MinorVersion = version.MinorVersion;
             info.ServicePack = 0;
@@ -670,9 +671,9 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities {
                         dict["domain"] = BranchConfig.Instance.Central.Domain;
                         dict["username"] = BranchConfig.Instance.Central.UserName;
                         dict["password"] = BranchConfig.Instance.Central.Password;
-                        // All four arguments are ref and are filled by the server. branchUUID is
+                        // The server fills the three out arguments. branchUUID is
                         // stored in config only after the loop exits with success.
-                        result = cash.RegisterBranchSiteEx(ref info, ref branchUUID, ref customData, ref offsetMinutesToCentral);
+                        result = cash.RegisterBranchSiteEx(ref info, out branchUUID, out customData, out offsetMinutesToCentral);
                     }
                     catch (Exception reme)
                     {
@@ -852,7 +853,7 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities {
         {
             string errMsg = string.Empty;
 
-            PellaRaVersionInfo version = ObmeLix.CentralDashboard.CentralInstallConfig.Helper.GetServerVersion();
+            PellaRaVersionInfo version = Helper.GetServerVersion();
             BranchVersionInfo info = new BranchVersionInfo();
             info.BuildNumber = version.BuildNumber;
             info.MajorVersion = version.MajorVersion;
@@ -866,7 +867,7 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities {
             }
             catch (Exception pe)
             {
-                global::Logger.Current.WriteLog(string.Format("BranchInstallationTool.UpdateBranchVersion(), parse port number failed: ",pe.Message), ObmeLix.CentralDashboard.CentralInstallConfig.LogLevel.INFO);
+                Logger.Current.WriteLog(string.Format("BranchInstallationTool.UpdateBranchVersion(), parse port number failed: ",pe.Message), LogLevel.INFO);
                 // Unlike RegisterBranch, a bad Port does not abort. The call is tried on 10081
                 // instead.
                 port = 10081;
@@ -893,7 +894,7 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities {
                 }
                 catch (Exception ex)
                 {
-                    global::Logger.Current.WriteLog(string.Format("Working.UpdateBranchVersion(), parse port number failed: ", ex.Message), ObmeLix.CentralDashboard.CentralInstallConfig.LogLevel.INFO);
+                    Logger.Current.WriteLog(string.Format("Working.UpdateBranchVersion(), parse port number failed: ", ex.Message), LogLevel.INFO);
                     // A remoting exception counts as one attempt and moves straight to the next
                     // without a pause.
                     continue;
@@ -936,12 +937,12 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities {
                 }
                 if (fatal == true)
                 {
-                    global::Logger.Current.WriteLog(string.Format("BranchInstallationTool.UpdateBranchVersion() failed: {0}", errMsg), ObmeLix.CentralDashboard.CentralInstallConfig.LogLevel.ERROR);
+                    Logger.Current.WriteLog(string.Format("BranchInstallationTool.UpdateBranchVersion() failed: {0}", errMsg), LogLevel.ERROR);
                     return false;
                 }
             }
             errMsg = "Update version failed.";
-            global::Logger.Current.WriteLog(string.Format("BranchInstallationTool.UpdateBranchVersion() failed after retry: {0}", errMsg), ObmeLix.CentralDashboard.CentralInstallConfig.LogLevel.ERROR);
+            Logger.Current.WriteLog(string.Format("BranchInstallationTool.UpdateBranchVersion() failed after retry: {0}", errMsg), LogLevel.ERROR);
             return false;
         }
 
@@ -969,7 +970,7 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities {
         /// </summary>
         private void ExecuteSQLFile(string connString, string sqlFileName)
         {
-            Logger.Current.WriteLog("Enter ExecuteSQLFile() sqlFileName = " + sqlFileName, ObmeLix.CentralDashboard.CentralInstallConfig.LogLevel.DEBUG);
+            Logger.Current.WriteLog("Enter ExecuteSQLFile() sqlFileName = " + sqlFileName, LogLevel.DEBUG);
 
             System.Data.SqlClient.SqlConnection conn = null;
             #region Impersonate
@@ -1011,13 +1012,13 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities {
                     if (sqlSB.Length > 0)
                     {
                         cmd.CommandText = sqlSB.ToString();
-                        Logger.Current.WriteLog(cmd.CommandText, ObmeLix.CentralDashboard.CentralInstallConfig.LogLevel.DEBUG);
+                        Logger.Current.WriteLog(cmd.CommandText, LogLevel.DEBUG);
                         cmd.ExecuteNonQuery();
                     }
                 }
                 catch (Exception ex)
                 {
-                    Logger.Current.WriteLog(ex.Message, ObmeLix.CentralDashboard.CentralInstallConfig.LogLevel.ERROR);
+                    Logger.Current.WriteLog(ex.Message, LogLevel.ERROR);
                     throw ex;
                 }
                 finally
@@ -1108,7 +1109,7 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities {
         /// </summary>
         private bool CreateTriggers(ref string errMsg)
         {
-            Logger.Current.WriteLog("InstallationTool.CreateTriggers(), entered", ObmeLix.CentralDashboard.CentralInstallConfig.LogLevel.DEBUG);
+            Logger.Current.WriteLog("InstallationTool.CreateTriggers(), entered", LogLevel.DEBUG);
             String connString,
                     fileName;
             bool succ = true;
@@ -1151,7 +1152,7 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities {
             catch (Exception dce)
             {
                 errMsg = dce.Message;
-                Logger.Current.WriteLog("InstallationTool.CreateTriggers(), " + Installation.Message_Header_ExecuteSQLFailed + errMsg, ObmeLix.CentralDashboard.CentralInstallConfig.LogLevel.ERROR);
+                Logger.Current.WriteLog("InstallationTool.CreateTriggers(), " + Installation.Message_Header_ExecuteSQLFailed + errMsg, LogLevel.ERROR);
                 succ = false;
             }
 
@@ -1159,7 +1160,7 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities {
             {
                 return false;
             }
-            Logger.Current.WriteLog("InstallationTool.CreateTriggers(), leave", ObmeLix.CentralDashboard.CentralInstallConfig.LogLevel.DEBUG);
+            Logger.Current.WriteLog("InstallationTool.CreateTriggers(), leave", LogLevel.DEBUG);
             return true;
         }
 
@@ -1169,7 +1170,7 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities {
         /// </summary>
         private bool DropTriggers(ref string errMsg)
         {
-            Logger.Current.WriteLog("InstallationTool.DropTriggers() entered", ObmeLix.CentralDashboard.CentralInstallConfig.LogLevel.DEBUG);
+            Logger.Current.WriteLog("InstallationTool.DropTriggers() entered", LogLevel.DEBUG);
 
             String connString,
                     fileName;
@@ -1213,7 +1214,7 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities {
             catch (Exception dce)
             {
                 errMsg = dce.Message;
-                Logger.Current.WriteLog("InstallationTool.DropTriggers(), " + Installation.Message_Header_ExecuteSQLFailed + errMsg, ObmeLix.CentralDashboard.CentralInstallConfig.LogLevel.ERROR);
+                Logger.Current.WriteLog("InstallationTool.DropTriggers(), " + Installation.Message_Header_ExecuteSQLFailed + errMsg, LogLevel.ERROR);
                 succ = false;
             }
 
@@ -1221,7 +1222,7 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities {
             {
                 return false;
             }
-            Logger.Current.WriteLog("InstallationTool.DropTriggers(), leave", ObmeLix.CentralDashboard.CentralInstallConfig.LogLevel.DEBUG);
+            Logger.Current.WriteLog("InstallationTool.DropTriggers(), leave", LogLevel.DEBUG);
             return true;
         }
 
@@ -1232,7 +1233,7 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities {
         /// </summary>
         private bool Sync(ref string errMsg)
         {
-            Logger.Current.WriteLog("InstallationTool.Sync(), entered", ObmeLix.CentralDashboard.CentralInstallConfig.LogLevel.DEBUG);
+            Logger.Current.WriteLog("InstallationTool.Sync(), entered", LogLevel.DEBUG);
             String connString;
             bool succ = true;
 
@@ -1259,7 +1260,7 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities {
             catch (Exception e)
             {
                 errMsg = Installation.Message_Header_ConnectDBError + e.Message;
-                Logger.Current.WriteLog("InstallationTool.Sync(), " + errMsg, ObmeLix.CentralDashboard.CentralInstallConfig.LogLevel.ERROR);
+                Logger.Current.WriteLog("InstallationTool.Sync(), " + errMsg, LogLevel.ERROR);
                 succ = false;
             }
             finally
@@ -1342,7 +1343,7 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities {
             {
                 return false;
             }
-            Logger.Current.WriteLog("InstallationTool.Sync(), leave", ObmeLix.CentralDashboard.CentralInstallConfig.LogLevel.DEBUG);
+            Logger.Current.WriteLog("InstallationTool.Sync(), leave", LogLevel.DEBUG);
             return true;
         }
 
@@ -1352,7 +1353,7 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities {
         /// </summary>
         private bool DropJournalTable(ref string errMsg)
         {
-            Logger.Current.WriteLog("InstallationTool.DropJournalTable(), entered", ObmeLix.CentralDashboard.CentralInstallConfig.LogLevel.INFO);
+            Logger.Current.WriteLog("InstallationTool.DropJournalTable(), entered", LogLevel.INFO);
             String connString,
                    fileName,
                    fileName2;
@@ -1392,7 +1393,7 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities {
             catch (Exception dce)
             {
                 errMsg = dce.Message;
-                Logger.Current.WriteLog("InstallationTool.DropJournalTable(), " + Installation.Message_Header_ExecuteSQLFailed + errMsg, ObmeLix.CentralDashboard.CentralInstallConfig.LogLevel.ERROR);
+                Logger.Current.WriteLog("InstallationTool.DropJournalTable(), " + Installation.Message_Header_ExecuteSQLFailed + errMsg, LogLevel.ERROR);
                 succ = false;
             }
 
@@ -1400,7 +1401,7 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities {
             {
                 return false;
             }
-            Logger.Current.WriteLog("InstallationTool.DropJournalTable(), leave", ObmeLix.CentralDashboard.CentralInstallConfig.LogLevel.INFO);
+            Logger.Current.WriteLog("InstallationTool.DropJournalTable(), leave", LogLevel.INFO);
             return true;
         }
 
@@ -1448,7 +1449,7 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities {
             catch (Exception dce)
             {
                 errMsg = dce.Message;
-                Logger.Current.WriteLog("InstallationTool.CreateJournalTable(), " + Installation.Message_Header_ExecuteSQLFailed + errMsg, ObmeLix.CentralDashboard.CentralInstallConfig.LogLevel.ERROR);
+                Logger.Current.WriteLog("InstallationTool.CreateJournalTable(), " + Installation.Message_Header_ExecuteSQLFailed + errMsg, LogLevel.ERROR);
                 succ = false;
             }
 
@@ -1486,7 +1487,7 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities {
                 }
                 catch (Exception e)
                 {
-                    Logger.Current.WriteLog("BranchInstallationTool.GetCentralVersion() failed: " + e.Message, ObmeLix.CentralDashboard.CentralInstallConfig.LogLevel.ERROR);
+                    Logger.Current.WriteLog("BranchInstallationTool.GetCentralVersion() failed: " + e.Message, LogLevel.ERROR);
                     Thread.Sleep(2000);
                     retries++;
                     continue;
@@ -2029,7 +2030,7 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities {
         /// </summary>
         private void worker_DoWork(object sender, DoWorkEventArgs e)
         {
-            Logger.Current.WriteLog("InstallationTool.worker_DoWork(), start to configure.", ObmeLix.CentralDashboard.CentralInstallConfig.LogLevel.DEBUG);
+            Logger.Current.WriteLog("InstallationTool.worker_DoWork(), start to configure.", LogLevel.DEBUG);
 
             bool error = false;
             string errMsg = "";
@@ -2040,20 +2041,20 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities {
             CentralVersionInfo centralVersionInfo = GetCentralVersion();
             if (centralVersionInfo == null)
             {
-                Logger.Current.WriteLog("BranchInstallationTool.worker_DoWork() cannot get Central Version.", ObmeLix.CentralDashboard.CentralInstallConfig.LogLevel.ERROR);
+                Logger.Current.WriteLog("BranchInstallationTool.worker_DoWork() cannot get Central Version.", LogLevel.ERROR);
                 throw new Exception(Installation.Message_CannotGetCentralVersion);
             }
             PellaRaVersionInfo version = Helper.GetServerVersion();
             if (version == null)
             {
-                Logger.Current.WriteLog("BranchInstallationTool.worker_DoWork() cannot get PellaRa Version.", ObmeLix.CentralDashboard.CentralInstallConfig.LogLevel.ERROR);
+                Logger.Current.WriteLog("BranchInstallationTool.worker_DoWork() cannot get PellaRa Version.", LogLevel.ERROR);
                 throw new Exception(Installation.Message_CannotGetLocalVersionInfo);
             }
             if (centralVersionInfo.MajorVersion < version.MajorVersion ||
                (centralVersionInfo.MajorVersion == version.MajorVersion && centralVersionInfo.MinorVersion < version.MinorVersion) ||
                (centralVersionInfo.MajorVersion == version.MajorVersion && centralVersionInfo.MinorVersion == version.MinorVersion && centralVersionInfo.BuildNumber < version.BuildNumber))
             {
-                Logger.Current.WriteLog("BranchInstallationTool.Upgrade() Central Server has not been upgraded.", ObmeLix.CentralDashboard.CentralInstallConfig.LogLevel.ERROR);
+                Logger.Current.WriteLog("BranchInstallationTool.Upgrade() Central Server has not been upgraded.", LogLevel.ERROR);
                 throw new Exception(Installation.Message_CentralVersionIsLow);
             }
             #endregion
@@ -2066,7 +2067,7 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities {
             bool restartServiceController = true;
 
             #region 0. Check License
-            Logger.Current.WriteLog(string.Format("InstallationTool.worker_DoWork(), step {0}, check license.", stepIdx), ObmeLix.CentralDashboard.CentralInstallConfig.LogLevel.DEBUG);
+            Logger.Current.WriteLog(string.Format("InstallationTool.worker_DoWork(), step {0}, check license.", stepIdx), LogLevel.DEBUG);
             worker.ReportProgress(5, BranchDBLogMessage.Message_CheckLicense);
             CheckLicense();
             stepIdx++;
@@ -2075,7 +2076,7 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities {
             #region 0.5 Check SQL Server
             try
             {
-                Logger.Current.WriteLog(string.Format("InstallationTool.worker_DoWork(), step {0}, Check SQL Server status.", stepIdx), ObmeLix.CentralDashboard.CentralInstallConfig.LogLevel.DEBUG);
+                Logger.Current.WriteLog(string.Format("InstallationTool.worker_DoWork(), step {0}, Check SQL Server status.", stepIdx), LogLevel.DEBUG);
                 worker.ReportProgress(10, Installation.Message_CheckSQLServer);
                 ThreadSyncObject syncObj = new ThreadSyncObject();
                 while (!IsSQLServerReady())
@@ -2096,7 +2097,7 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities {
 
                 #region 1 - Register branch site
                 stepIdx++;
-                Logger.Current.WriteLog(string.Format("InstallationTool.worker_DoWork(), step {0}, register Branch Site.", stepIdx), ObmeLix.CentralDashboard.CentralInstallConfig.LogLevel.DEBUG);
+                Logger.Current.WriteLog(string.Format("InstallationTool.worker_DoWork(), step {0}, register Branch Site.", stepIdx), LogLevel.DEBUG);
                 worker.ReportProgress(20, Installation.Message_RegisteringBranch);
                 RegResult result = RegisterBranch(ref errMsg, 10, worker);
                 // Every registration failure, not only a wrong password, is given the
@@ -2117,7 +2118,7 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities {
                 #region 2 - Check Sync Service
                 {
                     licenseChecked = true;
-                    Logger.Current.WriteLog(string.Format("InstallationTool.worker_DoWork(), step {0}, check sync-up service.", stepIdx), ObmeLix.CentralDashboard.CentralInstallConfig.LogLevel.DEBUG);
+                    Logger.Current.WriteLog(string.Format("InstallationTool.worker_DoWork(), step {0}, check sync-up service.", stepIdx), LogLevel.DEBUG);
                     worker.ReportProgress(25, Installation.Message_CheckingSyncService);
 
                     try
@@ -2130,12 +2131,12 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities {
                     catch (Exception ex)
                     {
                         Logger.Current.WriteLog(string.Format("InstallationTool.worker_DoWork(), step {0}, create LOG folder failed, error message = ", stepIdx) + ex.Message,
-                            ObmeLix.CentralDashboard.CentralInstallConfig.LogLevel.ERROR);
+                            LogLevel.ERROR);
                     }
 
                     if (!Service.IsServiceInstalled("CADashboardSync"))
                     {
-                        Logger.Current.WriteLog(string.Format("InstallationTool.worker_DoWork(), step {0}, check sync-up service failed.", stepIdx), ObmeLix.CentralDashboard.CentralInstallConfig.LogLevel.ERROR);
+                        Logger.Current.WriteLog(string.Format("InstallationTool.worker_DoWork(), step {0}, check sync-up service failed.", stepIdx), LogLevel.ERROR);
                         errCode = (int)Result.RESULT_CREATE_SYNC_TASK_FAILED;
                         throw new Exception(Installation.Message_SyncServiceNotExist);
                     }
@@ -2144,7 +2145,7 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities {
                     Win32Methods.QUERY_SERVICE_CONFIG qsConfig = Service.GetServiceConfig("CADashboardSync");
                     if (qsConfig == null)
                     {
-                        Logger.Current.WriteLog(string.Format("InstallationTool.worker_DoWork(), step {0}, check sync-up service failed, cannot get service configuration.", stepIdx), ObmeLix.CentralDashboard.CentralInstallConfig.LogLevel.ERROR);
+                        Logger.Current.WriteLog(string.Format("InstallationTool.worker_DoWork(), step {0}, check sync-up service failed, cannot get service configuration.", stepIdx), LogLevel.ERROR);
                         errCode = (int)Result.RESULT_CREATE_SYNC_TASK_FAILED;
                         throw new Exception(Installation.Message_QuerySyncServiceFailed);
                     }
@@ -2153,7 +2154,7 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities {
                     if (qsConfig.dwStartType != (uint)Win32Methods.SERVICE_START_TYPE.SERVICE_AUTO_START &&
                             !Service.ChangeServiceStartType("CADashboardSync", Win32Methods.SERVICE_START_TYPE.SERVICE_AUTO_START))
                     {
-                        Logger.Current.WriteLog(string.Format("InstallationTool.worker_DoWork(), step {0}, check sync-up service failed, cannot set sync service to auto start.", stepIdx), ObmeLix.CentralDashboard.CentralInstallConfig.LogLevel.ERROR);
+                        Logger.Current.WriteLog(string.Format("InstallationTool.worker_DoWork(), step {0}, check sync-up service failed, cannot set sync service to auto start.", stepIdx), LogLevel.ERROR);
                         errCode = (int)Result.RESULT_CREATE_SYNC_TASK_FAILED;
                         throw new Exception(Installation.Message_SetSyncServiceAutoStartTypeFailed);
                     }
@@ -2163,7 +2164,7 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities {
 
                 #region 3 - Create Journal Table
                 {
-                    Logger.Current.WriteLog(string.Format("InstallationTool.worker_DoWork(), step {0}, Create journal table.", stepIdx), ObmeLix.CentralDashboard.CentralInstallConfig.LogLevel.DEBUG);
+                    Logger.Current.WriteLog(string.Format("InstallationTool.worker_DoWork(), step {0}, Create journal table.", stepIdx), LogLevel.DEBUG);
                     worker.ReportProgress(30, Installation.Message_CreateJournalTable);
                     // Both results are ignored here. A journal failure shows up later only if the
                     // sync-now path runs.
@@ -2176,7 +2177,7 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities {
 
                 #region 4 - Save Configuration
                 {
-                    Logger.Current.WriteLog(string.Format("InstallationTool.worker_DoWork(), step {0}, saving configurations.", stepIdx), ObmeLix.CentralDashboard.CentralInstallConfig.LogLevel.DEBUG);
+                    Logger.Current.WriteLog(string.Format("InstallationTool.worker_DoWork(), step {0}, saving configurations.", stepIdx), LogLevel.DEBUG);
                     worker.ReportProgress(50, Installation.Message_SavingConfig);
                     // The first save after registration, so BranchUUID and an accepted new branch
                     // ID are written here.
@@ -2187,7 +2188,7 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities {
                 #endregion
 
                 #region 5. sync-up right now
-                Logger.Current.WriteLog(string.Format("InstallationTool.worker_DoWork(), step {0}, Check if need sync-up data right now.", stepIdx), ObmeLix.CentralDashboard.CentralInstallConfig.LogLevel.DEBUG);
+                Logger.Current.WriteLog(string.Format("InstallationTool.worker_DoWork(), step {0}, Check if need sync-up data right now.", stepIdx), LogLevel.DEBUG);
                 worker.ReportProgress(60, Installation.Message_CheckSyncUp);
                 if (BranchConfig.Instance.SyncUpRightNow)
                 {
@@ -2200,7 +2201,7 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities {
                         case DBClearResult.Success:
                             {
                                 #region Step - Stop PellaRa services
-                                Logger.Current.WriteLog(string.Format("InstallationTool.worker_DoWork(), step {0}, stopping PellaRa services.", stepIdx), ObmeLix.CentralDashboard.CentralInstallConfig.LogLevel.DEBUG);
+                                Logger.Current.WriteLog(string.Format("InstallationTool.worker_DoWork(), step {0}, stopping PellaRa services.", stepIdx), LogLevel.DEBUG);
                                 worker.ReportProgress(65, Installation.Message_StopPellaRaServices);
                                 StopPellaRaServices();
 
@@ -2208,7 +2209,7 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities {
                                 #endregion
 
                                 #region Step - Stop sync-up service
-                                Logger.Current.WriteLog(string.Format("InstallationTool.worker_DoWork(), step {0}, stopping sync-up service.", stepIdx), ObmeLix.CentralDashboard.CentralInstallConfig.LogLevel.DEBUG);
+                                Logger.Current.WriteLog(string.Format("InstallationTool.worker_DoWork(), step {0}, stopping sync-up service.", stepIdx), LogLevel.DEBUG);
                                 worker.ReportProgress(70, Installation.Message_StopSyncUpService);
                                 Service.KillService("CADashboardSync");
                                 stepIdx++;
@@ -2250,11 +2251,11 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities {
                                 errorMessage = "";
                                 if (!bDone)
                                 {
-                                    Logger.Current.WriteLog(string.Format("InstallationTool.worker_DoWork(), step {0}, launch sync-up.", stepIdx), ObmeLix.CentralDashboard.CentralInstallConfig.LogLevel.DEBUG);
+                                    Logger.Current.WriteLog(string.Format("InstallationTool.worker_DoWork(), step {0}, launch sync-up.", stepIdx), LogLevel.DEBUG);
                                     worker.ReportProgress(70, Installation.Message_LaunchSyncUp);
                                     if (!Sync(ref errorMessage))
                                     {
-                                        Logger.Current.WriteLog("InstallationTool.worker_DoWork(), step 10, error occurred when sync-up data, error message: " + errorMessage, ObmeLix.CentralDashboard.CentralInstallConfig.LogLevel.DEBUG);
+                                        Logger.Current.WriteLog("InstallationTool.worker_DoWork(), step 10, error occurred when sync-up data, error message: " + errorMessage, LogLevel.DEBUG);
                                         // Shown straight from the worker thread, not through the
                                         // syncEvent handshake. A failed sync does not stop the
                                         // trigger creation that follows.
@@ -2266,7 +2267,7 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities {
                                     stepIdx++;
 
                                     #region Step - Create Table trigger
-                                    Logger.Current.WriteLog(string.Format("InstallationTool.worker_DoWork(), step {0}, Create table trigger.", stepIdx), ObmeLix.CentralDashboard.CentralInstallConfig.LogLevel.DEBUG);
+                                    Logger.Current.WriteLog(string.Format("InstallationTool.worker_DoWork(), step {0}, Create table trigger.", stepIdx), LogLevel.DEBUG);
                                     worker.ReportProgress(80, Installation.Message_CreateTriggers);
                                     DropTriggers(ref errorMessage);                                   // call this anyway
                                     if (!CreateTriggers(ref errorMessage))
@@ -2288,7 +2289,7 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities {
 
                                 #region Step - Start PellaRa services
                                 {
-                                    Logger.Current.WriteLog(string.Format("InstallationTool.worker_DoWork(), step {0}, start PellaRa services.", stepIdx), ObmeLix.CentralDashboard.CentralInstallConfig.LogLevel.DEBUG);
+                                    Logger.Current.WriteLog(string.Format("InstallationTool.worker_DoWork(), step {0}, start PellaRa services.", stepIdx), LogLevel.DEBUG);
                                     worker.ReportProgress(85, Installation.Message_StartPellaRaServices);
                                     StartPellaRaServices();
                                     stepIdx++;
@@ -2298,7 +2299,7 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities {
                                 #region Step - Start sync-up service
                                 if (!bDone)
                                 {
-                                    Logger.Current.WriteLog(string.Format("InstallationTool.worker_DoWork(), step {0}, start sync-up service.", stepIdx), ObmeLix.CentralDashboard.CentralInstallConfig.LogLevel.DEBUG);
+                                    Logger.Current.WriteLog(string.Format("InstallationTool.worker_DoWork(), step {0}, start sync-up service.", stepIdx), LogLevel.DEBUG);
                                     worker.ReportProgress(95, Installation.Message_StartSyncUpService);
                                     // Saved before the service starts, so it reads SyncFlag 1 when
                                     // it comes up.
@@ -2345,7 +2346,7 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities {
                 #region 5.7 Restart Service Controller Service
                 if (restartServiceController)
                 {
-                    Logger.Current.WriteLog(string.Format("InstallationTool.worker_DoWork(), step {0}, restart Services Controller service.", stepIdx), ObmeLix.CentralDashboard.CentralInstallConfig.LogLevel.DEBUG);
+                    Logger.Current.WriteLog(string.Format("InstallationTool.worker_DoWork(), step {0}, restart Services Controller service.", stepIdx), LogLevel.DEBUG);
                     // Both are stopped before either is started. The restart order is the same as
                     // the stop order.
                     Helper.StopService("CASUnivDomainSvr");
@@ -2366,13 +2367,13 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities {
                 }
                 errMsg = ex.Message;
                 error = true;
-                Logger.Current.WriteLog("InstallationTool .worker_DoWork(), exception occurred, message = " + ex.Message + ".", ObmeLix.CentralDashboard.CentralInstallConfig.LogLevel.ERROR);
+                Logger.Current.WriteLog("InstallationTool .worker_DoWork(), exception occurred, message = " + ex.Message + ".", LogLevel.ERROR);
             }
 
             #region Rollback
             if (error)
             {
-                Logger.Current.WriteLog("InstallationTool .worker_DoWork(), cancel the installation after error.", ObmeLix.CentralDashboard.CentralInstallConfig.LogLevel.DEBUG);
+                Logger.Current.WriteLog("InstallationTool .worker_DoWork(), cancel the installation after error.", LogLevel.DEBUG);
                 ThreadSyncObject syncObj = new ThreadSyncObject();
                 if (errCode == (int)Result.RESULT_USER_CANCELED)
                 {
@@ -2426,7 +2427,7 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities {
 
             worker.ReportProgress( 100, Installation.Message_SyncingUpData );
 
-            Logger.Current.WriteLog("InstallationTool .worker_DoWork(), configure successfully.", ObmeLix.CentralDashboard.CentralInstallConfig.LogLevel.DEBUG);
+            Logger.Current.WriteLog("InstallationTool .worker_DoWork(), configure successfully.", LogLevel.DEBUG);
             e.Result = (int)Result.RESULT_SUCCESSED;
         }
 
@@ -2440,7 +2441,7 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities {
             int val = 0;
             if (MessageBoxResult.No == MessageBox.Show((Window)this.installationProgress, Installation.Message_SQLServerNotReady, Installation.MessageBox_CaptionWarning, MessageBoxButton.YesNo, MessageBoxImage.Warning))
             {
-                global::Logger.Current.WriteLog("InstallationTool.SQLServerNotReadyWarning(), check SQL server canceled.", ObmeLix.CentralDashboard.CentralInstallConfig.LogLevel.DEBUG);
+                Logger.Current.WriteLog("InstallationTool.SQLServerNotReadyWarning(), check SQL server canceled.", LogLevel.DEBUG);
                 val = 1;
             }
 

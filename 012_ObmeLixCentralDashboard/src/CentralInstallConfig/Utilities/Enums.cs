@@ -6,7 +6,12 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities
         /// <summary>
         /// Takes the next value after Windows, so SQLServer is 1, as the trailing comment notes.
         /// </summary>
-        SQLServer   //0x00000001
+        SQLServer,   //0x00000001
+
+        // Other names the callers use.
+        WindowsIntegratedSecuritys = Windows,
+        NTAuthentication = Windows,
+        SqlServerAuthentication = SQLServer,
     }
 
     /// <summary>

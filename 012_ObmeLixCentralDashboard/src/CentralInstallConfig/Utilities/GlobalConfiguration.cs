@@ -2,9 +2,8 @@
 
 
 using ALROREN.CentralManager.CentralInstallConfig.Resources;
-using ObmeLix.CentralDashboard.CentralInstallConfig.ViewModel;
 using ObmeLix.CentralDashboard.RemotingService;
-using ObmeLix.CentralDashboard.CentralManager.Utilities.ASDB;
+using static ObmeLix.CentralDashboard.CentralManager.Utilities.ASDB;
 using ObmeLix.CentralDashboard.RegHelper;
 
 #endregion

@@ -10,6 +10,7 @@ using System.Management;
 using System.Data;
 using System.DirectoryServices;
 using System.Data.SqlClient;
+using BranchCFG;
 
 namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities
 {

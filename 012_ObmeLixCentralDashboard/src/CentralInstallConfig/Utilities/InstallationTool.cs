@@ -18,22 +18,13 @@ using System.Management;
 using ObmeLix.CentralDashboard.CentralInstallConfig.Windows;
 using ALROREN.CentralManager.CentralInstallConfig.Resources;
 using BranchCFG;
+using PellaRaInfo = ObmeLix.CentralDashboard.CentralManager.Utilities.PellaRaInfo;
 using System.Windows.Media;
 using System.Data;
 using System.Data.SqlClient;
 
 namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities
 {
-    /// <summary>
-    /// Carries a caption and text from the worker thread to the message box helpers that run on the
-    /// UI thread.
-    /// </summary>
-    class MsgBoxParam
-    {
-        public string Caption;
-        public string Message;
-    }
-
     /// <summary>
     /// Drives install, uninstall, demote, migrate and upgrade of the central site. Long steps run
     /// on a BackgroundWorker, and any prompt is sent back to the UI thread through syncEvent.
@@ -353,7 +344,7 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities
 
             // When the target is SQLE, central management is removed in the same way as Demote,
             // and no data is moved.
-            if (GlobalConfiguration.SQLServerType == PellaRa.CentralDashboard.CentralManager.Utilities.ASDB.ServerType.SQLE)
+            if (GlobalConfiguration.SQLServerType == ObmeLix.CentralDashboard.CentralManager.Utilities.ASDB.ServerType.SQLE)
             {
                 Logger.Current.WriteLog("InstallationTool.Migrate(), migrate to SQLE, disable all services.", LogLevel.DEBUG);
 
@@ -466,13 +457,13 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities
                 return false;
             }
             // An SQLE source is refused because this path only reads from a full SQL Server.
-            if (oldODBC.DatabaseType == PellaRa.CentralDashboard.CentralManager.Utilities.ASDB.ServerType.SQLE)
+            if (oldODBC.DatabaseType == ObmeLix.CentralDashboard.CentralManager.Utilities.ASDB.ServerType.SQLE)
             {
                 Logger.Current.WriteLog(string.Format("InstallationTool.MigrateBranchInfo(), Invalid database type: SQLE "), LogLevel.DEBUG);
                 return false;
             }
             StringBuilder strBuilder = new StringBuilder();
-            if (oldODBC.AuthType == AuthenticationType.Windows)
+            if (oldODBC.AuthType == ASDB.AuthenticationType.Windows)
             {
                 // The old source catalog is always asdb_central, whatever the new DBName is.
                 strBuilder.AppendFormat("Data Source={0};Initial Catalog=asdb_central;Integrated Security=True; connection timeout={1}",
@@ -1692,7 +1683,7 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities
 
                 nOffsetMinutesToUTC = 0;
 
-                result = syncSrv.RegisterBranchSiteEx(ref branch, ref refId, ref nOffsetMinutesToUTC, ref branchId);
+                result = syncSrv.RegisterBranchSiteEx(ref branch, out refId, out nOffsetMinutesToUTC, out branchId);
                 // Stored before the result is checked, so a failed registration can still
                 // overwrite the UUID.
                 CentralConfiguration.Current.LocalBranchUUID = refId;

@@ -148,6 +148,11 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities
         }
 
         public int ErrorCode { get; set; }
+
+        // The upgrade exit codes the callers name.
+        public const UpgradeRetValues ERROR_NONE = UpgradeRetValues.RET_SUCCESS;
+        public const UpgradeRetValues ERROR_BACKUP_FAILED = UpgradeRetValues.RET_UPGRADE_DATABASE_FAILED;
+        public const UpgradeRetValues ERROR_CREATE_DB_FOR_BRANCH_FAILED = UpgradeRetValues.RET_CREATE_DATABASE_FOR_BRANCH_FAILED;
     }
 
     class ColumnForUpgrade

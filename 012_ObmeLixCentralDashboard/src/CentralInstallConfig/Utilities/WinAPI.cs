@@ -11,6 +11,10 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities
         public const int LOGON32_PROVIDER_DEFAULT = 0;
         public const int LOGON32_LOGON_NETWORK = 3;
 
+        public enum LogonType { LOGON32_LOGON_NETWORK = WinAPI.LOGON32_LOGON_NETWORK }
+
+        public enum LogonProvider { LOGON32_PROVIDER_DEFAULT = WinAPI.LOGON32_PROVIDER_DEFAULT }
+
         /// <summary>
         /// SetLastError lets failures be read with Marshal.GetLastWin32Error right after the call.
         /// </summary>

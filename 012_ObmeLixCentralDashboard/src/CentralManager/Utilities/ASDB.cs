@@ -126,7 +126,10 @@ namespace ObmeLix.CentralDashboard.CentralManager.Utilities
             /// <summary>
             /// 普通版(SQL Express)
             /// </summary>
-            SQLE = 1
+            SQLE = 1,
+
+            // Other names the callers use.
+            SQLX = SQLServer
         }
     }
 }
