@@ -759,6 +759,11 @@ namespace ObmeLix.CommunicationFoundation.Impl
         [MethodImpl(MethodImplOptions.Synchronized)]
         public static WindowsImpersonationContext Impersonate()
         {
+            // Mono has no Windows logon (advapi32) to impersonate with: the caller's identity stays.
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+            {
+                return null;
+            }
             CSI_ACCOUNT pAcct = new CSI_ACCOUNT(); ;
             // Only a return of 1 counts as success here, unlike GetUserAndPassword, which succeeds
             // on 0.
