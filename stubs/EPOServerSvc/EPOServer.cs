@@ -46,6 +46,11 @@ namespace EPOServerSvc
 
         public readonly SettingsStore Settings = new SettingsStore();
 
+        /// <summary>
+        /// The web service of the web view; Program starts it with the server.
+        /// </summary>
+        public readonly WebService Web;
+
         /// <param name="accounts">"user:password" of each account that may log in</param>
         public EPOServer(IEnumerable<string> accounts)
         {
@@ -55,6 +60,13 @@ namespace EPOServerSvc
                 this.accounts[account.Substring(0, colon)] = account.Substring(colon + 1);
             }
             settingsEntry = EPOApp.RegisterPlugin(Settings);
+            Web = new WebService(this);
+        }
+
+        internal bool CheckPassword(string userName, string password)
+        {
+            string expected;
+            return userName != null && accounts.TryGetValue(userName, out expected) && expected == password;
         }
 
         /// <summary>
@@ -76,6 +88,7 @@ namespace EPOServerSvc
         public void Dispose()
         {
             EPOApp.UnregisterPlugin(settingsEntry);
+            Web.Dispose();
             RemotingServices.Disconnect(this);
             if (channel != null)
             {

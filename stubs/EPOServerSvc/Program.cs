@@ -1,26 +1,35 @@
 // Stand-in for the EPO server (EPOServerSvc): command line start.
 using System;
 using System.Collections.Generic;
+using System.Runtime.Serialization;
+using System.Xml;
 using EPO.Framework.Plugins;
+using EPO.Interfaces.WCF;
 
 namespace EPOServerSvc
 {
     public static class Program
     {
         /// <summary>
-        /// EPOServerSvc.exe [-address &lt;ip&gt;] [-plugin &lt;plug-in file&gt;]... user:password ... ;
-        /// runs until a line is read or input ends.
+        /// EPOServerSvc.exe [-address &lt;ip&gt;] [-plugin &lt;plug-in file&gt;]... [-trees &lt;file&gt;]
+        /// user:password ... ; runs until a line is read or input ends. The trees file holds the
+        /// web service's status trees: an ArrayOfWSStatusTreeNodesTransport (DataContract XML).
         /// </summary>
         public static int Main(string[] args)
         {
             string address = "127.0.0.1";
             List<string> accounts = new List<string>();
             List<string> plugins = new List<string>();
+            string treesFile = null;
             for (int i = 0; i < args.Length; i++)
             {
                 if (args[i] == "-address" && i + 1 < args.Length)
                 {
                     address = args[++i];
+                }
+                else if (args[i] == "-trees" && i + 1 < args.Length)
+                {
+                    treesFile = args[++i];
                 }
                 else if (args[i] == "-plugin" && i + 1 < args.Length)
                 {
@@ -35,7 +44,15 @@ namespace EPOServerSvc
             {
                 plugins.ForEach(p => PluginLoader.Load(p));
                 server.Start(address);
-                Console.WriteLine("EPO server stand-in listening on {0}:{1}, press return to stop", address, EPOServer.Port);
+                if (treesFile != null)
+                {
+                    using (XmlReader reader = XmlReader.Create(treesFile))
+                    {
+                        Array.ForEach((WSStatusTreeNodesTransport[])new DataContractSerializer(typeof(WSStatusTreeNodesTransport[])).ReadObject(reader), server.Web.AddTree);
+                    }
+                }
+                server.Web.Start(address);
+                Console.WriteLine("EPO server stand-in listening on {0}:{1} (web service {2}), press return to stop", address, EPOServer.Port, WebService.Port);
                 Console.ReadLine();
             }
             return 0;

@@ -25,6 +25,8 @@ using Flurl.Http.Testing;
 using Npgsql;
 using Xunit;
 
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace EPOPlugins.Tests
 {
     /// <summary>
