@@ -60,6 +60,9 @@ namespace ObmeLix.CentralDashboard.RegHelper
         {
             string strResult = "";
             IntPtr key = IntPtr.Zero;
+            // Mono has no advapi32: its own registry answers.
+            if (Type.GetType("Mono.Runtime") != null)
+                return Microsoft.Win32.Registry.LocalMachine.OpenSubKey(subKey)?.GetValue(valueName) as string ?? strResult;
 
             // The first attempt asks for both the 32- and 64-bit views at once. If that open
             // fails, the key is opened again with plain KEY_QUERY_VALUE. The && makes the method

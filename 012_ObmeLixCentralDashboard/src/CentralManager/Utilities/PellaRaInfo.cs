@@ -295,12 +295,11 @@ namespace ObmeLix.CentralDashboard.CentralManager.Utilities
             // missing registry value or library entry yields null instead of a partial result.
             PellaRaInfo info = new PellaRaInfo();
             /// Pellarar主目录
-            object tmp = Microsoft.Win32.Registry.GetValue("HKEY_LOCAL_MACHINE\\SOFTWARE\\EvbeRex\\ALROREN PellaRa Backup\\Base\\Path", "HOME", "");
-            // Registry.GetValue returns null when the key is absent, but the "" default when only
-            // the value is absent, so an empty HOME passes this check.
+            // Default null: Mono answers the default value, not null, for a key that is missing.
+            object tmp = Microsoft.Win32.Registry.GetValue("HKEY_LOCAL_MACHINE\\SOFTWARE\\EvbeRex\\ALROREN PellaRa Backup\\Base\\Path", "HOME", null);
             if (tmp == null)
             {
-                tmp = Microsoft.Win32.Registry.GetValue("HKEY_LOCAL_MACHINE\\SOFTWARE\\Wow6432Node\\EvbeRex\\ALROREN PellaRa Backup\\Base\\Path", "HOME", "");
+                tmp = Microsoft.Win32.Registry.GetValue("HKEY_LOCAL_MACHINE\\SOFTWARE\\Wow6432Node\\EvbeRex\\ALROREN PellaRa Backup\\Base\\Path", "HOME", null);
                 if (tmp == null)
                 {
                     return null;
