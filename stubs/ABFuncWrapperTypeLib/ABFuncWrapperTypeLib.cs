@@ -335,22 +335,8 @@ namespace ABFuncWrapperTypeLib
         public void GettapedataFlag(ref uint v) { Get("tapedataFlag", ref v); }
     }
 
-    public class IABTAPEDATAEX2W : ABRecord
+    public class IABTAPEDATAEX2W : IABTAPEDATAEX
     {
-        public void GetDataType(ref byte v) { Get("DataType", ref v); }
-        public void GetSesType(ref byte v) { Get("SesType", ref v); }
-        public void GetSesStatus(ref ushort v) { Get("SesStatus", ref v); }
-        public void GetSessionID(ref uint v) { Get("SessionID", ref v); }
-        public void GetPathID(ref uint v) { Get("PathID", ref v); }
-        public void GetLongNameID(ref uint v) { Get("LongNameID", ref v); }
-        public void GetShortNameID(ref uint v) { Get("ShortNameID", ref v); }
-        public void GetFileDate(ref uint v) { Get("FileDate", ref v); }
-        public void GetFileSizeHigh(ref uint v) { Get("FileSizeHigh", ref v); }
-        public void GetFileSize(ref uint v) { Get("FileSize", ref v); }
-        public void GetQFAChunkNum(ref uint v) { Get("QFAChunkNum", ref v); }
-        public void GetQFAChunkOffset(ref uint v) { Get("QFAChunkOffset", ref v); }
-        public void GetrecordPos(ref uint v) { Get("recordPos", ref v); }
-        public void GettapedataFlag(ref uint v) { Get("tapedataFlag", ref v); }
         public void GetSerialNum(ref string v) { Get("SerialNum", ref v); }
     }
 
