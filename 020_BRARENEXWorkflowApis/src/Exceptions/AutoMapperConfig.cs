@@ -1,7 +1,16 @@
+using AutoMapper;
+using BRARENEX.Workflow.Apis.Models.CustomMenu;
+
 namespace BRARENEX.Workflow.Apis.Exceptions
 {
-    public static partial class AutoMapperConfig
+    /// <summary>
+    /// The object maps of the menu actions.
+    /// </summary>
+    public static class AutoMapperConfig
     {
-        public static void CreateMap() { throw new System.NotImplementedException(); }
+        public static void CreateMap()
+        {
+            Mapper.CreateMap<CustomMenuDto, CustomMenuDto>();
+        }
     }
 }

@@ -21,7 +21,7 @@ namespace BRARENEX.Workflow.Apis.Helper
         /// <returns></returns>
         public static HttpResponseMessage CreateNotFoundResponse(this HttpRequestMessage request, string errorCode)
         {
-            return null;
+            return request.CreateResponse(System.Net.HttpStatusCode.NotFound, new { ErrorCode = errorCode });
         }
 
         /// <summary>
@@ -31,7 +31,7 @@ namespace BRARENEX.Workflow.Apis.Helper
         /// <returns></returns>
         public static HttpResponseMessage CreateInvalidAccessResponse(this HttpRequestMessage request)
         {
-            return null;
+            return request.CreateResponse(System.Net.HttpStatusCode.Forbidden, new { ErrorCode = ErrorCodes.InvalidAccess });
         }
 
         /// <summary>
@@ -43,7 +43,7 @@ namespace BRARENEX.Workflow.Apis.Helper
         public static HttpResponseMessage CreateBadRequestResponse(this HttpRequestMessage request,
             string errorDetail = null)
         {
-            return null;
+            return request.CreateResponse(System.Net.HttpStatusCode.BadRequest, new { ErrorCode = ErrorCodes.InvalidData, ErrorDetail = errorDetail });
         }
 
         /// <summary>
@@ -55,7 +55,7 @@ namespace BRARENEX.Workflow.Apis.Helper
         public static HttpResponseMessage CreateUnAuthResponse(this HttpRequestMessage request,
            StatusDto _status = null)
         {
-            return null;
+            return request.CreateResponse(System.Net.HttpStatusCode.Unauthorized, _status ?? new StatusDto { Code = 401, Status = ErrorCodes.AuthenticationFailed, Message = "A valid token is required." });
         }
 
         /// <summary>
@@ -68,7 +68,7 @@ namespace BRARENEX.Workflow.Apis.Helper
             string errorCode = "10001060"
         )
         {
-            return null;
+            return request.CreateResponse(System.Net.HttpStatusCode.Conflict, new { ErrorCode = errorCode });
         }
 
         /// <summary>
@@ -80,7 +80,7 @@ namespace BRARENEX.Workflow.Apis.Helper
         /// <returns></returns>
         public static HttpResponseMessage CreatePreConditionFailedResponse(this HttpRequestMessage request, string errorCode, string errorDesc = "")
         {
-            return null;
+            return request.CreateResponse(System.Net.HttpStatusCode.PreconditionFailed, new { ErrorCode = errorCode, ErrorDescription = errorDesc });
         }
     }
 }

@@ -25,8 +25,5 @@ namespace BRARENEX.Common.Provisioning.Dtos.Commands
         public string UserName { get; set; }
         public string Password { get; set; }
         public uint UserLimit { get; set; }
-        public int Id { get; set; }
-        public BRARENEX.Workflow.Apis.Models.Results.ServerData Server { get; set; }
-        public object PrimaryId { get; set; }
     }
 }

@@ -1,7 +1,12 @@
+using System.Configuration;
+
 namespace BRARENEX.DAL.Core
 {
-    public partial class HostingEnvironment
+    /// <summary>
+    /// Which environment the site runs in (setting "Environment", "Production" when not set).
+    /// </summary>
+    public class HostingEnvironment
     {
-        public void WhatIsEnvironment() { throw new System.NotImplementedException(); }
+        public string WhatIsEnvironment() => ConfigurationManager.AppSettings["Environment"] ?? "Production";
     }
 }

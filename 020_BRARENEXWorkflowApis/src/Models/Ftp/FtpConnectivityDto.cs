@@ -1,8 +1,18 @@
+using System.ComponentModel.DataAnnotations;
+using BRARENEX.Workflow.Apis.Models.IO;
+
 namespace BRARENEX.Workflow.Apis.Models.Ftp
 {
-    public partial class FtpConnectivityDto
+    /// <summary>
+    /// An FTP server to try to sign in to.
+    /// </summary>
+    public class FtpConnectivityDto
     {
-        public BRARENEX.Workflow.Apis.Models.IO.VirtualizationServerRole RoleId { get; set; }
+        [Required]
+        public string Host { get; set; }
+        public int Port { get; set; } = 21;
+        public string UserName { get; set; }
         public string Password { get; set; }
+        public VirtualizationServerRole RoleId { get; set; }
     }
 }

@@ -1,6 +1,13 @@
+using System;
+
 namespace BRARENEX.Workflow.Apis.Models.Logging
 {
-    public partial class ReadDatesDto
+    /// <summary>
+    /// One line of a log file and when it was written.
+    /// </summary>
+    public class ReadDatesDto
     {
+        public DateTime Date { get; set; }
+        public string Line { get; set; }
     }
 }

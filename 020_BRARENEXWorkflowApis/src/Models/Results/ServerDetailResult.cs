@@ -3,6 +3,6 @@ namespace BRARENEX.Workflow.Apis.Models.Results
     public partial class ServerDetailResult
     {
         public System.Collections.Generic.List<BRARENEX.Workflow.Apis.Models.ServerRoles.ServerRoleDto> Roles { get; set; }
-        public object ServerCapacity { get; set; }
+        public int ServerCapacity { get; set; }
     }
 }

@@ -8,7 +8,7 @@ namespace BRARENEX.Workflow.Apis.Models.Results
         public string DisplayName { get; set; }
         public BRARENEX.Workflow.Apis.Models.Results.ClusterConfiguration ClusterConfiguration { get; set; }
         public string Name { get; set; }
-        public object ManageVirtualMachineSnapShots { get; set; }
+        public System.Collections.Generic.List<BRARENEX.Workflow.Apis.Models.SnapShot.CloudSnapShotDetailDto> ManageVirtualMachineSnapShots { get; set; }
         public int Id { get; set; }
         public System.Collections.Generic.List<string> ManageVirtualMachineIpAddresses { get; set; } = new System.Collections.Generic.List<string>();
         public string State { get; set; }

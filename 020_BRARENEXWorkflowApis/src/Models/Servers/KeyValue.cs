@@ -1,6 +1,11 @@
 namespace BRARENEX.Workflow.Apis.Models.Servers
 {
-    public partial class KeyValue
+    /// <summary>
+    /// A named setting.
+    /// </summary>
+    public class KeyValue
     {
+        public string Key { get; set; }
+        public string Value { get; set; }
     }
 }

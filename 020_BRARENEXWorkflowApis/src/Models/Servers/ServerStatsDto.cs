@@ -1,6 +1,11 @@
 namespace BRARENEX.Workflow.Apis.Models.Servers
 {
-    public partial class ServerStatsDto
+    /// <summary>
+    /// What runs on a server.
+    /// </summary>
+    public class ServerStatsDto
     {
+        public int SitesCount { get; set; }
+        public int LoadBalancerServersCount { get; set; }
     }
 }

@@ -1,6 +1,11 @@
 namespace BRARENEX.Workflow.Apis.Models.Servers
 {
-    public partial class ServersSearchDto
+    /// <summary>
+    /// A server search: words of the name, and the status.
+    /// </summary>
+    public class ServersSearchDto
     {
+        public string Search { get; set; }
+        public string Status { get; set; }
     }
 }

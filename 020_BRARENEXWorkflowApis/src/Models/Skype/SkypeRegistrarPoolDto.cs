@@ -3,7 +3,7 @@ namespace BRARENEX.Workflow.Apis.Models.Skype
     public partial class SkypeRegistrarPoolDto
     {
         public int Id { get; set; }
-        public int Fqdn { get; set; }
+        public string Fqdn { get; set; }
         public int SkypeUsersNumber { get; set; }
     }
 }

@@ -6,7 +6,7 @@ namespace BRARENEX.Workflow.Apis.Models.Skype
         public string SkypeSipDomainName { get; set; }
         public string UserType { get; set; }
         public int SkypeRegistrarPoolId { get; set; }
-        public int SkypeRegistrarPoolName { get; set; }
+        public string SkypeRegistrarPoolName { get; set; }
         public int ResultCode { get; set; }
         public string ResultMessage { get; set; }
         public int LineUriId { get; set; }

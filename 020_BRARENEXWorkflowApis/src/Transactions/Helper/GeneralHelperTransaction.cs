@@ -22,8 +22,8 @@ namespace BRARENEX.Workflow.Apis.Transactions.Helper
             HostingEnvironment hostingEnvironment = new HostingEnvironment();
             hostingEnvironment.WhatIsEnvironment();
 
-            // Always returns this fixed address, whatever the request context.
-            return "203.0.113.35";
+            // The address comes from the setting "ClientIPAddress", whatever the request context.
+            return System.Configuration.ConfigurationManager.AppSettings["ClientIPAddress"] ?? "203.0.113.35";
         }
     }
 }

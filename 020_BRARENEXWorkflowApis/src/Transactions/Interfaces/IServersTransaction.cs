@@ -8,7 +8,7 @@ namespace BRARENEX.Workflow.Apis.Transactions.Interfaces
         List<BRARENEX.Workflow.Apis.Models.Results.ServerByIdResult> GetSeverRolesById(int serverId);
         BRARENEX.Workflow.Apis.Models.Results.ServiceResult<System.Collections.Generic.List<BRARENEX.Workflow.Apis.Models.SharePoint.SiteServerDto>> GetSiteServers(int siteId);
         List<BRARENEX.Workflow.Apis.Models.ServerInfo.ServerInfoDto> GetServersByRoleId(int serverRoleId);
-        List<BRARENEX.Workflow.Apis.Models.Servers.KeyValue> GetServerSettingsByRole(int serverRoleId, string arg1);
+        List<BRARENEX.Workflow.Apis.Models.Servers.KeyValue> GetServerSettingsByRole(int serverRoleId, string settingsGroup);
         BRARENEX.Workflow.Apis.Models.IO.VirtualizationServerDb GetServerConfig(int serverId, BRARENEX.Workflow.Apis.Models.IO.VirtualizationServerRole roleId);
         BRARENEX.Workflow.Apis.Models.Sites.ApiResult<BRARENEX.Workflow.Apis.Models.Sites.ListResultDto<BRARENEX.Workflow.Apis.Models.Servers.ServerDto>> GetServers(BRARENEX.Workflow.Apis.Models.Servers.ServersSearchDto searchDto);
         BRARENEX.Workflow.Apis.Models.Sites.ApiResult<BRARENEX.Workflow.Apis.Models.Sites.ListResultDto<BRARENEX.Workflow.Apis.Models.Servers.ServerStatusDto>> GetDownServers();
@@ -23,21 +23,21 @@ namespace BRARENEX.Workflow.Apis.Transactions.Interfaces
         BRARENEX.Workflow.Apis.Models.Sites.ApiResult<BRARENEX.Workflow.Apis.Models.Servers.ServerStatsDto> GetServerStats(int serverId);
         BRARENEX.Workflow.Apis.Models.Sites.ApiResult<bool> UpdateServer(int serverId, BRARENEX.Workflow.Apis.Models.Servers.ServerUpdateDto serverUpdate);
         BRARENEX.Workflow.Apis.Models.Sites.ApiResult<bool> RestartServer(int serverId);
-        bool CheckSkypeServerConnectivityBySettings(BRARENEX.Workflow.Apis.Models.Skype.SkypeSettingsDto skypeSettings, int arg1);
-        object GetRegistrarPoolListForConnectivity(BRARENEX.Workflow.Apis.Models.Skype.SkypeSettingsDto skypeSettings, int arg1);
-        List<object> GetServerWithPackageName(int mailServerId);
+        bool CheckSkypeServerConnectivityBySettings(BRARENEX.Workflow.Apis.Models.Skype.SkypeSettingsDto skypeSettings, int apiUserId);
+        List<BRARENEX.Workflow.Apis.Models.Skype.SkypeRegistrarPoolDto> GetRegistrarPoolListForConnectivity(BRARENEX.Workflow.Apis.Models.Skype.SkypeSettingsDto skypeSettings, int apiUserId);
+        List<BRARENEX.Workflow.Apis.Models.Servers.ServerDto> GetServerWithPackageName(int mailServerId);
         int GetServerIdByHostName(string hostname);
         bool HasValidHostnameServerInfo(int domainServerId);
         BRARENEX.Workflow.Apis.Models.Results.ServerDetailResult GetServerDetail(int conditionalApiUserId, int serverId);
-        BRARENEX.Workflow.Apis.Models.Results.ServerResourceMappingRecordResult GetServerResourceMappingRecord(int apiUserId, int vpsId, object resourceId);
-        void CallResourceRequest(int apiUserId, string vpsHashId, int resourceMappingId, BRARENEX.Workflow.Apis.Mappers.MailServerResource mailServerResource, BRARENEX.Workflow.Apis.Mappers.ResourceRequestActions assign);
+        BRARENEX.Workflow.Apis.Models.Results.ServerResourceMappingRecordResult GetServerResourceMappingRecord(int apiUserId, int vpsId, int resourceId);
+        void CallResourceRequest(int apiUserId, string vpsHashId, int resourceMappingId, BRARENEX.Workflow.Apis.Mappers.MailServerResource mailServerResource, BRARENEX.Workflow.Apis.Mappers.ResourceRequestActions action);
         BRARENEX.Common.api_server AddConnectAzureServer(BRARENEX.Common.api_server server, string vhdUrl);
         void LogServersCreated(int? ownerId);
-        object GetResourceTypeMappingId(int conditionalApiUserId, int serverId, int arg2);
-        BRARENEX.Workflow.Apis.Models.Results.ServerResourceMappingDetailResult GetServerResourceMappingDetail(int conditionalApiUserId, object vpsServerId, int vpsId);
+        int GetResourceTypeMappingId(int conditionalApiUserId, int serverId, int resourceTypeId);
+        BRARENEX.Workflow.Apis.Models.Results.ServerResourceMappingDetailResult GetServerResourceMappingDetail(int conditionalApiUserId, int vpsServerId, int vpsId);
         BRARENEX.Workflow.Apis.Models.ServerRoles.ServerRoleDto GetServerRoleByRoleType(int subscriptionId, int resourceId, int apiUserProfileId);
         BRARENEX.Workflow.Apis.Models.Results.ByIdResult GetById(int serverId);
-        BRARENEX.Workflow.Apis.Models.Results.TransferApiServerResult TransferApiServer(int virtualMachineId, int newOwnerId, object arg2);
+        BRARENEX.Workflow.Apis.Models.Results.TransferApiServerResult TransferApiServer(int virtualMachineId, int newOwnerId, string notes);
         BRARENEX.Workflow.Apis.Common.Constants.VmCloudStateEnum GetCurrentState(int serverId);
         BRARENEX.Workflow.Apis.Models.Results.ServerWithSupportedRegionResult GetServerWithSupportedRegion(int serverRegionId);
         /// <summary>The Exchange server (and its role name) an organization's mailboxes of this kind go to.</summary>

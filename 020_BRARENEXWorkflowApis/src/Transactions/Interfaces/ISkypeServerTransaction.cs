@@ -2,7 +2,8 @@ namespace BRARENEX.Workflow.Apis.Transactions.Interfaces
 {
     public partial interface ISkypeServerTransaction
     {
-        BRARENEX.Workflow.Apis.Models.Skype.SkypeRegistrarPoolDto GetRegistrarPoolDetails(int arg0);
+        BRARENEX.Workflow.Apis.Models.Skype.SkypeRegistrarPoolDto GetRegistrarPoolDetails(int poolId);
+        BRARENEX.Workflow.Apis.Models.Skype.SkypeRegistrarPoolDto GetRegistrarPoolDetails(string fqdn);
         object GetSkypeUserPolicies(int serverRoleId);
     }
 }

@@ -11,7 +11,7 @@ namespace BRARENEX.Workflow.Apis.Transactions.Interfaces
         /// <summary>The price list entry the change would exceed, or null when the machine stays within its limits.</summary>
         object VmLimitsExceeded(BRARENEX.Common.Provisioning.Dtos.Commands.UpdateVm updateVmDto, int virtualMachineId, List<string> entityServices);
         BRARENEX.Common.Provisioning.Dtos.Commands.VmOperationResult ReCreateOperationResult(BRARENEX.Common.Provisioning.Dtos.Commands.VmOperationResult operationResult);
-        int GetVmGuid(int virtualMachineId);
+        Guid GetVmGuid(int virtualMachineId);
         BRARENEX.Workflow.Apis.Models.IO.VirtualizationServerDb FirstOrDefaultById(int serverId);
         BRARENEX.Workflow.Apis.Models.IO.VirtualizationServerDb GetVirtualizationProxyConfig(int serverId);
         BRARENEX.Workflow.Apis.Models.Results.VirtualMachineByIdResult GetVirtualMachineById(int virtualMachineId);
@@ -21,7 +21,7 @@ namespace BRARENEX.Workflow.Apis.Transactions.Interfaces
         BRARENEX.Workflow.Apis.Models.Sites.ApiResult<List<BRARENEX.Common.Provisioning.Dtos.Commands.VMResult>> ListVirtualMachines(string sortAction, string sortField, string sortValue, int page, int rpp);
         List<BRARENEX.Workflow.Apis.Models.SnapShot.CloudSnapShotDetailDto> GetVmAllSnapShots(int virtualMachineId, int apiUserId);
         HttpStatusCode GetVmSnapShotsDetail(int snapShotId);
-        object CreateVm(Guid arg0, string arg1, string displayName, int id, uint[] arg4, int roleId, int serverRegionId, string password, object username, int defaultTimeoutInMinute, object arg10, string arg11, string template, bool isProductionSystem, object arg14, int id2, bool arg16, string requestedResourceAssignmentType, int clusterConfigurationId);
+        BRARENEX.Workflow.Apis.Models.Results.VirtualMachineByIdResult CreateVm(Guid virtualMachineGuid, string systemName, string displayName, int ownerId, uint[] ipAddressIds, int roleId, int serverRegionId, string password, string userName, int timeoutInMinutes, string domain, string notes, string template, bool isProductionSystem, string network, int operationId, bool startAfterCreate, string requestedResourceAssignmentType, int clusterConfigurationId);
         void TransferVm(BRARENEX.Workflow.Apis.Models.Virtualization.VirtualMachinePermissionDto vm, BRARENEX.Workflow.Apis.Models.QueuedOperationDto operation, int clusterConfigurationId);
         HttpStatusCode ChangeGuestUserPassword(int virtualMachineId, string newGuestPassword);
         System.Threading.Tasks.Task<System.IO.Stream> GetVirtualMachineThumbnail(int virtualMachineId);

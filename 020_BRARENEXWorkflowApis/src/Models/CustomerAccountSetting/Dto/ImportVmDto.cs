@@ -8,7 +8,7 @@ namespace BRARENEX.Workflow.Apis.Models.CustomerAccountSetting.Dto
         public int OSTemplateId { get; set; }
         public string DisplayName { get; set; }
         public string Password { get; set; }
-        public object Username { get; set; }
+        public string Username { get; set; }
         public string RequestedResourceAssignmentType { get; set; }
         public int ClusterConfigurationId { get; set; }
     }

@@ -1,6 +1,0 @@
-namespace BRARENEX.Common.Helpers
-{
-    public static partial class RequestContext
-    {
-    }
-}

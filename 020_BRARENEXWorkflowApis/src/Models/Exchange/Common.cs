@@ -1,6 +1,0 @@
-namespace BRARENEX.Workflow.Apis.Models.Exchange
-{
-    public static partial class Common
-    {
-    }
-}

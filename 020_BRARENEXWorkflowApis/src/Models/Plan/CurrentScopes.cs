@@ -1,6 +1,0 @@
-namespace BRARENEX.Workflow.Apis.Models.Plan
-{
-    public static partial class CurrentScopes
-    {
-    }
-}

@@ -1,7 +1,0 @@
-namespace BRARENEX.Workflow.Apis.Models.Results
-{
-    public partial class EntityServices
-    {
-        public object Select(object arg0) { throw new System.NotImplementedException(); }
-    }
-}

@@ -1,7 +1,0 @@
-namespace BRARENEX.Workflow.Apis.Models.Results
-{
-    public partial class MailVirtual
-    {
-        public object ToStringHumanFriendly() { throw new System.NotImplementedException(); }
-    }
-}

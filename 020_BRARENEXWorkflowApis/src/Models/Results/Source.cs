@@ -1,8 +1,0 @@
-namespace BRARENEX.Workflow.Apis.Models.Results
-{
-    public partial class Source
-    {
-        public bool IsAdmin { get; set; }
-        public bool IsAgent { get; set; }
-    }
-}

@@ -1,0 +1,97 @@
+// Stand-in for the control panel's backend: the server the transaction interfaces of
+// BRARENEX.Workflow.Apis reach and its SQL Server database. It keeps in memory what the actions
+// hand it and answers from that. One instance serves every interface it implements (the site's
+// container registers it once); each area is a partial file.
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using BRARENEX.Workflow.Apis.Models.Authentication;
+using BRARENEX.Workflow.Apis.Transactions.Interfaces;
+
+namespace BRARENEX.Backend
+{
+    /// <summary>
+    /// The backend's records, by kind.
+    /// </summary>
+    public partial class InMemoryBackend
+    {
+        public Table<UserRecord> Users { get; } = new Table<UserRecord>();
+        private readonly ConcurrentDictionary<string, TokenDetailsDto> _tokens = new ConcurrentDictionary<string, TokenDetailsDto>();
+
+        /// <summary>How long an issued token is valid.</summary>
+        public TimeSpan TokenLifetime { get; set; } = TimeSpan.FromHours(8);
+    }
+
+    /// <summary>
+    /// A user of the panel and the rights its tokens carry.
+    /// </summary>
+    public class UserRecord : IRecord
+    {
+        public int Id { get; set; }
+        public string UserName { get; set; }
+        public string Password { get; set; }
+        public int RoleId { get; set; }
+        public int? OrganizationId { get; set; }
+        public int CustomerId { get; set; }
+        public List<string> Scopes { get; set; } = new List<string>();
+        public bool IsDefaulter { get; set; }
+    }
+
+    public interface IRecord
+    {
+        int Id { get; set; }
+    }
+
+    /// <summary>
+    /// Records of one kind by id; an added record without id gets the next one.
+    /// </summary>
+    public class Table<T> where T : IRecord
+    {
+        private readonly ConcurrentDictionary<int, T> _rows = new ConcurrentDictionary<int, T>();
+        private int _lastId;
+
+        public T Add(T row)
+        {
+            if (row.Id <= 0)
+                row.Id = Interlocked.Increment(ref _lastId);
+            _rows[row.Id] = row;
+            return row;
+        }
+
+        public T Find(int id) => _rows.TryGetValue(id, out var row) ? row : default(T);
+
+        public bool Remove(int id) => _rows.TryRemove(id, out _);
+
+        public List<T> All() => _rows.Values.OrderBy(r => r.Id).ToList();
+    }
+
+    public partial class InMemoryBackend : ITokenTransaction
+    {
+        public TokenDetailsDto GenerateToken(AuthenticationDto input)
+        {
+            var user = Users.All().FirstOrDefault(u => string.Equals(u.UserName, input?.UserName, StringComparison.OrdinalIgnoreCase) && u.Password == input.Password);
+            if (user == null)
+                return null;
+            var details = new TokenDetailsDto
+            {
+                Token = Guid.NewGuid().ToString("N"),
+                ApiUserId = user.Id,
+                UserName = user.UserName,
+                RoleId = user.RoleId,
+                OrganizationId = user.OrganizationId,
+                CustomerId = user.CustomerId,
+                Scopes = user.Scopes.ToList(),
+                IsDefaulter = user.IsDefaulter,
+                ExpiresOn = DateTime.UtcNow.Add(TokenLifetime)
+            };
+            _tokens[details.Token] = details;
+            return details;
+        }
+
+        public TokenDetailsDto GetTokenDetails(string token) => token != null && _tokens.TryGetValue(token, out var details) ? details : null;
+
+        public bool RevokeToken(string token) => token != null && _tokens.TryRemove(token, out _);
+    }
+}
