@@ -147,7 +147,7 @@ namespace Algebra.Matrix
 		/// <param name="StepName"></param>
 		private void ShowMatrix(GeneralMatrix gm,string StepName)
 		{
-			using (System.IO.StreamWriter sw = new StreamWriter("B:\\PCA.txt",true))
+			using (System.IO.StreamWriter sw = new StreamWriter(Path.Combine(Path.GetTempPath(), "PCA.txt"),true))
 			{
 				sw.WriteLine(StepName);
 				for(int i=0;i<gm.RowDimension;i++)

@@ -1,0 +1,77 @@
+using System;
+using System.Linq;
+using Algebra.Collections;
+using Algebra.PCA;
+using Algebra.Statistics;
+using Algebra.WinForms;
+using System.Windows.Forms;
+using ZedGraph;
+using Xunit;
+
+namespace EPOPlugins.Tests
+{
+    public class AlgebraTests
+    {
+        private static PCADataCollection Line(double percentage)
+        {
+            // y = 2x: all variance lies on the direction (1, 2) / sqrt(5).
+            PCADataCollection data = new PCADataCollection { Percentage = percentage, CenterData = true };
+            for (int x = 1; x <= 5; x++)
+            {
+                data.Add(new PCAData("g", "p" + x, new double[] { x, 2 * x }, "m"));
+            }
+            return data;
+        }
+
+        [Fact]
+        public void Pca_KeepsTheComponentsHoldingThePercentage_WithTheSamplesScores()
+        {
+            PCACalculationResult result = PCACalculationResult.Calculate(Line(99));
+            PCACalculationResult all = PCACalculationResult.CalculateAll(Line(99));
+
+            Assert.Equal(100, result.Dimensions.Single().EigenValue, 6);
+            double[] scores = result.Components.OrderBy(c => c.Label).Select(c => Math.Abs(c.Values.Single())).ToArray();
+            Assert.Equal(new[] { Math.Sqrt(20), Math.Sqrt(5), 0, Math.Sqrt(5), Math.Sqrt(20) }, scores, new Tolerance());
+            Assert.All(all.Components, c => Assert.Equal(0, c.Values[1], 6));
+        }
+
+        [Fact]
+        public void MahalanobisDistance_CountsStandardDeviationsAlongUncorrelatedAxes()
+        {
+            NumberCollection x = new NumberCollection(new double[] { 1, 2, 3, 4, 5 });
+            NumberCollection y = new NumberCollection(new double[] { 2, 1, 0, 1, 2 });
+
+            Assert.Equal(1, MahalanobilisDistance.Calculate(new[] { x, y }, new[] { x.Avg + x.Std, y.Avg }), 6);
+            Assert.Equal(Math.Sqrt(2), MahalanobilisDistance.Calculate(new[] { x, y }, new[] { x.Avg - x.Std, y.Avg + y.Std }), 6);
+        }
+
+        [Fact]
+        public void PcaPlot_DrawsOneCurveOfScoresPerGroup_AndTheEigenvalues()
+        {
+            PCADataCollection data = Line(99);
+            data.Add(new PCAData("h", "q", new double[] { 3, 7 }, "m"));
+            using (PCAPlot plot = new PCAPlot(new PCACollectionControlSettings { Centered = true }, data))
+            {
+                plot.Show();
+                ZedGraphControl[] graphs = plot.Controls.Cast<Control>().SelectMany(c => c.Controls.Cast<Control>().Concat(new[] { c })).OfType<ZedGraphControl>().ToArray();
+
+                Assert.Equal(new[] { "g", "h" }, graphs[0].GraphPane.CurveList.Select(c => c.Label.Text).OrderBy(l => l));
+                Assert.Equal(6, graphs[0].GraphPane.CurveList.Sum(c => c.Points.Count));
+                Assert.Equal(data.Result.Dimensions.Length, graphs[1].GraphPane.CurveList.Single().Points.Count);
+            }
+        }
+
+        private class Tolerance : System.Collections.Generic.IEqualityComparer<double>
+        {
+            public bool Equals(double a, double b)
+            {
+                return Math.Abs(a - b) < 1e-6;
+            }
+
+            public int GetHashCode(double d)
+            {
+                return 0;
+            }
+        }
+    }
+}
