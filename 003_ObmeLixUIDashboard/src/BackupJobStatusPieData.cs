@@ -29,6 +29,7 @@ namespace ObmeLix.UI.Dashboard
         public string JobNamePattern { get; set; }
 
         public int NodeTier { get; set; }
+        public ObmeLix.CommunicationFoundation.TransferObject.BackupType BackupType { get; set; }
 
         public string BranchName { get; set; }
         public string BranchNameForLog { get; set; }

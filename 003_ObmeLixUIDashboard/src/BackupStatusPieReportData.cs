@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Data;
-using ObmeLix.CommunicationFoundation.Impl;
 
 namespace ObmeLix.UI.Dashboard
 {
@@ -21,6 +20,9 @@ namespace ObmeLix.UI.Dashboard
         public string PageDescription { get; set; }
         public string NodeNamePattern { get; set; }
         public int NodeTier { get; set; }
+        public ObmeLix.CommunicationFoundation.TransferObject.BackupType BackupType { get; set; }
+        public ObmeLix.CommunicationFoundation.TransferObject.NodeFilter NodeFilter { get; set; }
+        public string[] DrillInNodeNames { get; set; }
 
         public BackupStatusPieReportData(string dataRange)
         {

@@ -3,8 +3,7 @@ using System.Data;
 using System.Windows;
 using System.Windows.Controls;
 using ObmeLix.UI.Dashboard;
-using ObmeLix.MKS;
-using ObmeLix.CommunicationFoundation.Impl;
+using ObmeLix.UI.Dashboard.Util;
 
 namespace ObmeLix.UI.Dashboard
 {

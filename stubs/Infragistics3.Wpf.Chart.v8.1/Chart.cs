@@ -133,6 +133,7 @@ namespace Infragistics.Windows.Chart
         public Brush Fill { get; set; }
         public Brush Stroke { get; set; }
         public double StrokeThickness { get; set; }
+        public object ExtraParameters { get; set; }
     }
 
     public class DataPointCollection : ObservableCollection<DataPoint>

@@ -2,19 +2,14 @@ using System.Windows;
 using System.Windows.Controls;
 using ObmeLix.UIControl;
 using System.Windows.Media.Animation;
-using Internal.Windows.Automation;
 using System.Resources;
 using System.Windows.Threading;
-using ObmeLix.UI.Dashboard.Dashboard.Common;
-using ObmeLix.UI.Dashboard.Dashboard.Model;
-using ObmeLix.UI.Dashboard.Dashboard.DataLoadStatusReport;
 using ObmeLix.UI.Dashboard.Dashboard.RecoveryPointReport;
 using ObmeLix.UI.Dashboard.Dashboard.RecoveryPointObjectiveReport;
 using ObmeLix.UI.Dashboard.Dashboard.NodesWhoseLastBackupFailedReport;
 using ObmeLix.UI.Dashboard.Dashboard.TapesEncryptionStatusReport;
 using ObmeLix.UI.Dashboard.Dashboard.NodesEncryptionStatusReport;
 using ObmeLix.UI.Dashboard.Dashboard.NodesDRStatusReport;
-using ObmeLix.UI.Dashboard.Dashboard.BackupSizeAndTimeReport;
 
 
 namespace ObmeLix.UI.Dashboard.Dashboard

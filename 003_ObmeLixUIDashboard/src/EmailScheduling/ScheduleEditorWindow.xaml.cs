@@ -7,7 +7,6 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.ComponentModel;
 using System.ServiceModel;
-using Common.Log;
 using ObmeLix.UI.Dashboard.Util;
 using ObmeLix.UI.Dashboard.Common.ParamString;
 using ObmeLix.UI.Dashboard.EmailScheduling.ReportParamCollectors;
@@ -16,6 +15,7 @@ using ObmeLix.CommunicationFoundation.Client;
 using ObmeLix.CommunicationFoundation.TransferObject;
 using ObmeLix.UIControl;
 using DashboardResource = ObmeLix.UI.Dashboard.Resource.WPFDashboard;
+using ObmeLix.UI.CentralManager.Util;
 
 namespace ObmeLix.UI.Dashboard.EmailScheduling
 {
@@ -388,7 +388,7 @@ namespace ObmeLix.UI.Dashboard.EmailScheduling
 				else if (eventArgs.Error is ServiceException)
 				{
 					ServiceException exe = eventArgs.Error as ServiceException;
-					if (exe.ErrorCode == ServerErrorCode.RESOURCE_NOT_FOUND)
+					if (exe.ErrorCode == ServerErrorCode.EmailScheduling_NotFound)
 					{
 						MessageBox.Show(
 							this,
@@ -398,7 +398,7 @@ namespace ObmeLix.UI.Dashboard.EmailScheduling
 							MessageBoxImage.Error);
 						this.Close();
 					}
-					else if (exe.ErrorCode == ServerErrorCode.DB_GET_SCHEDULE_ERROR)
+					else if (exe.ErrorCode == ServerErrorCode.Generic_DBError)
 					{
 						MessageBox.Show(
 							this,
@@ -744,21 +744,21 @@ namespace ObmeLix.UI.Dashboard.EmailScheduling
 
 				switch (exe.ErrorCode)
 				{
-					case ServerErrorCode.DB_SCHEDULE_NAME_DULPICATED:
+					case ServerErrorCode.EmailScheduling_NameConflict:
 						MessageBox.Show(this,
 							DashboardResource.EmailScheduling_ScheduleNameAlreadyExisted,
 							this.messageBoxTitle,
 							MessageBoxButton.OK,
 							MessageBoxImage.Error);
 						break;
-					case ServerErrorCode.RESOURCE_NOT_FOUND:
+					case ServerErrorCode.EmailScheduling_NotFound:
 						MessageBox.Show(this,
 							DashboardResource.EmailScheduling_ScheduleNotFound,
 							this.messageBoxTitle,
 							MessageBoxButton.OK,
 							MessageBoxImage.Error);
 						break;
-					case ServerErrorCode.DB_ERROR:
+					case ServerErrorCode.Generic_DBError:
 						MessageBox.Show(this,
 							DashboardResource.EmailScheduling_DatabaseError,
 							this.messageBoxTitle,

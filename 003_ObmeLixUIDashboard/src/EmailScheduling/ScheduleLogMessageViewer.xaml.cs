@@ -202,7 +202,7 @@ namespace ObmeLix.UI.Dashboard.EmailScheduling
                     if (eventArgs.Error is ServiceException)
                     {
                         ServiceException serviceException = eventArgs.Error as ServiceException;
-                        if (serviceException.ErrorCode == DbServiceErrorCode.FailedToGetLogMessages)
+                        if (serviceException.ErrorCode == ServerErrorCode.Generic_DBError)
                         {
                             MessageBox.Show(
                                 this,
@@ -319,7 +319,7 @@ namespace ObmeLix.UI.Dashboard.EmailScheduling
                         // This compares against the get-messages error code, not a clear-specific
                         // one; any other service error code falls through to the unknown-error
                         // message.
-                        if (serviceException.ErrorCode == DbServiceErrorCode.FailedToGetLogMessages)
+                        if (serviceException.ErrorCode == ServerErrorCode.Generic_DBError)
                         {
                             MessageBox.Show(
                                 this,

@@ -10,6 +10,7 @@ using ObmeLix.CommunicationFoundation.Client;
 using ObmeLix.UI.Dashboard.Util;
 using System.ServiceModel;
 using ObmeLix.UI.Dashboard.Resource;
+using ObmeLix.UI.CentralManager.Util;
 
 namespace ObmeLix.UI.Dashboard.EmailScheduling
 {
@@ -235,7 +236,7 @@ namespace ObmeLix.UI.Dashboard.EmailScheduling
 					ServiceException serviceException = eventArgs.Error as ServiceException;
 					if (serviceException != null)
 					{
-						if (serviceException.ErrorCode == (int)CommunicationErrorCode.DatabaseError)
+						if (serviceException.ErrorCode == ServerErrorCode.Generic_DBError)
 						{
 							MessageBox.Show(this, WPFDashboard.EmailScheduling_FailedToGetScheduleList, this.messageBoxTitle, MessageBoxButton.OK, MessageBoxImage.Error);
 						}
@@ -402,7 +403,7 @@ namespace ObmeLix.UI.Dashboard.EmailScheduling
 				ServiceException serviceException = eventArgs.Error as ServiceException;
 				if (serviceException != null)
 				{
-					if (serviceException.ErrorCode == (int)CommunicationErrorCode.DatabaseError)
+					if (serviceException.ErrorCode == ServerErrorCode.Generic_DBError)
 					{
 						MessageBox.Show(this, WPFDashboard.EmailScheduling_DatabaseError, this.messageBoxTitle, MessageBoxButton.OK, MessageBoxImage.Error);
 					}

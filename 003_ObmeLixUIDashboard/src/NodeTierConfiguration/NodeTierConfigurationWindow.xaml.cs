@@ -6,6 +6,7 @@ using ObmeLix.CommunicationFoundation.Client;
 using ObmeLix.CommunicationFoundation.TransferObject;
 using ObmeLix.UI.Dashboard.Resource;
 using ObmeLix.UI.Dashboard.Util;
+using ObmeLix.UI.CentralManager.Util;
 
 namespace ObmeLix.UI.Dashboard.NodeTierConfiguration
 {

@@ -9,6 +9,7 @@ using ObmeLix.CommunicationFoundation.TransferObject;
 using ObmeLix.UI.Dashboard.Util;
 using ObmeLix.UI.Dashboard.Resource;
 using ObmeLix.UI.Dashboard.EmailScheduling.Controls;
+using ObmeLix.UI.CentralManager.Util;
 
 
 namespace ObmeLix.UI.Dashboard.SRMConfiguring

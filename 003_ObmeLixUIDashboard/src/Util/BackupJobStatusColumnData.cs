@@ -1,16 +1,11 @@
 using System.Linq;
-using ObmeLix.CommunicationFoundation.Impl;
 using ObmeLix.CommunicationFoundation;
-using ObmeLix.UI.Dashboard.ServerComponent;
-using ObmeLix.UI.ThreadManagement;
 using System.Windows;
-using ObmeLix.UI.WPF.Common;
 using Infragistics.Windows.Chart;
 using System.Windows.Controls;
 using ObmeLix.CommunicationFoundation.TransferObject;
 using ObmeLix.CommunicationFoundation.Client;
 using System.Net.NetworkInformation;
-using ObmeLix.UI.Controls;
 using System.Data;
 using ObmeLix.UI.Dashboard.Resource;
 
@@ -45,6 +40,7 @@ namespace ObmeLix.UI.Dashboard.Util
             /// To store the drill in job list data
             /// </summary>
             public DataTable DrillInJobList { get; set; }
+            public BackupType BackupType { get; set; }
 
             /// <summary>
             /// To store the drill in log list data

@@ -8,7 +8,6 @@ using System.Linq;
 using ObmeLix.CommunicationFoundation.Client;
 using ObmeLix.UI.Dashboard.Resource;
 using System;
-using Infragistics.Windows.Editors;
 using System.Collections;
 using ObmeLix.CommunicationFoundation.TransferObject;
 namespace ObmeLix.UI.Dashboard.Util

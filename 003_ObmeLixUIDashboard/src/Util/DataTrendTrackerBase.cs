@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Controls.Primitives;
 using ObmeLix.UI.Dashboard.Common.Controls;
-using ObmeLix.UI.Dashboard.Report.Main;
 
 namespace ObmeLix.UI.Dashboard.Util
 {        

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Controls.Primitives;
-using ObmeLix.UI.Dashboard.Report.Main;
 
 namespace ObmeLix.UI.Dashboard.Util
 {

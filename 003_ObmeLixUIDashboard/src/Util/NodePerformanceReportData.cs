@@ -25,6 +25,11 @@ namespace ObmeLix.UI.Dashboard.Util
             get;
             set;
         }
+        public ObmeLix.CommunicationFoundation.TransferObject.NodeFilter NodeFilter
+        {
+            get;
+            set;
+        }
         public bool IsFastest
         {
             get;

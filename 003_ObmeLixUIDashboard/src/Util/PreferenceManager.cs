@@ -1,14 +1,10 @@
 using System;
-using ObmeLix.UI.Dashboard.ServerComponent;
 using Infragistics.Windows.Chart;
 using System.Windows;
-using ObmeLix.UI.WPF.Common;
 using System.Windows.Controls;
 using System.Windows.Resources;
 using ObmeLix.UI.Dashboard.Common.Controls;
 using ObmeLix.UI.Dashboard.Resource;
-using ObmeLix.DataFoundation.DataClasses.DashBoard;
-using ObmeLix.UI.GraphicalComponent.GraphTruss;
 
 namespace ObmeLix.UI.Dashboard.Util
 {

@@ -12,6 +12,7 @@ namespace ObmeLix.UI.Dashboard.Util
         public string DataRange { get; set; }
         public string NodeNamePattern { get; set; }
         public int NodeTier { get; set; }
+        public ObmeLix.CommunicationFoundation.TransferObject.NodeFilter NodeFilter { get; set; }
         public DataTable Data { get; set; }
         public DataTable Logs { get; set; }
         public string Node { get; set; }

@@ -1,10 +1,8 @@
 using System;
 using System.Windows.Data;
 using System.Globalization;
-using ObmeLix.UI.Dashboard.Common.Specification;
 using ObmeLix.CommunicationFoundation.TransferObject;
 using Common.Utilities;
-using Common.CommunicationMessage.Sender;
 using ObmeLix.UI.Dashboard.Resource;
 
 namespace ObmeLix.UI.Dashboard.Util

@@ -1,8 +1,10 @@
+using System.Diagnostics;
+using System.IO;
 using Microsoft.Win32;
 
 namespace ObmeLix.UI.CentralManager.Util
 {
-    static class ProcessUtil
+    public static class ProcessUtil
     {
         const string AUProcessExecutable = "DeployDummy.exe";
         const string PellaRaPathRegKey = @"SOFTWARE\EvbeRex\ALROREN PellaRa Backup\InstallPath";
@@ -26,6 +28,27 @@ namespace ObmeLix.UI.CentralManager.Util
             }
 
             return string.Empty;
+        }
+
+        /// <summary>
+        /// Starts the agent upgrade program of the install directory; false when it is not
+        /// installed or does not start.
+        /// </summary>
+        public static bool LaunchAgentUpgrade()
+        {
+            string executable = Path.Combine(GetPellaRaWorkingDirectory(), AUProcessExecutable);
+            if (!File.Exists(executable))
+            {
+                return false;
+            }
+            try
+            {
+                return Process.Start(executable) != null;
+            }
+            catch (System.ComponentModel.Win32Exception)
+            {
+                return false;
+            }
         }
     }
 }

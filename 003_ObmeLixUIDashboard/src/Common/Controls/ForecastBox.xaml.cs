@@ -5,6 +5,7 @@ using System.Windows.Input;
 
 using ObmeLix.UI.Dashboard.BranchNavigation;
 using ObmeLix.CommunicationFoundation.Client;
+using ObmeLix.UI.Dashboard.Util;
 
 namespace ObmeLix.UI.Dashboard.Common.Controls
 {

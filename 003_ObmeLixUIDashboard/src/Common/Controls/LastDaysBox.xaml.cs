@@ -46,10 +46,10 @@ namespace ObmeLix.UI.Dashboard.Common.Controls
             DefaultMaxLastDays = 999;
             DefaultValues = new int[] { 1, 3, 7, 30 };
 
-            PrefixLabelProperty = DependencyProperty.Register("PrefixLabel", typeof(string), typeof(LastDaysBox), new PropertyMetadata(Dashboard.Resource.WPFDashboard.Last));
+            PrefixLabelProperty = DependencyProperty.Register("PrefixLabel", typeof(string), typeof(LastDaysBox), new PropertyMetadata(ObmeLix.UI.Dashboard.Resource.WPFDashboard.Last));
             LastDaysProperty = DependencyProperty.Register("LastDays", typeof(int), typeof(LastDaysBox), new FrameworkPropertyMetadata(LastDaysBox.DefaultLastDays, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
-            SuffixLabelProperty = DependencyProperty.Register("SuffixLabel", typeof(string), typeof(LastDaysBox), new PropertyMetadata(Dashboard.Resource.WPFDashboard.days));
-            LastDaysTooltipProperty = DependencyProperty.Register("LastDaysTooltip", typeof(string), typeof(LastDaysBox), new PropertyMetadata(Dashboard.Resource.WPFDashboard.NumberAllowedOnly));
+            SuffixLabelProperty = DependencyProperty.Register("SuffixLabel", typeof(string), typeof(LastDaysBox), new PropertyMetadata(ObmeLix.UI.Dashboard.Resource.WPFDashboard.days));
+            LastDaysTooltipProperty = DependencyProperty.Register("LastDaysTooltip", typeof(string), typeof(LastDaysBox), new PropertyMetadata(ObmeLix.UI.Dashboard.Resource.WPFDashboard.NumberAllowedOnly));
         }
 
         /// <summary>

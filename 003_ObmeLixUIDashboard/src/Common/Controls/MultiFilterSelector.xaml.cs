@@ -6,7 +6,6 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Media.Animation;
 using ObmeLix.UI.Dashboard.Util;
-using ObmeLix.UI.Dashboard.Chart;
 using ObmeLix.UI.Dashboard.Resource;
 
 namespace ObmeLix.UI.Dashboard.Common.Controls

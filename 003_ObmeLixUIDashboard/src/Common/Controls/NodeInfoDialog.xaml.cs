@@ -9,7 +9,6 @@ using ObmeLix.CommunicationFoundation.TransferObject;
 using ObmeLix.CommunicationFoundation.Client;
 using System.Linq;
 using System;
-using Infragistics.Windows.Editors;
 using ObmeLix.UI.Dashboard.Resource;
 using System.ComponentModel;
 using System.Text;

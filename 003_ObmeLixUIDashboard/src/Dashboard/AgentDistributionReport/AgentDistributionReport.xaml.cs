@@ -21,8 +21,6 @@ using Infragistics.Windows.Chart;
 using ObmeLix.UI.Dashboard.Collaboration.Mail;
 using ObmeLix.UI.Dashboard.Converter;
 using ObmeLix.UIControl;
-using ObmeLix.UI.Dashboard.Reports.Print.Templates;
-using ObmeLix.UI.Dashboard.Common.Converter;
 using Common.Utilities;
 
 namespace ObmeLix.UI.Dashboard.Dashboard.AgentDistributionReport
@@ -600,7 +598,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.AgentDistributionReport
         private void image_Email_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             SendEmailDialog emailDialog = new SendEmailDialog();
-            emailDialog.Owner = App.Current.MainWindow;
+            emailDialog.Owner = Application.Current.MainWindow;
             emailDialog.DefaultMailSubject = Resource.WPFDashboard.AgentDistribution_Title;
 
             string tempGifName = "\\AgentDistribution.gif";

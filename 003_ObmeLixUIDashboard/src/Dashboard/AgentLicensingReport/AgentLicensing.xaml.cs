@@ -559,7 +559,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.AgentLicensingReport
 
         private string GetPrintString()
         {
-            AgentLicensingReportPrintTemplate pt = new AgentLicensingReportPrintTemplate()
+            PrintTemplate pt = new PrintTemplate()
                 {                    
                     Title = WPFResource.ALR_Title,
                     Description = WPFResource.ALR_Description,

@@ -119,6 +119,8 @@ namespace ObmeLix.UI.Dashboard.Dashboard.AgentLicensingReport
             }
         }
 
+        public string BranchName { get; set; }
+
         public virtual DataTable Data
         {
             get
@@ -207,6 +209,10 @@ namespace ObmeLix.UI.Dashboard.Dashboard.AgentLicensingReport
 	
 	<p>");
             builder.Append(this.Description);
+            builder.Append(@"</p>
+	
+	<p>");
+            builder.Append(PrintTemplateUtil.GetBranch(this.BranchName));
             builder.Append(@"</p>
 	
 	<p>

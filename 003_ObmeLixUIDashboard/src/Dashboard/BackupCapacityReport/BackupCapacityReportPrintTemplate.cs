@@ -11,7 +11,6 @@ using ObmeLix.CommunicationFoundation.TransferObject;
 using ObmeLix.UI.Dashboard.Util;
 using ObmeLix.UI.Dashboard.Common;
 using ObmeLix.UI.Dashboard.Resource;
-using ObmeLix.CommunicationFoundation.TransferObject.Report;
 
 namespace ObmeLix.UI.Dashboard.Dashboard.BackupCapacityReport
 {

@@ -112,7 +112,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.BackupJobStatus
             // branch combo box, so the getter returns whatever that property currently holds.
             set
             {
-                ComboBox_Branch.SetBranchParameter(value);
+                Util.CentralModeUtil.SetBranchParameter(ComboBox_Branch, value);
             }
         }
 
@@ -1033,7 +1033,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.BackupJobStatus
             }
 
             // A day index of -1 asks the detail view for the whole range, not a single day.
-            BackupJobStatusDetail detail = new BackupJobStatusDetail(this.DateRange, serverName, this.BackupType, status, portlet, -1, this.JobNamePattern, new[] { this.BranchParameter });
+            BackupJobStatusDetail detail = new BackupJobStatusDetail(this.DateRange, serverName, this.BackupType, status, portlet, -1, this.JobNamePattern, new BranchParameter[] { this.BranchParameter });
             this.StatusDetails.Content = detail;
             this.StatusDetails.TitleToolTip = GetToolTip(status);
             this.StatusDetails.CloseButtonText = dataPoint.ToolTip == null ? "" : dataPoint.ToolTip.ToString();
@@ -1097,7 +1097,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.BackupJobStatus
 
             BackupJobStatusDetail detail = new BackupJobStatusDetail(this.GetColumnChartDateRange(), serverName,
                                                                      this.BackupType, status, portlet,
-                                                                     this.GetDayIndexInStackedColumnChart(dataPoint), this.JobNamePattern, new[] { this.BranchParameter });
+                                                                     this.GetDayIndexInStackedColumnChart(dataPoint), this.JobNamePattern, new BranchParameter[] { this.BranchParameter });
             this.StatusDetails.Content = detail;
             this.StatusDetails.TitleToolTip = GetToolTip(status);
             this.StatusDetails.CloseButtonText = dataPoint.ToolTip == null ? "" : dataPoint.ToolTip.ToString();

@@ -11,8 +11,6 @@ using ObmeLix.UI.Dashboard.Util;
 using ObmeLix.UIControl;
 using System.Windows.Interop;
 using System.Windows.Forms;
-using ObmeLix.UI.Dashboard.BackupJobStatusReport;
-using ObmeLix.Common.Utilities;
 
 namespace ObmeLix.UI.Dashboard.Dashboard.BackupJobStatusReport
 {

@@ -22,7 +22,6 @@ namespace ObmeLix.UI.Dashboard.Dashboard.BackupStatusOfNodesReport
     using ObmeLix.CommunicationFoundation.Client;
     using ObmeLix.UI.Dashboard.Collaboration.Mail;
     using ObmeLix.CommunicationFoundation.TransferObject;
-    using ObmeLix.UI.Dashboard.UserControlCommon;
     using System.Windows.Threading;
     using System.Windows.Data;
     using ObmeLix.UI.Dashboard.Common.Controls;

@@ -9,6 +9,7 @@ using ObmeLix.CommunicationFoundation.Client;
 using ObmeLix.UI.Dashboard.Util;
 using System.Windows.Media.Animation;
 using ObmeLix.UI.Dashboard.Dashboard.AgentDistributionReport;
+using ObmeLix.UI.CentralManager.Util;
 
 namespace ObmeLix.UI.Dashboard.Dashboard.DashboardGrouping
 {

@@ -7,6 +7,7 @@ using System.Collections;
 using System.Collections.ObjectModel;
 using ObmeLix.UI.Dashboard.Util;
 using ObmeLix.UI.Dashboard.Resource;
+using ObmeLix.UI.CentralManager.Util;
 
 namespace ObmeLix.UI.Dashboard.Dashboard.DashboardGrouping
 {

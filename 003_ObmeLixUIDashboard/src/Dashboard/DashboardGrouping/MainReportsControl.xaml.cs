@@ -8,7 +8,6 @@ using System.Windows.Input;
 using System.ComponentModel;
 using ObmeLix.UIControl;
 using System.Reflection;
-using ObmeLix.UI.Dashboard.ResourceWrapper;
 using ObmeLix.UI.Dashboard.Common;
 using ObmeLix.UI.Dashboard.Util;
 using System.Collections.ObjectModel;

@@ -24,6 +24,7 @@ using ObmeLix.UIControl;
 using ObmeLix.UI.Dashboard.Converter;
 using ObmeLix.UI.Dashboard.Collaboration.Mail;
 using System.ComponentModel;
+using ObmeLix.UI.CentralManager.Util;
 
 namespace ObmeLix.UI.Dashboard.Dashboard.DedupePromotionReport
 {

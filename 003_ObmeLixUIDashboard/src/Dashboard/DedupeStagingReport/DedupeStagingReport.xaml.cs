@@ -280,7 +280,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.DedupeStagingReport
         {
             bool hasDrillInImage;
             Collaboration.Mail.SendEmailDialog sendEmailDialog = new Collaboration.Mail.SendEmailDialog();
-            sendEmailDialog.Owner = App.Current.MainWindow;
+            sendEmailDialog.Owner = Application.Current.MainWindow;
             sendEmailDialog.DefaultMailSubject = WPFDashboard.DedupeStagingReport_Title;
             sendEmailDialog.MailContent = CreateReport(false, _SummaryImageFileName, _DetailImageFileName, out hasDrillInImage);
             // Print and e-mail use the same fixed temp file names, so each run overwrites the
@@ -484,7 +484,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.DedupeStagingReport
 
             // The column label is turned back into a device type, so labels must round-trip
             // through DeviceTypeToString and DeviceTypeFromString.
-            DeviceTypeOnMedia deviceType = DataDistributionUtil.DeviceTypeFromString ( point.Label );
+            DeviceTypeOnMedia deviceType = DataDistributionUtil.DeviceTypeFromString ( point.Label, DeviceTypeOnMedia.FileSystemDevice );
 
             DedupeStagingDrillin detailReport = new DedupeStagingDrillin(parent, DateRange, NodeFilter, new BranchParameter[] {BranchParameter}, deviceType);
             drillInControl_Detail.Content = detailReport;

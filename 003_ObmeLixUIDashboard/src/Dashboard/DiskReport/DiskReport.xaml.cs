@@ -753,7 +753,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.DiskReport
         private void image_Email_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             SendEmailDialog dialog = new SendEmailDialog();
-            dialog.Owner = App.Current.MainWindow;
+            dialog.Owner = Application.Current.MainWindow;
             dialog.DefaultMailSubject = WPFDashboard.ReportName_DiskReport; ;
             string tempGifName = @"\DiskPieReport.gif";
             dialog.MailContent = CreateReport(false, tempGifName);

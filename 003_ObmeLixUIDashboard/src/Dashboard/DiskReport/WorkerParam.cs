@@ -1,5 +1,4 @@
 using ObmeLix.UI.Dashboard.BranchNavigation;
-using ObmeLix.CommunicationFoundation.BaseTransactions;
 namespace ObmeLix.UI.Dashboard.Dashboard.DiskReport
 {
     /// <summary>

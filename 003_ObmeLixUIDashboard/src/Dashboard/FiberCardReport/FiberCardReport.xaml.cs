@@ -20,7 +20,6 @@ using Infragistics.Windows.Chart;
 using ObmeLix.UI.Dashboard.Common.Controls;
 using ObmeLix.UIControl;
 using ObmeLix.UI.Dashboard.Collaboration.Mail;
-using Infragistics.Windows.DataPresenter;
 using ObmeLix.UI.Dashboard.Resource;
 
 namespace ObmeLix.UI.Dashboard.Dashboard.FiberCardReport

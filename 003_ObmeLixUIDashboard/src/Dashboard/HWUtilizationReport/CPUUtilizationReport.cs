@@ -10,10 +10,10 @@ using ObmeLix.CommunicationFoundation.Client;
 using ObmeLix.UI.Dashboard.Util;
 using ObmeLix.CommunicationFoundation.TransferObject;
 
-using Resource = ObmeLix.UI.Dashboard.Resource.WPFDashboard;
-
 namespace ObmeLix.UI.Dashboard.Dashboard.HWUtilizationReport
 {
+    using Resource = ObmeLix.UI.Dashboard.Resource.WPFDashboard;
+
     /// <summary>
     /// CPU flavour of the hardware-use report; the base class drives the chart, while this class
     /// supplies labels, CSV naming and the data-service calls.
@@ -30,7 +30,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.HWUtilizationReport
         /// </summary>
         protected override string GetDrillinTitle(DateTime time, double value)
         {
-            var timeStr = ViewMode == 0 ? time.ToDailyText() : time.ToWeeklyText();
+            var timeStr = ViewMode == 0 ? DateTimeUtil.ToDailyText(time) : DateTimeUtil.ToWeeklyText(time);
             return string.Format(Resource.CPUUtilization_DrillinTitleFormat, timeStr, value);
         }
         protected override ObmeLix.UI.Dashboard.Util.GridViewColumnHeaderDefinition[] ColumnHeaders

@@ -23,7 +23,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.HWUtilizationReport
         /// </summary>
         protected override string GetDrillinTitle(DateTime time, double value)
         {
-            string date = (this.ViewMode == Common.Controls.ViewMode.Daily)
+            string date = (this.ViewMode == DateViewMode.Day)
                               ? DateTimeUtil.ToDailyText(time)
                               : DateTimeUtil.ToWeeklyText(time);
             return string.Format(WPFDashboard.MemoryUtilization_DrillinTitleFormat, date, value);

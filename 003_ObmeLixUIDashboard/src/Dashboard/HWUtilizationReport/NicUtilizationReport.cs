@@ -29,7 +29,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.HWUtilizationReport
         protected override string GetDrillinTitle(System.DateTime time, double value)
         {
             // Daily view formats the drill-in time as a day, any other view mode as a week.
-            string timeString = this.ViewMode == DataSource.ChartViewMode.Daily ? DateTimeUtil.ToDailyText(time) : DateTimeUtil.ToWeeklyText(time);
+            string timeString = this.ViewMode == DateViewMode.Day ? DateTimeUtil.ToDailyText(time) : DateTimeUtil.ToWeeklyText(time);
             return string.Format(_p.NicUtilization_DrillinTitleFormat, timeString, value);
         }
 

@@ -1,9 +1,7 @@
 using ObmeLix.CommunicationFoundation.TransferObject;
-using ObmeLix.UI.Common;
 using ObmeLix.UI.Dashboard.Resource;
 using ObmeLix.UI.Dashboard.Util;
 
-using Infragistics.Windows.Chart.Events;
 
 namespace ObmeLix.UI.Dashboard.Dashboard.JobArchiveStatusReport
 {

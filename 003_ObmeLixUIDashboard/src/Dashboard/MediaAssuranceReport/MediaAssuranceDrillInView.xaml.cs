@@ -6,7 +6,6 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Media.Animation;
 using ObmeLix.UI.Dashboard.Util;
-using ObmeLix.CommunicationFoundation.Impl;
 using ObmeLix.UI.Dashboard.Resource;
 using ObmeLix.CommunicationFoundation.Client;
 using ObmeLix.CommunicationFoundation.TransferObject;
@@ -299,7 +298,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.MediaAssuranceReport
             if (null == node)
                 return;
 
-            int branchID = node.BranchId;
+            long branchID = node.BranchId;
             String nodeName = node.Name;
             // The cursor offsets are treated as relative to this whole view before conversion to
             // screen coordinates, which places the dialog at the click point.

@@ -410,7 +410,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.MediaAssuranceReport
     	");
             // Only the Chart and Table report types add a body; any other value leaves just the
             // header and any drill-in tables.
-            if (this.ReportType == TReportType.Chart)
+            if (this.ReportType == TReportType.PieChart)
             {
                 html.Append(@"
     	

@@ -15,7 +15,6 @@ using System.Windows.Input;
 using ObmeLix.UI.Dashboard.Resource;
 using System.IO;
 using System.Data;
-using ObmeLix.CommunicationFoundation.AppService.Model.Tape;
 using ObmeLix.UI.Dashboard.BranchNavigation;
 using ObmeLix.UIControl;
 using ObmeLix.CommunicationFoundation.Client;

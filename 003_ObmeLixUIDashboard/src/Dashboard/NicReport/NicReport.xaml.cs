@@ -661,7 +661,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.NicReport
         {
             SendEmailDialog dialog = new SendEmailDialog();
 
-            dialog.Owner = App.Current.MainWindow;
+            dialog.Owner = Application.Current.MainWindow;
             dialog.DefaultMailSubject = ((Portlet)this.Parent).Title;
 
             string tempGifName = @"\NICReport.gif";

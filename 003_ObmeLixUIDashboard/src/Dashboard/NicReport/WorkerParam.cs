@@ -1,9 +1,4 @@
-using ObmeLix.Communication;
 using ObmeLix.UI.Dashboard.BranchNavigation;
-using ObmeLix.UI.Dashboard.BranchNavigation.WebServiceProxy;
-using ObmeLix.CommunicationFoundation.Impl;
-using ObmeLix.UI.BaseWrapper.DBQuery;
-using DataWebService = ObmeLix.UI.Dashboard.BranchNavigation.WebServiceProxy.DataWebService;
 
 namespace ObmeLix.UI.Dashboard.Dashboard.NicReport
 {

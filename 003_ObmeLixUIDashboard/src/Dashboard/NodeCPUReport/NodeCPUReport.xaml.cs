@@ -18,7 +18,6 @@ using ObmeLix.CommunicationFoundation.TransferObject;
 using ObmeLix.CommunicationFoundation.Client;
 using ObmeLix.UI.Dashboard.Resource;
 using ObmeLix.UI.Dashboard.Util;
-using ObmeLix.UI.Dashboard.Security;
 using ObmeLix.UIControl;
 using ObmeLix.UI.Dashboard.Converter;
 using ObmeLix.UI.Dashboard.Collaboration.Mail;

@@ -8,7 +8,6 @@ using System.Windows.Threading;
 using System.ComponentModel;
 using System.Data;
 using ObmeLix.UI.Dashboard.Util;
-using ObmeLix.CommunicationFoundation.TransferObject.Report;
 using ObmeLix.UI.Dashboard.Common.Controls;
 using ObmeLix.UI.Dashboard.Resource;
 

@@ -134,7 +134,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.NodesDRStatusReport
             }
             set
             {
-                this.ComboBox_Branch.SetBranchParameter(value);
+                Util.CentralModeUtil.SetBranchParameter(this.ComboBox_Branch, value);
             }
         }
 

@@ -22,8 +22,6 @@ using ObmeLix.UIControl;
 using ObmeLix.CommunicationFoundation.TransferObject;
 using ObmeLix.CommunicationFoundation.Client;
 
-using Infragistics.Windows.DataPresenter;
-using Infragistics.Windows.DataPresenter.Events;
 
 namespace ObmeLix.UI.Dashboard.Dashboard.NodesWhoseLastBackupFailedReport
 {
@@ -681,7 +679,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.NodesWhoseLastBackupFailedReport
                 dataView.Columns.Add(new DataColumn(column.displayName, typeof(string)));
             }
 
-            DaysSinceLastSuccessfulBackupToStringConverter daysConv = new DaysSinceLastSuccessfulBackupToStringConverter();
+            TopBackupFailedNodesReport.LastDayConverter daysConv = new TopBackupFailedNodesReport.LastDayConverter();
 
             // Selects from the full table using the view's sort string, so the export matches the
             // displayed order.

@@ -9,11 +9,9 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Forms;
 
-using ObmeLix.CommunicationFoundation.Impl;
 using ObmeLix.CommunicationFoundation.TransferObject;
 using ObmeLix.UI.Dashboard.Resource;
 using ObmeLix.UI.Dashboard.Util;
-using ObmeLix.UI.WPFCommonControl;
 
 namespace ObmeLix.UI.Dashboard.Dashboard.OSReport
 {

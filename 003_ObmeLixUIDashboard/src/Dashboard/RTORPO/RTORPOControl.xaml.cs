@@ -21,7 +21,6 @@ using ObmeLix.CommunicationFoundation.Client;
 using ObmeLix.CommunicationFoundation.TransferObject;
 using ObmeLix.UI.Dashboard.Util;
 using ObmeLix.UI.Dashboard.Converter;
-using ObmeLix.UI.Dashboard.Dialog;
 using System.Windows.Threading;
 
 namespace ObmeLix.UI.Dashboard.Dashboard.RTORPO

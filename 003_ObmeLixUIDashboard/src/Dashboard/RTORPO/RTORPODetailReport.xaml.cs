@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using ObmeLix.UI.Dashboard.Common.Controls;
 using ObmeLix.UIControl;
-using ObmeLix.Microsoft.Windows.Controls.Primitives;
 using System.ComponentModel;
 using ObmeLix.CommunicationFoundation.TransferObject;
 using ObmeLix.CommunicationFoundation.Client;

@@ -1,4 +1,3 @@
-using ObmeLix.Communication.Service.Contract;
 using ObmeLix.CommunicationFoundation.Client;
 using ObmeLix.CommunicationFoundation.TransferObject;
 using ObmeLix.UI.Dashboard.Common;

@@ -6,7 +6,6 @@ using ObmeLix.UI.Dashboard.BranchNavigation;
 using ObmeLix.UI.Dashboard.Common.Controls;
 using ObmeLix.UI.Dashboard.Resource;
 using ObmeLix.UI.Dashboard.Util;
-using ObmeLix.UI.WPF.Common.Extention;
 using ObmeLix.UIControl;
 using System.Windows;
 

@@ -15,7 +15,6 @@ using ObmeLix.UI.Dashboard.Converter;
 using System.Windows.Threading;
 using ObmeLix.UI.Dashboard.Collaboration.Mail;
 using System.ComponentModel;
-using Infragistics.Windows.Chart.Markers;
 using ObmeLix.UI.Dashboard.Common.Controls;
 using System.IO;
 using ObmeLix.UI.Dashboard.BranchNavigation;

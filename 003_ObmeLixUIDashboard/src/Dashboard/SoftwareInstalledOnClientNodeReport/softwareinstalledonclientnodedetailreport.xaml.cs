@@ -17,7 +17,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.SoftwareInstalledOnClientNodeReport
     using ObmeLix.UI.Dashboard.Util;
     using ObmeLix.UI.Dashboard.Common.Controls;
     using ObmeLix.UI.Dashboard.Resource;
-    using Common.Utilities;
+    using global::Common.Utilities;
     #endregion
 
     /// <summary>
@@ -288,10 +288,17 @@ namespace ObmeLix.UI.Dashboard.Dashboard.SoftwareInstalledOnClientNodeReport
         {
             get
             {
+                return GetAppStatusFilter(ComboBox_AppStatusFilter.SelectedIndex);
+            }
+        }
+
+        internal static string GetAppStatusFilter(int index)
+        {
+            {
                 string appType = WPFDashboard.AppFilter_All;
                 // These index cases must match the order of the items in the status ComboBox in
                 // the XAML.
-                switch (ComboBox_AppStatusFilter.SelectedIndex)
+                switch (index)
                 {
                     case 0:
                         appType = WPFDashboard.AppFilter_All;
@@ -319,7 +326,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.SoftwareInstalledOnClientNodeReport
         {
             get
             {
-                return this.GetStatisticFilterType();
+                return GetStatisticFilterType(this.ComboBox_AppStatusFilter.SelectedIndex);
             }
         }
 
@@ -626,10 +633,20 @@ namespace ObmeLix.UI.Dashboard.Dashboard.SoftwareInstalledOnClientNodeReport
                 return;
             }
 
-            int appTypeFilter = this.GetShowType();
+            int appTypeFilter = GetShowType(this.ComboBox_ApplicationFilter.SelectedIndex);
             bool showHistory = this.ckBoxShowInstallHistory.IsChecked.Value;
-            SoftwareStatisticType statisticType = GetStatisticFilterType();
+            SoftwareStatisticType statisticType = GetStatisticFilterType(this.ComboBox_AppStatusFilter.SelectedIndex);
 
+            this.ListView_Applications.ItemsSource = FilterApps(nodeApplications, appTypeFilter, statisticType, showHistory);
+            GroupByApplication(this.ListView_Applications, showHistory);
+        }
+
+        /// <summary>
+        /// The applications that pass the type and status filters, with their install history in
+        /// place of themselves when showHistory is set.
+        /// </summary>
+        internal static List<NodeAppInfo> FilterApps(IEnumerable<NodeAppInfo> nodeApplications, int appTypeFilter, SoftwareStatisticType statisticType, bool showHistory)
+        {
             var collection = new List<NodeAppInfo>();
             var defaultDT = new DateTime();
             foreach (var item in nodeApplications)
@@ -731,10 +748,13 @@ namespace ObmeLix.UI.Dashboard.Dashboard.SoftwareInstalledOnClientNodeReport
                 }
             }
 
-            this.ListView_Applications.ItemsSource = collection;
+            return collection;
+        }
 
+        internal static void GroupByApplication(ListView listView, bool showHistory)
+        {
             //show group name and count
-            var listViewSource = System.Windows.Data.CollectionViewSource.GetDefaultView(this.ListView_Applications.ItemsSource);
+            var listViewSource = System.Windows.Data.CollectionViewSource.GetDefaultView(listView.ItemsSource);
             // The default view is shared for this ItemsSource, so old group descriptions are
             // cleared first. Without this, a change of filters would keep the grouping from
             // history mode.
@@ -751,12 +771,12 @@ namespace ObmeLix.UI.Dashboard.Dashboard.SoftwareInstalledOnClientNodeReport
         /// Return status filter combobox value
         /// </summary>
         /// <returns>Return status filter combobox value</returns>
-        private SoftwareStatisticType GetStatisticFilterType()
+        internal static SoftwareStatisticType GetStatisticFilterType(int index)
         {
             var chosenStat = SoftwareStatisticType.None;
             // The index order is the same as in AppStatusFilter and StatisticTypeToIndex, and
             // these three must be changed together.
-            switch (this.ComboBox_AppStatusFilter.SelectedIndex)
+            switch (index)
             {
                 case 0:
                     chosenStat = SoftwareStatisticType.None;
@@ -781,13 +801,13 @@ namespace ObmeLix.UI.Dashboard.Dashboard.SoftwareInstalledOnClientNodeReport
         /// Convert combobox selected index to value
         /// </summary>
         /// <returns>Return app type  filter</returns>
-        private int GetShowType()
+        internal static int GetShowType(int index)
         {
             int appType = -1;
             // The indexes follow the order of the items in the application ComboBox. -1 means no
             // type filter. AppTypeToFilterIndex is the reverse mapping and must be kept in step
             // with this one.
-            switch (this.ComboBox_ApplicationFilter.SelectedIndex)
+            switch (index)
             {
                 case 0:
                     appType = -1;

@@ -1,7 +1,6 @@
 using System.ServiceModel;
 using System.Windows.Controls;
 using ObmeLix.UI.Dashboard.Dashboard.BackupCapacityReport;
-using ObmeLix.UI.Dashboard.Dashboard.DataSizeDistributionReport;
 using ObmeLix.UI.Dashboard.Resource;
 using ObmeLix.UI.Dashboard.Util;
 using ObmeLix.UIControl;

@@ -7,7 +7,6 @@ using System.Text;
 using System.Windows;
 using System.ComponentModel;
 
-using ObmeLix.CommunicationFoundation.Impl;
 using ObmeLix.CommunicationFoundation.Client;
 using ObmeLix.CommunicationFoundation.TransferObject;
 using ObmeLix.UI.Dashboard.Util;

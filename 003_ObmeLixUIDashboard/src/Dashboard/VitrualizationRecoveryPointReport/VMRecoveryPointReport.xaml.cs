@@ -12,7 +12,6 @@ using System.Windows.Shapes;
 using ObmeLix.UIControl;
 using System.ComponentModel;
 using ObmeLix.UI.Dashboard.Util;
-using ObmeLix.UI.Dashboard.Report;
 using ObmeLix.CommunicationFoundation.TransferObject;
 using ObmeLix.UI.Dashboard.Converter;
 using System.Data;

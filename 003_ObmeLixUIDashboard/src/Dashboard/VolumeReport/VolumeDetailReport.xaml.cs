@@ -8,10 +8,8 @@ using ObmeLix.UI.Dashboard.Converter;
 using ObmeLix.UI.Dashboard.Resource;
 using ObmeLix.CommunicationFoundation.Client;
 using ObmeLix.CommunicationFoundation.TransferObject;
-using ObmeLix.CommunicationFoundation.ServiceTypes.ManagementServices;
 using System.Windows;
 using System.Windows.Controls.Primitives;
-using ObmeLix.Communication.Utilities;
 using ObmeLix.UIControl;
 namespace ObmeLix.UI.Dashboard.Dashboard.VolumeReport
 {

@@ -4,13 +4,8 @@ using System.Windows.Controls;
 using System.Windows.Data;
 
 using ObmeLix.UI.Dashboard;
-using ObmeLix.UI.Dashboard.XTreeListView;
 using System.Globalization;
-using ObmeLix.UI.Dashboard.RPSCommunication;
-using ObmeLix.UI.BaseControl;
-using ObmeLix.UI.Dashboard.NodeController;
 using ObmeLix.UI.Dashboard.BranchNavigation;
-using ObmeLix.UI.Dashboard.Dialog;
 using ObmeLix.CommunicationFoundation.TransferObject;
 
 namespace ObmeLix.UI.Dashboard.Dashboard.VolumeReport
@@ -30,6 +25,22 @@ namespace ObmeLix.UI.Dashboard.Dashboard.VolumeReport
         }
 
         public object[] ConvertBack(object value, Type[] targetTypes, object parameter, CultureInfo culture)
+        {
+            throw new NotSupportedException();
+        }
+    }
+    /// <summary>
+    /// Shows a percentage value with its sign, e.g. 45 as "45%"; null or DBNull as empty text.
+    /// </summary>
+    public class PercentageConverter : IValueConverter
+    {
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            string text = System.Convert.ToString(value, culture ?? CultureInfo.CurrentCulture);
+            return text.Length == 0 ? text : text + "%";
+        }
+
+        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
             throw new NotSupportedException();
         }

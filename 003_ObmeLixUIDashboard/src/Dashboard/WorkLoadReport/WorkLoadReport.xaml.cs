@@ -8,7 +8,6 @@ using System.Windows.Media;
 using System.Windows.Threading;
 using ObmeLix.CommunicationFoundation.Client;
 using ObmeLix.CommunicationFoundation.TransferObject;
-using ObmeLix.UI.Dashboard.Common.Controls.ColorScalePicker;
 using ObmeLix.UI.Dashboard.Converter;
 using ObmeLix.UI.Dashboard.Resource;
 using ObmeLix.UI.Dashboard.Util;
@@ -22,10 +21,9 @@ using System.Collections;
 using Infragistics.Windows.Chart;
 using ObmeLix.UI.Dashboard.BranchNavigation;
 using ObmeLix.UIControl;
-using ObmeLix.UI.Dashboard.Common.Controls.NodeNamePatternBox;
+using static ObmeLix.UI.Dashboard.Common.Controls.NodeNamePatternBox;
 
-using ObmeLix.UI.Dashboard.Common.Controls.NodeTierBox;
-using ObmeLix.UI.Dashboard.Common.Controls.DateRangeComboBox;
+using static ObmeLix.UI.Dashboard.Common.Controls.NodeTierBox;
 using ChartType = Infragistics.Windows.Chart.ChartType;
 using Legend = ObmeLix.UI.Dashboard.Util.Legend;
 namespace ObmeLix.UI.Dashboard.Dashboard.WorkLoadReport

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using ObmeLix.UI.Dashboard.Common.ParamString;
-using ObmeLix.UI.Dashboard.Control;
 
 namespace ObmeLix.UI.Dashboard.EmailScheduling.ReportParamCollectors.Common
 {
@@ -32,7 +31,7 @@ namespace ObmeLix.UI.Dashboard.EmailScheduling.ReportParamCollectors.Common
 
         #region ICollectorControl Members
 
-        void ICollectorControl.SetParameters(IParamList paramList)
+        public void SetParameters(IParamList paramList)
         {
             // When the parameter is missing, the default method is used. A value that matches no
             // entry leaves the current selection as it is.
@@ -46,7 +45,7 @@ namespace ObmeLix.UI.Dashboard.EmailScheduling.ReportParamCollectors.Common
             }
         }
 
-        void ICollectorControl.GetParameters(IParamList paramList)
+        public void GetParameters(IParamList paramList)
         {
             UIDataItem item = this.comboBox_BackupMethod.SelectedItem as UIDataItem;
             // With nothing selected, item is null and this throws; the verification step does not
@@ -54,7 +53,7 @@ namespace ObmeLix.UI.Dashboard.EmailScheduling.ReportParamCollectors.Common
             paramList.Add(Util.ReportParameters.BackupMethod, (String)item.Data);
         }
 
-        bool ICollectorControl.VerifyParameters(IParamList paramList, Window ownerForMessage, string titleForMessage, out System.Windows.Controls.Control controlToFocus)
+        public bool VerifyParameters(IParamList paramList, Window ownerForMessage, string titleForMessage, out System.Windows.Controls.Control controlToFocus)
         {
             controlToFocus = null;
             return true;

@@ -16,7 +16,7 @@ namespace ObmeLix.UI.Dashboard.EmailScheduling.ReportParamCollectors.Common
             InitializeComponent();
         }
 
-        void ICollectorControl.SetParameters(IParamList paramList)
+        public void SetParameters(IParamList paramList)
         {
             // A missing backup type key yields the default value, so older saved schedules without
             // this key still load.
@@ -24,7 +24,7 @@ namespace ObmeLix.UI.Dashboard.EmailScheduling.ReportParamCollectors.Common
             backupTypeSelector_BackupType.Value = BackupTypeUtility.ReportParameterValueToBackupType(value);
         }
 
-        void ICollectorControl.GetParameters(IParamList paramList)
+        public void GetParameters(IParamList paramList)
         {
             paramList.Add(ReportParameters.BackupType, BackupTypeUtility.BackupTypeToReportParameterValue(backupTypeSelector_BackupType.Value));
         }
@@ -32,7 +32,7 @@ namespace ObmeLix.UI.Dashboard.EmailScheduling.ReportParamCollectors.Common
         /// <summary>
         /// The selector always holds a valid value, so there is nothing to reject.
         /// </summary>
-        bool ICollectorControl.VerifyParameters(IParamList paramList, Window ownerForMessage, string titleForMessage, out Control controlToFocus)
+        public bool VerifyParameters(IParamList paramList, Window ownerForMessage, string titleForMessage, out Control controlToFocus)
         {
             controlToFocus = null;
             return true;

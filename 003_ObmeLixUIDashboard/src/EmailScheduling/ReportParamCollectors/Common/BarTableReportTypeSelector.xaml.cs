@@ -26,7 +26,7 @@ namespace ObmeLix.UI.Dashboard.EmailScheduling.ReportParamCollectors.Common
         /// A value matching neither chart nor table changes neither button, so whatever selection
         /// the control already had stays in place.
         /// </summary>
-        void ICollectorControl.SetParameters(IParamList paramList)
+        public void SetParameters(IParamList paramList)
         {
             string reportType = paramList.GetValue(ReportParameters.ReportType, ReportParameterDefaultValues.ReportType);
 
@@ -40,7 +40,7 @@ namespace ObmeLix.UI.Dashboard.EmailScheduling.ReportParamCollectors.Common
             }
         }
 
-        void ICollectorControl.GetParameters(IParamList paramList)
+        public void GetParameters(IParamList paramList)
         {
             // With neither button checked, an empty report type is stored. VerifyParameters
             // accepts every value, so this empty type passes.
@@ -61,7 +61,7 @@ namespace ObmeLix.UI.Dashboard.EmailScheduling.ReportParamCollectors.Common
         /// <summary>
         /// Two radio buttons can hold no invalid value, so this check always succeeds.
         /// </summary>
-        bool ICollectorControl.VerifyParameters(IParamList paramList, Window ownerForMessage, string titleForMessage, out Control controlToFocus)
+        public bool VerifyParameters(IParamList paramList, Window ownerForMessage, string titleForMessage, out Control controlToFocus)
         {
             controlToFocus = null;
             return true;

@@ -40,7 +40,7 @@ namespace ObmeLix.UI.Dashboard.EmailScheduling.ReportParamCollectors.Common
 
         #region ICollectorControl Members
 
-        void ICollectorControl.SetParameters(IParamList paramList)
+        public void SetParameters(IParamList paramList)
         {
             string strValue = paramList.GetValue(ReportParameters.BranchType, ReportParameterDefaultValues.BranchType);
             this.branchItemType = BranchUtil.ParamValueToBranchSelectionType(strValue);
@@ -62,13 +62,13 @@ namespace ObmeLix.UI.Dashboard.EmailScheduling.ReportParamCollectors.Common
             this.UpdateValueToUI();
         }
 
-        void ICollectorControl.GetParameters(IParamList paramList)
+        public void GetParameters(IParamList paramList)
         {
             paramList.Add(ReportParameters.BranchType, BranchUtil.BranchSelectionTypeToParamValue(this.branchItemType));
             paramList.Add(ReportParameters.BranchID, this.branchItemId.ToString());
         }
 
-        bool ICollectorControl.VerifyParameters(IParamList paramList, Window ownerForMessage, string titleForMessage, out Control controlToFocus)
+        public bool VerifyParameters(IParamList paramList, Window ownerForMessage, string titleForMessage, out Control controlToFocus)
         {
             controlToFocus = null;
 

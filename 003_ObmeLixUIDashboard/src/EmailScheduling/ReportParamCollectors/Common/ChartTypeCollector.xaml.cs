@@ -21,7 +21,7 @@ namespace ObmeLix.UI.Dashboard.EmailScheduling.ReportParamCollectors.Common
         /// The match ignores case, so "pie" and "PIE" both select Pie. An unknown value checks
         /// neither button and leaves both as they were.
         /// </summary>
-        void ICollectorControl.SetParameters(IParamList paramList)
+        public void SetParameters(IParamList paramList)
         {
             string paramValue = paramList.GetValue(ReportParameters.ChartType, ReportParameterDefaultValues.ChartType);
 
@@ -38,7 +38,7 @@ namespace ObmeLix.UI.Dashboard.EmailScheduling.ReportParamCollectors.Common
         /// <summary>
         /// If neither button is checked, an empty string is stored for the chart type.
         /// </summary>
-        void ICollectorControl.GetParameters(IParamList paramList)
+        public void GetParameters(IParamList paramList)
         {
             string paramValue = "";
 
@@ -57,7 +57,7 @@ namespace ObmeLix.UI.Dashboard.EmailScheduling.ReportParamCollectors.Common
         /// <summary>
         /// There is nothing to check, since the value can only be Pie, Column or empty.
         /// </summary>
-        bool ICollectorControl.VerifyParameters(IParamList paramList, Window ownerForMessage, string titleForMessage, out Control controlToFocus)
+        public bool VerifyParameters(IParamList paramList, Window ownerForMessage, string titleForMessage, out Control controlToFocus)
         {
             controlToFocus = null;
             return true;

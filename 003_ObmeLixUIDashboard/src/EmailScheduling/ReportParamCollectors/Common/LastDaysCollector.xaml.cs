@@ -20,12 +20,12 @@ namespace ObmeLix.UI.Dashboard.EmailScheduling.ReportParamCollectors.Common
         /// <summary>
         /// A missing LastDays key falls back to the default value.
         /// </summary>
-        void ICollectorControl.SetParameters(IParamList paramList)
+        public void SetParameters(IParamList paramList)
         {
             comboBox_LastDays.Text = paramList.GetValue(ReportParameters.LastDays, ReportParameterDefaultValues.LastDays);
         }
 
-        void ICollectorControl.GetParameters(IParamList paramList)
+        public void GetParameters(IParamList paramList)
         {
             // Text that does not parse becomes 0, which VerifyParameters then rejects as below the
             // minimum; for example, "abc" is stored as "0".
@@ -37,7 +37,7 @@ namespace ObmeLix.UI.Dashboard.EmailScheduling.ReportParamCollectors.Common
         /// Validates the value already stored in the list, not the raw text, so it must be called
         /// after GetParameters.
         /// </summary>
-        bool ICollectorControl.VerifyParameters(IParamList paramList, Window ownerForMessage, string titleForMessage, out Control controlToFocus)
+        public bool VerifyParameters(IParamList paramList, Window ownerForMessage, string titleForMessage, out Control controlToFocus)
         {
             const int minLastDays = 1;
             const int maxLastDays = 999;

@@ -20,7 +20,7 @@ namespace ObmeLix.UI.Dashboard.EmailScheduling.ReportParamCollectors.Common
 
         #region ICollectorControl 成员
 
-        void ICollectorControl.SetParameters(IParamList paramList)
+        public void SetParameters(IParamList paramList)
         {
             // Both buttons are cleared first so an old choice never carries over.
             radioButton_ListDrillInDataYes.IsChecked = false;
@@ -38,7 +38,7 @@ namespace ObmeLix.UI.Dashboard.EmailScheduling.ReportParamCollectors.Common
             }
         }
 
-        void ICollectorControl.GetParameters(IParamList paramList)
+        public void GetParameters(IParamList paramList)
         {
             // With neither button checked, an empty string is saved.
             string drillindata = string.Empty;
@@ -53,7 +53,7 @@ namespace ObmeLix.UI.Dashboard.EmailScheduling.ReportParamCollectors.Common
             paramList.Add(ReportParameters.ListDrillInData, drillindata);
         }
 
-        bool ICollectorControl.VerifyParameters(IParamList paramList, Window ownerForMessage, string titleForMessage, out Control controlToFocus)
+        public bool VerifyParameters(IParamList paramList, Window ownerForMessage, string titleForMessage, out Control controlToFocus)
         {
             // Any state is accepted, including no choice at all.
             controlToFocus = null;

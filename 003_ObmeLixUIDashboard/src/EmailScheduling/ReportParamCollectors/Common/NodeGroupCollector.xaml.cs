@@ -16,7 +16,7 @@ namespace ObmeLix.UI.Dashboard.EmailScheduling.ReportParamCollectors.Common
 
         #region ICollectorControl Members
 
-        public void SetParameters(Dashboard.Common.ParamString.IParamList paramList)
+        public void SetParameters(ObmeLix.UI.Dashboard.Common.ParamString.IParamList paramList)
         {
             string nodeGroup = paramList.GetValue(Util.ReportParameters.NodeGroup, Util.ReportParameterDefaultValues.NodeGroup);
             // An empty or missing value means the node group filter is off.
@@ -24,7 +24,7 @@ namespace ObmeLix.UI.Dashboard.EmailScheduling.ReportParamCollectors.Common
             this.ComboBox_NodeGroup.SelectedItem = nodeGroup;
         }
 
-        public void GetParameters(Dashboard.Common.ParamString.IParamList paramList)
+        public void GetParameters(ObmeLix.UI.Dashboard.Common.ParamString.IParamList paramList)
         {
             // A null (indeterminate) check state is treated as unchecked.
             bool isChecked = this.CheckBox_NodeGroup.IsChecked.HasValue ? this.CheckBox_NodeGroup.IsChecked.GetValueOrDefault() : false;
@@ -43,7 +43,7 @@ namespace ObmeLix.UI.Dashboard.EmailScheduling.ReportParamCollectors.Common
         /// <summary>
         /// Any combination of check state and group is accepted.
         /// </summary>
-        public bool VerifyParameters(Dashboard.Common.ParamString.IParamList paramList, System.Windows.Window ownerForMessage, string titleForMessage, out System.Windows.Controls.Control controlToFocus)
+        public bool VerifyParameters(ObmeLix.UI.Dashboard.Common.ParamString.IParamList paramList, System.Windows.Window ownerForMessage, string titleForMessage, out System.Windows.Controls.Control controlToFocus)
         {   
             controlToFocus = null;
 			return true;
@@ -86,7 +86,7 @@ namespace ObmeLix.UI.Dashboard.EmailScheduling.ReportParamCollectors.Common
                 }
                 catch (System.Exception exception)
                 {
-                    Dashboard.Common.ExceptionLogger.LogException(exception);
+                    ObmeLix.UI.Dashboard.Common.ExceptionLogger.LogException(exception);
                 }
                 // A null result from a failed call is cached too. That branch won't be retried
                 // until ClearCache.

@@ -26,14 +26,14 @@ namespace ObmeLix.UI.Dashboard.EmailScheduling.ReportParamCollectors.Common
 
         #region ICollectorControl 成员
 
-        void ICollectorControl.SetParameters(IParamList paramList)
+        public void SetParameters(IParamList paramList)
         {
             // A missing key falls back to the default pattern.
             string pattern = paramList.GetValue(ReportParameters.NodeNamePattern, ReportParameterDefaultValues.NodeNamePattern);
             textBox_Pattern.Text = pattern;
         }
 
-        void ICollectorControl.GetParameters(IParamList paramList)
+        public void GetParameters(IParamList paramList)
         {
             // Spaces at either end are trimmed before saving, so a pattern of only spaces is
             // stored as empty.
@@ -49,7 +49,7 @@ namespace ObmeLix.UI.Dashboard.EmailScheduling.ReportParamCollectors.Common
             return result.IsValid;
         }
 
-        bool ICollectorControl.VerifyParameters(IParamList paramList, Window ownerForMessage, string titleForMessage, out Control controlToFocus)
+        public bool VerifyParameters(IParamList paramList, Window ownerForMessage, string titleForMessage, out Control controlToFocus)
         {
             string pattern = paramList.GetValue(ReportParameters.NodeNamePattern, ReportParameterDefaultValues.NodeNamePattern);
             if (false == VerifyPattern(pattern))

@@ -15,7 +15,7 @@ namespace ObmeLix.UI.Dashboard.EmailScheduling.ReportParamCollectors.Common
             InitializeComponent();
         }
 
-        void ICollectorControl.SetParameters(IParamList paramList)
+        public void SetParameters(IParamList paramList)
         {
             string nodeTier = paramList.GetValue(ReportParameters.NodeTier, ReportParameterDefaultValues.NodeTier);
             // A stored value that does not parse falls back to the default tier, and to 0 if the
@@ -23,7 +23,7 @@ namespace ObmeLix.UI.Dashboard.EmailScheduling.ReportParamCollectors.Common
             this.nodeTierBox_NodeTier.TierValue = DataConversion.StringToInt(nodeTier, DataConversion.StringToInt( ReportParameterDefaultValues.NodeTier, 0));
         }
 
-        void ICollectorControl.GetParameters(IParamList paramList)
+        public void GetParameters(IParamList paramList)
         {
             paramList.Add(ReportParameters.NodeTier, nodeTierBox_NodeTier.TierValue.ToString());
         }
@@ -31,7 +31,7 @@ namespace ObmeLix.UI.Dashboard.EmailScheduling.ReportParamCollectors.Common
         /// <summary>
         /// No range check on the tier; whatever the tier box holds is accepted.
         /// </summary>
-        bool ICollectorControl.VerifyParameters(IParamList paramList, Window ownerForMessage, string titleForMessage, out Control controlToFocus)
+        public bool VerifyParameters(IParamList paramList, Window ownerForMessage, string titleForMessage, out Control controlToFocus)
         {
             controlToFocus = null;
             return true;

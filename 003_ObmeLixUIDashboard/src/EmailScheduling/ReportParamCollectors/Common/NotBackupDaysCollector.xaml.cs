@@ -30,12 +30,12 @@ namespace ObmeLix.UI.Dashboard.EmailScheduling.ReportParamCollectors.Common
         /// The combo box is editable, so the stored text is shown as is, even if it is not a
         /// number.
         /// </summary>
-        void ICollectorControl.SetParameters(IParamList paramList)
+        public void SetParameters(IParamList paramList)
         {
             this.comboBox_NotBackupDays.Text = paramList.GetValue(ReportParameters.NotBackupDays, ReportParameterDefaultValues.NotBackupDays);
         }
 
-        void ICollectorControl.GetParameters(IParamList paramList)
+        public void GetParameters(IParamList paramList)
         {
             // Text that cannot be read as a number becomes 0, so the stored value is always an
             // integer string. For example, "abc" is stored as "0".
@@ -44,7 +44,7 @@ namespace ObmeLix.UI.Dashboard.EmailScheduling.ReportParamCollectors.Common
             paramList.Add(ReportParameters.NotBackupDays, notBackupDays.ToString());
         }
 
-        bool ICollectorControl.VerifyParameters(IParamList paramList, Window ownerForMessage, string titleForMessage, out Control controlToFocus)
+        public bool VerifyParameters(IParamList paramList, Window ownerForMessage, string titleForMessage, out Control controlToFocus)
         {
             // The accepted range is 1 to 999 days inclusive. A 0 from unreadable text falls
             // outside it and is rejected.

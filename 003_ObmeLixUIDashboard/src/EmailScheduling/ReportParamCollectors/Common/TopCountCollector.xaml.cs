@@ -12,13 +12,13 @@ namespace ObmeLix.UI.Dashboard.EmailScheduling.ReportParamCollectors.Common
             InitializeComponent();
         }
 
-        void ICollectorControl.SetParameters(IParamList paramList)
+        public void SetParameters(IParamList paramList)
         {
             // Uses the default top count when the key is absent.
             comboBox_TopCount.Text = paramList.GetValue(ReportParameters.TopCount, ReportParameterDefaultValues.TopCount);
         }
 
-        void ICollectorControl.GetParameters(IParamList paramList)
+        public void GetParameters(IParamList paramList)
         {
             // Text that is not a number is stored as 0, which then fails verification, so bad
             // input is never silently accepted.
@@ -26,7 +26,7 @@ namespace ObmeLix.UI.Dashboard.EmailScheduling.ReportParamCollectors.Common
             paramList.Add(ReportParameters.TopCount, topCount.ToString());
         }
 
-        bool ICollectorControl.VerifyParameters(IParamList paramList, Window ownerForMessage, string titleForMessage, out Control controlToFocus)
+        public bool VerifyParameters(IParamList paramList, Window ownerForMessage, string titleForMessage, out Control controlToFocus)
         {
             int lowCount = 1;
             int highCount = 999;

@@ -31,7 +31,7 @@ namespace ObmeLix.UI.Dashboard.EmailScheduling.ReportParamCollectors.R12_0
         /// Each sub-collector reads only its own keys from the shared list, so the call order
         /// doesn't matter.
         /// </summary>
-        void IReportParamCollector.SetParameters(Dashboard.Common.ParamString.IParamList paramList)
+        void IReportParamCollector.SetParameters(ObmeLix.UI.Dashboard.Common.ParamString.IParamList paramList)
         {
             this.branchCollector.SetParameters(paramList);
             this.lastDaysCollector.SetParameters(paramList);
@@ -45,9 +45,9 @@ namespace ObmeLix.UI.Dashboard.EmailScheduling.ReportParamCollectors.R12_0
         /// Starts from a fresh list. Each collector adds its own keys to it, and the result is what
         /// gets saved with the schedule.
         /// </summary>
-        Dashboard.Common.ParamString.IParamList IReportParamCollector.GetParameters()
+        ObmeLix.UI.Dashboard.Common.ParamString.IParamList IReportParamCollector.GetParameters()
         {
-            Dashboard.Common.ParamString.IParamList paramList = Dashboard.Common.ParamString.ParamStringFactory.CreateParamList();
+            ObmeLix.UI.Dashboard.Common.ParamString.IParamList paramList = ObmeLix.UI.Dashboard.Common.ParamString.ParamStringFactory.CreateParamList();
 
             this.branchCollector.GetParameters(paramList);
             this.lastDaysCollector.GetParameters(paramList);
@@ -63,7 +63,7 @@ namespace ObmeLix.UI.Dashboard.EmailScheduling.ReportParamCollectors.R12_0
         /// The checks stop at the first collector that rejects its input. That collector sets
         /// controlToFocus and shows its own message.
         /// </summary>
-        bool IReportParamCollector.VerifyParameters(Dashboard.Common.ParamString.IParamList paramList, System.Windows.Window ownerForMessage, string titleForMessage, out System.Windows.Controls.Control controlToFocus)
+        bool IReportParamCollector.VerifyParameters(ObmeLix.UI.Dashboard.Common.ParamString.IParamList paramList, System.Windows.Window ownerForMessage, string titleForMessage, out System.Windows.Controls.Control controlToFocus)
         {
 			if (!this.branchCollector.VerifyParameters(paramList, ownerForMessage, titleForMessage, out controlToFocus))
 			{

@@ -31,7 +31,7 @@ namespace ObmeLix.UI.Dashboard.EmailScheduling.ReportParamCollectors.R12_V
         /// Restores every control from a saved parameter list. A key missing from the list falls
         /// back to its default value.
         /// </summary>
-        void IReportParamCollector.SetParameters(Dashboard.Common.ParamString.IParamList paramList)
+        void IReportParamCollector.SetParameters(ObmeLix.UI.Dashboard.Common.ParamString.IParamList paramList)
         {
             this.branchCollector.SetParameters(paramList);
             this.lastDaysCollector.SetParameters(paramList);
@@ -46,14 +46,14 @@ namespace ObmeLix.UI.Dashboard.EmailScheduling.ReportParamCollectors.R12_V
             // A relation value that doesn't parse becomes the parsed default. An undefined enum
             // value leaves the combo box selection as it was.
             int relataion = Util.DataConversion.StringToInt(paramList.GetValue(Util.ReportParameters.Relation, Util.ReportParameterDefaultValues.RelationValue),
-                Util.DataConversion.StringToInt(Util.ReportParameterDefaultValues.RelationValue));
+                Util.DataConversion.StringToInt(Util.ReportParameterDefaultValues.RelationValue, 0));
             if (System.Enum.IsDefined(typeof(CommunicationFoundation.TransferObject.Relation), relataion))
             {
                 foreach (System.Windows.Controls.ComboBoxItem item in this.comboBox_Relation.Items)
                 {
                     // Each item's DataContext holds the relation number as text. Only the matching
                     // item stays selected.
-                    if (Util.DataConversion.StringToInt(item.DataContext.ToString()) == relataion)
+                    if (Util.DataConversion.StringToInt(item.DataContext.ToString(), 0) == relataion)
                     {
                         item.IsSelected = true;
                     }
@@ -65,9 +65,9 @@ namespace ObmeLix.UI.Dashboard.EmailScheduling.ReportParamCollectors.R12_V
             }
         }
 
-        Dashboard.Common.ParamString.IParamList IReportParamCollector.GetParameters()
+        ObmeLix.UI.Dashboard.Common.ParamString.IParamList IReportParamCollector.GetParameters()
         {
-            Dashboard.Common.ParamString.IParamList paramList = Dashboard.Common.ParamString.ParamStringFactory.CreateParamList();
+            ObmeLix.UI.Dashboard.Common.ParamString.IParamList paramList = ObmeLix.UI.Dashboard.Common.ParamString.ParamStringFactory.CreateParamList();
 
             this.branchCollector.GetParameters(paramList);
             this.lastDaysCollector.GetParameters(paramList);
@@ -77,7 +77,7 @@ namespace ObmeLix.UI.Dashboard.EmailScheduling.ReportParamCollectors.R12_V
 
             // Text that doesn't parse becomes whatever StringToInt returns by default.
             // VerifyParameters then catches it if it falls outside 1..999.
-            int recoveryPointNumber = Util.DataConversion.StringToInt(this.comboBox_RecoveryPointNumber.Text.Trim());
+            int recoveryPointNumber = Util.DataConversion.StringToInt(this.comboBox_RecoveryPointNumber.Text.Trim(), 0);
             paramList.Add(Util.ReportParameters.RecoveryPointNumber, recoveryPointNumber.ToString());
 
             // This assumes an item is always selected. With no selection, the cast of null
@@ -91,7 +91,7 @@ namespace ObmeLix.UI.Dashboard.EmailScheduling.ReportParamCollectors.R12_V
         /// Checks run in the same order as the controls in the panel. The first failure shows its
         /// message, sets controlToFocus and stops.
         /// </summary>
-        bool IReportParamCollector.VerifyParameters(Dashboard.Common.ParamString.IParamList paramList, System.Windows.Window ownerForMessage, string titleForMessage, out System.Windows.Controls.Control controlToFocus)
+        bool IReportParamCollector.VerifyParameters(ObmeLix.UI.Dashboard.Common.ParamString.IParamList paramList, System.Windows.Window ownerForMessage, string titleForMessage, out System.Windows.Controls.Control controlToFocus)
         {
 			if (!this.branchCollector.VerifyParameters(paramList, ownerForMessage, titleForMessage, out controlToFocus))
 			{

@@ -1,13 +1,10 @@
 using System.Windows;
 using System.Windows.Controls;
 using ObmeLix.UI.Dashboard.Common.ParamString;
-using ObmeLix.UI.Dashboard.Control.WPF.List;
 using ObmeLix.UI.Dashboard.EmailScheduling.ReportParamCollectors.Common;
 using ObmeLix.UI.Dashboard.Resource;
 using ObmeLix.UI.Dashboard.Util;
 using ObmeLix.CommunicationFoundation.TransferObject;
-using ObmeLix.UI.Dashboard.Control;
-using ObmeLix.UI.Dashboard.Control.Services;
 using ObmeLix.UI.Dashboard.BranchNavigation;
 
 namespace ObmeLix.UI.Dashboard.EmailScheduling.ReportParamCollectors.R12_V

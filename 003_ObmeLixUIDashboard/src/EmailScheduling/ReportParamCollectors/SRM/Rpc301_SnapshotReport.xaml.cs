@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 
-using ObmeLix.UI.Dashboard.Common.Specification;
 using ObmeLix.UI.Dashboard.Resource;
 using ObmeLix.UI.Dashboard.Common.ParamString;
 using ObmeLix.UI.Dashboard.EmailScheduling.ReportParamCollectors.Common;
