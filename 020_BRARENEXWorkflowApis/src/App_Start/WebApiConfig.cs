@@ -15,13 +15,16 @@ namespace BRARENEX.Workflow.Apis
         private static readonly object MapsLock = new object();
         private static bool _mapsAdded;
 
+        /// <summary>The container of the site last configured (for the helpers the code calls statically).</summary>
+        public static System.Web.Http.Dependencies.IDependencyResolver Resolver { get; private set; }
+
         public static void Register(HttpConfiguration config)
         {
             config.MapHttpAttributeRoutes();
 
             config.Formatters.JsonFormatter.SerializerSettings.ReferenceLoopHandling = ReferenceLoopHandling.Ignore;
             config.Filters.Add(new ApiExceptionFilterAttribute());
-            config.DependencyResolver = new AutofacDependencyResolver(ContainerConfig.Build());
+            config.DependencyResolver = Resolver = new AutofacDependencyResolver(ContainerConfig.Build());
 
             lock (MapsLock)
             {

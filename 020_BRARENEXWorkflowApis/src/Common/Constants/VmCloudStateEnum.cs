@@ -9,4 +9,10 @@ namespace BRARENEX.Workflow.Apis.Common.Constants
         Stopped = 80,
         Running = 16
     }
+
+    public static class VmCloudStateEnumExtensions
+    {
+        /// <summary>The state as the cloud machine answers show it ("Running").</summary>
+        public static string ToCloudDto(this VmCloudStateEnum state) => state.ToString();
+    }
 }

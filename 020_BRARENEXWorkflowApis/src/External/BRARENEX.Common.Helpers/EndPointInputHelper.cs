@@ -1,7 +1,21 @@
+using System.Collections.Generic;
+
 namespace BRARENEX.Common.Helpers
 {
-    public static partial class EndPointInputHelper
+    public static class EndPointInputHelper
     {
-        public static object CreateEndPointInput(int apiUserId, int arg1, int publicFolderId, string apiKey, string gallaLorUserName, object gallaLorUserPass, int subscriptionId, int subscriptionId2) { throw new System.NotImplementedException(); }
+        /// <summary>The values a provisioning endpoint call for an organization's object carries, by name.</summary>
+        public static Dictionary<string, string> CreateEndPointInput(int apiUserId, int organizationId, int objectId, string apiKey,
+            string userName, string userPassword, int subscriptionId, int billingSubscriptionId) => new Dictionary<string, string>
+        {
+            { "ApiUserId", apiUserId.ToString() },
+            { "OrganizationId", organizationId.ToString() },
+            { "ObjectId", objectId.ToString() },
+            { "ApiKey", apiKey },
+            { "UserName", userName },
+            { "UserPassword", userPassword },
+            { "SubscriptionId", subscriptionId.ToString() },
+            { "BillingSubscriptionId", billingSubscriptionId.ToString() }
+        };
     }
 }

@@ -1,7 +1,8 @@
 namespace BRARENEX.Common.Helpers
 {
-    public static partial class XDebugHelper
+    public static class XDebugHelper
     {
-        public static void XDebug(string arg0) { throw new System.NotImplementedException(); }
+        /// <summary>A debug trace (NLog logger "XDebug").</summary>
+        public static void XDebug(string message) => NLog.LogManager.GetLogger("XDebug").Debug(message);
     }
 }

@@ -1,7 +1,11 @@
+using BRARENEX.Workflow.Apis.Transactions.Interfaces;
+
 namespace BRARENEX.Common
 {
-    public static partial class SecUtility
+    public static class SecUtility
     {
-        public static bool IsAdminOfOrganization(BRARENEX.Workflow.Apis.Transactions.Interfaces.IUserPermissionsTransaction iuserPermTransaction, int organizationId, int conditionalApiUserId) { throw new System.NotImplementedException(); }
+        /// <summary>Whether the user administers the organization.</summary>
+        public static bool IsAdminOfOrganization(IUserPermissionsTransaction userPermissions, int organizationId, int conditionalApiUserId) =>
+            userPermissions.CurrentUserIsAdmin(conditionalApiUserId, null, organizationId);
     }
 }

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Web.Http;
 using BRARENEX.Workflow.Apis.Transactions.Interfaces;
 
 namespace BRARENEX.Workflow.Apis.JobServices.Managers
@@ -37,7 +36,7 @@ namespace BRARENEX.Workflow.Apis.JobServices.Managers
 
         public void Resume()
         {
-            var restore = (IRbxRestoreTransaction)GlobalConfiguration.Configuration.DependencyResolver.GetService(typeof(IRbxRestoreTransaction));
+            var restore = (IRbxRestoreTransaction)WebApiConfig.Resolver.GetService(typeof(IRbxRestoreTransaction));
             restore.RestoreServer(ServerId, RoleId, TenantId, BackupPath, KeyValues);
         }
     }

@@ -2,7 +2,7 @@ namespace BRARENEX.Workflow.Apis.Models.CloudVirtualization
 {
     public partial class CloudVirtualizationDetailDto
     {
-        public object State { get; set; }
+        public string State { get; set; }
         public int ServerTemplateId { get; set; }
         public int ProviderId { get; set; }
         public string SubscriptionName { get; set; }

@@ -4,8 +4,8 @@ namespace BRARENEX.Workflow.Apis.Models.Common
     {
         public string RegContactType { get; set; }
         public BRARENEX.Workflow.Apis.Models.Results.Contacts Contacts { get; set; }
-        public object TechContact { get; set; }
-        public object AdminContact { get; set; }
-        public object RegContact { get; set; }
+        public BRARENEX.Workflow.Apis.Models.Common.DomainContactDto TechContact { get; set; }
+        public BRARENEX.Workflow.Apis.Models.Common.DomainContactDto AdminContact { get; set; }
+        public BRARENEX.Workflow.Apis.Models.Common.DomainContactDto RegContact { get; set; }
     }
 }

@@ -3,8 +3,8 @@ namespace BRARENEX.Workflow.Apis.Models.Results
     public partial class Contacts
     {
         public string RegistrantContactType { get; set; }
-        public object TechnicalContact { get; set; }
-        public object AdministrativeContact { get; set; }
-        public object RegistrantContact { get; set; }
+        public BRARENEX.Workflow.Apis.Models.Common.DomainContactDto TechnicalContact { get; set; }
+        public BRARENEX.Workflow.Apis.Models.Common.DomainContactDto AdministrativeContact { get; set; }
+        public BRARENEX.Workflow.Apis.Models.Common.DomainContactDto RegistrantContact { get; set; }
     }
 }

@@ -11,7 +11,7 @@ namespace BRARENEX.Workflow.Apis.Models.Results
         public bool IsLinkRelatedPublicAllowed { get; set; }
         public bool IsLinkRelatedPrivateAllowed { get; set; }
         public object IvrGlobalDefaultLanguage { get; set; }
-        public BRARENEX.Workflow.Apis.Models.Results.IvrLanguages IvrLanguages { get; set; }
+        public string IvrLanguages { get; set; }
         public object IvrWelcomeMusicAudio { get; set; }
         public object SuggestRelatedExternalWorkflow { get; set; }
         public bool EnableOverflow { get; set; }

@@ -4,7 +4,7 @@ namespace BRARENEX.Workflow.Apis.Models.Skype
     {
         public int SkypeSipDomainId { get; set; }
         public string SkypeSipDomainName { get; set; }
-        public string UserType { get; set; }
+        public int UserType { get; set; }
         public int SkypeRegistrarPoolId { get; set; }
         public string SkypeRegistrarPoolName { get; set; }
         public int ResultCode { get; set; }

@@ -1,8 +1,16 @@
 namespace BRARENEX.Workflow.Apis.Models.Skype
 {
-    public static partial class SkypeUserTypes
+    /// <summary>
+    /// Where a Skype user lives: only on the organization's own server, or on both.
+    /// </summary>
+    public enum SkypeUserTypes
     {
-        public static BRARENEX.Workflow.Apis.Models.Results.MixedServersUser MixedServersUser { get; set; }
-        public static BRARENEX.Workflow.Apis.Models.Results.OnlyInOrgServer OnlyInOrgServer { get; set; }
+        OnlyInOrgServer = 1,
+        MixedServersUser = 2
+    }
+
+    public static class SkypeUserTypesExtensions
+    {
+        public static int ToInt(this SkypeUserTypes type) => (int)type;
     }
 }

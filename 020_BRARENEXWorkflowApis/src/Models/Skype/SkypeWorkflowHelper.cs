@@ -1,7 +1,16 @@
 namespace BRARENEX.Workflow.Apis.Models.Skype
 {
-    public static partial class SkypeWorkflowHelper
+    public static class SkypeWorkflowHelper
     {
-        public static string GetUriTypeByQueueType(string queueType) { throw new System.NotImplementedException(); }
+        /// <summary>
+        /// The kind of address a workflow of the queue type is reached at: an IVR answers on its
+        /// own line ("IVR"), every other queue type is a hunt group ("HuntGroup").
+        /// </summary>
+        public static string GetUriTypeByQueueType(string queueType)
+        {
+            if (string.IsNullOrWhiteSpace(queueType))
+                return null;
+            return queueType.Trim().ToUpperInvariant() == "IVR" ? "IVR" : "HuntGroup";
+        }
     }
 }

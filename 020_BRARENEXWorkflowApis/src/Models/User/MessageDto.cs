@@ -2,6 +2,7 @@ namespace BRARENEX.Workflow.Apis.Models.User
 {
     public partial class MessageDto
     {
+        public int Id { get; set; }
         public string Summary { get; set; }
         public string Message { get; set; }
         public int SenderId { get; set; }

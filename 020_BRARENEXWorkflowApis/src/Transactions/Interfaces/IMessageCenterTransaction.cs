@@ -15,5 +15,8 @@ namespace BRARENEX.Workflow.Apis.Transactions.Interfaces
         BRARENEX.Workflow.Apis.Models.User.MessageDto GetMessageById(int messageId, bool arg1);
         int AddMessageReply(BRARENEX.Workflow.Apis.Models.User.MessageReplyDto input);
         object GetMessageDetails(int messageId, int arg1);
+        /// <summary>The message a category history entry belongs to.</summary>
+        BRARENEX.Workflow.Apis.Models.User.MessageDto GetMessageByCategoryHistoryId(int messageCategoryHistoryId);
+        void AssignLevelCategoryHistory(BRARENEX.Workflow.Apis.Models.User.LevelCategoryHistoryDto levelCategoryHistory);
     }
 }

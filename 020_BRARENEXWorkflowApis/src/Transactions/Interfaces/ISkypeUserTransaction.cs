@@ -4,7 +4,7 @@ namespace BRARENEX.Workflow.Apis.Transactions.Interfaces
 {
     public partial interface ISkypeUserTransaction
     {
-        List<BRARENEX.Workflow.Apis.Models.Skype.SkypeUserDto> GetSkypeUsersByOrg(int organizationId, BRARENEX.Workflow.Apis.Models.Results.OnlyInOrgServer onlyInOrgServer);
+        List<BRARENEX.Workflow.Apis.Models.Skype.SkypeUserDto> GetSkypeUsersByOrg(int organizationId, BRARENEX.Workflow.Apis.Models.Skype.SkypeUserTypes userType);
         BRARENEX.Workflow.Apis.Models.Skype.SkypeUserDto AddSkypeUser(BRARENEX.Workflow.Apis.Models.Skype.SkypeUserDto input);
         BRARENEX.Workflow.Apis.Models.Skype.SkypeUserListDetailedDto GetSkypeUsers(BRARENEX.Workflow.Apis.Models.Skype.SkypeUserSearchDto searchDetails);
         BRARENEX.Workflow.Apis.Models.Skype.SkypeUserDto GetSkypeUserById(int skypeUserId);

@@ -1,7 +1,0 @@
-namespace BRARENEX.Workflow.Apis.Models.Results
-{
-    public partial class CurrentState
-    {
-        public object ToCloudDto() { throw new System.NotImplementedException(); }
-    }
-}

@@ -1,7 +1,0 @@
-namespace BRARENEX.Workflow.Apis.Models.Results
-{
-    public partial class MixedServersUser
-    {
-        public string ToInt() { throw new System.NotImplementedException(); }
-    }
-}
