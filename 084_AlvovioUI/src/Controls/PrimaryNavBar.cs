@@ -76,7 +76,7 @@ namespace Alvovio.UI.Controls
             tileItems.ArrangedItemAdded += new ArrangedItemAddedHandler<Tile>(this.OnTileAdded);
             tileItems.ArrangedItemRemoved += new ArrangedItemRemovedHandler<Tile>(this.OnTileRemoved);
             tileItems.ArrangedItemAdding += new ArrangedItemAddingHandler<Tile>(this.OnTileAdding);
-            tileItems.ArrangedItemAdding += new ArrangedItemAddingHandler<Tile>(this.OnTileRemoving);
+            tileItems.ArrangedItemRemoving += new ArrangedItemRemovingHandler<Tile>(this.OnTileRemoving);
 
             // Required for Windows.Forms Class Composition Designer support
             InitializeComponent();
