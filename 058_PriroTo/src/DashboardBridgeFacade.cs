@@ -6,6 +6,7 @@ using System.Windows.Interop;
 using System.Windows.Threading;
 using WPFHelper;
 using ObmeLix.UI.Dashboard;
+using Resource = ObmeLix.UI.Dashboard.Resource;
 using ObmeLix.CommunicationFoundation.Client;
 using ObmeLix.UI.Dashboard.Dashboard;
 using ObmeLix.UI.Dashboard.Common;
@@ -613,6 +614,34 @@ namespace PriroTo
             catch (Exception e)
             {
                 ObmeLix.UI.Dashboard.Common.ExceptionLogger.LogException(e);
+            }
+        }
+
+        /// <summary>
+        /// Creates the dashboard window as a child of parent, connected to primaryServer as
+        /// username, and loads the page the dashboard mode asks for. Returns the window handle, or
+        /// IntPtr.Zero when it cannot be created. A second call returns the existing window.
+        /// </summary>
+        public static IntPtr CreateBrigdePage(IntPtr parent, String primaryServer, String username)
+        {
+            if (source != null)
+            {
+                return source.Handle;
+            }
+            try
+            {
+                DashboardBridgeFacade.primaryServer = Util.GetPrimaryServerName(primaryServer);
+                DashboardBridgeFacade.username = username;
+                source = new HwndSource(0, unchecked((int)0x50000000), 0, 0, 0, 0, 0, "Dashboard", parent); // WS_CHILD | WS_VISIBLE
+                source.CompositionTarget.BackgroundColor = System.Windows.Media.Colors.White;
+                LoadPage(true);
+                return source.Handle;
+            }
+            catch (Exception e)
+            {
+                ExceptionLogger.LogException(e);
+                ReleaseSource();
+                return IntPtr.Zero;
             }
         }
 

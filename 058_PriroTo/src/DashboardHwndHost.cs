@@ -3,6 +3,7 @@ using System.Runtime.InteropServices;
 using System.Windows;
 using System.Windows.Interop;
 using System.Windows.Threading;
+using WPFHelper;
 
 using ObmeLix.UI.Dashboard;
 using ObmeLix.UI.Dashboard.Common;
@@ -87,6 +88,18 @@ namespace PriroTo
             // A null handle means no central dashboard window is hosted, so the caller shows the
             // error page instead.
             return (hCentralDahsobard == null) ? false : true;
+        }
+
+        /// <summary>
+        /// Creates the central dashboard's window as a child of hwndParent in the dashboard's
+        /// own AppDomain.
+        /// </summary>
+        protected override unsafe HandleRef BuildWindowCore(HandleRef hwndParent)
+        {
+            IntPtr handle = (IntPtr)CentralDashboardAdapter.InvokeDashEntryPoint("CreateDashboard",
+                new object[] { hwndParent.Handle, nWidth, nHeight, primaryServer, username });
+            hCentralDahsobard = (HWND__*)handle.ToPointer();
+            return new HandleRef(this, handle);
         }
 
         protected override void DestroyWindowCore(HandleRef hwnd)

@@ -1,6 +1,7 @@
 using System;
 using System.Threading;
 using System.Windows;
+using System.Windows.Threading;
 using WPFHelper;
 
 namespace PriroTo
@@ -30,6 +31,18 @@ namespace PriroTo
             Thread newThread = new Thread(CreatorThread);
             newThread.ApartmentState = ApartmentState.STA;
             newThread.Start(this);
+        }
+
+        /// <summary>
+        /// Body of the creator thread: it becomes the dashboard's host thread, creates the page
+        /// from its own dispatcher and then runs that dispatcher for the dashboard's lifetime.
+        /// </summary>
+        private static void CreatorThread(object data)
+        {
+            DashboardWndCreator creator = (DashboardWndCreator)data;
+            DashboardBridgeFacade.SetHostThread(Thread.CurrentThread);
+            Dispatcher.CurrentDispatcher.BeginInvoke(new VoidDelegate(creator.CreatorDelegate));
+            Dispatcher.Run();
         }
 
         private unsafe void CreatorDelegate()

@@ -5,6 +5,7 @@ using System.Windows.Media.Effects;
 using System.Windows.Controls;
 using System.Windows.Shapes;
 using ObmeLix.UI.Dashboard;
+using Resource = ObmeLix.UI.Dashboard.Resource;
 using ObmeLix.UI.Dashboard.Util;
 using ObmeLix.UI.Dashboard.Common;
 using ObmeLix.CommunicationFoundation.Client;

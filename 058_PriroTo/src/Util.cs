@@ -34,7 +34,7 @@ namespace PriroTo
         #endregion
 
         #region ExternalPackage
-        [System.Runtime.InteropServices.DllImport("Kernel32.dll", EntryPoint = "GetPrivateProfileStringW")]
+        [System.Runtime.InteropServices.DllImport("Kernel32.dll", EntryPoint = "GetPrivateProfileStringW", CharSet = System.Runtime.InteropServices.CharSet.Unicode)]
         private static extern int GetPrivateProfileStringW(
                 System.String section,
 

@@ -3,7 +3,7 @@
  * GetVolumeInformation, FindFirstStreamW), mapped in by the GIR assemblies' .dll.config. Strings
  * arrive as UTF-8 (CharSet.Auto on Unix); a "\\?\" or "\\.\" prefix is dropped and '\' becomes '/'.
  * A folder stands for a volume: its name is the label and its inode the serial number. Linux files
- * have no named streams, so FindFirstStreamW finds none. */
+ * have no named streams, so FindFirstStreamW finds none. GetPrivateProfileStringW reads an INI file. */
 #define _GNU_SOURCE
 #include <dirent.h>
 #include <errno.h>
@@ -14,6 +14,7 @@
 #include <string.h>
 #include <sys/stat.h>
 #include <unistd.h>
+#include "native.h"
 
 #define INVALID_HANDLE ((void *)(intptr_t)-1)
 #define ATTR_READONLY 0x1
@@ -178,4 +179,43 @@ void *FindFirstStreamW(const void *path, int level, void *data, uint32_t flags)
 {
     errno = ENOENT;
     return INVALID_HANDLE;
+}
+
+/* The value of key in [section] of the INI file (names without case, blanks trimmed), else def;
+ * copies at most size - 1 UTF-16 units into out and returns how many. */
+uint32_t GetPrivateProfileStringW(const wchar16 *section, const wchar16 *key, const wchar16 *def, wchar16 *out,
+                                  uint32_t size, const wchar16 *file)
+{
+    char sec[256], k[256], name[4096], path[4096], line[1024], value[1024];
+    int in = 0;
+    if (!out || !size) return 0;
+    from16(section, sec, sizeof sec);
+    from16(key, k, sizeof k);
+    from16(def, value, sizeof value);
+    from16(file, name, sizeof name);
+    unix_path(name, path, sizeof path);
+    FILE *f = fopen(path, "r");
+    while (f && fgets(line, sizeof line, f)) {
+        char *b = line, *e;
+        while (*b == ' ' || *b == '\t') b++;
+        for (e = b + strlen(b); e > b && strchr(" \t\r\n", e[-1]); e--) ;
+        *e = 0;
+        if (*b == '[') {
+            char *close = strchr(b, ']');
+            in = close && (size_t)(close - b - 1) == strlen(sec) && !strncasecmp(b + 1, sec, strlen(sec));
+            continue;
+        }
+        char *eq = strchr(b, '=');
+        if (!in || !eq) continue;
+        for (e = eq; e > b && (e[-1] == ' ' || e[-1] == '\t'); e--) ;
+        if ((size_t)(e - b) != strlen(k) || strncasecmp(b, k, e - b)) continue;
+        for (eq++; *eq == ' ' || *eq == '\t'; eq++) ;
+        snprintf(value, sizeof value, "%s", eq);
+        break;
+    }
+    if (f) fclose(f);
+    to16(value, out, size);
+    uint32_t n = 0;
+    while (out[n]) n++;
+    return n;
 }
