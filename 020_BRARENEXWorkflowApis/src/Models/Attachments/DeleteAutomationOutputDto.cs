@@ -6,6 +6,6 @@ namespace BRARENEX.Workflow.Apis.Models.Attachments
     {
         public int Id { get; set; }
         public string Message { get; set; }
-        public object Object { get; set; }
+        public string Object { get; set; }
     }
 }

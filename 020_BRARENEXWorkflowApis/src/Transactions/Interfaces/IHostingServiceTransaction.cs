@@ -2,6 +2,6 @@ namespace BRARENEX.Workflow.Apis.Transactions.Interfaces
 {
     public partial interface IHostingServiceTransaction
     {
-        BRARENEX.Workflow.Apis.Models.Attachments.DeleteAutomationOutputDto GetAllHostingServices();
+        System.Collections.Generic.List<BRARENEX.Workflow.Apis.Models.Response.CategoryDto> GetAllHostingServices();
     }
 }

@@ -7,7 +7,7 @@ namespace BRARENEX.Workflow.Apis.Transactions.Interfaces
         object ListAllMailDomains(int conditionalApiUserId, int serverId, int vpsId, int appId, int websiteId);
         int ListAllConsumedResourcesCount(int conditionalApiUserId, int serverCapacity, int serverRoleId);
         int AddMailDomain(int conditionalApiUserId, int serverId, int vpsId, int appId, int websiteId, string displayName, int mailDomainId, int resourceCount);
-        BRARENEX.Workflow.Apis.Models.MailDomain.MailDomainSearchDto GetMailDomainDetail(int conditionalApiUserId, int mailDomainId);
+        BRARENEX.Workflow.Apis.Models.MailDomain.MailDomainDto GetMailDomainDetail(int conditionalApiUserId, int mailDomainId);
         void DeleteMailDomain(int conditionalApiUserId, int serverId, int mailDomainOwnerId, int mailDomainId, int serverCapacity, int serverRoleId);
         void ImportMailDomain(int conditionalApiUserId, string mailDomainName, int serverId, int serverOwnerId, int vpsId, int appId, int websiteId, string mailDomainStatus, int resourceCount);
         object ListAllMailBoxes(int conditionalApiUserId, int mailDomainId, int offset, int limit, string sortField);
