@@ -36,7 +36,7 @@ namespace Alvovio.UI.Controls
 			tabItems.ArrangedItemAdded += new ArrangedItemAddedHandler<HighlanderNavBarTab>(OnTabAdded);
 			tabItems.ArrangedItemRemoved += new ArrangedItemRemovedHandler<HighlanderNavBarTab>(OnTabRemoved);
 			tabItems.ArrangedItemAdding += new ArrangedItemAddingHandler<HighlanderNavBarTab>(OnTabAdding);
-			tabItems.ArrangedItemAdding += new ArrangedItemAddingHandler<HighlanderNavBarTab>(OnTabRemoving);
+			tabItems.ArrangedItemRemoving += new ArrangedItemRemovingHandler<HighlanderNavBarTab>(OnTabRemoving);
 
 			this.Load += new EventHandler(this.OnLoad);
 
