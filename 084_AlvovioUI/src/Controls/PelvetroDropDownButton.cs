@@ -28,7 +28,10 @@ namespace Alvovio.UI.Controls
       North,
       South,
       East,
-      West
+      West,
+      // the names the panes of 088 set
+      Up = North,
+      Down = South
     }
 
     /// <summary>

@@ -10,7 +10,7 @@ namespace Alvovio.UI.Controls
     /// The task sidebar: groups (PelvetroSidebarGroup) of clickable items (DorvoTra) in the
     /// theme's look.
     /// </summary>
-    public class PelvetroSidebar : TreeControl
+    public class PelvetroSidebar : TreeControl, System.Configuration.IPersistComponentSettings
     {
         public PelvetroSidebar()
         {
@@ -40,6 +40,11 @@ namespace Alvovio.UI.Controls
         public bool SaveSettings { get; set; }
 
         public string SettingsKey { get; set; }
+
+        // The groups keep no expanded or collapsed state here, so there is nothing to load or save.
+        public void LoadComponentSettings() { }
+        public void SaveComponentSettings() { }
+        public void ResetComponentSettings() { }
 
         public PelvetroSidebarGroup AddGroup(string text, string toolTip, Image image)
         {
