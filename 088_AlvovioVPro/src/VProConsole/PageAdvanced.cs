@@ -99,7 +99,7 @@ namespace Alvovio.VPro.VProConsole
 				drivesTaskGroup = this.sbAdvanced.AddGroup(
 						StringTable.GetString("ADV_TASKS_HEADER"),
 						StringTable.GetString("ADV_TASKS_HEADER"), 
-						Resources.Tasks16);
+						Properties.Resources.Tasks16);
 
 				drivesTaskGroup.AddItem( 
 					StringTable.GetString("ADV_TASK_ADD_PROTECTION"), 
@@ -142,7 +142,7 @@ namespace Alvovio.VPro.VProConsole
 				jobsTaskGroup = this.sbAdvanced.AddGroup(
 							StringTable.GetString("ADV_TASKS_HEADER"),
 							StringTable.GetString("ADV_TASKS_HEADER"), 
-							Resources.Tasks16);
+							Properties.Resources.Tasks16);
 
 				jobsTaskGroup.AddItem(
 					StringTable.GetString("ADV_TASK_BACK_UP_NOW"), 
@@ -183,7 +183,7 @@ namespace Alvovio.VPro.VProConsole
 				historyTaskGroup = this.sbAdvanced.AddGroup(
 						StringTable.GetString("ADV_TASKS_HEADER"),
 						StringTable.GetString("ADV_TASKS_HEADER"), 
-						Resources.Tasks16);
+						Properties.Resources.Tasks16);
 
 				historyTaskGroup.AddItem(
 					StringTable.GetString("ADV_TASK_RECOVER_DRIVE"),
@@ -224,7 +224,7 @@ namespace Alvovio.VPro.VProConsole
 				ViewGroup = this.sbAdvanced.AddGroup(
 						StringTable.GetString("ADV_VIEW_HEADER"),
 						StringTable.GetString("ADV_VIEWS_HEADER"),
-						Resources.ViewDetails16);
+						Properties.Resources.ViewDetails16);
 
 				ViewGroup.AddItem( StringTable.GetString("ADV_VIEW_PROGRESS_AND_PERFORMANCE"),
 					null, new EventHandler(this.OnSelectProgress), null);

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using Alvovio.UI.Controls;
 using Alvovio.UI.Themes;
 using Alvovio.Resources;
-using Alvovio.VPro.VProObj;
+using VProObj;
 
 namespace Alvovio.VPro.VProConsole
 {

@@ -46,7 +46,7 @@ namespace Alvovio.VPro.VProConsole
 
                         if (!doNotSplash)
                         {
-                            String imgFile = Application.StartupPath + @"\VproConsole.bmp";
+                            String imgFile = System.IO.Path.Combine(Application.StartupPath, "VproConsole.bmp");
                             if (System.IO.File.Exists(imgFile))
                             {
                                 System.Drawing.Image backGroundImage = new System.Drawing.Bitmap(imgFile);
@@ -108,7 +108,7 @@ namespace Alvovio.VPro.VProConsole
                 mesg = string.Format("{0}: {1}({2}){1}{3}", Resources.StringTable.Format("ERR_CANNOT_LAUNCH_PROGRAM", "VProConsole.exe"), Environment.NewLine, e.GetType().Name, e.Message);
                 EventLog1.WriteEntry(mesg, System.Diagnostics.EventLogEntryType.Error, 1000);
 
-                AlertDialog.ShowError("VProConsole Error", "Error in Main.\n" + e.Message, e, null);
+                AlertDialog.ShowError("VProConsole Error", "Error in Main.\n" + e.Message, e, (IWin32Window)null);
 
                 throw;
             }
