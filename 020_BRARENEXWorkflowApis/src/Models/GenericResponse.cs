@@ -8,8 +8,8 @@ namespace BRARENEX.Workflow.Apis.Models
         public bool Status { get; set; }
         public string Message { get; set; }
         public T Data { get; set; }
-        public object CurrencyFactor { get; set; }
+        public decimal CurrencyFactor { get; set; }
         public string CurrencyFormat { get; set; }
-        public object CurrencyView { get; set; }
+        public string CurrencyView { get; set; }
     }
 }

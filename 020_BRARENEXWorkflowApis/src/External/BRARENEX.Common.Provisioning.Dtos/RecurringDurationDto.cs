@@ -4,7 +4,7 @@ namespace BRARENEX.Common.Provisioning.Dtos
     {
         public int RecurringDurationId { get; set; }
         public string DisplayName { get; set; }
-        public object Duration { get; set; }
+        public int Duration { get; set; }
         public bool IsEditable { get; set; }
         public bool IsEnabled { get; set; }
     }

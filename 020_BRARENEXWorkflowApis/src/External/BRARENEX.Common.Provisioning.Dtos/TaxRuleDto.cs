@@ -3,10 +3,10 @@ namespace BRARENEX.Common.Provisioning.Dtos
     public partial class TaxRuleDto
     {
         public string TaxRuleName { get; set; }
-        public object Tax1Values { get; set; }
-        public object Tax1Checked { get; set; }
-        public object Tax2Values { get; set; }
-        public object Tax2Checked { get; set; }
+        public decimal Tax1Values { get; set; }
+        public bool Tax1Checked { get; set; }
+        public decimal Tax2Values { get; set; }
+        public bool Tax2Checked { get; set; }
         public bool ShowTax1OnInvoice { get; set; }
         public string TaxBalanceType { get; set; }
         public bool EnableForDefaultItems { get; set; }

@@ -5,6 +5,6 @@ namespace BRARENEX.Workflow.Amazon
         public int AccountPolicyId { get; set; }
         public string AssignedExchangeRoleName { get; set; }
         public int AssignedExchangeServerId { get; set; }
-        public object OrganizationDetails { get; set; }
+        public BRARENEX.Workflow.Apis.Models.Results.OrganizationByIdResult OrganizationDetails { get; set; }
     }
 }

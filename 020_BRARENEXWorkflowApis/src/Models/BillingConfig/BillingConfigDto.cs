@@ -11,22 +11,22 @@ namespace BRARENEX.Workflow.Apis.Models.BillingConfig
         public string SmtpPassword { get; set; }
         public string POP3EmailServerAddress { get; set; }
         public string IMAPEmailServerAddress { get; set; }
-        public object TimeZone { get; set; }
-        public object DefaultLanguage { get; set; }
-        public object DefaultNotificationChannel { get; set; }
+        public string TimeZone { get; set; }
+        public string DefaultLanguage { get; set; }
+        public string DefaultNotificationChannel { get; set; }
         public bool BillingStatus { get; set; }
         public string TaxStatus { get; set; }
         public int CurrencyId { get; set; }
         public string SystemEmail { get; set; }
         public string GatewayStatus { get; set; }
-        public object MarkAsPaid { get; set; }
-        public object PreventClientAccess { get; set; }
+        public bool MarkAsPaid { get; set; }
+        public bool PreventClientAccess { get; set; }
         public bool EnableTax { get; set; }
         public string Address { get; set; }
-        public object Apartment { get; set; }
+        public string Apartment { get; set; }
         public bool IsEnabledAutoReminders { get; set; }
         public string ManualPaymentType { get; set; }
-        public object DateFormatIds { get; set; }
+        public System.Collections.Generic.List<int> DateFormatIds { get; set; }
         public int ApiLoginId { get; set; }
     }
 }

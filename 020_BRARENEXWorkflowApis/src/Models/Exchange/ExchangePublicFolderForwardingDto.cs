@@ -3,6 +3,6 @@ namespace BRARENEX.Workflow.Apis.Models.Exchange
     public partial class ExchangePublicFolderForwardingDto
     {
         public int ForwardingAddressId { get; set; }
-        public object DeliverToMailboxAndForward { get; set; }
+        public bool DeliverToMailboxAndForward { get; set; }
     }
 }

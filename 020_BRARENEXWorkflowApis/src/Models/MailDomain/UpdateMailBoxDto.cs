@@ -6,6 +6,6 @@ namespace BRARENEX.Workflow.Apis.Models.MailDomain
         public string SelectedPassword { get; set; }
         public string DisplayName { get; set; }
         public int MailQuota { get; set; }
-        public object EmailForwardingRules { get; set; }
+        public string EmailForwardingRules { get; set; }
     }
 }

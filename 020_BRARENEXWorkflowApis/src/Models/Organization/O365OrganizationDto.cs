@@ -6,14 +6,14 @@ namespace BRARENEX.Workflow.Apis.Models.Organization
     {
         public string UserType { get; set; }
         public int ApiUserId { get; set; }
-        public object TenantAdminUsername { get; set; }
+        public string TenantAdminUsername { get; set; }
         public string TenantAdminPassword { get; set; }
         public string OrganizationName { get; set; }
         public string DomainSuffix { get; set; }
         public int AzureTenantId { get; set; }
         public BRARENEX.Workflow.Apis.Models.Office365.Office365ServerRole CspSettings { get; set; }
         public string SubscriptionNotes { get; set; }
-        public object SfbLoad { get; set; }
+        public bool SfbLoad { get; set; }
         public string ClientId { get; set; }
         public string ClientSecret { get; set; }
         public string TenantId { get; set; }
@@ -22,6 +22,6 @@ namespace BRARENEX.Workflow.Apis.Models.Organization
         public string LicenseAdminPassword { get; set; }
         public string LicenseAdminUsername { get; set; }
         public List<BRARENEX.DAL.Models.O365UserDto> Office365Users { get; set; }
-        public object Repair { get; set; }
+        public bool Repair { get; set; }
     }
 }

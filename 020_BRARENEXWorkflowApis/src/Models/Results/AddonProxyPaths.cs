@@ -2,7 +2,7 @@ namespace BRARENEX.Workflow.Apis.Models.Results
 {
     public partial class AddonProxyPaths
     {
-        public object RoundcubeMailHostEndPoint { get; set; }
-        public object CpanelHostEndPoint { get; set; }
+        public string RoundcubeMailHostEndPoint { get; set; }
+        public string CpanelHostEndPoint { get; set; }
     }
 }

@@ -3,7 +3,7 @@ namespace BRARENEX.Workflow.Apis.Models.Results
     public partial class ArchiveResourceMailboxSettingsResult
     {
         public int ArchiveStatus { get; set; }
-        public object AutoExpandingArchive { get; set; }
-        public object ArchiveMailboxDetails { get; set; }
+        public bool AutoExpandingArchive { get; set; }
+        public string ArchiveMailboxDetails { get; set; }
     }
 }

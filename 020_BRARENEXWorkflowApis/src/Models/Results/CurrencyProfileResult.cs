@@ -2,8 +2,8 @@ namespace BRARENEX.Workflow.Apis.Models.Results
 {
     public partial class CurrencyProfileResult
     {
-        public object CurrencyFactor { get; set; }
+        public decimal CurrencyFactor { get; set; }
         public string CurrencyFormat { get; set; }
-        public object CurrencyView { get; set; }
+        public string CurrencyView { get; set; }
     }
 }

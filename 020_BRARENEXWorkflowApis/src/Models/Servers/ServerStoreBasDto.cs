@@ -2,7 +2,7 @@ namespace BRARENEX.Workflow.Apis.Models.Servers
 {
     public partial class ServerStoreBasDto
     {
-        public object Id { get; set; }
-        public object Name { get; set; }
+        public int Id { get; set; }
+        public string Name { get; set; }
     }
 }

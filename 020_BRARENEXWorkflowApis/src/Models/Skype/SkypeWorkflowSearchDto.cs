@@ -9,6 +9,6 @@ namespace BRARENEX.Workflow.Apis.Models.Skype
         public int PageNumber { get; set; }
         public int RecordsPerPage { get; set; }
         public string PhoneNumber { get; set; }
-        public object DisplayNumbersIds { get; set; }
+        public int[] DisplayNumbersIds { get; set; }
     }
 }

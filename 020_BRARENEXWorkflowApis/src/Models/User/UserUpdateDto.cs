@@ -13,9 +13,9 @@ namespace BRARENEX.Workflow.Apis.Models.User
         public int OrgId { get; set; }
         public System.DateTime SetupDate { get; set; }
         public string GeneralToken { get; set; }
-        public object UserIPAllowedList { get; set; }
-        public object UserIPLockedList { get; set; }
+        public string UserIPAllowedList { get; set; }
+        public string UserIPLockedList { get; set; }
         public bool UseOrgDefaultLimits { get; set; }
-        public object PBX { get; set; }
+        public string PBX { get; set; }
     }
 }

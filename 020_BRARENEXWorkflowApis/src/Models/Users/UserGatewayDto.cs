@@ -2,7 +2,7 @@ namespace BRARENEX.Workflow.Apis.Models.Users
 {
     public partial class UserGatewayDto
     {
-        public object LoginGatewayCode { get; set; }
+        public string LoginGatewayCode { get; set; }
         public string CurrencyCode { get; set; }
         public string Currency { get; set; }
     }

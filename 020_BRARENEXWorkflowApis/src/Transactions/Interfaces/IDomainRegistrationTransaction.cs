@@ -9,7 +9,7 @@ namespace BRARENEX.Workflow.Apis.Transactions.Interfaces
         int DomainRegAdd(BRARENEX.Workflow.Apis.Models.Common.RegisteredDomainDto input);
         BRARENEX.Workflow.Apis.Models.Results.RegisteredDomainDetailsResult GetRegisteredDomainDetails(int registrationId);
         void ChangePassword(int registrationId, BRARENEX.Workflow.Apis.Models.Common.DomainChangePasswordDto inputDto);
-        int CountNameCurrentNameServers(int registrationId, object changeAllDomains);
+        int CountNameCurrentNameServers(int registrationId, bool changeAllDomains);
         void AddNameServers(int registrationId, BRARENEX.Workflow.Apis.Models.Common.DomainNameServersDto inputDto);
         void ChangeDomainLockStatus(int registrationId, BRARENEX.Workflow.Apis.Models.Common.DomainLockStatusDto inputDto);
         string GetDomainLockStatus(string arg0);

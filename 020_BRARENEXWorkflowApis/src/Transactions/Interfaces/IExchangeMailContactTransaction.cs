@@ -8,11 +8,11 @@ namespace BRARENEX.Workflow.Apis.Transactions.Interfaces
         string GetAllExchangeMailContacts(int organizationId, int apiUserId, BRARENEX.Workflow.Apis.Models.Exchange.ExchangeMailContactSearchDto searchDto);
         string GetExchangeMailContactDetails(int mailContactId, int organizationId, int apiUserId);
         string GetMailContactAcceptedSenders(int mailContactId, int organizationId, int apiUserId, bool isAccountAdmin);
-        HttpStatusCode AddMailContactAcceptedSenders(int mailContactId, object idList, bool isAccountAdmin, int apiUserId, int organizationId);
-        string RemoveMailContactAcceptedSenders(int mailContactId, object idList, bool isAccountAdmin, int apiUserId, int organizationId);
+        HttpStatusCode AddMailContactAcceptedSenders(int mailContactId, System.Collections.Generic.List<int> idList, bool isAccountAdmin, int apiUserId, int organizationId);
+        string RemoveMailContactAcceptedSenders(int mailContactId, System.Collections.Generic.List<int> idList, bool isAccountAdmin, int apiUserId, int organizationId);
         string GetMailContactRejectedSenders(int mailContactId, int organizationId, int apiUserId, bool isAccountAdmin);
-        HttpStatusCode AddMailContactRejectedSenders(int mailContactId, object idList, bool isAccountAdmin, int apiUserId, int organizationId);
-        string RemoveMailContactRejectedSenders(int mailContactId, object idList, bool isAccountAdmin, int apiUserId, int organizationId);
+        HttpStatusCode AddMailContactRejectedSenders(int mailContactId, System.Collections.Generic.List<int> idList, bool isAccountAdmin, int apiUserId, int organizationId);
+        string RemoveMailContactRejectedSenders(int mailContactId, System.Collections.Generic.List<int> idList, bool isAccountAdmin, int apiUserId, int organizationId);
         string GetMailContactEmailAddresses(int mailContactId, int organizationId, int apiUserId, bool isAccountAdmin);
         HttpStatusCode AddMailContactEmailAddress(int mailContactId, BRARENEX.Workflow.Apis.Models.ExchangeServer.AddRecipientEmailAddressDto contactDet, int apiUserId, int organizationId, bool isAccountAdmin);
         string RemoveMailContactEmailAddress(int mailContactId, BRARENEX.Workflow.Apis.Models.ExchangeServer.DeleteRecipientEmailAddressDto contactDet, int apiUserId, int organizationId, bool isAccountAdmin);

@@ -3,7 +3,7 @@ namespace BRARENEX.Workflow.Apis.Transactions.Interfaces
     public partial interface IExgMailboxTransaction
     {
         BRARENEX.Workflow.Apis.Models.Results.InternalAduserByDisplayNameResult GetInternalAduserByDisplayName(string displayName);
-        BRARENEX.Workflow.Apis.Models.Results.GetResult Get(object arg0);
+        BRARENEX.Workflow.Apis.Models.Results.GetResult Get(int arg0);
         BRARENEX.Web.Models.Exchange.ExchangeResourceMailboxDetailsResponseDto GetExchangeResourceMailboxDetails(int exgMailboxId);
         bool IsDomainPartOfOrganization(string domain, int organizationId);
         BRARENEX.Workflow.Amazon.ExgAddMailboxDto AddExgMailbox(BRARENEX.Workflow.Amazon.ExgAddMailboxDto newMailbox, int apiUserId);

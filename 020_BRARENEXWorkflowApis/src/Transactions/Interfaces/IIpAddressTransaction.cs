@@ -2,7 +2,7 @@ namespace BRARENEX.Workflow.Apis.Transactions.Interfaces
 {
     public partial interface IIpAddressTransaction
     {
-        BRARENEX.Workflow.Apis.Models.Attachments.IpAddressDto GetFirstByInternalNetwork(object internalNetwork);
+        BRARENEX.Workflow.Apis.Models.Attachments.IpAddressDto GetFirstByInternalNetwork(string internalNetwork);
         BRARENEX.Workflow.Apis.Models.Attachments.IpAddressDto GetFirstByIpAddressInternal(string internalAddress);
         BRARENEX.Workflow.Apis.Models.Attachments.IpAddressDto AddIpAddress(BRARENEX.Workflow.Apis.Models.Attachments.IpAddressDto input);
         bool DeleteIpAddress(int ipAddressId);

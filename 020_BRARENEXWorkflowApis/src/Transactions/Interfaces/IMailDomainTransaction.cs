@@ -14,7 +14,7 @@ namespace BRARENEX.Workflow.Apis.Transactions.Interfaces
         object AddMailBox(int conditionalApiUserId, string email, int mailDomainId, string displayName, string password, int mailQuota, int mailBoxId);
         object GetMailBox(int conditionalApiUserId, int mailBoxId);
         BRARENEX.Workflow.Apis.Models.Results.ServiceResult<List<BRARENEX.Workflow.Apis.Models.MailDomain.MailBoxDetailSelectDto>> GetMailBoxDatails(int conditionalApiUserId, List<int> mailBoxIds, string selectedPassword);
-        void UpdateMailBox(int conditionalApiUserId, int mailBoxId, string password, string displayName, int mailQuota, object emailForwardingRules, BRARENEX.Workflow.Apis.Models.MailDomain.MailBoxDetailSelectDto mailBox);
+        void UpdateMailBox(int conditionalApiUserId, int mailBoxId, string password, string displayName, int mailQuota, string emailForwardingRules, BRARENEX.Workflow.Apis.Models.MailDomain.MailBoxDetailSelectDto mailBox);
         void DeleteMailBox(int conditionalApiUserId, int mailBoxId);
         object ListAllEmailAddresses(int conditionalApiUserId, int mailDomainId, int mailBoxId, int offset, int limit, string sortField);
         object AddEmailAlias(int conditionalApiUserId, string emailAddress, int mailBoxId);

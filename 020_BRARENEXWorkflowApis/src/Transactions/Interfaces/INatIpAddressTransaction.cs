@@ -2,6 +2,6 @@ namespace BRARENEX.Workflow.Apis.Transactions.Interfaces
 {
     public partial interface INatIpAddressTransaction
     {
-        bool IsIpAddressAllowed(string ip, object internalIp);
+        bool IsIpAddressAllowed(string ip, string internalIp);
     }
 }

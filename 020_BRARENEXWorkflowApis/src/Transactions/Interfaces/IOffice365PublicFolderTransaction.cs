@@ -23,7 +23,7 @@ namespace BRARENEX.Workflow.Apis.Transactions.Interfaces
         object AddPublicFolderEmailAddresses(int apiUserId, int publicFolderId, BRARENEX.Workflow.Apis.Models.Results.EmailAddresses emailAddresses);
         object DeletePublicFolderEmailAddresses(int apiUserId, int arg1, int publicFolderId, System.Collections.Generic.List<string> emailAddresses);
         BRARENEX.Workflow.Apis.Models.Results.Office365PublicFolderDetailsResult GetPublicFolderForwardingAddress(int apiUserId, int organizationId, int publicFolderId);
-        BRARENEX.Workflow.Apis.Models.Results.Office365PublicFolderDetailsResult UpdatePublicFolderForwardingAddress(int apiUserId, int arg1, int publicFolderId, int forwardingAddressId, object deliverToMailboxAndForward);
+        BRARENEX.Workflow.Apis.Models.Results.Office365PublicFolderDetailsResult UpdatePublicFolderForwardingAddress(int apiUserId, int arg1, int publicFolderId, int forwardingAddressId, bool deliverToMailboxAndForward);
         void UpdatePublicFolderEnableDisableStatus(int apiUserId, int arg1, int publicFolderId, bool isEnabled);
     }
 }

@@ -8,7 +8,7 @@ namespace BRARENEX.Workflow.Apis.Transactions.Interfaces
         bool ValidatePermission(string vmCreate);
         bool CheckUserWithAllPermissions(int conditionalApiUserId, BRARENEX.Workflow.Apis.Models.Emails.UserPermSearchDto notInheritApiPerm);
         object GetServerRoleRegistrarPools(int serverRoleId);
-        object List(int serverRoleId, int userId, int offset, int records, out long totalResults, object searchTermModel, object columnSearchDictionary, string userIdentity);
+        object List(int serverRoleId, int userId, int offset, int records, out long totalResults, System.Collections.Generic.List<string> searchTermModel, System.Collections.Generic.Dictionary<string, string> columnSearchDictionary, string userIdentity);
         List<object> GetDistinctUsersIdFromGroup(int receiverId);
         object AssignServerPools2User(int userId, object userServerPools, int arg2);
         object GetServerTimZones(int serverRoleId);
@@ -26,7 +26,7 @@ namespace BRARENEX.Workflow.Apis.Transactions.Interfaces
         object GetImpersonatedUserId(string publicFolderAddress, int apiUserId, int arg2, string asPrimaryDomain, BRARENEX.Workflow.Apis.Models.ExchangeServer.AppPermissions exchangeMailDomainUpdate, out int qId);
         object GetApplicationServicesFromServer(BRARENEX.Workflow.Apis.Models.Skype.SkypeSettingsDto skypeSettings, int arg1, int arg2);
         object GetServerApplicationServices(int serverRoleId);
-        object ListUserAssignedApplicationServices(int serverRoleId, int userId, int offset, int records, out long totalResults, object searchTermModel, object columnSearchDictionary, string userIdentity);
+        object ListUserAssignedApplicationServices(int serverRoleId, int userId, int offset, int records, out long totalResults, System.Collections.Generic.List<string> searchTermModel, System.Collections.Generic.Dictionary<string, string> columnSearchDictionary, string userIdentity);
         object AssignApplicationServices2User(int userId, object userApplicationServices);
         object GetUserPermission(int apiUserId, int parentId, bool checkConfig);
         BRARENEX.Workflow.Apis.Models.Results.NewUserResult AddNewUser(int apiUserId, BRARENEX.Workflow.Apis.Models.User.AddUserDto input);

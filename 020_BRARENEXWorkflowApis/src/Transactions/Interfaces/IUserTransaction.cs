@@ -12,7 +12,7 @@ namespace BRARENEX.Workflow.Apis.Transactions.Interfaces
         BRARENEX.Workflow.Apis.Models.User.UserDto GetUserDetails(int userId);
         BRARENEX.Workflow.Apis.Models.User.UserDto GetUserDetails(bool withRoles, int conditionalApiUserId, int ownerId);
         List<object> GetProjectMembers(int arg0, int receiverId, object arg2, string arg3, bool arg4, bool checkUserRights, int conditionalApiUserId);
-        BRARENEX.Workflow.Apis.Models.Results.NewUserResult UpdateUser(int apiUserId, int userId, string email, int parentUserId, int orgId, System.DateTime setupDate, DateTime? effectiveDate, DateTime? effectiveFrom, string generalToken, int? monthlyBillingDate, string billingCycleType, object userIPAllowedList, object userIPLockedList, bool useOrgDefaultLimits, object pBX);
+        BRARENEX.Workflow.Apis.Models.Results.NewUserResult UpdateUser(int apiUserId, int userId, string email, int parentUserId, int orgId, System.DateTime setupDate, DateTime? effectiveDate, DateTime? effectiveFrom, string generalToken, int? monthlyBillingDate, string billingCycleType, string userIPAllowedList, string userIPLockedList, bool useOrgDefaultLimits, string pBX);
         BRARENEX.Workflow.Apis.Models.Results.NewUserResult ChangeUserOwnership(int apiUserId, int userId, bool isParentEligible, List<string> validationMessages);
         BRARENEX.Workflow.Apis.Models.Results.NewUserResult GeneratePasswordConfirmation(string userName);
         BRARENEX.Workflow.Apis.Models.Results.NewUserResult HandleEmailedConfirmation(string confirmationHash);

@@ -2,6 +2,6 @@ namespace BRARENEX.Workflow.Apis.Models.CustomerAccountSetting.Dto
 {
     public partial class ManageVirtualMachineLicenseDto
     {
-        public object License { get; set; }
+        public string License { get; set; }
     }
 }

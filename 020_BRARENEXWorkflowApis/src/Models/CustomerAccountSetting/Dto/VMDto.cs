@@ -29,7 +29,7 @@ namespace BRARENEX.Workflow.Apis.Models.CustomerAccountSetting.Dto
         public string State { get; set; }
         public bool IsBound { get; set; }
         public BRARENEX.Workflow.Apis.Models.CustomerAccountSetting.Dto.ManageVirtualMachineLicenseDto License { get; set; }
-        public object OperationFailedObject { get; set; }
+        public BRARENEX.Common.Provisioning.Dtos.Commands.StoredOperation OperationFailedObject { get; set; }
         public bool NeedsAttention { get; set; }
         public BRARENEX.Workflow.Apis.Models.CustomerAccountSetting.Dto.ManageVirtualMachineNetworkDto NetworkDto { get; set; }
     }
