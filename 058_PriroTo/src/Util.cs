@@ -110,11 +110,13 @@ namespace PriroTo
             int port;
 
             XmlDocument doc;
-            string strCodeBase = Assembly.GetAssembly(typeof(ObmeLix.UI.Dashboard.Dashboard.DashboardPage)).CodeBase;
+            // Any type of Dashboard.dll finds its folder; ExceptionLogger loads without WPF (Mono).
+            string strCodeBase = Assembly.GetAssembly(typeof(ExceptionLogger)).CodeBase;
             doc = new XmlDocument();
             // With no resolver, Load does not fetch external DTDs or entities named in the file.
             doc.XmlResolver = null;
-            doc.Load(Path.GetDirectoryName(strCodeBase) + "\\ClientConfig.xml");
+            // The local path of the code base URI: Mono reads "file:/..." as a relative path.
+            doc.Load(Path.GetDirectoryName(new Uri(strCodeBase).LocalPath) + "\\ClientConfig.xml");
             // 6052 is the fallback when the port element is missing, empty or not a number. A
             // missing file throws from Load above, outside the try.
             port = 6052;

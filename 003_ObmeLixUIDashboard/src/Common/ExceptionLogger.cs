@@ -93,7 +93,7 @@ namespace ObmeLix.UI.Dashboard.Common
 
                 // The report is built fully in memory first, so it is traced as one message rather
                 // than line by line.
-                DashTrace.TraceError(sbStringWriter.ToString());
+                DashTrace.TraceError("{0}", sbStringWriter.ToString());
 
             }
             catch { }
