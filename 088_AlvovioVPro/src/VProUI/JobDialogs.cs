@@ -199,7 +199,7 @@ namespace Alvovio.VPro.VProUI
         public DlgBackupMyComputerNow(VProConnection connection, JobMode mode)
             : base(connection, mode == JobMode.eBackupNow ? "UIM_BTN_RUN_BACKUP_NOW" : "LINK_RUN_BACKUP")
         {
-            ClientSize = new Size(800, 360);
+            ClientSize = new Size(940, 360);
             m_lvJobs = AddRow("LBL_BACKUP_JOBS", NewListView("COL_NAME", "COL_TYPE", "COL_DESTINATION", "COL_LAST_RUN", "COL_NEXT_RUN", "COL_OFFSITE"), 250);
             AddButton("BUTTON_CLOSE", DialogResult.Cancel, null);
             AddButton("UIM_MENU_REMOVE_BACKUP", DialogResult.None, delegate { WithSelected(item => JobList.RemoveImageJob(m_Connection, this, new System.Collections.ArrayList { item.ImageJob.ID })); });

@@ -51,6 +51,16 @@ namespace Alvovio.VPro.VProUI
         {
             get { return m_lvPoints.SelectedItems.Count == 1 ? m_lvPoints.SelectedItems[0].Tag : null; }
         }
+
+        /// <summary>Hands the selected recovery point and the folder typed in to the engine; false when either is missing.</summary>
+        protected bool ApplyToSelected(TextBox target, Action<ImageRestorePoint, string> apply)
+        {
+            ImageRestorePoint point = SelectedPoint as ImageRestorePoint;
+            if (point == null || target.Text.Trim().Length == 0)
+                return false;
+            apply(point, target.Text.Trim());
+            return true;
+        }
     }
 
     /// <summary>Recovers a drive to the recovery point the user picks.</summary>
@@ -193,11 +203,7 @@ namespace Alvovio.VPro.VProUI
 
         protected override bool Apply()
         {
-            ImageRestorePoint point = SelectedPoint as ImageRestorePoint;
-            if (point == null || m_tbTarget.Text.Trim().Length == 0)
-                return false;
-            m_Connection.Protector.CopyImage(point.Image, m_tbTarget.Text.Trim());
-            return true;
+            return ApplyToSelected(m_tbTarget, (point, target) => m_Connection.Protector.CopyImage(point.Image, target));
         }
     }
 
@@ -222,11 +228,7 @@ namespace Alvovio.VPro.VProUI
 
         protected override bool Apply()
         {
-            ImageRestorePoint point = SelectedPoint as ImageRestorePoint;
-            if (point == null || m_tbTarget.Text.Trim().Length == 0)
-                return false;
-            m_Connection.Protector.ConvertImage(point.Image, m_tbTarget.Text.Trim());
-            return true;
+            return ApplyToSelected(m_tbTarget, (point, target) => m_Connection.Protector.ConvertImage(point.Image, target));
         }
     }
 

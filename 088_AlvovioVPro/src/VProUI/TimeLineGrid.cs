@@ -69,6 +69,7 @@ namespace Alvovio.VPro.VProUI
 			ResetGridLinePen();
 			ResetGridWeekendBrush();
 			ResetCurDateBrush();
+			ResetDisplayDateBrush();
 			
 			this.MouseDown += new MouseEventHandler(grid_MouseDown);
 			this.components = new Container();
