@@ -13,5 +13,7 @@ namespace ObmeLix.CentralDashboard.RemotingService
         CLEAR_DB_INVALID_STATUS = Set_Status_Fail, SetBranchStatusFailed = Set_Status_Fail,
         CLEAR_DB_BUSY = Server_Busy,
         CLEAR_DB_GENERAL_ERROR = General_Error, GeneralError = General_Error,
+        PasswordIncorrect = Invalid_Password, UUIDInvalid = Invalid_UUID, BranchSuspended = Suspended, BranchDeleted = Deleted,
+        DatabaseNotFound = Find_DB_Fail, DatabaseCleanFailed = Clear_DB_Fail, UpdateBranchStatusFailed = Set_Status_Fail, ClearDBBusy = Server_Busy,
     };
 }

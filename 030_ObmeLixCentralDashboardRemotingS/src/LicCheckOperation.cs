@@ -11,5 +11,6 @@ namespace ObmeLix.CentralDashboard.RemotingService
         Others,
         // Other names the callers use: an alias has the value of the member it names.
         CHKOP_REGISTER = Register,
+        LC_BranchBindToCentral = FullSync, LKO_CHECK_ALL = Others,
     }
 }

@@ -14,5 +14,8 @@ namespace ObmeLix.CentralDashboard.RemotingService
         UnknonwError = 5,
         // Other names the callers use: an alias has the value of the member it names.
         CHKRES_SUCCESSED = Success,
+        LCR_SUCCESSFUL = Success, LR_Success = Success, LCR_EXCEPTION = CheckServerError,
+        // No central object to ask (the proxy could not be made).
+        LCR_ENCRYPTERR = 6,
     }
 }

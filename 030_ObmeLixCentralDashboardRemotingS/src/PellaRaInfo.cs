@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Runtime.InteropServices;
+using System.Text;
 using Microsoft.Win32;
 
 namespace ObmeLix.CentralDashboard.RemotingService
@@ -504,6 +505,26 @@ namespace ObmeLix.CentralDashboard.RemotingService
 
             this.m_DBUser = account.user;
             this.m_DBPass = account.pw;
+        }
+
+        /// <summary>
+        /// Version of the installed server from asvctl: major and minor from its "x.y.z" version
+        /// string, the build number from its own call. A string without a dot throws.
+        /// </summary>
+        public static PellaRaVersionInfo GetServerVersion()
+        {
+            PellaRaVersionInfo versionInfo = new PellaRaVersionInfo();
+
+            StringBuilder version = new StringBuilder();
+            WinAPI.AsvGetVersion(version);
+            string[] parts = version.ToString().Split('.');
+            versionInfo.MajorVersion = int.Parse(parts[0]);
+            versionInfo.MinorVersion = int.Parse(parts[1]);
+
+            StringBuilder buildNumber = new StringBuilder();
+            WinAPI.AsvGetBuildNumber(buildNumber);
+            versionInfo.BuildNumber = int.Parse(buildNumber.ToString());
+            return versionInfo;
         }
 
         public void RefreshDBInfo()

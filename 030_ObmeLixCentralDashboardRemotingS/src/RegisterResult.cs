@@ -14,5 +14,9 @@ namespace ObmeLix.CentralDashboard.RemotingService
         REG_ERROR_UPDATE_VIEWDEFS = UpdateView_Fail, UpdateViewInCentralFailed = UpdateView_Fail,
         REG_ERROR_SERVER_BUSY = Server_Busy,
         REG_ERROR_INTERNAL = General_Error, GeneralError = General_Error,
+        ERRCODE_OK = Success, ERRCODE_PASSWD_INCORRECT = Invalid_Password, ERRCODE_BRANCH_EXIST = BranchName_Already_Exist,
+        ERRCODE_CREATE_CENTRALDB_FAILED = CreateBranchDB_Fail, ERRCODE_CREATE_TABLES_FAILED = CreateBranchTable_Fail,
+        ERRCODE_INSERT_RECORD_FAILED = InsertBranchRecord_Fail, ERRCODE_UPDATE_VIEW_FAILED = UpdateView_Fail,
+        ERRCODE_SERVER_BUSY = Server_Busy, ERRCODE_GENERAL_FAILED = General_Error,
     };
 }

@@ -14,5 +14,8 @@ namespace ObmeLix.CentralDashboard.RemotingService
         VERSION_UPDATE_GENERIC_ERROR = UpdateDB_Fail,
         VERSION_UPDATE_SERVER_BUSY = Server_Busy,
         VERSION_UPDATE_UNKNOWN_ERROR = General_Error,
+        Error_PasswordInvalid = Invalid_Password, Error_UUIDInvalid = Invalid_UUID, Error_BranchSuspended = Suspended,
+        Error_BranchDeleted = Deleted, Error_DetectDBBusy = DBIsClearing, Error_CentralDBError = UpdateDB_Fail,
+        Error_CentralDBBusy = Server_Busy, Error_DetectDBError = General_Error,
     };
 }

@@ -7,6 +7,7 @@ using System.Reflection;
 using System.IO;
 using System.Collections.Generic;
 using System.Text;
+using ObmeLix.CentralDashboard.CentralManager.Utilities;
 using ObmeLix.CentralDashboard.RemotingService;
 
 namespace BranchCFG

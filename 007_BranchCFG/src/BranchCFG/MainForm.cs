@@ -6,6 +6,8 @@ using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
+using ObmeLix.CentralDashboard.CentralManager.Utilities;
+using ObmeLix.CentralDashboard.RemotingService;
 
 namespace BranchCFG
 {
@@ -148,14 +150,14 @@ namespace BranchCFG
             System.Runtime.Remoting.Channels.BinaryClientFormatterSinkProvider format = new System.Runtime.Remoting.Channels.BinaryClientFormatterSinkProvider(); //Requirement of .net remoting
             format.Next = zip;
             System.Collections.IDictionary props = new System.Collections.Hashtable(); //Properties for a channel(see .net docs for properties allowed)
-            // The true argument turns on channel security. The domain, username and password sink
-            // properties set on each proxy below depend on this.
+            // Channel security is on (off under Mono, whose TCP channel has none). The domain,
+            // username and password sink properties set on each proxy below depend on it.
             System.Runtime.Remoting.Channels.ChannelServices.RegisterChannel(
                 new System.Runtime.Remoting.Channels.Tcp.TcpClientChannel(
                 props,
                 format
                 ),
-                true
+                Type.GetType("Mono.Runtime") == null // Mono's TCP channel is not securable
                 );           
 
             // TestPellaRa must succeed before LoadConfig, which dereferences m_cfg.PellaRa.
@@ -583,10 +585,10 @@ namespace BranchCFG
                     if (null != m_cfg.PellaRa)
                     {
                         m_cfg.ASDB.Instance = m_cfg.PellaRa.DBInstanceName;
-                        m_cfg.ASDB.AuthType = m_cfg.PellaRa.m_AuthType;
+                        m_cfg.ASDB.AuthType = Configuration.ToAuthenticationType(m_cfg.PellaRa.AuthType);
                         m_cfg.ASDB.Username = m_cfg.PellaRa.DBUsername;
                         m_cfg.ASDB.Password = m_cfg.PellaRa.DBPassword;
-                        m_cfg.ASDB.SQLServerType = m_cfg.PellaRa.DatabaseType;
+                        m_cfg.ASDB.SQLServerType = Configuration.ToServerType(m_cfg.PellaRa.DatabaseType);
 
                         m_cfg.InstallPath = m_cfg.PellaRa.HomePath + "\\GlobalDashboard";
                     }

@@ -242,6 +242,9 @@ namespace BranchCFG
 		/// 
 		internal static bool IsServiceInstalled(string svcName)
 		{
+			// Mono has no service control manager (advapi32): no service counts as installed.
+			if (Type.GetType("Mono.Runtime") != null)
+				return false;
 
 			// Opening the service with only read-control access (0x00020000) is enough to prove it
 			// exists, without needing config or control rights.

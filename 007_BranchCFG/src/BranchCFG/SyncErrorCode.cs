@@ -1,6 +1,5 @@
 using System.ServiceProcess;
 using System.Data.SqlClient;
-using PelviNex.Remoting;
 
 namespace BranchCFG
 {

@@ -1,7 +1,4 @@
 using ObmeLix.CentralDashboard.RemotingService;
-using ObmeLix.CentralDashboard.RemotingService.Common;
-using ObmeLix.CentralDashboard.RemotingService.DataTypes;
-using ObmeLix.CentralDashboard.Service.Monitor;
 using System;
 using System.Data;
 using System.Data.SqlClient;

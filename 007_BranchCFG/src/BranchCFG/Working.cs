@@ -8,6 +8,7 @@ using System.Drawing;
 using System.Threading;
 using System.Diagnostics;
 using BranchCFG;
+using ObmeLix.CentralDashboard.CentralManager.Utilities;
 using ObmeLix.CentralDashboard.RemotingService;
 
 namespace BranchCFG
@@ -416,7 +417,7 @@ namespace BranchCFG
                 {
                     // create a connection string
                     String connectionString = "";
-                    if (m_cfg.PellaRa.AuthType == AuthenticationType.Windows)
+                    if (m_cfg.PellaRa.AuthType == SQLAuthType.Windows)
                     {
                         connectionString = string.Format("Data Source={0};Initial Catalog={1};Integrated Security=True; connection timeout=30",
                             m_cfg.PellaRa.DBInstanceName,
@@ -570,7 +571,7 @@ namespace BranchCFG
         {
             // An Express server checks a single database; any other server type must pass three
             // checks, and the first failure ends the test.
-            if (m_cfg.ASDB.SQLServerType == SQLServerType.Express)
+            if (m_cfg.ASDB.SQLServerType == ASDB.ServerType.SQLE)
             {
                 return this.IsDBReady("asdb");
             }

@@ -129,7 +129,8 @@ namespace ObmeLix.CentralDashboard.CentralManager.Utilities
             SQLE = 1,
 
             // Other names the callers use.
-            SQLX = SQLServer
+            SQLX = SQLServer,
+            SQLSERVER = SQLServer
         }
     }
 }

@@ -78,6 +78,9 @@ namespace ObmeLix.CentralDashboard.RegHelper
         {
             string retVal = "";
             IntPtr hKey = IntPtr.Zero;
+            // Mono has no advapi32: its own registry answers.
+            if (Type.GetType("Mono.Runtime") != null)
+                return Microsoft.Win32.Registry.LocalMachine.OpenSubKey(subKey)?.GetValue(valueName) as string ?? retVal;
                       
                 // The first attempt passes both WOW64 view flags with query access. Any nonzero
                 // status counts as failure and triggers a retry with query access only.

@@ -1,4 +1,5 @@
 using System.Runtime.Remoting.Channels;
+using ObmeLix.CentralDashboard.CentralInstallConfig.Utilities;
 
 namespace ObmeLix.CentralDashboard.RemotingService
 {
