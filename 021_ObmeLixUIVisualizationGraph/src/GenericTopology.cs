@@ -367,7 +367,7 @@ namespace ObmeLix.UI.Visualization.Graph
 					controller.AddGraphNodesToGroupNode(nodeVisual, node, children);
 				}
 				// Limited child layout: child nodes are wrapped into rows.
-				else if (node.LayoutType == LayoutType.VERT_MAX_6)
+				else if (node.LayoutType == IGraphNode.FIVE_WIDE_LAYOUT)
 				{
 					Grid childHorizontalLineGrid = new Grid();
 					childHorizontalLineGrid.Margin = new Thickness (10, 20, 10, 10);
