@@ -22,6 +22,11 @@ namespace ObmeLix.UI.Dashboard.Util
             return instance;
         }
 
+        /// <summary>
+        /// Set by the topology view (Visualization), which loads no session information for reports.
+        /// </summary>
+        public bool IsDisabledForReports { get; set; }
+
         private event EventHandler save;
         public event EventHandler Save
         {

@@ -5,7 +5,8 @@ using System.Windows.Data;
 using ObmeLix.UI.Dashboard.Resource;
 using ObmeLix.CommunicationFoundation.TransferObject;
 
-using ObmeLix.UI.Dashboard.Util; 
+using ObmeLix.UI.Dashboard;
+using ObmeLix.UI.Dashboard.Util;
 
 namespace ObmeLix.UI.Visualization.Util
 {

@@ -7,6 +7,7 @@ using ObmeLix.UI.Visualization.Graph.Impl.Nodes;
 using ObmeLix.UI.Visualization.Graph.Impl.Visuals;
 using ObmeLix.UI.Visualization.Data;
 using System.Text.RegularExpressions;
+using NodeInfo = ObmeLix.UI.Visualization.DashboardAgent.Interfaces.Data.NodeInfo;
 
 namespace ObmeLix.UI.Visualization.Graph.Impl
 {

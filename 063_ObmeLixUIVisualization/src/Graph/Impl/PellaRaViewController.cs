@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using Topo;
 using ObmeLix.CommunicationFoundation.Client;
 
 namespace ObmeLix.UI.Visualization.Graph.Impl

@@ -14,7 +14,7 @@ namespace ObmeLix.UI.Visualization.DashboardAgent.LocalDashboardImpl.Data
 		  /// </summary>
 		  public string GetDomainName(long branchId, string primaryServer)
 		  {
-			return ServiceManager.ASDB.GetDomainName(primaryServer);
+			return ServiceManager.ASDB.GetDomainName(primaryServer, null);
 		  }
 
         /// <summary>
@@ -35,7 +35,7 @@ namespace ObmeLix.UI.Visualization.DashboardAgent.LocalDashboardImpl.Data
         {
             // Each server record is copied field by field into a dashboard-side object, so callers
             // never hold the transfer objects themselves.
-            CommunicationFoundation.TransferObject.Topo_BackupServer[] backupServers = ServiceManager.ASDB.GetBackupServers(primaryServer);
+            CommunicationFoundation.TransferObject.Topo_BackupServer[] backupServers = ServiceManager.ASDB.GetBackupServers(primaryServer, null);
             List<BackupServerInfo> childInfoList = new List<BackupServerInfo>();
             foreach (CommunicationFoundation.TransferObject.Topo_BackupServer topoServer in backupServers)
             {
@@ -61,8 +61,8 @@ namespace ObmeLix.UI.Visualization.DashboardAgent.LocalDashboardImpl.Data
         {
             CommunicationFoundation.TransferObject.Topo_NodeInfo[] nodes = ServiceManager.ASDB.GetAllNodesInfo(
                     primaryServer,
-                    nodeTier,
-                    nodeNamePattern);
+                    new CommunicationFoundation.TransferObject.NodeFilter { Tier = nodeTier, NamePattern = nodeNamePattern },
+                    null);
 
             List<NodeInfo> childNodes = new List<NodeInfo>();
 
@@ -98,8 +98,8 @@ namespace ObmeLix.UI.Visualization.DashboardAgent.LocalDashboardImpl.Data
         {
             CommunicationFoundation.TransferObject.Topo_VMInfo[] nodes = ServiceManager.ASDB.GetAllVMInfo(
                     primaryServer,
-                    nodeTier,
-                    nodeNamePattern);
+                    new CommunicationFoundation.TransferObject.NodeFilter { Tier = nodeTier, NamePattern = nodeNamePattern },
+                    null);
 
             List<VMInfo> childNodes = new List<VMInfo>();
 
@@ -137,7 +137,7 @@ namespace ObmeLix.UI.Visualization.DashboardAgent.LocalDashboardImpl.Data
         /// </summary>
         public DeviceInfo[] GetAllDeviceInfo(long branchId, string primaryServer)
         {
-            CommunicationFoundation.TransferObject.Topo_DeviceInfo[] nodes = ServiceManager.ASDB.GetAllDeviceInfo(primaryServer);
+            CommunicationFoundation.TransferObject.Topo_DeviceInfo[] nodes = ServiceManager.ASDB.GetAllDeviceInfo(primaryServer, null);
             List<DeviceInfo> childNodes = new List<DeviceInfo>();
 
             // to create node and add it to childNodes
@@ -172,7 +172,7 @@ namespace ObmeLix.UI.Visualization.DashboardAgent.LocalDashboardImpl.Data
         /// </summary>
         public DeviceConnectionInfo[] GetAllDeviceConnectionInfo(long branchId, string primaryServer)
         {
-            CommunicationFoundation.TransferObject.Topo_DeviceConnectionInfo[] nodes = ServiceManager.ASDB.GetAllDeviceConnectionInfo(primaryServer);
+            CommunicationFoundation.TransferObject.Topo_DeviceConnectionInfo[] nodes = ServiceManager.ASDB.GetAllDeviceConnectionInfo(primaryServer, null);
             List<DeviceConnectionInfo> childNodes = new List<DeviceConnectionInfo>();
 
             // to create node and add it to childNodes
@@ -200,7 +200,7 @@ namespace ObmeLix.UI.Visualization.DashboardAgent.LocalDashboardImpl.Data
             filter.Group = null;
             filter.NamePattern = nodeNamePattern;
             filter.Tier = nodeTier;
-            CommunicationFoundation.TransferObject.NicR_NicReportData[] netInfos = ServiceManager.ASDB.NicR_QueryNics(filter);
+            CommunicationFoundation.TransferObject.NicR_NicReportData[] netInfos = ServiceManager.ASDB.NicR_QueryNics(filter, null);
             List<NICReportData> nicInfos = new List<NICReportData>();
 
             foreach (CommunicationFoundation.TransferObject.NicR_NicReportData netInfo in netInfos)
@@ -242,7 +242,7 @@ namespace ObmeLix.UI.Visualization.DashboardAgent.LocalDashboardImpl.Data
             filter.Group = null;
             filter.NamePattern = nodeNamePattern;
             filter.Tier = nodeTier;
-            CommunicationFoundation.TransferObject.SnapShortR_SnapShortData[] snapshotInfos = ServiceManager.ASDB.SnapShortR_QuerySnapShortData(filter);
+            CommunicationFoundation.TransferObject.SnapShortR_SnapShortData[] snapshotInfos = ServiceManager.ASDB.SnapShortR_QuerySnapShortData(filter, null);
             List<SnapshotReportData> snapshotDataInfos = new List<SnapshotReportData>();
 
             foreach (CommunicationFoundation.TransferObject.SnapShortR_SnapShortData si in snapshotInfos)
@@ -275,7 +275,7 @@ namespace ObmeLix.UI.Visualization.DashboardAgent.LocalDashboardImpl.Data
             filter.Group = null;
             filter.NamePattern = nodeNamePattern;
             filter.Tier = nodeTier;
-            CommunicationFoundation.TransferObject.VMR_VirtualMachineStatus[] nodes = ServiceManager.ASDB.VMR_QueryVirtualMachineStatus(filter, days, (CommunicationFoundation.TransferObject.VMType)vmType);
+            CommunicationFoundation.TransferObject.VMR_VirtualMachineStatus[] nodes = ServiceManager.ASDB.VMR_QueryVirtualMachineStatus(filter, days, (CommunicationFoundation.TransferObject.VMType)vmType, null);
             List<VirtualMachineStatus> childNodes = new List<VirtualMachineStatus>();
 
             // to create node and add it to childNodes

@@ -4,7 +4,7 @@ using ObmeLix.CommunicationFoundation.TransferObject;
 using ObmeLix.UI.Visualization.Graph.Impl.Nodes;
 using ObmeLix.UI.Visualization.Graph.Impl.Visuals;
 using ObmeLix.UI.Dashboard.Resource;
-using ObmeLix.UI.Visualization.MainViewModel;
+using static ObmeLix.UI.Visualization.MainViewModel;
 
 namespace ObmeLix.UI.Visualization.Graph.Impl.Nodes
 {

@@ -5,7 +5,6 @@ using ObmeLix.UI.Visualization.DashboardAgent.Interfaces.Data;
 using ObmeLix.UI.Dashboard.Resource;
 using ObmeLix.UI.Dashboard.Util;
 using ObmeLix.UI.Visualization.Data;
-using ObmeLix.UI.Action.Dashboard;
 
 
 namespace ObmeLix.UI.Visualization.Graph.Impl.Nodes

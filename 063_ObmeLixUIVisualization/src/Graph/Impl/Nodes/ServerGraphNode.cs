@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 
 using ObmeLix.CommunicationFoundation.TransferObject;
-using ObmeLix.UI.Visualization.GraphData;
 
 
 // this class provides the graph node model for the Server nodes.

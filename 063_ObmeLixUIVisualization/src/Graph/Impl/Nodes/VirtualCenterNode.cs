@@ -15,7 +15,7 @@ namespace ObmeLix.UI.Visualization.Graph.Impl.Nodes
             this.VCBProxyName = VCBProxyName;
             this.VirtualCenterName = VirtualCenterName;
 
-            LayoutType = LayoutType.ESXServerLayout;
+            LayoutType = FIVE_WIDE_LAYOUT;
         }
     }
 }

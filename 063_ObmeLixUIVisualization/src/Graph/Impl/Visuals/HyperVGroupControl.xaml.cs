@@ -5,7 +5,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Interop;
 using ObmeLix.UI.Visualization.Graph.Impl.Nodes;
-using ObmeLix.UI.Visualization.MainViewModel;
+using static ObmeLix.UI.Visualization.MainViewModel;
 using ObmeLix.UI.Visualization.DashboardAgent.Interfaces.Data;
 using ObmeLix.CommunicationFoundation.TransferObject;
 using ObmeLix.UI.Dashboard.Resource;

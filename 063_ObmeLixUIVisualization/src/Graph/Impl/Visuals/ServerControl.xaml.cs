@@ -7,14 +7,8 @@ namespace ObmeLix.UI.Visualization.Graph.Impl.Visuals
     using System.Windows.Media;
     using System.Windows.Threading;
 
-    using ObmeLix.CommunicationFoundation.Impl;
     using ObmeLix.CommunicationFoundation.TransferObject;
-    using ObmeLix.UI.Visualization.Duplication.Common.Shared.Context;
-    using ObmeLix.UI.Visualization.Graph.Interface;
-    using ObmeLix.UI.Visualization.Graph.Interface.ItemBase;
     using ObmeLix.UI.Visualization.Util;
-    using ObmeLix.UI.Visualization.Work.BasicData;
-    using ObmeLix.UI.Visualization.Common;
 
     /// <summary>
     /// Interaction logic for ServerControl.xaml

@@ -1,6 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
-using ObmeLix.UI.Visualization.MainViewModel;
+using static ObmeLix.UI.Visualization.MainViewModel;
 using ObmeLix.UI.Dashboard.Resource;
 using ObmeLix.UI.Visualization.Graph.Impl.Nodes;
 
