@@ -4,6 +4,7 @@ using System.Linq;
 using ObmeLix.UI.Visualization.DashboardAgent.Interfaces.Data;
 using ObmeLix.CommunicationFoundation.Client;
 using ObmeLix.CommunicationFoundation.TransferObject;
+using NodeInfo = ObmeLix.UI.Visualization.DashboardAgent.Interfaces.Data.NodeInfo;
 
 namespace ObmeLix.UI.Visualization.DashboardAgent.CentralDashboardImpl.Data
 {

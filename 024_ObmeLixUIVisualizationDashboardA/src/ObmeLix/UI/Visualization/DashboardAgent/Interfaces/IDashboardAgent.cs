@@ -54,17 +54,19 @@ namespace ObmeLix.UI.Visualization.DashboardAgent.Interfaces
         Device = 11,
         SAN = 12,
 
-        // Other names the callers use: an alias has the value of the member it names.
+        // Other names the callers use: an alias has the value of the member it names. The agents'
+        // report lists follow the details window: the domain gets the overview reports, a backup
+        // server (param: its name) the job reports, a node (param: its name) the node reports.
         VcbProxy = VCBProxy,
         PhysicalNode = Node,
-        SingleNode = Node,
+        SingleNode = BackupServer,
         NodeName = Node,
-        ServerNode = BackupServer,
-        RootNode = 13,
+        ServerNode = Domain,
+        RootNode = Domain,
         Empty = 14,
-        BranchGroup = 15,
+        BranchGroup = Node,
         HistoryJob = 16,
-        Job = 17,
+        Job = BackupServer,
         RecoverySet = 18,
         Sessions = 19,
         WANConnectedSite = 20,
