@@ -21,9 +21,11 @@ namespace ASVisualization
         {
             int port;
 
-            string dashboardWebSitePath = System.Reflection.Assembly.GetAssembly(typeof(ObmeLix.UI.Dashboard.Dashboard.DashboardPage)).CodeBase;
+            // Any type of Dashboard.dll finds its folder; ExceptionLogger loads without WPF (Mono).
+            string dashboardWebSitePath = System.Reflection.Assembly.GetAssembly(typeof(ObmeLix.UI.Dashboard.Common.ExceptionLogger)).CodeBase;
             System.Xml.XmlDocument configDoc = new System.Xml.XmlDocument();
-            configDoc.Load(System.IO.Path.GetDirectoryName(dashboardWebSitePath) + @"\ClientConfig.xml");
+            // The local path of the code base URI: Mono reads "file:/..." as a relative path.
+            configDoc.Load(System.IO.Path.GetDirectoryName(new Uri(dashboardWebSitePath).LocalPath) + @"\ClientConfig.xml");
 
             // The default is set before parsing. A missing "port" element, an empty element or
             // non-numeric text all fall back to 6052. A missing or malformed ClientConfig.xml

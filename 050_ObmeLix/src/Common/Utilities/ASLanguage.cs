@@ -34,5 +34,6 @@ namespace Common.Utilities
         JapaneseLanguage = Japanese,
         SchineseLanguage = Chinese,
         Unknown = 21,
+        Default = Unknown,
     }
 }
