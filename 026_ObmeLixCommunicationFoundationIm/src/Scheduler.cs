@@ -94,6 +94,21 @@ namespace ObmeLix.CommunicationFoundation.Impl
 		/// </summary>
 		private void DoGenChart()
 		{
+			try
+			{
+				RunChartWindow();
+			}
+			catch (Exception ex)
+			{
+				// No WPF (Mono): the thread runs its dispatcher without the window, so schedules
+				// still run on it; a report that draws a chart then fails as a report.
+				ASTrace.TraceError(COMPONENT_NAME, ex, "The chart window cannot be created; reports are made without charts.");
+				Dispatcher.Run();
+			}
+		}
+
+		private void RunChartWindow()
+		{
 			Application app = new Application();
 			Window win = new Window();
 			win.ShowInTaskbar = false;
