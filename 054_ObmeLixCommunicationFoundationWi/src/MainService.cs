@@ -53,6 +53,7 @@ namespace ObmeLix.CommunicationFoundation.WindowsService
                         ASTrace.Trace(ASEvents.I000001, address.ToString());
                     }
                 };
+                MonoHosting.Prepare(dbServiceHost);
                 dbServiceHost.Open();
                 ASTrace.Trace(ASEvents.I000006);
                 //auth service
@@ -64,6 +65,7 @@ namespace ObmeLix.CommunicationFoundation.WindowsService
                         ASTrace.Trace(ASEvents.I000002, address.ToString());
                     }
                 };
+                MonoHosting.Prepare(authServiceHost);
                 authServiceHost.Open();
                 ASTrace.Trace(ASEvents.I000007);
                 //ab fun service
@@ -75,6 +77,7 @@ namespace ObmeLix.CommunicationFoundation.WindowsService
                         ASTrace.Trace(ASEvents.I000003, address.ToString());
                     }
                 };
+                MonoHosting.Prepare(ABFuncSericeHost);
                 ABFuncSericeHost.Open();
                 ASTrace.Trace(ASEvents.I000008);
                 //sync service
@@ -86,6 +89,7 @@ namespace ObmeLix.CommunicationFoundation.WindowsService
                         ASTrace.Trace(ASEvents.I000004, address.ToString());
                     }
                 };
+                MonoHosting.Prepare(SyncService);
                 SyncService.Open();
                 ASTrace.Trace(ASEvents.I000009);
                 // Waits 30 seconds after all four hosts are open before node checking, session
