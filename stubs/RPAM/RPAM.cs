@@ -3,7 +3,8 @@
 // file (.v2i, .iv2i, .d2i, .id2i) in it is a text file of "Key=Value" header lines: MachineName,
 // BackupDate (ISO 8601, UTC), Mountpoint (the volume's path on the backed-up machine, e.g. C:\)
 // and Password (absent or empty: not encrypted). Mounting an image gives the folder beside it that
-// is named after the image without its extension: that folder stands for the mounted volume.
+// is named after the image without its extension: that folder, with a trailing backslash, stands
+// for the mounted volume.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -187,7 +188,8 @@ namespace RPAM
             }
             string volume = Path.Combine(Path.GetDirectoryName(imageFile), Path.GetFileNameWithoutExtension(imageFile));
             if (!Directory.Exists(volume)) throw new IOException("The image " + imageFile + " holds no volume.");
-            Mount mount = new Mount(volume);
+            // A volume's mount point ends with a backslash, as "E:\" does.
+            Mount mount = new Mount(volume + "\\");
             lock (mounted) mounted.Add(mount);
             return mount;
         }

@@ -82,7 +82,7 @@ namespace Alvovio.GIR.SharePointControl {
             // SingleFolder puts every file in Location by name alone, so same-named files from
             // different folders meet the overwrite rule against each other.
             if (restoreOptions.SingleFolder) {
-                destinationPath = restoreOptions.Location + @"\" + Path.GetFileName(filePath);
+                destinationPath = restoreOptions.Location + @"\" + SymbolicPath.GetFileName(filePath);
             } else {
                 // Colons are removed because Windows allows them only after a drive letter.
                 destinationPath = restoreOptions.Location + @"\" + AdjustPath(filePath).Replace(":", "");
@@ -90,7 +90,7 @@ namespace Alvovio.GIR.SharePointControl {
 
             // If the folder cannot be created, the file is skipped and counted as an error.
             try {
-                Directory.CreateDirectory(Path.GetDirectoryName(destinationPath));
+                SymbolicDirectory.CreateDirectory(SymbolicPath.GetDirectoryName(destinationPath));
             } catch (Exception ex) {
                 status.ErrorCount++;
                 RestoreReport errorReport = new RestoreReport(ReportSeverity.Error, sourcePath, destinationPath, ex.Message);

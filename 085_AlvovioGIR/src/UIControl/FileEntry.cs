@@ -10,6 +10,7 @@ namespace Alvovio.GIR.UIControl
   /// Base for one row of the restore grid: either a file (no parent) or one version of a file
   /// (parent set). Entries sort by Name through CompareTo.
   /// </summary>
+  [System.ComponentModel.TypeDescriptionProvider(typeof(FileEntryDescriptionProvider))]
   public abstract class FileEntry : IComparable
   {
     protected FileEntry parent;
@@ -97,7 +98,8 @@ namespace Alvovio.GIR.UIControl
     {
       get
       {
-        return Path.GetFileName(this.fullName);
+        // SymbolicPath splits on '\\' on every platform (Mono's Path does not on Unix).
+        return Alvovio.GIR.MessageObjectProcessor.SymbolicPath.GetFileName(this.fullName);
       }
     }
 
@@ -316,6 +318,24 @@ namespace Alvovio.GIR.UIControl
         throw new Exception("Invalid object type");
         FileEntry other = obj as FileEntry;
         return this.Name.CompareTo(other.Name);
+    }
+  }
+
+  /// <summary>
+  /// Describes every entry by FileEntry's properties. Mono's DataGridView reads a bound row's
+  /// values from the row item's own property list at the index taken from the list's item type,
+  /// so a subclass declaring overrides would show other properties.
+  /// </summary>
+  internal sealed class FileEntryDescriptionProvider : System.ComponentModel.TypeDescriptionProvider
+  {
+    public FileEntryDescriptionProvider()
+      : base(System.ComponentModel.TypeDescriptor.GetProvider(typeof(object)))
+    {
+    }
+
+    public override System.ComponentModel.ICustomTypeDescriptor GetTypeDescriptor(Type objectType, object instance)
+    {
+      return base.GetTypeDescriptor(typeof(FileEntry), instance);
     }
   }
 }

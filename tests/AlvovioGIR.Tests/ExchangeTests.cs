@@ -1,0 +1,124 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using System.Xml.Linq;
+using Alvovio.GIR.ExchangeMailControl;
+using Alvovio.GIR.GIRObjects;
+using Alvovio.GIR.MessageObjectProcessor;
+using RestoreEventsLibrary;
+using ShimLibrary;
+using Xunit;
+
+namespace AlvovioGIR.Tests
+{
+    public class ExchangeTests
+    {
+        private static string StoreFile
+        {
+            get { return Path.Combine(Sample.Volume(1), "Exchange", "mdb", "priv1.edb"); }
+        }
+
+        private static List<string> Mailboxes()
+        {
+            List<string> names = new List<string>();
+            ShimError error = new ShimError();
+            ManagedMailbox mailbox = ExchangeEngine.Instance.GetMailBox(true, ref error);
+            while (error.m_errorCode == 0)
+            {
+                names.Add(mailbox.UserName);
+                mailbox = ExchangeEngine.Instance.GetMailBox(false, ref error);
+            }
+            return names;
+        }
+
+        [Fact]
+        public void ShimService_serves_the_Exchange_2007_engine_over_IPC()
+        {
+            string service = Path.Combine(Path.GetDirectoryName(typeof(ExchangeTests).Assembly.Location), "ShimService.exe");
+            Process process = Process.Start(new ProcessStartInfo("mono", "\"" + service + "\"") { UseShellExecute = false });
+            try
+            {
+                ErrorList started = ErrorList.Fail;
+                Ui.Wait(() => (started = ExchangeEngine.Instance.InitializeEngine(ExchangeMailType.eExchange2007Mailbox)) == ErrorList.eNO_ERROR
+                    || process.HasExited);
+
+                Assert.Equal(ErrorList.eNO_ERROR, started);
+                Assert.Equal(0, ExchangeEngine.Instance.Logon(StoreFile, "", "", "", "", ExchangeMailType.eExchange2007Mailbox));
+                Assert.Equal(new[] { "Ann Lee", "Bob Ray" }, Mailboxes());
+            }
+            finally
+            {
+                process.Kill();
+                process.WaitForExit();
+            }
+        }
+
+        [Fact]
+        public void Mailbox_folders_and_messages_are_browsed_previewed_and_restored_to_pst()
+        {
+            Ui.Run(BrowseAndRestoreMail);
+        }
+
+        private static void BrowseAndRestoreMail()
+        {
+            Assert.Equal(ErrorList.eNO_ERROR, ExchangeEngine.Instance.InitializeEngine(ExchangeMailType.eExchange2003Mailbox));
+            Assert.Equal(0, ExchangeEngine.Instance.Logon(StoreFile, "", "", "", "", ExchangeMailType.eExchange2003Mailbox));
+            RestoreMailViewer viewer = new RestoreMailViewer();
+            Form form = Ui.Host(viewer);
+            try
+            {
+                viewer.mailBoxList.AddMailboxes();
+                DataGridView mailboxes = viewer.mailBoxList.mailboxGridView;
+                Ui.Wait(() => mailboxes.Rows.Count == 2 && !viewer.mailBoxList.mailboxThreadRunning.WaitOne(0));
+                mailboxes.ClearSelection();
+                mailboxes.Rows[0].Selected = true;
+
+                TreeView folders = viewer.mailboxViewer.folderList.folderTreeView;
+                Assert.Equal(new[] { "Inbox", "Sent Items" }, folders.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
+                Assert.Equal("Projects", folders.Nodes[0].Nodes[0].Nodes[0].Text);
+                folders.SelectedNode = folders.Nodes[0].Nodes[0];
+                MessageList messageList = viewer.mailboxViewer.mailViewer.messageList;
+                Ui.Wait(() => messageList.dataGridView.Rows.Count == 2 && !messageList.IsMessageThreadRunning);
+                List<EmailMessageItem> messages = messageList.dataGridView.Rows.Cast<DataGridViewRow>()
+                    .Select(r => (EmailMessageItem)r.DataBoundItem).ToList();
+                Assert.Equal(new[] { "Budget", "Lunch" }, messages.Select(m => m.Subject).OrderBy(s => s));
+
+                DataGridViewRow budget = messageList.dataGridView.Rows.Cast<DataGridViewRow>().First(r => ((EmailMessageItem)r.DataBoundItem).Subject == "Budget");
+                messageList.dataGridView.ClearSelection();
+                budget.Selected = true;
+                MessagePreview preview = viewer.mailboxViewer.mailViewer.messagePreview;
+                Assert.Equal("Budget", Ui.Find<TextBoxBase>(preview, "subjectTextBox").Text);
+                Assert.Equal(1, Ui.Find<ListView>(preview, "attachmentsListView").Items.Count);
+
+                // The restore reports each message through RestoreEvent; a trip refreshes the
+                // dialog's status with the engine's subject.
+                string pst = Path.Combine(Sample.NewDirectory(), "ann.pst");
+                RecoveryThreadArguments arguments = new RecoveryThreadArguments { RestorePstFileName = pst };
+                arguments.RecoveryItemList.AddRange(messages);
+                Alvovio.GIR.UIControl.GlobalSettings.Instance.RecoveryPointPath = Path.Combine(Sample.Location, "SRV1_C_Drive001.v2i");
+  RecoveryDlg dialog = new RecoveryDlg("Restore", arguments);
+                string afterTrip = null;
+                Ui.OnShown<RecoveryDlg>(d =>
+                {
+                    Label status = Ui.Find<Label>(d, "statusLabel");
+                    Ui.Wait(() => status.Text == "RestoreSuccess");
+                    RestoreEventSingleton.Instance.REvent.Trip();
+                    afterTrip = status.Text;
+                    d.Close();
+                });
+                dialog.ShowDialog(form);
+
+                Assert.Equal(ExchangeEngine.Instance.Subject, afterTrip);
+                Assert.Equal(new[] { "Budget", "Lunch" }, XElement.Load(pst).Elements("Message").Select(m => (string)m.Attribute("Subject")).OrderBy(s => s));
+            }
+            finally
+            {
+                // Hidden, not closed: disposing Mono's WebBrowser of the reading pane hangs.
+                form.Hide();
+            }
+        }
+    }
+}

@@ -1,0 +1,58 @@
+using System;
+using System.Collections;
+using System.IO;
+using Alvovio.GIR.MessageObjectProcessor;
+using RPAM;
+using Xunit;
+
+namespace AlvovioGIR.Tests
+{
+    public class RecoveryPointTests
+    {
+        [Fact]
+        public void Storage_location_lists_its_computers_and_their_recovery_points_newest_first()
+        {
+            ArrayList computers = RecoveryPointAccessor.GetComputersFromStorageLocation(Sample.Location);
+            IV2iImageInfo[] images = RecoveryPointAccessor.GetRecoveryPoints("SRV1", Sample.Location);
+            RecoveryPointFolder folder = new RecoveryPointFolder();
+
+            Assert.Equal(new object[] { "SRV1" }, computers.ToArray());
+            Assert.Equal(RecoveryPointFolder.ErrorCode.Success, folder.Initialize(images, v => null));
+            Assert.Equal(new[] { new DateTime(2024, 5, 2, 10, 0, 0), new DateTime(2024, 5, 1, 10, 0, 0) },
+                new[] { folder[0].BackupTime.ToUniversalTime(), folder[1].BackupTime.ToUniversalTime() });
+            Assert.Empty(RecoveryPointAccessor.GetRecoveryPoints("OTHER", Sample.Location));
+        }
+
+        [Fact]
+        public void Recovery_point_maps_paths_of_the_backed_up_machine_into_its_mounted_volume()
+        {
+            RecoveryPoint point = Sample.Folder().GetDefaultRecoveryPoint();
+
+            Assert.True(point.MountAll());
+            Assert.Equal("second report", File.ReadAllText(point.MapPath(@"c:\docs\report.txt")));
+            Assert.Equal("8.1", point.GetExchangeInfo()._exchangeVersion);
+            PathMappingException unmapped = Assert.Throws<PathMappingException>(() => point.MapPath(@"D:\data\x.txt"));
+            Assert.Equal(@"D:\", unmapped.Data["volume"]);
+            point.DismountAll();
+            Assert.Empty((object[])new MountContainer().MountedImages);
+        }
+
+        [Fact]
+        public void Protected_image_is_read_only_with_its_password_and_an_empty_answer_cancels()
+        {
+            string location = Sample.NewDirectory();
+            File.WriteAllText(Path.Combine(location, "SRV2_C_Drive001.v2i"), "MachineName=SRV2\nBackupDate=2024-06-01T10:00:00Z\nMountpoint=C:\\\nPassword=s3cret\n");
+            Directory.CreateDirectory(Path.Combine(location, "SRV2_C_Drive001"));
+            int asked = 0;
+
+            Assert.Null(RecoveryPointAccessor.GetRecoveryPoints("SRV2", location, v => { asked++; return ""; }));
+            IV2iImageInfo[] images = RecoveryPointAccessor.GetRecoveryPoints("SRV2", location, v => { asked++; return "s3cret"; });
+            RecoveryPointFolder folder = new RecoveryPointFolder();
+
+            Assert.Equal(2, asked);
+            Assert.Equal(RecoveryPointFolder.ErrorCode.Success, folder.Initialize(images, v => null));
+            Assert.True(folder[0].MountAll());
+            folder[0].DismountAll();
+        }
+    }
+}
