@@ -17,6 +17,7 @@ using BRARENEX.Workflow.Apis.Models.SharePoint;
 using BRARENEX.Workflow.Apis.Models.Sites;
 using BRARENEX.Workflow.Apis.Models.Skype;
 using BRARENEX.Workflow.Apis.Transactions.Interfaces;
+using BRARENEX.Workflow.Apis.Utils.DataTypes;
 
 namespace BRARENEX.Backend
 {
@@ -41,6 +42,7 @@ namespace BRARENEX.Backend
         public int OrganizationId { get; set; }
         public int RegionId { get; set; }
         public int ServerTypeId { get; set; }
+        public int ProviderId { get; set; }
         public VirtualizationServerRole RoleId { get; set; }
         public Role Role => new Role { Id = (int)RoleId };
         public string DefZpCoreUsername { get; set; }
@@ -54,6 +56,40 @@ namespace BRARENEX.Backend
         public int ServerId => Id;
         public string ServerName => SystemName;
         public int ServerStatusId => Status == "Up" ? 1 : 0;
+        // What the load balancer weighs (see ServerDto).
+        public int StatusId { get; set; } = StatusTypes.Enabled;
+        public bool IsActive { get; set; } = true;
+        public bool IsDeleted { get; set; }
+        public int Hdd { get; set; }
+        public int Ram { get; set; }
+        public int CpuCores { get; set; }
+        public int WorkloadPercentage { get; set; }
+        public List<HostingProductOrderDto> WebsiteHostingProductOrders2 { get; set; }
+        public List<HostingProductOrderDto> DatabaseHostingProductOrders { get; set; }
+        public List<HostingProductOrderDto> Hostings { get; set; }
+        public List<HostingProductOrderDto> VirtualPrivateServers { get; set; }
+        public List<HostingProductOrderDto> DedicatedServers { get; set; }
+        public List<HostingTemplateServerDto> HostingTemplateServers { get; set; } = new List<HostingTemplateServerDto>();
+        public List<HostingTemplateServerDataStoreDto> HostingTemplateServerDataStores { get; set; } = new List<HostingTemplateServerDataStoreDto>();
+        // What the server reports of itself.
+        public string OperatingSystem { get; set; }
+        public List<PerfCounterValuesDto> PerfCounters { get; set; } = new List<PerfCounterValuesDto>();
+        public List<WindowsServerDotNetVersionDto> DotNetVersions { get; set; } = new List<WindowsServerDotNetVersionDto>();
+        public List<SystemServiceDto> SystemServices { get; set; } = new List<SystemServiceDto>();
+    }
+
+    /// <summary>
+    /// A provider's product trigger and the group of servers (service providers) it provisions on.
+    /// </summary>
+    public class ServiceProvidersTriggerRecord : IRecord
+    {
+        public int Id { get; set; }
+        public string ProviderName { get; set; }
+        public int ServiceProvidersId { get; set; }
+        public List<int> ServerIds { get; set; } = new List<int>();
+        public int StatusValue { get; set; } = StatusTypes.StatusSuccessful;
+        public bool IsActive { get; set; } = true;
+        public bool IsDeleted { get; set; }
     }
 
     /// <summary>
@@ -184,8 +220,9 @@ namespace BRARENEX.Backend
 
         public api_server AddConnectAzureServer(api_server server, string vhdUrl)
         {
-            var record = Servers.Add(new ServerRecord { SystemName = server.Name, Status = server.Status, OwnerId = server.OwnerId, OrganizationId = server.OrganizationId, ServerTypeId = server.ServerTypeId, IsLinux = server.IsLinux });
+            var record = Servers.Add(new ServerRecord { SystemName = server.Name, Status = server.Status, OwnerId = server.OwnerId, OrganizationId = server.OrganizationId, ServerTypeId = server.ServerTypeId, IsLinux = server.IsLinux, ProviderId = server.ProviderId });
             ServerLog.Add($"{DateTime.UtcNow:o} connected {record.SystemName} from {vhdUrl}");
+            server.Id = record.Id;
             return server;
         }
 

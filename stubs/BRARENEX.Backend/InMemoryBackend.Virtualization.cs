@@ -30,6 +30,7 @@ namespace BRARENEX.Backend
         public int OwnerId { get; set; }
         public int PrimaryId { get; set; }
         public int ClusterConfigurationId { get; set; }
+        public int OsTemplateId { get; set; }
         public string DisplayName { get; set; }
         public string Name { get; set; }
         public string State { get; set; } = "Stopped";

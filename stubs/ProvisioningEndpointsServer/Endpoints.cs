@@ -51,12 +51,13 @@ namespace ProvisioningEndpointsServer
     }
 
     [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single, UseSynchronizationContext = false)]
-    public class Endpoints : IFtpServer, IDnsServer, IDatabases, IVirtualizationServer, ICloudVirtualization
+    public partial class Endpoints : IFtpServer, IDnsServer, IDatabases, IVirtualizationServer, ICloudVirtualization
     {
         private readonly Dictionary<string, FtpUserPDto> _ftpUsers = new Dictionary<string, FtpUserPDto>();
         private readonly HashSet<string> _dnsZones = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
         private readonly List<CreateDatabasePDto> _databases = new List<CreateDatabasePDto>();
         private readonly List<VirtualMachinePDto> _virtualMachines = new List<VirtualMachinePDto>();
+        private readonly Dictionary<string, VirtualMachineState> _states = new Dictionary<string, VirtualMachineState>(StringComparer.OrdinalIgnoreCase);
         private readonly Dictionary<string, AzureMachineIpAddressPDto> _azureVms = new Dictionary<string, AzureMachineIpAddressPDto>();
 
         private static StatusPDto Status(bool added, string what)
@@ -103,6 +104,7 @@ namespace ProvisioningEndpointsServer
         {
             virtualMachine.VirtualMachineId = Guid.NewGuid().ToString().ToUpperInvariant();
             _virtualMachines.Add(virtualMachine);
+            _states[virtualMachine.VirtualMachineId] = VirtualMachineState.Off;
             return new VirtualMachineOperationsStatusPDto { Success = true, VirtualMachineId = virtualMachine.VirtualMachineId, State = VirtualMachineState.Off };
         }
 
@@ -112,7 +114,7 @@ namespace ProvisioningEndpointsServer
             {
                 VirtualMachines = _virtualMachines.Where(v => v.Server.ServerName == serverPDto.ServerName).Select(v => new VirtualMachineSettingsPDto
                 {
-                    VirtualMachineId = v.VirtualMachineId, Name = v.Name, CpuCount = v.CpuCount, MemoryMb = v.MemoryMb, State = VirtualMachineState.Off,
+                    VirtualMachineId = v.VirtualMachineId, Name = v.Name, CpuCount = v.CpuCount, MemoryMb = v.MemoryMb, State = _states[v.VirtualMachineId],
                     Disks = new[] { new LogicalDisk { Path = v.VhdPath, SizeMb = v.DiskSizeMb } }
                 }).ToArray()
             };
@@ -137,16 +139,20 @@ namespace ProvisioningEndpointsServer
         /// <summary>
         /// Opens the five endpoints under baseAddress (http://127.0.0.1:port/): FtpServerService,
         /// DnsServerService, DatabasesService, VirtualizationServerService, CloudVirtualizationService.
-        /// Each has a host of its own (under Mono 6.8 a second endpoint of one host never answers).
+        /// Each has a host of its own (under Mono 6.8 a second endpoint of one host never answers); all
+        /// serve one set of records, which the agent's requests (virtual-machines/..., see Agent.cs) reach
+        /// too.
         /// </summary>
         public static ServiceHost[] Open(Uri baseAddress)
         {
+            var endpoints = new Endpoints();
+            endpoints.ServeAgent(baseAddress);
             var contracts = new[] { typeof(IFtpServer), typeof(IDnsServer), typeof(IDatabases), typeof(IVirtualizationServer), typeof(ICloudVirtualization) };
             var names = new[] { "FtpServerService", "DnsServerService", "DatabasesService", "VirtualizationServerService", "CloudVirtualizationService" };
             var hosts = new ServiceHost[contracts.Length];
             for (var i = 0; i < hosts.Length; i++)
             {
-                hosts[i] = new ServiceHost(new Endpoints(), new Uri(baseAddress, names[i]));
+                hosts[i] = new ServiceHost(endpoints, new Uri(baseAddress, names[i]));
                 hosts[i].AddServiceEndpoint(contracts[i], new BasicHttpBinding { MaxReceivedMessageSize = int.MaxValue }, "");
                 hosts[i].Open();
             }

@@ -72,7 +72,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [HttpPost]
         public HttpResponseMessage UpdateWindowsDnsClusterConfigurations(WinClusterDns dnsClusterConfiguration)
         {
-            return null;
+            return ProcessResponse(transaction.UpdateClusterConfiguration(dnsClusterConfiguration));
         }
 
         /// <summary>
@@ -85,7 +85,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [HttpPost]
         public HttpResponseMessage UpdateWindowsWebClusterConfigurations(WinClusterWeb webClusterConfiguration)
         {
-            return null;
+            return ProcessResponse(transaction.UpdateClusterConfiguration(webClusterConfiguration));
         }
 
         /// <summary>
@@ -98,7 +98,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [HttpPost]
         public HttpResponseMessage UpdateWindowsMailClusterConfigurations(WinClusterMail mailClusterConfiguration)
         {
-            return null;
+            return ProcessResponse(transaction.UpdateClusterConfiguration(mailClusterConfiguration));
         }
 
         /// <summary>
@@ -111,7 +111,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [HttpPost]
         public HttpResponseMessage UpdateWindowsDatabaseClusterConfigurations(WinClusterDatabase databaseClusterConfiguration)
         {
-            return null;
+            return ProcessResponse(transaction.UpdateClusterConfiguration(databaseClusterConfiguration));
         }
 
         /// <summary>
@@ -124,7 +124,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [HttpPost]
         public HttpResponseMessage UpdateWindowsVirtualizationClusterConfigurations(WinClusterVirtualization virtualizationClusterConfiguration)
         {
-            return null;
+            return ProcessResponse(transaction.UpdateClusterConfiguration(virtualizationClusterConfiguration));
         }
 
         /// <summary>
@@ -137,7 +137,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [HttpPost]
         public HttpResponseMessage UpdateSharePointClusterConfigurations(ClusterSharePoint sharePointClusterConfiguration)
         {
-            return null;
+            return ProcessResponse(transaction.UpdateClusterConfiguration(sharePointClusterConfiguration));
         }
 
         #endregion
@@ -154,7 +154,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [HttpPost]
         public HttpResponseMessage UpdateLinuxDnsClusterConfigurations(LinClusterDns dnsClusterConfiguration)
         {
-            return null;
+            return ProcessResponse(transaction.UpdateClusterConfiguration(dnsClusterConfiguration));
         }
 
         /// <summary>
@@ -167,7 +167,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [HttpPost]
         public HttpResponseMessage UpdateLinuxWebClusterConfigurations(LinClusterWeb webClusterConfiguration)
         {
-            return null;
+            return ProcessResponse(transaction.UpdateClusterConfiguration(webClusterConfiguration));
         }
 
         /// <summary>
@@ -180,7 +180,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [HttpPost]
         public HttpResponseMessage UpdateLinuxMailClusterConfigurations(LinClusterMail mailClusterConfiguration)
         {
-            return null;
+            return ProcessResponse(transaction.UpdateClusterConfiguration(mailClusterConfiguration));
         }
 
         /// <summary>
@@ -193,7 +193,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [HttpPost]
         public HttpResponseMessage UpdateLinuxDatabaseClusterConfigurations(LinClusterDatabase databaseClusterConfiguration)
         {
-            return null;
+            return ProcessResponse(transaction.UpdateClusterConfiguration(databaseClusterConfiguration));
         }
 
         /// <summary>
@@ -206,7 +206,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [HttpPost]
         public HttpResponseMessage UpdateLinuxVirtualizationClusterConfigurations(LinClusterVirtualization virtualizationClusterConfiguration)
         {
-            return null;
+            return ProcessResponse(transaction.UpdateClusterConfiguration(virtualizationClusterConfiguration));
         }
 
         #endregion
@@ -223,7 +223,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [HttpPost]
         public HttpResponseMessage UpdateRemoteVirtualizationClusterConfigurations(RemoteClusterVirtualization virtualizationClusterConfiguration)
         {
-            return null;
+            return ProcessResponse(transaction.UpdateClusterConfiguration(virtualizationClusterConfiguration));
         }
 
         #endregion
@@ -240,7 +240,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [HttpPost]
         public HttpResponseMessage UpdateExchangeClusterConfigurations(ClusterExchange exchangeClusterConfiguration)
         {
-            return null;
+            return ProcessResponse(transaction.UpdateClusterConfiguration(exchangeClusterConfiguration));
         }
 
         #endregion
@@ -257,7 +257,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [HttpPost]
         public HttpResponseMessage UpdateSkypeClusterConfigurations(ClusterSkype skypeClusterConfiguration)
         {
-            return null;
+            return ProcessResponse(transaction.UpdateClusterConfiguration(skypeClusterConfiguration));
         }
 
         #endregion
@@ -274,7 +274,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [HttpPost]
         public HttpResponseMessage UpdateAmazonClusterConfigurations(ClusterAmazon amazonClusterConfiguration)
         {
-            return null;
+            return ProcessResponse(transaction.UpdateClusterConfiguration(amazonClusterConfiguration));
         }
 
         #endregion 
@@ -291,7 +291,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [HttpPost]
         public HttpResponseMessage UpdateCloudVirtualizationConfigurations(CloudClusterVirtualization virClusterConfiguration)
         {
-            return null;
+            return ProcessResponse(transaction.UpdateClusterConfiguration(virClusterConfiguration));
         }
 
         /// <summary>
@@ -304,7 +304,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [HttpPost]
         public HttpResponseMessage UpdateCloudMsOnlineConfigurations(ClusterMsOnline msOnlineClusterConfiguration)
         {
-            return null;
+            return ProcessResponse(transaction.UpdateClusterConfiguration(msOnlineClusterConfiguration));
         }
 
         #endregion
@@ -319,7 +319,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Route("")]
         public HttpResponseMessage ListClusterConfigurations([FromUri] ClusterConfigurationSearchDto searchDto)
         {
-            return null;
+            return ProcessResponse(transaction.GetClusterConfigurations(searchDto ?? new ClusterConfigurationSearchDto()));
         }
 
         #endregion

@@ -173,13 +173,12 @@ namespace BRARENEX.Workflow.Apis.Controllers
         /// Used to get provisioning servers
         /// </summary>
         /// <param name="serversSearch">The search criteria</param>
-        /// <returns>No content is currently returned</returns>
+        /// <returns>The servers the provider triggers provision on</returns>
         [HttpGet]
         [Route("provisioning-servers", Name = "GetProvisioningServers")]
         public HttpResponseMessage GetProvisioningServers([FromUri] ProvisioningServersSearchDto serversSearch)
         {
-            // A null return from a Web API action is sent as an empty response with no content.
-            return null;
+            return CreateResponseMessageFromServiceResponse(_serverTransaction.GetProvisioningServers(serversSearch ?? new ProvisioningServersSearchDto()));
         }
 
         #endregion

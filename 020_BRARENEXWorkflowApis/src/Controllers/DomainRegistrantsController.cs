@@ -1,3 +1,5 @@
+using System;
+using System.Net;
 using System.Web.Http;
 using BRARENEX.Workflow.Apis.Controllers;
 using System.Net.Http;
@@ -33,6 +35,8 @@ namespace BRARENEX.Workflow.Apis.Controllers
         /// <param name="userPermTransaction">Instance of <see cref="IUserPermissionsTransaction"/>.</param>
         public DomainRegistrantsController(IDomainRegistrantsTransaction domainRegistrantsTransaction, IUserPermissionsTransaction userPermTransaction)
         {
+            _domainRegistrantsTransaction = domainRegistrantsTransaction;
+            _userPermTransaction = userPermTransaction;
         }
 
 
@@ -50,7 +54,15 @@ namespace BRARENEX.Workflow.Apis.Controllers
             // DELETE, GET and PUT share the "{registrantId}" template and are told apart only by
             // HTTP verb. The min(1) constraint means an id of zero or below matches none of them
             // and gets no route.
-            return default(HttpResponseMessage);
+            try
+            {
+                _domainRegistrantsTransaction.DeleteRegistrant(registrantId);
+                return Request.CreateResponse(HttpStatusCode.NoContent);
+            }
+            catch (Exception ex)
+            {
+                return HandleDalExceptions(ex);
+            }
         }
 
         /// <summary>
@@ -64,7 +76,15 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // The route name "GetDomainRegistrantDetails" lets other actions build links to this
             // endpoint. Renaming it breaks any link generation that refers to it.
-            return default(HttpResponseMessage);
+            try
+            {
+                var item = _domainRegistrantsTransaction.GetDomainRegistrantDetails(registrantId);
+                return Request.CreateResponse(HttpStatusCode.OK, item);
+            }
+            catch (Exception ex)
+            {
+                return HandleDalExceptions(ex);
+            }
         }
 
         /// <summary>
@@ -81,7 +101,15 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // The registrant id comes from the route and the enable/disable state from the body.
             // The model filter rejects an invalid body before this runs.
-            return default(HttpResponseMessage);
+            try
+            {
+                _domainRegistrantsTransaction.UpdateDomainRegistrant(registrantId, input);
+                return Request.CreateResponse(HttpStatusCode.NoContent);
+            }
+            catch (Exception ex)
+            {
+                return HandleDalExceptions(ex);
+            }
         }
 
         #region Registrant Configuration
@@ -100,7 +128,15 @@ namespace BRARENEX.Workflow.Apis.Controllers
             // Unlike the delete, details and update routes, this one uses min(0), so a registrant
             // id of zero is accepted here. The literal "configuration" segment never clashes with
             // "{registrantId:int}", because the int constraint excludes non-numeric segments.
-            return default(HttpResponseMessage);
+            try
+            {
+                var items = _domainRegistrantsTransaction.GetDomainRegistrantConfiguration(registrantId);
+                return Request.CreateResponse(HttpStatusCode.OK, items);
+            }
+            catch (Exception ex)
+            {
+                return HandleDalExceptions(ex);
+            }
         }
 
         /// <summary>
@@ -116,7 +152,15 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // The audit entry keys on DomainRegId taken from the posted body, since this route
             // carries no id.
-            return default(HttpResponseMessage);
+            try
+            {
+                int registrantId = _domainRegistrantsTransaction.AddDomainRegistrantConfiguration(input);
+                return Request.CreateResponse(HttpStatusCode.Created, new { RegistrantId = registrantId });
+            }
+            catch (Exception ex)
+            {
+                return HandleDalExceptions(ex);
+            }
         }
         #endregion Registrant Configuration
 
@@ -135,7 +179,15 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // This is a POST without an id in the route. The audit reads DomainRegId from the
             // body, as the configuration save does.
-            return default(HttpResponseMessage);
+            try
+            {
+                _domainRegistrantsTransaction.SetDomainRegistrantPrivacy(input);
+                return Request.CreateResponse(HttpStatusCode.NoContent);
+            }
+            catch (Exception ex)
+            {
+                return HandleDalExceptions(ex);
+            }
         }
 
         /// <summary>
@@ -151,7 +203,15 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // This also allows a registrant id of zero through min(0), matching the configuration
             // read route.
-            return default(HttpResponseMessage);
+            try
+            {
+                var items = _domainRegistrantsTransaction.GetDomainRegistrantPrivacy(registrantId);
+                return Request.CreateResponse(HttpStatusCode.OK, items);
+            }
+            catch (Exception ex)
+            {
+                return HandleDalExceptions(ex);
+            }
         }
         #endregion Registrant Privacy
 
@@ -167,7 +227,15 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // The empty template maps to the prefix itself. Search criteria bind from the query
             // string through FromUri.
-            return default(HttpResponseMessage);
+            try
+            {
+                var items = _domainRegistrantsTransaction.GetAllDomainRegistrants(searchDto ?? new DomainRegistrantSearchDto());
+                return Request.CreateResponse(HttpStatusCode.OK, items);
+            }
+            catch (Exception ex)
+            {
+                return HandleDalExceptions(ex);
+            }
         }
     }
 }

@@ -37,7 +37,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [HttpGet]
         public HttpResponseMessage GetPlatforms()
         {
-            return null;
+            return ApiResponse(_PlatformTransactionAPI.GetPlatforms());
 
         }
     }

@@ -32,7 +32,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [HttpGet]
         public HttpResponseMessage GetServerInfo([FromUri]ServerInfoDto serverInfo)
         {
-            return null;
+            return ApiResponse(_serverInfoTransaction.GetServerInfo(serverInfo ?? new ServerInfoDto()));
         }
 
 
@@ -45,7 +45,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [HttpGet]
         public HttpResponseMessage GetSystemInformation()
         {
-            return null;
+            return ApiResponse(_serverInfoTransaction.GetSystemInformation());
         }
 
         /// <summary>
@@ -57,7 +57,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [HttpGet]
         public HttpResponseMessage GetAllSystemServices(string serverIp = "")
         {
-            return null;
+            return ProcessResponse(_serverInfoTransaction.GetSystemServices(serverIp));
         }
 
         /// <summary>
@@ -71,7 +71,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [HttpPut]
         public HttpResponseMessage StartSystemService(UpdateSystemServiceDto serviceInfo, string serverIp = "")
         {
-            return null;
+            return ProcessResponse(_serverInfoTransaction.ChangeSystemService(serverIp, serviceInfo, "start"));
         }
 
         
@@ -83,7 +83,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [HttpPut]
         public HttpResponseMessage StopSystemService(UpdateSystemServiceDto serviceInfo, string serverIp = "")
         {
-            return null;
+            return ProcessResponse(_serverInfoTransaction.ChangeSystemService(serverIp, serviceInfo, "stop"));
         }
 
         [Route("{serverIp}/system-services/pause")]
@@ -93,7 +93,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [HttpPut]
         public HttpResponseMessage PauseSystemService(UpdateSystemServiceDto serviceInfo, string serverIp = "")
         {
-            return null;
+            return ProcessResponse(_serverInfoTransaction.ChangeSystemService(serverIp, serviceInfo, "pause"));
         }
 
         [Route("{serverIp}/system-services/continue")]
@@ -103,7 +103,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [HttpPut]
         public HttpResponseMessage ContinueSystemService(UpdateSystemServiceDto serviceInfo, string serverIp = "")
         {
-            return null;
+            return ProcessResponse(_serverInfoTransaction.ChangeSystemService(serverIp, serviceInfo, "continue"));
         }
 
         [Route("{serverIp}/system-services/restart")]
@@ -113,7 +113,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [HttpPut]
         public HttpResponseMessage RestartSystemService(UpdateSystemServiceDto serviceInfo, string serverIp = "")
         {
-            return null;
+            return ProcessResponse(_serverInfoTransaction.ChangeSystemService(serverIp, serviceInfo, "restart"));
         }
 
         /// <summary>
@@ -127,7 +127,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [HttpPut]
         public HttpResponseMessage SetServiceStatusManual(UpdateSystemServiceDto serviceInfo, string serverIp = "")
         {
-            return null;
+            return ProcessResponse(_serverInfoTransaction.ChangeSystemService(serverIp, serviceInfo, "manual"));
         }
 
         [Route("{serverIp}/system-services/automatic")]
@@ -137,7 +137,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [HttpPut]
         public HttpResponseMessage SetServiceStatusAutomatic(UpdateSystemServiceDto serviceInfo, string serverIp = "")
         {
-            return null;
+            return ProcessResponse(_serverInfoTransaction.ChangeSystemService(serverIp, serviceInfo, "automatic"));
         }
 
         [Route("{serverIp}/system-services/disable")]
@@ -147,7 +147,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [HttpPut]
         public HttpResponseMessage SetServiceStatusDisable(UpdateSystemServiceDto serviceInfo, string serverIp = "")
         {
-            return null;
+            return ProcessResponse(_serverInfoTransaction.ChangeSystemService(serverIp, serviceInfo, "disable"));
         }
     }
 }

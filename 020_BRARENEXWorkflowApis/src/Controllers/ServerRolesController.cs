@@ -59,7 +59,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [HttpGet]
         public HttpResponseMessage GetServerRoles(int serverId)
         {
-            return null;
+            return ProcessResponse(_serverRolesTransaction.GetServerRoles(serverId));
         }
 
         #region Delete Method
@@ -72,7 +72,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [HttpDelete]
         public HttpResponseMessage DeleteServerRole(int serverId, int roleId)
         {
-            return null;
+            return ProcessResponse(_serverRolesTransaction.DeleteServerRole(serverId, roleId));
         }
 
         #endregion Delete Method
@@ -84,7 +84,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [HttpGet]
         public HttpResponseMessage GetServerRoleDetails(int serverId, int roleId)
         {
-            return null;
+            return ProcessResponse(_serverRolesTransaction.GetServerRole(serverId, roleId));
         }
 
 
@@ -97,7 +97,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Audit("ServerRoles", "AddUpdateServerRole", "", "roleName")]
         public HttpResponseMessage AddUpdateServerRole(int serverId, int roleId, ServerRoleDto input)
         {
-            return null;
+            return ProcessResponse(_serverRolesTransaction.AddUpdateServerRole(serverId, roleId, input ?? new ServerRoleDto()));
         }
 
 
@@ -110,7 +110,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
             int serverId, [FromUri] DatabaseBaseDto databaseManager
             )
         {
-            return null;
+            return ProcessResponse(_databasesTransaction.CheckConnectivity(serverId, databaseManager ?? new DatabaseBaseDto()));
         }
 
         #endregion
@@ -122,7 +122,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Route("{serverRoleId:int:min(1)}/weblimitedrole", Name = "GetWebServerLimitedRoleProperties")]
         public HttpResponseMessage GetWebServerLimitedRoleProperties(int serverRoleId)
         {
-            return null;
+            return ApiResponse(_serverRolesTransaction.GetServerSettingsByRole(serverRoleId, "Web"));
         }
 
         /// <summary>
@@ -132,7 +132,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Route("{serverRoleId:int:min(1)}/office365role", Name = "GetOffice365ServerLimitedRoleProperties")]
         public HttpResponseMessage GetOffice365ServerLimitedRoleProperties(int serverRoleId)
         {
-            return null;
+            return ApiResponse(_serverRolesTransaction.GetServerSettingsByRole(serverRoleId, "Office365"));
         }
 
         /// <summary>
@@ -142,7 +142,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Route("{serverRoleId:int:min(1)}/sharepointrole", Name = "GetSharePointServerLimitedRoleProperties")]
         public HttpResponseMessage GetSharePointServerLimitedRoleProperties(int serverRoleId)
         {
-            return null;
+            return ApiResponse(_serverRolesTransaction.GetServerSettingsByRole(serverRoleId, "SharePoint"));
         }
 
         /// <summary>
@@ -152,7 +152,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [HttpGet]
         public HttpResponseMessage GetExchangeServerLimitedRoleProperties(int serverRoleId)
         {
-            return null;
+            return ApiResponse(_serverRolesTransaction.GetServerSettingsByRole(serverRoleId, "Exchange"));
         }
 
         #region Skype For Business Server
@@ -164,7 +164,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [HttpGet]
         public HttpResponseMessage GetSkypeServerLimitedRoleProperties(int serverRoleId)
         {
-            return null;
+            return ApiResponse(_serverRolesTransaction.GetServerSettingsByRole(serverRoleId, "Skype"));
         }
 
         #endregion

@@ -1,3 +1,5 @@
+using System;
+using System.Net;
 using System.Net.Http;
 using System.Web.Http;
 using AutoMapper;
@@ -27,6 +29,8 @@ namespace BRARENEX.Workflow.Apis.Controllers
         /// <param name="userPermTransaction"></param>
         public TransferDomainController(ITransferedDomainTransaction transferedDomainTransaction, IUserPermissionsTransaction userPermTransaction)
         {
+            _transferedDomainTransaction = transferedDomainTransaction;
+            _userPermTransaction = userPermTransaction;
         }
         
         /// <summary>
@@ -40,7 +44,15 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // The search fields come from the query string through [FromUri]. [ValidateModel]
             // applies their validation rules before this body runs.
-            return null;
+            try
+            {
+                var items = _transferedDomainTransaction.GetAllTransferedDomains(searchDto ?? new TransferedDomainSearchDto());
+                return Request.CreateResponse(HttpStatusCode.OK, items);
+            }
+            catch (Exception ex)
+            {
+                return HandleDalExceptions(ex);
+            }
         }
 
         /// <summary>
@@ -54,7 +66,17 @@ namespace BRARENEX.Workflow.Apis.Controllers
         public HttpResponseMessage AddTransferDomain(TransferedDomainDto input)
         {
             // This route has no id. It matches POST on "transfer-domain" only.
-            return null;
+            try
+            {
+                int domainId = _transferedDomainTransaction.AddTransferedDomain(input);
+                var response = Request.CreateResponse(HttpStatusCode.Created, new { DomainId = domainId });
+                response.Headers.Location = new Uri(Url.Link("GetTransferedDomainDetails", new { domainId }), UriKind.Absolute);
+                return response;
+            }
+            catch (Exception ex)
+            {
+                return HandleDalExceptions(ex);
+            }
         }
 
         /// <summary>
@@ -68,7 +90,15 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // With the int:min(1) constraint, a zero, negative or non-numeric id never matches
             // this route. Such requests fail routing and never reach this body.
-            return null;
+            try
+            {
+                _transferedDomainTransaction.DeleteTransferedDomain(domainId);
+                return Request.CreateResponse(HttpStatusCode.NoContent);
+            }
+            catch (Exception ex)
+            {
+                return HandleDalExceptions(ex);
+            }
         }
 
         /// <summary>
@@ -82,7 +112,15 @@ namespace BRARENEX.Workflow.Apis.Controllers
             // The route name lets other actions build a link to one transferred domain. Renaming
             // it breaks any Url.Link or CreatedAtRoute call that uses it. DELETE shares this
             // template, so the verb tells the two apart.
-            return null;
+            try
+            {
+                var item = _transferedDomainTransaction.GetTransferedDomainDetails(domainId);
+                return Request.CreateResponse(HttpStatusCode.OK, item);
+            }
+            catch (Exception ex)
+            {
+                return HandleDalExceptions(ex);
+            }
         }
     }
 }

@@ -60,9 +60,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [HttpGet]
         public HttpResponseMessage GetAllWebsites(int serverId)
         {
-            // Returns null, which Web API sends back as an empty response with status 204 (No
-            // Content), never as a 404.
-            return null;
+            return ProcessResponse(_webServerTransaction.GetAllWebsites(serverId));
         }
 
         /// <summary>
@@ -78,7 +76,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // Binds the DTO from the query string rather than the body, so a GET request with no
             // body can still carry the filter values.
-            return null;
+            return ProcessResponse(_webServerTransaction.GetServerIps(serverIpDto ?? new ServerIpDto()));
         }
 
         /// <summary>
@@ -92,7 +90,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         public HttpResponseMessage GetServerWebsites(
             [FromUri] ServerWebsiteDto serverWebsiteDto)
         {
-            return null;
+            return ProcessResponse(_webServerTransaction.GetServerWebsites(serverWebsiteDto ?? new ServerWebsiteDto()));
         }
 
         /// <summary>
@@ -104,7 +102,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         public HttpResponseMessage GetDomainControllers(
             [FromUri] DomainControllerDto serverWebsiteDto)
         {
-            return null;
+            return ProcessResponse(_webServerTransaction.GetDomainControllers(serverWebsiteDto ?? new DomainControllerDto()));
         }
 
         /// <summary>
@@ -114,7 +112,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [HttpGet]
         public HttpResponseMessage GetNamebasedIps(int serverRoleId)
         {
-            return null;
+            return ProcessResponse(_webServerTransaction.GetFreeIps(serverRoleId, true));
         }
 
         /// <summary>
@@ -124,7 +122,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [HttpGet]
         public HttpResponseMessage GetFreeIps(int serverRoleId)
         {
-            return null;
+            return ProcessResponse(_webServerTransaction.GetFreeIps(serverRoleId, false));
         }
     }
 }

@@ -1,7 +1,11 @@
 namespace BRARENEX.Workflow.Apis.Common.Constants
 {
-    public static partial class ProviderTypeEnum
+    /// <summary>
+    /// Kinds of provider (a provider record's ProviderType).
+    /// </summary>
+    public enum ProviderTypeEnum
     {
-        public static int Aws { get; set; }
+        Aws = 1,
+        Azure = 2
     }
 }

@@ -4,6 +4,7 @@ namespace BRARENEX.Common
 {
     public partial class api_server
     {
+        public int Id { get; set; }
         public DateTime CreatedOn { get; set; }
         public int CreatedById { get; set; }
         public string Notes { get; set; }

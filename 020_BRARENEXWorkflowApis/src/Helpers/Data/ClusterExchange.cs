@@ -1,6 +1,6 @@
 namespace BRARENEX.Workflow.Apis.Helpers.Data
 {
-    public partial class ClusterExchange
+    public partial class ClusterExchange : ClusterBase
     {
     }
 }

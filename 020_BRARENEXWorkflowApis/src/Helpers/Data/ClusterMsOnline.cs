@@ -1,6 +1,6 @@
 namespace BRARENEX.Workflow.Apis.Helpers.Data
 {
-    public partial class ClusterMsOnline
+    public partial class ClusterMsOnline : ClusterBase
     {
     }
 }

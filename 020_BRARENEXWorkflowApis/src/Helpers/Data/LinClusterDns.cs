@@ -1,6 +1,6 @@
 namespace BRARENEX.Workflow.Apis.Helpers.Data
 {
-    public partial class LinClusterDns
+    public partial class LinClusterDns : ClusterBase
     {
     }
 }

@@ -1,6 +1,6 @@
 namespace BRARENEX.Workflow.Apis.Helpers.Data
 {
-    public partial class LinClusterWeb
+    public partial class LinClusterWeb : ClusterBase
     {
     }
 }

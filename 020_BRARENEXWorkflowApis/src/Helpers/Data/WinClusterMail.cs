@@ -1,6 +1,6 @@
 namespace BRARENEX.Workflow.Apis.Helpers.Data
 {
-    public partial class WinClusterMail
+    public partial class WinClusterMail : ClusterBase
     {
     }
 }

@@ -1,6 +1,6 @@
 namespace BRARENEX.Workflow.Apis.Helpers.Data
 {
-    public partial class WinClusterWeb
+    public partial class WinClusterWeb : ClusterBase
     {
     }
 }

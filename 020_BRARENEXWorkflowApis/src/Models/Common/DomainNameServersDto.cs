@@ -3,6 +3,6 @@ namespace BRARENEX.Workflow.Apis.Models.Common
     public partial class DomainNameServersDto
     {
         public bool ChangeAllDomains { get; set; }
-        public BRARENEX.Workflow.Apis.Models.Results.NameServers NameServers { get; set; }
+        public System.Collections.Generic.List<string> NameServers { get; set; } = new System.Collections.Generic.List<string>();
     }
 }

@@ -2,6 +2,8 @@ namespace BRARENEX.Workflow.Apis.Models.Results
 {
     public partial class AmazonVmDetailResult
     {
+        public int Id { get; set; }
+        public string DisplayName { get; set; }
         public BRARENEX.Workflow.Apis.Models.Results.Customer Customer { get; set; }
         public int CustomerId { get; set; }
         public T ToModel<T>() => AutoMapper.Mapper.DynamicMap<T>(this);

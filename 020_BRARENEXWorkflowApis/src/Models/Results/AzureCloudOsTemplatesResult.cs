@@ -2,7 +2,7 @@ namespace BRARENEX.Workflow.Apis.Models.Results
 {
     public partial class AzureCloudOsTemplatesResult
     {
-        public object CloudOsTemplates { get; set; }
+        public System.Collections.Generic.List<BRARENEX.Workflow.Apis.Models.General.CloudOsTemplateDto> CloudOsTemplates { get; set; }
         public int TotalRecords { get; set; }
     }
 }

@@ -1,7 +1,6 @@
 namespace BRARENEX.Workflow.Apis.Models.Results
 {
-    public partial class RegisteredDomainDetailsResult
+    public partial class RegisteredDomainDetailsResult : BRARENEX.Workflow.Apis.Models.Common.RegisteredDomainDto
     {
-        public string DateExpires { get; set; }
     }
 }

@@ -7,5 +7,6 @@ namespace BRARENEX.Workflow.Apis.Transactions.Interfaces
         BRARENEX.Common.Helpers.Extensions.ServiceResponse<object> UpdateControlServerCredentials(int controlserverId, string userName, string apiKey);
         BRARENEX.Common.Helpers.Extensions.ServiceResponse<object> UpdateControlServerActiveFlag(int controlserverId, bool isActive);
         BRARENEX.Common.Helpers.Extensions.ServiceResponse<BRARENEX.Workflow.Apis.Models.ControlServers.ControlServerWithCredentialsDto> GetControlServerDetails(int controlserverId);
+        BRARENEX.Common.Helpers.Extensions.ServiceResponse<object> GetProvisioningServers(BRARENEX.Workflow.Apis.Models.ControlServers.ProvisioningServersSearchDto search);
     }
 }

@@ -10,5 +10,6 @@ namespace BRARENEX.Workflow.Apis.Transactions.Interfaces
         void DeleteOffice365Offers(string offerId, int apiUserProfileId);
         object GetOffice365Customer(BRARENEX.DAL.Models.GetO365CustomerDto customerDto, int apiUserProfileId);
         object O365OrganizationCustomerSetup(BRARENEX.Workflow.Apis.Models.Office365.Office365CustomerCredentialDto arg0, int serverRoleId, int apiUserProfileId);
+        BRARENEX.DAL.Entities.CustomerSetting GetSingleOrDefault(System.Func<BRARENEX.DAL.Entities.CustomerSetting, bool> predicate);
     }
 }

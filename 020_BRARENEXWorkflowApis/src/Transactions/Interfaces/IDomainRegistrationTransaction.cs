@@ -5,7 +5,7 @@ namespace BRARENEX.Workflow.Apis.Transactions.Interfaces
         int GetTotalAvailableRegisteredDomains(BRARENEX.Workflow.Apis.Models.Common.RegisteredDomainSearchDto searchDto);
         int GetTotalRegisteredDomainsInDB();
         System.Collections.Generic.List<BRARENEX.Workflow.Apis.Models.Common.RegisteredDomainDto> GetRegisteredDomainsBySearchId(BRARENEX.Workflow.Apis.Models.Common.RegisteredDomainSearchDto searchDto);
-        object GetDomainSuggestions(string domainName);
+        System.Collections.Generic.List<BRARENEX.Workflow.Apis.Models.Common.DomainAvailabilityDto> GetDomainSuggestions(string domainName);
         int DomainRegAdd(BRARENEX.Workflow.Apis.Models.Common.RegisteredDomainDto input);
         BRARENEX.Workflow.Apis.Models.Results.RegisteredDomainDetailsResult GetRegisteredDomainDetails(int registrationId);
         void ChangePassword(int registrationId, BRARENEX.Workflow.Apis.Models.Common.DomainChangePasswordDto inputDto);

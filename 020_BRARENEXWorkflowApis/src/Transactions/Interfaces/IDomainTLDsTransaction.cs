@@ -8,6 +8,6 @@ namespace BRARENEX.Workflow.Apis.Transactions.Interfaces
         int DomainTLDAdd(BRARENEX.Workflow.Apis.Models.DomainTLDs.DomainTLDDto input);
         void DomainTLDEdit(int tldId, BRARENEX.Workflow.Apis.Models.DomainTLDs.DomainTLDDto input);
         void DeleteTLD(int tldId);
-        object GetDomainTLDDetails(int tldId);
+        BRARENEX.Workflow.Apis.Models.DomainTLDs.DomainTLDDto GetDomainTLDDetails(int tldId);
     }
 }

@@ -42,5 +42,13 @@ namespace BRARENEX.Workflow.Apis.Transactions.Interfaces
         BRARENEX.Workflow.Apis.Models.Results.ServerWithSupportedRegionResult GetServerWithSupportedRegion(int serverRegionId);
         /// <summary>The Exchange server (and its role name) an organization's mailboxes of this kind go to.</summary>
         BRARENEX.Workflow.Apis.Models.Results.DefaultExchangeServerRoleConfigResult GetDefaultExchangeServerRoleConfig(int organizationId, int serverRoleKind);
+        /// <summary>The product triggers the predicate picks, each with its group of servers (a group shared by several triggers is one object).</summary>
+        List<BRARENEX.DAL.Entities.ServiceProvidersTrigger> GetServiceProvidersTriggers(System.Func<BRARENEX.DAL.Entities.ServiceProvidersTrigger, bool> predicate);
+        /// <summary>Writes the named columns of the entity (a Server or a HostingTemplateServerDataStore) to its row.</summary>
+        void UpdateByKeys<TEntity>(TEntity entity, string[] keys);
+        BRARENEX.Workflow.Apis.Models.Sites.ApiResult<System.Collections.Generic.List<BRARENEX.Workflow.Apis.Models.ServerRoles.ServerRoleDto>> GetServerRoles(int serverId);
+        BRARENEX.Workflow.Apis.Models.Sites.ApiResult<BRARENEX.Workflow.Apis.Models.ServerRoles.ServerRoleDto> GetServerRole(int serverId, int roleId);
+        BRARENEX.Workflow.Apis.Models.Sites.ApiResult<BRARENEX.Workflow.Apis.Models.ServerRoles.ServerRoleDto> AddUpdateServerRole(int serverId, int roleId, BRARENEX.Workflow.Apis.Models.ServerRoles.ServerRoleDto input);
+        BRARENEX.Workflow.Apis.Models.Sites.ApiResult<bool> DeleteServerRole(int serverId, int roleId);
     }
 }

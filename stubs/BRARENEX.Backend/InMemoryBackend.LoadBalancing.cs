@@ -1,0 +1,65 @@
+// Stand-in for the control panel's backend (see InMemoryBackend.cs): the product triggers that tie
+// providers to groups of servers, and the columns the site's load balancer writes back.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using AutoMapper;
+using BRARENEX.DAL.Entities;
+using BRARENEX.Workflow.Apis.Models.Servers;
+using BRARENEX.Workflow.Apis.Transactions.Interfaces;
+
+namespace BRARENEX.Backend
+{
+    public partial class InMemoryBackend : IServersTransaction
+    {
+        public Table<ServiceProvidersTriggerRecord> ServiceProvidersTriggers { get; } = new Table<ServiceProvidersTriggerRecord>();
+
+        private string ProviderOf(int serverId) => ServiceProvidersTriggers.All().FirstOrDefault(t => t.ServerIds.Contains(serverId))?.ProviderName;
+
+        private ServerDto LoadBalancedServer(ServerRecord record)
+        {
+            var server = Mapper.Map<ServerDto>(record);
+            server.UserId = record.OwnerId ?? 0;
+            server.ServerRoleLookup = new Lookup { Value = (int)record.RoleId };
+            return server;
+        }
+
+        public List<ServiceProvidersTrigger> GetServiceProvidersTriggers(Func<ServiceProvidersTrigger, bool> predicate)
+        {
+            var groups = new Dictionary<int, ServiceProviders>();
+            return ServiceProvidersTriggers.All().Select(t => new ServiceProvidersTrigger
+            {
+                Id = t.Id,
+                StatusLookup = new Lookup { Value = t.StatusValue },
+                IsActive = t.IsActive,
+                IsDeleted = t.IsDeleted,
+                ProviderProductsPrices = new ProviderProductsPrices { Provider = new Provider { Name = t.ProviderName } },
+                ServiceProviders = groups.TryGetValue(t.ServiceProvidersId, out var group) ? group : groups[t.ServiceProvidersId] = new ServiceProviders
+                {
+                    Id = t.ServiceProvidersId,
+                    Servers = t.ServerIds.Select(Servers.Find).Where(s => s != null).Select(LoadBalancedServer).ToList()
+                }
+            }).Where(predicate).ToList();
+        }
+
+        public void UpdateByKeys<TEntity>(TEntity entity, string[] keys)
+        {
+            object row;
+            switch (entity)
+            {
+                case Server server:
+                    row = Servers.Find(server.ServerId);
+                    break;
+                case HostingTemplateServerDataStore dataStore:
+                    row = Servers.All().SelectMany(s => s.HostingTemplateServerDataStores).FirstOrDefault(d => d.HostingTemplateServerDataStoreId == dataStore.HostingTemplateServerDataStoreId);
+                    break;
+                default:
+                    throw new ArgumentException($"No table for {typeof(TEntity).Name}.");
+            }
+            if (row == null)
+                throw new KeyNotFoundException($"No row for the {typeof(TEntity).Name}.");
+            foreach (var key in keys)
+                row.GetType().GetProperty(key).SetValue(row, typeof(TEntity).GetProperty(key).GetValue(entity));
+        }
+    }
+}
