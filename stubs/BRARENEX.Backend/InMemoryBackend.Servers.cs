@@ -76,6 +76,8 @@ namespace BRARENEX.Backend
         public List<PerfCounterValuesDto> PerfCounters { get; set; } = new List<PerfCounterValuesDto>();
         public List<WindowsServerDotNetVersionDto> DotNetVersions { get; set; } = new List<WindowsServerDotNetVersionDto>();
         public List<SystemServiceDto> SystemServices { get; set; } = new List<SystemServiceDto>();
+        /// <summary>The websites the server's web engine holds.</summary>
+        public List<string> SystemWebsites { get; set; } = new List<string>();
     }
 
     /// <summary>

@@ -20,6 +20,10 @@ namespace ProvisioningEndpointsServer
     {
         [OperationContract] StatusPDto CreateFtpUser(FtpUserPDto ftpUser);
         [OperationContract] FtpResultPDto CheckFtpUserExistence(string ftpServerType, string userName);
+        [OperationContract] StatusPDto DeleteFtpUser(string ftpServerType, string userName);
+        [OperationContract] FtpResultPDto EnableDisableFtpUser(FtpUserPDto ftpUser);
+        [OperationContract] FtpResultPDto ChangeFtpUserPassword(FtpUserPDto ftpUser);
+        [OperationContract] StatusPDto SetFtpPermissions(FolderSecurityPDto folderSecurity);
     }
 
     [ServiceContract(Name = "IDnsServerService")]
@@ -27,13 +31,27 @@ namespace ProvisioningEndpointsServer
     {
         [OperationContract] StatusPDto CreateDnsZone(DnsServerPDto dnsManager);
         [OperationContract] DnsResultPDto DnsZoneExists(DnsServerPDto dnsManager);
+        [OperationContract] StatusPDto DeleteDnsZone(DnsServerPDto dnsManager);
     }
 
     [ServiceContract(Name = "IDatabasesService")]
+    [ServiceKnownType(typeof(BackupDatabasePDto))]
     public interface IDatabases
     {
         [OperationContract] StatusPDto CreateDatabase(CreateDatabasePDto createDatabase);
         [OperationContract] DatabasesPDto GetDatabases(DatabaseBasePDto databaseManager);
+        [OperationContract] ConnectivityPDto CheckConnectivity(DatabaseBasePDto databaseManager);
+        [OperationContract] StatusPDto DeleteDatabase(DatabaseBasePDto databaseManager);
+        [OperationContract] StatusPDto UpdateDatabaseSize(CreateDatabasePDto databaseManager);
+        [OperationContract] StatusPDto CreateLogin(DatabaseBasePDto databaseManager);
+        [OperationContract] StatusPDto DeleteLogin(DatabaseBasePDto databaseManager);
+        [OperationContract] StatusPDto ChangeUserPassword(DatabaseBasePDto databaseManager);
+        [OperationContract] UsersPDto GetUserList(DatabaseBasePDto databaseManager);
+        [OperationContract] StatusPDto AddLoginToDatabase(DatabaseBasePDto databaseManager);
+        [OperationContract] StatusPDto RemoveLoginFromDatabase(DatabaseBasePDto databaseManager);
+        [OperationContract] StatusPDto BackupDatabase(BackupDatabasePDto databaseManager);
+        [OperationContract] StatusPDto ShrinkDatabase(DatabaseBasePDto databaseManager);
+        [OperationContract] StatusPDto RestoreDatabase(DatabaseBasePDto databaseManager);
     }
 
     [ServiceContract(Name = "IVirtualizationServerService")]

@@ -27,8 +27,8 @@ namespace BRARENEX.Workflow.Apis.Controllers
         private readonly IApplicationsTransaction _applicationsTransaction;
 
         /// <summary>
-        /// Both dependencies come from the container and are only stored here; no action in this
-        /// class reads them yet.
+        /// Both dependencies come from the container; the actions keep the configurations through
+        /// the applications transaction.
         /// </summary>
         public AppConfigController(IUserPermissionsTransaction userPermTransaction, IApplicationsTransaction applicationsTransaction) : base()
         {
@@ -45,7 +45,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Route("sitepro", Name = "SaveSiteproConf")]
         public HttpResponseMessage SaveSiteproConf(SiteproDto sitepro)
         {
-            return null;
+            return ProcessResponse(_applicationsTransaction.SaveSiteproConfiguration(sitepro?.UserId > 0 ? sitepro.UserId : ApiUserId, sitepro ?? new SiteproDto()));
         }
 
         /// <summary>
@@ -57,7 +57,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Route("sitepro/{userId:int}", Name = "GetSiteproDetails")]
         public HttpResponseMessage GetSiteproDetails(int userId = 0)
         {
-            return null;
+            return ProcessResponse(_applicationsTransaction.GetSiteproConfiguration(userId > 0 ? userId : ApiUserId));
         }
 
         /// <summary>
@@ -69,7 +69,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Route("spamexperts", Name = "SaveSpamExpertsConf")]
         public HttpResponseMessage SaveSpamExpertsConf(SpamExpertsConfigDto spamExperts)
         {
-            return null;
+            return ProcessResponse(_applicationsTransaction.SaveSpamExpertsConfiguration(spamExperts?.UserId > 0 ? spamExperts.UserId : ApiUserId, spamExperts ?? new SpamExpertsConfigDto()));
         }
 
         /// <summary>
@@ -81,7 +81,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Route("spamexperts/{userId:int}", Name = "GetSpamExpertsDetails")]
         public HttpResponseMessage GetSpamExpertsDetails(int userId = 0)
         {
-            return null;
+            return ProcessResponse(_applicationsTransaction.GetSpamExpertsConfiguration(userId > 0 ? userId : ApiUserId));
         }
     }
 }

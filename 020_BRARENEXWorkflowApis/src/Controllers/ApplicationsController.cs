@@ -59,7 +59,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [HttpGet]
         public HttpResponseMessage Sitepro(int websiteId)
         {
-            return null;
+            return ProcessResponse(_applicationsTransaction.GetWebsiteSitepro(ConditionalApiUserId, websiteId));
         }
 
         #region Spam Experts
@@ -74,7 +74,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [HttpGet]
         public HttpResponseMessage GetAllSpamExpertsDomains([FromUri]SpamExpertsDomainsSearchDto domainsSearchDto)
         {
-            return null;
+            return ProcessResponse(_applicationsTransaction.GetSpamExpertsDomains(ConditionalApiUserId, domainsSearchDto ?? new SpamExpertsDomainsSearchDto()));
         }
 
         /// <summary>
@@ -86,7 +86,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Route("spamexperts")]
         public HttpResponseMessage EnableSpamExpertsDomain(EnableSpamExpertsDomainDto enableMailDto)
         {
-            return null;
+            return ProcessResponse(_applicationsTransaction.EnableSpamExpertsDomain(ApiUserId, enableMailDto ?? new EnableSpamExpertsDomainDto()));
         }
 
         /// <summary>
@@ -99,7 +99,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [HttpPut]
         public HttpResponseMessage RefreshOCA(string mailDomainName)
         {
-            return null;
+            return ProcessResponse(_applicationsTransaction.RefreshSpamExpertsWebAccess(ConditionalApiUserId, mailDomainName));
         }
 
         /// <summary>
@@ -111,7 +111,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [HttpGet]
         public HttpResponseMessage GetSpamExpertsDomainsDetails(int spamexpertsDomainId)
         {
-            return null;
+            return ProcessResponse(_applicationsTransaction.GetSpamExpertsDomain(ConditionalApiUserId, spamexpertsDomainId));
         }
 
         /// <summary>
@@ -124,7 +124,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [HttpDelete]
         public HttpResponseMessage DisableSpamExpertsDomain(int spamExpertsDomainId)
         {
-            return null;
+            return ProcessResponse(_applicationsTransaction.DisableSpamExpertsDomain(ConditionalApiUserId, spamExpertsDomainId));
         }
         #endregion
     }

@@ -59,6 +59,14 @@ namespace BRARENEX.Workflow.Apis.Controllers
             , IProviderTransaction providerTransaction
             , ICustomerSettingTransaction customerSettingTransaction)
         {
+            _dbTransaction = databaseTransaction;
+            _userPermTransation = userPermTransaction;
+            _userTransaction = userTransaction;
+            _websitesTransaction = websitesTransaction;
+            _emailHelperTransaction = emailHelperTransaction;
+            _serversTransaction = serversTransaction;
+            _providerTransaction = providerTransaction;
+            _customerSettingTransaction = customerSettingTransaction;
 
         }
 
@@ -71,7 +79,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [HttpGet]
         public HttpResponseMessage ListAllDatabases([FromUri] DatabaseSearchDto searchDto)
         {
-            return null;
+            return ProcessResponse(_dbTransaction.ListDatabases(ConditionalApiUserId, searchDto ?? new DatabaseSearchDto()));
         }
 
         /// <summary>
@@ -82,7 +90,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [HttpGet]
         public HttpResponseMessage GetUsersAssignedDatabase(int databaseUserId)
         {
-            return null;
+            return ProcessResponse(_dbTransaction.GetUserDatabases(ConditionalApiUserId, databaseUserId));
         }
 
         [Route("")]
@@ -91,7 +99,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Audit("Databases", "AddDatabase", "", "input.DisplayName")]
         public HttpResponseMessage AddDatabase(DatabaseDto input)
         {
-            return null;
+            return ProcessResponse(_dbTransaction.AddDatabase(ConditionalApiUserId > 0 ? ConditionalApiUserId : input.OwnerId, input));
         }
 
         /// <summary>
@@ -102,7 +110,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [HttpGet]
         public HttpResponseMessage GetDatabaseDetail(int databaseId)
         {
-            return null;
+            return ProcessResponse(_dbTransaction.GetDatabase(ConditionalApiUserId, databaseId));
         }
 
 
@@ -116,7 +124,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Audit("Database", "UpdateDatabase", "input.DatabaseId", "")]
         public HttpResponseMessage UpdateDatabase(int databaseId, UpdateDatabaseDto input)
         {
-            return null;
+            return ProcessResponse(_dbTransaction.UpdateDatabaseSize(ConditionalApiUserId, databaseId, input.SizeMb));
         }
 
         [Route("{databaseId:int:min(1)}")]
@@ -124,7 +132,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Audit("Database", "DeleteDatabase", "databaseId", "")]
         public HttpResponseMessage DeleteDatabase(int databaseId)
         {
-            return null;
+            return ProcessResponse(_dbTransaction.DeleteDatabase(ConditionalApiUserId, databaseId));
         }
 
         [Route("{databaseId:int:min(1)}/assign")]
@@ -133,7 +141,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Audit("Database", "AssignUserstoDatabase", "input.DatabaseId", "")]
         public HttpResponseMessage AssignUserstoDatabase(int databaseId, AssignUserstoDatabaseDto input)
         {
-            return null;
+            return ProcessResponse(_dbTransaction.AssignUsersToDatabase(ConditionalApiUserId, databaseId, input.DatabaseUserIds));
         }
 
         [Route("{databaseId:int:min(1)}/connectivity")]
@@ -142,7 +150,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Audit("Databases", "TestDatabaseConnectivity", "", "input.DisplayName")]
         public HttpResponseMessage TestDatabaseConnectivity(int databaseId, DatabaseConnectivityDto input)
         {
-            return null;
+            return ProcessResponse(_dbTransaction.TestDatabaseConnectivity(ConditionalApiUserId, databaseId, input));
         }
 
         /// <summary>
@@ -154,7 +162,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [HttpGet]
         public HttpResponseMessage ListSystemDatabases([FromUri]ImportDatabaseSearchDto searchDto)
         {
-            return null;
+            return ProcessResponse(_dbTransaction.GetSystemDatabases(searchDto));
         }
 
 
@@ -164,7 +172,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Audit("Databases", "ImportDatabase", "", "input.DisplayName")]
         public HttpResponseMessage ImportDatabase(ImportDatabaseDto input)
         {
-            return null;
+            return ProcessResponse(_dbTransaction.ImportDatabase(ConditionalApiUserId > 0 ? ConditionalApiUserId : input.OwnerId, input));
         }
 
         /// <summary>
@@ -176,14 +184,14 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [HttpGet]
         public HttpResponseMessage ListAllDatabaseUsers([FromUri] DatabaseUserSearchDto searchDto)
         {
-            return null;
+            return ProcessResponse(_dbTransaction.ListDatabaseUsers(ConditionalApiUserId, searchDto ?? new DatabaseUserSearchDto()));
         }
 
         [Route("{databaseId:int:min(1)}/users/assigned-users")]
         [HttpGet]
         public HttpResponseMessage GetDatabasesAssignedUser(int databaseId)
         {
-            return null;
+            return ProcessResponse(_dbTransaction.GetDatabaseUsers(ConditionalApiUserId, databaseId));
         }
 
         [Route("users")]
@@ -192,14 +200,14 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Audit("Databases", "AddDatabase", "", "input.DisplayName")]
         public HttpResponseMessage AddDatabaseUser(DatabaseUserDto input)
         {
-            return null;
+            return ProcessResponse(_dbTransaction.AddDatabaseUser(ConditionalApiUserId > 0 ? ConditionalApiUserId : input.OwnerId, input));
         }
 
         [Route("users/{databaseUserId:int:min(1)}")]
         [HttpGet]
         public HttpResponseMessage GetDatabaseUserDetail(int databaseUserId)
         {
-            return null;
+            return ProcessResponse(_dbTransaction.GetDatabaseUser(ConditionalApiUserId, databaseUserId));
         }
 
         [Route("users/{databaseUserId:int:min(1)}/change-password")]
@@ -208,7 +216,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Audit("Database", "UpdateDatabase", "input.DatabaseId", "")]
         public HttpResponseMessage ChangePassword(int databaseUserId, UpdateDatabaseUserDto input)
         {
-            return null;
+            return ProcessResponse(_dbTransaction.ChangeDatabaseUserPassword(ConditionalApiUserId, databaseUserId, input.Password));
         }
 
         [Route("users/{databaseUserId:int:min(1)}")]
@@ -216,7 +224,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Audit("Database", "DeleteDatabase", "databaseUserId", "")]
         public HttpResponseMessage DeleteDatabaseUser(int databaseUserId)
         {
-            return null;
+            return ProcessResponse(_dbTransaction.DeleteDatabaseUser(ConditionalApiUserId, databaseUserId));
         }
 
         [Route("users/{databaseUserId:int:min(1)}/assign")]
@@ -225,7 +233,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Audit("Database", "AssignDatabasestoUser", "input.databaseUserId", "")]
         public HttpResponseMessage AssignDatabasestoUser(int databaseUserId, AssignDatabasestoUserDto input)
         {
-            return null;
+            return ProcessResponse(_dbTransaction.AssignDatabasesToUser(ConditionalApiUserId, databaseUserId, input.DatabaseIds));
         }
 
         [Route("users/system")]
@@ -233,7 +241,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [HttpGet]
         public HttpResponseMessage ListSystemDatabaseUsers([FromUri] ImportDatabaseSearchDto searchDto)
         {
-            return null;
+            return ProcessResponse(_dbTransaction.GetSystemDatabaseUsers(searchDto));
         }
 
         /// <summary>
@@ -245,7 +253,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [HttpGet]
         public HttpResponseMessage ListAllDatabaseTasks(int databaseId, [FromUri] DatabaseTaskSearchDto searchDto)
         {
-            return null;
+            return ProcessResponse(_dbTransaction.GetDatabaseTasks(ConditionalApiUserId, databaseId, searchDto ?? new DatabaseTaskSearchDto()));
         }
 
         /// <summary>
@@ -258,7 +266,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Audit("Databases", "BackupDatabase", "", "databaseId")]
         public HttpResponseMessage BackupDatabase(int databaseId)
         {
-            return null;
+            return ProcessResponse(_dbTransaction.RunDatabaseTask(ConditionalApiUserId, databaseId, "Backup", null));
         }
 
         [Route("{databaseId:int:min(1)}/shrink")]
@@ -267,7 +275,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Audit("Databases", "ShrinkDatabase", "", "databaseId")]
         public HttpResponseMessage ShrinkDatabase(int databaseId)
         {
-            return null;
+            return ProcessResponse(_dbTransaction.RunDatabaseTask(ConditionalApiUserId, databaseId, "Shrink", null));
         }
 
         [Route("{databaseId:int:min(1)}/restore")]
@@ -276,7 +284,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Audit("Databases", "RestoreDatabase", "", "databaseId")]
         public HttpResponseMessage RestoreDatabase(int databaseId, RestoreDatabaseDto input)
         {
-            return null;
+            return ProcessResponse(_dbTransaction.RunDatabaseTask(ConditionalApiUserId, databaseId, "Restore", input.BackupName));
         }
     }
 }

@@ -30,6 +30,9 @@ namespace BRARENEX.Workflow.Apis.Controllers
         /// </summary>
         public LogRotationsController(ILogRotationTransaction logRotationTransaction, IUserPermissionsTransaction userPermTransaction, IUserTransaction userTransaction)
         {
+            _logRotationTransaction = logRotationTransaction;
+            _userPermTransaction = userPermTransaction;
+            _userTransaction = userTransaction;
         }
 
         /// <param name="input">object of <see cref="LogRotationDto"/> Type</param>
@@ -42,7 +45,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [ValidateModel]
         public HttpResponseMessage AddLogRotation(LogRotationDto input)
         {
-            return null;
+            return ProcessResponse(_logRotationTransaction.AddLogRotation(_userPermTransaction.GetOwner(ApiUserId), input));
         }
 
         /// <summary>
@@ -54,7 +57,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Audit("LogRotation", "GetLogRotationDetail", "ownerId", "")]
         public HttpResponseMessage GetLogRotationDetail()
         {
-            return null;
+            return ProcessResponse(_logRotationTransaction.GetLogRotation(_userPermTransaction.GetOwner(ApiUserId)));
         }
 
         /// <param name="input">object of <see cref="LogRotationDto"/> Type</param>
@@ -67,7 +70,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [ValidateModel]
         public HttpResponseMessage UpdateLogRotation(LogRotationDto input)
         {
-            return null;
+            return ProcessResponse(_logRotationTransaction.UpdateLogRotation(_userPermTransaction.GetOwner(ApiUserId), input));
         }
 
         /// <returns>
@@ -78,7 +81,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Audit("LogRotation", "DeleteLogRotation", "ownerId", "")]
         public HttpResponseMessage DeleteLogRotation()
         {
-            return null;
+            return ProcessResponse(_logRotationTransaction.DeleteLogRotation(_userPermTransaction.GetOwner(ApiUserId)));
         }
     }
 }

@@ -78,7 +78,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // The search values come from the query string, because a GET request has no body to
             // bind. The model check runs before this body, so an invalid query never reaches it.
-            return null;
+            return ProcessResponse(_websitesTransaction.GetWebsites(websiteSearchDto ?? new WebsiteSearchDto()));
         }
 
         /// <summary>
@@ -94,7 +94,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // The WebsiteDto is bound from the request body. The model check runs before this body
             // and the audit attribute.
-            return null;
+            return ProcessResponse(_websitesTransaction.AddWebsite(ConditionalApiUserId > 0 ? ConditionalApiUserId : input.OwnerId, input));
         }
 
         /// <summary>
@@ -108,7 +108,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // The int:min(1) constraint means a value of 0, a negative number or a non-number does
             // not match this route. Such a request never reaches the action.
-            return null;
+            return ApiResponse(_websitesTransaction.GetWebsiteDetail(ConditionalApiUserId, websiteId));
         }
 
 
@@ -124,7 +124,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // This shares its template with GetWebsiteDetails and EditWebsite. Only the HTTP verb
             // decides which action runs.
-            return null;
+            return ProcessResponse(_websitesTransaction.DeleteWebsite(ConditionalApiUserId, websiteId));
         }
 
         /// <summary>
@@ -139,7 +139,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // The "/start" and "/stop" literals come after the constrained id, so these routes
             // cannot collide with the plain id routes.
-            return null;
+            return ProcessResponse(_websitesTransaction.SetWebsiteState(ConditionalApiUserId, websiteId, true));
         }
 
 
@@ -153,7 +153,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Audit(controllerName: "websites", actionName: "StopSite", keyName: "", keyValue: "websiteId")]
         public HttpResponseMessage StopSite(int websiteId)
         {
-            return null;
+            return ProcessResponse(_websitesTransaction.SetWebsiteState(ConditionalApiUserId, websiteId, false));
         }
 
         /// <summary>
@@ -168,7 +168,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // The literal "system" fails the int constraint used on the id routes. Because of
             // that, "websites/system" cannot be read as a website id.
-            return null;
+            return ProcessResponse(_websitesTransaction.GetSystemWebsites(websiteSearchDto));
         }
 
         /// <summary>
@@ -185,7 +185,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // This uses the same search DTO as GetAllSystemWebsites. Only the extra "details"
             // segment tells the two routes apart.
-            return null;
+            return ProcessResponse(_websitesTransaction.GetSystemWebsiteDetails(websiteSearchDto));
         }
 
         /// <summary>
@@ -201,7 +201,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // Import is a POST to the literal "import" segment. This segment is not confused with
             // the id routes for the same reason as "system".
-            return null;
+            return ProcessResponse(_websitesTransaction.ImportWebsite(ConditionalApiUserId > 0 ? ConditionalApiUserId : input.OwnerId, input));
         }
 
         /// <summary>
@@ -218,7 +218,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // The websiteId comes from the route and the TransferWebsiteDto comes from the body.
             // Both are bound for the same request.
-            return null;
+            return ProcessResponse(_websitesTransaction.TransferWebsite(ConditionalApiUserId, websiteId, input.NewOwnerId));
         }
 
         /// <summary>
@@ -233,7 +233,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // Enabling and disabling stats are separate PUT routes with no body, so the literal
             // path segment alone selects the action.
-            return null;
+            return ProcessResponse(_websitesTransaction.SetWebsiteStats(ConditionalApiUserId, websiteId, true));
         }
 
         /// <summary>
@@ -247,7 +247,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         public HttpResponseMessage DisableStats(int websiteId)
         {
             // This mirrors EnableStats. Only the trailing segment differs.
-            return null;
+            return ProcessResponse(_websitesTransaction.SetWebsiteStats(ConditionalApiUserId, websiteId, false));
         }
 
         /// <summary>
@@ -261,7 +261,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // This is a GET with no model validation, because its only input is the constrained
             // route id.
-            return null;
+            return ProcessResponse(_websitesTransaction.GetWebsiteStatsUrl(ConditionalApiUserId, websiteId));
         }
 
         #region Shared SSL 
@@ -279,7 +279,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         public HttpResponseMessage AddSharedSsl(int websiteId, SslDto input)
         {
             // The shared-ssl POST and GET share one template and are told apart only by the verb.
-            return null;
+            return ProcessResponse(_websitesTransaction.AddSharedSsl(ConditionalApiUserId, websiteId, input));
         }
 
         /// <summary>
@@ -294,7 +294,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         public HttpResponseMessage DeleteSharedSsl(int websiteId, int sslId)
         {
             // Both ids in this route must be 1 or more for the route to match.
-            return null;
+            return ProcessResponse(_websitesTransaction.DeleteSharedSsl(ConditionalApiUserId, websiteId, sslId));
         }
 
         /// <summary>
@@ -309,7 +309,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // The model check here only sees the constrained route id, because no DTO is bound on
             // a GET without [FromUri].
-            return null;
+            return ProcessResponse(_websitesTransaction.GetSharedSsls(ConditionalApiUserId, websiteId));
         }
 
         #endregion
@@ -328,7 +328,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // The dedicated-ssl POST and DELETE share one template. The DELETE takes no
             // certificate id, so it acts on the website as a whole.
-            return null;
+            return ProcessResponse(_websitesTransaction.AddDedicatedSsl(ConditionalApiUserId, websiteId, input));
         }
 
 
@@ -346,7 +346,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // The "csr" literal gives CSR generation its own POST path. Without it, this action
             // would be ambiguous with AddDedicatedSsl.
-            return null;
+            return ProcessResponse(_websitesTransaction.GenerateCsr(ConditionalApiUserId, websiteId, input));
         }
 
 
@@ -361,7 +361,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         public HttpResponseMessage DeleteDedicatedSsl(int websiteId)
         {
             // This takes no SSL id, unlike DeleteSharedSsl. The route holds only the website id.
-            return null;
+            return ProcessResponse(_websitesTransaction.DeleteDedicatedSsl(ConditionalApiUserId, websiteId));
         }
 
         #endregion
@@ -379,7 +379,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         public HttpResponseMessage UpdateIPAddress(int websiteId, IPAddressDto input)
         {
             // The IPAddressDto is bound from the body and validated before the action runs.
-            return null;
+            return ProcessResponse(_websitesTransaction.UpdateIpAddress(ConditionalApiUserId, websiteId, input.IpAddress));
         }
 
 
@@ -396,7 +396,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // This PUT shares its template with the website GET and DELETE. Unlike the other
             // writes, it has no model validation attribute.
-            return null;
+            return ProcessResponse(_websitesTransaction.EditWebsite(ConditionalApiUserId, websiteId, input ?? new WebsiteUpdateDto()));
         }
 
         /// <summary>
@@ -412,7 +412,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         public HttpResponseMessage AddParkedDomain(int websiteId, ParkedDomainDto input)
         {
             // The parked-domain POST and GET share one template, split by verb.
-            return null;
+            return ProcessResponse(_websitesTransaction.AddParkedDomain(ConditionalApiUserId, websiteId, input));
         }
 
 
@@ -427,7 +427,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         public HttpResponseMessage GetAllParkedDomains(int websiteId)
         {
             // The model check only sees the route id here.
-            return null;
+            return ProcessResponse(_websitesTransaction.GetParkedDomains(ConditionalApiUserId, websiteId));
         }
 
         /// <summary>
@@ -443,7 +443,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // Both the website id and the parked domain id must be positive for the route to
             // match.
-            return null;
+            return ProcessResponse(_websitesTransaction.DeleteParkedDomain(ConditionalApiUserId, websiteId, parkedDomainId));
         }
 
 
@@ -462,7 +462,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         public HttpResponseMessage AddHostHeader(int websiteId, HostHeaderDto input)
         {
             // The host header POST and GET share one template, split by verb.
-            return null;
+            return ProcessResponse(_websitesTransaction.AddHostHeader(ConditionalApiUserId, websiteId, input));
         }
 
         /// <summary>
@@ -476,7 +476,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // This is a GET with no model validation, because its only input is the constrained
             // route id.
-            return null;
+            return ProcessResponse(_websitesTransaction.GetHostHeaders(ConditionalApiUserId, websiteId));
         }
 
 
@@ -494,7 +494,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // The host header name is an unconstrained string segment, so any text with no slash
             // matches it. There is no numeric check as there is on the id routes.
-            return null;
+            return ProcessResponse(_websitesTransaction.DeleteHostHeader(ConditionalApiUserId, websiteId, hostHeaderName));
         }
 
         #endregion Hoster Header
@@ -515,7 +515,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // The POST adds and the PUT updates, both on the same template with the same DTO. Only
             // the verb separates them.
-            return null;
+            return ProcessResponse(_websitesTransaction.SaveVirtualDirectory(ConditionalApiUserId, websiteId, input, true));
         }
 
         /// <summary>
@@ -532,7 +532,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // This takes the same VirtualDirectoryDto as AddVirtualDirectory. The directory to
             // update is identified from the body, not from the route.
-            return null;
+            return ProcessResponse(_websitesTransaction.SaveVirtualDirectory(ConditionalApiUserId, websiteId, input, false));
         }
 
 
@@ -547,7 +547,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // This is a GET with no model validation, because its only input is the constrained
             // route id.
-            return null;
+            return ProcessResponse(_websitesTransaction.GetVirtualDirectories(ConditionalApiUserId, websiteId));
         }
 
         /// <summary>
@@ -562,7 +562,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // The literal "vdName" segment comes before the free-text name. Because of it, a
             // directory name cannot be taken for another sub-route such as "change-password".
-            return null;
+            return ProcessResponse(_websitesTransaction.GetVirtualDirectory(ConditionalApiUserId, websiteId, virtualDirectoryName));
         }
 
         /// <summary>
@@ -578,7 +578,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // This shares its template with GetVirtualDirectoryDetails and is told apart by the
             // DELETE verb.
-            return null;
+            return ProcessResponse(_websitesTransaction.DeleteVirtualDirectory(ConditionalApiUserId, websiteId, virtualDirectoryName));
         }
 
         #endregion
@@ -600,7 +600,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // The path sits under "virtual-directories", but the literal "change-password" differs
             // from "vdName". This keeps it from matching the directory name routes.
-            return null;
+            return ProcessResponse(_websitesTransaction.ChangeSystemUserPassword(ConditionalApiUserId, websiteId, input.Password));
         }
         #endregion
 
@@ -614,7 +614,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         public HttpResponseMessage GetApplicationPool(int websiteId)
         {
             // This lists the pools for the website given by the route id.
-            return null;
+            return ProcessResponse(_websitesTransaction.GetApplicationPools(ConditionalApiUserId, websiteId));
         }
 
         /// <summary>
@@ -629,7 +629,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // The pool name is an unconstrained string segment, so it matches any single path
             // segment.
-            return null;
+            return ProcessResponse(_websitesTransaction.GetApplicationPool(ConditionalApiUserId, websiteId, appPoolName));
         }
 
         /// <summary>
@@ -646,7 +646,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // The pool details are updated with a POST to the list path. The pool is identified
             // from the body.
-            return null;
+            return ProcessResponse(_websitesTransaction.UpdateApplicationPool(ConditionalApiUserId, websiteId, input));
         }
 
         /// <summary>
@@ -662,7 +662,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // The "recycle" literal follows the pool name, so this route needs one more segment
             // than GetApplicationPoolDetails.
-            return null;
+            return ProcessResponse(_websitesTransaction.RecycleApplicationPool(ConditionalApiUserId, websiteId, appPoolName));
         }
 
         /// <summary>
@@ -676,7 +676,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         public HttpResponseMessage GetApplicationPoolProcessInfo(int websiteId, string appPoolName)
         {
             // This route is named, so it can be targeted by name when a link is built.
-            return null;
+            return ProcessResponse(_websitesTransaction.GetApplicationPool(ConditionalApiUserId, websiteId, appPoolName));
         }
 
         /// <summary>
@@ -692,7 +692,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         public HttpResponseMessage SaveUrlRedirectionSettings(int websiteId, UrlRedirectionDto input)
         {
             // The redirection POST and GET share one template, split by verb.
-            return null;
+            return ProcessResponse(_websitesTransaction.SaveUrlRedirection(ConditionalApiUserId, websiteId, input));
         }
 
         /// <summary>
@@ -706,7 +706,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // The route name is the lookup key for link generation. Renaming it affects every
             // lookup that uses the current string.
-            return null;
+            return ProcessResponse(_websitesTransaction.GetUrlRedirection(ConditionalApiUserId, websiteId));
         }
 
         /// <summary>
@@ -722,7 +722,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         public HttpResponseMessage SaveAccessPermissionsSettings(int websiteId, AccessPermissionDto input)
         {
             // The access permissions POST and GET share one template, split by verb.
-            return null;
+            return ProcessResponse(_websitesTransaction.SaveAccessPermissions(ConditionalApiUserId, websiteId, input));
         }
 
 
@@ -737,7 +737,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // The route name is the lookup key for link generation, as with the other named GET
             // routes.
-            return null;
+            return ProcessResponse(_websitesTransaction.GetAccessPermissions(ConditionalApiUserId, websiteId));
         }
 
 
@@ -754,7 +754,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         public HttpResponseMessage UpdateCustomErrors(int websiteId, CustomErrorDto input)
         {
             // Custom errors are saved with a POST to the same path the GET reads from.
-            return null;
+            return ProcessResponse(_websitesTransaction.UpdateCustomError(ConditionalApiUserId, websiteId, input));
         }
 
 
@@ -768,7 +768,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         public HttpResponseMessage GetCustomErrorsList(int websiteId)
         {
             // The route name is the lookup key for link generation.
-            return null;
+            return ProcessResponse(_websitesTransaction.GetCustomErrors(ConditionalApiUserId, websiteId));
         }
 
         /// <summary>
@@ -784,7 +784,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         public HttpResponseMessage AddFtpUser(int websiteId, FtpUserDto input)
         {
             // The FTP users POST and GET share one template, split by verb.
-            return null;
+            return ProcessResponse(_websitesTransaction.AddFtpUser(ConditionalApiUserId, websiteId, input));
         }
 
 
@@ -802,7 +802,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // The search criteria come from the query string. The model check runs on them before
             // this body.
-            return null;
+            return ProcessResponse(_websitesTransaction.GetFtpUsers(ConditionalApiUserId, websiteId, searchDto ?? new FtpUserSearchDto()));
         }
 
         /// <summary>
@@ -817,7 +817,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // This shares its template with UpdateFtpUserPassword and DeleteFtpUser. Only the verb
             // selects among them.
-            return null;
+            return ProcessResponse(_websitesTransaction.GetFtpUser(ConditionalApiUserId, websiteId, ftpUserId));
         }
         /// <summary>
         /// Updates the FTP user status
@@ -834,7 +834,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // The "status" literal separates this PUT from the password PUT on the bare FTP user
             // path.
-            return null;
+            return ProcessResponse(_websitesTransaction.UpdateFtpUser(ConditionalApiUserId, websiteId, ftpUserId, enabled: input.Enabled));
         }
 
 
@@ -853,7 +853,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // This PUT uses the bare FTP user path. The status and permissions updates each need a
             // trailing literal segment.
-            return null;
+            return ProcessResponse(_websitesTransaction.UpdateFtpUser(ConditionalApiUserId, websiteId, ftpUserId, password: input.Password));
         }
 
         /// <summary>
@@ -870,7 +870,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         public HttpResponseMessage UpdateFtpUserPermission(int websiteId, int ftpUserId, UpdateFtpUserPermissionDto input)
         {
             // The "permissions" literal separates this PUT from the other FTP user PUTs.
-            return null;
+            return ProcessResponse(_websitesTransaction.UpdateFtpUser(ConditionalApiUserId, websiteId, ftpUserId, permission: input));
         }
         /// <summary>
         /// Deletes a FTP user
@@ -885,7 +885,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // The route still requires a positive websiteId to match, but no parameter receives
             // it. Only ftpUserId reaches this method.
-            return null;
+            return ProcessResponse(_websitesTransaction.DeleteFtpUser(ConditionalApiUserId, ftpUserId));
         }
 
         /// <summary>
@@ -900,7 +900,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // The vdirName defaults to an empty string, so the query value is optional. A request
             // without it still binds.
-            return null;
+            return ProcessResponse(_websitesTransaction.GetDotNetVersions(ConditionalApiUserId, websiteId, vdirName));
         }
 
         /// <summary>
@@ -918,7 +918,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // The scriptingType is a free-text route segment and the model is read from the body.
             // Any segment text matches this route.
-            return null;
+            return ProcessResponse(_websitesTransaction.SetScripting(ConditionalApiUserId, websiteId, scriptingType, input));
         }
 
         /// <summary>
@@ -933,7 +933,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // This uses a separate "app-pools-recycle" segment, so it does not clash with the
             // "app-pools/{appPoolName}" routes. It takes no pool name.
-            return null;
+            return ProcessResponse(_websitesTransaction.RecycleApplicationPool(ConditionalApiUserId, websiteId, null));
         }
 
         /// <summary>
@@ -947,7 +947,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         public HttpResponseMessage RestoreDefault(int websiteId)
         {
             // This PUT carries no body, so the route id is its only input.
-            return null;
+            return ProcessResponse(_websitesTransaction.RestoreDefaultSettings(ConditionalApiUserId, websiteId));
         }
 
 
@@ -962,7 +962,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         public HttpResponseMessage GetSystemUsers(int websiteId)
         {
             // The model check here only sees the constrained route id.
-            return null;
+            return ProcessResponse(_websitesTransaction.GetSystemUsers(ConditionalApiUserId, websiteId));
         }
 
         /// <summary>
@@ -978,7 +978,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         public HttpResponseMessage AddCronJob(int websiteId, CronJobDto input)
         {
             // The cronjob POST and GET share one template, split by verb.
-            return null;
+            return ProcessResponse(_websitesTransaction.SaveCronJob(ConditionalApiUserId, websiteId, 0, input));
         }
 
         /// <summary>
@@ -992,7 +992,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // This is a GET with no model validation, because its only input is the constrained
             // route id.
-            return null;
+            return ProcessResponse(_websitesTransaction.GetCronJobs(ConditionalApiUserId, websiteId));
         }
 
         /// <summary>
@@ -1008,7 +1008,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // The cronjob DELETE, PUT and GET share one template with two positive ids. The verb
             // selects among them.
-            return null;
+            return ProcessResponse(_websitesTransaction.DeleteCronJob(ConditionalApiUserId, websiteId, cronJobId));
         }
 
         /// <summary>
@@ -1025,7 +1025,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         public HttpResponseMessage UpdateCronJob(int websiteId, int cronJobId, CronJobDto input)
         {
             // The job to update is identified by the route id. The body carries the new values.
-            return null;
+            return ProcessResponse(_websitesTransaction.SaveCronJob(ConditionalApiUserId, websiteId, cronJobId, input));
         }
 
         /// <summary>
@@ -1039,7 +1039,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         public HttpResponseMessage GetCronJobDetails(int websiteId, int cronJobId)
         {
             // The route name is the lookup key for link generation.
-            return null;
+            return ProcessResponse(_websitesTransaction.GetCronJob(ConditionalApiUserId, websiteId, cronJobId));
         }
 
         #endregion

@@ -2,6 +2,9 @@ namespace BRARENEX.Workflow.Apis.Models.MailDomain
 {
     public partial class MailDomainDto
     {
+        public int Id { get; set; }
+        public int OwnerId { get; set; }
+        public string Status { get; set; }
         public int ServerId { get; set; }
         public int ResourceCount { get; set; }
         public int AppId { get; set; }

@@ -1,6 +1,10 @@
+using System.ComponentModel.DataAnnotations;
+
 namespace BRARENEX.Workflow.Apis.Models.Provider
 {
-    public partial interface IPAddressDto
+    public partial class IPAddressDto
     {
+        [Required]
+        public string IpAddress { get; set; }
     }
 }
