@@ -8,6 +8,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using BRARENEX.Workflow.Apis.Models.Authentication;
+using BRARENEX.Workflow.Apis.Models.User;
 using BRARENEX.Workflow.Apis.Transactions.Interfaces;
 
 namespace BRARENEX.Backend
@@ -37,6 +38,40 @@ namespace BRARENEX.Backend
         public int CustomerId { get; set; }
         public List<string> Scopes { get; set; } = new List<string>();
         public bool IsDefaulter { get; set; }
+        public int? ParentId { get; set; }
+        public string Email { get; set; }
+        public string FirstName { get; set; }
+        public string LastName { get; set; }
+        public string Company { get; set; }
+        public string Phone { get; set; }
+        public string MicrosoftPartnerId { get; set; }
+        public string TenantDomain { get; set; }
+        /// <summary>"Active" or "Disabled".</summary>
+        public string Status { get; set; } = "Active";
+        public string Ip { get; set; }
+        public int ServerId { get; set; }
+        public bool? PlanFilterFlag { get; set; }
+        public string ConfirmationHash { get; set; }
+        public DateTime ConfirmationHashExpireDate { get; set; }
+        public string ResetPassword { get; set; }
+        public string Salt { get; set; }
+        public DateTime SetupDate { get; set; }
+        public string BillingCycleType { get; set; }
+        public int? MonthlyBillingDate { get; set; }
+        public DateTime? EffectiveDate { get; set; }
+        public DateTime? EffectiveFrom { get; set; }
+        public DateTime? BillingResumedOn { get; set; }
+        public string GeneralToken { get; set; }
+        public string UserIPAllowedList { get; set; }
+        public string UserIPLockedList { get; set; }
+        public bool UseOrgDefaultLimits { get; set; }
+        public string PBX { get; set; }
+        /// <summary>The site (country code) the user is served from.</summary>
+        public string Site { get; set; }
+        public UserBillingCreditDto BillingConfig { get; set; }
+        public int UserId => Id;
+        public string EmailAddress => Email;
+        public int? TenantId => OrganizationId;
     }
 
     public interface IRecord

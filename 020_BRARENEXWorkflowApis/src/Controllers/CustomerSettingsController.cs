@@ -1,3 +1,4 @@
+using System.Net;
 using System.Net.Http;
 using System.Web.Http;
 using BRARENEX.Workflow.Apis.Attributes.Filters;
@@ -38,7 +39,9 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Audit("CustomerSettings", "AddDedicatedServerSetting", "", "input.UserId")]
         public HttpResponseMessage SaveDedicatedServerSetting(int userId, DedicatedServerSettingsDto input)
         {
-            return null;
+            if (!_userPermTransaction.IsUserAvailableInPermittedTree(ApiUserId, userId))
+                return CreateErrorResponse(HttpStatusCode.BadRequest, "The user is not in your permitted tree.");
+            return CreateResponse(HttpStatusCode.Created, _customerSettingTransaction.SaveDedicatedServerSetting(userId, input));
 
         }
 
@@ -46,7 +49,9 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [HttpGet]
         public HttpResponseMessage GetAllDedicatedServerSettings(int userId)
         {
-            return null;
+            if (!_userPermTransaction.IsUserAvailableInPermittedTree(ApiUserId, userId))
+                return CreateErrorResponse(HttpStatusCode.BadRequest, "The user is not in your permitted tree.");
+            return CreateResponse(HttpStatusCode.OK, _customerSettingTransaction.GetAllDedicatedServerSettings(userId));
 
         }
         #endregion
@@ -62,7 +67,9 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [HttpPost]
         public HttpResponseMessage SaveLoadBalancerSetting(int userId, LoadBalancerSettingDto input)
         {
-            return null;
+            if (!_userPermTransaction.IsUserAvailableInPermittedTree(ApiUserId, userId))
+                return CreateErrorResponse(HttpStatusCode.BadRequest, "The user is not in your permitted tree.");
+            return CreateResponse(HttpStatusCode.Created, _customerSettingTransaction.SaveLoadBalancerSetting(userId, input));
 
         }
 
@@ -74,7 +81,8 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [HttpGet]
         public HttpResponseMessage GetLoadBalancerSettings(int userId)
         {
-            return null;
+            var setting = _customerSettingTransaction.GetLoadBalancerSettings(userId);
+            return setting == null ? NotFound() : CreateResponse(HttpStatusCode.OK, setting);
 
         }
         #endregion

@@ -1,5 +1,6 @@
 namespace BRARENEX.Workflow.Apis.Controllers
 {
+    using System.Net;
     using System.Net.Http;
     using System.Web.Http;
     using BRARENEX.Workflow.Apis.Attributes.Filters;
@@ -42,7 +43,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [HttpGet]
         public HttpResponseMessage GetRoles([FromUri] string rolesType = "", string roleName = "", bool clusterEnabled = false)
         {
-        return null;
+            return CreateResponse(HttpStatusCode.OK, rolesTransaction.GetRoles(rolesType, roleName, clusterEnabled));
         }
 
         /// <summary>
@@ -54,7 +55,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [HttpGet]
         public HttpResponseMessage GetAllStats()
         {
-        return null;
+            return CreateResponse(HttpStatusCode.OK, serverRolesTransaction.GetRolesStats());
         }
     }
 }

@@ -1,3 +1,4 @@
+using System.Net;
 using System.Net.Http;
 using System.Web.Http;
 using BRARENEX.Common.Helpers;
@@ -41,7 +42,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Route("states/{countryId:int:min(1)}")]
         public HttpResponseMessage GetAllStates(int countryId)
         {
-            return null;
+            return CreateResponse(HttpStatusCode.OK, _settingsTransaction.GetSystemEntities("states", countryId));
         }
 
         /// <summary>
@@ -52,7 +53,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Route("countries")]
         public HttpResponseMessage GetAllCountries([FromUri] CountrySearchDto searchModel)
         {
-            return null;
+            return CreateResponse(HttpStatusCode.OK, _settingsTransaction.GetSystemEntities("countries", null, searchModel?.Name));
         }
 
         /// <summary>
@@ -64,7 +65,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Route("languages")]
         public HttpResponseMessage GetAllLanguages()
         {
-            return null;
+            return CreateResponse(HttpStatusCode.OK, _settingsTransaction.GetSystemEntities("languages"));
         }
 
         /// <summary>
@@ -76,21 +77,21 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Route("languages/{langName}")]
         public HttpResponseMessage GetAllLanguages(string langName)
         {
-            return null;
+            return CreateResponse(HttpStatusCode.OK, _settingsTransaction.GetSystemEntities("languages", null, langName));
         }
 
         [HttpGet]
         [Route("credit-card-types")]
         public HttpResponseMessage GetCreditCardTypes()
         {
-            return null;
+            return CreateResponse(HttpStatusCode.OK, _settingsTransaction.GetSystemEntities("credit-card-types"));
         }
 
         [HttpGet]
         [Route("user-credit-card-types")]
         public HttpResponseMessage GetUserCreditCardTypes()
         {
-            return null;
+            return CreateResponse(HttpStatusCode.OK, _settingsTransaction.GetSystemEntities("user-credit-card-types", ApiUserId));
         }
 
         /// <summary>
@@ -101,21 +102,22 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Route("credit-card-types/{creditCardNo}")]
         public HttpResponseMessage GetCreditCardTypeId(string creditCardNo)
         {
-            return null;
+            var creditCardTypeId = _settingsTransaction.GetCreditCardTypeId(creditCardNo);
+            return creditCardTypeId == null ? NotFound() : CreateResponse(HttpStatusCode.OK, creditCardTypeId);
         }
 
         [HttpGet]
         [Route("resource-quota-types")]
         public HttpResponseMessage GetAllResourceQuotaTypes()
         {
-            return null;
+            return CreateResponse(HttpStatusCode.OK, _settingsTransaction.GetSystemEntities("resource-quota-types"));
         }
 
         [HttpGet]
         [Route("resource-provisioning-types")]
         public HttpResponseMessage GetAllResourceProvisioningTypes()
         {
-            return null;
+            return CreateResponse(HttpStatusCode.OK, _settingsTransaction.GetSystemEntities("resource-provisioning-types"));
         }
 
         /// <summary>
@@ -125,126 +127,126 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Route("progress")]
         public HttpResponseMessage ProgressBar([FromUri] ProgressBarSearchDto progressBar)
         {
-            return null;
+            return CreateResponse(HttpStatusCode.OK, _settingsTransaction.GetSystemEntities("progress", progressBar?.EntityId, progressBar?.EntityType));
         }
 
         [HttpGet]
         [Route("vm-status-types")]
         public HttpResponseMessage GetVmStatusTypes()
         {
-            return null;
+            return CreateResponse(HttpStatusCode.OK, _settingsTransaction.GetSystemEntities("vm-status-types"));
         }
 
         [HttpGet]
         [Route("ticket-statuses")]
         public HttpResponseMessage GetTicketStatus()
         {
-            return null;
+            return CreateResponse(HttpStatusCode.OK, _settingsTransaction.GetSystemEntities("ticket-statuses"));
         }
 
         [HttpGet]
         [Route("email-tags")]
         public HttpResponseMessage GetEmailTagsSectionHeading()
         {
-            return null;
+            return CreateResponse(HttpStatusCode.OK, _settingsTransaction.GetSystemEntities("email-tags"));
         }
 
         [Route("exchange/mailbox-types")]
         [HttpGet]
         public HttpResponseMessage GetExchangeMailboxTypes()
         {
-            return null;
+            return CreateResponse(HttpStatusCode.OK, _settingsTransaction.GetSystemEntities("exchange/mailbox-types"));
         }
 
         [Route("office365-locales")]
         [HttpGet]
         public HttpResponseMessage GetOffice365Locales()
         {
-            return null;
+            return CreateResponse(HttpStatusCode.OK, _settingsTransaction.GetSystemEntities("office365-locales"));
         }
 
         [Route("office365-time-zones")]
         [HttpGet]
         public HttpResponseMessage GetOffice365TimeZones()
         {
-            return null;
+            return CreateResponse(HttpStatusCode.OK, _settingsTransaction.GetSystemEntities("office365-time-zones"));
         }
 
         [Route("exchange/resource-mailbox-types")]
         [HttpGet]
         public HttpResponseMessage GetResourceMailboxTypes()
         {
-            return null;
+            return CreateResponse(HttpStatusCode.OK, _settingsTransaction.GetSystemEntities("exchange/resource-mailbox-types"));
         }
 
         [Route("exchange/mail-domain-types")]
         [HttpGet]
         public HttpResponseMessage GetExchangeMailDomainTypes()
         {
-            return null;
+            return CreateResponse(HttpStatusCode.OK, _settingsTransaction.GetSystemEntities("exchange/mail-domain-types"));
         }
 
         [Route("exchange/recipient-types")]
         [HttpGet]
         public HttpResponseMessage GetExchangeRecpientsTypes()
         {
-            return null;
+            return CreateResponse(HttpStatusCode.OK, _settingsTransaction.GetSystemEntities("exchange/recipient-types"));
         }
 
         [Route("exchange/recipient-locations")]
         [HttpGet]
         public HttpResponseMessage GetExchangeBlockedDomainRuleRecipientLocation()
         {
-            return null;
+            return CreateResponse(HttpStatusCode.OK, _settingsTransaction.GetSystemEntities("exchange/recipient-locations"));
         }
 
         [HttpGet]
         [Route("exchange/public-folder-types")]
         public HttpResponseMessage GetPublicFolderTypes()
         {
-            return null;
+            return CreateResponse(HttpStatusCode.OK, _settingsTransaction.GetSystemEntities("exchange/public-folder-types"));
         }
 
         [Route("skype/telephony-options")]
         [HttpGet]
         public HttpResponseMessage GetTelephonyOptions()
         {
-            return null;
+            return CreateResponse(HttpStatusCode.OK, _settingsTransaction.GetSystemEntities("skype/telephony-options"));
         }
 
         [Route("skype/routing-methods")]
         [HttpGet]
         public HttpResponseMessage GetRoutingMethods()
         {
-            return null;
+            return CreateResponse(HttpStatusCode.OK, _settingsTransaction.GetSystemEntities("skype/routing-methods"));
         }
 
         [Route("skype/participation-policy-types")]
         [HttpGet]
         public HttpResponseMessage GetParticipationPolicy()
         {
-            return null;
+            return CreateResponse(HttpStatusCode.OK, _settingsTransaction.GetSystemEntities("skype/participation-policy-types"));
         }
 
         [Route("skype/response-group-call-actions")]
         [HttpGet]
         public HttpResponseMessage GetResponseGroupCallActions()
         {
-            return null;
+            return CreateResponse(HttpStatusCode.OK, _settingsTransaction.GetSystemEntities("skype/response-group-call-actions"));
         }
 
         [Route("skype/workflow-call-actions")]
         [HttpGet]
         public HttpResponseMessage GetWorkflowCallActions()
         {
-            return null;
+            return CreateResponse(HttpStatusCode.OK, _settingsTransaction.GetSystemEntities("skype/workflow-call-actions"));
         }
 
         [Route("skype/workflow-languages")]
         [HttpGet]
         public HttpResponseMessage GetWorkflowLanguages()
         {
-            return null;
+            return CreateResponse(HttpStatusCode.OK, _settingsTransaction.GetSystemEntities("skype/workflow-languages"));
         }
     }
 }

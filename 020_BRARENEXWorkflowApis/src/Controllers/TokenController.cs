@@ -4,6 +4,7 @@ using BRARENEX.Workflow.Apis.Models.Authentication;
 using BRARENEX.Workflow.Apis.Models.Response;
 using BRARENEX.Workflow.Apis.Transactions.Helper;
 using BRARENEX.Workflow.Apis.Transactions.Interfaces;
+using System.Net;
 using System.Net.Http;
 using System.Web.Http;
  
@@ -32,6 +33,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         /// </summary>
         public TokenController(ITokenTransaction tokenTransaction)
         {
+            _tokenTransaction = tokenTransaction;
         }
         #endregion
 
@@ -49,7 +51,10 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // AllowAnonymous lets authorization filters that honour it admit callers who have no
             // token yet, since this is how they get one.
-            return null;
+            var details = _tokenTransaction.GenerateToken(input);
+            return details == null
+                ? CreateErrorResponse(HttpStatusCode.Unauthorized, "The user name or the password is wrong.")
+                : CreateResponse(HttpStatusCode.OK, details);
         }
 
         /// <summary>
@@ -61,7 +66,9 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // The token is read from the query string. DELETE, POST and GET share the empty route,
             // so the verb selects the action.
-            return null;
+            return _tokenTransaction.RevokeToken(token)
+                ? ApiResponse("The token has been revoked.")
+                : CreateErrorResponse(HttpStatusCode.NotFound, "The token is not known.");
         }
 
         [HttpGet]
@@ -69,7 +76,10 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [ValidateModel]
         public HttpResponseMessage GetTokenDetails([FromUri]string token)
         {
-            return null;
+            var details = _tokenTransaction.GetTokenDetails(token);
+            return details == null
+                ? CreateErrorResponse(HttpStatusCode.NotFound, "The token is not known.")
+                : CreateResponse(HttpStatusCode.OK, details);
         }
         #endregion
     }

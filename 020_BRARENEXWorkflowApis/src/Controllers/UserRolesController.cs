@@ -1,3 +1,4 @@
+using System.Net;
 using System.Net.Http;
 using System.Web.Http;
 using BRARENEX.Workflow.Apis.Attributes.Filters;
@@ -35,7 +36,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [HttpGet] 
         public HttpResponseMessage GetAllUserRoles(string flag="")
         {
-            return null;
+            return CreateResponse(HttpStatusCode.OK, _UserRoleTransection.GetAllUserRoles(flag, ApiUserId));
 
         } 
     }

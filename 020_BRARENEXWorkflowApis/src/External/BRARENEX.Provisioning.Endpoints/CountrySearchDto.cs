@@ -2,5 +2,6 @@ namespace BRARENEX.Provisioning.Endpoints
 {
     public partial class CountrySearchDto
     {
+        public string Name { get; set; }
     }
 }

@@ -4,5 +4,7 @@ namespace BRARENEX.Workflow.Apis.Models.User
     {
         public decimal MinimumBalance { get; set; }
         public decimal MaximumBalance { get; set; }
+        /// <summary>How much the user may buy on credit (the purchase limit).</summary>
+        public int CMPLimit { get; set; }
     }
 }

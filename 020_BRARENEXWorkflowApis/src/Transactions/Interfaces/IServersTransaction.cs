@@ -40,6 +40,10 @@ namespace BRARENEX.Workflow.Apis.Transactions.Interfaces
         BRARENEX.Workflow.Apis.Models.Results.TransferApiServerResult TransferApiServer(int virtualMachineId, int newOwnerId, string notes);
         BRARENEX.Workflow.Apis.Common.Constants.VmCloudStateEnum GetCurrentState(int serverId);
         BRARENEX.Workflow.Apis.Models.Results.ServerWithSupportedRegionResult GetServerWithSupportedRegion(int serverRegionId);
+        /// <summary>The roles the servers hold, of a type and name when given (clusterEnabled: cluster roles only).</summary>
+        List<BRARENEX.Workflow.Apis.Models.ServerRoles.ServerRoleDto> GetRoles(string rolesType, string roleName, bool clusterEnabled);
+        /// <summary>How many servers hold each role type.</summary>
+        Dictionary<string, int> GetRolesStats();
         /// <summary>The Exchange server (and its role name) an organization's mailboxes of this kind go to.</summary>
         BRARENEX.Workflow.Apis.Models.Results.DefaultExchangeServerRoleConfigResult GetDefaultExchangeServerRoleConfig(int organizationId, int serverRoleKind);
         /// <summary>The product triggers the predicate picks, each with its group of servers (a group shared by several triggers is one object).</summary>
