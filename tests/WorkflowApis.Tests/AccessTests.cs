@@ -106,5 +106,21 @@ namespace WorkflowApis.Tests
 
             await Call(HttpMethod.Put, "settings/display-settings", token, new { ConfigurationItems = new[] { new { ConfigurationId = 12, Value = "x" } } }, HttpStatusCode.BadRequest);
         }
+
+        [Fact]
+        public async Task PanelConfigurationSectionsAndHostPanelAccessAreSaved()
+        {
+            var token = Token();
+            Backend.Configurations.Add(new ConfigurationRecord { Section = 3, ConfigurationId = 31, Name = "SiteName", Value = "Panel", Description = "The panel's name" });
+
+            await Call(HttpMethod.Post, "panel-conf/general-settings", token, new { ConfigurationItems = new[] { new { ConfigurationId = 31, Value = "My panel" } } });
+            Assert.Equal("My panel", (string)(await Call(HttpMethod.Get, "panel-conf/general-settings", token))["Data"].Single()["Value"]);
+            await Call(HttpMethod.Post, "panel-conf/host-panel-access", token, new { HostPanelAccesses = new[] { new { IpAddress = "10.0.0.1" } } });
+            var access = (int)(await Call(HttpMethod.Get, "panel-conf/host-panel-access", token)).Single()["HostPanelAccessId"];
+            await Call(HttpMethod.Delete, "panel-conf/host-panel-access", token, new { HostPanelAccessId = access });
+            Assert.Empty(await Call(HttpMethod.Get, "panel-conf/host-panel-access", token));
+
+            await Call(HttpMethod.Post, "panel-conf/host-panel-access", token, new { HostPanelAccesses = new[] { new { IpAddress = "nowhere" } } }, HttpStatusCode.BadRequest);
+        }
     }
 }

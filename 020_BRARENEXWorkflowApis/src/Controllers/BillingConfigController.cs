@@ -234,7 +234,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
 
             XDebugHelper.XDebug(
-                "Hosted IPAddress " + ((HttpContextWrapper)Request.Properties["MS_HttpContext"]).Request.UserHostAddress);
+                "Hosted IPAddress " + (Request.Properties.TryGetValue("MS_HttpContext", out var httpContext) ? ((HttpContextWrapper)httpContext).Request.UserHostAddress : null));
             var taxRuleDto = _taxruleTransaction.AddTaxRule(LoggedInUser.EntityId, input.TaxRuleName, input.Tax1Values, input.Tax1Checked, input.Tax2Values,
                 input.Tax2Checked, input.ShowTax1OnInvoice, input.TaxBalanceType.GetHashCode(), input.EnableForDefaultItems,
                 input.TaxApplicability.GetHashCode(), input.IsDefault, input.ApiLoginId);
@@ -318,7 +318,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         public HttpResponseMessage GetCurrencyDetails(int currencyId)
         {
             var currency = _currencyTransaction.GetCurrencyDetails(LoggedInUser.EntityId.HasValue ? LoggedInUser.EntityId.Value : 1, currencyId);
-            return Request.CreateResponse(HttpStatusCode.OK, currency.InjectFrom<CoreInjection>(new CurrencyDto()));
+            return Request.CreateResponse(HttpStatusCode.OK, new CurrencyDto().InjectFrom<CoreInjection>(currency));
         }
 
         /// <summary>
@@ -377,7 +377,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Audit("RecurringDurations", "AddRecurring", "", "input.DisplayName")]
         public HttpResponseMessage AddRecurring([FromBody] RecurringDurationDto input)
         {
-            var recurringDuration = this._recurringDurationsTransaction.AddRecurringDuration(input.InjectFrom<CoreInjection>(new RecurringDurationEntityDto()) as RecurringDurationEntityDto, LoggedInUser.EntityId, LoggedInUser.ApiLoginId);
+            var recurringDuration = this._recurringDurationsTransaction.AddRecurringDuration(new RecurringDurationEntityDto().InjectFrom<CoreInjection>(input) as RecurringDurationEntityDto, LoggedInUser.EntityId, LoggedInUser.ApiLoginId);
             return Request.CreateResponse(HttpStatusCode.Created, recurringDuration);
         }
 

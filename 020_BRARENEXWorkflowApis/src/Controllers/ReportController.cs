@@ -11,7 +11,9 @@ using BRARENEX.Workflow.Apis.Models.Report;
 using BRARENEX.Workflow.Apis.Transactions.Interfaces;
 using BRARENEX.Workflow.Apis.Attributes;
 
+using System.Net;
 using System.Net.Http;
+using BRARENEX.Workflow.Apis.Models.BillingConfig;
 using Newtonsoft.Json;
 
 using System.Net.Http.Formatting;
@@ -51,7 +53,16 @@ namespace BRARENEX.Workflow.Apis.Controllers {
             IExchangeServerReportTransaction exchangeServerReportTransaction,
             IInvoiceTransaction invoiceTransaction)
 #pragma warning restore S107 // Methods should not have too many parameters
-        { }
+        {
+            _diskUsageTransaction = diskUsageTransaction;
+            _bandWidthUsageTransaction = bandWidthUsageTransaction;
+            _quotaReportTransaction = quotaReportTransaction;
+            _userPermTransaction = userPermTransaction;
+            _billingReportTransaction = billingReportTransaction;
+            _userTransaction = userTransaction;
+            _exchangeServerReportTransaction = exchangeServerReportTransaction;
+            _invoiceTransaction = invoiceTransaction;
+        }
         #endregion
 
         #region Disk Usage
@@ -63,7 +74,7 @@ namespace BRARENEX.Workflow.Apis.Controllers {
         [Route("disk-usage-report/{flag}")]
         public HttpResponseMessage DiskUsageReport(string flag, [FromUri] UsageSearchDto searchDto)
         {
-            return null;
+            return CreateResponse(HttpStatusCode.OK, _diskUsageTransaction.GetDiskUsageReport(flag, searchDto ?? new UsageSearchDto(), ConditionalApiUserId));
         }
 
         /// <summary>
@@ -74,7 +85,8 @@ namespace BRARENEX.Workflow.Apis.Controllers {
         [Route("disk-usage-users-report")]
         public HttpResponseMessage DiskUsageUsersList([FromUri] UsersUsageSearchDto searchDto)
         {
-            return null;
+            var users = _diskUsageTransaction.GetDiskUsageUsers(searchDto ?? new UsersUsageSearchDto(), ConditionalApiUserId, out var totalCount);
+            return CreateResponse(HttpStatusCode.OK, users, new PagedListOption(totalCount));
         }
         #endregion
 
@@ -86,7 +98,7 @@ namespace BRARENEX.Workflow.Apis.Controllers {
         [HttpGet]
         public HttpResponseMessage BandwidthUsageReport(string flag, [FromUri] UsageSearchDto searchDto)
         {
-            return null;
+            return CreateResponse(HttpStatusCode.OK, _bandWidthUsageTransaction.GetBandwidthUsageReport(flag, searchDto ?? new UsageSearchDto(), ConditionalApiUserId));
         }
 
         /// <summary>
@@ -112,7 +124,8 @@ namespace BRARENEX.Workflow.Apis.Controllers {
         [Route("bandwidth-usage-users-report")]
         public HttpResponseMessage BandwidthUsageUsersList([FromUri] UsersUsageSearchDto searchDto)
         {
-            return null;
+            var users = _bandWidthUsageTransaction.GetBandwidthUsageUsers(searchDto ?? new UsersUsageSearchDto(), ConditionalApiUserId, out var totalCount);
+            return CreateResponse(HttpStatusCode.OK, users, new PagedListOption(totalCount));
         }
         #endregion
 
@@ -128,7 +141,7 @@ namespace BRARENEX.Workflow.Apis.Controllers {
         [HttpGet, Route("quota")]
         public HttpResponseMessage GetUserQuotaReport([FromUri] QuotaReportSearchDto searchParams)
         {
-            return null;
+            return CreateResponse(HttpStatusCode.OK, _quotaReportTransaction.GetUserQuotaReport(searchParams ?? new QuotaReportSearchDto(), ConditionalApiUserId));
         }
         #endregion
 
@@ -144,7 +157,7 @@ namespace BRARENEX.Workflow.Apis.Controllers {
             // Two routes map here. Without a user segment, userId falls back to its default of 0.
             // With the segment, min(1) rejects 0 and negative ids, so 0 can only arrive through
             // the first route.
-            return null;
+            return CreateResponse(HttpStatusCode.OK, _quotaReportTransaction.GetUserAllocatedResources(resourceNames, userId > 0 ? userId : ApiUserId, ConditionalApiUserId));
         }
 
         /// <summary>
@@ -158,7 +171,7 @@ namespace BRARENEX.Workflow.Apis.Controllers {
         {
             // ValidateModel runs before the action body, so invalid query values are rejected
             // before this point.
-            return null;
+            return CreateResponse(HttpStatusCode.OK, _quotaReportTransaction.GetAllReports(searchDto ?? new DynamicReportsSearchDto()));
         }
 
         /// <summary>
@@ -170,7 +183,8 @@ namespace BRARENEX.Workflow.Apis.Controllers {
         [HttpGet, Route("dynamic-reports/{reportId:int:min(1)}")]
         public HttpResponseMessage GetDynamicReportDetail(int reportId)
         {
-            return null;
+            var report = _quotaReportTransaction.GetDynamicReportDetail(reportId);
+            return report == null ? NotFound() : CreateResponse(HttpStatusCode.OK, report);
         }
 
 
@@ -187,7 +201,8 @@ namespace BRARENEX.Workflow.Apis.Controllers {
         {
             // The route supplies the report id and the filter comes from the request body. The
             // audit entry takes its key from ReportId.
-            return null;
+            var filter = _quotaReportTransaction.AddDynamicReportFilter(reportId, input);
+            return filter == null ? NotFound() : CreateResponse(HttpStatusCode.Created, filter);
         }
 
         /// <summary>
@@ -204,7 +219,8 @@ namespace BRARENEX.Workflow.Apis.Controllers {
         {
             // The audit name matches the one on the add action, so add and update entries share
             // that label.
-            return null;
+            var filter = _quotaReportTransaction.UpdateDynamicReportFilter(reportId, filterId, input);
+            return filter == null ? NotFound() : CreateResponse(HttpStatusCode.OK, filter);
         }
 
         /// <summary>
@@ -218,7 +234,7 @@ namespace BRARENEX.Workflow.Apis.Controllers {
         [Audit("Report", "DeleteDynamicReportFilter", "filterId")]
         public HttpResponseMessage DeleteDynamicReportFilter(int reportId, int filterId)
         {
-            return null;
+            return _quotaReportTransaction.DeleteDynamicReportFilter(reportId, filterId) ? ApiResponse("The filter has been deleted.") : NotFound();
         }
 
         /// <summary>
@@ -232,7 +248,8 @@ namespace BRARENEX.Workflow.Apis.Controllers {
         [HttpGet]
         public HttpResponseMessage GetDynamicReportFilters(int reportId)
         {
-            return null;
+            var filters = _quotaReportTransaction.GetDynamicReportFilters(reportId);
+            return filters == null ? NotFound() : CreateResponse(HttpStatusCode.OK, filters);
         }
 
         /// <summary>
@@ -249,7 +266,8 @@ namespace BRARENEX.Workflow.Apis.Controllers {
             // This GET shares its template with the PUT and DELETE filter actions, and only the
             // HTTP verb tells them apart. Adding another GET on this template would make the match
             // ambiguous.
-            return null;
+            var operations = _quotaReportTransaction.GetDynamicReportFilterOperations(reportId, filterId);
+            return operations == null ? NotFound() : CreateResponse(HttpStatusCode.OK, operations);
         }
 
         /// <summary>
@@ -262,7 +280,8 @@ namespace BRARENEX.Workflow.Apis.Controllers {
         [HttpGet]
         public HttpResponseMessage GetReprtColumns(int reportId)
         {
-            return null;
+            var columns = _quotaReportTransaction.GetReportColumns(reportId);
+            return columns == null ? NotFound() : CreateResponse(HttpStatusCode.OK, columns);
         }
 
         /// <summary>
@@ -278,7 +297,8 @@ namespace BRARENEX.Workflow.Apis.Controllers {
             // attribute routing ranks literal segments above parameters, so "quota",
             // "panel-summary" and "users-websites" still reach their own actions. A new
             // one-segment literal route would take that name away from this action.
-            return null;
+            var report = _quotaReportTransaction.GetDynamicReport(reportName, searchDto ?? new DynamicReportResultSearchDto(), ConditionalApiUserId);
+            return report == null ? NotFound() : CreateResponse(HttpStatusCode.OK, report);
         }
 
         /// <summary>
@@ -292,7 +312,7 @@ namespace BRARENEX.Workflow.Apis.Controllers {
         {
             // min(0) accepts a server role id of 0, unlike the report and filter ids elsewhere,
             // which need at least 1.
-            return null;
+            return CreateResponse(HttpStatusCode.OK, _exchangeServerReportTransaction.GetMailboxStatsReport(serverRoleId));
         }
 
         /// <summary>
@@ -306,7 +326,7 @@ namespace BRARENEX.Workflow.Apis.Controllers {
         public HttpResponseMessage GetExchangeServerMailboxListReport(int serverRoleId,[FromUri] MailboxReportSearchDto search)
         {
             // The role id comes from the route and the mailbox search from the query string.
-            return null;
+            return CreateResponse(HttpStatusCode.OK, _exchangeServerReportTransaction.GetMailboxListReport(serverRoleId, search ?? new MailboxReportSearchDto()));
         }
 
         # region Exchange Daily Reports
@@ -320,7 +340,10 @@ namespace BRARENEX.Workflow.Apis.Controllers {
         [Audit("Report", "SaveExchangeCustomReport", "", "input.ReportCommand")]
         public HttpResponseMessage SaveExchangeCustomReport(ExchangeCustomReportDto input)
         {
-            return null;
+            var report = _exchangeServerReportTransaction.SaveExchangeCustomReport(input, ApiUserId);
+            var response = CreateResponse(HttpStatusCode.Created, report);
+            response.Headers.Location = new System.Uri(Url.Link("GetExchangeCustomReportDetails", new { reportId = report.Id }));
+            return response;
         }
 
         /// <summary>
@@ -333,7 +356,7 @@ namespace BRARENEX.Workflow.Apis.Controllers {
         [Route("exchange/custom-report")]
         public HttpResponseMessage GetAllExchangeCustomReports([FromUri]ExchangeCustomReportSearchDto exchangeCustomReport)
         {
-            return null;
+            return CreateResponse(HttpStatusCode.OK, _exchangeServerReportTransaction.GetAllExchangeCustomReports(exchangeCustomReport ?? new ExchangeCustomReportSearchDto(), ConditionalApiUserId));
         }
 
         /// <summary>
@@ -346,7 +369,8 @@ namespace BRARENEX.Workflow.Apis.Controllers {
         public HttpResponseMessage GetExchangeCustomReportDetails(int reportId)
         {
             // This route is named, so links to it can be generated by its name.
-            return null;
+            var report = _exchangeServerReportTransaction.GetExchangeCustomReport(reportId, ConditionalApiUserId);
+            return report == null ? NotFound() : CreateResponse(HttpStatusCode.OK, report);
         }
 
         /// <summary>
@@ -357,7 +381,8 @@ namespace BRARENEX.Workflow.Apis.Controllers {
         [Route("exchange/custom-report/{reportId:int:min(1)}/view-result", Name = "GetExchangeCustomReportResult")]
         public HttpResponseMessage GetExchangeCustomReportResult(int reportId)
         {
-            return null;
+            var result = _exchangeServerReportTransaction.GetExchangeCustomReportResult(reportId, ConditionalApiUserId);
+            return result == null ? NotFound() : CreateResponse(HttpStatusCode.OK, result);
         }
 
         /// <summary>
@@ -371,7 +396,7 @@ namespace BRARENEX.Workflow.Apis.Controllers {
         public HttpResponseMessage DeleteCustomReport(int reportId)
         {
             // The audit entry is keyed by ReportId from the route.
-            return null;
+            return _exchangeServerReportTransaction.DeleteExchangeCustomReport(reportId, ConditionalApiUserId) ? ApiResponse("The report has been deleted.") : NotFound();
         }
 
         /// <summary>
@@ -388,7 +413,8 @@ namespace BRARENEX.Workflow.Apis.Controllers {
         {
             // The report id comes from the route and the new content from the body. The PUT, GET
             // and DELETE on this template are split only by verb.
-            return null;
+            var report = _exchangeServerReportTransaction.UpdateExchangeCustomReport(reportId, input, ConditionalApiUserId);
+            return report == null ? NotFound() : CreateResponse(HttpStatusCode.OK, report);
         }
 
         #endregion Exchange Daily Reports
@@ -399,7 +425,7 @@ namespace BRARENEX.Workflow.Apis.Controllers {
         [HttpGet, Route("quota/consumed")]
         public HttpResponseMessage GetConsumedResources()
         {
-            return null;
+            return CreateResponse(HttpStatusCode.OK, _quotaReportTransaction.GetConsumedResources(ConditionalApiUserId));
         }
 
         /// <summary>
@@ -408,7 +434,7 @@ namespace BRARENEX.Workflow.Apis.Controllers {
         [HttpGet, Route("quota/daily-consumed")]
         public HttpResponseMessage GetDailyResourcesUsage()
         {
-            return null;
+            return CreateResponse(HttpStatusCode.OK, _quotaReportTransaction.GetDailyResourcesUsage(ConditionalApiUserId));
         }
         
         /// <summary>
@@ -420,7 +446,7 @@ namespace BRARENEX.Workflow.Apis.Controllers {
         public HttpResponseMessage GetMonthlyResourcesUsage([FromUri]int userId = 0)
         {
             // With userId left out of the query string, the default of 0 is passed.
-            return null;
+            return CreateResponse(HttpStatusCode.OK, _quotaReportTransaction.GetMonthlyResourcesUsage(userId > 0 ? userId : ApiUserId, ConditionalApiUserId));
         }
 
         /// <summary>
@@ -431,7 +457,7 @@ namespace BRARENEX.Workflow.Apis.Controllers {
         [HttpGet]
         public HttpResponseMessage GetPanelStats()
         {
-            return null;
+            return CreateResponse(HttpStatusCode.OK, _quotaReportTransaction.GetPanelStats(ConditionalApiUserId));
         }
         #endregion
 
@@ -445,7 +471,7 @@ namespace BRARENEX.Workflow.Apis.Controllers {
         [HttpGet]
         public HttpResponseMessage GetUserssWebsitesReport(int currentPage = 1, int pageSize = 100)
         {
-            return null;
+            return CreateResponse(HttpStatusCode.OK, _quotaReportTransaction.GetUsersWebsitesReport(currentPage, pageSize));
         }
         #endregion
 
@@ -458,7 +484,7 @@ namespace BRARENEX.Workflow.Apis.Controllers {
         [HttpGet]
         public HttpResponseMessage GetUserInvoiceStats(int userId)
         {
-            return null;
+            return CreateResponse(HttpStatusCode.OK, _invoiceTransaction.GetUserInvoiceStats(userId > 0 ? userId : ApiUserId, ConditionalApiUserId));
         }
 
         /// <summary>
@@ -471,7 +497,7 @@ namespace BRARENEX.Workflow.Apis.Controllers {
         [HttpGet]
         public HttpResponseMessage GetChildbillingStats(int userId)
         {
-            return null;
+            return CreateResponse(HttpStatusCode.OK, _billingReportTransaction.GetChildBillingStats(userId > 0 ? userId : ApiUserId, ConditionalApiUserId));
         }
 
         /// <summary>
@@ -484,7 +510,7 @@ namespace BRARENEX.Workflow.Apis.Controllers {
         [HttpGet]
         public HttpResponseMessage GetUserbillingStats(int userId)
         {
-            return null;
+            return CreateResponse(HttpStatusCode.OK, _billingReportTransaction.GetUserBillingStats(userId > 0 ? userId : ApiUserId, ConditionalApiUserId));
         }
         /// <summary>
         /// This method gets complete billing report
@@ -495,7 +521,8 @@ namespace BRARENEX.Workflow.Apis.Controllers {
         [HttpGet]
         public HttpResponseMessage GetBillingReport([FromUri] BillingReportSearchDto searchParams)
         {
-            return null;
+            var invoices = _billingReportTransaction.GetBillingReport(searchParams ?? new BillingReportSearchDto(), ConditionalApiUserId, out var totalCount);
+            return CreateResponse(HttpStatusCode.OK, invoices, new PagedListOption(totalCount));
         }
         #region Billing Incomes Stats
 
@@ -507,7 +534,7 @@ namespace BRARENEX.Workflow.Apis.Controllers {
         [HttpGet]
         public HttpResponseMessage GetDailyIncomeStats()
         {
-            return null;
+            return CreateResponse(HttpStatusCode.OK, _billingReportTransaction.GetIncomeStats("daily", 20, ConditionalApiUserId));
         }
 
 
@@ -519,7 +546,7 @@ namespace BRARENEX.Workflow.Apis.Controllers {
         [HttpGet]
         public HttpResponseMessage GetMonthlyIncomeStats()
         {
-            return null;
+            return CreateResponse(HttpStatusCode.OK, _billingReportTransaction.GetIncomeStats("monthly", 12, ConditionalApiUserId));
         }
 
         /// <summary>
@@ -530,7 +557,7 @@ namespace BRARENEX.Workflow.Apis.Controllers {
         [HttpGet]
         public HttpResponseMessage GetWeeklyIncomeStats()
         {
-            return null;
+            return CreateResponse(HttpStatusCode.OK, _billingReportTransaction.GetIncomeStats("weekly", 12, ConditionalApiUserId));
         }
 
 
@@ -545,7 +572,7 @@ namespace BRARENEX.Workflow.Apis.Controllers {
         [HttpGet]
         public HttpResponseMessage GetDailyCashFlowStats()
         {
-            return null;
+            return CreateResponse(HttpStatusCode.OK, _billingReportTransaction.GetCashFlowStats("daily", 20, ConditionalApiUserId));
         }
 
 
@@ -557,7 +584,7 @@ namespace BRARENEX.Workflow.Apis.Controllers {
         [HttpGet]
         public HttpResponseMessage GetMonthlyCashFlowStats()
         {
-            return null;
+            return CreateResponse(HttpStatusCode.OK, _billingReportTransaction.GetCashFlowStats("monthly", 12, ConditionalApiUserId));
         }
 
         /// <summary>
@@ -568,7 +595,7 @@ namespace BRARENEX.Workflow.Apis.Controllers {
         [HttpGet]
         public HttpResponseMessage GetWeeklyCashFlowStats()
         {
-            return null;
+            return CreateResponse(HttpStatusCode.OK, _billingReportTransaction.GetCashFlowStats("weekly", 12, ConditionalApiUserId));
         }
 
 
@@ -584,7 +611,7 @@ namespace BRARENEX.Workflow.Apis.Controllers {
         [ValidateModel]
         public HttpResponseMessage GetAllFilterBillingReports([FromUri] BillingFilterReportSearchDto searchDto)
         {
-            return null;
+            return CreateResponse(HttpStatusCode.OK, _billingReportTransaction.GetAllBillingReportFilters(searchDto ?? new BillingFilterReportSearchDto(), ApiUserId));
         }
 
         /// <summary>
@@ -597,7 +624,7 @@ namespace BRARENEX.Workflow.Apis.Controllers {
         [HttpPost]
         public HttpResponseMessage AddBillingReportsFilter(BillingFilterReportDto input)
         {
-            return null;
+            return CreateResponse(HttpStatusCode.Created, _billingReportTransaction.AddBillingReportFilter(input, ApiUserId));
         }
 
         /// <summary>
@@ -609,7 +636,8 @@ namespace BRARENEX.Workflow.Apis.Controllers {
         [HttpPut]
         public HttpResponseMessage UpdateBillingReportFilter(int filterId, BillingFilterReportDto input)
         {
-            return null;
+            var filter = _billingReportTransaction.UpdateBillingReportFilter(filterId, input, ApiUserId);
+            return filter == null ? NotFound() : CreateResponse(HttpStatusCode.OK, filter);
         }
 
         /// <summary>
@@ -622,7 +650,8 @@ namespace BRARENEX.Workflow.Apis.Controllers {
         [HttpGet]
         public HttpResponseMessage GetBillingReportFilterDetail(int reportId)
         {
-            return null;
+            var filter = _billingReportTransaction.GetBillingReportFilter(reportId, ApiUserId);
+            return filter == null ? NotFound() : CreateResponse(HttpStatusCode.OK, filter);
         }
 
         #endregion

@@ -1,5 +1,6 @@
 namespace BRARENEX.Workflow.Apis.Controllers
 {
+    using System.Net;
     using System.Net.Http;
     using System.Web.Http;
 
@@ -59,7 +60,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Route]
         public HttpResponseMessage GetAllResources([FromUri] ResourceSearchDto searchDto)
         {
-        return null;
+            return CreateResponse(HttpStatusCode.OK, resTrans.GetAllResources(searchDto ?? new ResourceSearchDto(), ConditionalApiUserId));
         }
 
         /// <summary>
@@ -73,7 +74,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [ValidateModel]
         public HttpResponseMessage AddResource(AddUpdateResourceDto input)
         {
-        return null;
+            return CreateResponse(HttpStatusCode.Created, resTrans.AddResource(input, ApiUserId));
         }
 
         /// <summary>
@@ -88,7 +89,8 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Audit("Resources", "UpdateResource", "addonId", "")]
         public HttpResponseMessage UpdateResource(int addonId, AddUpdateResourceDto input)
         {
-        return null;
+            var resource = resTrans.UpdateResource(addonId, input, ConditionalApiUserId);
+            return resource == null ? NotFound() : CreateResponse(HttpStatusCode.OK, resource);
         }
 
         /// <summary>
@@ -101,7 +103,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Route("{addonId:int:min(1)}")]
         public HttpResponseMessage DeleteResource(int addonId)
         {
-        return null;
+            return resTrans.DeleteResource(addonId, ConditionalApiUserId) ? ApiResponse("The resource has been deleted.") : NotFound();
         }
 
         /// <summary>
@@ -114,7 +116,8 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [HttpGet]
         public HttpResponseMessage GetResourceDetails(int addonId, [FromUri] ResourceSearchDto searchDto)
         {
-        return null;
+            var resource = resTrans.GetResourceDetails(addonId, ConditionalApiUserId);
+            return resource == null ? NotFound() : CreateResponse(HttpStatusCode.OK, resource);
         }
 
         /// <summary>
@@ -127,7 +130,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Route("components/{componentName}/properties")]
         public HttpResponseMessage GetBaseOsTypes(string componentName, [FromUri] BaseOsSearchDto searchDto)
         {
-        return null;
+            return CreateResponse(HttpStatusCode.OK, resTrans.GetBaseOsTypes(componentName, searchDto));
         }
 
 
@@ -140,7 +143,8 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Route("{addonId:int:min(1)}/recurring-durations")]
         public HttpResponseMessage GetItemRecurringDurations(int sourceItemId)
         {
-        return null;
+            var durations = itemRecurringDurationsTransaction.Get(sourceItemId);
+            return CreateResponse(durations.IsSuccess ? HttpStatusCode.OK : HttpStatusCode.NoContent, durations);
         }
 
         /// <summary>
@@ -151,7 +155,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Route("recurring-durations")]
         public HttpResponseMessage GetRecurringDurationList()
         {
-        return null;
+            return CreateResponse(HttpStatusCode.OK, new { items = recurringDurationsTransaction.GetRecurringDurationList("Resource", CurrentUser.EntityId, ApiUserId) });
         }
 
         /// <summary>
@@ -162,7 +166,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Route("~/virtualization/base-os-types")]
         public HttpResponseMessage GetAllBaseOsTypes()
         {
-        return null;
+            return CreateResponse(HttpStatusCode.OK, resTrans.GetBaseOsTypes(null, null));
         }
 
         /// <summary>
@@ -174,7 +178,8 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Route("~/virtualization/base-os-types/{baseOsTypeId:int:min(1)}", Name = "GetBaseOsTypeDetails")]
         public HttpResponseMessage GetBaseOsTypeDetails(int baseOsTypeId)
         {
-        return null;
+            var baseOsType = resTrans.GetBaseOsTypeDetails(baseOsTypeId);
+            return baseOsType == null ? NotFound() : CreateResponse(HttpStatusCode.OK, baseOsType);
         }
 
         /// <summary>
@@ -186,7 +191,8 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Route("~/virtualization/base-os-types/{baseOsTypeId:int:min(1)}/copy")]
         public HttpResponseMessage CopyBaseOsType(int baseOsTypeId)
         {
-        return null;
+            var baseOsType = resTrans.CopyBaseOsType(baseOsTypeId);
+            return baseOsType == null ? NotFound() : CreateResponse(HttpStatusCode.Created, baseOsType);
         }
 
         /// <summary>
@@ -199,7 +205,8 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Route("~/virtualization/base-os-types/{baseOsTypeId:int:min(1)}")]
         public HttpResponseMessage EditBaseOsType(int baseOsTypeId, BaseOsTypeDto input)
         {
-        return null;
+            var baseOsType = resTrans.EditBaseOsType(baseOsTypeId, input);
+            return baseOsType == null ? NotFound() : CreateResponse(HttpStatusCode.OK, baseOsType);
         }
 
         /// <summary>
@@ -211,7 +218,8 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Route("~/virtualization/base-os-types/{baseOsTypeId:int:min(1)}/enable-disable")]
         public HttpResponseMessage EnableDisableBaseOsType(int baseOsTypeId)
         {
-        return null;
+            var baseOsType = resTrans.EnableDisableBaseOsType(baseOsTypeId);
+            return baseOsType == null ? NotFound() : CreateResponse(HttpStatusCode.OK, baseOsType);
         }
 
         /// <summary>
@@ -223,7 +231,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Route("~/virtualization/base-os-types/{baseOsTypeId:int:min(1)}")]
         public HttpResponseMessage DeleteBaseOsType(int baseOsTypeId)
         {
-        return null;
+            return resTrans.DeleteBaseOsType(baseOsTypeId) ? ApiResponse("The base OS type has been deleted.") : NotFound();
         }
 
         /// <summary>
@@ -235,7 +243,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Route("~/virtualization/vm-settings-for-add/{userid:int:min(1)}")]
         public HttpResponseMessage GetSettingsForAddingVm(int userid)
         {
-        return null;
+            return CreateResponse(HttpStatusCode.OK, resTrans.GetSettingsForAddingVm(userid, null, 0));
         }
 
         /// <summary>
@@ -246,7 +254,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Route("~/office365/{organizationid:int:min(0)}/azure/vm-settings-for-add/{userid:int:min(1)}")]
         public HttpResponseMessage GetAzureSettingsForAddingVm(int organizationid, int userid)
         {
-        return null;
+            return CreateResponse(HttpStatusCode.OK, resTrans.GetSettingsForAddingVm(userid, "Azure", organizationid));
         }
 
         /// <summary>
@@ -257,7 +265,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Route("~/amazon/vm-settings-for-add/{userid:int:min(1)}")]
         public HttpResponseMessage GetAmazonSettingsForAddingVm(int userid)
         {
-        return null;
+            return CreateResponse(HttpStatusCode.OK, resTrans.GetSettingsForAddingVm(userid, "Amazon", 0));
         }
     }
 }

@@ -6,7 +6,9 @@ using BRARENEX.Workflow.Apis.Models.Ticket;
 using BRARENEX.Workflow.Apis.Transactions.Helper;
 using BRARENEX.Workflow.Apis.Transactions.Interfaces;
  
+using System.Net;
 using System.Net.Http;
+using BRARENEX.Workflow.Apis.Models.BillingConfig;
 using System.Web.Http;
 
 namespace BRARENEX.Workflow.Apis.Controllers
@@ -26,7 +28,10 @@ namespace BRARENEX.Workflow.Apis.Controllers
         
         #region Constructor
         public TicketsController(IUserPermissionsTransaction userPermTransaction, ITicketTransaction ticketsTransaction, IEmailHelperTransaction emailHelperTransaction, IUserTransaction userTransaction) {
-             
+            _adminPermTransaction = userPermTransaction;
+            _ticketsTransaction = ticketsTransaction;
+            _emailTransaction = emailHelperTransaction;
+            _userTransaction = userTransaction;
         }
         #endregion
 
@@ -43,7 +48,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
 
             // The literal segment "summary" cannot clash with the ticket id routes, because their
             // {ticketId} only matches integers of 1 or more.
-            return null;
+            return CreateResponse(HttpStatusCode.OK, _ticketsTransaction.GetTicketStats(ConditionalApiUserId));
         }
 
         /// <summary>
@@ -56,7 +61,8 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // [FromUri] fills the DTO's properties from the query string, because a GET request
             // carries no body to bind it from.
-            return null;
+            var tickets = _ticketsTransaction.GetAllTickets(input ?? new TicketSearchDto(), ConditionalApiUserId, out var totalCount);
+            return CreateResponse(HttpStatusCode.OK, tickets, new PagedListOption(totalCount));
         }
 
         /// <summary>
@@ -70,7 +76,8 @@ namespace BRARENEX.Workflow.Apis.Controllers
            
             // The int:min(1) constraint keeps ids of zero, negative ids and non-numeric values
             // from matching this route, so they never reach the action.
-            return null;
+            var ticket = _ticketsTransaction.GetTicketDetail(ticketId, ConditionalApiUserId);
+            return ticket == null ? NotFound() : CreateResponse(HttpStatusCode.OK, ticket);
         }
 
         /// <summary>
@@ -80,8 +87,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Route("{ticketId:int:min(1)}")]
         public HttpResponseMessage DeleteTicket(int ticketId)
         {
-         
-            return null;
+            return _ticketsTransaction.DeleteTicket(ticketId, ConditionalApiUserId) ? ApiResponse("The ticket has been deleted.") : NotFound();
         }
         #endregion
 
@@ -98,7 +104,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [ValidateModel]
         public HttpResponseMessage AddTicket(TicketDto input)
         { 
-            return null;
+            return CreateResponse(HttpStatusCode.Created, _ticketsTransaction.AddTicket(input, ApiUserId));
         }
 
         /// <summary>
@@ -113,7 +119,8 @@ namespace BRARENEX.Workflow.Apis.Controllers
          
             // The route's {ticketId} is not bound to any parameter here, so only what the body's
             // DTO carries reaches this action.
-            return null;
+            var ticket = _ticketsTransaction.UpdateTicket(input, ConditionalApiUserId);
+            return ticket == null ? NotFound() : CreateResponse(HttpStatusCode.OK, ticket);
         }
 
         #endregion
@@ -129,8 +136,8 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [ValidateModel]
         public HttpResponseMessage ReplyTicket(int ticketId,TicketResponseDto input)
         {
-           
-            return null;
+            var reply = _ticketsTransaction.ReplyTicket(ticketId, input, ApiUserId, ConditionalApiUserId);
+            return reply == null ? NotFound() : CreateResponse(HttpStatusCode.Created, reply);
         }
 
         /// <summary>
@@ -141,7 +148,8 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [ValidateModel]
         public HttpResponseMessage GetTicketReply(int ticketId)
         { 
-            return null;
+            var replies = _ticketsTransaction.GetTicketReplies(ticketId, ConditionalApiUserId);
+            return replies == null ? NotFound() : CreateResponse(HttpStatusCode.OK, replies);
         }
         #endregion
 
@@ -160,7 +168,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         { 
             // The "~/" prefix overrides the class's "tickets" RoutePrefix, so categories live
             // under panel-conf/tickets/categories.
-            return null;
+            return CreateResponse(HttpStatusCode.Created, _ticketsTransaction.AddCategory(input));
         }
 
         /// <summary>
@@ -171,7 +179,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Route("~/panel-conf/tickets/categories/{categoryId:int:min(1)}")]
         public HttpResponseMessage DeleteCategory(int categoryId)
         {
-            return null;
+            return _ticketsTransaction.DeleteCategory(categoryId) ? ApiResponse("The category has been deleted.") : NotFound();
         }
 
         /// <summary>
@@ -181,7 +189,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [HttpGet]
         public HttpResponseMessage GetAllCategory()
         { 
-            return null;
+            return CreateResponse(HttpStatusCode.OK, _ticketsTransaction.GetAllCategories());
         }
 
         /// <summary>
@@ -191,7 +199,8 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Route("~/panel-conf/tickets/categories/{categoryId:int:min(1)}")]
         public HttpResponseMessage GetCategoryDetail(int categoryId)
         { 
-            return null;
+            var category = _ticketsTransaction.GetCategoryDetail(categoryId);
+            return category == null ? NotFound() : CreateResponse(HttpStatusCode.OK, category);
         }
 
 
@@ -208,7 +217,8 @@ namespace BRARENEX.Workflow.Apis.Controllers
         { 
             // The Audit label here is "AddCategory", the same as on AddCategory, so audit entries
             // from the two actions carry the same name.
-            return null;
+            var category = _ticketsTransaction.UpdateCategory(input);
+            return category == null ? NotFound() : CreateResponse(HttpStatusCode.OK, category);
         }
 
         #endregion
@@ -224,7 +234,8 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Route("{TicketId:int:min(1)}/attachments")]
         public HttpResponseMessage AddTicketAttachment(AttachmentsDto input)
         {
-            return null;
+            var attachment = _ticketsTransaction.AddAttachment(input, ConditionalApiUserId);
+            return attachment == null ? NotFound() : CreateResponse(HttpStatusCode.Created, attachment);
         }
 
 
@@ -238,7 +249,8 @@ namespace BRARENEX.Workflow.Apis.Controllers
           
             // Route parameter names match method parameters case-insensitively, so {TicketId}
             // binds to ticketId.
-            return null;
+            var attachments = _ticketsTransaction.GetAllAttachments(ticketId, ConditionalApiUserId);
+            return attachments == null ? NotFound() : CreateResponse(HttpStatusCode.OK, attachments);
         }
 
         /// <summary>
@@ -250,7 +262,8 @@ namespace BRARENEX.Workflow.Apis.Controllers
         { 
             // Both ids must be 1 or more for the route to match. Both are taken from the path, not
             // the query string.
-            return null;
+            var attachment = _ticketsTransaction.GetAttachmentDetail(ticketId, attachmentId, ConditionalApiUserId);
+            return attachment == null ? NotFound() : CreateResponse(HttpStatusCode.OK, attachment);
         }
 
 

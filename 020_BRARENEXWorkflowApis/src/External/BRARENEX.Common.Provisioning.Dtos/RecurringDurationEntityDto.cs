@@ -1,6 +1,7 @@
 namespace BRARENEX.Common.Provisioning.Dtos
 {
-    public partial class RecurringDurationEntityDto
+    public partial class RecurringDurationEntityDto : RecurringDurationDto
     {
+        public int? EntityId { get; set; }
     }
 }

@@ -8,9 +8,9 @@ namespace BRARENEX.Common.Provisioning.Dtos
         public decimal Tax2Values { get; set; }
         public bool Tax2Checked { get; set; }
         public bool ShowTax1OnInvoice { get; set; }
-        public string TaxBalanceType { get; set; }
+        public int TaxBalanceType { get; set; }
         public bool EnableForDefaultItems { get; set; }
-        public object TaxApplicability { get; set; }
+        public int TaxApplicability { get; set; }
         public bool IsDefault { get; set; }
         public int ApiLoginId { get; set; }
     }

@@ -13,7 +13,8 @@ namespace BRARENEX.Workflow.Apis.Models.BillingConfig
         public string IMAPEmailServerAddress { get; set; }
         public string TimeZone { get; set; }
         public string DefaultLanguage { get; set; }
-        public string DefaultNotificationChannel { get; set; }
+        /// <summary>The channel notifications go by (a number the transaction keeps).</summary>
+        public int DefaultNotificationChannel { get; set; }
         public bool BillingStatus { get; set; }
         public string TaxStatus { get; set; }
         public int CurrencyId { get; set; }

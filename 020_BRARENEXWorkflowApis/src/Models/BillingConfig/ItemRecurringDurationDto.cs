@@ -7,7 +7,10 @@ namespace BRARENEX.Workflow.Apis.Models.BillingConfig
     {
         public int Id { get; set; }
         public int ItemId { get; set; }
+        public string ItemType { get; set; }
         public int RecurringDurationId { get; set; }
+        public decimal Price { get; set; }
+        public bool IsActive { get; set; } = true;
         public bool IsSuccess { get; set; }
     }
 }

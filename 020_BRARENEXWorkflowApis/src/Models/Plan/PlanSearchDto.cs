@@ -5,5 +5,6 @@ namespace BRARENEX.Workflow.Apis.Models.Plan
         public int ApiUserId { get; set; }
         public int ConditionalApiUserId { get; set; }
         public int OwnerId { get; set; }
+        public string DisplayName { get; set; }
     }
 }

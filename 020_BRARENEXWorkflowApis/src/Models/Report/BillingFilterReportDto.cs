@@ -1,6 +1,13 @@
 namespace BRARENEX.Workflow.Apis.Models.Report
 {
-    public partial class BillingFilterReportDto
+    /// <summary>
+    /// A billing report search kept under a name, in a group of such filters.
+    /// </summary>
+    public partial class BillingFilterReportDto : BillingReportSearchDto
     {
+        public int Id { get; set; }
+        public int BillingReportGroupId { get; set; }
+        [System.ComponentModel.DataAnnotations.Required]
+        public string Name { get; set; }
     }
 }

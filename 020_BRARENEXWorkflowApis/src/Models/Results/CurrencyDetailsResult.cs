@@ -1,6 +1,6 @@
 namespace BRARENEX.Workflow.Apis.Models.Results
 {
-    public partial class CurrencyDetailsResult
+    public partial class CurrencyDetailsResult : BRARENEX.Common.Provisioning.Dtos.CurrencyDto
     {
     }
 }

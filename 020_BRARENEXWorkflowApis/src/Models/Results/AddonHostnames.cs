@@ -1,7 +1,0 @@
-namespace BRARENEX.Workflow.Apis.Models.Results
-{
-    public partial class AddonHostnames
-    {
-        public string Parkeddomainwwwpanel { get; set; }
-    }
-}

@@ -1,8 +1,0 @@
-namespace BRARENEX.Workflow.Apis.Models.Results
-{
-    public partial class AddonProxyPaths
-    {
-        public string RoundcubeMailHostEndPoint { get; set; }
-        public string CpanelHostEndPoint { get; set; }
-    }
-}
