@@ -8,6 +8,7 @@ using BRARENEX.Workflow.Apis.Exceptions;
 using BRARENEX.Workflow.Apis.Models.Attachments;
 using BRARENEX.Workflow.Apis.Models.CustomerAccountSetting.Dto;
 using BRARENEX.Workflow.Apis.Models.Queues;
+using BRARENEX.Workflow.Apis.Models.Results;
 using BRARENEX.Workflow.Apis.Models.Sites;
 using BRARENEX.Workflow.Apis.Transactions.Interfaces;
 
@@ -36,12 +37,24 @@ namespace BRARENEX.Backend
         public int ProviderType { get; set; }
     }
 
-    public partial class InMemoryBackend : IOsTemplatesTransaction, IIpAddressTransaction, IRepositoriesTransaction, IProviderTransaction, IPlatformTransaction, IVLANTransaction
+    /// <summary>
+    /// A resource sold (the pool a customer's machines are provisioned from) and its provider.
+    /// </summary>
+    public class CResourceRecord : IRecord
+    {
+        public int Id { get; set; }
+        public Guid ResourceGuid { get; set; } = Guid.NewGuid();
+        public int ProviderId { get; set; }
+        public bool IsActive { get; set; } = true;
+    }
+
+    public partial class InMemoryBackend : ICResourceTransaction, IOsTemplatesTransaction, IIpAddressTransaction, IRepositoriesTransaction, IProviderTransaction, IPlatformTransaction, IVLANTransaction
     {
         public Table<OsTemplateRecord> OsTemplates { get; } = new Table<OsTemplateRecord>();
         public Table<IpAddressRecord> IpAddresses { get; } = new Table<IpAddressRecord>();
         public Table<RepositoryRecord> Repositories { get; } = new Table<RepositoryRecord>();
         public Table<ProviderRecord> Providers { get; } = new Table<ProviderRecord>();
+        public Table<CResourceRecord> CResources { get; } = new Table<CResourceRecord>();
 
         #region OS templates
 
@@ -151,6 +164,15 @@ namespace BRARENEX.Backend
         public ProviderDto GetProviderById(int providerId) => Providers.Find(providerId) is ProviderRecord p ? ProviderDtoOf(p) : null;
 
         public List<ProviderDto> GetProvidersByProviderType(int providerType) => Providers.All().Where(p => p.ProviderType == providerType).Select(ProviderDtoOf).ToList();
+
+        /// <summary>The resource sold through the provider, with the provider's type; null when none is.</summary>
+        public ProviderByIdResult GetCResourceByProviderId(int providerId) =>
+            CResources.All().Any(r => r.ProviderId == providerId) && Providers.Find(providerId) is ProviderRecord p ? new ProviderByIdResult { ProviderType = p.ProviderType } : null;
+
+        /// <summary>The resource of that id (active ones only when activeOnly).</summary>
+        public ResourceResult GetResource(Guid resourceGuid, bool withDeleted, bool activeOnly) =>
+            CResources.All().FirstOrDefault(r => r.ResourceGuid == resourceGuid && (!activeOnly || r.IsActive)) is CResourceRecord r
+                ? new ResourceResult { Id = r.Id } : throw new KeyNotFoundException($"No resource {resourceGuid}.");
 
         #endregion
     }

@@ -47,9 +47,6 @@ namespace BRARENEX.Backend
 
         private static T Found<T>(T record, string what, int id) where T : class => record ?? throw new KeyNotFoundException($"No {what} {id}.");
 
-        private static List<T> Page<T>(IEnumerable<T> items, int pageNumber, int pageSize) =>
-            items.Skip(Math.Max(pageNumber - 1, 0) * Math.Max(pageSize, 0)).Take(pageSize > 0 ? pageSize : int.MaxValue).ToList();
-
         private static bool Contains(string value, string part) => string.IsNullOrEmpty(part) || (value ?? "").IndexOf(part, StringComparison.OrdinalIgnoreCase) >= 0;
 
         private bool DomainTaken(string domainName) =>

@@ -1,5 +1,6 @@
 // Stand-in for the control panel's backend (see InMemoryBackend.cs): the product triggers that tie
-// providers to groups of servers, and the columns the site's load balancer writes back.
+// providers to groups of servers, the customers' placement settings, and the columns the site's
+// load balancer writes back.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -7,10 +8,11 @@ using AutoMapper;
 using BRARENEX.DAL.Entities;
 using BRARENEX.Workflow.Apis.Models.Servers;
 using BRARENEX.Workflow.Apis.Transactions.Interfaces;
+using BRARENEX.Workflow.Apis.Utils.DataTypes;
 
 namespace BRARENEX.Backend
 {
-    public partial class InMemoryBackend : IServersTransaction
+    public partial class InMemoryBackend : IServersTransaction, ICustomerSettingTransaction
     {
         public Table<ServiceProvidersTriggerRecord> ServiceProvidersTriggers { get; } = new Table<ServiceProvidersTriggerRecord>();
 
@@ -23,6 +25,24 @@ namespace BRARENEX.Backend
             server.ServerRoleLookup = new Lookup { Value = (int)record.RoleId };
             return server;
         }
+
+        /// <summary>
+        /// The customers' settings as the load balancer reads them: their choice (Auto when none is set), and
+        /// whether they keep new signups off (one of their dedicated servers does).
+        /// </summary>
+        public CustomerSetting GetSingleOrDefault(Func<CustomerSetting, bool> predicate) =>
+            CustomerSettings.All().Select(c =>
+            {
+                var choice = c.LoadBalancer?.LoadBalancingChoice == "Manual" ? LoadBalancingChoiceTypes.Manual : LoadBalancingChoiceTypes.Auto;
+                return new CustomerSetting
+                {
+                    Id = c.Id,
+                    UserId = c.UserId,
+                    DisAllowNewSignup = c.DedicatedServers.Any(d => d.DisAllowNewSignup),
+                    LoadBalancingChoiceLookupId = (int)choice,
+                    LoadBalancingChoiceLookup = new Lookup { Id = (int)choice, Value = (int)choice, Name = choice.ToString() }
+                };
+            }).SingleOrDefault(predicate);
 
         public List<ServiceProvidersTrigger> GetServiceProvidersTriggers(Func<ServiceProvidersTrigger, bool> predicate)
         {

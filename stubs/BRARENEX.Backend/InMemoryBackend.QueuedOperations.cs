@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
-using System.Net.Http.Formatting;
 using BRARENEX.Common;
 using BRARENEX.Common.Provisioning.Dtos.Commands;
 using BRARENEX.Provisioning.Endpoints;
@@ -43,9 +42,6 @@ namespace BRARENEX.Backend
     public partial class InMemoryBackend : IQueuedOperationTransaction
     {
         public Table<QueuedOperationRecord> QueuedOperations { get; } = new Table<QueuedOperationRecord>();
-
-        private static HttpResponseMessage Answer(HttpStatusCode status, object value) =>
-            new HttpResponseMessage(status) { Content = new ObjectContent<object>(value, new JsonMediaTypeFormatter()) };
 
         private static HttpResponseMessage NoOperation(int id) => Answer(HttpStatusCode.NotFound, new { Message = $"No queued operation {id}." });
 

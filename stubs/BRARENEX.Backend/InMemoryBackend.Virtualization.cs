@@ -46,7 +46,7 @@ namespace BRARENEX.Backend
     {
         public Table<VirtualMachineRecord> VirtualMachines { get; } = new Table<VirtualMachineRecord>();
 
-        private VirtualMachineRecord Machine(int id) => VirtualMachines.Find(id) ?? throw new KeyNotFoundException($"No virtual machine {id}.");
+        private VirtualMachineRecord Machine(int id) => VirtualMachines.Find(id) ?? throw new BRARENEX.Workflow.Apis.Models.Organization.NotFoundException($"No virtual machine {id}.");
 
         private ServerData HostOf(VirtualMachineRecord vm) => Servers.Find(vm.ServerId) is ServerRecord s ? Mapper.Map<ServerData>(s) : new ServerData { Id = vm.ServerId };
 
@@ -100,6 +100,7 @@ namespace BRARENEX.Backend
             result.ClusterConfiguration = new ClusterConfiguration { Id = vm.ClusterConfigurationId };
             result.ManageVirtualMachineSnapShots = vm.Snapshots.ToList();
             result.ManageVirtualMachineIpAddresses = vm.IpAddresses.ToList();
+            result.OsTemplate = OsTemplates.Find(vm.OsTemplateId) is OsTemplateRecord t ? new OsTemplate { Type = new BRARENEX.Workflow.Apis.Models.Results.Type { SystemName = t.OsType } } : null;
             return result;
         }
 

@@ -19,7 +19,9 @@ namespace ProvisioningEndpointsServer
         private void ServeAgent(Uri baseAddress)
         {
             _agent = new HttpListener();
-            _agent.Prefixes.Add(new Uri(baseAddress, "virtual-machines/").ToString());
+            // On the port's wildcard address, as the service hosts listen (a second listener on
+            // 127.0.0.1 alone cannot bind beside them).
+            _agent.Prefixes.Add("http://+:" + baseAddress.Port + "/virtual-machines/");
             _agent.Start();
             _agent.BeginGetContext(OnAgentRequest, null);
         }

@@ -164,7 +164,6 @@ namespace ProvisioningEndpointsServer
         public static ServiceHost[] Open(Uri baseAddress)
         {
             var endpoints = new Endpoints();
-            endpoints.ServeAgent(baseAddress);
             var contracts = new[] { typeof(IFtpServer), typeof(IDnsServer), typeof(IDatabases), typeof(IVirtualizationServer), typeof(ICloudVirtualization) };
             var names = new[] { "FtpServerService", "DnsServerService", "DatabasesService", "VirtualizationServerService", "CloudVirtualizationService" };
             var hosts = new ServiceHost[contracts.Length];
@@ -174,6 +173,7 @@ namespace ProvisioningEndpointsServer
                 hosts[i].AddServiceEndpoint(contracts[i], new BasicHttpBinding { MaxReceivedMessageSize = int.MaxValue }, "");
                 hosts[i].Open();
             }
+            endpoints.ServeAgent(baseAddress);
             return hosts;
         }
 
