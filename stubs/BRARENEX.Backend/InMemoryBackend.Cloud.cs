@@ -247,8 +247,9 @@ namespace BRARENEX.Backend
         private IEnumerable<ServerRecord> AzureMachines =>
             Servers.All().Where(s => Providers.Find(s.ProviderId)?.ProviderType == (int)ProviderTypeEnum.Azure);
 
+        /// <summary>The machine (whoever owns it: the actions check the caller's rights on it).</summary>
         public ServerModelResult GetServerModel(int virtualMachineId, int? conditionalApiUserId) =>
-            AzureMachines.FirstOrDefault(s => s.Id == virtualMachineId && (!conditionalApiUserId.HasValue || conditionalApiUserId == 0 || s.OwnerId == conditionalApiUserId)) is ServerRecord s
+            AzureMachines.FirstOrDefault(s => s.Id == virtualMachineId) is ServerRecord s
                 ? new ServerModelResult { ApiServer = new ApiServer { OwnerId = s.OwnerId ?? 0 }, OrganizationId = s.OrganizationId, ServerId = s.Id }
                 : null;
 

@@ -64,8 +64,8 @@ namespace BRARENEX.Backend
         public Table<CategoryRecord> HostingServiceCategories { get; } = new Table<CategoryRecord>();
         public Dictionary<int, SiteproDto> SiteproAccounts { get; } = new Dictionary<int, SiteproDto>();
         public Dictionary<int, SpamExpertsConfigDto> SpamExpertsAccounts { get; } = new Dictionary<int, SpamExpertsConfigDto>();
-        /// <summary>The impersonation details (user, password, subscription, primary domain) of the organizations' Exchange.</summary>
-        public Dictionary<int, string[]> OrganizationImpersonations { get; } = new Dictionary<int, string[]>();
+        /// <summary>The primary domain flag each organization's Exchange details were last stored with.</summary>
+        public Dictionary<int, string> OrganizationPrimaryDomains { get; } = new Dictionary<int, string>();
         private int _lastMailBoxId;
 
         #region Mail domains
@@ -305,8 +305,15 @@ namespace BRARENEX.Backend
         public ApiResult<bool> DisableSpamExpertsDomain(int conditionalApiUserId, int spamExpertsDomainId) =>
             Filtered(conditionalApiUserId, d => d.Id == spamExpertsDomainId) != null ? Result(SpamExpertsDomains.Remove(spamExpertsDomainId)) : NotFound<bool>($"No filtered domain {spamExpertsDomainId}.");
 
-        public void UdpateOrAddOrganizationImpDetails(int apiUserId, int organizationId, string gallaLorUserName, string gallaLorUserPass, int subscriptionId, string asPrimaryDomain) =>
-            OrganizationImpersonations[organizationId] = new[] { gallaLorUserName, gallaLorUserPass, subscriptionId.ToString(), asPrimaryDomain };
+        /// <summary>Stores the account the organization's Exchange is reached with.</summary>
+        public void UdpateOrAddOrganizationImpDetails(int apiUserId, int organizationId, string gallaLorUserName, string gallaLorUserPass, int subscriptionId, string asPrimaryDomain)
+        {
+            var organization = Organizations.Find(organizationId) ?? throw new NotFoundException($"No organization {organizationId}.");
+            organization.GallaLorUserName = gallaLorUserName;
+            organization.GallaLorUserPass = gallaLorUserPass;
+            organization.SubscriptionId = subscriptionId;
+            OrganizationPrimaryDomains[organizationId] = asPrimaryDomain;
+        }
 
         #endregion
 

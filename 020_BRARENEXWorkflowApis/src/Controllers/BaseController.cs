@@ -163,7 +163,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         public int ConditionalGetUserIdForDataSet(int? ownerId = null, params int[] privilegedRoles)
         {
             var privileged = CurrentUserIsAdministrator || privilegedRoles.Contains(UserRole);
-            return privileged ? ownerId ?? ConditionalApiUserId : ApiUserId;
+            return privileged ? ownerId ?? ApiUserId : ApiUserId;
         }
 
         /// <summary>The owner the request acts for: the "ownerId" of the query string, else the caller.</summary>
