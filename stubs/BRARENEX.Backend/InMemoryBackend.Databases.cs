@@ -239,14 +239,21 @@ namespace BRARENEX.Backend
             ? Result(d.Tasks.Where(t => string.IsNullOrEmpty(searchDto.Action) || string.Equals(t.Action, searchDto.Action, StringComparison.OrdinalIgnoreCase)).ToList())
             : NotFound<List<DatabaseTaskDto>>($"No database {databaseId}.");
 
-        /// <summary>A backup is named "{database}-{time}.bak"; restoring takes such a name.</summary>
+        /// <summary>
+        /// A backup is named "{database}-{time}.bak". A restore takes the name of the database's last
+        /// backup (the endpoint's restore request carries no backup of its own: the server restores
+        /// the last one).
+        /// </summary>
         public ApiResult<DatabaseTaskDto> RunDatabaseTask(int conditionalApiUserId, int databaseId, string action, string backupName)
         {
             var database = Db(conditionalApiUserId, databaseId);
             if (database == null)
                 return NotFound<DatabaseTaskDto>($"No database {databaseId}.");
-            var backup = OnServer(database.ServerId, new BackupDatabasePDto { DatabaseName = database.DisplayName, BackupPath = backupName ?? $"{database.DisplayName}-{DateTime.UtcNow:yyyyMMddHHmmssfff}.bak" });
-            var status = DbCall(db => action == "Backup" ? db.BackupDatabase(backup) : action == "Shrink" ? db.ShrinkDatabase(backup) : db.RestoreDatabase(backup));
+            if (action == "Restore" && database.Tasks.LastOrDefault(t => t.Action == "Backup")?.Result != backupName)
+                return new ApiResult<DatabaseTaskDto> { Success = false, Status = HttpStatusCode.Conflict, Message = $"{backupName} is not the last backup of {database.DisplayName}." };
+            var backup = OnServer(database.ServerId, new BackupDatabasePDto { DatabaseName = database.DisplayName, BackupPath = $"{database.DisplayName}-{DateTime.UtcNow:yyyyMMddHHmmssfff}.bak" });
+            var request = OnServer(database.ServerId, new DatabaseBasePDto { DatabaseName = database.DisplayName });
+            var status = DbCall(db => action == "Backup" ? db.BackupDatabase(backup) : action == "Shrink" ? db.ShrinkDatabase(request) : db.RestoreDatabase(request));
             var task = new DatabaseTaskDto { Action = action, Time = DateTime.UtcNow, Result = action == "Backup" && status.Success ? backup.BackupPath : status.Message };
             database.Tasks.Add(task);
             return status.Success ? Result(task) : Refused<DatabaseTaskDto>(status);

@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
+using System.IO;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using System.Threading;
@@ -23,6 +24,12 @@ using BRARENEX.Workflow.Apis.Models.Servers;
 using BRARENEX.Workflow.Apis.Models.Sites;
 using BRARENEX.Workflow.Apis.Models.Website;
 using BRARENEX.Workflow.Apis.Transactions.Interfaces;
+using Org.BouncyCastle.Asn1.X509;
+using Org.BouncyCastle.Crypto;
+using Org.BouncyCastle.Crypto.Generators;
+using Org.BouncyCastle.OpenSsl;
+using Org.BouncyCastle.Pkcs;
+using Org.BouncyCastle.Security;
 
 namespace BRARENEX.Backend
 {
@@ -37,6 +44,8 @@ namespace BRARENEX.Backend
         public List<int> MailDomainIds { get; set; } = new List<int>();
         public List<SslDto> SharedSsls { get; set; } = new List<SslDto>();
         public DedicatedSslDto DedicatedSsl { get; set; }
+        /// <summary>The private key of the last signing request (PEM).</summary>
+        public string PendingPrivateKey { get; set; }
         public List<ParkedDomainDto> ParkedDomains { get; set; } = new List<ParkedDomainDto>();
         public List<HostHeaderDto> HostHeaders { get; set; } = new List<HostHeaderDto>();
         public List<VirtualDirectoryDto> VirtualDirectories { get; set; } = new List<VirtualDirectoryDto>();
@@ -286,21 +295,30 @@ namespace BRARENEX.Backend
             }
             if (!string.Equals(certificate.GetNameInfo(X509NameType.DnsName, false), site.WebsiteName, StringComparison.OrdinalIgnoreCase))
                 return Refused<bool>(HttpStatusCode.BadRequest, $"The certificate is not for {site.WebsiteName}.");
+            input.PrivateKey = input.PrivateKey ?? site.PendingPrivateKey;
             site.DedicatedSsl = input;
             return Result(true);
         }
 
+        /// <summary>A new key of the website (kept for the certificate to come) and its signing request.</summary>
         public ApiResult<string> GenerateCsr(int conditionalApiUserId, int websiteId, CSRDto input)
         {
-            Site(conditionalApiUserId, websiteId);
+            var site = Site(conditionalApiUserId, websiteId);
             var subject = "CN=" + input.CommonName + (string.IsNullOrEmpty(input.Organization) ? "" : ", O=" + input.Organization)
                 + (string.IsNullOrEmpty(input.City) ? "" : ", L=" + input.City) + (string.IsNullOrEmpty(input.Country) ? "" : ", C=" + input.Country);
-            using (var key = RSA.Create())
+            var generator = new RsaKeyPairGenerator();
+            generator.Init(new KeyGenerationParameters(new SecureRandom(), 2048));
+            var key = generator.GenerateKeyPair();
+            site.PendingPrivateKey = Pem(key.Private);
+            return Result(Pem(new Pkcs10CertificationRequest("SHA256WITHRSA", new X509Name(subject), key.Public, null, key.Private)));
+        }
+
+        private static string Pem(object value)
+        {
+            using (var text = new StringWriter())
             {
-                key.KeySize = 2048;
-                var request = new CertificateRequest(subject, key, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1);
-                var der = Convert.ToBase64String(request.CreateSigningRequest(), Base64FormattingOptions.InsertLineBreaks);
-                return Result($"-----BEGIN CERTIFICATE REQUEST-----\n{der.Replace("\r\n", "\n")}\n-----END CERTIFICATE REQUEST-----\n");
+                new PemWriter(text).WriteObject(value);
+                return text.ToString();
             }
         }
 

@@ -35,7 +35,6 @@ namespace ProvisioningEndpointsServer
     }
 
     [ServiceContract(Name = "IDatabasesService")]
-    [ServiceKnownType(typeof(BackupDatabasePDto))]
     public interface IDatabases
     {
         [OperationContract] StatusPDto CreateDatabase(CreateDatabasePDto createDatabase);

@@ -130,16 +130,19 @@ namespace ProvisioningEndpointsServer
         {
             if (Database(databaseManager) == null)
                 return Done(false, "No database " + databaseManager.DatabaseName);
-            _backups.Add(databaseManager.ServerName + "/" + databaseManager.BackupPath);
+            _backups.Add(databaseManager.ServerName + "/" + databaseManager.DatabaseName + "/" + databaseManager.BackupPath);
             return Done(true, "Backed up to " + databaseManager.BackupPath);
         }
 
         public StatusPDto ShrinkDatabase(DatabaseBasePDto databaseManager) => Done(Database(databaseManager) != null, "shrink of " + databaseManager.DatabaseName);
 
-        /// <summary>Restores a backup BackupDatabase made (the request carries its path as a BackupDatabasePDto).</summary>
-        public StatusPDto RestoreDatabase(DatabaseBasePDto databaseManager) =>
-            databaseManager is BackupDatabasePDto backup && Database(backup) != null && _backups.Contains(backup.ServerName + "/" + backup.BackupPath)
-                ? Done(true, "Restored from " + backup.BackupPath)
-                : Done(false, "No such backup of " + databaseManager.DatabaseName);
+        /// <summary>Restores the database from the last backup BackupDatabase made of it.</summary>
+        public StatusPDto RestoreDatabase(DatabaseBasePDto databaseManager)
+        {
+            var backup = _backups.LastOrDefault(b => b.StartsWith(databaseManager.ServerName + "/" + databaseManager.DatabaseName + "/", StringComparison.OrdinalIgnoreCase));
+            return Database(databaseManager) != null && backup != null
+                ? Done(true, "Restored from " + backup.Substring(backup.LastIndexOf('/') + 1))
+                : Done(false, "No backup of " + databaseManager.DatabaseName);
+        }
     }
 }

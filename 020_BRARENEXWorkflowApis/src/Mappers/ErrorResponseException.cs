@@ -1,6 +1,7 @@
 using System;
 using System.Net;
 using System.Net.Http;
+using System.Net.Http.Formatting;
 using System.Web.Http;
 using System.Web.Http.Controllers;
 
@@ -31,8 +32,9 @@ namespace BRARENEX.Workflow.Apis.Mappers
 
         private static HttpResponseMessage CreateResponse(HttpRequestContext requestContext, HttpStatusCode status, string title, string description)
         {
-            var request = (requestContext as Controllers.ApiRequestContext)?.Request ?? new HttpRequestMessage();
-            return request.CreateResponse(status, new { ErrorCode = (int)status, Message = title, ErrorDescription = description });
+            var body = new { ErrorCode = (int)status, Message = title, ErrorDescription = description };
+            var request = (requestContext as Controllers.ApiRequestContext)?.Request;
+            return request != null ? request.CreateResponse(status, body) : new HttpResponseMessage(status) { Content = new ObjectContent<object>(body, new JsonMediaTypeFormatter()) };
         }
     }
 }
