@@ -159,7 +159,7 @@ namespace BRARENEX.Backend
         public void InsertOperation(int apiClientId, int entityTypeId, string applicationName, string operationName, int apiUserId, bool notifyUser, int operationTypeId, string childFriendlyName) =>
             Queue(apiUserId, $"{operationName} {childFriendlyName}", 0, applicationName, Guid.NewGuid());
 
-        public object AddQueuedOperation(int conditionalApiUserId, HcEnums.HcRsServerOperation serverOperation, int id, int priority, int serverId)
+        public QueuedOperationDto AddQueuedOperation(int conditionalApiUserId, HcEnums.HcRsServerOperation serverOperation, int id, int priority, int serverId)
         {
             var operation = Queue(conditionalApiUserId, $"{serverOperation} {id}", serverId, serverOperation.ToString(), Guid.NewGuid());
             return new QueuedOperationDto { Id = operation.Id, OperationName = operation.OperationName, CreatedByUserId = conditionalApiUserId, CorrelationId = operation.CorrelationId };

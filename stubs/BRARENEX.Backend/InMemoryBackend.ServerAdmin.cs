@@ -199,14 +199,14 @@ namespace BRARENEX.Backend
             ? Response(HttpStatusCode.OK, new ControlServerWithCredentialsDto { SystemId = c.Id, SystemName = c.SystemName, IsActive = c.IsActive, UserName = c.UserName, ApiKey = c.ApiKey })
             : Response<ControlServerWithCredentialsDto>(HttpStatusCode.NotFound, null);
 
-        public ServiceResponse<object> GetControlServers(int? skip, int? take, string search, string sortBy, bool sortDescending)
+        public ServiceResponse<List<ControlServerDto>> GetControlServers(int? skip, int? take, string search, string sortBy, bool sortDescending)
         {
             var servers = ControlServers.All().Where(c => string.IsNullOrEmpty(search) || (c.SystemName ?? "").IndexOf(search, StringComparison.OrdinalIgnoreCase) >= 0)
                 .Select(c => new ControlServerDto { SystemId = c.Id, SystemName = c.SystemName, IsActive = c.IsActive });
             servers = string.Equals(sortBy, "SystemName", StringComparison.OrdinalIgnoreCase) ? servers.OrderBy(c => c.SystemName) : servers;
             if (sortDescending)
                 servers = servers.Reverse();
-            return Response<object>(HttpStatusCode.OK, servers.Skip(skip ?? 0).Take(take ?? int.MaxValue).ToList());
+            return Response(HttpStatusCode.OK, servers.Skip(skip ?? 0).Take(take ?? int.MaxValue).ToList());
         }
 
         public ServiceResponse<object> UpdateControlServerCredentials(int controlserverId, string userName, string apiKey)
@@ -228,7 +228,7 @@ namespace BRARENEX.Backend
             return Response<object>(HttpStatusCode.OK, isActive ? "Activated." : "Deactivated.");
         }
 
-        public ServiceResponse<object> GetProvisioningServers(ProvisioningServersSearchDto search) => Response<object>(HttpStatusCode.OK,
+        public ServiceResponse<List<ServerDto>> GetProvisioningServers(ProvisioningServersSearchDto search) => Response(HttpStatusCode.OK,
             ServiceProvidersTriggers.All().Where(t => t.IsActive && !t.IsDeleted && (string.IsNullOrEmpty(search.ProviderName) || t.ProviderName == search.ProviderName))
                 .SelectMany(t => t.ServerIds).Distinct().Select(Servers.Find).Where(s => s != null).Select(Mapper.Map<ServerDto>).ToList());
 

@@ -69,11 +69,11 @@ namespace BRARENEX.Backend
         }
 
         /// <summary>The limit the change goes over (the host's capacity in cores), or null.</summary>
-        public object VmLimitsExceeded(UpdateVm updateVmDto, int virtualMachineId, List<string> entityServices)
+        public PriceListVmDto VmLimitsExceeded(UpdateVm updateVmDto, int virtualMachineId, List<string> entityServices)
         {
             var server = Servers.Find(Machine(virtualMachineId).ServerId);
             return server != null && server.ServerCapacity > 0 && updateVmDto.CpuCores > server.ServerCapacity
-                ? new { Limit = "CpuCores", Maximum = server.ServerCapacity, Asked = updateVmDto.CpuCores }
+                ? new PriceListVmDto { Limit = "CpuCores", Maximum = server.ServerCapacity, Asked = updateVmDto.CpuCores }
                 : null;
         }
 

@@ -17,6 +17,6 @@ namespace BRARENEX.Workflow.Apis.Transactions.Interfaces
         bool IsOperationInQueue(int arg0, int publicFolderId, int organizationEntityTypeId, string arg3);
         void ValidateOperationId(int qId);
         void InsertOperation(int apiClientId, int arg1, string applicationName, string arg3, int apiUserId, bool arg5, int arg6, string childFriendlyName);
-        object AddQueuedOperation(int conditionalApiUserId, BRARENEX.Common.HcEnums.HcRsServerOperation serverDelete, int id, int arg3, int id2);
+        BRARENEX.Workflow.Apis.Models.QueuedOperationDto AddQueuedOperation(int conditionalApiUserId, BRARENEX.Common.HcEnums.HcRsServerOperation serverDelete, int id, int arg3, int id2);
     }
 }

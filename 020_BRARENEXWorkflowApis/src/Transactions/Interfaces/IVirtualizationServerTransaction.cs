@@ -9,7 +9,7 @@ namespace BRARENEX.Workflow.Apis.Transactions.Interfaces
         BRARENEX.Workflow.Apis.Models.Virtualization.VirtualMachinePermissionDto GetVirtualMachineForPermissionCheck(int virtualMachineId);
         BRARENEX.Workflow.Apis.Models.Results.VirtualMachineByGuidResult GetVirtualMachineByGuid(Guid virtualMachineGuid);
         /// <summary>The price list entry the change would exceed, or null when the machine stays within its limits.</summary>
-        object VmLimitsExceeded(BRARENEX.Common.Provisioning.Dtos.Commands.UpdateVm updateVmDto, int virtualMachineId, List<string> entityServices);
+        BRARENEX.Workflow.Apis.Models.Virtualization.PriceListVmDto VmLimitsExceeded(BRARENEX.Common.Provisioning.Dtos.Commands.UpdateVm updateVmDto, int virtualMachineId, List<string> entityServices);
         BRARENEX.Common.Provisioning.Dtos.Commands.VmOperationResult ReCreateOperationResult(BRARENEX.Common.Provisioning.Dtos.Commands.VmOperationResult operationResult);
         Guid GetVmGuid(int virtualMachineId);
         BRARENEX.Workflow.Apis.Models.IO.VirtualizationServerDb FirstOrDefaultById(int serverId);
