@@ -234,8 +234,7 @@ namespace BRARENEX.Backend
             application.UseChrome = useChrome;
             application.StartupFile = startupFile;
             application.ApplicationMode = applicationMode;
-            var mailDomainIds = apiResource?.Mail.MailDomainIds.Concat(apiResource.MailDomainIds) ?? Enumerable.Empty<int>();
-            application.MailDomainIds = (replace == MergeType.Replace ? mailDomainIds : application.MailDomainIds.Concat(mailDomainIds)).Distinct().ToList();
+            application.MailDomainIds = MailDomainsOf(application.MailDomainIds, apiResource, replace);
         }
 
         public ApiResult<SiteproDto> GetWebsiteSitepro(int conditionalApiUserId, int websiteId)

@@ -12,6 +12,20 @@ using BRARENEX.Workflow.Apis.Utils.DataTypes;
 
 namespace BRARENEX.Backend
 {
+    /// <summary>
+    /// A provider's product trigger and the group of servers (service providers) it provisions on.
+    /// </summary>
+    public class ServiceProvidersTriggerRecord : IRecord
+    {
+        public int Id { get; set; }
+        public string ProviderName { get; set; }
+        public int ServiceProvidersId { get; set; }
+        public List<int> ServerIds { get; set; } = new List<int>();
+        public int StatusValue { get; set; } = StatusTypes.StatusSuccessful;
+        public bool IsActive { get; set; } = true;
+        public bool IsDeleted { get; set; }
+    }
+
     public partial class InMemoryBackend : IServersTransaction, ICustomerSettingTransaction
     {
         public Table<ServiceProvidersTriggerRecord> ServiceProvidersTriggers { get; } = new Table<ServiceProvidersTriggerRecord>();

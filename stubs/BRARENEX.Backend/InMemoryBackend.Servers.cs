@@ -17,14 +17,13 @@ using BRARENEX.Workflow.Apis.Models.SharePoint;
 using BRARENEX.Workflow.Apis.Models.Sites;
 using BRARENEX.Workflow.Apis.Models.Skype;
 using BRARENEX.Workflow.Apis.Transactions.Interfaces;
-using BRARENEX.Workflow.Apis.Utils.DataTypes;
 
 namespace BRARENEX.Backend
 {
     /// <summary>
     /// A server of the panel with everything the actions read of it.
     /// </summary>
-    public class ServerRecord : IRecord
+    public class ServerRecord : ServerWorkloadDto, IRecord
     {
         public int Id { get; set; }
         public string SystemName { get; set; }
@@ -56,21 +55,6 @@ namespace BRARENEX.Backend
         public int ServerId => Id;
         public string ServerName => SystemName;
         public int ServerStatusId => Status == "Up" ? 1 : 0;
-        // What the load balancer weighs (see ServerDto).
-        public int StatusId { get; set; } = StatusTypes.Enabled;
-        public bool IsActive { get; set; } = true;
-        public bool IsDeleted { get; set; }
-        public int Hdd { get; set; }
-        public int Ram { get; set; }
-        public int CpuCores { get; set; }
-        public int WorkloadPercentage { get; set; }
-        public List<HostingProductOrderDto> WebsiteHostingProductOrders2 { get; set; }
-        public List<HostingProductOrderDto> DatabaseHostingProductOrders { get; set; }
-        public List<HostingProductOrderDto> Hostings { get; set; }
-        public List<HostingProductOrderDto> VirtualPrivateServers { get; set; }
-        public List<HostingProductOrderDto> DedicatedServers { get; set; }
-        public List<HostingTemplateServerDto> HostingTemplateServers { get; set; } = new List<HostingTemplateServerDto>();
-        public List<HostingTemplateServerDataStoreDto> HostingTemplateServerDataStores { get; set; } = new List<HostingTemplateServerDataStoreDto>();
         // What the server reports of itself.
         public string OperatingSystem { get; set; }
         public List<PerfCounterValuesDto> PerfCounters { get; set; } = new List<PerfCounterValuesDto>();
@@ -78,20 +62,6 @@ namespace BRARENEX.Backend
         public List<SystemServiceDto> SystemServices { get; set; } = new List<SystemServiceDto>();
         /// <summary>The websites the server's web engine holds.</summary>
         public List<string> SystemWebsites { get; set; } = new List<string>();
-    }
-
-    /// <summary>
-    /// A provider's product trigger and the group of servers (service providers) it provisions on.
-    /// </summary>
-    public class ServiceProvidersTriggerRecord : IRecord
-    {
-        public int Id { get; set; }
-        public string ProviderName { get; set; }
-        public int ServiceProvidersId { get; set; }
-        public List<int> ServerIds { get; set; } = new List<int>();
-        public int StatusValue { get; set; } = StatusTypes.StatusSuccessful;
-        public bool IsActive { get; set; } = true;
-        public bool IsDeleted { get; set; }
     }
 
     /// <summary>

@@ -114,8 +114,14 @@ namespace BRARENEX.Backend
             site.NonWwwToWwwRedirect = nonWwwToWwwRedirect;
             site.IsWarmupAllSlots = isWarmupAllSlots;
             site.CacheWarmupUrl = cacheWarmupUrl;
+            site.MailDomainIds = MailDomainsOf(site.MailDomainIds, apiResource, replace);
+        }
+
+        /// <summary>The mail domains of an application or website after an update with the resource.</summary>
+        private static List<int> MailDomainsOf(List<int> current, ApiResource apiResource, MergeType replace)
+        {
             var mailDomainIds = apiResource?.Mail.MailDomainIds.Concat(apiResource.MailDomainIds) ?? Enumerable.Empty<int>();
-            site.MailDomainIds = (replace == MergeType.Replace ? mailDomainIds : site.MailDomainIds.Concat(mailDomainIds)).Distinct().ToList();
+            return (replace == MergeType.Replace ? mailDomainIds : current.Concat(mailDomainIds)).Distinct().ToList();
         }
 
         public ApiResult<SiteDto> AddWebsite(int ownerId, WebsiteDto input)

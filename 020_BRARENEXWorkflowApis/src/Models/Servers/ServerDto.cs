@@ -6,7 +6,7 @@ namespace BRARENEX.Workflow.Apis.Models.Servers
     /// <summary>
     /// A server of the panel, with the counts of what runs on it when its details are asked for.
     /// </summary>
-    public class ServerDto
+    public class ServerDto : ServerWorkloadDto
     {
         public int Id { get; set; }
         public string SystemName { get; set; }
@@ -18,14 +18,21 @@ namespace BRARENEX.Workflow.Apis.Models.Servers
         public int LoadBalancerServersCount { get; set; }
         public List<BRARENEX.Workflow.Apis.Models.Sites.SiteDto> Sites { get; set; }
 
-        // What the load balancer weighs: the server's owner, state, role and capacity, what is
-        // ordered on it, and its templates and datastores.
+        // The load balancer reads the server's id, owner and role under these names.
         public int ServerId { get => Id; set => Id = value; }
         public int UserId { get; set; }
+        public Lookup ServerRoleLookup { get; set; }
+    }
+
+    /// <summary>
+    /// What the load balancer weighs of a server: its state, capacity, what is ordered on it, and
+    /// its templates and datastores.
+    /// </summary>
+    public class ServerWorkloadDto
+    {
         public bool IsActive { get; set; } = true;
         public bool IsDeleted { get; set; }
-        public int StatusId { get; set; }
-        public Lookup ServerRoleLookup { get; set; }
+        public int StatusId { get; set; } = BRARENEX.Workflow.Apis.Utils.DataTypes.StatusTypes.Enabled;
         public int Hdd { get; set; }
         public int Ram { get; set; }
         public int CpuCores { get; set; }
