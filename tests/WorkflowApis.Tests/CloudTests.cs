@@ -23,6 +23,7 @@ namespace WorkflowApis.Tests
             var image = (int)(await Call(HttpMethod.Post, "amazon/os-templates", token, new { DisplayName = "Windows 2019", ImageName = "ami-1", DiskSizeGb = 30 }))["Id"];
             Assert.Equal(30, (int)await Call(HttpMethod.Get, $"amazon/os-templates/{image}/inpect-disk", token));
             Assert.Single((await Call(HttpMethod.Get, "amazon/os-templates", token))["Data"]);
+            await Call(HttpMethod.Post, "amazon/os-templates", token, new { DisplayName = "windows 2019", ImageName = "ami-2" }, HttpStatusCode.BadRequest);
 
             var machine = new { CustomerId = me, ProviderId = aws.Id, OsCoreionId = image, DisplayName = "web" };
             await Call(HttpMethod.Post, "amazon/virtual-machines", token, machine, HttpStatusCode.Created);
@@ -50,6 +51,7 @@ namespace WorkflowApis.Tests
             var token = Token();
             var azure = Backend.Providers.Add(new ProviderRecord { Name = "azure", ProviderType = (int)ProviderTypeEnum.Azure });
             var image = (int)(await Call(HttpMethod.Post, "msazure/os-templates", token, new { DisplayName = "Ubuntu", ImageName = "Canonical:UbuntuServer:18.04-LTS", IsLinux = true }))["Id"];
+            await Call(HttpMethod.Post, "msazure/os-templates", token, new { ImageName = "nameless" }, HttpStatusCode.BadRequest);
             Backend.Servers.Add(new ServerRecord { SystemName = "azure-host", ServerTypeId = 1, Roles = { new ServerRoleDto { ServerRoleId = 41, RoleId = 41 } } });
             var organization = Backend.Organizations.Add(new OrganizationRecord());
             var machine = new { ProviderId = azure.Id, OsCoreionId = image, ServerRoleId = 41, OwnerId = UserOf(token), OrganizationId = organization.Id, DisplayName = "app1", VhdUrl = "https://store.example/app1.vhd" };
