@@ -760,7 +760,7 @@ namespace BranchCFG
                             {
                                 ObmeLix.CentralDashboard.RemotingService.RemotingWrapper rm = 
                                     (ObmeLix.CentralDashboard.RemotingService.RemotingWrapper)Activator.GetObject(typeof(ObmeLix.CentralDashboard.RemotingService.RemotingWrapper), uri);
-                                System.Collections.IDictionary idict = System.Runtime.Remoting.Channels.ChannelServices.GetChannelSinkProperties(rm);
+                                System.Collections.IDictionary idict = ChannelProperties.Of(rm);
                                 idict["domain"] = m_cfg.Central.Domain;
 
                                 idict["username"] = m_cfg.Central.UserName;
@@ -899,7 +899,7 @@ namespace BranchCFG
                 string uri = string.Format("tcp://{0}:{1}/CDASHSyncer.rem", m_cfg.Central.CentralManager, m_cfg.Central.Port);
                 rm =
                     (ObmeLix.CentralDashboard.RemotingService.RemotingWrapper)Activator.GetObject(typeof(ObmeLix.CentralDashboard.RemotingService.RemotingWrapper), uri);
-                System.Collections.IDictionary idict = System.Runtime.Remoting.Channels.ChannelServices.GetChannelSinkProperties(rm);
+                System.Collections.IDictionary idict = ChannelProperties.Of(rm);
                 idict["domain"] = m_cfg.Central.Domain;
                 idict["username"] = m_cfg.Central.UserName;
                 idict["password"] = m_cfg.Central.Password;
@@ -1511,7 +1511,7 @@ namespace BranchCFG
                     {
                         ObmeLix.CentralDashboard.RemotingService.RemotingWrapper rm =
                             (ObmeLix.CentralDashboard.RemotingService.RemotingWrapper)Activator.GetObject(typeof(ObmeLix.CentralDashboard.RemotingService.RemotingWrapper), uri);
-                        System.Collections.IDictionary idict = System.Runtime.Remoting.Channels.ChannelServices.GetChannelSinkProperties(rm);
+                        System.Collections.IDictionary idict = ChannelProperties.Of(rm);
                         idict["domain"] = m_cfg.Central.Domain;
                         idict["username"] = m_cfg.Central.UserName;
                         idict["password"] = m_cfg.Central.Password;
@@ -1627,7 +1627,7 @@ namespace BranchCFG
                     typeof(ObmeLix.CentralDashboard.RemotingService.RemotingWrapper),
                     uri
                     );
-                System.Collections.IDictionary idict = System.Runtime.Remoting.Channels.ChannelServices.GetChannelSinkProperties(rm);
+                System.Collections.IDictionary idict = ChannelProperties.Of(rm);
                 idict["domain"] = m_cfg.Central.Domain;
                 idict["username"] = m_cfg.Central.UserName;
                 idict["password"] = m_cfg.Central.Password;

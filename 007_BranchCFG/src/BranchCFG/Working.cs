@@ -192,7 +192,7 @@ namespace BranchCFG
                         // central server receives these credentials with the request.
                         RemotingWrapper remoteSvr = (RemotingWrapper)Activator.GetObject(typeof(RemotingWrapper), url);
                         // set the network credential
-                        IDictionary props = System.Runtime.Remoting.Channels.ChannelServices.GetChannelSinkProperties(remoteSvr);
+                        IDictionary props = ChannelProperties.Of(remoteSvr);
                         props["domain"] = m_cfg.Central.Domain;
                         props["username"] = m_cfg.Central.UserName;
                         props["password"] = m_cfg.Central.Password;
@@ -502,7 +502,7 @@ namespace BranchCFG
                 {
                     RemotingWrapper remoteSvr = (RemotingWrapper)Activator.GetObject(typeof(RemotingWrapper), url);
                     // set the network credential
-                    IDictionary props = System.Runtime.Remoting.Channels.ChannelServices.GetChannelSinkProperties(remoteSvr);
+                    IDictionary props = ChannelProperties.Of(remoteSvr);
                     props["domain"] = m_cfg.Central.Domain;
                     props["username"] = m_cfg.Central.UserName;
                     props["password"] = m_cfg.Central.Password;
