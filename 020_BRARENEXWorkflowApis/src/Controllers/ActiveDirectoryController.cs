@@ -5,6 +5,7 @@ using BRARENEX.Workflow.Apis.Models.ActiveDirectory;
 using BRARENEX.Workflow.Apis.Models.ExchangeServer;
 using BRARENEX.Workflow.Apis.Transactions.Interfaces;
 using System.Linq;
+using System.Net;
 using System.Net.Http;
 using System.Web.Http;
 using System.Web.Http.Description;
@@ -27,6 +28,9 @@ namespace BRARENEX.Workflow.Apis.Controllers
 		/// </summary>
 		public ActiveDirectoryController(IActiveDirectoryTransaction activeDirectoryTransaction, IOrganizationTransaction organizationTransaction, IUserPermissionsTransaction userPermTransaction)
 		{
+			_activeDirectoryTransaction = activeDirectoryTransaction;
+			_organizationTransaction = organizationTransaction;
+			_userPermTransaction = userPermTransaction;
 		}
 
         /// <summary>
@@ -39,7 +43,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // Posted rather than fetched so the directory settings, which can hold credentials,
             // travel in the body instead of the URL.
-            return default(HttpResponseMessage);
+            return CreateResponse(HttpStatusCode.OK, _activeDirectoryTransaction.GetAllOrganizationalUnits(exchangeSettings));
         }
 
         /// <summary>
@@ -53,7 +57,9 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // Posted for the same reason as listing OUs: the settings sent to test the connection
             // may contain credentials.
-            return default(HttpResponseMessage);
+            return _activeDirectoryTransaction.CheckConnectivity(exchangeSettings)
+                ? ApiResponse("The domain controller answers.")
+                : CreateErrorResponse(HttpStatusCode.BadRequest, $"The domain controller {exchangeSettings?.HostName} can't be reached with these credentials.");
         }
 
         /// <summary>
@@ -67,7 +73,8 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // The route constraint rejects an organization id below 1 before this runs; the OU is
             // bound from the query string, so any password in it arrives encrypted.
-            return default(HttpResponseMessage);
+            ValidateOrganization(_organizationTransaction, organizationId);
+            return CreateResponse(HttpStatusCode.OK, _activeDirectoryTransaction.GetChildOrganizationalUnits(organizationId, organizationalUnitDto ?? new OrganizationalUnitDto()));
         }
 
         /// <summary>
@@ -80,7 +87,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // Takes directory settings in the body, so domain controllers are found from the
             // supplied connection details.
-            return default(HttpResponseMessage);
+            return CreateResponse(HttpStatusCode.OK, _activeDirectoryTransaction.GetDomainControllers(adSettings));
         }
 
         /// <summary>
@@ -93,7 +100,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // The audit entry is labelled with the trust's display name from the input, and model
             // validation runs before this body.
-            return default(HttpResponseMessage);
+            return CreateResponse(HttpStatusCode.Created, _activeDirectoryTransaction.AddTrust(input));
         }
 
         /// <summary>
@@ -106,7 +113,8 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // Shares the route with add and differs only by verb, so PUT updates an existing trust
             // and POST creates one.
-            return default(HttpResponseMessage);
+            var trust = _activeDirectoryTransaction.UpdateTrust(input);
+            return trust == null ? NotFound() : CreateResponse(HttpStatusCode.OK, trust);
         }
 
         /// <summary>
@@ -119,7 +127,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // Search criteria come from the query string and are validated as a model before the
             // lookup.
-            return default(HttpResponseMessage);
+            return CreateResponse(HttpStatusCode.OK, _activeDirectoryTransaction.GetAllTrusts(searchDto ?? new ActiveDirectorySearchDto()));
         }
 
         /// <summary>
@@ -131,7 +139,8 @@ namespace BRARENEX.Workflow.Apis.Controllers
         public HttpResponseMessage GetTrustedActiveDirectoryDetails(int activeDirectoryTrustId)
         {
             // Ids below 1 fail the route constraint and never reach this method.
-            return default(HttpResponseMessage);
+            var trust = _activeDirectoryTransaction.GetTrust(activeDirectoryTrustId);
+            return trust == null ? NotFound() : CreateResponse(HttpStatusCode.OK, trust);
         }
 
         /// <summary>
@@ -143,7 +152,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         public HttpResponseMessage DeleteTrustedActiveDirectory(int activeDirectoryTrustId)
         {
             // Audited by the route id, because a delete request has no body to name the trust.
-            return default(HttpResponseMessage);
+            return _activeDirectoryTransaction.DeleteTrust(activeDirectoryTrustId) ? ApiResponse("The trust has been deleted.") : NotFound();
         }
 
         /// <summary>
@@ -154,7 +163,8 @@ namespace BRARENEX.Workflow.Apis.Controllers
         public HttpResponseMessage GetActiveDirectoryTrustOrganizations(int activeDirectoryTrustId)
         {
             // Lists the organizations currently linked to the trust given in the route.
-            return default(HttpResponseMessage);
+            var organizations = _activeDirectoryTransaction.GetTrustOrganizations(activeDirectoryTrustId);
+            return organizations == null ? NotFound() : CreateResponse(HttpStatusCode.OK, organizations);
         }
 
         /// <summary>
@@ -166,7 +176,9 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // One call both links and unlinks organizations, so the list in the body describes
             // each change for the trust named in the route.
-            return default(HttpResponseMessage);
+            foreach (var organization in input.Organizations)
+                ValidateOrganization(_organizationTransaction, organization.OrganizationId);
+            return CreateResponse(HttpStatusCode.OK, _activeDirectoryTransaction.AddRemoveTrustOrganizations(activeDirectoryTrustId, input));
         }
     }
 }

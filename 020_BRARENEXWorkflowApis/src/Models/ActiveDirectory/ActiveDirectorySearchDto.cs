@@ -2,5 +2,6 @@ namespace BRARENEX.Workflow.Apis.Models.ActiveDirectory
 {
     public partial class ActiveDirectorySearchDto
     {
+        public string DisplayName { get; set; }
     }
 }
