@@ -32,6 +32,8 @@ namespace BRARENEX.Backend
         public string Subject { get; set; }
         public string Body { get; set; }
         public DateTime SentOn { get; set; } = DateTime.UtcNow;
+        /// <summary>"Queued" until the mail job sends it, then "Sent".</summary>
+        public string Status { get; set; } = "Queued";
     }
 
     public class EmailTemplateRecord : EmailTemplateDto, IRecord

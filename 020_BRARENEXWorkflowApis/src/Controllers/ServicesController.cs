@@ -1,3 +1,4 @@
+using System.Net;
 using System.Web.Http;
 using BRARENEX.Workflow.Apis.Models.Servers;
 using BRARENEX.Workflow.Apis.Models.Virtualization;
@@ -114,49 +115,49 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Route("disableusers")]
         public HttpResponseMessage DisableUsers()
         {
-            return null;
+            return CreateResponse(HttpStatusCode.OK, new { Disabled = _userservicesTransaction.DisableUsers() });
         }
 
         [HttpPut]
         [Route("advancedelete")]
         public HttpResponseMessage AdvancedDelete()
         {
-            return null;
+            return CreateResponse(HttpStatusCode.OK, new { Deleted = _userservicesTransaction.AdvancedDelete() });
         }
 
         [Route("bandwidth-usage")]
         [HttpPut]
         public HttpResponseMessage CalculateBandwidthUsage()
         {
-            return null;
+            return CreateResponse(HttpStatusCode.OK, _diskBandwidthservicesTransaction.CalculateUsage("Bandwidth"));
         }
 
         [Route("bandwidth-over-usage")]
         [HttpPut]
         public HttpResponseMessage CalculateBandwidthOverUsage()
         {
-            return null;
+            return CreateResponse(HttpStatusCode.OK, new { Mailed = _diskBandwidthservicesTransaction.CalculateOverUsage("Bandwidth") });
         }
 
         [Route("disk-usage")]
         [HttpPut]
         public HttpResponseMessage CalculateDiskUsage()
         {
-            return null;
+            return CreateResponse(HttpStatusCode.OK, _diskBandwidthservicesTransaction.CalculateUsage("Disk"));
         }
 
         [HttpPut]
         [Route("disk-over-usage")]
         public HttpResponseMessage CalculateDiskOverUsage()
         {
-            return null;
+            return CreateResponse(HttpStatusCode.OK, new { Mailed = _diskBandwidthservicesTransaction.CalculateOverUsage("Disk") });
         }
 
         [Route("send-emails")]
         [HttpPut]
         public HttpResponseMessage SendEmails()
         {
-            return null;
+            return CreateResponse(HttpStatusCode.OK, new { Sent = _emailservicesTransaction.SendQueuedEmails() });
         }
 
         /// <summary>
@@ -173,7 +174,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Route("billing")]
         public HttpResponseMessage BillingOperations()
         {
-            return null;
+            return CreateResponse(HttpStatusCode.OK, new { Defaulters = _billingservicesTransaction.RunBillingOperations() });
         }
 
 
@@ -188,7 +189,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Route("hostmessages")]
         public HttpResponseMessage HostMessages()
         {
-            return null;
+            return CreateResponse(HttpStatusCode.OK, new { Delivered = _hostMessagesServicesTransaction.SendHostMessages() });
         }
 
         [Route("exchange-queued-op")]
@@ -205,7 +206,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Route("exchange-sync-resources")]
         public HttpResponseMessage ExchangeSyncOrganizationResources(bool logging = false, int orgId = 0)
         {
-            return null;
+            return CreateResponse(HttpStatusCode.OK, _exchangeServicesTransaction.SyncExchangeResources(orgId, logging));
         }
         /// <summary>
         /// This takes the same optional query-string parameters and defaults as the Exchange
@@ -215,7 +216,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Route("office365-sync-resources")]
         public HttpResponseMessage Office365SyncOrganizationResources(bool logging = false, int orgId = 0)
         {
-            return null;
+            return CreateResponse(HttpStatusCode.OK, _office365ServicesTransaction.SyncOffice365Resources(orgId, logging));
         }
         /// <summary>
         /// This takes the same optional query-string parameters and defaults as the other resource
@@ -225,7 +226,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [HttpPut]
         public HttpResponseMessage SkypeSyncOrganizationResources(bool logging = false, int orgId = 0)
         {
-            return null;
+            return CreateResponse(HttpStatusCode.OK, _skypeServicesTransaction.SyncSkypeResources(orgId, logging));
         }
 
         [HttpPut]
@@ -263,7 +264,9 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Route("rbx-backup/{serverId:int:min(1)}")]
         public HttpResponseMessage ServerBackup([FromUri] int serverId)
         {
-            return null;
+            return _rbxBackupTransaction.BackupServer(serverId)
+                ? ApiResponse("The server has been backed up.")
+                : CreateErrorResponse(HttpStatusCode.NotFound, $"Server {serverId} has no backup settings.");
         }
         [HttpPut]
         [Route("web-stats")]
