@@ -55,6 +55,10 @@ namespace BRARENEX.Backend
         public int ServerId => Id;
         public string ServerName => SystemName;
         public int ServerStatusId => Status == "Up" ? 1 : 0;
+        /// <summary>The kind of service of the server's first role ("Exchange", "Web", ...).</summary>
+        public string ServerRole => Roles.FirstOrDefault()?.RoleType;
+        public string ServerType => IsLinux ? "Linux" : "Windows";
+        public DateTime? RefreshedOn { get; set; }
         // What the server reports of itself.
         public string OperatingSystem { get; set; }
         public List<PerfCounterValuesDto> PerfCounters { get; set; } = new List<PerfCounterValuesDto>();

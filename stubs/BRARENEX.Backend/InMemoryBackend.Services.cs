@@ -1,15 +1,23 @@
 // Stand-in for the control panel's backend (see InMemoryBackend.cs): the jobs the panel's scheduler
 // runs through the services actions, over what the other parts keep.
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
+using AutoMapper;
+using BRARENEX.Common.Provisioning.Dtos.Commands;
+using BRARENEX.Workflow.Apis.Models.ServerInfo;
 using BRARENEX.Workflow.Apis.Transactions.Interfaces;
 
 namespace BRARENEX.Backend
 {
     public partial class InMemoryBackend : IUserServicesTransaction, IDiskBandwidthServicesTransaction, IEmailServicesTransaction, IHostMessagesServicesTransaction,
-        IExchangeServicesTransaction, IOffice365ServicesTransaction, ISkypeServicesTransaction
+        IExchangeServicesTransaction, IOffice365ServicesTransaction, ISkypeServicesTransaction, IVirtualizationServicesTransaction, IErrorLogTransaction
     {
+        /// <summary>When each owner's logs were last rotated, and each website's statistics last updated.</summary>
+        public ConcurrentDictionary<int, DateTime> LogsRotatedOn { get; } = new ConcurrentDictionary<int, DateTime>();
+        public ConcurrentDictionary<int, DateTime> WebStatsUpdatedOn { get; } = new ConcurrentDictionary<int, DateTime>();
+
         public int DisableUsers()
         {
             var defaulters = Users.All().Where(u => u.IsDefaulter && u.Status == "Active").ToList();
@@ -84,5 +92,57 @@ namespace BRARENEX.Backend
         public List<int> SyncOffice365Resources(int organizationId, bool logging) => SyncResources("Office 365", o => !string.IsNullOrEmpty(o.TenantId), organizationId, logging);
 
         public List<int> SyncSkypeResources(int organizationId, bool logging) => SyncResources("Skype", o => o.SfbLoad, organizationId, logging);
+
+        public Dictionary<int, string> StartQueuedVmOperations(int provisioningServerId) =>
+            QueuedOperations.All().Where(o => o.Status == "Queued" && Enum.IsDefined(typeof(QueuedOperationType), o.Type ?? "") && (provisioningServerId == 0 || o.ServerId == provisioningServerId))
+                .ToDictionary(o => o.Id, o =>
+                {
+                    StartQueuedOperation(o.Id, "services/creatvm");
+                    return o.Status;
+                });
+
+        public List<int> RunQueuedExchangeOperations()
+        {
+            var operations = QueuedOperations.All().Where(o => o.Status == "Queued" && o.Type == "Organization").ToList();
+            foreach (var operation in operations)
+            {
+                operation.Status = "Completed";
+                operation.History.Add($"{DateTime.UtcNow:o} run by the Exchange sync");
+            }
+            return operations.Select(o => o.Id).ToList();
+        }
+
+        public List<int> SyncMailboxes()
+        {
+            var owners = MailDomains.All().GroupBy(d => d.OwnerId).ToList();
+            foreach (var owner in owners)
+            {
+                var allocated = Quotas.All().Where(q => q.UserId == owner.Key && q.ResourceName == "Mailboxes").OrderBy(q => q.Date).LastOrDefault()?.Allocated ?? 0;
+                Quotas.All().Where(q => q.UserId == owner.Key && q.ResourceName == "Mailboxes" && q.Date == DateTime.UtcNow.Date).ToList().ForEach(q => Quotas.Remove(q.Id));
+                Quotas.Add(new QuotaRecord { UserId = owner.Key, ResourceName = "Mailboxes", Allocated = allocated, Used = owner.Sum(d => d.MailBoxes.Count) });
+            }
+            return owners.Select(o => o.Key).ToList();
+        }
+
+        public List<ServerInfoDto> RefreshServerInfo()
+        {
+            Servers.All().ForEach(s => s.RefreshedOn = DateTime.UtcNow);
+            return Servers.All().Select(Mapper.Map<ServerInfoDto>).ToList();
+        }
+
+        public List<int> RotateLogs()
+        {
+            var due = LogRotations.All().Where(r => !LogsRotatedOn.TryGetValue(r.Id, out var last)
+                || DateTime.UtcNow - last >= TimeSpan.FromDays(r.Frequency == "daily" ? 1 : r.Frequency == "weekly" ? 7 : 30)).ToList();
+            due.ForEach(r => LogsRotatedOn[r.Id] = DateTime.UtcNow);
+            return due.Select(r => r.Id).ToList();
+        }
+
+        public List<int> UpdateWebStats()
+        {
+            var websites = Websites.All().Where(w => w.StatsEnabled).Select(w => w.Id).ToList();
+            websites.ForEach(id => WebStatsUpdatedOn[id] = DateTime.UtcNow);
+            return websites;
+        }
     }
 }

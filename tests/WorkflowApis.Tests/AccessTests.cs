@@ -122,5 +122,32 @@ namespace WorkflowApis.Tests
 
             await Call(HttpMethod.Post, "panel-conf/host-panel-access", token, new { HostPanelAccesses = new[] { new { IpAddress = "nowhere" } } }, HttpStatusCode.BadRequest);
         }
+
+        [Fact]
+        public async Task UsersAreAddedReadEditedListedAndDeleted()
+        {
+            var token = Token();
+            var admin = UserOf(token);
+            var added = await Call(HttpMethod.Post, "panel-users", token, new { UserName = "bob", Password = "pw", Email = "bob@example.com", FirstName = "Bob", ParentId = admin }, HttpStatusCode.Created);
+            var id = (int)added["Item"]["User"]["UserId"];
+            Assert.True((bool)added["Item"]["Email"]);
+            Assert.Equal("bob", (string)(await Call(HttpMethod.Get, $"panel-users/{id}", token))["User"]["User"]["UserName"]);
+
+            await Call(HttpMethod.Put, $"panel-users/{id}", token, new { Email = "robert@example.com", ParentUserId = admin, BillingCycleType = "StartupDate" });
+            await Call(HttpMethod.Put, $"panel-users/{id}/general-profile", token, new { FirstName = "Robert", Email = "robert@example.com" });
+            Assert.Equal("Robert", (string)(await Call(HttpMethod.Get, $"panel-users/{id}/general-profile", token))["User"]["FirstName"]);
+            var found = await Send(HttpMethod.Get, "panel-users?SearchText=robert", token);
+            Assert.Equal("1", found.Headers.GetValues("X-Total-Count").Single());
+            await Call(HttpMethod.Get, "panel-users/passwords/bob/request", null);
+            await Call(HttpMethod.Get, $"panel-users/passwords/{Backend.Users.Find(id).ConfirmationHash}/confirm", null);
+            Assert.Equal(new[] { "NewUser", "PasswordRetrieval", "PasswordReset" }, Backend.Emails.All().Select(e => e.EmailType));
+            Assert.NotEqual("pw", Backend.Users.Find(id).Password);
+
+            await Call(HttpMethod.Put, $"panel-users/{id}/disable", token, new { Reason = "unpaid" });
+            Assert.Equal("Disabled", (string)(await Call(HttpMethod.Get, $"panel-users/{id}", token))["User"]["Status"]);
+            await Call(HttpMethod.Delete, $"panel-users/{id}", token);
+            await Call(HttpMethod.Get, $"panel-users/{id}", token, status: HttpStatusCode.BadRequest);
+            await Call(HttpMethod.Post, "panel-users", token, new { UserName = "eve", Password = "pw", ParentId = 9999 }, HttpStatusCode.BadRequest);
+        }
     }
 }

@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Net;
 using System.Web.Http;
 using BRARENEX.Workflow.Apis.Models.Servers;
@@ -104,7 +105,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [HttpPut, ValidateModel]
         public HttpResponseMessage VirtualizationOperations([FromUri] int provisioningserverid)
         {
-            return null;
+            return CreateResponse(HttpStatusCode.OK, _virtualizationservicesTransaction.StartQueuedVmOperations(provisioningserverid));
         }        
 
         /// <summary>
@@ -182,7 +183,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [HttpPut]
         public HttpResponseMessage SyncServerInfo()
         {
-            return null;
+            return CreateResponse(HttpStatusCode.OK, _serverInfoTransaction.RefreshServerInfo());
         }
 
         [HttpPut]
@@ -196,7 +197,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [HttpPut]
         public HttpResponseMessage ExchangeSync()
         {
-            return null;
+            return CreateResponse(HttpStatusCode.OK, _exchangeServicesTransaction.RunQueuedExchangeOperations());
         }
         /// <summary>
         /// The logging and orgId parameters are simple types that are not in the route template, so
@@ -233,27 +234,30 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Route("mailboxes")]
         public HttpResponseMessage SyncMailboxes()
         {
-            return null;
+            return CreateResponse(HttpStatusCode.OK, _exchangeServicesTransaction.SyncMailboxes());
         }
 
         [HttpPut]
         [Route("log-rotation")]
         public HttpResponseMessage LogRotation()
         {
-            return null;
+            return CreateResponse(HttpStatusCode.OK, _logRotationTransaction.RotateLogs());
         }
 
         [HttpPut]
         [Route("database-backup")]
         public HttpResponseMessage DatabaseBackup()
         {
-            return null;
+            var databases = _databasesTransaction.ListDatabases(0, new DatabaseSearchDto()).Data;
+            return CreateResponse(HttpStatusCode.OK, databases.Select(d => _databasesTransaction.RunDatabaseTask(0, d.Id, "Backup", null)).ToList());
         }
         [Route("database-restore")]
         [HttpPut]
         public HttpResponseMessage DatabaseRestore()
         {
-            return null;
+            var databases = _databasesTransaction.ListDatabases(0, new DatabaseSearchDto()).Data;
+            return CreateResponse(HttpStatusCode.OK, databases.Select(d => _databasesTransaction.RunDatabaseTask(0, d.Id, "Restore",
+                _databasesTransaction.GetDatabaseTasks(0, d.Id, new DatabaseTaskSearchDto { Action = "Backup" }).Data.LastOrDefault()?.Result)).ToList());
         }
 
         /// <summary>
@@ -272,7 +276,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Route("web-stats")]
         public HttpResponseMessage UpdateWebStats()
         {
-            return null;
+            return CreateResponse(HttpStatusCode.OK, _websiteTransaction.UpdateWebStats());
         }
     }
 }

@@ -12,5 +12,7 @@ namespace BRARENEX.Workflow.Apis.Transactions.Interfaces
         BRARENEX.Workflow.Apis.Models.Sites.ApiResult<System.Collections.Generic.List<BRARENEX.Workflow.Apis.Models.ServerInfo.SystemServiceDto>> GetSystemServices(string serverIp);
         /// <summary>Starts, stops, pauses, continues or restarts the service, or sets it to manual, automatic or disabled.</summary>
         BRARENEX.Workflow.Apis.Models.Sites.ApiResult<BRARENEX.Workflow.Apis.Models.ServerInfo.SystemServiceDto> ChangeSystemService(string serverIp, BRARENEX.Workflow.Apis.Models.ServerInfo.UpdateSystemServiceDto serviceInfo, string action);
+        /// <summary>Refreshes what the panel knows of each server (its RefreshedOn); the servers as refreshed.</summary>
+        System.Collections.Generic.List<BRARENEX.Workflow.Apis.Models.ServerInfo.ServerInfoDto> RefreshServerInfo();
     }
 }

@@ -69,5 +69,7 @@ namespace BRARENEX.Workflow.Apis.Transactions.Interfaces
         BRARENEX.Workflow.Apis.Models.Sites.ApiResult<System.Collections.Generic.List<BRARENEX.Workflow.Apis.Models.Provider.CronJobDto>> GetCronJobs(int conditionalApiUserId, int websiteId);
         BRARENEX.Workflow.Apis.Models.Sites.ApiResult<bool> DeleteCronJob(int conditionalApiUserId, int websiteId, int cronJobId);
         BRARENEX.Workflow.Apis.Models.Sites.ApiResult<BRARENEX.Workflow.Apis.Models.Provider.CronJobDto> GetCronJob(int conditionalApiUserId, int websiteId, int cronJobId);
+        /// <summary>Updates the statistics of the websites that keep them; the websites updated.</summary>
+        System.Collections.Generic.List<int> UpdateWebStats();
     }
 }
