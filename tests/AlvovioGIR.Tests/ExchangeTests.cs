@@ -8,6 +8,7 @@ using System.Xml.Linq;
 using Alvovio.GIR.ExchangeMailControl;
 using Alvovio.GIR.GIRObjects;
 using Alvovio.GIR.MessageObjectProcessor;
+using Alvovio.GIR.UIControl;
 using RestoreEventsLibrary;
 using ShimLibrary;
 using Xunit;
@@ -35,19 +36,26 @@ namespace AlvovioGIR.Tests
         }
 
         [Fact]
-        public void ShimService_serves_the_Exchange_2007_engine_over_IPC()
+        public void Store_is_mounted_repaired_and_opened_through_the_ShimService_over_IPC()
         {
             string service = Path.Combine(Path.GetDirectoryName(typeof(ExchangeTests).Assembly.Location), "ShimService.exe");
             Process process = Process.Start(new ProcessStartInfo("mono", "\"" + service + "\"") { UseShellExecute = false });
             try
             {
-                ErrorList started = ErrorList.Fail;
-                Ui.Wait(() => (started = ExchangeEngine.Instance.InitializeEngine(ExchangeMailType.eExchange2007Mailbox)) == ErrorList.eNO_ERROR
-                    || process.HasExited);
+                Ui.Wait(() => ExchangeEngine.Instance.InitializeEngine(ExchangeMailType.eExchange2007Mailbox) == ErrorList.eNO_ERROR || process.HasExited);
+                Ui.Run(() =>
+                {
+                    RecoveryPoint point = Sample.Folder().GetDefaultRecoveryPoint();
+                    StorageGroup group = point.GetExchangeInfo()._storageGroups[0];
+                    List<CurrentState> states = new List<CurrentState>();
+                    LoadingDlg loading = new LoadingDlg(point, group, group._messageStores[0], s => states.Add(s), null);
 
-                Assert.Equal(ErrorList.eNO_ERROR, started);
-                Assert.Equal(0, ExchangeEngine.Instance.Logon(StoreFile, "", "", "", "", ExchangeMailType.eExchange2007Mailbox));
-                Assert.Equal(new[] { "Ann Lee", "Bob Ray" }, Mailboxes());
+                    Assert.Equal(DialogResult.OK, loading.ShowDialog());
+                    Assert.Equal(new[] { CurrentState.Mounting, CurrentState.Repairing, CurrentState.Connecting, CurrentState.Complete },
+                        states.Distinct().Where(s => s != CurrentState.NotStarted).ToArray());
+                    Assert.Equal(ExchangeMailType.eExchange2007Mailbox, GlobalSettings.Instance.ExchangeMailType);
+                    Assert.Equal(new[] { "Ann Lee", "Bob Ray" }, Mailboxes());
+                });
             }
             finally
             {
@@ -98,7 +106,7 @@ namespace AlvovioGIR.Tests
                 string pst = Path.Combine(Sample.NewDirectory(), "ann.pst");
                 RecoveryThreadArguments arguments = new RecoveryThreadArguments { RestorePstFileName = pst };
                 arguments.RecoveryItemList.AddRange(messages);
-                Alvovio.GIR.UIControl.GlobalSettings.Instance.RecoveryPointPath = Path.Combine(Sample.Location, "SRV1_C_Drive001.v2i");
+                GlobalSettings.Instance.RecoveryPointPath = Path.Combine(Sample.Location, "SRV1_C_Drive001.v2i");
   RecoveryDlg dialog = new RecoveryDlg("Restore", arguments);
                 string afterTrip = null;
                 Ui.OnShown<RecoveryDlg>(d =>

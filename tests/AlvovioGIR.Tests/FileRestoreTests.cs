@@ -16,7 +16,9 @@ namespace AlvovioGIR.Tests
         private static TreeNode Child(TreeNode node, string text)
         {
             node.Expand();
-            return node.Nodes.Cast<TreeNode>().Single(n => n.Text == text);
+            TreeNode child = node.Nodes.Cast<TreeNode>().FirstOrDefault(n => n.Text == text);
+            Assert.True(child != null, text + " is not among " + string.Join(", ", node.Nodes.Cast<TreeNode>().Select(n => n.Text)));
+            return child;
         }
 
         private static List<string> Names(RestoreTree tree)
@@ -61,6 +63,68 @@ namespace AlvovioGIR.Tests
                 RecoveryFileEntry report = files.OfType<RecoveryFileEntry>().Single(f => f.Name == "report.txt");
                 Assert.Equal(2, view.GetVersions(report, tree.RestoreFilterEngine, tree.restoreItemDataGridView).Count);
                 Assert.Equal("first report", File.ReadAllText(report.VersionList.Single().ActualPath));
+                form.Hide();
+            });
+        }
+    
+        private static string log;
+
+        /// <summary>Restores with the rule; the question the rule asks is answered with answer.</summary>
+        private static void Restore(RestoreTree tree, string target, RestoreOptions.OverwriteRule rule, DialogResult answer)
+        {
+            if (answer != DialogResult.None)
+                Ui.OnShown(f => f.GetType().Name == "QuestionDialog", f => f.DialogResult = answer);
+            Ui.OnShown<RecoveryProgressDlg>(d =>
+            {
+                Ui.Wait(() => Ui.All(d).OfType<Button>().Any(b => b.Text == "CloseButton"));
+                if (rule == RestoreOptions.OverwriteRule.Never)
+                {
+                    // The log of this run holds the warning of the file it kept.
+                    string file = Path.Combine(target, "restore.log");
+                    Ui.OnShown<RestoreLogDlg>(l =>
+                    {
+                        Ui.SaveAs(file);
+                        Ui.ClickLink(Ui.Find<LinkLabel>(l, "exportLinkLabel"));
+                        log = File.ReadAllText(file);
+                        l.Close();
+                    });
+                    Ui.ClickLink(Ui.Find<LinkLabel>(d, "linkLabel1"));
+                }
+                d.Close();
+            });
+            new RecoveryProgressDlg().DisplayDialog(new RestoreOptions { RestoreToOriginalLocation = false, Location = target, Overwrite = rule },
+                (RecoveryServerNode)tree.treeView.Nodes[0], tree.RestoreFilterEngine);
+        }
+
+        [Fact]
+        public void Unlicensed_restore_is_refused_and_a_restore_follows_each_overwrite_rule_with_its_log()
+        {
+            Ui.Run(() =>
+            {
+                FileRestoreView view = new FileRestoreView();
+                Form form = Ui.Host(view);
+                view.SetRecoveryPoint(s => { }, (s, m) => { }, Sample.Folder());
+                RestoreTree tree = Ui.Find<RestoreTree>(view, "restoreTree");
+                TreeNode docs = Child(Child(tree.treeView.Nodes[0], @"C:\"), "docs");
+                tree.RestoreFilterEngine.ApplyFilterForCurrentState(TreeNodeCheckState.Unchecked, docs.FullPath);
+
+                string refusal = null;
+                Ui.OnShown<AlertDialog>(d => { refusal = Ui.Texts(d); d.Close(); });
+                view.RestoreFiles();
+                Assert.Contains("NoLicense", refusal);
+
+                string target = Sample.NewDirectory();
+                string report = Path.Combine(target, "C", "docs", "report.txt");
+                Restore(tree, target, RestoreOptions.OverwriteRule.Always, DialogResult.None);
+                Assert.Equal("second report", File.ReadAllText(report));
+                File.WriteAllText(report, "changed");
+                Restore(tree, target, RestoreOptions.OverwriteRule.Never, DialogResult.None);
+                Assert.Equal("changed", File.ReadAllText(report));
+                Assert.Contains("Warning\tOverwriteError", log);
+                Restore(tree, target, RestoreOptions.OverwriteRule.Prompt, DialogResult.No);
+                Assert.Equal("changed", File.ReadAllText(report));
+                Restore(tree, target, RestoreOptions.OverwriteRule.Prompt, DialogResult.Yes);
+                Assert.Equal("second report", File.ReadAllText(report));
                 form.Hide();
             });
         }

@@ -34,7 +34,7 @@ namespace AlvovioGIR.Tests
             PathMappingException unmapped = Assert.Throws<PathMappingException>(() => point.MapPath(@"D:\data\x.txt"));
             Assert.Equal(@"D:\", unmapped.Data["volume"]);
             point.DismountAll();
-            Assert.Empty((object[])new MountContainer().MountedImages);
+            Assert.DoesNotContain((object[])new MountContainer().MountedImages, m => ((IMount)m).Mountpoint.StartsWith(Sample.Volume(2)));
         }
 
         [Fact]

@@ -134,23 +134,41 @@ namespace AlvovioGIR.Tests
             timer.Start();
         }
 
+        private static SynchronizationContext ui;
+
         /// <summary>
-        /// Runs body on a UI thread of its own, as a program's main thread runs: with the
-        /// WinForms synchronization context, so workers report back to it.
+        /// Runs body on the one UI thread of the test run, as a program's main thread runs its
+        /// message loop: workers report back to it through its synchronization context.
         /// </summary>
         internal static void Run(Action body)
         {
-            Exception error = null;
-            Thread thread = new Thread(() =>
+            lock (typeof(Ui))
             {
-                SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+                if (ui == null)
+                {
+                    ManualResetEvent ready = new ManualResetEvent(false);
+                    Thread thread = new Thread(() =>
+                    {
+                        ui = new WindowsFormsSynchronizationContext();
+                        SynchronizationContext.SetSynchronizationContext(ui);
+                        ready.Set();
+                        Application.Run();
+                    });
+                    thread.SetApartmentState(ApartmentState.STA);
+                    thread.IsBackground = true;
+                    thread.Start();
+                    ready.WaitOne();
+                }
+            }
+            Exception error = null;
+            ManualResetEvent done = new ManualResetEvent(false);
+            ui.Post(state =>
+            {
                 try { body(); }
                 catch (Exception ex) { error = ex; }
-            });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.IsBackground = true;
-            thread.Start();
-            if (!thread.Join(TimeSpan.FromMinutes(3))) throw new TimeoutException("The UI thread did not finish.");
+                finally { done.Set(); }
+            }, null);
+            if (!done.WaitOne(TimeSpan.FromMinutes(3))) throw new TimeoutException("The UI thread did not finish.");
             if (error != null) System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(error).Throw();
         }
 
@@ -203,12 +221,12 @@ namespace AlvovioGIR.Tests
         {
             OnShown(f => f.GetType().Name == "DialogForm", f =>
             {
-                All(f).OfType<ComboBox>().First().Text = file;
+                All(f).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
                 All(f).OfType<Button>().First(b => b.Text.Replace("&", "") == "Save").PerformClick();
             });
         }
 
-        private static System.Collections.Generic.IEnumerable<Control> All(Control root)
+        internal static System.Collections.Generic.IEnumerable<Control> All(Control root)
         {
             return root.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
         }

@@ -64,22 +64,23 @@ namespace Alvovio.GIR.UIControl
         /// <summary>
         /// Returns the severity of the REport
         /// </summary>
-        public Icon Severity
+        public Image Severity
         {
             get
             {
+                // As a bitmap: Mono's grid image cells cannot show icons.
                 // Error and any unlisted enum value share the Bad icon, so a severity outside the
                 // three known ones still displays as an error.
                 switch (reportSeverity)
                 {
                     // Success maps to the Good icon.
                     case (ReportSeverity.Success):
-                        return Resources.Good;
+                        return Resources.Good.ToBitmap();
                     case (ReportSeverity.Warning):
-                        return Resources.Problem;
+                        return Resources.Problem.ToBitmap();
                     case (ReportSeverity.Error):
                     default:
-                        return Resources.Bad;
+                        return Resources.Bad.ToBitmap();
                 }
             }
         }
