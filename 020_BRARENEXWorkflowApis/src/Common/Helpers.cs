@@ -17,6 +17,9 @@ namespace BRARENEX.Workflow.Apis.Common
                 public const string EditExchangeJournalRule = "EditExchangeJournalRule";
                 public const string DeleteExchangeJournalRule = "DeleteExchangeJournalRule";
                 public const string EnableDisableExchangeJournalRule = "EnableDisableExchangeJournalRule";
+                public const string EditExchangeBlockedDomainRule = "EditExchangeBlockedDomainRule";
+                public const string DeleteExchangeBlockedDomainRule = "DeleteExchangeBlockedDomainRule";
+                public const string EnableDisableExchangeBlockedDomainRule = "EnableDisableExchangeBlockedDomainRule";
             }
         }
 

@@ -1,3 +1,4 @@
+using System.Net;
 using System.Net.Http;
 using System.Web.Http;
 using BRARENEX.Workflow.Apis.Attributes.Filters;
@@ -45,7 +46,12 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Audit("ExchangeBlockedDomainRule", "AddExchangeBlockedDomainRule", "input.OrganizationId", "")]
         public HttpResponseMessage AddExchangeBlockedDomainRule(int organizationId, ExchangeBlockedDomainRuleDto input)
         {
-            return null;
+            input.OrganizationId = organizationId;
+            ValidateOrganization(_orgTransaction, organizationId);
+            ValidateUserRightsToManageOrganization(_userPermTransaction.GetExchangeUserPermissions(ConditionalApiUserId, organizationId), organizationId);
+            var rule = _exchangeblockedDomainRuleTransaction.AddExchangeBlockedDomainRule(input);
+            QueueRuleOperation(Common.Helpers.Constants.OperationNames.EditExchangeBlockedDomainRule, organizationId);
+            return Request.CreateResponse(HttpStatusCode.Created, rule);
         }
 
         /// <summary>
@@ -57,7 +63,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [ValidateModel]
         public HttpResponseMessage GetExchangeBlockedDomainRules([FromUri] ExchangeBlockedDomainRuleSearchDto searchDto)
         {
-            return null;
+            return Request.CreateResponse(HttpStatusCode.OK, _exchangeblockedDomainRuleTransaction.GetExchangeBlockedDomainRules(searchDto ?? new ExchangeBlockedDomainRuleSearchDto()));
         }
 
         /// <summary>
@@ -70,7 +76,11 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Audit("ExchangeBlockedDomainRule", "DeleteExchangeBlockedDomainRule", "organizationId", "")]
         public HttpResponseMessage DeleteExchangeBlockedDomainRule(int organizationId)
         {
-            return null;
+            ValidateOrganization(_orgTransaction, organizationId);
+            ValidateUserRightsToManageOrganization(_userPermTransaction.GetExchangeUserPermissions(ConditionalApiUserId, organizationId), organizationId);
+            _exchangeblockedDomainRuleTransaction.DeleteExchangeBlockedDomainRule(organizationId);
+            QueueRuleOperation(Common.Helpers.Constants.OperationNames.DeleteExchangeBlockedDomainRule, organizationId);
+            return Request.CreateResponse(HttpStatusCode.OK);
         }
 
         /// <summary>
@@ -83,7 +93,11 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Audit("ExchangeBlockedDomainRule", "EnableDisableExchangeBlockedDomainRule", "organizationId", "")]
         public HttpResponseMessage EnableDisableExchangeBlockedDomainRule(int organizationId, ExchangeBlockedDomainEnableDisableDto input)
         {
-            return null;
+            ValidateOrganization(_orgTransaction, organizationId);
+            ValidateUserRightsToManageOrganization(_userPermTransaction.GetExchangeUserPermissions(ConditionalApiUserId, organizationId), organizationId);
+            _exchangeblockedDomainRuleTransaction.EnableDisableExchangeBlockedDomainRule(organizationId, input.IsEnabled);
+            QueueRuleOperation(Common.Helpers.Constants.OperationNames.EnableDisableExchangeBlockedDomainRule, organizationId);
+            return Request.CreateResponse(HttpStatusCode.OK);
         }
 
         [HttpPut]
@@ -92,7 +106,11 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Audit("ExchangeBlockedDomainRule","UpdateExchangeBlockedDomainRule", "input.OrganizationId", "") ]
         public HttpResponseMessage UpdateExchangeBlockedDomainRule(ExchangeBlockedDomainRuleDto input)
         {
-            return null;
+            ValidateOrganization(_orgTransaction, input.OrganizationId);
+            ValidateUserRightsToManageOrganization(_userPermTransaction.GetExchangeUserPermissions(ConditionalApiUserId, input.OrganizationId), input.OrganizationId);
+            var rule = _exchangeblockedDomainRuleTransaction.UpdateExchangeBlockedDomainRule(input);
+            QueueRuleOperation(Common.Helpers.Constants.OperationNames.EditExchangeBlockedDomainRule, input.OrganizationId);
+            return Request.CreateResponse(HttpStatusCode.OK, rule);
         }
 
         /// <summary>
@@ -103,7 +121,23 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Route("{organizationId:int:min(1)}/blocked-domain-rules")]
         public HttpResponseMessage GetBlockedDomainRuleDetails(int organizationId)
         {
-            return null;
+            ValidateOrganization(_orgTransaction, organizationId);
+            return Request.CreateResponse(HttpStatusCode.OK, _exchangeblockedDomainRuleTransaction.GetBlockedDomainRuleDetails(organizationId));
+        }
+
+        /// <summary>Queues the organization's provisioning, then the worker operation that applies the rule change.</summary>
+        private void QueueRuleOperation(string operationName, int organizationId)
+        {
+            foreach (var name in new[] { Common.Helpers.Constants.OperationNames.OrganizationProvisioning, operationName })
+            {
+                _queuedOperationTransaction.QueueOperation(new BRARENEX.Workflow.Apis.Models.QueuedOperationDto
+                {
+                    OperationName = name,
+                    CreatedByUserId = ConditionalApiUserId,
+                    CorrelationId = Request.GetCorrelationId(),
+                    OrganizationId = organizationId
+                }, EncryptionPassPhrase, encryptMessage: true);
+            }
         }
     }
 }

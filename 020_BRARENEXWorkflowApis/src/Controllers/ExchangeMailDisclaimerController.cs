@@ -1,3 +1,4 @@
+using System.Net;
 using System.Net.Http;
 using System.Web.Http;
 using BRARENEX.Workflow.Apis.Attributes.Filters;
@@ -37,7 +38,9 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Audit("ExchangeMailDisclaimer", "AddExchangeMailDisclaimer", "input.OrganizationId", "")]
         public HttpResponseMessage AddExchangeMailDisclaimer(int organizationId, ExchangeMailDisclaimerDto input)
         {
-            return null;
+            ValidateOrganization(_orgTransaction, organizationId);
+            ValidateUserRightsToManageOrganization(_userPermTransaction.GetExchangeUserPermissions(ConditionalApiUserId, organizationId), organizationId);
+            return Request.CreateResponse(HttpStatusCode.Created, _exchangeMailDisclaimerTransaction.AddExchangeMailDisclaimer(organizationId, input));
         }
 
         /// <summary>
@@ -49,7 +52,8 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Route("{organizationId:int:min(1)}/mail-disclaimers")]
         public HttpResponseMessage GetAllExchangeMailDisclaimers(int organizationId, [FromUri] ExchangeMailDisclaimerSearchDto searchDto)
         {
-            return null;
+            ValidateOrganization(_orgTransaction, organizationId);
+            return Request.CreateResponse(HttpStatusCode.OK, _exchangeMailDisclaimerTransaction.GetAllExchangeMailDisclaimers(organizationId, searchDto));
         }
 
         /// <summary>
@@ -61,7 +65,10 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Audit("ExchangeMailDisclaimer", "DeleteExchangeMailDisclaimer", "organizationId", "")]
         public HttpResponseMessage DeleteExchangeMailDisclaimer(int organizationId)
         {
-            return null;
+            ValidateOrganization(_orgTransaction, organizationId);
+            ValidateUserRightsToManageOrganization(_userPermTransaction.GetExchangeUserPermissions(ConditionalApiUserId, organizationId), organizationId);
+            _exchangeMailDisclaimerTransaction.DeleteExchangeMailDisclaimer(organizationId);
+            return Request.CreateResponse(HttpStatusCode.OK);
         }
 
         /// <summary>
@@ -74,7 +81,10 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Audit("ExchangeMailDisclaimer", "EnableDisableExchangeMailDisclaimer", "organizationId", "")]
         public HttpResponseMessage EnableDisableExchangeMailDisclaimer(int organizationId, ExchangeMailDisclaimerEnableDisableDto input)
         {
-            return null;
+            ValidateOrganization(_orgTransaction, organizationId);
+            ValidateUserRightsToManageOrganization(_userPermTransaction.GetExchangeUserPermissions(ConditionalApiUserId, organizationId), organizationId);
+            _exchangeMailDisclaimerTransaction.EnableDisableExchangeMailDisclaimer(organizationId, input.IsEnabled);
+            return Request.CreateResponse(HttpStatusCode.OK);
         }
 
         /// <summary>
@@ -87,7 +97,9 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Audit("ExchangeMailDisclaimer", "UpdateExchangeMailDisclaimer", "organizationId", "")]
         public HttpResponseMessage UpdateExchangeMailDisclaimer(int organizationId, ExchangeMailDisclaimerDto input)
         {
-            return null;
+            ValidateOrganization(_orgTransaction, organizationId);
+            ValidateUserRightsToManageOrganization(_userPermTransaction.GetExchangeUserPermissions(ConditionalApiUserId, organizationId), organizationId);
+            return Request.CreateResponse(HttpStatusCode.OK, _exchangeMailDisclaimerTransaction.UpdateExchangeMailDisclaimer(organizationId, input));
         }
     }
 }

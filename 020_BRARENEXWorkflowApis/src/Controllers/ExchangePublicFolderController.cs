@@ -1,8 +1,14 @@
 namespace BRARENEX.Workflow.Apis.Controllers
 {
+    using System.Linq;
+    using System.Net;
+    using AutoMapper;
+    using BRARENEX.Common.Constants;
+    using BRARENEX.Common.Helpers;
     using BRARENEX.Workflow.Apis.Attributes.Filters;
     using BRARENEX.Workflow.Apis.Models.Exchange;
     using BRARENEX.Workflow.Apis.Models.ExchangeServer;
+    using BRARENEX.Workflow.Apis.Models.Results;
     using BRARENEX.Workflow.Apis.Transactions.Interfaces;
     using System.Net.Http;
     using System.Runtime.CompilerServices;
@@ -37,6 +43,11 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [MethodImpl(MethodImplOptions.NoInlining)]
         public ExchangePublicFolderController(IOrganizationTransaction organizationTransaction, IExchangeMailDomainTransaction mailDomainTransaction, IUserPermissionsTransaction userPermTransaction, IExchangePublicFolderTransaction exgPublicFolderTransaction, BRARENEX.Workflow.Apis.Transactions.Interfaces.IQueuedOperationTransaction queuedOperationTransaction)
         {
+            OrganizationTransaction = organizationTransaction;
+            MailDomainTransaction = mailDomainTransaction;
+            UserPermissionsTransaction = userPermTransaction;
+            PubFolderTransaction = exgPublicFolderTransaction;
+            QueuedOperationTransaction = queuedOperationTransaction;
         }
 
         /// <summary>
@@ -53,7 +64,10 @@ namespace BRARENEX.Workflow.Apis.Controllers
             // The search criteria come from the query string through FromUri. The ValidateModel
             // filter runs before the body, so the body only sees a search object that passed
             // validation.
-            return null;
+            searchDto.ResellerId = CurrentUser.RoleId == DefaultRoleNames.Reseller ? CurrentUser.CustomerId : 0;
+            searchDto.OrganizationId = CurrentUser.OrganizationId;
+            var resultSet = PubFolderTransaction.GetExchangePublicFolders(CurrentUser.ApiUserId, searchDto);
+            return new HttpResponseMessage { Content = ObjectContent(HttpStatusCode.OK, resultSet, searchDto.ResponseType) };
         }
 
         /// <param name="{input}">{"name":"Input","in":"ExchangePublicFolderDto"}</param>
@@ -67,7 +81,8 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // The audit attribute names "input.PFName" as its last argument and leaves the id
             // argument empty. This fits a create call, where the folder has no id yet.
-            return null;
+            var record = PubFolderTransaction.AddExchangePublicFolder(CurrentUser.ApiUserId, CurrentUser.OrganizationId, input);
+            return new HttpResponseMessage { StatusCode = HttpStatusCode.Created, Content = ObjectContent(HttpStatusCode.Created, record, input.ResponseType) };
         }
 
         /// <summary>
@@ -83,7 +98,10 @@ namespace BRARENEX.Workflow.Apis.Controllers
             // The int:min(1) constraint means ids of zero, negative ids and non-numeric segments
             // never reach this action and fall through to 404. The route name lets other code
             // build a link to these details, so renaming it breaks that link building.
-            return null;
+            var resultSet = PubFolderTransaction.GetExchangePublicFolderDetails(CurrentUser.ApiUserId, CurrentUser.OrganizationId, publicFolderId);
+            if (resultSet == null || resultSet.PublicFolderId <= 0)
+                PubFolderTransaction.ThrowEntityNotFoundException(publicFolderId);
+            return new HttpResponseMessage { Content = ObjectContent(HttpStatusCode.OK, resultSet, RequestContext.GetResponseType()) };
         }
 
         /// <summary>
@@ -97,7 +115,29 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // The audit attribute takes the id from "publicFolderId" and leaves the name argument
             // empty, because a delete carries no body.
-            return null;
+            var pfDet = PubFolderTransaction.GetExchangePublicFolderDetails(CurrentUser.ApiUserId, CurrentUser.OrganizationId, publicFolderId);
+            if (pfDet == null || pfDet.PublicFolderId <= 0)
+                PubFolderTransaction.ThrowEntityNotFoundException(publicFolderId);
+            if (QueuedOperationTransaction.IsOperationInQueue(pfDet.OrganizationId ?? 0, pfDet.PublicFolderId, pfDet.OrganizationEntityTypeId, "D"))
+                PubFolderTransaction.ThrowModelValidationException(ExchangeServerValidationMessage.PFRemoveWaringForDuplicateInstance);
+
+            int qId;
+            UserPermissionsTransaction.GetImpersonatedUserId(pfDet.PublicFolderAddress, CurrentUser.ApiUserId, pfDet.OrganizationId ?? 0, pfDet.AsPrimaryDomain, AppPermissions.ExchangeMailDomainUpdate, out qId);
+            QueuedOperationTransaction.ValidateOperationId(qId);
+            var organization = OrganizationTransaction.GetOrganizationById(CurrentUser.ApiUserId, pfDet.OrganizationId ?? 0);
+
+            // A reseller's delete runs at once; any other caller's is queued.
+            if (CurrentUser.RoleId == DefaultRoleNames.Reseller)
+            {
+                PubFolderTransaction.DeleteExchangePF(CurrentUser.ApiUserId, pfDet);
+                MailDomainTransaction.UdpateOrAddOrganizationImpDetails(CurrentUser.ApiUserId, pfDet.OrganizationId ?? 0, organization.GallaLorUserName, organization.GallaLorUserPass, organization.SubscriptionId, pfDet.AsPrimaryDomain);
+                return new HttpResponseMessage { StatusCode = HttpStatusCode.NoContent };
+            }
+
+            var inputParams = EndPointInputHelper.CreateEndPointInput(CurrentUser.ApiUserId, pfDet.OrganizationId ?? 0, publicFolderId, APIConstant.CloseOrganization,
+                organization.GallaLorUserName, organization.GallaLorUserPass, organization.SubscriptionId, organization.SubscriptionId);
+            var output = PubFolderTransaction.QueueRebuildServicesToDeleteExchangePF(inputParams, pfDet.AsPrimaryDomain, qId);
+            return new HttpResponseMessage { StatusCode = HttpStatusCode.Accepted, Content = ObjectContent(HttpStatusCode.Accepted, output, RequestContext.GetResponseType()) };
         }
 
         /// <summary>
@@ -115,7 +155,11 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // The general properties GET and PUT share one template. Only the PUT is audited and
             // validated.
-            return null;
+            var pfDet = PubFolderTransaction.GetExchangePublicFolderDetails(CurrentUser.ApiUserId, CurrentUser.OrganizationId, publicFolderId);
+            if (pfDet == null || pfDet.PublicFolderId <= 0)
+                PubFolderTransaction.ThrowEntityNotFoundException(publicFolderId);
+            PubFolderTransaction.UpdateExchangePublicFolderGeneralProperties(CurrentUser.ApiUserId, Mapper.DynamicMap(input, pfDet));
+            return new HttpResponseMessage { StatusCode = HttpStatusCode.NoContent };
         }
 
         /// <summary>
@@ -130,7 +174,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // The route name is what other code passes to build links back to this resource. Keep
             // it in step with any link generation that uses it.
-            return null;
+            return GetExchangePublicFolderDetails(publicFolderId);
         }
 
         /// <summary>
@@ -148,7 +192,11 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // The id comes from the route and the properties come from the body. The ValidateModel
             // filter rejects the request before this body runs if the body fails validation.
-            return null;
+            var mailFolder = PubFolderTransaction.GetExchangePublicFolderDetails(CurrentUser.ApiUserId, CurrentUser.OrganizationId, publicFolderId);
+            if (mailFolder == null || mailFolder.PublicFolderId <= 0)
+                PubFolderTransaction.ThrowEntityNotFoundException(publicFolderId);
+            PubFolderTransaction.UpdateExchangePublicFolderAdvancedProperties(CurrentUser.ApiUserId, Mapper.DynamicMap(input, mailFolder));
+            return new HttpResponseMessage { StatusCode = HttpStatusCode.NoContent };
         }
 
         /// <summary>
@@ -163,7 +211,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // No model validation applies here, because the only input is the route-constrained
             // id.
-            return null;
+            return GetExchangePublicFolderDetails(publicFolderId);
         }
 
         /// <summary>
@@ -178,7 +226,10 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // The route name allows links to the permissions list. The PUT on the same template is
             // the audited writer.
-            return null;
+            var permissions = PubFolderTransaction.GetExchangePublicFolderPermissions(CurrentUser.ApiUserId, CurrentUser.OrganizationId, publicFolderId);
+            if (permissions == null || permissions.PublicFolderId <= 0)
+                PubFolderTransaction.ThrowEntityNotFoundException(publicFolderId);
+            return new HttpResponseMessage { Content = ObjectContent(HttpStatusCode.OK, permissions, RequestContext.GetResponseType()) };
         }
 
         /// <summary>
@@ -196,7 +247,12 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // The body type is UpdatePFClientPermission, unlike the Dto-named inputs elsewhere.
             // Client tooling that reads the doc comment's "in" value depends on that name.
-            return null;
+            var permissions = PubFolderTransaction.GetExchangePublicFolderPermissions(CurrentUser.ApiUserId, CurrentUser.OrganizationId, publicFolderId);
+            if (permissions == null || permissions.PublicFolderId <= 0)
+                PubFolderTransaction.ThrowEntityNotFoundException(publicFolderId);
+            input.PublicFolderId = publicFolderId;
+            PubFolderTransaction.UpdateExchangePublicFolderPermissions(CurrentUser.ApiUserId, input);
+            return new HttpResponseMessage { StatusCode = HttpStatusCode.NoContent };
         }
 
         /// <summary>
@@ -212,7 +268,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // ValidateModel is applied even though the only input is an int route value. The
             // min(1) constraint already filters that value before binding.
-            return null;
+            return FolderView(PubFolderTransaction.GetPublicFolderAcceptedSenders(CurrentUser.ApiUserId, CurrentUser.OrganizationId, publicFolderId), publicFolderId);
         }
 
         /// <summary>
@@ -230,7 +286,9 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // Adding senders uses PUT and removing them uses DELETE on the same template. Both
             // take an ExchangeRecipientListDto body.
-            return null;
+            FolderView(PubFolderTransaction.GetPublicFolderAcceptedSenders(CurrentUser.ApiUserId, CurrentUser.OrganizationId, publicFolderId), publicFolderId);
+            PubFolderTransaction.AddPublicFolderAcceptedSenders(CurrentUser.ApiUserId, publicFolderId, input);
+            return new HttpResponseMessage { StatusCode = HttpStatusCode.NoContent };
         }
 
         /// <summary>
@@ -248,7 +306,9 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // This DELETE reads its sender list from the request body. Callers must send a body
             // with the DELETE, which some HTTP clients and proxies drop.
-            return null;
+            FolderView(PubFolderTransaction.GetPublicFolderAcceptedSenders(CurrentUser.ApiUserId, CurrentUser.OrganizationId, publicFolderId), publicFolderId);
+            PubFolderTransaction.RemovePublicFolderAcceptedSenders(CurrentUser.ApiUserId, publicFolderId, input);
+            return new HttpResponseMessage { StatusCode = HttpStatusCode.NoContent };
         }
 
         /// <summary>
@@ -262,7 +322,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         public HttpResponseMessage GetPublicFolderRejectedSenders([FromUri] int publicFolderId)
         {
             // The rejected senders routes mirror the accepted senders routes one for one.
-            return null;
+            return FolderView(PubFolderTransaction.GetPublicFolderRejectedSenders(CurrentUser.ApiUserId, CurrentUser.OrganizationId, publicFolderId), publicFolderId);
         }
 
         /// <summary>
@@ -279,7 +339,9 @@ namespace BRARENEX.Workflow.Apis.Controllers
         public HttpResponseMessage AddPublicFolderRejectedSenders([FromUri] int publicFolderId, [FromBody] ExchangeRecipientListDto input)
         {
             // The audit entry is keyed on publicFolderId, as for the accepted senders add.
-            return null;
+            FolderView(PubFolderTransaction.GetPublicFolderRejectedSenders(CurrentUser.ApiUserId, CurrentUser.OrganizationId, publicFolderId), publicFolderId);
+            PubFolderTransaction.AddPublicFolderRejectedSenders(CurrentUser.ApiUserId, publicFolderId, input);
+            return new HttpResponseMessage { StatusCode = HttpStatusCode.NoContent };
         }
 
         /// <summary>
@@ -297,7 +359,9 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // The parameter is named mbxDet here, not input. Audit keys refer only to
             // publicFolderId, so the body name does not affect auditing.
-            return null;
+            FolderView(PubFolderTransaction.GetPublicFolderRejectedSenders(CurrentUser.ApiUserId, CurrentUser.OrganizationId, publicFolderId), publicFolderId);
+            PubFolderTransaction.RemovePublicFolderRejectedSenders(CurrentUser.ApiUserId, publicFolderId, mbxDet);
+            return new HttpResponseMessage { StatusCode = HttpStatusCode.NoContent };
         }
 
         /// <summary>
@@ -312,7 +376,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // The GET, POST and DELETE for addresses share this template and are told apart by
             // verb.
-            return null;
+            return FolderView(PubFolderTransaction.GetPublicFolderEmailAddresses(CurrentUser.ApiUserId, CurrentUser.OrganizationId, publicFolderId), publicFolderId);
         }
 
         /// <summary>
@@ -329,7 +393,14 @@ namespace BRARENEX.Workflow.Apis.Controllers
         public HttpResponseMessage AddPublicFolderEmailAddresses([FromUri] int publicFolderId, [FromBody] AddRecipientEmailAddressDto input)
         {
             // Adding addresses uses POST, unlike the sender lists, which add with PUT.
-            return null;
+            var pf = PubFolderTransaction.GetPublicFolderEmailAddresses(CurrentUser.ApiUserId, CurrentUser.OrganizationId, publicFolderId);
+            if (pf == null || pf.PublicFolderId <= 0)
+                PubFolderTransaction.ThrowEntityNotFoundException(publicFolderId);
+            // A folder holds at most 500 addresses.
+            if (pf.EmailAddresses.Count + input.EmailAddresses.Count > 500)
+                PubFolderTransaction.ThrowModelValidationException(ExchangeServerValidationMessage.MaxRecipientEmailAddressesLimitReached);
+            var emailAddrs = PubFolderTransaction.AddPublicFolderEmailAddresses(CurrentUser.ApiUserId, publicFolderId, input.EmailAddresses);
+            return new HttpResponseMessage { StatusCode = HttpStatusCode.OK, Content = ObjectContent(HttpStatusCode.OK, emailAddrs, RequestContext.GetResponseType()) };
         }
 
         /// <summary>
@@ -347,7 +418,18 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // Unlike the sender removals, this DELETE binds DeleteRecipientEmailAddressDto with
             // FromUri, so its fields come from the query string and no body is needed.
-            return null;
+            var pf = PubFolderTransaction.GetPublicFolderEmailAddresses(CurrentUser.ApiUserId, CurrentUser.OrganizationId, publicFolderId);
+            if (pf == null || pf.PublicFolderId <= 0)
+                PubFolderTransaction.ThrowEntityNotFoundException(publicFolderId);
+            // The primary address stays, and at least one address must remain.
+            if (pf.PublicFolderAddress == mbxDet.EmailAddress)
+                PubFolderTransaction.ThrowModelValidationException(ExchangeServerValidationMessage.CouldNotRemovePrimaryAddress);
+            if (pf.EmailAddresses.Count == mbxDet.EmailAddresses.Count)
+                PubFolderTransaction.ThrowModelValidationException(ExchangeServerValidationMessage.EmailsAddressesCountMustBeGreaterThanPrimaryRecipientEmailAddressesCount);
+            if (!pf.EmailAddresses.Any(x => x.Address == mbxDet.EmailAddress))
+                PubFolderTransaction.ThrowModelValidationException(ExchangeServerValidationMessage.PrimaryEmailAddressBeInTheEmailAddressesDeleteList);
+            var emailAddrs = PubFolderTransaction.DeletePublicFolderEmailAddresses(CurrentUser.ApiUserId, pf.OrganizationId ?? 0, publicFolderId, mbxDet.EmailAddresses);
+            return new HttpResponseMessage { StatusCode = HttpStatusCode.OK, Content = ObjectContent(HttpStatusCode.OK, emailAddrs, RequestContext.GetResponseType()) };
         }
 
         /// <summary>
@@ -362,7 +444,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         public HttpResponseMessage GetPublicFolderForwardingAddress([FromUri] int publicFolderId)
         {
             // ValidateModel is applied to a GET whose only input is the constrained route id.
-            return null;
+            return FolderView(PubFolderTransaction.GetPublicFolderForwardingAddress(CurrentUser.ApiUserId, CurrentUser.OrganizationId, publicFolderId), publicFolderId);
         }
 
         /// <summary>
@@ -380,7 +462,11 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // A PUT replaces the forwarding setting as a whole. There is no separate add or remove
             // route for it.
-            return null;
+            var fwdAddress = PubFolderTransaction.GetPublicFolderForwardingAddress(CurrentUser.ApiUserId, CurrentUser.OrganizationId, publicFolderId);
+            if (fwdAddress == null || fwdAddress.PublicFolderId <= 0)
+                PubFolderTransaction.ThrowEntityNotFoundException(publicFolderId);
+            fwdAddress = PubFolderTransaction.UpdatePublicFolderForwardingAddress(CurrentUser.ApiUserId, fwdAddress.OrganizationId ?? 0, publicFolderId, input.ForwardingAddressId, input.DeliverToMailboxAndForward);
+            return new HttpResponseMessage { StatusCode = HttpStatusCode.OK, Content = ObjectContent(HttpStatusCode.OK, fwdAddress, RequestContext.GetResponseType()) };
         }
 
         /// <summary>
@@ -398,7 +484,19 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // A single PUT serves both enabling and disabling. The requested state is carried in
             // pfDet, not in the route.
-            return null;
+            var folder = PubFolderTransaction.GetExchangePublicFolderDetails(CurrentUser.ApiUserId, CurrentUser.OrganizationId, publicFolderId);
+            if (folder == null || folder.PublicFolderId <= 0)
+                PubFolderTransaction.ThrowEntityNotFoundException(publicFolderId);
+            PubFolderTransaction.UpdatePublicFolderEnableDisableStatus(CurrentUser.ApiUserId, folder.OrganizationId ?? 0, publicFolderId, pfDet.IsEnabled);
+            return new HttpResponseMessage { StatusCode = HttpStatusCode.NoContent };
+        }
+
+        /// <summary>A view of a folder in the caller's scope; a folder out of it is not found (404).</summary>
+        private HttpResponseMessage FolderView(Office365PublicFolderDetailsResult folder, int publicFolderId)
+        {
+            if (folder == null || folder.PublicFolderId <= 0)
+                PubFolderTransaction.ThrowEntityNotFoundException(publicFolderId);
+            return new HttpResponseMessage { Content = ObjectContent(HttpStatusCode.OK, folder, RequestContext.GetResponseType()) };
         }
     }
 }

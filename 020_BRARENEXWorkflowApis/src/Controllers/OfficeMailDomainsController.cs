@@ -56,7 +56,9 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // The Audit attribute records the domain name through the "input.MailDomain" path, so
             // renaming that property or this parameter changes what gets logged.
-            return null;
+            ValidateOrganization(_OrgTransaction, input.OrganizationId);
+            var mailDomain = _exchangemaildomainTrans.AddOffice365MailDomain(ConditionalApiUserId, input);
+            return Request.CreateResponse(HttpStatusCode.Created, mailDomain);
         }
 
         /// <summary>
@@ -72,7 +74,8 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // The int:min(0) constraint keeps negative ids from matching the route, so they never
             // reach this method. The verb alone separates this from the PUT on the same template.
-            return null;
+            _exchangemaildomainTrans.DeleteOffice365MailDomain(ConditionalApiUserId, exgMaildomainId);
+            return Request.CreateResponse(HttpStatusCode.OK, new { IsDeleted = true });
         }
 
         /// <summary>
@@ -88,7 +91,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // This shares its route with DeleteOffice365MailDomain; only HttpPut routes a request
             // here.
-            return null;
+            return Request.CreateResponse(HttpStatusCode.OK, _exchangemaildomainTrans.VerifyOffice365MailDomain(ConditionalApiUserId, exgMaildomainId));
         }
 
         /// <summary>
@@ -102,7 +105,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // This read has no Audit or ValidateModel, so lookups are not logged; access is still
             // limited by the class-level rights check.
-            return null;
+            return Request.CreateResponse(HttpStatusCode.OK, new { DnsRecord = _exchangemaildomainTrans.GetOffice365MailDomainDnsRecord(ConditionalApiUserId, exgMaildomainId) });
         }
     }
 }

@@ -1,3 +1,4 @@
+using System.Net;
 using System.Net.Http;
 using System.Web.Http;
 
@@ -23,6 +24,8 @@ namespace BRARENEX.Workflow.Apis.Controllers
         
         public TriggersController(ITriggersTransaction triggersTransaction, IUserPermissionsTransaction userPermTransaction)
         {
+            _triggersTransaction = triggersTransaction;
+            _userPermTransaction = userPermTransaction;
         }
 
         [HttpGet]
@@ -30,7 +33,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         public HttpResponseMessage GetAllTriggers([FromUri] TriggerSearchDto searchDto)
         {
             // Unlike the transfer-domain listing, this search has no [ValidateModel].
-            return null;
+            return Request.CreateResponse(HttpStatusCode.OK, _triggersTransaction.GetAllTriggers(ConditionalApiUserId, searchDto ?? new TriggerSearchDto()));
         }
 
         [HttpPost]
@@ -41,7 +44,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // This logs input.TriggerName in the same argument slot where the id-based actions log
             // an id.
-            return null;
+            return Request.CreateResponse(HttpStatusCode.Created, _triggersTransaction.AddTrigger(ApiUserId, input));
         }
 
         [HttpPut]
@@ -52,14 +55,15 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // The trigger id arrives twice, in the route and in the body. The audit entry records
             // the body value, input.TriggerId.
-            return null;
+            input.TriggerId = triggerId;
+            return Request.CreateResponse(HttpStatusCode.OK, _triggersTransaction.UpdateTrigger(ConditionalApiUserId, input));
         }
 
         [HttpGet]
         [Route("{triggerId:int:min(1)}", Name = "GetTriggerDetails")]
         public HttpResponseMessage GetTriggerDetails(int triggerId)
         {
-            return null;
+            return Request.CreateResponse(HttpStatusCode.OK, _triggersTransaction.GetTriggerDetails(ConditionalApiUserId, triggerId));
         }
 
         [HttpDelete]        
@@ -67,7 +71,8 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Audit("Triggers", "DeleteTrigger", "triggerId", "")]
         public HttpResponseMessage DeleteTrigger(int triggerId)
         {
-            return null;
+            _triggersTransaction.DeleteTrigger(ConditionalApiUserId, triggerId);
+            return Request.CreateResponse(HttpStatusCode.OK);
         }
 
         [HttpGet]
@@ -76,7 +81,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // The literal "entities" cannot match the int-constrained "{triggerId}" template, so
             // it never clashes with GetTriggerDetails.
-            return null;
+            return Request.CreateResponse(HttpStatusCode.OK, _triggersTransaction.GetAllTriggerEntities());
         }
 
         [HttpGet]
@@ -84,7 +89,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         public HttpResponseMessage GetTriggerTags(int triggerEntityId, [FromUri] TriggerTagsSearchDto searchDto)
         {
             // The entity id comes from the path and the filters come from the query string.
-            return null;
+            return Request.CreateResponse(HttpStatusCode.OK, _triggersTransaction.GetTriggerTags(triggerEntityId, searchDto ?? new TriggerTagsSearchDto()));
         }
 
         [Route("actions/{triggerEntityId:int:min(1)}")]
@@ -92,7 +97,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         public HttpResponseMessage GetTriggerActions(int triggerEntityId, [FromUri] TriggerSearchDto searchDto)
         {
             // This reuses TriggerSearchDto rather than a dedicated actions search type.
-            return null;
+            return Request.CreateResponse(HttpStatusCode.OK, _triggersTransaction.GetTriggerActions(triggerEntityId, searchDto ?? new TriggerSearchDto()));
         }
     }
 }

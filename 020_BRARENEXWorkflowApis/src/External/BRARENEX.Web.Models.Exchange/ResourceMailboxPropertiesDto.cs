@@ -2,5 +2,6 @@ namespace BRARENEX.Web.Models.Exchange
 {
     public partial class ResourceMailboxPropertiesDto
     {
+        public int MailboxId { get; set; }
     }
 }

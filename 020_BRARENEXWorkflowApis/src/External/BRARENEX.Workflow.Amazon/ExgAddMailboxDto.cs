@@ -10,5 +10,8 @@ namespace BRARENEX.Workflow.Amazon
         public int ApiClientId { get; set; }
         public string ApplicationName { get; set; }
         public string ChildFriendlyName { get; set; }
+        public int Id { get; set; }
+        public string DisplayName { get; set; }
+        public string UserName { get; set; }
     }
 }

@@ -2,6 +2,6 @@ namespace BRARENEX.Workflow.Apis.Models.Exchange
 {
     public partial class ExchangeDistributionListSearchDto
     {
-        public int OwnerId { get; set; }
+        public int? OwnerId { get; set; }
     }
 }

@@ -4,5 +4,7 @@ namespace BRARENEX.Workflow.Apis.Models.Exchange
     {
         public string PfMailboxName { get; set; }
         public string PfParentFolder { get; set; }
+        public int UserId { get; set; }
+        public string PermissionLevel { get; set; }
     }
 }

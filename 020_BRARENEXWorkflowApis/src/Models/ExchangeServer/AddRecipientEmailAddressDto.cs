@@ -3,6 +3,6 @@ namespace BRARENEX.Workflow.Apis.Models.ExchangeServer
     public partial class AddRecipientEmailAddressDto
     {
         public string EmailAddress { get; set; }
-        public BRARENEX.Workflow.Apis.Models.Results.EmailAddresses EmailAddresses { get; set; }
+        public System.Collections.Generic.List<string> EmailAddresses { get; set; }
     }
 }

@@ -4,6 +4,6 @@ namespace BRARENEX.Workflow.Apis.Models.ExchangeServer
     {
         public int ArchiveQuota { get; set; }
         public int ArchiveWarningQuota { get; set; }
-        public bool MailboxId { get; set; }
+        public int MailboxId { get; set; }
     }
 }

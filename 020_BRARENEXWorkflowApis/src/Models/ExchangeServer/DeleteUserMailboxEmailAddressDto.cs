@@ -3,6 +3,6 @@ namespace BRARENEX.Workflow.Apis.Models.ExchangeServer
     public partial class DeleteUserMailboxEmailAddressDto
     {
         public string EmailAddress { get; set; }
-        public bool MailboxId { get; set; }
+        public int MailboxId { get; set; }
     }
 }

@@ -5,5 +5,6 @@ namespace BRARENEX.Workflow.Apis.Models.ExchangeServer
         public int ApiClientId { get; set; }
         public string ApplicationName { get; set; }
         public int ApiUserId { get; set; }
+        public bool IsEnabled { get; set; }
     }
 }

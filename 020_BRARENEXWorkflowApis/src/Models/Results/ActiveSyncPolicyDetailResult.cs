@@ -2,6 +2,6 @@ namespace BRARENEX.Workflow.Apis.Models.Results
 {
     public partial class ActiveSyncPolicyDetailResult
     {
-        public object PolicyDetail { get; set; }
+        public BRARENEX.Workflow.Apis.Results.ActiveSyncPolicyDto PolicyDetail { get; set; }
     }
 }

@@ -6,5 +6,7 @@ namespace BRARENEX.Workflow.Apis.Models.Results
         public string MailboxPrimarySmtpAddress { get; set; }
         public string MailboxFriendlyName { get; set; }
         public bool IsHiveMailMigrationMailbox { get; set; }
+        public int Id { get; set; }
+        public int OrganizationId { get; set; }
     }
 }

@@ -2,6 +2,6 @@ namespace BRARENEX.Workflow.Apis.Models.Results
 {
     public partial class ExgOutlookAnywhereServersResult
     {
-        public BRARENEX.Workflow.Apis.Models.Results.OutlookAnywhereSettingsList OutlookAnywhereSettingsList { get; set; }
+        public System.Collections.Generic.List<BRARENEX.Workflow.Apis.Results.OutlookAnywhrDto> OutlookAnywhereSettingsList { get; set; }
     }
 }

@@ -8,5 +8,12 @@ namespace BRARENEX.Workflow.Apis.Models.Results
         public int OrganizationEntityTypeId { get; set; }
         public string AsPrimaryDomain { get; set; }
         public System.Collections.Generic.List<BRARENEX.Workflow.Apis.Models.Exchange.EmailAddressDto> EmailAddresses { get; set; }
+        public string PFName { get; set; }
+        public bool IsEnabled { get; set; }
+        public int ForwardingAddressId { get; set; }
+        public bool DeliverToMailboxAndForward { get; set; }
+        public System.Collections.Generic.List<int> AcceptedSenders { get; set; }
+        public System.Collections.Generic.List<int> RejectedSenders { get; set; }
+        public System.Collections.Generic.List<BRARENEX.Workflow.Apis.Models.ExchangeServer.UpdatePFClientPermission> Permissions { get; set; }
     }
 }

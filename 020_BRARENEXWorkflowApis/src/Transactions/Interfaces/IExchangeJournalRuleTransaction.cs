@@ -2,7 +2,7 @@ namespace BRARENEX.Workflow.Apis.Transactions.Interfaces
 {
     public partial interface IExchangeJournalRuleTransaction
     {
-        object GetAllExchangeJournalRules(BRARENEX.Workflow.Apis.Models.Exchange.ExchangeJournalRuleSearchDto searchDto);
+        System.Collections.Generic.List<BRARENEX.Workflow.Apis.Models.Exchange.ExchangeJournalRuleDto> GetAllExchangeJournalRules(BRARENEX.Workflow.Apis.Models.Exchange.ExchangeJournalRuleSearchDto searchDto);
         void DeleteExchangeJournalRule(int organizationId);
     }
 }

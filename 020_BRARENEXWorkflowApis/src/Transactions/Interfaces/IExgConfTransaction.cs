@@ -9,7 +9,7 @@ namespace BRARENEX.Workflow.Apis.Transactions.Interfaces
         bool ExecuteCmdExgAddMailboxDatabase(int serverRoleId, BRARENEX.Workflow.Apis.Results.ExgAddMailboxDatabaseDto mailboxDto);
         bool ExecCmdUpdateMailboxDatabase(int serverRoleId, BRARENEX.Workflow.Apis.Results.ExgUpdateMailboxDatabaseDto pfMailboxDto);
         bool ExecCmdDeleteMailboxDatabase(int serverRoleId, string mailboxDatabaseName);
-        List<object> GetExgPfMailBoxes(int serverRoleId, int id);
+        List<BRARENEX.Workflow.Apis.Models.Exchange.ExchangePfMailboxDto> GetExgPfMailBoxes(int serverRoleId, int id);
         bool ExecCmdAddPfMailbox(int serverRoleId, BRARENEX.Workflow.Apis.Models.Exchange.ExchangePfMailboxDto pfMailboxDto);
         void ExecCmdForPermissionOnFolder(int serverRoleId, string pfMailboxName, string pfParentFolder, BRARENEX.Workflow.Apis.Results.PermissionLevelType editor);
         void DeletePfMailbox(int serverRoleId, string pfMailboxName);

@@ -2,11 +2,11 @@ namespace BRARENEX.Workflow.Apis.Transactions.Interfaces
 {
     public partial interface IOffice365PublicFolderTransaction
     {
-        object GetExchangePublicFolders(int apiUserId, BRARENEX.Workflow.Apis.Models.Exchange.ExchangePublicFolderSearchDto searchDto);
-        object AddExchangePublicFolder(int apiUserId, int organizationId, BRARENEX.Workflow.Apis.Models.Exchange.ExchangePublicFolderDto input);
+        System.Collections.Generic.List<BRARENEX.Workflow.Apis.Models.Results.Office365PublicFolderDetailsResult> GetExchangePublicFolders(int apiUserId, BRARENEX.Workflow.Apis.Models.Exchange.ExchangePublicFolderSearchDto searchDto);
+        BRARENEX.Workflow.Apis.Models.Results.Office365PublicFolderDetailsResult AddExchangePublicFolder(int apiUserId, int organizationId, BRARENEX.Workflow.Apis.Models.Exchange.ExchangePublicFolderDto input);
         BRARENEX.Workflow.Apis.Models.Results.Office365PublicFolderDetailsResult GetOffice365PublicFolderDetails(int apiUserId, int organizationId, int publicFolderId);
         void ThrowEntityNotFoundException(int publicFolderId);
-        void ThrowModelValidationException(string pFRemoveWaringForDuplicateInstance);
+        void ThrowModelValidationException(string message);
         void DeleteOffice365PF(int apiUserId, BRARENEX.Workflow.Apis.Models.Results.Office365PublicFolderDetailsResult pfDet);
         object QueueRebuildServicesToDeleteOffice365PF(System.Collections.Generic.Dictionary<string, string> inputParams, string asPrimaryDomain, int qId);
         void UpdateExchangePublicFolderGeneralProperties(int apiUserId, BRARENEX.Workflow.Apis.Models.Results.Office365PublicFolderDetailsResult mappedModelDto);
@@ -20,10 +20,10 @@ namespace BRARENEX.Workflow.Apis.Transactions.Interfaces
         void AddPublicFolderRejectedSenders(int apiUserId, int publicFolderId, BRARENEX.Workflow.Apis.Models.Exchange.ExchangeRecipientListDto input);
         void RemovePublicFolderRejectedSenders(int apiUserId, int publicFolderId, BRARENEX.Workflow.Apis.Models.Exchange.ExchangeRecipientListDto mbxDet);
         BRARENEX.Workflow.Apis.Models.Results.Office365PublicFolderDetailsResult GetPublicFolderEmailAddresses(int apiUserId, int organizationId, int publicFolderId);
-        object AddPublicFolderEmailAddresses(int apiUserId, int publicFolderId, BRARENEX.Workflow.Apis.Models.Results.EmailAddresses emailAddresses);
-        object DeletePublicFolderEmailAddresses(int apiUserId, int arg1, int publicFolderId, System.Collections.Generic.List<string> emailAddresses);
+        System.Collections.Generic.List<BRARENEX.Workflow.Apis.Models.Exchange.EmailAddressDto> AddPublicFolderEmailAddresses(int apiUserId, int publicFolderId, System.Collections.Generic.List<string> emailAddresses);
+        System.Collections.Generic.List<BRARENEX.Workflow.Apis.Models.Exchange.EmailAddressDto> DeletePublicFolderEmailAddresses(int apiUserId, int organizationId, int publicFolderId, System.Collections.Generic.List<string> emailAddresses);
         BRARENEX.Workflow.Apis.Models.Results.Office365PublicFolderDetailsResult GetPublicFolderForwardingAddress(int apiUserId, int organizationId, int publicFolderId);
-        BRARENEX.Workflow.Apis.Models.Results.Office365PublicFolderDetailsResult UpdatePublicFolderForwardingAddress(int apiUserId, int arg1, int publicFolderId, int forwardingAddressId, bool deliverToMailboxAndForward);
-        void UpdatePublicFolderEnableDisableStatus(int apiUserId, int arg1, int publicFolderId, bool isEnabled);
+        BRARENEX.Workflow.Apis.Models.Results.Office365PublicFolderDetailsResult UpdatePublicFolderForwardingAddress(int apiUserId, int organizationId, int publicFolderId, int forwardingAddressId, bool deliverToMailboxAndForward);
+        void UpdatePublicFolderEnableDisableStatus(int apiUserId, int organizationId, int publicFolderId, bool isEnabled);
     }
 }

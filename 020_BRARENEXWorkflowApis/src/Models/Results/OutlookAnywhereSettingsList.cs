@@ -1,7 +1,0 @@
-namespace BRARENEX.Workflow.Apis.Models.Results
-{
-    public partial class OutlookAnywhereSettingsList
-    {
-        public int Count { get; set; }
-    }
-}
