@@ -188,12 +188,12 @@ namespace BRARENEX.Backend
         };
     }
 
-    public partial class InMemoryBackend : IExgMailboxTransaction
+    public partial class InMemoryBackend : IExgMailboxTransaction, IOffice365MailboxTransaction
     {
         public InternalAduserByDisplayNameResult GetInternalAduserByDisplayName(string displayName) =>
             Recipients.All().Where(r => r.DisplayName == displayName).Select(r => new InternalAduserByDisplayNameResult { ApiUserId = r.OwnerId, ADUserId = r.Id }).FirstOrDefault();
 
-        public GetResult Get(int arg0) => Recipients.Find(arg0) is RecipientRecord r ? new GetResult { IsActive = r.IsActive, Type = r.Kind } : null;
+        GetResult IExgMailboxTransaction.Get(int arg0) => Recipients.Find(arg0) is RecipientRecord r ? new GetResult { IsActive = r.IsActive, Type = r.Kind } : null;
 
         public ExchangeResourceMailboxDetailsResponseDto GetExchangeResourceMailboxDetails(int exgMailboxId) => Mapper.Map<ExchangeResourceMailboxDetailsResponseDto>(Recipient(exgMailboxId));
 
@@ -273,5 +273,11 @@ namespace BRARENEX.Backend
         public int GetDefaultMailboxPolicyId(int organizationId) => DefaultMailboxPolicies.TryGetValue(organizationId, out var policyId) ? policyId : 0;
 
         public Dictionary<int, int> DefaultMailboxPolicies { get; } = new Dictionary<int, int>();
+
+        // What Office 365 sets itself for its mailboxes.
+
+        public void ChangeUserMailboxPassword(int mailboxId, UserMailboxPasswordDto input, int apiUserId) => Put(mailboxId, input);
+        public UpdateMailboxASyncDto UpdateMailboxASyncPolicy(int mailboxId, UpdateMailboxASyncDto input, int apiUserId) => Put(mailboxId, input);
+        public UpdateMailboxASyncDto GetMailboxASyncPolicy(int mailboxId) => Setting<UpdateMailboxASyncDto>(mailboxId);
     }
 }

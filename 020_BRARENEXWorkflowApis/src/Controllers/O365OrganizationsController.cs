@@ -538,7 +538,8 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Route("{organizationId:int:min(1)}/users"), ValidateModel, HttpGet]
         public HttpResponseMessage GetAllO365Users(int organizationId, [FromUri] O365UserSearchDto searchDto)
         {
-            return null;
+            var users = _o365UserTransaction.GetO365Users(organizationId, searchDto, ApiCommonData.ApiUserProfileId);
+            return Request.CreateResponse(HttpStatusCode.OK, users);
         }
         /// <summary>
         /// This method takes user Id as input parameter and return the user details
@@ -900,7 +901,18 @@ namespace BRARENEX.Workflow.Apis.Controllers
 
         private void ProcessSubscription(int organizationId, string vendor, string subscriptionId, string tenantId, string clientId, string clientSecret, string resourceGroup, string provisioner, string subscriptionNotes)
         {
-
+            _subscriptionsTransaction.Add(new SubscriptionDto
+            {
+                OrganizationId = organizationId,
+                Vendor = vendor,
+                SubscriptionId = subscriptionId,
+                TenantId = tenantId,
+                AppClientId = clientId,
+                AppClientSecret = clientSecret,
+                ResourceGroup = resourceGroup,
+                Provisioner = provisioner,
+                SubscriptionNotes = subscriptionNotes
+            }, ApiCommonData.ApiUserProfileId);
         }
         /// <summary>
         ///     Updates the o365 subscription.
@@ -1041,7 +1053,8 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Route("organizations/{organizationId:int:min(1)}/sharepoint-web-templates"), ValidateModel, HttpGet]
         public HttpResponseMessage GetOffice365WebTemplates([FromUri] SharePointGetWebTemplateDto webTemplateDto)
         {
-            return null;
+            var templates = _o365SharepointSiteTransaction.GetOffice365WebTemplates(webTemplateDto, ApiCommonData.ApiUserProfileId);
+            return _response.CreateAsJson(HttpStatusCode.OK, templates);
         }
         #endregion
     }

@@ -70,7 +70,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
             // The int:min(1) constraint keeps ids of zero or below from matching this route, so
             // such requests get a routing 404 before the action runs. The route Name lets link
             // generation find this action, so renaming it changes what those lookups resolve to.
-            return null;
+            return ActionContext.SuccessOKWithValueContent(new { UserMailboxDetails = _mailboxTransaction.GetExgMailBoxDetails(exgMailboxId) });
         }
 
         /// <summary>
@@ -87,7 +87,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
             // The route and the GET verb together decide which action runs. The templates under
             // {mailboxId} differ only by their last segment, so each segment must stay unique per
             // verb.
-            return null;
+            return ActionContext.SuccessOKWithValueContent(_mailboxTransaction.GetUserStatistics(mailboxId));
         }
 
 
@@ -103,7 +103,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Route("{mailboxId:int:min(1)}/general-properties", Name = "GetOffice365MailboxGeneralProperties")]
         public HttpResponseMessage GetOffice365MailboxGeneralProperties(int mailboxId)
         {
-            return null;
+            return ActionContext.SuccessOKWithValueContent(_mailboxTransaction.GetUserMailboxGeneralProperties(mailboxId));
         }
 
         /// <summary>
@@ -122,7 +122,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
             // ValidateModel checks the body before the action runs. The Audit entry names the
             // action, so changing that string changes how these updates are grouped in the audit
             // trail.
-            return null;
+            return ActionContext.SuccessOKWithValueContent(_mailboxTransaction.UpdateUserGeneralProperties(mailboxId, input, ApiUserId));
         }
 
         /// <summary>
@@ -140,7 +140,8 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // PUT, rather than POST, carries the new password here. A request whose model fails
             // ValidateModel never reaches this body.
-            return null;
+            _mailboxTransaction.ChangeUserMailboxPassword(mailboxId, input, ApiUserId);
+            return ActionContext.SuccessOKMessage("Office365Manager.Mailboxes.PasswordChangedSuccessMessage");
         }
 
         /// <summary>
@@ -157,7 +158,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
             // FromUri builds the search criteria from the query string because a GET carries no
             // body. Leaving every criterion out binds a DTO with default values rather than
             // failing the route.
-            return null;
+            return ActionContext.SuccessResult(_mailboxTransaction.GetAllExgMailBoxs(searchDto ?? new ExgMailboxSearchDto()));
         }
 
         /// <summary>
@@ -176,7 +177,9 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // POST here and GET on the same template are told apart only by verb. The status
             // change uses its own enable-disable segment so that it does not clash with these two.
-            return null;
+            if (mailboxId != arcMbxDet.MailboxId)
+                return ActionContext.BadRequest("Mailbox ID does not match");
+            return ActionContext.SuccessOKWithValueContent(_mailboxTransaction.AddArchiveMailbox(mailboxId, arcMbxDet, ApiUserId));
         }
 
 
@@ -191,7 +194,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [HttpGet]
         public HttpResponseMessage GetArchiveMailboxSettings(int mailboxId)
         {
-            return null;
+            return ActionContext.SuccessOKWithValueContent(_mailboxTransaction.GetArchiveMailboxSettings(mailboxId));
         }
 
 
@@ -208,7 +211,9 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [ValidateModel]
         public HttpResponseMessage UpdateArchiveMailboxStatus(int mailboxId, UpdateArchiveMailboxStatusDto arcMbxDet)
         {
-            return null;
+            if (mailboxId != arcMbxDet.MailboxId)
+                return ActionContext.BadRequest("Mailbox ID does not match");
+            return ActionContext.SuccessOKWithValueContent(_mailboxTransaction.UpdateArchiveMailboxStatus(mailboxId, arcMbxDet, ApiUserId));
         }
 
         /// <summary>
@@ -224,7 +229,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
             // This template is shared by GET, POST, DELETE and PUT. The HTTP verb alone picks the
             // action, so adding a second action with one of these verbs on this template would
             // make the route ambiguous.
-            return null;
+            return ActionContext.SuccessOKWithValueContent(_mailboxTransaction.GetUserMailboxEmailAddresses(mailboxId));
         }
 
         /// <summary>
@@ -240,7 +245,9 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Route("{mailboxId:int:min(1)}/email-addresses")]
         public HttpResponseMessage AddUserMailboxEmailAddresses(int mailboxId, AddUserMailboxEmailAddressDto mbxDet)
         {
-            return null;
+            if (mailboxId != mbxDet.MailboxId)
+                return ActionContext.BadRequest("Mailbox ID does not match");
+            return ActionContext.SuccessOKWithValueContent(_mailboxTransaction.AddUserMailboxEmailAddresses(mailboxId, mbxDet, ApiUserId));
         }
 
         /// <summary>
@@ -259,7 +266,9 @@ namespace BRARENEX.Workflow.Apis.Controllers
             // This DELETE binds its DTO from the query string. The DELETE actions on
             // send-on-behalf, senders, permissions and memberships read a body instead, so clients
             // have to send the data differently for each.
-            return null;
+            if (mailboxId != mbxDet.MailboxId)
+                return ActionContext.BadRequest("Mailbox ID does not match");
+            return ActionContext.SuccessOKWithValueContent(_mailboxTransaction.DeleteUserMailboxEmailAddresses(mailboxId, mbxDet, ApiUserId));
         }
 
         /// <summary>
@@ -277,7 +286,9 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // Setting the primary address uses PUT on the collection template rather than a
             // separate segment, which keeps it apart from POST, the verb that adds an address.
-            return null;
+            if (mailboxId != mbxDet.MailboxId)
+                return ActionContext.BadRequest("Mailbox ID does not match");
+            return ActionContext.SuccessOKWithValueContent(_mailboxTransaction.SetPrimaryEmailAddresses(mailboxId, mbxDet, ApiUserId));
         }
 
         /// <summary>
@@ -289,7 +300,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Route("{mailboxId:int:min(1)}/send-on-behalf")]
         public HttpResponseMessage GetUserSendOnBehalfUsers(int mailboxId)
         {
-            return null;
+            return ActionContext.SuccessOKWithValueContent(_mailboxTransaction.GetUserSendOnBehalfUsers(mailboxId));
         }
 
         /// <summary>
@@ -308,7 +319,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // The add and remove actions for delegates share one template and one DTO type and
             // differ only by verb. PUT adds names and DELETE removes them.
-            return null;
+            return ActionContext.SuccessOKWithValueContent(_mailboxTransaction.AddUserSendOnBehalfUsers(mailboxId, mbxDet, ApiUserId));
         }
 
         /// <summary>
@@ -328,7 +339,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
             // FromBody on a DELETE means the recipient list must travel in the request body.
             // Clients or proxies that drop DELETE bodies leave the DTO empty, and ValidateModel
             // then judges that empty value.
-            return null;
+            return ActionContext.SuccessOKWithValueContent(_mailboxTransaction.RemoveUserSendOnBehalfUsers(mailboxId, mbxDet, ApiUserId));
         }
 
 
@@ -344,7 +355,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [HttpGet]
         public HttpResponseMessage GetOffice365UserMailboxAdvancedProperties(int mailboxId)
         {
-            return null;
+            return ActionContext.SuccessOKWithValueContent(_mailboxTransaction.GetUserMailboxAdvancedProperties(mailboxId));
         }
 
 
@@ -364,7 +375,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // GET and PUT on this template share the advanced-properties segment. The Audit entry
             // records each PUT under its own action name.
-            return null;
+            return ActionContext.SuccessOKWithValueContent(_mailboxTransaction.UpdateUserMailboxAdvancedProperties(mailboxId, input, ApiUserId));
         }
 
 
@@ -379,7 +390,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // The accepted-senders and rejected-senders endpoints mirror each other: GET reads the
             // list, PUT adds entries and DELETE with a body removes them.
-            return null;
+            return ActionContext.SuccessOKWithValueContent(_mailboxTransaction.GetUserAcceptedSenders(mailboxId));
         }
         
         /// <summary>
@@ -396,7 +407,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Audit("Office365Mailbox", "AddUserAcceptedSenders", "mailboxId", "")]
         public HttpResponseMessage AddUserAcceptedSenders(int mailboxId, ExchangeRecipientListDto mbxDet)
         {
-            return null;
+            return ActionContext.SuccessOKWithValueContent(_mailboxTransaction.AddUserAcceptedSenders(mailboxId, mbxDet, ApiUserId));
         }
 
         /// <summary>
@@ -413,7 +424,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [ValidateModel]
         public HttpResponseMessage RemoveUserAcceptedSenders(int mailboxId, [FromBody]ExchangeRecipientListDto mbxDet)
         {
-            return null;
+            return ActionContext.SuccessOKWithValueContent(_mailboxTransaction.RemoveUserAcceptedSenders(mailboxId, mbxDet, ApiUserId));
         }
 
         /// <summary>
@@ -425,7 +436,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [HttpGet]
         public HttpResponseMessage GetUserRejectedSenders(int mailboxId)
         {
-            return null;
+            return ActionContext.SuccessOKWithValueContent(_mailboxTransaction.GetUserRejectedSenders(mailboxId));
         }
 
         /// <summary>
@@ -442,7 +453,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Audit("Office365Mailbox", "AddUserRejectedSenders", "mailboxId", "")]
         public HttpResponseMessage AddUserRejectedSenders(int mailboxId, ExchangeRecipientListDto mbxDet)
         {
-            return null;
+            return ActionContext.SuccessOKWithValueContent(_mailboxTransaction.AddUserRejectedSenders(mailboxId, mbxDet, ApiUserId));
         }
 
         /// <summary>
@@ -459,7 +470,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [ValidateModel]
         public HttpResponseMessage RemoveUserRejectedSenders(int mailboxId, [FromBody]ExchangeRecipientListDto mbxDet)
         {
-            return null;
+            return ActionContext.SuccessOKWithValueContent(_mailboxTransaction.RemoveUserRejectedSenders(mailboxId, mbxDet, ApiUserId));
         }
 
 
@@ -475,7 +486,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
            // Full-access and send-as permissions both use the PUT, DELETE and GET pattern, each on
            // its own segment, so the two kinds of rights never share a route.
-           return null;
+            return ActionContext.SuccessOKWithValueContent(_mailboxTransaction.GetUserFullAccessPermission(mailboxId));
         }
 
 
@@ -493,7 +504,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [ValidateModel]
         public HttpResponseMessage AddUserFullAccessPermission(int mailboxId, ExchangeRecipientListDto mbxDet)
         {
-            return null;
+            return ActionContext.SuccessOKWithValueContent(_mailboxTransaction.AddUserFullAccessPermission(mailboxId, mbxDet, ApiUserId));
         }
 
         /// <summary>
@@ -510,7 +521,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [ValidateModel]
         public HttpResponseMessage RemoveUserFullAccessPermission(int mailboxId, [FromBody]ExchangeRecipientListDto mbxDet)
         {
-            return null;
+            return ActionContext.SuccessOKWithValueContent(_mailboxTransaction.RemoveUserFullAccessPermission(mailboxId, mbxDet, ApiUserId));
         }
 
         /// <summary>
@@ -527,7 +538,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [ValidateModel]
         public HttpResponseMessage AddUserSendAsPermission(int mailboxId, ExchangeRecipientListDto mbxDet)
         {
-            return null;
+            return ActionContext.SuccessOKWithValueContent(_mailboxTransaction.AddUserSendAsPermission(mailboxId, mbxDet, ApiUserId));
         }
 
         /// <summary>
@@ -544,7 +555,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [ValidateModel]
         public HttpResponseMessage RemoveUserSendAsPermission(int mailboxId, [FromBody]ExchangeRecipientListDto mbxDet)
         {
-            return null;
+            return ActionContext.SuccessOKWithValueContent(_mailboxTransaction.RemoveUserSendAsPermission(mailboxId, mbxDet, ApiUserId));
         }
 
         /// <summary>
@@ -556,7 +567,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Route("{mailboxId:int:min(1)}/send-as-permissions")]
         public HttpResponseMessage GetUserSendAsPermission(int mailboxId)
         {
-            return null;
+            return ActionContext.SuccessOKWithValueContent(_mailboxTransaction.GetUserSendAsPermission(mailboxId));
         }
 
 
@@ -569,7 +580,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Route("{mailboxId:int:min(1)}/forwarding-address")]
         public HttpResponseMessage GetUserForwardingAddress(int mailboxId)
         {
-            return null;
+            return ActionContext.SuccessOKWithValueContent(_mailboxTransaction.GetUserForwardingAddress(mailboxId));
         }
 
         /// <summary>
@@ -588,7 +599,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // Forwarding is replaced as a whole through PUT with a single DTO. No DELETE is
             // declared on this template, so a DELETE request does not match any action here.
-            return null;
+            return ActionContext.SuccessOKWithValueContent(_mailboxTransaction.UpdateUserForwardingAddress(mailboxId, mbxDet, ApiUserId));
         }
 
 
@@ -606,7 +617,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // The memberships GET documents 204 when nothing is found, while the PUT and DELETE on
             // the same template document 400 for a mailbox that cannot be found.
-            return null;
+            return ActionContext.SuccessOKWithValueContent(new { Memberships = _mailboxTransaction.GetAllListsOfUserMailbox(mailboxId) });
         }
 
 
@@ -624,7 +635,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Audit("Office365Mailbox", "AddUserMailboxToList", "mailboxId", "")]
         public HttpResponseMessage AddUserMailboxToList(int mailboxId, ExchangeRecipientListDto input)
         {
-            return null;
+            return ActionContext.SuccessOKWithValueContent(new { Memberships = _mailboxTransaction.AddUserMailboxToList(mailboxId, input, ApiUserId) });
         }
 
         /// <summary>
@@ -641,7 +652,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [ValidateModel]
         public HttpResponseMessage RemoveUserMailboxFromList(int mailboxId, [FromBody]ExchangeRecipientListDto input)
         {
-            return null;
+            return ActionContext.SuccessOKWithValueContent(new { Memberships = _mailboxTransaction.RemoveUserMailboxFromList(mailboxId, input, ApiUserId) });
         }
 
 
@@ -656,7 +667,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [HttpGet]
         public HttpResponseMessage GetMailboxLitigationHoldSettings(int mailboxId)
         {
-            return null;
+            return ActionContext.SuccessOKWithValueContent(_mailboxTransaction.GetMailboxLitigationHoldSettings(mailboxId));
         }
 
 
@@ -675,7 +686,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         public HttpResponseMessage UpdateMailboxLitigationHoldSettings(int mailboxId, LitigationHoldSettingsDto mbxLitigationHoldSettingsDto)
         {
             // Litigation hold offers only GET and PUT. A change is sent as a full settings DTO.
-            return null;
+            return ActionContext.SuccessOKWithValueContent(_mailboxTransaction.UpdateMailboxLitigationHoldSettings(mailboxId, mbxLitigationHoldSettingsDto, ApiUserId));
         }
 
 
@@ -696,7 +707,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
             // for parameter binding to reject. This Audit entry also passes
             // "input.ActiveSyncMailboxPolicy" as its last argument where the other entries pass an
             // empty string.
-            return null;
+            return ActionContext.SuccessOKWithValueContent(_mailboxTransaction.UpdateMailboxASyncPolicy(exgMailboxId, input, ApiUserId));
         }
 
         /// <summary>
@@ -707,7 +718,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Route("{exgMailboxId}/async-policies", Name = "GetOffice365MailboxASyncPolicy")]
         public HttpResponseMessage GetOffice365MailboxASyncPolicy(int exgMailboxId)
         {
-            return null;
+            return ActionContext.SuccessOKWithValueContent(_mailboxTransaction.GetMailboxASyncPolicy(exgMailboxId));
         }
     }
 }

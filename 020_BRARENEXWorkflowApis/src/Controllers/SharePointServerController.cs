@@ -1,3 +1,4 @@
+using System.Net;
 using System.Net.Http;
 using System.Runtime.CompilerServices;
 using System.Web.Http;
@@ -34,7 +35,8 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [HttpPost]
         public HttpResponseMessage CheckConnection(SharePointSettingsDto sharePointSettings)
         {
-            return null;
+            _sharePointServerTransaction.CheckConnection(sharePointSettings);
+            return HttpStatus(HttpStatusCode.OK, CreateStatus(200, "Success", ""));
         }
 
         /// <summary>
@@ -45,7 +47,8 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Route("web-applications", Name = "GetSharePointWebApplications")]
         public HttpResponseMessage GetSharePointWebApplications(SharePointSettingsDto sharePointSettings)
         {
-            return null;
+            _sharePointServerTransaction.CheckConnection(sharePointSettings);
+            return HttpStatus(HttpStatusCode.OK, _sharePointServerTransaction.GetWebApplications(sharePointSettings));
         }
 
         /// <summary>
@@ -57,7 +60,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Route("{serverRoleId:min(1)}/web-applications", Name = "GetSharePointServerWebApplications")]
         public HttpResponseMessage GetSharePointServerWebApplications(int serverRoleId)
         {
-            return null;
+            return HttpStatus(HttpStatusCode.OK, _sharePointServerTransaction.GetWebApplications(serverRoleId));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -65,7 +68,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [HttpGet]
         public HttpResponseMessage GetSharePointServerLocales(int serverRoleId)
         {
-            return null;
+            return HttpStatus(HttpStatusCode.OK, _sharePointServerTransaction.GetLocales(serverRoleId));
         }
 
         /// <summary>
@@ -77,7 +80,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Route("{serverRoleId:min(1)}/locales/{localeId}/web-templates", Name = "GetSharePointServerWebTemplates")]
         public HttpResponseMessage GetSharePointServerWebTemplates(int serverRoleId, string localeId)
         {
-            return null;
+            return HttpStatus(HttpStatusCode.OK, _sharePointServerTransaction.GetWebTemplates(serverRoleId, localeId));
         }
     }
 }

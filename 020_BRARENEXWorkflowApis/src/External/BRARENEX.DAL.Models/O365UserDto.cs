@@ -10,5 +10,8 @@ namespace BRARENEX.DAL.Models
         public bool IsExchangeOnPrimise { get; set; }
         public string UserType { get; set; }
         public bool IsActive { get; set; }
+        public int Id { get; set; }
+        public int OrganizationId { get; set; }
+        public System.Collections.Generic.List<string> Licenses { get; set; }
     }
 }

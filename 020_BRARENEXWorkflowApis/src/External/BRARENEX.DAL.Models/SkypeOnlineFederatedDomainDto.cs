@@ -2,5 +2,6 @@ namespace BRARENEX.DAL.Models
 {
     public partial class SkypeOnlineFederatedDomainDto
     {
+        public string DomainName { get; set; }
     }
 }

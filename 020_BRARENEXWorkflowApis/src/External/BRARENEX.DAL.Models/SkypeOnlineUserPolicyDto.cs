@@ -2,5 +2,6 @@ namespace BRARENEX.DAL.Models
 {
     public partial class SkypeOnlineUserPolicyDto
     {
+        public string PolicyName { get; set; }
     }
 }

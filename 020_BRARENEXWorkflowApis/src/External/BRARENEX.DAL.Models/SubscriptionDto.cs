@@ -24,5 +24,6 @@ namespace BRARENEX.DAL.Models
         public string SubscriptionNotes { get; set; }
         public Office365ServerRole CspSettings { get; set; } = new Office365ServerRole();
         public List<ValidationSummary> SubscriptionValidations { get; set; } = new List<ValidationSummary>();
+        public bool IsActive { get; set; }
     }
 }

@@ -2,5 +2,6 @@ namespace BRARENEX.Workflow.Apis.Models.ExchangeServer
 {
     public partial class UserMailboxPasswordDto
     {
+        public string Password { get; set; }
     }
 }

@@ -4,6 +4,6 @@ namespace BRARENEX.Workflow.Apis.Models.Skype
     {
         public int Id { get; set; }
         public string Fqdn { get; set; }
-        public int SkypeUsersNumber { get; set; }
+        public int? SkypeUsersNumber { get; set; }
     }
 }

@@ -6,5 +6,7 @@ namespace BRARENEX.Workflow.Apis.Models.Skype
         public string QueueType { get; set; }
         public int DisplayNumber { get; set; }
         public int OwnerId { get; set; }
+        public string WorkflowName { get; set; }
+        public string Status { get; set; }
     }
 }

@@ -9,6 +9,8 @@ namespace BRARENEX.Workflow.Apis.Transactions.Interfaces
         void UpdateO365UserLicense(int userId, BRARENEX.DAL.Models.O365UpdateLicenseDto input, int apiUserProfileId);
         void RemoveO365UserLicense(int userId, BRARENEX.DAL.Models.O365UpdateLicenseDto input, int apiUserProfileId);
         void Delete(int userId);
-        object GetO365User(int o365UserId, int apiUserProfileId);
+        /// <summary>The users of an organization, those matching the search when it names one.</summary>
+        List<BRARENEX.DAL.Models.O365UserDto> GetO365Users(int organizationId, BRARENEX.DAL.Models.O365UserSearchDto searchDto, int apiUserProfileId);
+        BRARENEX.DAL.Models.O365UserDto GetO365User(int o365UserId, int apiUserProfileId);
     }
 }

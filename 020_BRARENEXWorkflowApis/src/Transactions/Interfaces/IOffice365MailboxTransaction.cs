@@ -1,6 +1,49 @@
 namespace BRARENEX.Workflow.Apis.Transactions.Interfaces
 {
+    /// <summary>
+    /// The user mailboxes of Office 365 organizations: the members the hosted Exchange mailboxes
+    /// have too, and the password and ActiveSync policy that Office 365 sets itself.
+    /// </summary>
     public partial interface IOffice365MailboxTransaction
     {
+        BRARENEX.Workflow.Apis.Models.Results.ExgMailBoxDetailsResult GetExgMailBoxDetails(int exgMailboxId);
+        System.Collections.Generic.List<BRARENEX.Workflow.Apis.Models.Results.ExgMailBoxDetailsResult> GetAllExgMailBoxs(BRARENEX.Workflow.Apis.Models.ExchangeServer.ExgMailboxSearchDto searchDto);
+        BRARENEX.Workflow.Apis.Models.Results.ArchiveResourceMailboxSettingsResult AddArchiveMailbox(int mailboxId, BRARENEX.Workflow.Apis.Models.ExchangeServer.CreateArchiveMailboxDto arcMbxDet, int headerApiUserId);
+        BRARENEX.Workflow.Apis.Models.Results.ArchiveResourceMailboxSettingsResult GetArchiveMailboxSettings(int mailboxId);
+        BRARENEX.Workflow.Apis.Models.Results.ArchiveResourceMailboxSettingsResult UpdateArchiveMailboxStatus(int mailboxId, BRARENEX.Workflow.Apis.Models.ExchangeServer.UpdateArchiveMailboxStatusDto arcMbxDet, int headerApiUserId);
+        BRARENEX.Workflow.Apis.Models.ExchangeServer.UpdateUserGeneralPropertiesDto UpdateUserGeneralProperties(int mailboxId, BRARENEX.Workflow.Apis.Models.ExchangeServer.UpdateUserGeneralPropertiesDto input, int headerApiUserId);
+        BRARENEX.Workflow.Apis.Models.ExchangeServer.UpdateUserGeneralPropertiesDto GetUserMailboxGeneralProperties(int mailboxId);
+        System.Collections.Generic.List<BRARENEX.Workflow.Apis.Models.Exchange.EmailAddressDto> GetUserMailboxEmailAddresses(int mailboxId);
+        System.Collections.Generic.List<BRARENEX.Workflow.Apis.Models.Exchange.EmailAddressDto> AddUserMailboxEmailAddresses(int mailboxId, BRARENEX.Workflow.Apis.Models.ExchangeServer.AddUserMailboxEmailAddressDto mbxDet, int headerApiUserId);
+        System.Collections.Generic.List<BRARENEX.Workflow.Apis.Models.Exchange.EmailAddressDto> DeleteUserMailboxEmailAddresses(int mailboxId, BRARENEX.Workflow.Apis.Models.ExchangeServer.DeleteUserMailboxEmailAddressDto mbxDet, int headerApiUserId);
+        System.Collections.Generic.List<BRARENEX.Workflow.Apis.Models.Exchange.EmailAddressDto> SetPrimaryEmailAddresses(int mailboxId, BRARENEX.Workflow.Apis.Models.ExchangeServer.SetPrimaryEmailAddressDto mbxDet, int headerApiUserId);
+        BRARENEX.Workflow.Apis.Models.Exchange.ExchangeRecipientListDto GetUserSendOnBehalfUsers(int mailboxId);
+        BRARENEX.Workflow.Apis.Models.Exchange.ExchangeRecipientListDto AddUserSendOnBehalfUsers(int mailboxId, BRARENEX.Workflow.Apis.Models.Exchange.ExchangeRecipientListDto mbxDet, int headerApiUserId);
+        BRARENEX.Workflow.Apis.Models.Exchange.ExchangeRecipientListDto RemoveUserSendOnBehalfUsers(int mailboxId, BRARENEX.Workflow.Apis.Models.Exchange.ExchangeRecipientListDto mbxDet, int headerApiUserId);
+        BRARENEX.Workflow.Apis.Models.ExchangeServer.UserMailboxAdvancedPropertiesDto GetUserMailboxAdvancedProperties(int mailboxId);
+        BRARENEX.Workflow.Apis.Models.ExchangeServer.UserMailboxAdvancedPropertiesDto UpdateUserMailboxAdvancedProperties(int mailboxId, BRARENEX.Workflow.Apis.Models.ExchangeServer.UserMailboxAdvancedPropertiesDto input, int headerApiUserId);
+        BRARENEX.Workflow.Apis.Models.Exchange.ExchangeRecipientListDto GetUserAcceptedSenders(int mailboxId);
+        BRARENEX.Workflow.Apis.Models.Exchange.ExchangeRecipientListDto AddUserAcceptedSenders(int mailboxId, BRARENEX.Workflow.Apis.Models.Exchange.ExchangeRecipientListDto mbxDet, int headerApiUserId);
+        BRARENEX.Workflow.Apis.Models.Exchange.ExchangeRecipientListDto RemoveUserAcceptedSenders(int mailboxId, BRARENEX.Workflow.Apis.Models.Exchange.ExchangeRecipientListDto mbxDet, int headerApiUserId);
+        BRARENEX.Workflow.Apis.Models.Exchange.ExchangeRecipientListDto GetUserRejectedSenders(int mailboxId);
+        BRARENEX.Workflow.Apis.Models.Exchange.ExchangeRecipientListDto AddUserRejectedSenders(int mailboxId, BRARENEX.Workflow.Apis.Models.Exchange.ExchangeRecipientListDto mbxDet, int headerApiUserId);
+        BRARENEX.Workflow.Apis.Models.Exchange.ExchangeRecipientListDto RemoveUserRejectedSenders(int mailboxId, BRARENEX.Workflow.Apis.Models.Exchange.ExchangeRecipientListDto mbxDet, int headerApiUserId);
+        BRARENEX.Workflow.Apis.Models.Exchange.ExchangeRecipientListDto GetUserFullAccessPermission(int mailboxId);
+        BRARENEX.Workflow.Apis.Models.Exchange.ExchangeRecipientListDto AddUserFullAccessPermission(int mailboxId, BRARENEX.Workflow.Apis.Models.Exchange.ExchangeRecipientListDto mbxDet, int headerApiUserId);
+        BRARENEX.Workflow.Apis.Models.Exchange.ExchangeRecipientListDto RemoveUserFullAccessPermission(int mailboxId, BRARENEX.Workflow.Apis.Models.Exchange.ExchangeRecipientListDto mbxDet, int headerApiUserId);
+        BRARENEX.Workflow.Apis.Models.Exchange.ExchangeRecipientListDto AddUserSendAsPermission(int mailboxId, BRARENEX.Workflow.Apis.Models.Exchange.ExchangeRecipientListDto mbxDet, int headerApiUserId);
+        BRARENEX.Workflow.Apis.Models.Exchange.ExchangeRecipientListDto RemoveUserSendAsPermission(int mailboxId, BRARENEX.Workflow.Apis.Models.Exchange.ExchangeRecipientListDto mbxDet, int headerApiUserId);
+        BRARENEX.Workflow.Apis.Models.Exchange.ExchangeRecipientListDto GetUserSendAsPermission(int mailboxId);
+        BRARENEX.Workflow.Apis.Models.Exchange.ExchangeMailboxForwardingDto GetUserForwardingAddress(int mailboxId);
+        BRARENEX.Workflow.Apis.Models.Exchange.ExchangeMailboxForwardingDto UpdateUserForwardingAddress(int mailboxId, BRARENEX.Workflow.Apis.Models.Exchange.ExchangeMailboxForwardingDto mbxDet, int headerApiUserId);
+        object GetUserStatistics(int mailboxId);
+        BRARENEX.Workflow.Apis.Models.ExchangeServer.LitigationHoldSettingsDto GetMailboxLitigationHoldSettings(int mailboxId);
+        BRARENEX.Workflow.Apis.Models.ExchangeServer.LitigationHoldSettingsDto UpdateMailboxLitigationHoldSettings(int mailboxId, BRARENEX.Workflow.Apis.Models.ExchangeServer.LitigationHoldSettingsDto mbxLitigationHoldSettingsDto, int headerApiUserId);
+        BRARENEX.Workflow.Apis.Models.Exchange.ExchangeRecipientListDto GetAllListsOfUserMailbox(int mailboxId);
+        BRARENEX.Workflow.Apis.Models.Exchange.ExchangeRecipientListDto AddUserMailboxToList(int mailboxId, BRARENEX.Workflow.Apis.Models.Exchange.ExchangeRecipientListDto input, int headerApiUserId);
+        BRARENEX.Workflow.Apis.Models.Exchange.ExchangeRecipientListDto RemoveUserMailboxFromList(int mailboxId, BRARENEX.Workflow.Apis.Models.Exchange.ExchangeRecipientListDto input, int headerApiUserId);
+        void ChangeUserMailboxPassword(int mailboxId, BRARENEX.Workflow.Apis.Models.ExchangeServer.UserMailboxPasswordDto input, int apiUserId);
+        BRARENEX.Workflow.Apis.Models.ExchangeServer.UpdateMailboxASyncDto UpdateMailboxASyncPolicy(int mailboxId, BRARENEX.Workflow.Apis.Models.ExchangeServer.UpdateMailboxASyncDto input, int apiUserId);
+        BRARENEX.Workflow.Apis.Models.ExchangeServer.UpdateMailboxASyncDto GetMailboxASyncPolicy(int mailboxId);
     }
 }

@@ -2,8 +2,8 @@ namespace BRARENEX.Workflow.Apis.Transactions.Interfaces
 {
     public partial interface ISkypeFederatedDomainTransaction
     {
-        object Add(int serverRoleId, BRARENEX.Workflow.Apis.Models.Skype.SkypeFederatedDomainDto input);
-        object Delete(int serverRoleId, string domainName);
-        object GetFederatedDomains(int serverRoleId);
+        BRARENEX.Workflow.Apis.Models.Skype.SkypeFederatedDomainDto Add(int serverRoleId, BRARENEX.Workflow.Apis.Models.Skype.SkypeFederatedDomainDto input);
+        bool Delete(int serverRoleId, string domainName);
+        System.Collections.Generic.List<BRARENEX.Workflow.Apis.Models.Skype.SkypeFederatedDomainDto> GetFederatedDomains(int serverRoleId);
     }
 }

@@ -4,6 +4,6 @@ namespace BRARENEX.Workflow.Apis.Transactions.Interfaces
     {
         BRARENEX.Workflow.Apis.Models.Skype.SkypeRegistrarPoolDto GetRegistrarPoolDetails(int poolId);
         BRARENEX.Workflow.Apis.Models.Skype.SkypeRegistrarPoolDto GetRegistrarPoolDetails(string fqdn);
-        object GetSkypeUserPolicies(int serverRoleId);
+        System.Collections.Generic.List<string> GetSkypeUserPolicies(int serverRoleId);
     }
 }

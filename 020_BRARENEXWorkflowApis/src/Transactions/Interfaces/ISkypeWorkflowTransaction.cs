@@ -10,10 +10,10 @@ namespace BRARENEX.Workflow.Apis.Transactions.Interfaces
         BRARENEX.Workflow.Apis.Models.Skype.SkypeWorkflowDto GetSkypeWorkflowDetails(int workflowId);
         bool DeleteSkypeWorkflow(int workflowId);
         BRARENEX.Workflow.Apis.Models.Results.WorkflowSettingsResult GetWorkflowSettings(int workflowId);
-        object UpdateWorkflowActivationStatus(int workflowId, string status);
-        object UpdateWorkflowFederationStatus(int workflowId, string status);
-        object UpdateWorkflowAnonymityStatus(int workflowId, string status);
-        object UpdateSkypeWorkflowGeneralSettings(int workflowId, BRARENEX.Workflow.Apis.Models.Skype.SkypeWorkflowGeneralSettingsDto skypeWorkflowSettingsDto);
-        object UpdateWorkflowIvrSettings(int workflowId, BRARENEX.Workflow.Apis.Models.Skype.SkypeWorkflowIvrSettingsDto skypeWorkflowIvrDto);
+        BRARENEX.Workflow.Apis.Models.Results.WorkflowSettingsResult UpdateWorkflowActivationStatus(int workflowId, string status);
+        BRARENEX.Workflow.Apis.Models.Results.WorkflowSettingsResult UpdateWorkflowFederationStatus(int workflowId, string status);
+        BRARENEX.Workflow.Apis.Models.Results.WorkflowSettingsResult UpdateWorkflowAnonymityStatus(int workflowId, string status);
+        BRARENEX.Workflow.Apis.Models.Results.WorkflowSettingsResult UpdateSkypeWorkflowGeneralSettings(int workflowId, BRARENEX.Workflow.Apis.Models.Skype.SkypeWorkflowGeneralSettingsDto skypeWorkflowSettingsDto);
+        BRARENEX.Workflow.Apis.Models.Results.WorkflowSettingsResult UpdateWorkflowIvrSettings(int workflowId, BRARENEX.Workflow.Apis.Models.Skype.SkypeWorkflowIvrSettingsDto skypeWorkflowIvrDto);
     }
 }
