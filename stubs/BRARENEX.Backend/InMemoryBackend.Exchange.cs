@@ -47,6 +47,12 @@ namespace BRARENEX.Backend
 
     public partial class InMemoryBackend
     {
+        /// <summary>The backend serves its Exchange provisioning API (ExchangeApi.cs).</summary>
+        public InMemoryBackend()
+        {
+            ExchangeApi.Serve(this);
+        }
+
         public Table<RecipientRecord> Recipients { get; } = new Table<RecipientRecord>();
         /// <summary>The organizations' Exchange provisioning status, by organization.</summary>
         public Dictionary<int, int> ExchangeStatus { get; } = new Dictionary<int, int>();
@@ -199,6 +205,12 @@ namespace BRARENEX.Backend
 
         public ExgAddMailboxDto AddExgMailbox(ExgAddMailboxDto newMailbox, int apiUserId)
         {
+            // A mailbox the Exchange API made is recorded with the panel user it was made for.
+            if (Recipients.Find(newMailbox.Id) is RecipientRecord made && made.Kind == RecipientKinds.Mailbox)
+            {
+                made.OwnerId = apiUserId;
+                return newMailbox;
+            }
             var address = newMailbox.UserName + "@" + newMailbox.Domain;
             if (Recipients.All().Any(r => r.EmailAddresses.Any(a => string.Equals(a.Address, address, StringComparison.OrdinalIgnoreCase))))
                 throw new ConflictException($"The address {address} is in use.");

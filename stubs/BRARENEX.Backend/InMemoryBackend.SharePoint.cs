@@ -4,6 +4,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using BRARENEX.Common.Provisioning.Dtos.FarmConfiguration;
+using FarmSiteDto = BRARENEX.Common.Provisioning.Dtos.SharePoint.SharePointSiteDto;
+using SharePointSiteUserDto = BRARENEX.Common.Provisioning.Dtos.SharePoint.SharePointSiteUserDto;
+using BRARENEX.Provisioning.Endpoints;
 using BRARENEX.Workflow.Apis.Models.Organization;
 using BRARENEX.Workflow.Apis.Models.Results;
 using BRARENEX.Workflow.Apis.Models.SharePoint;
@@ -126,5 +130,40 @@ namespace BRARENEX.Backend
 
         public List<SharePointWebTemplateDto> GetWebTemplates(int serverRoleId, string localeId) =>
             WebTemplates.All().Where(t => t.ServerRoleId == serverRoleId && t.Template.LocaleId == localeId).Select(t => t.Template).ToList();
+
+        // The organizations' SharePoint endpoints (by portal address) and the sites of their farms.
+
+        public Dictionary<string, List<FarmSiteDto>> SharePointFarms { get; } = new Dictionary<string, List<FarmSiteDto>>(StringComparer.OrdinalIgnoreCase);
+
+        private static EndpointStatusDto EndpointStatus(string failure) =>
+            new EndpointStatusDto { StatusID = failure == null ? EndpointResponseStatus.Success : EndpointResponseStatus.Failed, StatusMessage = failure };
+
+        /// <summary>Why the endpoint refuses the call (null: it does not): no permission, or no farm at the address.</summary>
+        private string EndpointRefusal(EndpointsData data, string portalUrl) =>
+            string.IsNullOrEmpty(data?.OrgEndpointPermissionRequestToken) ? "No permission to call the endpoint."
+            : portalUrl == null || !SharePointFarms.ContainsKey(portalUrl) ? $"No SharePoint endpoint at {portalUrl}." : null;
+
+        private FarmSiteDto FarmSite(string portalUrl, string siteUrl) =>
+            SharePointFarms[portalUrl].FirstOrDefault(s => string.Equals(s.Url, siteUrl, StringComparison.OrdinalIgnoreCase));
+
+        public SharePointFarmSitesDto GetSPWebApplications(EndpointsData data, string portalUrl)
+        {
+            var refusal = EndpointRefusal(data, portalUrl);
+            return new SharePointFarmSitesDto { Status = EndpointStatus(refusal), SharePointSites = refusal == null ? SharePointFarms[portalUrl].ToList() : new List<FarmSiteDto>() };
+        }
+
+        public SharePointFarmUsersDto GetSPSiteUsers(EndpointsData data, string portalUrl, string siteUrl)
+        {
+            var refusal = EndpointRefusal(data, portalUrl) ?? (FarmSite(portalUrl, siteUrl) == null ? $"No site {siteUrl}." : null);
+            return new SharePointFarmUsersDto { Status = EndpointStatus(refusal), SharePointUsers = refusal == null ? FarmSite(portalUrl, siteUrl).SharePointUsers.ToList() : new List<SharePointSiteUserDto>() };
+        }
+
+        public SharePointFarmUsersDto CreateSPUser(EndpointsData data, string portalUrl, string siteUrl, SharePointSiteUserDto user)
+        {
+            var refusal = EndpointRefusal(data, portalUrl) ?? (FarmSite(portalUrl, siteUrl) == null ? $"No site {siteUrl}." : null);
+            if (refusal == null && FarmSite(portalUrl, siteUrl).SharePointUsers.All(u => !string.Equals(u.UserName, user.UserName, StringComparison.OrdinalIgnoreCase)))
+                FarmSite(portalUrl, siteUrl).SharePointUsers.Add(user);
+            return GetSPSiteUsers(data, portalUrl, siteUrl);
+        }
     }
 }

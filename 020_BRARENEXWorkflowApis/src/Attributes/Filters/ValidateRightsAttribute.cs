@@ -8,6 +8,7 @@ using System.Web.Http.Controllers;
 using System.Web.Http.Filters;
 using BRARENEX.Workflow.Apis.Helper;
 using BRARENEX.Workflow.Apis.Models.Authentication;
+using BRARENEX.Workflow.Apis.Security;
 using BRARENEX.Workflow.Apis.Transactions.Interfaces;
 
 namespace BRARENEX.Workflow.Apis.Attributes.Filters
@@ -46,6 +47,7 @@ namespace BRARENEX.Workflow.Apis.Attributes.Filters
             }
 
             actionContext.Request.Properties[TokenDetailsKey] = details;
+            ApiSecurityContext.Current = new ApiSecurityContext { ApiUserID = details.ApiUserId, OrgEndpointPermissionRequestToken = token };
             actionContext.RequestContext.Principal = new GenericPrincipal(
                 new GenericIdentity(details.ApiUserId.ToString(), "Bearer"), new[] { details.RoleId.ToString() });
         }

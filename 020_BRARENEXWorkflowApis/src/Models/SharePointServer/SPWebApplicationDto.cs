@@ -8,6 +8,6 @@ namespace BRARENEX.Workflow.Apis.Models.SharePointServer
         public int SharePointWebApplicationID { get; set; }
         public string SharePointWebApplicationName { get; set; }
         public string Url { get; set; }
-        public System.Collections.Generic.List<SharepointSitesDto> SharepointSites { get; set; } = new System.Collections.Generic.List<SharepointSitesDto>();
+        public System.Collections.Generic.List<BRARENEX.DAL.Entities.SharepointSitesDto> SharepointSites { get; set; } = new System.Collections.Generic.List<BRARENEX.DAL.Entities.SharepointSitesDto>();
     }
 }

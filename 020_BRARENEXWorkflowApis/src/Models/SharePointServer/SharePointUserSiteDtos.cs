@@ -3,34 +3,6 @@ using BRARENEX.Workflow.Apis.Models.Shared;
 
 namespace BRARENEX.Workflow.Apis.Models.SharePointServer
 {
-    /// <summary>
-    /// A site of a web application as its user sees it: the user's site type names and the users of
-    /// the site with the roles the user is permitted.
-    /// </summary>
-    public class SharepointSitesDto
-    {
-        public int SharePointSiteID { get; set; }
-        public int SharePointWebApplicationID { get; set; }
-        public string Url { get; set; }
-        public string HostHeaderWebApplicationName { get; set; }
-        public int? SharePointSiteTypeID { get; set; }
-        public List<string> SiteTypes { get; set; } = new List<string>();
-        public List<SharepointUserDto> SharePointUsers { get; set; } = new List<SharepointUserDto>();
-    }
-
-    public class SharepointUserDto
-    {
-        public int SharePointUserID { get; set; }
-        public string UserName { get; set; }
-        public List<SharePointSiteRoleDto> SharePointSiteRoles { get; set; } = new List<SharePointSiteRoleDto>();
-    }
-
-    public class SharePointSiteRoleDto
-    {
-        public int SharePointSiteRoleID { get; set; }
-        public string Name { get; set; }
-    }
-
     /// <summary>A page of the caller's organization's web applications.</summary>
     public class SharePointUserWebApplicationListDto
     {
