@@ -16,16 +16,16 @@ namespace BRARENEX.Backend
     public partial class InMemoryBackend
     {
         /// <summary>The mail domains of the organizations' mail services.</summary>
-        public Table<MailDomainRecord> ExchangeMailDomains { get; } = new Table<MailDomainRecord>();
+        public Table<ExchangeMailDomainRecord> ExchangeMailDomains { get; } = new Table<ExchangeMailDomainRecord>();
 
-        private MailDomainRecord ExchangeMailDomain(int apiUserId, int id) =>
-            ExchangeMailDomains.Find(id) is MailDomainRecord d && (apiUserId == 0 || d.OwnerId == apiUserId) ? d : throw new NotFoundException($"Mail domain {id} was not found.");
+        private ExchangeMailDomainRecord ExchangeMailDomain(int apiUserId, int id) =>
+            ExchangeMailDomains.Find(id) is ExchangeMailDomainRecord d && (apiUserId == 0 || d.OwnerId == apiUserId) ? d : throw new NotFoundException($"Mail domain {id} was not found.");
 
         public Office365MailDomainDto AddOffice365MailDomain(int apiUserId, Office365MailDomainDto input)
         {
             if (ExchangeMailDomains.All().Any(d => string.Equals(d.MailDomain, input.MailDomain, StringComparison.OrdinalIgnoreCase)))
                 throw new ConflictException($"The mail domain {input.MailDomain} is in use.");
-            var domain = ExchangeMailDomains.Add(new MailDomainRecord
+            var domain = ExchangeMailDomains.Add(new ExchangeMailDomainRecord
             {
                 OwnerId = apiUserId,
                 OrganizationId = input.OrganizationId,
@@ -227,7 +227,7 @@ namespace BRARENEX.Backend
     /// <summary>
     /// A mail domain of an organization and the DNS record that verifies it.
     /// </summary>
-    public class MailDomainRecord : IRecord
+    public class ExchangeMailDomainRecord : IRecord
     {
         public int Id { get; set; }
         public int OwnerId { get; set; }
