@@ -183,7 +183,7 @@ namespace BRARENEX.Backend
             failed.Length == 0 ? null : new ExchangeRecipientListDto { IdList = failed.Split(',').Select(int.Parse).ToList() };
     }
 
-    public partial class InMemoryBackend : IExchangeDistributionListTransaction
+    public partial class InMemoryBackend : IExchangeDistributionListTransaction, IO365DistributionListTransaction
     {
         private RecipientRecord DistributionList(int id) =>
             Recipient(id) is RecipientRecord r && r.Kind == RecipientKinds.DistributionList ? r : throw new NotFoundException($"Distribution list {id} was not found.");
@@ -234,6 +234,17 @@ namespace BRARENEX.Backend
                 .Select(Mapper.Map<ExchangeDistributionListDto>).ToList();
 
         public bool IsUserDistributionListMember(int id, int distributionlistsId, int ownerId) => DistributionList(distributionlistsId).List("Members").Contains(ownerId);
+
+        /// <summary>The list's administrators become those of the input.</summary>
+        public ExchangeRecipientListDto UpdateExchangeListAdministrators(int distributionlistsId, UpdateExchangeDLAdminDto input)
+        {
+            DistributionList(distributionlistsId).List("Administrators").Clear();
+            return Change(distributionlistsId, "Administrators", input.IdList ?? new List<int>(), true);
+        }
+
+        public ExchangeRecipientListDto GetExchangeDistributionListSendAsPermission(int distributionlistsId) => Listed(DistributionList(distributionlistsId).Id, "SendAs");
+        public ExchangeRecipientListDto AddExchangeDistributionListSendAsPermission(int distributionlistsId, int recipientId) => Change(DistributionList(distributionlistsId).Id, "SendAs", new[] { recipientId }, true);
+        public void RemoveExchangeDistributionListSendAsPermission(int distributionlistsId, int recipientId) => Change(DistributionList(distributionlistsId).Id, "SendAs", new[] { recipientId }, false);
     }
 
     public partial class InMemoryBackend : IExchangeMailContactTransaction, IOffice365MailContactTransaction

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Web;
@@ -1513,7 +1514,23 @@ namespace BRARENEX.Workflow.Apis.Controllers
         public HttpResponseMessage CheckBulkMailboxFeasibility(int organizationId, ExchangeRecipientListDto inputDto)
         {
 
-            return null;
+            try
+            {
+                if (!CanUserAccessResource("46F12489-6ACE-4A93-93F7-23E470C87BAF", organizationId))
+                    return ActionContext.Request.CreateResponse(HttpStatusCode.Forbidden, new { Message = Resources.ExchangeServer.NoRightToAssignOrganization });
+
+                // Each id of the list is the mailbox policy of one mailbox to add: the organization must
+                // take more users, and each policy as many mailboxes as the list holds of it.
+                var policies = (inputDto.IdList ?? new System.Collections.Generic.List<int>()).GroupBy(policyId => policyId);
+                var feasible = _organizationTransaction.AreMoreUsersAllowed(organizationId)
+                               && policies.All(policy => _organizationTransaction.AreMailboxesAllowedForAccountUsage(organizationId, policy.Key, policy.Count()));
+                return ActionContext.Request.CreateResponse(HttpStatusCode.OK, new { IsFeasible = feasible });
+            }
+            catch (Exception exception)
+            {
+                LoggingManager.Error("Error in CheckBulkMailboxFeasibility ", exception);
+                return ActionContext.Request.CreateErrorResponse(HttpStatusCode.InternalServerError, Messages.ErrorOccurred);
+            }
         }
 
         [HttpPost]

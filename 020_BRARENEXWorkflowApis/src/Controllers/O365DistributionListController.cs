@@ -1,8 +1,10 @@
+using System.Net;
 using System.Net.Http;
 using System.Web.Http;
 using BRARENEX.Workflow.Apis.Attributes.Filters;
 using BRARENEX.Workflow.Apis.Models.Exchange;
 using BRARENEX.Workflow.Apis.Models.ExchangeServer;
+using BRARENEX.Workflow.Apis.Services.ExceptionService.Exceptions;
 using BRARENEX.Workflow.Apis.Transactions.Interfaces;
 
 namespace BRARENEX.Workflow.Apis.Controllers
@@ -26,6 +28,9 @@ namespace BRARENEX.Workflow.Apis.Controllers
 		/// </summary>
 		public O365DistributionListController(IO365DistributionListTransaction exchangeDistributionListTransaction, IUserPermissionsTransaction userPermTransaction, IOrganizationTransaction orgTransaction)
 		{
+			distributionListTransaction = exchangeDistributionListTransaction;
+			userPermissionsTransaction = userPermTransaction;
+			organizationTransaction = orgTransaction;
 		}
 
 		/// <summary>
@@ -39,7 +44,17 @@ namespace BRARENEX.Workflow.Apis.Controllers
 		[Route("")]
 		public HttpResponseMessage AddExchangeDistributionList(ExchangeDistributionListDto input)
 		{
-			return default(HttpResponseMessage);
+			try
+			{
+				var distributionList = distributionListTransaction.CreateExchangeDistributionList(input, CurrentUser);
+
+				var response = Request.CreateResponse(System.Net.HttpStatusCode.Created, distributionList);
+				return response;
+			}
+			catch (ExchangeDistributionListException)
+			{
+				return Request.CreateResponse(HttpStatusCode.InternalServerError);
+			}
 		}
 
 		/// <summary>
@@ -51,7 +66,22 @@ namespace BRARENEX.Workflow.Apis.Controllers
 		[HttpGet]
 		public HttpResponseMessage GetAllExchangeDistributionLists([FromUri] ExchangeDistributionListSearchDto searchDto)
 		{
-			return default(HttpResponseMessage);
+			try
+			{
+				if (searchDto.OwnerId == null)
+				{
+					searchDto.OwnerId = CurrentUser.Id;
+				}
+
+				var exchangeDistributionList = distributionListTransaction.GetAllExchangededDistributionLists(CurrentUser.OrganizationId, CurrentUser.Id, searchDto);
+
+				var response = Request.CreateResponse(HttpStatusCode.OK, exchangeDistributionList);
+				return response;
+			}
+			catch (ExchangeDistributionListException)
+			{
+				return Request.CreateResponse(HttpStatusCode.InternalServerError);
+			}
 		}
 
 		/// <summary>
@@ -64,7 +94,14 @@ namespace BRARENEX.Workflow.Apis.Controllers
 		[ValidateModel]
 		public HttpResponseMessage UpdateExchangeDLAdministrator(int distributionlistsId, UpdateExchangeDLAdminDto input)
 		{
-			return default(HttpResponseMessage);
+			try
+			{
+				return Request.CreateResponse(HttpStatusCode.OK, distributionListTransaction.UpdateExchangeListAdministrators(distributionlistsId, input));
+			}
+			catch (ExchangeDistributionListException e)
+			{
+				return Request.CreateResponse(HttpStatusCode.InternalServerError, e.Message);
+			}
 		}
 
 		/// <summary>
@@ -76,7 +113,17 @@ namespace BRARENEX.Workflow.Apis.Controllers
 		[HttpGet]
 		public HttpResponseMessage GetOffice365DLDetails(int distributionlistId)
 		{
-			return default(HttpResponseMessage);
+			try
+			{
+				var data = distributionListTransaction.GetExchangeDLDetails(distributionlistId);
+				return Request.CreateResponse(HttpStatusCode.OK, data);
+
+			}
+			catch (ExchangeDistributionListException e)
+			{
+				return Request.CreateResponse(HttpStatusCode.InternalServerError, e.Message);
+
+			}
 		}
 
 		/// <summary>
@@ -88,7 +135,17 @@ namespace BRARENEX.Workflow.Apis.Controllers
 		[HttpDelete]
 		public HttpResponseMessage DeleteExchangeDistributionList(int distributionlistId)
 		{
-			return default(HttpResponseMessage);
+			try
+			{
+				distributionListTransaction.DeleteExchangeDistributionList(distributionlistId);
+				return Request.CreateResponse(HttpStatusCode.OK);
+
+			}
+			catch (ExchangeDistributionListException e)
+			{
+				return Request.CreateResponse(HttpStatusCode.InternalServerError, e.Message);
+
+			}
 		}
 
 		/// <summary>
@@ -99,7 +156,17 @@ namespace BRARENEX.Workflow.Apis.Controllers
 		[Route("{distributionlistsId:int:min(1)}/members", Name = "GetOffice365ListMembers")]
 		public HttpResponseMessage GetOffice365ListMembers(int distributionlistsId)
 		{
-			return default(HttpResponseMessage);
+			try
+			{
+				var mailbox = distributionListTransaction.GetExchangeDistributionListMembers(distributionlistsId);
+				return Request.CreateResponse(HttpStatusCode.OK, mailbox);
+
+			}
+			catch (ExchangeDistributionListException e)
+			{
+				return Request.CreateResponse(HttpStatusCode.InternalServerError, e.Message);
+
+			}
 		}
 
 		/// <summary>
@@ -112,7 +179,17 @@ namespace BRARENEX.Workflow.Apis.Controllers
 		[Audit("O365DistributionList", "UpdateExchangeListMembers", "distributionlistsId", "")]
 		public HttpResponseMessage UpdateExchangeListMembers(int distributionlistsId, ExchangeDistributionListMembersDto membersDto)
 		{
-			return default(HttpResponseMessage);
+			try
+			{
+				var resp = distributionListTransaction.UpdateExchangeDistributionListMembers(distributionlistsId, membersDto);
+				return Request.CreateResponse(HttpStatusCode.OK, resp);
+
+			}
+			catch (ExchangeDistributionListException e)
+			{
+				return Request.CreateResponse(HttpStatusCode.InternalServerError, e.Message);
+
+			}
 		}
 
 		/// <summary>
@@ -125,7 +202,16 @@ namespace BRARENEX.Workflow.Apis.Controllers
 		[HttpDelete]
 		public HttpResponseMessage RemoveListExchangeListMembers(int distributionlistsId, [FromBody] ExchangeRecipientListDto listDet)
 		{
-			return default(HttpResponseMessage);
+			try
+			{
+				var dataset = distributionListTransaction.RemoveExchangeListMembers(distributionlistsId, listDet.RecipientId);
+				return Request.CreateResponse(HttpStatusCode.NoContent);
+			}
+			catch (ExchangeDistributionListException e)
+			{
+				return Request.CreateResponse(HttpStatusCode.InternalServerError, e.Message);
+
+			}
 		}
 
 		[ValidateModel]
@@ -133,7 +219,16 @@ namespace BRARENEX.Workflow.Apis.Controllers
 		[HttpGet]
 		public HttpResponseMessage GetListAcceptedSenders(int distributionlistsId)
 		{
-			return default(HttpResponseMessage);
+			try
+			{
+				var resp = distributionListTransaction.GetExchangeDistributionListAcceptedSenders(distributionlistsId);
+				return Request.CreateResponse(HttpStatusCode.OK, resp);
+			}
+			catch (ExchangeDistributionListException e)
+			{
+				return Request.CreateResponse(HttpStatusCode.InternalServerError, e.Message);
+
+			}
 		}
 
 		[HttpPut]
@@ -142,7 +237,16 @@ namespace BRARENEX.Workflow.Apis.Controllers
 		[ValidateModel]
 		public HttpResponseMessage AddListAcceptedSenders(int distributionlistsId, ExchangeRecipientListDto listDet)
 		{
-			return default(HttpResponseMessage);
+			try
+			{
+				var resp = distributionListTransaction.AddExchangeDistributionListAcceptedSenders(distributionlistsId, listDet.RecipientId);
+				return Request.CreateResponse(HttpStatusCode.OK, resp);
+			}
+			catch (ExchangeDistributionListException e)
+			{
+				return Request.CreateResponse(HttpStatusCode.InternalServerError, e.Message);
+
+			}
 		}
 
 		[Route("{distributionlistsId:int:min(1)}/accepted-senders")]
@@ -151,7 +255,16 @@ namespace BRARENEX.Workflow.Apis.Controllers
 		[Audit("O365DistributionList", "RemoveListAcceptedSenders", "distributionlistsId", "")]
 		public HttpResponseMessage RemoveListAcceptedSenders(int distributionlistsId, [FromBody] ExchangeRecipientListDto listDet)
 		{
-			return default(HttpResponseMessage);
+			try
+			{
+				distributionListTransaction.RemoveExchangeDistributionListAcceptedSenders(distributionlistsId, listDet.RecipientId);
+				return Request.CreateResponse(HttpStatusCode.NoContent);
+			}
+			catch (ExchangeDistributionListException e)
+			{
+				return Request.CreateResponse(HttpStatusCode.InternalServerError, e.Message);
+
+			}
 		}
 
 		/// <summary>
@@ -162,7 +275,16 @@ namespace BRARENEX.Workflow.Apis.Controllers
 		[HttpGet]
 		public HttpResponseMessage GetListRejectedSenders(int distributionlistsId)
 		{
-			return default(HttpResponseMessage);
+			try
+			{
+				var resp = distributionListTransaction.GetExchangeDistributionListRejectedSenders(distributionlistsId);
+				return Request.CreateResponse(HttpStatusCode.OK, resp);
+			}
+			catch (ExchangeDistributionListException e)
+			{
+				return Request.CreateResponse(HttpStatusCode.InternalServerError, e.Message);
+
+			}
 		}
 
 		[HttpPut]
@@ -171,7 +293,16 @@ namespace BRARENEX.Workflow.Apis.Controllers
 		[Audit("O365DistributionList", "AddListRejectedSenders", "distributionlistsId", "")]
 		public HttpResponseMessage AddListRejectedSenders(int distributionlistsId, ExchangeRecipientListDto listDet)
 		{
-			return default(HttpResponseMessage);
+			try
+			{
+				var resp = distributionListTransaction.AddExchangeDistributionListRejectedSenders(distributionlistsId, listDet.RecipientId);
+				return Request.CreateResponse(HttpStatusCode.OK, resp);
+			}
+			catch (ExchangeDistributionListException e)
+			{
+				return Request.CreateResponse(HttpStatusCode.InternalServerError, e.Message);
+
+			}
 		}
 
 		[Audit("O365DistributionList", "RemoveListRejectedSenders", "distributionlistsId", "")]
@@ -180,7 +311,16 @@ namespace BRARENEX.Workflow.Apis.Controllers
 		[ValidateModel]
 		public HttpResponseMessage RemoveListRejectedSenders(int distributionlistsId, [FromBody] ExchangeRecipientListDto listDet)
 		{
-			return default(HttpResponseMessage);
+			try
+			{
+				distributionListTransaction.RemoveExchangeDistributionListRejectedSenders(distributionlistsId, listDet.RecipientId);
+				return Request.CreateResponse(HttpStatusCode.NoContent);
+			}
+			catch (ExchangeDistributionListException e)
+			{
+				return Request.CreateResponse(HttpStatusCode.InternalServerError, e.Message);
+
+			}
 		}
 
 		[HttpGet]
@@ -188,7 +328,16 @@ namespace BRARENEX.Workflow.Apis.Controllers
 		[ValidateModel]
 		public HttpResponseMessage GetListSendOnBehalfUsers(int distributionlistsId)
 		{
-			return default(HttpResponseMessage);
+			try
+			{
+				var resp = distributionListTransaction.GetExchangeDistributionListSendOnBehalfUsers(distributionlistsId);
+				return Request.CreateResponse(HttpStatusCode.OK, resp);
+			}
+			catch (ExchangeDistributionListException e)
+			{
+				return Request.CreateResponse(HttpStatusCode.InternalServerError, e.Message);
+
+			}
 		}
 
 		[ValidateModel]
@@ -197,7 +346,16 @@ namespace BRARENEX.Workflow.Apis.Controllers
 		[Audit("O365DistributionList", "AddListSendOnBehalfUsers", "distributionlistsId", "")]
 		public HttpResponseMessage AddListSendOnBehalfUsers(int distributionlistsId, ExchangeRecipientListDto listDet)
 		{
-			return default(HttpResponseMessage);
+			try
+			{
+				var resp = distributionListTransaction.AddExchangeDistributionListSendOnBehalfUsers(distributionlistsId, listDet.RecipientId);
+				return Request.CreateResponse(HttpStatusCode.OK, resp);
+			}
+			catch (ExchangeDistributionListException e)
+			{
+				return Request.CreateResponse(HttpStatusCode.InternalServerError, e.Message);
+
+			}
 		}
 
 		[Audit("O365DistributionList", "RemoveListSendOnBehalfUsers", "distributionlistsId", "")]
@@ -206,7 +364,16 @@ namespace BRARENEX.Workflow.Apis.Controllers
 		[HttpDelete]
 		public HttpResponseMessage RemoveListSendOnBehalfUsers(int distributionlistsId, [FromBody] ExchangeRecipientListDto listDet)
 		{
-			return default(HttpResponseMessage);
+			try
+			{
+				distributionListTransaction.RemoveExchangeDistributionListSendOnBehalfUsers(distributionlistsId, listDet.RecipientId);
+				return Request.CreateResponse(HttpStatusCode.NoContent);
+			}
+			catch (ExchangeDistributionListException e)
+			{
+				return Request.CreateResponse(HttpStatusCode.InternalServerError, e.Message);
+
+			}
 		}
 
 		[Audit("O365DistributionList", "AddListSendAsPermission", "distributionlistsId", "")]
@@ -215,7 +382,14 @@ namespace BRARENEX.Workflow.Apis.Controllers
 		[Route("{distributionlistsId:int:min(1)}/send-as-permission")]
 		public HttpResponseMessage AddListSendAsPermission(int distributionlistsId, ExchangeRecipientListDto listDet)
 		{
-			return default(HttpResponseMessage);
+			try
+			{
+				return Request.CreateResponse(HttpStatusCode.OK, distributionListTransaction.AddExchangeDistributionListSendAsPermission(distributionlistsId, listDet.RecipientId));
+			}
+			catch (ExchangeDistributionListException e)
+			{
+				return Request.CreateResponse(HttpStatusCode.InternalServerError, e.Message);
+			}
 		}
 
 		[ValidateModel]
@@ -224,7 +398,15 @@ namespace BRARENEX.Workflow.Apis.Controllers
 		[HttpDelete]
 		public HttpResponseMessage RemoveListSendAsPermission(int distributionlistsId, [FromBody] ExchangeRecipientListDto listDet)
 		{
-			return default(HttpResponseMessage);
+			try
+			{
+				distributionListTransaction.RemoveExchangeDistributionListSendAsPermission(distributionlistsId, listDet.RecipientId);
+				return Request.CreateResponse(HttpStatusCode.NoContent);
+			}
+			catch (ExchangeDistributionListException e)
+			{
+				return Request.CreateResponse(HttpStatusCode.InternalServerError, e.Message);
+			}
 		}
 
 		[Route("{distributionlistsId:int:min(1)}/send-as-permission")]
@@ -232,7 +414,14 @@ namespace BRARENEX.Workflow.Apis.Controllers
 		[ValidateModel]
 		public HttpResponseMessage GetListSendAsPermission(int distributionlistsId)
 		{
-			return default(HttpResponseMessage);
+			try
+			{
+				return Request.CreateResponse(HttpStatusCode.OK, distributionListTransaction.GetExchangeDistributionListSendAsPermission(distributionlistsId));
+			}
+			catch (ExchangeDistributionListException e)
+			{
+				return Request.CreateResponse(HttpStatusCode.InternalServerError, e.Message);
+			}
 		}
 
 		[Route("{distributionlistsId:int:min(1)}/email-addresses")]
@@ -240,7 +429,19 @@ namespace BRARENEX.Workflow.Apis.Controllers
 		[ValidateModel]
 		public HttpResponseMessage GetListEmailAddresses(int distributionlistsId)
 		{
-			return default(HttpResponseMessage);
+			try
+			{
+				var resp = distributionListTransaction.GetListEmailAddresses(CurrentUser.ApiUserId, distributionlistsId);
+				return Request.CreateResponse(HttpStatusCode.OK, resp);
+			}
+			catch (ExchangeServerException ese)
+			{
+				return Request.CreateResponse(HttpStatusCode.InternalServerError, ese.Message);
+			}
+			catch (ExchangeDistributionListException e)
+			{
+				return Request.CreateResponse(HttpStatusCode.InternalServerError, e.Message);
+			}
 		}
 
 		/// <summary>
@@ -253,7 +454,19 @@ namespace BRARENEX.Workflow.Apis.Controllers
 		[Audit("O365DistributionList", "AddListEmailAddress", "distributionlistsId", "")]
 		public HttpResponseMessage AddListEmailAddress(int distributionlistsId, AddRecipientEmailAddressDto listDet)
 		{
-			return default(HttpResponseMessage);
+			try
+			{
+				distributionListTransaction.AddListEmailAddress(CurrentUser.ApiUserId, distributionlistsId, listDet.EmailAddress);
+				return Request.CreateResponse(HttpStatusCode.OK);
+			}
+			catch (ExchangeServerException ese)
+			{
+				return Request.CreateResponse(HttpStatusCode.InternalServerError, ese.Message);
+			}
+			catch (ExchangeDistributionListException e)
+			{
+				return Request.CreateResponse(HttpStatusCode.InternalServerError, e.Message);
+			}
 		}
 
 		/// <summary>
@@ -266,7 +479,19 @@ namespace BRARENEX.Workflow.Apis.Controllers
 		[Audit("O365DistributionList", "DeleteListEmailAddress", "distributionlistsId", "")]
 		public HttpResponseMessage DeleteListEmailAddress(int distributionlistsId, [FromUri] DeleteRecipientEmailAddressDto listDet)
 		{
-			return default(HttpResponseMessage);
+			try
+			{
+				distributionListTransaction.DeleteListEmailAddress(CurrentUser.ApiUserId, distributionlistsId, listDet.EmailAddresses);
+				return Request.CreateResponse(HttpStatusCode.NoContent);
+			}
+			catch (ExchangeServerException ese)
+			{
+				return Request.CreateResponse(HttpStatusCode.InternalServerError, ese.Message);
+			}
+			catch (ExchangeDistributionListException e)
+			{
+				return Request.CreateResponse(HttpStatusCode.InternalServerError, e.Message);
+			}
 		}
 
 		[ValidateModel]
@@ -275,7 +500,19 @@ namespace BRARENEX.Workflow.Apis.Controllers
 		[Audit("O365DistributionList", "SetListPrimaryEmailAddress", "distributionlistsId", "")]
 		public HttpResponseMessage SetListPrimaryEmailAddress(int distributionlistsId, SetRecipientPrimaryEmailAddressDto listDet)
 		{
-			return default(HttpResponseMessage);
+			try
+			{
+				distributionListTransaction.SetListPrimaryEmailAddress(CurrentUser.ApiUserId, distributionlistsId, listDet.EmailAddress);
+				return Request.CreateResponse(HttpStatusCode.OK);
+			}
+			catch (ExchangeServerException ese)
+			{
+				return Request.CreateResponse(HttpStatusCode.InternalServerError, ese.Message);
+			}
+			catch (ExchangeDistributionListException e)
+			{
+				return Request.CreateResponse(HttpStatusCode.InternalServerError, e.Message);
+			}
 		}
 
 		[Route("{distributionlistsId:int:min(1)}/properties")]
@@ -283,7 +520,19 @@ namespace BRARENEX.Workflow.Apis.Controllers
 		[HttpGet]
 		public HttpResponseMessage GetListProperties(int distributionlistsId)
 		{
-			return default(HttpResponseMessage);
+			try
+			{
+				var resp = distributionListTransaction.GetListProperties(CurrentUser.ApiUserId, distributionlistsId);
+				return Request.CreateResponse(HttpStatusCode.OK, resp);
+			}
+			catch (ExchangeServerException ese)
+			{
+				return Request.CreateResponse(HttpStatusCode.InternalServerError, ese.Message);
+			}
+			catch (ExchangeDistributionListException e)
+			{
+				return Request.CreateResponse(HttpStatusCode.InternalServerError, e.Message);
+			}
 		}
 
 		/// <summary>
@@ -296,7 +545,37 @@ namespace BRARENEX.Workflow.Apis.Controllers
 		[Route("{distributionlistsId:int:min(1)}/properties")]
 		public HttpResponseMessage UpdateListSettings(int distributionlistsId, ExchangeDistributionListAdvancePropertiesDto listDet)
 		{
-			return default(HttpResponseMessage);
+			try
+			{
+
+				if (listDet.MaxReceiveSize != null)
+				{
+					if (listDet.MaxReceiveSize > 0 && listDet.MaxReceiveSize < 2000)
+					{
+						throw new ExchangeDistributionListException(ExceptionCodes.ExchangeDistributionListExceptionCodes.MaxReceiveSizeSholudBe0OrBetween2_1024, Error.ExchangeDistributionList.UpdateListSettings.MaxReceiveSizeSholudBe0OrBetween2_1024);
+					}
+				}
+
+				if (listDet.MaxSendSize != null)
+				{
+					if (listDet.MaxSendSize > 0 && listDet.MaxSendSize < 2000)
+					{
+						throw new ExchangeDistributionListException(ExceptionCodes.ExchangeDistributionListExceptionCodes.MaxReceiveSizeSholudBe0OrBetween2_1024, Error.ExchangeDistributionList.UpdateListSettings.MaxSendSizeSholudBe0OrBetween2_1024);
+					}
+				}
+
+				var resp = distributionListTransaction.UpdateListSettings(CurrentUser.ApiUserId, distributionlistsId, listDet);
+
+				return Request.CreateResponse(HttpStatusCode.OK, resp);
+			}
+			catch (ExchangeServerException ese)
+			{
+				return Request.CreateResponse(HttpStatusCode.InternalServerError, ese.Message);
+			}
+			catch (ExchangeDistributionListException e)
+			{
+				return Request.CreateResponse(HttpStatusCode.InternalServerError, e.Message);
+			}
 		}
 	}
 }
