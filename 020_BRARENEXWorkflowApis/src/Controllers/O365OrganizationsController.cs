@@ -398,7 +398,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         /// <param name="organizationId"></param>
         /// <param name="input"></param>
         /// <returns></returns>
-        [Route("organizations/{organizationId:int:min(1)}/skype-federation/allowed-domains"), ValidateModel, Audit("O365Organizations", "RemoveAllowedFederatedDomain", "", ""), HttpPut]
+        [Route("organizations/{organizationId:int:min(1)}/skype-federation/allowed-domains"), ValidateModel, Audit("O365Organizations", "RemoveAllowedFederatedDomain", "", ""), HttpDelete]
        
         public HttpResponseMessage RemoveAllowedFederatedDomain(int organizationId, SkypeOnlineFederatedDomainDto input)
         {
@@ -411,7 +411,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         /// <param name="organizationId"></param>
         /// <param name="input"></param>
         /// <returns></returns>
-        [Route("organizations/{organizationId:int:min(1)}/skype-federation/blocked-domains"), ValidateModel, Audit("O365Organizations", "RemoveBlockedFederatedDomain", "", ""), HttpPut]
+        [Route("organizations/{organizationId:int:min(1)}/skype-federation/blocked-domains"), ValidateModel, Audit("O365Organizations", "RemoveBlockedFederatedDomain", "", ""), HttpDelete]
      
         public HttpResponseMessage RemoveBlockedFederatedDomain(int organizationId, SkypeOnlineFederatedDomainDto input)
         {
