@@ -76,7 +76,8 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Route("organizations"), HttpGet, ValidateModel]
         public HttpResponseMessage GetAllO365Organizations([FromUri] O365OrganizationSearchDto orgSearch)
         {
-            return null;
+            var organizations = _organizationTransaction.GetAllO365Organizations(orgSearch ?? new O365OrganizationSearchDto(), ConditionalApiUserId);
+            return Request.CreateResponse(HttpStatusCode.OK, organizations);
         }
 
         /// <summary>
@@ -251,7 +252,8 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Route("organizations/{organizationId:int:min(0)}", Name = "GetO365OrganizationDetails"), HttpGet]
         public HttpResponseMessage GetO365OrganizationDetails(int organizationId)
         {
-            return null;
+            var orgDetails = _organizationTransaction.GetOrganization(organizationId, ApiCommonData.ApiUserProfileId);
+            return _response.CreateAsJson(HttpStatusCode.OK, orgDetails);
         }
 
         #endregion
@@ -975,7 +977,8 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Route("organizations/{organizationId:int:min(1)}/public-folder-mailboxes"), HttpGet]
         public HttpResponseMessage GetAllExgPfMailBoxes(int organizationId)
         {
-            return null;
+            var mailboxes = _organizationTransaction.GetPfMailboxes(organizationId, ApiCommonData.ApiUserProfileId);
+            return _response.CreateAsJson(HttpStatusCode.OK, mailboxes);
         }
 
         /// <summary>
