@@ -254,7 +254,7 @@ namespace BRARENEX.Backend
         public ExchangeMailboxForwardingDto UpdateUserForwardingAddress(int mailboxId, ExchangeMailboxForwardingDto mbxDet, int headerApiUserId) => Put(mailboxId, mbxDet);
 
         /// <summary>The mailbox's size and item count: the backend keeps no mail, so both are none.</summary>
-        public object GetUserStatistics(int mailboxId) => new { MailboxId = Recipient(mailboxId).Id, ItemCount = 0, TotalItemSize = 0L };
+        public MailboxStatisticsResult GetUserStatistics(int mailboxId) => new MailboxStatisticsResult { MailboxId = Recipient(mailboxId).Id };
 
         public LitigationHoldSettingsDto GetMailboxLitigationHoldSettings(int mailboxId) => Setting<LitigationHoldSettingsDto>(mailboxId);
         public LitigationHoldSettingsDto UpdateMailboxLitigationHoldSettings(int mailboxId, LitigationHoldSettingsDto mbxLitigationHoldSettingsDto, int headerApiUserId) => Put(mailboxId, mbxLitigationHoldSettingsDto);

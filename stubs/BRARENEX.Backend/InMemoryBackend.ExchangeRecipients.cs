@@ -95,7 +95,7 @@ namespace BRARENEX.Backend
         public ExchangeRecipientListDto GetUserSendAsPermissions(int mailboxId, string apiUser, string apiPassword) => Listed(mailboxId, "SendAs");
         public ExchangeMailboxForwardingDto GetUserForwardingSMTPAddress(int mailboxId, string apiUser, string apiPassword) => Setting<ExchangeMailboxForwardingDto>(mailboxId);
         public void UpdateUserForwardingAddress(int mailboxId, ExchangeMailboxForwardingDto mbxDet, string apiUser, string apiPassword) => Put(mailboxId, mbxDet);
-        public object GetUserMailboxStatistics(int mailboxId, string apiUser, string apiPassword) => GetUserStatistics(mailboxId);
+        public MailboxStatisticsResult GetUserMailboxStatistics(int mailboxId, string apiUser, string apiPassword) => GetUserStatistics(mailboxId);
         public ExchangeRecipientListDto GetUserMailboxMemberships(int mailboxId, string apiUser, string apiPassword) => Memberships(mailboxId);
         public void AddUserMailboxToDistributionLists(int mailboxId, string recipientUpn, string apiUser, string apiPassword) => ChangeMemberships(mailboxId, new[] { RecipientIdOf(recipientUpn) }, true);
         public void RemoveUserMailboxFromDistributionLists(int mailboxId, string recipientUpn, string apiUser, string apiPassword) => ChangeMemberships(mailboxId, new[] { RecipientIdOf(recipientUpn) }, false);
@@ -153,7 +153,7 @@ namespace BRARENEX.Backend
         public ExchangeRecipientListDto GetUserSendAsPermission(int mailboxId, long conditionalApiUserId) => Listed(mailboxId, "SendAs");
         public ExchangeMailboxForwardingDto GetUserForwardingAddress(int mailboxId, long conditionalApiUserId) => Setting<ExchangeMailboxForwardingDto>(mailboxId);
         public void UpdateUserForwardingAddress(ExchangeMailboxForwardingDto mbxDet, long conditionalApiUserId) => Put(mbxDet.MailboxId, mbxDet);
-        public object GetResourceMailboxStatistics(int mailboxId, long conditionalApiUserId) => GetUserStatistics(mailboxId);
+        public MailboxStatisticsResult GetResourceMailboxStatistics(int mailboxId, long conditionalApiUserId) => GetUserStatistics(mailboxId);
         public string AddDelegatesForResourceMailbox(int mailboxId, ExchangeRecipientListDto input, long conditionalApiUserId) => ChangeOrFail(mailboxId, "Delegates", input, true);
         public ExchangeRecipientListDto GetDelegatesForResourceMailbox(int mailboxId, long conditionalApiUserId) => Listed(mailboxId, "Delegates");
         public Tuple<string, string> RemoveDelegatesForResourceMailbox(int mailboxId, ExchangeRecipientListDto input, long conditionalApiUserId) => ChangeOrFailWithMessage(mailboxId, "Delegates", input, false);

@@ -56,14 +56,14 @@ namespace BRARENEX.Backend
         public void DeleteExchangePF(int apiUserId, Office365PublicFolderDetailsResult pfDet) => Recipients.Remove(pfDet.PublicFolderId);
         public void DeleteOffice365PF(int apiUserId, Office365PublicFolderDetailsResult pfDet) => DeleteExchangePF(apiUserId, pfDet);
 
-        public object QueueRebuildServicesToDeleteExchangePF(Dictionary<string, string> inputParams, string asPrimaryDomain, int qId)
+        public Dictionary<string, string> QueueRebuildServicesToDeleteExchangePF(Dictionary<string, string> inputParams, string asPrimaryDomain, int qId)
         {
             var queued = new Dictionary<string, string>(inputParams) { ["AsPrimaryDomain"] = asPrimaryDomain, ["QueuedOperationId"] = qId.ToString() };
             QueuedPublicFolderDeletions.Add(queued);
             return queued;
         }
 
-        public object QueueRebuildServicesToDeleteOffice365PF(Dictionary<string, string> inputParams, string asPrimaryDomain, int qId) => QueueRebuildServicesToDeleteExchangePF(inputParams, asPrimaryDomain, qId);
+        public Dictionary<string, string> QueueRebuildServicesToDeleteOffice365PF(Dictionary<string, string> inputParams, string asPrimaryDomain, int qId) => QueueRebuildServicesToDeleteExchangePF(inputParams, asPrimaryDomain, qId);
 
         public void UpdateExchangePublicFolderGeneralProperties(int apiUserId, Office365PublicFolderDetailsResult mappedModelDto) =>
             Recipient(mappedModelDto.PublicFolderId).DisplayName = mappedModelDto.PFName;

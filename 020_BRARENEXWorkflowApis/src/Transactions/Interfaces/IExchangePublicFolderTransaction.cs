@@ -8,7 +8,7 @@ namespace BRARENEX.Workflow.Apis.Transactions.Interfaces
         void ThrowEntityNotFoundException(int publicFolderId);
         void ThrowModelValidationException(string message);
         void DeleteExchangePF(int apiUserId, BRARENEX.Workflow.Apis.Models.Results.Office365PublicFolderDetailsResult pfDet);
-        object QueueRebuildServicesToDeleteExchangePF(System.Collections.Generic.Dictionary<string, string> inputParams, string asPrimaryDomain, int qId);
+        System.Collections.Generic.Dictionary<string, string> QueueRebuildServicesToDeleteExchangePF(System.Collections.Generic.Dictionary<string, string> inputParams, string asPrimaryDomain, int qId);
         void UpdateExchangePublicFolderGeneralProperties(int apiUserId, BRARENEX.Workflow.Apis.Models.Results.Office365PublicFolderDetailsResult mappedModelDto);
         void UpdateExchangePublicFolderAdvancedProperties(int apiUserId, BRARENEX.Workflow.Apis.Models.Results.Office365PublicFolderDetailsResult mailFolder);
         BRARENEX.Workflow.Apis.Models.Results.Office365PublicFolderDetailsResult GetExchangePublicFolderPermissions(int apiUserId, int organizationId, int publicFolderId);

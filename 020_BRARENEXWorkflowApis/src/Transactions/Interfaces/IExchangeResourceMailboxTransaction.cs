@@ -36,7 +36,7 @@ namespace BRARENEX.Workflow.Apis.Transactions.Interfaces
         BRARENEX.Workflow.Apis.Models.Exchange.ExchangeRecipientListDto GetUserSendAsPermissions(int mailboxId, string apiUser, string apiPassword);
         BRARENEX.Workflow.Apis.Models.Exchange.ExchangeMailboxForwardingDto GetUserForwardingSMTPAddress(int mailboxId, string apiUser, string apiPassword);
         void UpdateUserForwardingAddress(int mailboxId, BRARENEX.Workflow.Apis.Models.Exchange.ExchangeMailboxForwardingDto mbxDet, string apiUser, string apiPassword);
-        object GetUserMailboxStatistics(int mailboxId, string apiUser, string apiPassword);
+        BRARENEX.Workflow.Apis.Models.Results.MailboxStatisticsResult GetUserMailboxStatistics(int mailboxId, string apiUser, string apiPassword);
         BRARENEX.Workflow.Apis.Models.Exchange.ExchangeRecipientListDto GetUserMailboxMemberships(int mailboxId, string apiUser, string apiPassword);
         void AddUserMailboxToDistributionLists(int mailboxId, string recipientUpn, string apiUser, string apiPassword);
         void RemoveUserMailboxFromDistributionLists(int mailboxId, string recipientUpn, string apiUser, string apiPassword);

@@ -38,7 +38,7 @@ namespace BRARENEX.Workflow.Apis.Transactions.Interfaces
         BRARENEX.Workflow.Apis.Models.Exchange.ExchangeRecipientListDto GetUserSendAsPermission(int mailboxId);
         BRARENEX.Workflow.Apis.Models.Exchange.ExchangeMailboxForwardingDto GetUserForwardingAddress(int mailboxId);
         BRARENEX.Workflow.Apis.Models.Exchange.ExchangeMailboxForwardingDto UpdateUserForwardingAddress(int mailboxId, BRARENEX.Workflow.Apis.Models.Exchange.ExchangeMailboxForwardingDto mbxDet, int headerApiUserId);
-        object GetUserStatistics(int mailboxId);
+        BRARENEX.Workflow.Apis.Models.Results.MailboxStatisticsResult GetUserStatistics(int mailboxId);
         BRARENEX.Workflow.Apis.Models.ExchangeServer.LitigationHoldSettingsDto GetMailboxLitigationHoldSettings(int mailboxId);
         BRARENEX.Workflow.Apis.Models.ExchangeServer.LitigationHoldSettingsDto UpdateMailboxLitigationHoldSettings(int mailboxId, BRARENEX.Workflow.Apis.Models.ExchangeServer.LitigationHoldSettingsDto mbxLitigationHoldSettingsDto, int headerApiUserId);
         BRARENEX.Workflow.Apis.Models.Exchange.ExchangeRecipientListDto GetAllListsOfUserMailbox(int mailboxId);

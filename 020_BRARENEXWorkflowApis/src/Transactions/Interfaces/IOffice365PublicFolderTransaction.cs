@@ -8,7 +8,7 @@ namespace BRARENEX.Workflow.Apis.Transactions.Interfaces
         void ThrowEntityNotFoundException(int publicFolderId);
         void ThrowModelValidationException(string message);
         void DeleteOffice365PF(int apiUserId, BRARENEX.Workflow.Apis.Models.Results.Office365PublicFolderDetailsResult pfDet);
-        object QueueRebuildServicesToDeleteOffice365PF(System.Collections.Generic.Dictionary<string, string> inputParams, string asPrimaryDomain, int qId);
+        System.Collections.Generic.Dictionary<string, string> QueueRebuildServicesToDeleteOffice365PF(System.Collections.Generic.Dictionary<string, string> inputParams, string asPrimaryDomain, int qId);
         void UpdateExchangePublicFolderGeneralProperties(int apiUserId, BRARENEX.Workflow.Apis.Models.Results.Office365PublicFolderDetailsResult mappedModelDto);
         void UpdateExchangePublicFolderAdvancedProperties(int apiUserId, BRARENEX.Workflow.Apis.Models.Results.Office365PublicFolderDetailsResult mailFolder);
         BRARENEX.Workflow.Apis.Models.Results.Office365PublicFolderDetailsResult GetOffice365PublicFolderPermissions(int apiUserId, int organizationId, int publicFolderId);

@@ -34,7 +34,7 @@ namespace BRARENEX.Workflow.Apis.Transactions.Interfaces
         BRARENEX.Workflow.Apis.Models.Exchange.ExchangeRecipientListDto GetUserSendAsPermission(int mailboxId, long conditionalApiUserId);
         BRARENEX.Workflow.Apis.Models.Exchange.ExchangeMailboxForwardingDto GetUserForwardingAddress(int mailboxId, long conditionalApiUserId);
         void UpdateUserForwardingAddress(BRARENEX.Workflow.Apis.Models.Exchange.ExchangeMailboxForwardingDto mbxDet, long conditionalApiUserId);
-        object GetResourceMailboxStatistics(int mailboxId, long conditionalApiUserId);
+        BRARENEX.Workflow.Apis.Models.Results.MailboxStatisticsResult GetResourceMailboxStatistics(int mailboxId, long conditionalApiUserId);
         string AddDelegatesForResourceMailbox(int mailboxId, BRARENEX.Workflow.Apis.Models.Exchange.ExchangeRecipientListDto input, long conditionalApiUserId);
         BRARENEX.Workflow.Apis.Models.Exchange.ExchangeRecipientListDto GetDelegatesForResourceMailbox(int mailboxId, long conditionalApiUserId);
         System.Tuple<string, string> RemoveDelegatesForResourceMailbox(int mailboxId, BRARENEX.Workflow.Apis.Models.Exchange.ExchangeRecipientListDto input, long conditionalApiUserId);
