@@ -31,7 +31,15 @@ namespace BRARENEX.Backend
                     return;
                 _listener = new HttpListener();
                 _listener.Prefixes.Add(address.EndsWith("/") ? address : address + "/");
-                _listener.Start();
+                try
+                {
+                    _listener.Start();
+                }
+                catch (HttpListenerException)
+                {
+                    // The address is served already (another process's backend): this one serves none.
+                    return;
+                }
             }
             new Thread(() =>
             {
