@@ -28,8 +28,6 @@ namespace BRARENEX.Backend
     public partial class InMemoryBackend : IExgConfTransaction, IExchangeServerTransaction
     {
         public Dictionary<int, ExchangeRoleRecord> ExchangeRoles { get; } = new Dictionary<int, ExchangeRoleRecord>();
-        /// <summary>The organizations' mailbox database and directory sync settings.</summary>
-        public Dictionary<int, OrganizationSyncDetailDto> OrganizationSync { get; } = new Dictionary<int, OrganizationSyncDetailDto>();
 
         private ExchangeRoleRecord ExchangeRole(int serverRoleId) =>
             ExchangeRoles.TryGetValue(serverRoleId, out var role) ? role : ExchangeRoles[serverRoleId] = new ExchangeRoleRecord();
@@ -165,7 +163,8 @@ namespace BRARENEX.Backend
             return true;
         }
 
-        public OrganizationSyncDetailDto GetOrganizationSyncDetails(int organizationId) => OrganizationSync.TryGetValue(organizationId, out var sync) ? sync : null;
+        /// <summary>The organization's directory and resource sync, as its record (InMemoryBackend.Access.cs) holds it.</summary>
+        public OrganizationSyncDetailDto GetOrganizationSyncDetails(int organizationId) => Organizations.Find(organizationId) is OrganizationRecord o ? AutoMapper.Mapper.Map<OrganizationSyncDetailDto>(o) : null;
 
         // The Exchange servers: servers of the panel reached by their host name.
 

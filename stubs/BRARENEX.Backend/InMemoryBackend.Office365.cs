@@ -66,6 +66,17 @@ namespace BRARENEX.Backend
         private O365UserRecord O365User(int organizationId, int userId) =>
             O365Users.Find(userId) is O365UserRecord u && (organizationId == 0 || u.User.OrganizationId == organizationId) ? u : throw new NotFoundException($"Office 365 user {userId} was not found.");
 
+        // Organizations (of InMemoryBackend.Access.cs) as Office 365 sees them
+
+        public List<O365OrganizationDto> GetAllO365Organizations(O365OrganizationSearchDto orgSearch, int apiUserProfileId) =>
+            Organizations.All().Where(o => (apiUserProfileId == 0 || o.ApiUserId == apiUserProfileId)
+                && (string.IsNullOrEmpty(orgSearch.OrganizationName) || (o.OrganizationName ?? "").IndexOf(orgSearch.OrganizationName, StringComparison.OrdinalIgnoreCase) >= 0))
+                .Cast<O365OrganizationDto>().ToList();
+
+        /// <summary>The public folder mailboxes (of any Exchange server role) assigned to the organization's owner.</summary>
+        public List<ExchangePfMailboxDto> GetPfMailboxes(int organizationId, int apiUserProfileId) =>
+            ExchangeRoles.Values.SelectMany(r => r.PfMailboxes).Where(m => m.UserId == Organization(organizationId).ApiUserId).ToList();
+
         // Subscriptions
 
         private SubscriptionRecord Subscription(int id) => Subscriptions.Find(id) ?? throw new NotFoundException($"Subscription {id} was not found.");

@@ -162,7 +162,7 @@ namespace BRARENEX.Backend
 
         public bool IsUserPermittedForCurrentIISServer(int userId, string currentIISServerType, string currentIISServer) => Users.Find(userId) != null;
 
-        public int GetOrganizationFromResource(string arg0, int exgMailboxId) => ResourceOrganizations.TryGetValue($"{arg0}/{exgMailboxId}", out var id) ? id : 0;
+        public int GetOrganizationFromResource(string arg0, int exgMailboxId) => ResourceOrganizations.TryGetValue($"{arg0}/{exgMailboxId}", out var id) ? id : Recipients.Find(exgMailboxId)?.OrganizationId ?? 0;
 
         public NewUserResult DisableUser(int apiUserId, int userId, UserDisableOptionDto disableOptionDto) =>
             WithUser(apiUserId, userId, user =>
