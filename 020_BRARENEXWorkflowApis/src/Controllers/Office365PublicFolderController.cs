@@ -108,7 +108,9 @@ namespace BRARENEX.Workflow.Apis.Controllers
 
             // The stored address is replaced by a link to this same route, with the URL-encoded
             // address as a "search" query value. Callers receive a link here, not the raw address.
-            resultSet.PublicFolderAddress = Url.Link("GetOffice365PublicFolderDetails", new { search = HttpUtility.UrlEncode(resultSet.PublicFolderAddress) });
+            // (WebUtility: under Mono, HttpUtility starts the ASP.NET runtime, which outside a web
+            // server leaves the process's settings empty.)
+            resultSet.PublicFolderAddress = Url.Link("GetOffice365PublicFolderDetails", new { search = WebUtility.UrlEncode(resultSet.PublicFolderAddress) });
 
             return new HttpResponseMessage
             {

@@ -1,6 +1,6 @@
 using System;
 using System.Linq;
-using System.Web;
+using System.Net.Http;
 using System.Web.Http;
 using BRARENEX.Workflow.Apis.Models.SharePoint;
 using BRARENEX.Workflow.Apis.Models.Skype;
@@ -25,7 +25,7 @@ namespace BRARENEX.Workflow.Apis.Helpers
         private static string PageLink(ApiController controller, int page)
         {
             var uri = controller.Request.RequestUri;
-            var query = HttpUtility.ParseQueryString(uri.Query);
+            var query = uri.ParseQueryString();
             var key = query.AllKeys.FirstOrDefault(k => string.Equals(k, "CurrentPage", StringComparison.OrdinalIgnoreCase)) ?? "CurrentPage";
             query[key] = page.ToString();
             return new UriBuilder(uri) { Query = query.ToString() }.Uri.ToString();
