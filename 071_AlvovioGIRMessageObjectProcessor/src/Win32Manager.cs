@@ -8,8 +8,12 @@ namespace Alvovio.GIR.MessageObjectProcessor
     /// <summary>
     /// The kernel32 file calls that take "\\?\" paths, which the framework's file classes refuse.
     /// </summary>
-    public static class Win32Manager
+    public class Win32Manager
     {
+        protected Win32Manager()
+        {
+        }
+
         [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Auto)]
         public struct WIN32_FIND_DATA
         {

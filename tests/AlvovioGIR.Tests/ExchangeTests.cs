@@ -124,7 +124,8 @@ namespace AlvovioGIR.Tests
             }
             finally
             {
-                // Hidden, not closed: disposing Mono's WebBrowser of the reading pane hangs.
+                // Hidden, not closed: disposing the mail views (the reading pane's WebBrowser)
+                // from a test hangs under Mono.
                 form.Hide();
             }
         }

@@ -1,38 +1,24 @@
 using System;
-using System.IO;
 using System.Runtime.InteropServices;
-using ComTypes = System.Runtime.InteropServices.ComTypes;
+using Alvovio.GIR.MessageObjectProcessor;
 
 namespace Alvovio.GIR.UIControl
 {
     /// <summary>
-    /// Native calls of the restore controls: finding files with their reparse tags and connecting
-    /// to network shares.
+    /// Native calls of the restore controls: finding files with their reparse tags (the find data
+    /// and FindClose of Win32Manager) and connecting to network shares.
     /// </summary>
-    public static class Win32NativeManager
+    public sealed class Win32NativeManager : Win32Manager
     {
+        private Win32NativeManager()
+        {
+        }
+
         public const int INVALID_HANDLE_VALUE = -1;
         public const uint IO_REPARSE_TAG_MOUNT_POINT = 0xA0000003;
         private const int RESOURCETYPE_DISK = 1;
         private const int CONNECT_INTERACTIVE = 0x8;
         private const int CONNECT_PROMPT = 0x10;
-
-        [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Auto)]
-        public struct WIN32_FIND_DATA
-        {
-            public FileAttributes dwFileAttributes;
-            public ComTypes.FILETIME ftCreationTime;
-            public ComTypes.FILETIME ftLastAccessTime;
-            public ComTypes.FILETIME ftLastWriteTime;
-            public uint nFileSizeHigh;
-            public uint nFileSizeLow;
-            public uint dwReserved0;
-            public uint dwReserved1;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 260)]
-            public string cFileName;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 14)]
-            public string cAlternateFileName;
-        }
 
         [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Auto)]
         private class NETRESOURCE
@@ -49,9 +35,6 @@ namespace Alvovio.GIR.UIControl
 
         [DllImport("kernel32.dll", CharSet = CharSet.Auto, SetLastError = true)]
         public static extern IntPtr FindFirstFile(string lpFileName, ref WIN32_FIND_DATA lpFindFileData);
-
-        [DllImport("kernel32.dll", SetLastError = true)]
-        public static extern bool FindClose(IntPtr hFindFile);
 
         [DllImport("mpr.dll", CharSet = CharSet.Auto)]
         private static extern int WNetAddConnection3(IntPtr hwndOwner, NETRESOURCE lpNetResource, string lpPassword, string lpUserName, int dwFlags);
