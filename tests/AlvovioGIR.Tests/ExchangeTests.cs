@@ -99,7 +99,7 @@ namespace AlvovioGIR.Tests
                 budget.Selected = true;
                 MessagePreview preview = viewer.mailboxViewer.mailViewer.messagePreview;
                 Assert.Equal("Budget", Ui.Find<TextBoxBase>(preview, "subjectTextBox").Text);
-                Assert.Equal(1, Ui.Find<ListView>(preview, "attachmentsListView").Items.Count);
+                Assert.Single(Ui.Find<ListView>(preview, "attachmentsListView").Items);
 
                 // The restore reports each message through RestoreEvent; a trip refreshes the
                 // dialog's status with the engine's subject.
