@@ -516,8 +516,6 @@ namespace MonadTasks
             }
             if (bValidateOnly)
             {
-                // There is no space between the switch name and $true, so the text produced is
-                // -ValidateOnly$true.
                 Params = Params + " -ValidateOnly:" + "$true ";
             }
 

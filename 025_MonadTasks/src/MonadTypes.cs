@@ -179,11 +179,6 @@ namespace MonadTasks
             this.trace = trace;
         }
 
-        public void Trace(TraceFlag flag, TraceHelperId id, string message)
-        {
-            Trace((int)flag, (int)id, message);
-        }
-
         public void Trace(TraceFlag flag, TraceHelperId id, string format, params object[] args)
         {
             Trace((int)flag, (int)id, format, args);
