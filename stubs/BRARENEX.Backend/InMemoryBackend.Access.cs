@@ -188,7 +188,7 @@ namespace BRARENEX.Backend
         public List<ServerRoleDto> GetRoles(string rolesType, string roleName, bool clusterEnabled) =>
             Servers.All().SelectMany(s => s.Roles)
                 .Where(r => string.IsNullOrEmpty(rolesType) || string.Equals(r.RoleType, rolesType, StringComparison.OrdinalIgnoreCase))
-                .Where(r => string.IsNullOrEmpty(roleName) || (r.RoleName ?? "").IndexOf(roleName, StringComparison.OrdinalIgnoreCase) >= 0)
+                .Where(r => Contains(r.RoleName, roleName))
                 .Where(r => !clusterEnabled || r.ClusterEnabled).ToList();
 
         public Dictionary<string, int> GetRolesStats() =>
@@ -261,7 +261,7 @@ namespace BRARENEX.Backend
         #region IPermissionCategoryTransaction
 
         public List<PermissionCategory> GetAllPermisssionCategories(PermissionCategorySearchDto searchDto, int currentApiUserId) =>
-            PermissionCategories.All().Where(c => string.IsNullOrEmpty(searchDto?.Name) || (c.Name ?? "").IndexOf(searchDto.Name, StringComparison.OrdinalIgnoreCase) >= 0)
+            PermissionCategories.All().Where(c => Contains(c.Name, searchDto?.Name))
                 .Cast<PermissionCategory>().ToList();
 
         public void UpdatePermissions(int userRoleId, PermissionCategoryDto input, int currentApiUserId)
@@ -278,8 +278,8 @@ namespace BRARENEX.Backend
 
         private static object Page(IEnumerable<CustomMenuRecord> menus, int perPage, int pageNo, string displayName, string uri)
         {
-            var items = menus.Where(m => string.IsNullOrEmpty(displayName) || (m.DisplayName ?? "").IndexOf(displayName, StringComparison.OrdinalIgnoreCase) >= 0)
-                .Where(m => string.IsNullOrEmpty(uri) || (m.Uri ?? "").IndexOf(uri, StringComparison.OrdinalIgnoreCase) >= 0)
+            var items = menus.Where(m => Contains(m.DisplayName, displayName))
+                .Where(m => Contains(m.Uri, uri))
                 .OrderBy(m => m.SortOrder).ThenBy(m => m.Id).ToList();
             return new { TotalCount = items.Count, Items = perPage > 0 ? items.Skip(Math.Max(pageNo - 1, 0) * perPage).Take(perPage).ToList() : items };
         }
@@ -384,7 +384,7 @@ namespace BRARENEX.Backend
 
         public List<SystemEntityDto> GetSystemEntities(string kind, int? parentId = null, string name = null) =>
             SystemEntities.All().Where(e => e.Kind == kind && (parentId == null || e.ParentId == parentId))
-                .Where(e => string.IsNullOrEmpty(name) || (e.Name ?? "").IndexOf(name, StringComparison.OrdinalIgnoreCase) >= 0)
+                .Where(e => Contains(e.Name, name))
                 .Cast<SystemEntityDto>().ToList();
 
         public int? GetCreditCardTypeId(string creditCardNo) =>

@@ -338,7 +338,7 @@ namespace BRARENEX.Backend
         public List<Plan> GetPlansList(PlanSearchDto searchDto, bool originalPlansOnly) =>
             Plans.All().Where(p => !p.IsDraft && (!originalPlansOnly || p.IsOriginal) && PlanVisible(p, searchDto.ConditionalApiUserId))
                 .Where(p => searchDto.OwnerId == 0 || p.OwnerId == searchDto.OwnerId)
-                .Where(p => string.IsNullOrEmpty(searchDto.DisplayName) || (p.DisplayName ?? "").IndexOf(searchDto.DisplayName, StringComparison.OrdinalIgnoreCase) >= 0)
+                .Where(p => Contains(p.DisplayName, searchDto.DisplayName))
                 .Cast<Plan>().ToList();
 
         public PlanResult UpdatePlanForImport(string selectedPlans, int apiUserId)
@@ -442,7 +442,7 @@ namespace BRARENEX.Backend
 
         public List<AddUpdateResourceDto> GetAllResources(ResourceSearchDto searchDto, int conditionalApiUserId) =>
             Resources.All().Where(r => Resource(r.Id, conditionalApiUserId) != null)
-                .Where(r => string.IsNullOrEmpty(searchDto.DisplayName) || (r.DisplayName ?? "").IndexOf(searchDto.DisplayName, StringComparison.OrdinalIgnoreCase) >= 0)
+                .Where(r => Contains(r.DisplayName, searchDto.DisplayName))
                 .Where(r => string.IsNullOrEmpty(searchDto.ResourceType) || r.ResourceType == searchDto.ResourceType)
                 .Where(r => string.IsNullOrEmpty(searchDto.ComponentName) || r.ComponentName == searchDto.ComponentName).Cast<AddUpdateResourceDto>().ToList();
 
@@ -477,7 +477,7 @@ namespace BRARENEX.Backend
 
         public List<BaseOsTypeDto> GetBaseOsTypes(string componentName, BaseOsSearchDto searchDto) =>
             BaseOsTypes.All().Where(t => componentName == null || string.Equals(t.ComponentName, componentName, StringComparison.OrdinalIgnoreCase))
-                .Where(t => string.IsNullOrEmpty(searchDto?.Name) || (t.Name ?? "").IndexOf(searchDto.Name, StringComparison.OrdinalIgnoreCase) >= 0)
+                .Where(t => Contains(t.Name, searchDto?.Name))
                 .Where(t => string.IsNullOrEmpty(searchDto?.OsFamily) || t.OsFamily == searchDto.OsFamily).Cast<BaseOsTypeDto>().ToList();
 
         public BaseOsTypeDto GetBaseOsTypeDetails(int baseOsTypeId) => BaseOsTypes.Find(baseOsTypeId);

@@ -66,7 +66,7 @@ namespace BRARENEX.Backend
 
         public ListResultDto<VmOsTemplateDto> GetAllOsTemplates(int perPage, int pageNo, string displayName, bool isWindow)
         {
-            var templates = OsTemplates.All().Where(t => (string.IsNullOrEmpty(displayName) || (t.DisplayName ?? "").IndexOf(displayName, StringComparison.OrdinalIgnoreCase) >= 0)
+            var templates = OsTemplates.All().Where(t => Contains(t.DisplayName, displayName)
                 && string.Equals(t.OsType, "windows", StringComparison.OrdinalIgnoreCase) == isWindow).ToList();
             return new ListResultDto<VmOsTemplateDto>
             {

@@ -46,7 +46,7 @@ namespace BRARENEX.Backend
         private AzureCloudOsTemplatesResult Images(string cloud, CloudOsTemplateSearchDto input)
         {
             var images = CloudOsTemplates.All().Where(t => t.Cloud == cloud
-                && (string.IsNullOrEmpty(input?.DisplayName) || (t.DisplayName ?? "").IndexOf(input.DisplayName, StringComparison.OrdinalIgnoreCase) >= 0)).ToList();
+                && Contains(t.DisplayName, input?.DisplayName)).ToList();
             var pageSize = input?.PageSize > 0 ? input.PageSize : images.Count;
             return new AzureCloudOsTemplatesResult
             {

@@ -70,7 +70,7 @@ namespace BRARENEX.Backend
 
         public ApiResult<List<DatabaseDto>> ListDatabases(int conditionalApiUserId, DatabaseSearchDto searchDto) =>
             Result(Databases.All().Where(d => Owns(conditionalApiUserId, d.OwnerId) && (searchDto.ServerId == null || d.ServerId == searchDto.ServerId)
-                && (string.IsNullOrEmpty(searchDto.DisplayName) || d.DisplayName.IndexOf(searchDto.DisplayName, StringComparison.OrdinalIgnoreCase) >= 0)).Select(Mapper.Map<DatabaseDto>).ToList());
+                && Contains(d.DisplayName, searchDto.DisplayName)).Select(Mapper.Map<DatabaseDto>).ToList());
 
         public ApiResult<List<DatabaseDto>> GetUserDatabases(int conditionalApiUserId, int databaseUserId) => DbUser(conditionalApiUserId, databaseUserId) is DatabaseUserRecord user
             ? Result(user.DatabaseIds.Select(Databases.Find).Where(d => d != null).Select(Mapper.Map<DatabaseDto>).ToList())
@@ -186,7 +186,7 @@ namespace BRARENEX.Backend
 
         public ApiResult<List<DatabaseUserDto>> ListDatabaseUsers(int conditionalApiUserId, DatabaseUserSearchDto searchDto) =>
             Result(DatabaseUsers.All().Where(u => Owns(conditionalApiUserId, u.OwnerId) && (searchDto.ServerId == null || u.ServerId == searchDto.ServerId)
-                && (string.IsNullOrEmpty(searchDto.DisplayName) || u.DisplayName.IndexOf(searchDto.DisplayName, StringComparison.OrdinalIgnoreCase) >= 0)).Select(UserDto).ToList());
+                && Contains(u.DisplayName, searchDto.DisplayName)).Select(UserDto).ToList());
 
         public ApiResult<List<DatabaseUserDto>> GetDatabaseUsers(int conditionalApiUserId, int databaseId) => Db(conditionalApiUserId, databaseId) != null
             ? Result(DatabaseUsers.All().Where(u => u.DatabaseIds.Contains(databaseId)).Select(UserDto).ToList())

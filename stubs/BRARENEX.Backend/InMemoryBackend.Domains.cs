@@ -47,8 +47,6 @@ namespace BRARENEX.Backend
 
         private static T Found<T>(T record, string what, int id) where T : class => record ?? throw new KeyNotFoundException($"No {what} {id}.");
 
-        private static bool Contains(string value, string part) => string.IsNullOrEmpty(part) || (value ?? "").IndexOf(part, StringComparison.OrdinalIgnoreCase) >= 0;
-
         private bool DomainTaken(string domainName) =>
             RegisteredDomains.All().Any(d => string.Equals(d.DomainName, domainName, StringComparison.OrdinalIgnoreCase))
             || TransferedDomains.All().Any(d => string.Equals(d.DomainName, domainName, StringComparison.OrdinalIgnoreCase));

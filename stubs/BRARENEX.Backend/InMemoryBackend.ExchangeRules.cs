@@ -112,7 +112,7 @@ namespace BRARENEX.Backend
             TriggerEntity(triggerEntityId);
             return typeof(RecipientRecord).GetProperties().Where(p => p.PropertyType == typeof(string) || p.PropertyType.IsValueType)
                 .Select(p => "{" + p.Name + "}")
-                .Where(tag => string.IsNullOrEmpty(searchDto.Search) || tag.IndexOf(searchDto.Search, StringComparison.OrdinalIgnoreCase) >= 0).ToList();
+                .Where(tag => Contains(tag, searchDto.Search)).ToList();
         }
 
         /// <summary>The actions the triggers of the entity run.</summary>

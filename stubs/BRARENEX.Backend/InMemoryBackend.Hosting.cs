@@ -275,7 +275,7 @@ namespace BRARENEX.Backend
 
         public ApiResult<List<SpamExpertsDomainDto>> GetSpamExpertsDomains(int conditionalApiUserId, SpamExpertsDomainsSearchDto domainsSearchDto) =>
             Result(SpamExpertsDomains.All().Where(d => (conditionalApiUserId == 0 || d.OwnerId == conditionalApiUserId)
-                && (string.IsNullOrEmpty(domainsSearchDto.DomainName) || d.DomainName.IndexOf(domainsSearchDto.DomainName, StringComparison.OrdinalIgnoreCase) >= 0)).Cast<SpamExpertsDomainDto>().ToList());
+                && Contains(d.DomainName, domainsSearchDto.DomainName)).Cast<SpamExpertsDomainDto>().ToList());
 
         public ApiResult<SpamExpertsDomainDto> EnableSpamExpertsDomain(int apiUserId, EnableSpamExpertsDomainDto enableMailDto)
         {

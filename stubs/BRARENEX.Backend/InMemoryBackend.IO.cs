@@ -32,7 +32,7 @@ namespace BRARENEX.Backend
                     FreeSpaceBytes = d.IsReady ? d.AvailableFreeSpace : 0
                 }).ToList()
                 : Servers.Find(serverId)?.Drives.ToList() ?? new List<DriveStatusDto>();
-            return drives.Where(d => (string.IsNullOrEmpty(searchByLabel) || (d.Label ?? "").IndexOf(searchByLabel, StringComparison.OrdinalIgnoreCase) >= 0)
+            return drives.Where(d => Contains(d.Label, searchByLabel)
                                      && (string.IsNullOrEmpty(driveName) || d.Name == driveName)).ToList();
         }
 

@@ -70,7 +70,7 @@ namespace BRARENEX.Backend
 
         public List<O365OrganizationDto> GetAllO365Organizations(O365OrganizationSearchDto orgSearch, int apiUserProfileId) =>
             Organizations.All().Where(o => (apiUserProfileId == 0 || o.ApiUserId == apiUserProfileId)
-                && (string.IsNullOrEmpty(orgSearch.OrganizationName) || (o.OrganizationName ?? "").IndexOf(orgSearch.OrganizationName, StringComparison.OrdinalIgnoreCase) >= 0))
+                && Contains(o.OrganizationName, orgSearch.OrganizationName))
                 .Cast<O365OrganizationDto>().ToList();
 
         /// <summary>The public folder mailboxes (of any Exchange server role) assigned to the organization's owner.</summary>
@@ -153,7 +153,7 @@ namespace BRARENEX.Backend
 
         public List<O365UserDto> GetO365Users(int organizationId, O365UserSearchDto searchDto, int apiUserProfileId) =>
             O365Users.All().Select(u => u.User).Where(u => u.OrganizationId == organizationId
-                && (string.IsNullOrEmpty(searchDto?.Search) || (u.UserName ?? "").IndexOf(searchDto.Search, StringComparison.OrdinalIgnoreCase) >= 0)).ToList();
+                && Contains(u.UserName, searchDto?.Search)).ToList();
 
         public List<SharePointWebTemplateDto> GetOffice365WebTemplates(SharePointGetWebTemplateDto webTemplateDto, int apiUserProfileId) =>
             WebTemplates.All().Where(t => t.OrganizationId == webTemplateDto.OrganizationId && (string.IsNullOrEmpty(webTemplateDto.LocaleId) || t.Template.LocaleId == webTemplateDto.LocaleId))

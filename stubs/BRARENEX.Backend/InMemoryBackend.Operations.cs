@@ -108,7 +108,7 @@ namespace BRARENEX.Backend
         }
 
         public List<ActiveDirectoryDto> GetAllTrusts(ActiveDirectorySearchDto searchDto) =>
-            ActiveDirectoryTrusts.All().Where(t => string.IsNullOrEmpty(searchDto.DisplayName) || (t.DisplayName ?? "").IndexOf(searchDto.DisplayName, StringComparison.OrdinalIgnoreCase) >= 0)
+            ActiveDirectoryTrusts.All().Where(t => Contains(t.DisplayName, searchDto.DisplayName))
                 .Cast<ActiveDirectoryDto>().ToList();
 
         public ActiveDirectoryDto GetTrust(int activeDirectoryTrustId) => ActiveDirectoryTrusts.Find(activeDirectoryTrustId);
@@ -178,7 +178,7 @@ namespace BRARENEX.Backend
         public RbxRestoreLoggingDetail GetLoggingDetail(int serverId, string searchString) => new RbxRestoreLoggingDetail
         {
             ServerId = serverId,
-            Lines = RestoreLog.Where(l => l.StartsWith($"server {serverId}:") && (string.IsNullOrEmpty(searchString) || l.IndexOf(searchString, StringComparison.OrdinalIgnoreCase) >= 0)).ToList()
+            Lines = RestoreLog.Where(l => l.StartsWith($"server {serverId}:") && Contains(l, searchString)).ToList()
         };
 
         public void RestoreServer(int serverId, int roleId, int tenantId, string backupPath, IDictionary<string, dynamic> values)

@@ -221,12 +221,12 @@ namespace BRARENEX.Backend
                 case "!=": return number != 0;
                 case ">": return number > 0;
                 case "<": return number < 0;
-                default: return text.IndexOf(filter.Value ?? "", StringComparison.OrdinalIgnoreCase) >= 0;
+                default: return Contains(text, filter.Value);
             }
         }
 
         public object GetAllReports(DynamicReportsSearchDto searchDto) =>
-            DynamicReports.All().Where(r => string.IsNullOrEmpty(searchDto.Name) || (r.Name ?? "").IndexOf(searchDto.Name, StringComparison.OrdinalIgnoreCase) >= 0).ToList();
+            DynamicReports.All().Where(r => Contains(r.Name, searchDto.Name)).ToList();
 
         public object GetDynamicReportDetail(int reportId) => Report(reportId);
 
@@ -301,7 +301,7 @@ namespace BRARENEX.Backend
 
         public object GetMailboxListReport(int serverRoleId, MailboxReportSearchDto search)
         {
-            var mailboxes = MailboxesOf(serverRoleId).Where(m => (string.IsNullOrEmpty(search.Mailbox) || (m.Mailbox ?? "").IndexOf(search.Mailbox, StringComparison.OrdinalIgnoreCase) >= 0)
+            var mailboxes = MailboxesOf(serverRoleId).Where(m => Contains(m.Mailbox, search.Mailbox)
                                                                && (search.OrganizationId == 0 || m.OrganizationId == search.OrganizationId)).ToList();
             return new { TotalCount = mailboxes.Count, Mailboxes = Page(mailboxes, search.Page, search.PageSize) };
         }
@@ -316,7 +316,7 @@ namespace BRARENEX.Backend
 
         public object GetAllExchangeCustomReports(ExchangeCustomReportSearchDto search, int conditionalApiUserId) =>
             ExchangeCustomReports.All().Where(r => Sees(conditionalApiUserId, r.OwnerId) && (search.ServerRoleId == 0 || r.ServerRoleId == search.ServerRoleId))
-                .Where(r => string.IsNullOrEmpty(search.ReportName) || (r.ReportName ?? "").IndexOf(search.ReportName, StringComparison.OrdinalIgnoreCase) >= 0).ToList();
+                .Where(r => Contains(r.ReportName, search.ReportName)).ToList();
 
         public ExchangeCustomReportDto GetExchangeCustomReport(int reportId, int conditionalApiUserId) => CustomReport(reportId, conditionalApiUserId);
 

@@ -88,7 +88,7 @@ namespace BRARENEX.Backend
 
         public List<ServerInfoDto> GetServerInfo(ServerInfoDto filter) =>
             Servers.All().Select(Mapper.Map<ServerInfoDto>).Where(s => (filter.ServerId == 0 || s.ServerId == filter.ServerId)
-                && (string.IsNullOrEmpty(filter.ServerName) || (s.ServerName ?? "").IndexOf(filter.ServerName, StringComparison.OrdinalIgnoreCase) >= 0)
+                && Contains(s.ServerName, filter.ServerName)
                 && (string.IsNullOrEmpty(filter.ServerRole) || string.Equals(s.ServerRole, filter.ServerRole, StringComparison.OrdinalIgnoreCase))
                 && (string.IsNullOrEmpty(filter.ServerType) || string.Equals(s.ServerType, filter.ServerType, StringComparison.OrdinalIgnoreCase))).ToList();
 
@@ -201,7 +201,7 @@ namespace BRARENEX.Backend
 
         public ServiceResponse<List<ControlServerDto>> GetControlServers(int? skip, int? take, string search, string sortBy, bool sortDescending)
         {
-            var servers = ControlServers.All().Where(c => string.IsNullOrEmpty(search) || (c.SystemName ?? "").IndexOf(search, StringComparison.OrdinalIgnoreCase) >= 0)
+            var servers = ControlServers.All().Where(c => Contains(c.SystemName, search))
                 .Select(c => new ControlServerDto { SystemId = c.Id, SystemName = c.SystemName, IsActive = c.IsActive });
             servers = string.Equals(sortBy, "SystemName", StringComparison.OrdinalIgnoreCase) ? servers.OrderBy(c => c.SystemName) : servers;
             if (sortDescending)

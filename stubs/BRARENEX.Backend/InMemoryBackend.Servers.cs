@@ -119,7 +119,7 @@ namespace BRARENEX.Backend
         public VirtualizationServerDb GetServerConfig(int serverId, VirtualizationServerRole roleId) => Server<VirtualizationServerDb>(serverId);
 
         public ApiResult<ListResultDto<ServerDto>> GetServers(ServersSearchDto searchDto) =>
-            List<ServerDto>(Servers.All().Where(s => (string.IsNullOrEmpty(searchDto.Search) || (s.SystemName ?? "").IndexOf(searchDto.Search, StringComparison.OrdinalIgnoreCase) >= 0)
+            List<ServerDto>(Servers.All().Where(s => Contains(s.SystemName, searchDto.Search)
                                                       && (string.IsNullOrEmpty(searchDto.Status) || s.Status == searchDto.Status)));
 
         public ApiResult<ListResultDto<ServerStatusDto>> GetDownServers() => List<ServerStatusDto>(Servers.All().Where(s => s.Status != "Up"));

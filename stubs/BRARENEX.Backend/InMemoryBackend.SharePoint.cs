@@ -75,7 +75,7 @@ namespace BRARENEX.Backend
             if (site == null)
                 return Failed<List<SharePointUserDto>>($"Site {siteId} was not found.");
             var users = site.Users.All().Select(u => u.User)
-                .Where(u => string.IsNullOrEmpty(searchString) || (u.UserName + " " + u.DisplayName).IndexOf(searchString, StringComparison.OrdinalIgnoreCase) >= 0);
+                .Where(u => Contains(u.UserName + " " + u.DisplayName, searchString));
             var property = typeof(SharePointUserDto).GetProperty(sortColumn ?? "", System.Reflection.BindingFlags.IgnoreCase | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance)
                            ?? typeof(SharePointUserDto).GetProperty(nameof(SharePointUserDto.Id));
             users = order == OrderNames.Desc ? users.OrderByDescending(u => property.GetValue(u)) : users.OrderBy(u => property.GetValue(u));

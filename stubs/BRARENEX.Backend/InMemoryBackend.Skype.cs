@@ -82,7 +82,7 @@ namespace BRARENEX.Backend
         public SkypeUserListDetailedDto GetSkypeUsers(SkypeUserSearchDto searchDetails)
         {
             var users = SkypeUsers.All().Select(u => u.User)
-                .Where(u => string.IsNullOrEmpty(searchDetails?.Search) || (u.SipAddress ?? "").IndexOf(searchDetails.Search, StringComparison.OrdinalIgnoreCase) >= 0).ToList();
+                .Where(u => Contains(u.SipAddress, searchDetails?.Search)).ToList();
             return Page(users, searchDetails);
         }
 
@@ -179,7 +179,7 @@ namespace BRARENEX.Backend
         public List<LineUriDto> List(int offset, int records, out long totalResults, List<string> searchTerms, Dictionary<string, string> columnFilters, string userIdentity)
         {
             var lineUris = LineUris.All().Select(l => l.LineUri)
-                .Where(l => searchTerms == null || searchTerms.All(t => (l.LineUri ?? "").IndexOf(t, StringComparison.OrdinalIgnoreCase) >= 0)).ToList();
+                .Where(l => searchTerms == null || searchTerms.All(t => Contains(l.LineUri, t))).ToList();
             totalResults = lineUris.Count;
             return lineUris.Skip(offset).Take(records > 0 ? records : lineUris.Count).ToList();
         }

@@ -204,7 +204,7 @@ namespace BRARENEX.Backend
         public object GetAllUsers(int userId, string searchText, int roleId, int startUserId, int conditionalApiUserId, int associationUserId, out int totalCount, string userStatus, int voiceServerId, bool hasServers, bool hasDatabases)
         {
             var users = Tree(conditionalApiUserId > 0 ? conditionalApiUserId : userId)
-                .Where(u => string.IsNullOrEmpty(searchText) || (u.UserName + " " + u.Email + " " + u.FirstName).IndexOf(searchText, StringComparison.OrdinalIgnoreCase) >= 0)
+                .Where(u => Contains(u.UserName + " " + u.Email + " " + u.FirstName, searchText))
                 .Where(u => roleId == 0 || u.RoleId == roleId)
                 .Where(u => associationUserId == 0 || u.ParentId == associationUserId)
                 .Where(u => string.IsNullOrEmpty(userStatus) || string.Equals(u.Status, userStatus, StringComparison.OrdinalIgnoreCase))
@@ -265,7 +265,7 @@ namespace BRARENEX.Backend
         public object GetAllBillingProfilesDetails(int apiUserId, string searchText, int startRowId, int userId, int customerId, int conditionalApiUserId, int associationUserId, string profileIdFilter, out int totalCount)
         {
             var profiles = BillingProfiles.All().Where(p => InTree(apiUserId, p.UserId) && (userId == 0 || p.UserId == userId) && p.Id > startRowId)
-                .Where(p => string.IsNullOrEmpty(searchText) || (p.ProfileName ?? "").IndexOf(searchText, StringComparison.OrdinalIgnoreCase) >= 0)
+                .Where(p => Contains(p.ProfileName, searchText))
                 .Where(p => string.IsNullOrEmpty(profileIdFilter) || profileIdFilter.Split(',').Contains(p.Id.ToString())).ToList();
             totalCount = profiles.Count;
             return profiles;

@@ -170,7 +170,7 @@ namespace BRARENEX.Backend
 
         public ApiResult<List<string>> GetSystemWebsites(ImportWebsiteSearchDto searchDto) => Servers.Find(searchDto.ServerId) is ServerRecord server
             ? Result(server.SystemWebsites.Where(name => !Websites.All().Any(s => s.ServerId == server.Id && s.WebsiteName == name)
-                && (string.IsNullOrEmpty(searchDto.WebsiteName) || name.IndexOf(searchDto.WebsiteName, StringComparison.OrdinalIgnoreCase) >= 0)).ToList())
+                && Contains(name, searchDto.WebsiteName)).ToList())
             : NotFound<List<string>>($"No server {searchDto.ServerId}.");
 
         public ApiResult<WebsiteDto> GetSystemWebsiteDetails(ImportWebsiteSearchDto searchDto)
@@ -492,7 +492,7 @@ namespace BRARENEX.Backend
         }
 
         public ApiResult<List<FtpUserDto>> GetFtpUsers(int conditionalApiUserId, int websiteId, FtpUserSearchDto searchDto) =>
-            Result(Site(conditionalApiUserId, websiteId).FtpUsers.Where(u => string.IsNullOrEmpty(searchDto.DisplayName) || u.DisplayName.IndexOf(searchDto.DisplayName, StringComparison.OrdinalIgnoreCase) >= 0).ToList());
+            Result(Site(conditionalApiUserId, websiteId).FtpUsers.Where(u => Contains(u.DisplayName, searchDto.DisplayName)).ToList());
 
         public ApiResult<FtpUserDto> GetFtpUser(int conditionalApiUserId, int websiteId, int ftpUserId) =>
             Site(conditionalApiUserId, websiteId).FtpUsers.FirstOrDefault(u => u.Id == ftpUserId) is FtpUserDto user ? Result(user) : NotFound<FtpUserDto>($"No FTP user {ftpUserId}.");

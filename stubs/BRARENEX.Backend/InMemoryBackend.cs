@@ -23,6 +23,9 @@ namespace BRARENEX.Backend
 
         /// <summary>How long an issued token is valid.</summary>
         public TimeSpan TokenLifetime { get; set; } = TimeSpan.FromHours(8);
+
+        /// <summary>Whether the value holds the part (any case); an empty part is in every value (the searches' filters).</summary>
+        private static bool Contains(string value, string part) => string.IsNullOrEmpty(part) || (value ?? "").IndexOf(part, StringComparison.OrdinalIgnoreCase) >= 0;
     }
 
     /// <summary>
