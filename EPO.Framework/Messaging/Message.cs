@@ -129,7 +129,6 @@ namespace EPO.Framework.Messaging
         {
             XmlDocument document = new XmlDocument();
             document.LoadXml(XmlExporter.ExportToXmlString("Data", value));
-            document.DocumentElement.SetAttribute("type", TypeSeeker.GetTypeName(value.GetType()));
             data = document.DocumentElement;
         }
 

@@ -28,6 +28,12 @@ namespace EPO.Framework.Objects
             string assemblyName = typeName.Substring(0, dash);
             string name = typeName.Substring(dash + 1);
             Assembly assembly = Assembly.Load(assemblyName);
+            // Arrays and constructed generics are found by their full name only.
+            Type exact = assembly.GetType(name);
+            if (exact != null && ShortTypeNameAttribute.GetShortOrLongNameFor(exact) == name)
+            {
+                return exact;
+            }
             foreach (Type t in assembly.GetTypes())
             {
                 if (ShortTypeNameAttribute.GetShortOrLongNameFor(t) == name)

@@ -7,7 +7,8 @@ using System.Xml;
 namespace EPO.Framework.Objects
 {
     /// <summary>
-    /// Writes objects as XML in the form <see cref="XmlBuilder"/> reads.
+    /// Writes objects as XML in the form <see cref="XmlBuilder"/> reads; the root names the value's
+    /// type, so the XML reads back without being told it.
     /// </summary>
     public static class XmlExporter
     {
@@ -31,7 +32,7 @@ namespace EPO.Framework.Objects
             document.AppendChild(root);
             if (value != null)
             {
-                Export(root, value, value.GetType());
+                Export(root, value, typeof(object));
             }
             document.WriteTo(writer);
         }

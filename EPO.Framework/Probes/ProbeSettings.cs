@@ -1,5 +1,4 @@
 using System;
-using System.Xml;
 using EPO.Framework.Objects;
 
 namespace EPO.Framework.Probes
@@ -30,10 +29,7 @@ namespace EPO.Framework.Probes
         /// </summary>
         public string GetSettingsAsString()
         {
-            XmlDocument document = new XmlDocument();
-            document.LoadXml(XmlExporter.ExportToXmlString("Settings", this));
-            document.DocumentElement.SetAttribute("type", TypeSeeker.GetTypeName(GetType()));
-            return document.OuterXml;
+            return XmlExporter.ExportToXmlString("Settings", this);
         }
     }
 }

@@ -45,7 +45,6 @@ namespace SellaTia.Setup
             XmlDocument exported = new XmlDocument();
             exported.LoadXml(XmlExporter.ExportToXmlString("application", application));
             XmlElement element = (XmlElement)document.ImportNode(exported.DocumentElement, true);
-            element.SetAttribute("type", TypeSeeker.GetTypeName(application.GetType()));
 
             XmlNode old = document.DocumentElement.SelectSingleNode("framework/application");
             old.ParentNode.ReplaceChild(element, old);
