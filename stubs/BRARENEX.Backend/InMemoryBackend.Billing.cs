@@ -436,7 +436,7 @@ namespace BRARENEX.Backend
         #region IResourceTransaction, IBillingServicesTransaction
 
         private ResourceRecord Resource(int addonId, int conditionalApiUserId) =>
-            Resources.Find(addonId) is ResourceRecord r && (conditionalApiUserId == 0 || InTree(conditionalApiUserId, r.OwnerId)) ? r : null;
+            Resources.Find(addonId) is ResourceRecord r && Sees(conditionalApiUserId, r.OwnerId) ? r : null;
 
         public GetResult Get(int arg0, int apiUserProfileId) => Resources.Find(arg0) is ResourceRecord r ? new GetResult { IsActive = r.IsActive, Type = r.ResourceType } : null;
 

@@ -29,8 +29,6 @@ namespace BRARENEX.Backend
         public Table<DatabaseRecord> Databases { get; } = new Table<DatabaseRecord>();
         public Table<DatabaseUserRecord> DatabaseUsers { get; } = new Table<DatabaseUserRecord>();
 
-        private static bool Owns(int conditionalApiUserId, int ownerId) => conditionalApiUserId == 0 || ownerId == conditionalApiUserId;
-
         private DatabaseRecord Db(int conditionalApiUserId, int databaseId) =>
             Databases.Find(databaseId) is DatabaseRecord d && Owns(conditionalApiUserId, d.OwnerId) ? d : null;
 

@@ -71,15 +71,15 @@ namespace BRARENEX.Backend
         #region Mail domains
 
         private MailDomainRecord MailDomain(int conditionalApiUserId, int mailDomainId) =>
-            MailDomains.Find(mailDomainId) is MailDomainRecord d && (conditionalApiUserId == 0 || d.OwnerId == conditionalApiUserId)
+            MailDomains.Find(mailDomainId) is MailDomainRecord d && Owns(conditionalApiUserId, d.OwnerId)
                 ? d : throw new ErrorResponseException(null, HttpStatusCode.NotFound, "Mail domain", $"No mail domain {mailDomainId}.");
 
         private MailBoxRecord MailBox(int conditionalApiUserId, int mailBoxId) =>
-            MailDomains.All().Where(d => conditionalApiUserId == 0 || d.OwnerId == conditionalApiUserId).SelectMany(d => d.MailBoxes).FirstOrDefault(b => b.Id == mailBoxId)
+            MailDomains.All().Where(d => Owns(conditionalApiUserId, d.OwnerId)).SelectMany(d => d.MailBoxes).FirstOrDefault(b => b.Id == mailBoxId)
             ?? throw new ErrorResponseException(null, HttpStatusCode.NotFound, "Mailbox", $"No mailbox {mailBoxId}.");
 
         public List<MailDomainDto> ListAllMailDomains(int conditionalApiUserId, int serverId, int vpsId, int appId, int websiteId) =>
-            MailDomains.All().Where(d => (conditionalApiUserId == 0 || d.OwnerId == conditionalApiUserId) && (serverId == 0 || d.ServerId == serverId)
+            MailDomains.All().Where(d => Owns(conditionalApiUserId, d.OwnerId) && (serverId == 0 || d.ServerId == serverId)
                 && (vpsId == 0 || d.VpsId == vpsId) && (appId == 0 || d.AppId == appId) && (websiteId == 0 || d.WebsiteId == websiteId)).Select(Mapper.Map<MailDomainDto>).ToList();
 
         /// <summary>The mail domain resources the owner uses on servers of the role.</summary>
@@ -218,7 +218,7 @@ namespace BRARENEX.Backend
         #region Applications, Sitepro and SpamExperts
 
         public ApplicationDetailResult GetApplicationDetail(int conditionalApiUserId, int appId) =>
-            Applications.Find(appId) is ApplicationRecord application && (conditionalApiUserId == 0 || application.OwnerId == conditionalApiUserId)
+            Applications.Find(appId) is ApplicationRecord application && Owns(conditionalApiUserId, application.OwnerId)
                 ? application : throw new ErrorResponseException(null, HttpStatusCode.NotFound, "Application", $"No Application found with id {appId}.");
 
         public void UpdateApplication(int apiUserId, string name, string url, string cacheWarmupUrl, string environmentVariables, bool environmentVariablesMerge, string cronTasks, bool cronTasksMerge,
@@ -271,10 +271,10 @@ namespace BRARENEX.Backend
             SpamExpertsAccounts.TryGetValue(userId, out var account) ? Result(account) : NotFound<SpamExpertsConfigDto>($"User {userId} has no SpamExperts account.");
 
         private SpamExpertsDomainRecord Filtered(int conditionalApiUserId, Func<SpamExpertsDomainRecord, bool> which) =>
-            SpamExpertsDomains.All().FirstOrDefault(d => (conditionalApiUserId == 0 || d.OwnerId == conditionalApiUserId) && which(d));
+            SpamExpertsDomains.All().FirstOrDefault(d => Owns(conditionalApiUserId, d.OwnerId) && which(d));
 
         public ApiResult<List<SpamExpertsDomainDto>> GetSpamExpertsDomains(int conditionalApiUserId, SpamExpertsDomainsSearchDto domainsSearchDto) =>
-            Result(SpamExpertsDomains.All().Where(d => (conditionalApiUserId == 0 || d.OwnerId == conditionalApiUserId)
+            Result(SpamExpertsDomains.All().Where(d => Owns(conditionalApiUserId, d.OwnerId)
                 && Contains(d.DomainName, domainsSearchDto.DomainName)).Cast<SpamExpertsDomainDto>().ToList());
 
         public ApiResult<SpamExpertsDomainDto> EnableSpamExpertsDomain(int apiUserId, EnableSpamExpertsDomainDto enableMailDto)
@@ -347,7 +347,7 @@ namespace BRARENEX.Backend
 
         /// <summary>The zones of the user's websites (each website has its zone).</summary>
         public List<DnsZoneDto> ListAllZones(int conditionalApiUserId) =>
-            Websites.All().Where(s => conditionalApiUserId == 0 || s.OwnerId == conditionalApiUserId).Select(s => new DnsZoneDto { Id = s.Id, DomainName = s.WebsiteName }).ToList();
+            Websites.All().Where(s => Owns(conditionalApiUserId, s.OwnerId)).Select(s => new DnsZoneDto { Id = s.Id, DomainName = s.WebsiteName }).ToList();
 
         #endregion
 

@@ -117,7 +117,7 @@ namespace BRARENEX.Backend
 
         #region IEmailsTransaction, INatIpAddressTransaction
 
-        private IEnumerable<EmailRecord> EmailsOf(int conditionalApiUserId) => Emails.All().Where(e => conditionalApiUserId == 0 || InTree(conditionalApiUserId, e.OwnerId));
+        private IEnumerable<EmailRecord> EmailsOf(int conditionalApiUserId) => Emails.All().Where(e => Sees(conditionalApiUserId, e.OwnerId));
 
         private int DeleteEmails(IEnumerable<EmailRecord> emails) => emails.ToList().Count(e => Emails.Remove(e.Id));
 
@@ -279,7 +279,7 @@ namespace BRARENEX.Backend
         #region ITicketTransaction
 
         private TicketRecord Ticket(int ticketId, int conditionalApiUserId) =>
-            Tickets.Find(ticketId) is TicketRecord t && (conditionalApiUserId == 0 || InTree(conditionalApiUserId, t.UserId)) ? t : null;
+            Tickets.Find(ticketId) is TicketRecord t && Sees(conditionalApiUserId, t.UserId) ? t : null;
 
         public Dictionary<string, int> GetTicketStats(int conditionalApiUserId) =>
             Tickets.All().Where(t => Ticket(t.Id, conditionalApiUserId) != null).GroupBy(t => t.Status).ToDictionary(g => g.Key, g => g.Count());

@@ -48,6 +48,9 @@ namespace BRARENEX.Backend
 
         private bool InTree(int apiUserId, int userId) => Tree(apiUserId).Any(u => u.Id == userId);
 
+        /// <summary>Whether the records of the user are the caller's to see: 0 (an administrator) sees all, else the user's tree.</summary>
+        private bool Sees(int conditionalApiUserId, int userId) => conditionalApiUserId == 0 || InTree(conditionalApiUserId, userId);
+
         private static NewUserResult Succeeded(UserRecord user) => new NewUserResult { IsSucceeded = true, Record = Mapper.Map<Record>(user) };
 
         private static NewUserResult Failed(string message) => new NewUserResult { IsSucceeded = false, Messages = message };
@@ -313,7 +316,7 @@ namespace BRARENEX.Backend
         public UserDto GetUserDetails(int userId) => ToDto(Users.Find(userId));
 
         public UserDto GetUserDetails(bool withRoles, int conditionalApiUserId, int ownerId) =>
-            conditionalApiUserId == 0 || InTree(conditionalApiUserId, ownerId) ? ToDto(Users.Find(ownerId)) : null;
+            Sees(conditionalApiUserId, ownerId) ? ToDto(Users.Find(ownerId)) : null;
 
         public List<object> GetProjectMembers(int arg0, int receiverId, object arg2, string arg3, bool arg4, bool checkUserRights, int conditionalApiUserId) =>
             Users.All().Where(u => u.Id == receiverId && u.Status == "Active" && (!checkUserRights || InTree(conditionalApiUserId, u.Id) || InTree(u.Id, conditionalApiUserId)))

@@ -67,7 +67,7 @@ namespace BRARENEX.Backend
 
         /// <summary>The website (of the owner, unless conditionalApiUserId is 0); missing: 404 "No Website found".</summary>
         private WebsiteRecord Site(int conditionalApiUserId, int websiteId) =>
-            Websites.Find(websiteId) is WebsiteRecord site && (conditionalApiUserId == 0 || site.OwnerId == conditionalApiUserId)
+            Websites.Find(websiteId) is WebsiteRecord site && Owns(conditionalApiUserId, site.OwnerId)
                 ? site
                 : throw new ErrorResponseException(null, HttpStatusCode.NotFound, "Website", $"No Website found with id {websiteId}.");
 
@@ -516,7 +516,7 @@ namespace BRARENEX.Backend
 
         public ApiResult<bool> DeleteFtpUser(int conditionalApiUserId, int ftpUserId)
         {
-            var site = Websites.All().FirstOrDefault(s => (conditionalApiUserId == 0 || s.OwnerId == conditionalApiUserId) && s.FtpUsers.Any(u => u.Id == ftpUserId));
+            var site = Websites.All().FirstOrDefault(s => Owns(conditionalApiUserId, s.OwnerId) && s.FtpUsers.Any(u => u.Id == ftpUserId));
             if (site == null)
                 return NotFound<bool>($"No FTP user {ftpUserId}.");
             var user = site.FtpUsers.First(u => u.Id == ftpUserId);

@@ -24,6 +24,9 @@ namespace BRARENEX.Backend
         /// <summary>How long an issued token is valid.</summary>
         public TimeSpan TokenLifetime { get; set; } = TimeSpan.FromHours(8);
 
+        /// <summary>Whether the record is the caller's: 0 (an administrator) owns all, else its own.</summary>
+        private static bool Owns(int conditionalApiUserId, int ownerId) => conditionalApiUserId == 0 || ownerId == conditionalApiUserId;
+
         /// <summary>Whether the value holds the part (any case); an empty part is in every value (the searches' filters).</summary>
         private static bool Contains(string value, string part) => string.IsNullOrEmpty(part) || (value ?? "").IndexOf(part, StringComparison.OrdinalIgnoreCase) >= 0;
     }
