@@ -1,7 +1,7 @@
 using System;
 using System.Globalization;
 using System.IO;
-using System.Text;
+using EPO.Framework.Messaging;
 using EPO.Framework.Messaging.Encryption;
 using EPO.Framework.Objects;
 
@@ -60,11 +60,7 @@ namespace EPO.Framework.Net
     {
         public static void Write(Stream stream, string rootName, object value, Encryptor encryptor)
         {
-            byte[] data = Encoding.UTF8.GetBytes(XmlExporter.ExportToXmlString(rootName, value));
-            if (encryptor != null)
-            {
-                data = encryptor.Encrypt(data);
-            }
+            byte[] data = MessageServicesLocator.Encode(XmlExporter.ExportToXmlString(rootName, value), encryptor);
             BinaryWriter writer = new BinaryWriter(stream);
             writer.Write(data.Length);
             writer.Write(data);
@@ -80,11 +76,7 @@ namespace EPO.Framework.Net
             {
                 throw new EndOfStreamException();
             }
-            if (encryptor != null)
-            {
-                data = encryptor.Decrypt(data);
-            }
-            return (T)XmlBuilder.BuildFromXmlString(typeof(T), Encoding.UTF8.GetString(data));
+            return (T)XmlBuilder.BuildFromXmlString(typeof(T), MessageServicesLocator.Decode(data, encryptor));
         }
     }
 }
