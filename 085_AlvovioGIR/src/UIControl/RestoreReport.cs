@@ -31,6 +31,11 @@ namespace Alvovio.GIR.UIControl
         /// The error message describing the result of the restore.
         /// </summary>
         private String errorMessage = String.Empty;
+
+        // The severity images as bitmaps, made once: Mono's grid image cells cannot show icons.
+        private static readonly Image good = Resources.Good.ToBitmap();
+        private static readonly Image problem = Resources.Problem.ToBitmap();
+        private static readonly Image bad = Resources.Bad.ToBitmap();
         #endregion
 
         #region Constructor
@@ -68,19 +73,18 @@ namespace Alvovio.GIR.UIControl
         {
             get
             {
-                // As a bitmap: Mono's grid image cells cannot show icons.
                 // Error and any unlisted enum value share the Bad icon, so a severity outside the
                 // three known ones still displays as an error.
                 switch (reportSeverity)
                 {
                     // Success maps to the Good icon.
                     case (ReportSeverity.Success):
-                        return Resources.Good.ToBitmap();
+                        return good;
                     case (ReportSeverity.Warning):
-                        return Resources.Problem.ToBitmap();
+                        return problem;
                     case (ReportSeverity.Error):
                     default:
-                        return Resources.Bad.ToBitmap();
+                        return bad;
                 }
             }
         }
