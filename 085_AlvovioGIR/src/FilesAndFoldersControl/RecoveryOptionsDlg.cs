@@ -179,6 +179,18 @@ namespace Alvovio.GIR.FilesAndFoldersControl
             this.recoveryServerNode = recoveryServerNode;
         }
 
+        /// <summary>
+        /// For items that have no original location to go back to (SharePoint documents): only a
+        /// folder can be chosen, and files already there are not overwritten unless the user says so.
+        /// </summary>
+        protected RecoveryOptionsDlg()
+            : this((RecoveryServerNode)null)
+        {
+            originalLocationRadioButton.Enabled = false;
+            alternateLocationRadionButton.Checked = true;
+            neverOverwriteRadioButton.Checked = true;
+        }
+
         protected override void Localize()
         {
             okButton.Text = UIControl.Properties.Resources.OKText;
