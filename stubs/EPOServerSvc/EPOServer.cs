@@ -118,9 +118,7 @@ namespace EPOServerSvc
 
         public IEPOServerClientSession Login(UserPasswordHolder credentials, int clientRevision)
         {
-            string password;
-            if (credentials.UserName == null || !accounts.TryGetValue(credentials.UserName, out password)
-                || password != credentials.Password)
+            if (!CheckPassword(credentials.UserName, credentials.Password))
             {
                 Console.WriteLine("Login refused for {0}", credentials.UserName);
                 throw new UnauthorizedAccessException(string.Format("Login failed for {0}", credentials.UserName));
