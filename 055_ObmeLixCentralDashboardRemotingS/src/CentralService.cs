@@ -95,7 +95,7 @@ namespace ObmeLix.CentralDashboard.RemotingService
 
             //>>***>>*** Step 4: Create and register server channel with channel properties and sink provider chain. 
             TcpServerChannel serverChannel = new TcpServerChannel(prop, serverProv);
-            ChannelServices.RegisterChannel(serverChannel, Type.GetType("Mono.Runtime") == null); // Mono's TCP channel is not securable
+            ChannelServices.RegisterChannel(serverChannel, ChannelSecurity.Enabled);
             //<<***<<*** Step 4: for .Net Remoting implementaion.
 
             //>>*** Step 1: Register a type with a well-known URI. 

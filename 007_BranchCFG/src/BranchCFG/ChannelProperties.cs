@@ -1,6 +1,6 @@
-using System;
 using System.Collections;
 using System.Runtime.Remoting.Channels;
+using ObmeLix.CentralDashboard.RemotingService;
 
 namespace BranchCFG
 {
@@ -13,7 +13,7 @@ namespace BranchCFG
     {
         public static IDictionary Of(object proxy)
         {
-            if (Type.GetType("Mono.Runtime") != null)
+            if (!ChannelSecurity.Enabled)
                 return new Hashtable();
             return ChannelServices.GetChannelSinkProperties(proxy);
         }

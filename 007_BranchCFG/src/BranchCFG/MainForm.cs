@@ -150,14 +150,14 @@ namespace BranchCFG
             System.Runtime.Remoting.Channels.BinaryClientFormatterSinkProvider format = new System.Runtime.Remoting.Channels.BinaryClientFormatterSinkProvider(); //Requirement of .net remoting
             format.Next = zip;
             System.Collections.IDictionary props = new System.Collections.Hashtable(); //Properties for a channel(see .net docs for properties allowed)
-            // Channel security is on (off under Mono, whose TCP channel has none). The domain,
-            // username and password sink properties set on each proxy below depend on it.
+            // ChannelSecurity.Enabled turns on channel security. The domain, username and password sink
+            // properties set on each proxy below depend on this.
             System.Runtime.Remoting.Channels.ChannelServices.RegisterChannel(
                 new System.Runtime.Remoting.Channels.Tcp.TcpClientChannel(
                 props,
                 format
                 ),
-                Type.GetType("Mono.Runtime") == null // Mono's TCP channel is not securable
+                ChannelSecurity.Enabled
                 );           
 
             // TestPellaRa must succeed before LoadConfig, which dereferences m_cfg.PellaRa.

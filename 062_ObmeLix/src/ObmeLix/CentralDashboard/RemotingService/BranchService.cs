@@ -197,7 +197,7 @@ namespace ObmeLix.CentralDashboard.RemotingService
                         chnl = new TcpClientChannel(props, clientSinkProvider);
                     }
 
-                    ChannelServices.RegisterChannel(chnl, Type.GetType("Mono.Runtime") == null); // Mono's TCP channel is not securable
+                    ChannelServices.RegisterChannel(chnl, ChannelSecurity.Enabled);
 
                     //Create the remoting client object
                     logWriter.Write("Try to connect to: " + BranchSynchronizer.clientConfig.CentralManager.RemotingURL, LogLevel.INTERNAL_DEBUG);
