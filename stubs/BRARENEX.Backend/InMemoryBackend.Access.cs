@@ -152,10 +152,9 @@ namespace BRARENEX.Backend
 
         public OrganizationSyncCollectionDto GetAllExchangeOrganizations(OrganizationSyncSearchDto orgSearch)
         {
-            var size = orgSearch.RecordsPerPage > 0 ? orgSearch.RecordsPerPage : int.MaxValue;
             return new OrganizationSyncCollectionDto
             {
-                Organizations = Organizations.All().Where(o => o.IsExchangeProvisioned).Skip(Math.Max(orgSearch.CurntPage - 1, 0) * (size == int.MaxValue ? 0 : size)).Take(size)
+                Organizations = Page(Organizations.All().Where(o => o.IsExchangeProvisioned), orgSearch.CurntPage, orgSearch.RecordsPerPage)
                     .Select(Mapper.Map<OrganizationSyncDetailDto>).ToList()
             };
         }
@@ -281,7 +280,7 @@ namespace BRARENEX.Backend
             var items = menus.Where(m => Contains(m.DisplayName, displayName))
                 .Where(m => Contains(m.Uri, uri))
                 .OrderBy(m => m.SortOrder).ThenBy(m => m.Id).ToList();
-            return new { TotalCount = items.Count, Items = perPage > 0 ? items.Skip(Math.Max(pageNo - 1, 0) * perPage).Take(perPage).ToList() : items };
+            return new { TotalCount = items.Count, Items = Page(items, pageNo, perPage) };
         }
 
         private CustomMenuRecord CustomMenu(int menuItemId, int ownerId) =>

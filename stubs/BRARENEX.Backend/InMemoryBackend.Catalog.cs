@@ -71,7 +71,7 @@ namespace BRARENEX.Backend
             return new ListResultDto<VmOsTemplateDto>
             {
                 TotalCount = templates.Count,
-                Items = templates.Skip(Math.Max(pageNo - 1, 0) * Math.Max(perPage, 0)).Take(perPage > 0 ? perPage : int.MaxValue).Select(Mapper.Map<VmOsTemplateDto>).ToList()
+                Items = Page(templates, pageNo, perPage).Select(Mapper.Map<VmOsTemplateDto>).ToList()
             };
         }
 
@@ -135,8 +135,7 @@ namespace BRARENEX.Backend
         #region Repositories
 
         public List<RepositoryDto> GetAllRepositories(RepositorySearchDto searchDto) =>
-            Repositories.All().Skip(Math.Max(searchDto.PageNumber - 1, 0) * searchDto.RecordsPerPage)
-                .Take(searchDto.RecordsPerPage > 0 ? searchDto.RecordsPerPage : int.MaxValue).Cast<RepositoryDto>().ToList();
+            Page(Repositories.All(), searchDto.PageNumber, searchDto.RecordsPerPage).Cast<RepositoryDto>().ToList();
 
         public List<RepositoryDto> GetAllRepositories() => Repositories.All().Cast<RepositoryDto>().ToList();
 

@@ -90,9 +90,6 @@ namespace BRARENEX.Backend
         public Table<InvoiceRecord> Invoices { get; } = new Table<InvoiceRecord>();
         public Table<BillingFilterRecord> BillingFilters { get; } = new Table<BillingFilterRecord>();
 
-        private static List<T> Page<T>(IEnumerable<T> items, int page, int pageSize) =>
-            pageSize > 0 ? items.Skip(Math.Max(page - 1, 0) * pageSize).Take(pageSize).ToList() : items.ToList();
-
         #region Disk and bandwidth usage
 
         private object UsageReport(string kind, string flag, UsageSearchDto search, int conditionalApiUserId)

@@ -80,7 +80,7 @@ namespace BRARENEX.Backend
                            ?? typeof(SharePointUserDto).GetProperty(nameof(SharePointUserDto.Id));
             users = order == OrderNames.Desc ? users.OrderByDescending(u => property.GetValue(u)) : users.OrderBy(u => property.GetValue(u));
             var all = users.ToList();
-            var page = getPaging && pageSize > 0 ? all.Skip(Math.Max(currentPage - 1, 0) * pageSize).Take(pageSize).ToList() : all;
+            var page = getPaging ? Page(all, currentPage, pageSize) : all;
             return Served(page, all.Count);
         }
 

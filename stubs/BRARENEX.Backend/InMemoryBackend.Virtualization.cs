@@ -124,8 +124,7 @@ namespace BRARENEX.Backend
             var machines = VirtualMachines.All().AsEnumerable();
             if (string.Equals(sortAction, "desc", StringComparison.OrdinalIgnoreCase))
                 machines = machines.Reverse();
-            var pageSize = rpp > 0 ? rpp : int.MaxValue;
-            var items = machines.Skip(Math.Max(page - 1, 0) * (rpp > 0 ? rpp : 0)).Take(pageSize)
+            var items = Page(machines, page, rpp)
                 .Select(v => { var r = Mapper.Map<VMResult>(v); r.Server = HostOf(v); return r; }).ToList();
             return new ApiResult<List<VMResult>> { Success = true, Status = HttpStatusCode.OK, Data = items };
         }

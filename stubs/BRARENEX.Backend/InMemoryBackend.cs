@@ -27,6 +27,10 @@ namespace BRARENEX.Backend
         /// <summary>Whether the record is the caller's: 0 (an administrator) owns all, else its own.</summary>
         private static bool Owns(int conditionalApiUserId, int ownerId) => conditionalApiUserId == 0 || ownerId == conditionalApiUserId;
 
+        /// <summary>The items of the page (from 1); all of them when no page size is given.</summary>
+        private static List<T> Page<T>(IEnumerable<T> items, int page, int pageSize) =>
+            pageSize > 0 ? items.Skip(Math.Max(page - 1, 0) * pageSize).Take(pageSize).ToList() : items.ToList();
+
         /// <summary>Whether the value holds the part (any case); an empty part is in every value (the searches' filters).</summary>
         private static bool Contains(string value, string part) => string.IsNullOrEmpty(part) || (value ?? "").IndexOf(part, StringComparison.OrdinalIgnoreCase) >= 0;
     }
