@@ -7,10 +7,8 @@ using System.Windows.Forms;
 using DatabaseSchema;
 using DatabaseSchema.Actions;
 using DatabaseSchema.StatusTreeEditors;
-using DatabaseSchema.Upgraders;
 using EPO.Database.Sql.Objects;
 using EPO.Database.Sql.Queries;
-using EPO.Database.Sql.Upgrades;
 using EPO.Framework;
 using EPO.Framework.Plugins;
 using EPO.Framework.Probes;
@@ -22,10 +20,7 @@ using EPO.Interfaces.StatusTree.Extenders;
 using EPO.Probes.Common.Settings;
 using EPOServerSvc;
 using Flurl.Http.Testing;
-using Npgsql;
 using Xunit;
-
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace EPOPlugins.Tests
 {
@@ -71,7 +66,10 @@ namespace EPOPlugins.Tests
         }
     }
 
-    public class PluginTests
+    /// <summary>
+    /// Against an empty database, installed as EPODatabase.Tests installs it.
+    /// </summary>
+    public class PluginTests : IClassFixture<EPODatabase.Tests.DatabaseFixture>
     {
         private const string SnipeitPlugin = "<Plugin type=\"EPO.Plugin.SnipeitAPI-LORVATRO.Plugin.SnipeitAPI\"><Settings>" +
             "<APIVersion>v1</APIVersion><APIHost>127.0.0.1</APIHost><APIPort>8443</APIPort><APIKey>key1</APIKey>" +
@@ -85,20 +83,6 @@ namespace EPOPlugins.Tests
         private const string Printers = "{\"total\":1,\"rows\":[{\"id\":12,\"name\":\"printer1\",\"category\":{\"id\":4,\"name\":\"Printers\"}}]}";
 
         private static readonly SettingFileName ProbeFile = new SettingFileName("probe1", "LORVATROProbeSvc", "LORVATROProbeSvc");
-
-        public PluginTests()
-        {
-            NpgsqlConnectionStringBuilder cs = new NpgsqlConnectionStringBuilder(System.Configuration.ConfigurationManager.ConnectionStrings["EPO"].ConnectionString);
-            string database = cs.Database;
-            cs.Database = "postgres";
-            using (NpgsqlConnection c = new NpgsqlConnection(cs.ConnectionString))
-            {
-                c.Open();
-                new NpgsqlCommand("DROP DATABASE IF EXISTS " + database, c).ExecuteNonQuery();
-                new NpgsqlCommand("CREATE DATABASE " + database, c).ExecuteNonQuery();
-            }
-            UpgradeRunner.Run(new Upgrader());
-        }
 
         private static IPluginFactory Load(string xml)
         {
