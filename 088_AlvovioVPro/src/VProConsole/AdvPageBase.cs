@@ -336,27 +336,13 @@ namespace Alvovio.VPro.VProConsole
 
         protected override void FillItems()
         {
-            ArrayList points = new ArrayList();
-            foreach (Volume v in m_Connection.Volumes)
-                foreach (VProObj.Image image in (object[])v.get_ImagesEx(eIMAGE_FILTER.eIMAGE_FILTER_ALL))
-                    points.Add(new RestorePointItem(m_Connection, v, image));
-            points.Sort(new NewestFirst());
-            foreach (RestorePointItem point in points)
+            foreach (ImageRestorePoint p in m_Connection.RecoveryPoints)
             {
-                ImageRestorePoint p = (ImageRestorePoint)point.alImageRestorePoints[0];
                 ListViewItem item = new ListViewItem(new[] { VProUtils.GetVolumeDisplayText(p.Volume), VProUtils.GetJobTypeText(p.Image.Type),
                     p.Image.Timestamp.ToLocalTime().ToString("g"), p.Image.DisplayJobName, p.Image.Location != null ? p.Image.Location.DisplayName : "",
                     UIMainUtils.GetSizeString(p.Image.Size) }, ImageService.GetImageIndex(ImageService.Image16.ImageIncremental));
-                item.Tag = point;
+                item.Tag = new RestorePointItem(m_Connection, p.Volume, p.Image);
                 m_List.Items.Add(item);
-            }
-        }
-
-        private class NewestFirst : IComparer
-        {
-            public int Compare(object a, object b)
-            {
-                return ((RestorePointItem)b).Image.Timestamp.CompareTo(((RestorePointItem)a).Image.Timestamp);
             }
         }
 

@@ -17,26 +17,13 @@ namespace Alvovio.VPro.VProUI
             : base(connection, titleKey)
         {
             m_lvPoints = AddRow("TIMELINE_HISTORY", NewListView("COL_NAME", "COL_TYPE", "COL_LAST_RUN", "COL_DESTINATION"), 160);
-            ArrayList points = new ArrayList();
-            foreach (Volume v in connection.Volumes)
-                foreach (Image image in (object[])v.get_ImagesEx(VProObj.eIMAGE_FILTER.eIMAGE_FILTER_ALL))
-                    points.Add(new ImageRestorePoint(image, v));
-            points.Sort(new PointComparer());
-            foreach (ImageRestorePoint point in points)
+            foreach (ImageRestorePoint point in connection.RecoveryPoints)
                 AddPoint(point.ToString(), point.Image.Type, point.Image.Timestamp, point.Image.Location != null ? point.Image.Location.DisplayName : "", point);
             if (bFileHistory)
                 foreach (FileFolderHistory h in (object[])((IProtectorAuto4)connection.Protector).get_ffbHistoryEx(VProAuto.eIMAGE_FILTER.eIMAGE_FILTER_ALL, true))
                     AddPoint(h.DisplayName, h.Type, h.ModDate, h.Destination, h);
             if (m_lvPoints.Items.Count > 0)
                 m_lvPoints.Items[0].Selected = true;
-        }
-
-        private class PointComparer : IComparer
-        {
-            public int Compare(object a, object b)
-            {
-                return ((ImageRestorePoint)b).Image.Timestamp.CompareTo(((ImageRestorePoint)a).Image.Timestamp);
-            }
         }
 
         private void AddPoint(string name, eIMAGE_TYPE type, DateTime time, string location, object tag)

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Windows.Forms;
 using VProAuto;
 using VProObj;
@@ -80,6 +81,20 @@ namespace Alvovio.VPro.VProUI
             {
                 ProtectorUtils.OutputDebugInfo(ex, "VProConnection.ValidateConnection");
                 m_bConnected = false;
+            }
+        }
+
+        /// <summary>The recovery points of all drives, newest first.</summary>
+        public List<ImageRestorePoint> RecoveryPoints
+        {
+            get
+            {
+                List<ImageRestorePoint> points = new List<ImageRestorePoint>();
+                foreach (Volume v in Volumes)
+                    foreach (Image image in (object[])v.get_ImagesEx(VProObj.eIMAGE_FILTER.eIMAGE_FILTER_ALL))
+                        points.Add(new ImageRestorePoint(image, v));
+                points.Sort((a, b) => b.Image.Timestamp.CompareTo(a.Image.Timestamp));
+                return points;
             }
         }
 
