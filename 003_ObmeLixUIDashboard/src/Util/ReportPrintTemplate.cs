@@ -61,6 +61,14 @@ namespace ObmeLix.UI.Dashboard.Util
             html.Append(PrintTemplateUtil.GetDataTable(columns.Length == 0 ? table : new DataView(table).ToTable(false, columns)));
         }
 
+        /// <summary>
+        /// One paragraph of captions side by side, such as the filters of the page or of a drill-in.
+        /// </summary>
+        protected static void AppendFilterLine(StringBuilder html, params string[] captions)
+        {
+            html.Append("<p>").Append(string.Join(PrintTemplateUtil.FilterSeparator, captions)).Append("</p>");
+        }
+
         public override string ToString()
         {
             List<string> filters = new List<string>();
@@ -84,7 +92,7 @@ namespace ObmeLix.UI.Dashboard.Util
             html.Append(PrintTemplateUtil.GetTitle(Title));
             html.Append(PrintTemplateUtil.GetCurrentTime());
             html.Append(PrintTemplateUtil.GetDescription(Description));
-            html.Append("<p>").Append(string.Join(PrintTemplateUtil.FilterSeparator, filters)).Append("</p>");
+            AppendFilterLine(html, filters.ToArray());
             AppendBody(html);
             html.Append("</body></html>");
             return html.ToString();

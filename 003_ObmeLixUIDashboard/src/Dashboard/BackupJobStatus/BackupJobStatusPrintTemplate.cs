@@ -44,10 +44,8 @@ namespace ObmeLix.UI.Dashboard.Dashboard.BackupJobStatus
             AppendTable(html, DrillinTitle, UpDrillinDataSrc, UpDrillinColumnSeq);
             if (DownDrillinDataSrc != null)
             {
-                html.Append("<p>").Append(PrintTemplateUtil.GetBranch(BranchNameForLog)).Append(PrintTemplateUtil.FilterSeparator)
-                    .Append(Filter(WPFDashboard.JobName, JobName)).Append(PrintTemplateUtil.FilterSeparator)
-                    .Append(Filter(WPFDashboard.Severity_Filter, Severity)).Append(PrintTemplateUtil.FilterSeparator)
-                    .Append(PrintTemplateUtil.MakeHtmlSafeText(PageDescription)).Append("</p>");
+                AppendFilterLine(html, PrintTemplateUtil.GetBranch(BranchNameForLog), Filter(WPFDashboard.JobName, JobName),
+                    Filter(WPFDashboard.Severity_Filter, Severity), PrintTemplateUtil.MakeHtmlSafeText(PageDescription));
                 AppendTable(html, null, DownDrillinDataSrc, DownDrillinColumnSeq);
             }
         }

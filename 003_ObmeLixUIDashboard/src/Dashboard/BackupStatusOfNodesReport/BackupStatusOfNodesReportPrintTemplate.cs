@@ -40,8 +40,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.BackupStatusOfNodesReport
             if (RDrillinDataSrc != null)
             {
                 html.Append(PrintTemplateUtil.GetDrillinTitle(PrintTemplateUtil.MakeHtmlSafeText(RDrillinTitle)));
-                html.Append("<p>").Append(Filter(WPFDashboard.Severity_Filter, Severity)).Append(PrintTemplateUtil.FilterSeparator)
-                    .Append(PrintTemplateUtil.MakeHtmlSafeText(PageDescription)).Append("</p>");
+                AppendFilterLine(html, Filter(WPFDashboard.Severity_Filter, Severity), PrintTemplateUtil.MakeHtmlSafeText(PageDescription));
                 AppendTable(html, null, RDrillinDataSrc, RDrillinColumnSeq);
             }
         }

@@ -27,14 +27,13 @@ namespace ObmeLix.UI.Dashboard.Dashboard.NodesWhoseLastBackupFailedReport
 
         protected override void AppendBody(StringBuilder html)
         {
-            html.Append("<p>").Append(Filter(WPFDashboard.Label_OrderBy, NodeListOrderBy)).Append("</p>");
+            AppendFilterLine(html, Filter(WPFDashboard.Label_OrderBy, NodeListOrderBy));
             AppendTable(html, null, NodeListData, Columns(NodeListColumns));
             if (HasNodeLogs)
             {
                 html.Append(PrintTemplateUtil.GetDrillinTitle(PrintTemplateUtil.MakeHtmlSafeText(DrillinTitle)));
-                html.Append("<p>").Append(Filter(WPFDashboard.Severity_Filter, SeverityFilter)).Append(PrintTemplateUtil.FilterSeparator)
-                    .Append(Filter(WPFDashboard.Label_OrderBy, NodeLogsOrderBy)).Append(PrintTemplateUtil.FilterSeparator)
-                    .Append(PrintTemplateUtil.MakeHtmlSafeText(PageDescription)).Append("</p>");
+                AppendFilterLine(html, Filter(WPFDashboard.Severity_Filter, SeverityFilter), Filter(WPFDashboard.Label_OrderBy, NodeLogsOrderBy),
+                    PrintTemplateUtil.MakeHtmlSafeText(PageDescription));
                 DataTable logs = NodeLogsData == null || string.IsNullOrEmpty(NodeLogsSortString) ? NodeLogsData : new DataView(NodeLogsData, null, NodeLogsSortString, DataViewRowState.CurrentRows).ToTable();
                 AppendTable(html, null, logs, Columns(NodeLogsColumns));
             }
