@@ -20,7 +20,7 @@ namespace Alvovio.VPro.VProConsole
     {
         protected readonly PageAdvanced m_Parent;
         protected VProConnection m_Connection;
-        protected readonly ListView m_List = new ListView();
+        protected readonly ListView m_List = VProDialog.NewListView();
         private PelvetroSidebarGroup m_TaskGroup;
         private bool m_bInitialized;
 
@@ -29,11 +29,6 @@ namespace Alvovio.VPro.VProConsole
             m_Parent = parent;
             m_Connection = connection;
             m_List.Dock = DockStyle.Fill;
-            m_List.View = View.Details;
-            m_List.FullRowSelect = true;
-            m_List.HideSelection = false;
-            m_List.MultiSelect = false;
-            m_List.SmallImageList = ImageService.MasterImageList16;
             foreach (string key in columnKeys)
                 m_List.Columns.Add(StringTable.GetString(key) ?? Strings.ResourceManager.GetString(key), 140);
             m_List.SelectedIndexChanged += delegate { UpdateTasks(); };

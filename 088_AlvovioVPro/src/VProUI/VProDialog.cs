@@ -99,7 +99,7 @@ namespace Alvovio.VPro.VProUI
             }
         }
 
-        protected static ListView NewListView(params string[] columnKeys)
+        public static ListView NewListView(params string[] columnKeys)
         {
             ListView list = new ListView();
             list.View = View.Details;
