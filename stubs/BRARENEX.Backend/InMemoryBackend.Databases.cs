@@ -46,7 +46,7 @@ namespace BRARENEX.Backend
 
         private static StatusPDto DbCall(Func<IDatabasesService, StatusPDto> call) => Provision("DatabasesService", call);
 
-        private static ApiResult<T> Refused<T>(StatusPDto status) => new ApiResult<T> { Success = false, Status = HttpStatusCode.Conflict, Message = status.Message };
+        private static ApiResult<T> Refused<T>(StatusPDto status) => Refused<T>(HttpStatusCode.Conflict, status.Message);
 
         private DatabaseUserDto UserDto(DatabaseUserRecord user)
         {
@@ -118,7 +118,7 @@ namespace BRARENEX.Backend
         private ApiResult<bool> Grant(DatabaseRecord database, DatabaseUserRecord user)
         {
             if (user.ServerId != database.ServerId)
-                return new ApiResult<bool> { Success = false, Status = HttpStatusCode.BadRequest, Message = $"{user.DisplayName} is a login of another server." };
+                return Refused<bool>(HttpStatusCode.BadRequest, $"{user.DisplayName} is a login of another server.");
             var status = DbCall(db => db.AddLoginToDatabase(OnServer(database.ServerId, new DatabaseBasePDto { DatabaseName = database.DisplayName, LoginName = user.DisplayName })));
             if (!status.Success)
                 return Refused<bool>(status);
@@ -132,7 +132,7 @@ namespace BRARENEX.Backend
             if (database == null || users.Any(u => u == null))
                 return NotFound<T>("No such database or database user.");
             var refused = users.Select(u => Grant(database, u)).FirstOrDefault(r => !r.Success);
-            return refused != null ? new ApiResult<T> { Success = false, Status = refused.Status, Message = refused.Message } : Result(result());
+            return refused != null ? Refused<T>(refused.Status, refused.Message) : Result(result());
         }
 
         public ApiResult<DatabaseDto> AssignUsersToDatabase(int conditionalApiUserId, int databaseId, List<int> databaseUserIds)
@@ -248,7 +248,7 @@ namespace BRARENEX.Backend
             if (database == null)
                 return NotFound<DatabaseTaskDto>($"No database {databaseId}.");
             if (action == "Restore" && database.Tasks.LastOrDefault(t => t.Action == "Backup")?.Result != backupName)
-                return new ApiResult<DatabaseTaskDto> { Success = false, Status = HttpStatusCode.Conflict, Message = $"{backupName} is not the last backup of {database.DisplayName}." };
+                return Refused<DatabaseTaskDto>(HttpStatusCode.Conflict, $"{backupName} is not the last backup of {database.DisplayName}.");
             var backup = OnServer(database.ServerId, new BackupDatabasePDto { DatabaseName = database.DisplayName, BackupPath = $"{database.DisplayName}-{DateTime.UtcNow:yyyyMMddHHmmssfff}.bak" });
             var request = OnServer(database.ServerId, new DatabaseBasePDto { DatabaseName = database.DisplayName });
             var status = DbCall(db => action == "Backup" ? db.BackupDatabase(backup) : action == "Shrink" ? db.ShrinkDatabase(request) : db.RestoreDatabase(request));

@@ -372,6 +372,6 @@ namespace BRARENEX.Backend
         public ApiResult<bool> UpdateMailContactAdvancedSettings(int mailContactId, ExchangeMailContactAdvancedPropertiesDto contactDet, int conditionalApiUserId) => Done(Put(Contact(mailContactId).Id, contactDet));
         public ApiResult<bool> DeleteMailContact(int mailContactId, int conditionalApiUserId) => Done(Recipients.Remove(Contact(mailContactId).Id));
 
-        private static ApiResult<bool> Done(object result) => new ApiResult<bool> { Success = true, Status = HttpStatusCode.OK, Data = true };
+        private static ApiResult<bool> Done(object result) => Result(true);
     }
 }

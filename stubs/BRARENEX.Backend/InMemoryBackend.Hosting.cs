@@ -251,7 +251,7 @@ namespace BRARENEX.Backend
         public ApiResult<SiteproDto> SaveSiteproConfiguration(int userId, SiteproDto sitepro)
         {
             if (!Uri.IsWellFormedUriString(sitepro.ApiUrl, UriKind.Absolute))
-                return new ApiResult<SiteproDto> { Success = false, Status = HttpStatusCode.BadRequest, Message = "The Sitepro API URL must be an absolute URL." };
+                return Refused<SiteproDto>(HttpStatusCode.BadRequest, "The Sitepro API URL must be an absolute URL.");
             sitepro.UserId = userId;
             return Result(SiteproAccounts[userId] = sitepro);
         }
@@ -262,7 +262,7 @@ namespace BRARENEX.Backend
         public ApiResult<SpamExpertsConfigDto> SaveSpamExpertsConfiguration(int userId, SpamExpertsConfigDto spamExperts)
         {
             if (!Uri.IsWellFormedUriString(spamExperts.ApiUrl, UriKind.Absolute))
-                return new ApiResult<SpamExpertsConfigDto> { Success = false, Status = HttpStatusCode.BadRequest, Message = "The SpamExperts API URL must be an absolute URL." };
+                return Refused<SpamExpertsConfigDto>(HttpStatusCode.BadRequest, "The SpamExperts API URL must be an absolute URL.");
             spamExperts.UserId = userId;
             return Result(SpamExpertsAccounts[userId] = spamExperts);
         }
@@ -280,12 +280,12 @@ namespace BRARENEX.Backend
         public ApiResult<SpamExpertsDomainDto> EnableSpamExpertsDomain(int apiUserId, EnableSpamExpertsDomainDto enableMailDto)
         {
             if (!SpamExpertsAccounts.ContainsKey(apiUserId))
-                return new ApiResult<SpamExpertsDomainDto> { Success = false, Status = HttpStatusCode.PreconditionFailed, Message = "Set up the SpamExperts account first." };
+                return Refused<SpamExpertsDomainDto>(HttpStatusCode.PreconditionFailed, "Set up the SpamExperts account first.");
             var domain = MailDomains.All().FirstOrDefault(d => string.Equals(d.DisplayName, enableMailDto.MailDomainName, StringComparison.OrdinalIgnoreCase));
             if (domain == null)
                 return NotFound<SpamExpertsDomainDto>($"No mail domain {enableMailDto.MailDomainName}.");
             if (Filtered(0, d => d.DomainName == domain.DisplayName) != null)
-                return new ApiResult<SpamExpertsDomainDto> { Success = false, Status = HttpStatusCode.Conflict, Message = $"{domain.DisplayName} is filtered already." };
+                return Refused<SpamExpertsDomainDto>(HttpStatusCode.Conflict, $"{domain.DisplayName} is filtered already.");
             return Result<SpamExpertsDomainDto>(SpamExpertsDomains.Add(new SpamExpertsDomainRecord { DomainName = domain.DisplayName, OwnerId = apiUserId, WebAccessToken = Guid.NewGuid().ToString("N") }));
         }
 
@@ -323,7 +323,7 @@ namespace BRARENEX.Backend
         public ApiResult<LogRotationDto> AddLogRotation(int ownerId, LogRotationDto input)
         {
             if (RotationOf(ownerId) != null)
-                return new ApiResult<LogRotationDto> { Success = false, Status = HttpStatusCode.Conflict, Message = "The log rotation is set already." };
+                return Refused<LogRotationDto>(HttpStatusCode.Conflict, "The log rotation is set already.");
             var record = Mapper.Map<LogRotationRecord>(input);
             record.Id = ownerId;
             return Result(Mapper.Map<LogRotationDto>(LogRotations.Add(record)));

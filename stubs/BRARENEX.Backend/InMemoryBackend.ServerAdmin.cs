@@ -54,7 +54,7 @@ namespace BRARENEX.Backend
         /// <summary>The system services of this machine (server address "").</summary>
         public List<SystemServiceDto> LocalSystemServices { get; } = new List<SystemServiceDto>();
 
-        private static ApiResult<T> NotFound<T>(string message) => new ApiResult<T> { Success = false, Status = HttpStatusCode.NotFound, Message = message };
+        private static ApiResult<T> NotFound<T>(string message) => Refused<T>(HttpStatusCode.NotFound, message);
 
         #region Server roles
 

@@ -92,11 +92,13 @@ namespace BRARENEX.Backend
         private static ApiResult<ListResultDto<T>> List<T>(IEnumerable<ServerRecord> servers)
         {
             var items = servers.Select(Mapper.Map<T>).ToList();
-            return new ApiResult<ListResultDto<T>> { Success = true, Status = HttpStatusCode.OK, Data = new ListResultDto<T> { Items = items, TotalCount = items.Count } };
+            return Result(new ListResultDto<T> { Items = items, TotalCount = items.Count });
         }
 
         private static ApiResult<T> Result<T>(T data, bool success = true, string message = null) =>
             new ApiResult<T> { Success = success, Status = success ? HttpStatusCode.OK : HttpStatusCode.NotFound, Data = data, Message = message };
+
+        private static ApiResult<T> Refused<T>(HttpStatusCode status, string message) => new ApiResult<T> { Success = false, Status = status, Message = message };
 
         public ServerByIdResult GetServerById(int serverId) => Server<ServerByIdResult>(serverId);
 

@@ -126,7 +126,7 @@ namespace BRARENEX.Backend
                 machines = machines.Reverse();
             var items = Page(machines, page, rpp)
                 .Select(v => { var r = Mapper.Map<VMResult>(v); r.Server = HostOf(v); return r; }).ToList();
-            return new ApiResult<List<VMResult>> { Success = true, Status = HttpStatusCode.OK, Data = items };
+            return Result(items);
         }
 
         public List<CloudSnapShotDetailDto> GetVmAllSnapShots(int virtualMachineId, int apiUserId) => Machine(virtualMachineId).Snapshots.ToList();

@@ -74,8 +74,6 @@ namespace BRARENEX.Backend
         private static SiteDto SiteOf(WebsiteRecord site) =>
             new SiteDto { Id = site.Id, Name = site.WebsiteName, ServerId = site.ServerId, OwnerId = site.OwnerId, Status = site.Status, IpAddress = site.IpAddress };
 
-        private static ApiResult<T> Refused<T>(HttpStatusCode status, string message) => new ApiResult<T> { Success = false, Status = status, Message = message };
-
         private string ServerType(int serverId) => Servers.Find(serverId)?.PackageName;
 
         /// <summary>The FTP account's user name on the FTP server: the website's system user and the account's name.</summary>
