@@ -11,11 +11,12 @@ namespace Alvovio.GIR.UIControl
     /// </summary>
     public sealed class SysImageList
     {
-        private static readonly SysImageList instance = new SysImageList();
-        private readonly SystemImageList imgList = new SystemImageList(new Size(16, 16));
+        private static readonly SysImageList instance = new SysImageList(16);
+        private readonly SystemImageList imgList;
 
-        private SysImageList()
+        internal SysImageList(int size)
         {
+            imgList = new SystemImageList(new Size(size, size));
         }
 
         public static SysImageList Instance
@@ -32,24 +33,9 @@ namespace Alvovio.GIR.UIControl
     /// <summary>
     /// The large (32x32) icons of the same kinds, for property pages.
     /// </summary>
-    public sealed class IconImageList
+    public static class IconImageList
     {
-        private static readonly IconImageList instance = new IconImageList();
-        private readonly SystemImageList imgList = new SystemImageList(new Size(32, 32));
-
-        private IconImageList()
-        {
-        }
-
-        public static IconImageList Instance
-        {
-            get { return instance; }
-        }
-
-        public SystemImageList ImgList
-        {
-            get { return imgList; }
-        }
+        public static readonly SysImageList Instance = new SysImageList(32);
     }
 
     /// <summary>
