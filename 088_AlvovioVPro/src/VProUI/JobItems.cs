@@ -187,7 +187,7 @@ namespace Alvovio.VPro.VProConsole
     {
         public int GetStatus(Alvovio.VPro.VProUI.VProConnection connection)
         {
-            IAlertPolicy policy = new AlertPolicyClass();
+            IAlertPolicy policy = null;
             return GetStatus(connection, ref policy);
         }
 

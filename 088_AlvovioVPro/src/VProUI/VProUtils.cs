@@ -113,7 +113,7 @@ namespace Alvovio.VPro.VProUI
 
         public static int GetAlertStatusForVolume(VProConnection connection, Volume volume)
         {
-            IAlertPolicy policy = new AlertPolicyClass();
+            IAlertPolicy policy = null;
             return GetAlertStatusForVolume(connection, volume, ref policy);
         }
 
