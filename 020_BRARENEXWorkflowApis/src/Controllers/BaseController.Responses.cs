@@ -203,20 +203,12 @@ namespace BRARENEX.Workflow.Apis.Controllers
         #region Failures
 
         /// <summary>Runs an action body, answering an exception it throws (see CreateExceptionResp).</summary>
-        public HttpResponseMessage ExecuteFunction(Func<HttpResponseMessage> body)
-        {
-            try
-            {
-                return body();
-            }
-            catch (Exception ex) when (!(ex is HttpResponseException))
-            {
-                return CreateExceptionResp(ex);
-            }
-        }
+        public HttpResponseMessage ExecuteFunction(Func<HttpResponseMessage> body) => Run(body, null);
 
         /// <summary>As ExecuteFunction, logging the failure under the action's name (CurrentAction).</summary>
-        public HttpResponseMessage GetHttpResponseMessage(Func<HttpResponseMessage> body)
+        public HttpResponseMessage GetHttpResponseMessage(Func<HttpResponseMessage> body) => Run(body, CurrentAction ?? GetType().Name);
+
+        private HttpResponseMessage Run(Func<HttpResponseMessage> body, string action)
         {
             try
             {
@@ -224,15 +216,17 @@ namespace BRARENEX.Workflow.Apis.Controllers
             }
             catch (Exception ex) when (!(ex is HttpResponseException))
             {
-                LogManager.LogError(CurrentAction ?? GetType().Name, ex);
-                return CreateExceptionResp(ex);
+                return CreateExceptionResp(ex, action);
             }
         }
 
         /// <summary>An exception as an answer: a bad argument or invalid operation is 400, anything else 500.</summary>
-        public HttpResponseMessage CreateExceptionResp(Exception ex)
+        public HttpResponseMessage CreateExceptionResp(Exception ex) => CreateExceptionResp(ex, null);
+
+        /// <summary>As CreateExceptionResp, logged under the action's name when given (else the exception's message).</summary>
+        private HttpResponseMessage CreateExceptionResp(Exception ex, string action)
         {
-            LogManager.LogError(ex);
+            LogManager.LogError(action ?? ex.Message, ex);
             var status = ex is ArgumentException || ex is InvalidOperationException || ex is FormatException
                 ? HttpStatusCode.BadRequest : HttpStatusCode.InternalServerError;
             return Request.CreateErrorResponse(status, ex.Message);
