@@ -37,6 +37,8 @@ namespace BRARENEX.Backend
         public Dictionary<System.Type, object> Settings { get; } = new Dictionary<System.Type, object>();
 
         public List<int> List(string name) => Lists.TryGetValue(name, out var ids) ? ids : Lists[name] = new List<int>();
+
+        public T Setting<T>() where T : class, new() => Settings.TryGetValue(typeof(T), out var value) ? (T)value : new T();
     }
 
     public static class RecipientKinds
@@ -113,7 +115,7 @@ namespace BRARENEX.Backend
             return Memberships(id);
         }
 
-        public T Setting<T>(int id) where T : class, new() => Recipient(id).Settings.TryGetValue(typeof(T), out var value) ? (T)value : new T();
+        public T Setting<T>(int id) where T : class, new() => Recipient(id).Setting<T>();
 
         private T Put<T>(int id, T value) where T : class => (T)(Recipient(id).Settings[typeof(T)] = value);
 

@@ -61,8 +61,6 @@ namespace BRARENEX.Backend
         private RecipientRecord O365Organization(int organizationId) =>
             O365Organizations.TryGetValue(organizationId, out var o) ? o : O365Organizations[organizationId] = new RecipientRecord { Id = organizationId, OrganizationId = organizationId };
 
-        private static T Setting<T>(RecipientRecord holder) where T : class, new() => holder.Settings.TryGetValue(typeof(T), out var value) ? (T)value : new T();
-
         private O365UserRecord O365User(int organizationId, int userId) =>
             O365Users.Find(userId) is O365UserRecord u && (organizationId == 0 || u.User.OrganizationId == organizationId) ? u : throw new NotFoundException($"Office 365 user {userId} was not found.");
 
@@ -164,9 +162,9 @@ namespace BRARENEX.Backend
         public void UpdatePrivacyConfig(SkypeOnlinePrivacyConfigDto input, int organizationId, int apiUserProfileId) => O365Organization(organizationId).Settings[typeof(SkypeOnlinePrivacyConfigDto)] = input;
         public void UpdateMeetingConfig(SkypeOnlineMeetingConfigDto input, int organizationId, int apiUserProfileId) => O365Organization(organizationId).Settings[typeof(SkypeOnlineMeetingConfigDto)] = input;
         public void UpdatePushNotificationConfig(SkypeOnlinePushNotificationConfigDto input, int organizationId, int apiUserProfileId) => O365Organization(organizationId).Settings[typeof(SkypeOnlinePushNotificationConfigDto)] = input;
-        public SkypeOnlinePrivacyConfigDto GetOffice365SkypePrivacyConfig(int organizationId, int apiUserProfileId) => Setting<SkypeOnlinePrivacyConfigDto>(O365Organization(organizationId));
-        public SkypeOnlineMeetingConfigDto GetOffice365SkypeMeetingConfig(int organizationId, int apiUserProfileId) => Setting<SkypeOnlineMeetingConfigDto>(O365Organization(organizationId));
-        public SkypeOnlinePushNotificationConfigDto GetOffice365SkypeOrgNotificationConfig(int organizationId, int apiUserProfileId) => Setting<SkypeOnlinePushNotificationConfigDto>(O365Organization(organizationId));
+        public SkypeOnlinePrivacyConfigDto GetOffice365SkypePrivacyConfig(int organizationId, int apiUserProfileId) => O365Organization(organizationId).Setting<SkypeOnlinePrivacyConfigDto>();
+        public SkypeOnlineMeetingConfigDto GetOffice365SkypeMeetingConfig(int organizationId, int apiUserProfileId) => O365Organization(organizationId).Setting<SkypeOnlineMeetingConfigDto>();
+        public SkypeOnlinePushNotificationConfigDto GetOffice365SkypeOrgNotificationConfig(int organizationId, int apiUserProfileId) => O365Organization(organizationId).Setting<SkypeOnlinePushNotificationConfigDto>();
         public void AddFederatedDomain(int organizationId, SkypeOnlineFederatedDomainDto input) => ChangeDomains(organizationId, "AllowedDomains", input, true);
         public void AddBlockedDomain(int organizationId, SkypeOnlineFederatedDomainDto input) => ChangeDomains(organizationId, "BlockedDomains", input, true);
         public void RemoveFederatedDomain(int organizationId, SkypeOnlineFederatedDomainDto input) => ChangeDomains(organizationId, "AllowedDomains", input, false);
@@ -196,7 +194,7 @@ namespace BRARENEX.Backend
 
         public Dictionary<string, SkypeOnlineUserPolicyDto> GetO365UserSkypeInfo(int organizationId, int o365UserId, int apiUserProfileId) => O365User(organizationId, o365UserId).Policies;
         public void UpdateO365UsersPasswordInExchangeOnline(int organizationId, int o365UserId, Office365UserPasswordDto input, int apiUserProfileId) => O365User(organizationId, o365UserId).User.Password = input.Password;
-        public SkypeOnlineUserAudioVideoSettingsDto GetUserAudioVideoStatus(int organizationId, int o365UserId, SkypeOnlineUserAudioVideoSettingsDto userAudioVideoSettingsDto, int apiUserProfileId) => Setting<SkypeOnlineUserAudioVideoSettingsDto>(O365User(organizationId, o365UserId).Skype);
+        public SkypeOnlineUserAudioVideoSettingsDto GetUserAudioVideoStatus(int organizationId, int o365UserId, SkypeOnlineUserAudioVideoSettingsDto userAudioVideoSettingsDto, int apiUserProfileId) => O365User(organizationId, o365UserId).Skype.Setting<SkypeOnlineUserAudioVideoSettingsDto>();
         public void AddUpdateUserAudioVideoStatus(int organizationId, int o365UserId, SkypeOnlineUserAudioVideoSettingsDto userAudioVideoSettingsDto, int apiUserProfileId) => O365User(organizationId, o365UserId).Skype.Settings[typeof(SkypeOnlineUserAudioVideoSettingsDto)] = userAudioVideoSettingsDto;
         public void AssignVoicePolicyToUser(int organizationId, int o365UserId, SkypeOnlineUserPolicyDto userPolicyDto, int apiUserProfileId) => O365User(organizationId, o365UserId).Policies["Voice"] = userPolicyDto;
         public void AssignDialPlanPolicyToUser(int organizationId, int o365UserId, SkypeOnlineUserPolicyDto userPolicyDto, int apiUserProfileId) => O365User(organizationId, o365UserId).Policies["DialPlan"] = userPolicyDto;
