@@ -5,8 +5,8 @@ using Alvovio.GIR.MessageObjectProcessor;
 namespace Alvovio.GIR.UIControl
 {
     /// <summary>
-    /// Native calls of the restore controls: finding files with their reparse tags (the find data
-    /// and FindClose of Win32Manager) and connecting to network shares.
+    /// Native calls of the restore controls: finding files with their reparse tags (the find calls
+    /// of Win32Manager) and connecting to network shares.
     /// </summary>
     public sealed class Win32NativeManager : Win32Manager
     {
@@ -33,8 +33,11 @@ namespace Alvovio.GIR.UIControl
             public string lpProvider;
         }
 
-        [DllImport("kernel32.dll", CharSet = CharSet.Auto, SetLastError = true)]
-        public static extern IntPtr FindFirstFile(string lpFileName, ref WIN32_FIND_DATA lpFindFileData);
+        /// <summary>Win32Manager.FindFirstFile, for callers that pass the find data by ref.</summary>
+        public static IntPtr FindFirstFile(string lpFileName, ref WIN32_FIND_DATA lpFindFileData)
+        {
+            return Win32Manager.FindFirstFile(lpFileName, out lpFindFileData);
+        }
 
         [DllImport("mpr.dll", CharSet = CharSet.Auto)]
         private static extern int WNetAddConnection3(IntPtr hwndOwner, NETRESOURCE lpNetResource, string lpPassword, string lpUserName, int dwFlags);
