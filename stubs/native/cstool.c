@@ -1,7 +1,6 @@
 /* Stand-in for cstool.dll: the product's settings (registry base, server type, SQL account). */
 #include "native.h"
 
-typedef struct { char domain[64], user[64], pw[64]; } CSI_ACCOUNT;
 typedef struct { wchar16 domain[64], user[64], pw[64]; } CSI_ACCOUNTW;
 
 int CstGetRegBaseStringW(wchar16 *buf, int cch)
@@ -27,29 +26,21 @@ unsigned CstGetSettingIntW(const wchar16 *server, const wchar16 *section, const 
     return (unsigned)setting_int(k, def);
 }
 
-static int account(char *domain, char *user, char *pw)
-{
-    if (!setting("SQLDomain", domain, 64)) domain[0] = 0;
-    if (!setting("SQLPassword", pw, 64)) pw[0] = 0;
-    return setting("SQLUser", user, 64) && user[0];
-}
-
 /* Returns 1 with the account filled in, 0 when no SQL account is set. */
 int CstGetUserAccount(const char *server, CSI_ACCOUNT *acc)
 {
-    memset(acc, 0, sizeof *acc);
-    return account(acc->domain, acc->user, acc->pw) ? 1 : 0;
+    return sql_account(acc);
 }
 
 /* Returns 0 with the account filled in, 1 when no SQL account is set. */
 int CstGetSQLAccountW(const char *server, CSI_ACCOUNTW *acc)
 {
-    char d[64], u[64], p[64];
+    CSI_ACCOUNT a;
     memset(acc, 0, sizeof *acc);
-    if (!account(d, u, p)) return 1;
-    to16(d, acc->domain, 64);
-    to16(u, acc->user, 64);
-    to16(p, acc->pw, 64);
+    if (!sql_account(&a)) return 1;
+    to16(a.domain, acc->domain, 64);
+    to16(a.user, acc->user, 64);
+    to16(a.pw, acc->pw, 64);
     return 0;
 }
 

@@ -12,20 +12,10 @@ typedef struct {
 
 static int exists(const wchar16 *file)
 {
-    char p[4096], alt[4096];
-    Dl_info info;
-    from16(file, p, sizeof p);
-    for (char *c = p; *c; c++) if (*c == '\\') *c = '/';
-    if (access(p, F_OK) == 0) return 1;
-    if (!dladdr((void *)exists, &info)) return 0;
-    char *base = strrchr(p, '/') ? strrchr(p, '/') + 1 : p;
-    char *dot = strrchr(base, '.');
-    if (dot && !strcasecmp(dot, ".dll")) *dot = 0;
-    snprintf(alt, sizeof alt, "%s", info.dli_fname);
-    char *slash = strrchr(alt, '/');
-    size_t at = slash ? (size_t)(slash + 1 - alt) : 0;
-    snprintf(alt + at, sizeof alt - at, "lib%s.so", base);
-    return access(alt, F_OK) == 0;
+    char name[4096], p[4096], alt[4096];
+    from16(file, name, sizeof name);
+    unix_path(name, p, sizeof p);
+    return access(p, F_OK) == 0 || (replacement(p, alt, sizeof alt) && access(alt, F_OK) == 0);
 }
 
 unsigned GetFileVersionInfoSize(const wchar16 *file, unsigned *handle)

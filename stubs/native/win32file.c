@@ -4,17 +4,12 @@
  * arrive as UTF-8 (CharSet.Auto on Unix); a "\\?\" or "\\.\" prefix is dropped and '\' becomes '/'.
  * A folder stands for a volume: its name is the label and its inode the serial number. Linux files
  * have no named streams, so FindFirstStreamW finds none. GetPrivateProfileStringW reads an INI file. */
-#define _GNU_SOURCE
+#include "native.h"
 #include <dirent.h>
 #include <errno.h>
 #include <fnmatch.h>
-#include <stdint.h>
-#include <stdio.h>
-#include <stdlib.h>
-#include <string.h>
 #include <sys/stat.h>
 #include <unistd.h>
-#include "native.h"
 
 #define INVALID_HANDLE ((void *)(intptr_t)-1)
 #define ATTR_READONLY 0x1
@@ -37,13 +32,6 @@ typedef struct {
     char folder[4096];
     char pattern[260];
 } FIND;
-
-static void unix_path(const char *in, char *out, size_t n)
-{
-    if (!strncmp(in, "\\\\?\\", 4) || !strncmp(in, "\\\\.\\", 4)) in += 4;
-    snprintf(out, n, "%s", in);
-    for (char *c = out; *c; c++) if (*c == '\\') *c = '/';
-}
 
 static void filetime(struct timespec t, FILETIME *ft)
 {
@@ -186,34 +174,13 @@ void *FindFirstStreamW(const void *path, int level, void *data, uint32_t flags)
 uint32_t GetPrivateProfileStringW(const wchar16 *section, const wchar16 *key, const wchar16 *def, wchar16 *out,
                                   uint32_t size, const wchar16 *file)
 {
-    char sec[256], k[256], name[4096], path[4096], line[1024], value[1024];
-    int in = 0;
+    char sec[256], k[256], name[4096], path[4096], value[1024];
     if (!out || !size) return 0;
     from16(section, sec, sizeof sec);
     from16(key, k, sizeof k);
-    from16(def, value, sizeof value);
     from16(file, name, sizeof name);
     unix_path(name, path, sizeof path);
-    FILE *f = fopen(path, "r");
-    while (f && fgets(line, sizeof line, f)) {
-        char *b = line, *e;
-        while (*b == ' ' || *b == '\t') b++;
-        for (e = b + strlen(b); e > b && strchr(" \t\r\n", e[-1]); e--) ;
-        *e = 0;
-        if (*b == '[') {
-            char *close = strchr(b, ']');
-            in = close && (size_t)(close - b - 1) == strlen(sec) && !strncasecmp(b + 1, sec, strlen(sec));
-            continue;
-        }
-        char *eq = strchr(b, '=');
-        if (!in || !eq) continue;
-        for (e = eq; e > b && (e[-1] == ' ' || e[-1] == '\t'); e--) ;
-        if ((size_t)(e - b) != strlen(k) || strncasecmp(b, k, e - b)) continue;
-        for (eq++; *eq == ' ' || *eq == '\t'; eq++) ;
-        snprintf(value, sizeof value, "%s", eq);
-        break;
-    }
-    if (f) fclose(f);
+    if (!ini_value(path, sec, k, value, sizeof value)) from16(def, value, sizeof value);
     to16(value, out, size);
     uint32_t n = 0;
     while (out[n]) n++;

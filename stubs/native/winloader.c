@@ -7,19 +7,9 @@
 void *LoadLibrary(const char *path)
 {
     char p[4096], alt[4096];
-    Dl_info info;
-    snprintf(p, sizeof p, "%s", path ? path : "");
-    for (char *c = p; *c; c++) if (*c == '\\') *c = '/';
+    unix_path(path ? path : "", p, sizeof p);
     void *h = dlopen(p, RTLD_NOW);
-    if (h || !dladdr((void *)LoadLibrary, &info)) return h;
-    char *base = strrchr(p, '/') ? strrchr(p, '/') + 1 : p;
-    char *dot = strrchr(base, '.');
-    if (dot && !strcasecmp(dot, ".dll")) *dot = 0;
-    snprintf(alt, sizeof alt, "%s", info.dli_fname);
-    char *slash = strrchr(alt, '/');
-    size_t at = slash ? (size_t)(slash + 1 - alt) : 0;
-    snprintf(alt + at, sizeof alt - at, "lib%s.so", base);
-    return dlopen(alt, RTLD_NOW);
+    return h || !replacement(p, alt, sizeof alt) ? h : dlopen(alt, RTLD_NOW);
 }
 
 void *LoadLibraryEx(const char *path, void *file, unsigned flags) { return LoadLibrary(path); }
