@@ -140,11 +140,8 @@ namespace BRARENEX.Backend
         public MailBoxDetailSelectDto GetMailBox(int conditionalApiUserId, int mailBoxId) => Mapper.Map<MailBoxDetailSelectDto>(MailBox(conditionalApiUserId, mailBoxId));
 
         /// <summary>The mailboxes whose password is the one given (the current password of a change).</summary>
-        public ServiceResult<List<MailBoxDetailSelectDto>> GetMailBoxDatails(int conditionalApiUserId, List<int> mailBoxIds, string selectedPassword) => new ServiceResult<List<MailBoxDetailSelectDto>>
-        {
-            Success = true,
-            Result = mailBoxIds.Select(id => MailBox(conditionalApiUserId, id)).Where(b => b.Password == selectedPassword).Select(Mapper.Map<MailBoxDetailSelectDto>).ToList()
-        };
+        public ServiceResult<List<MailBoxDetailSelectDto>> GetMailBoxDatails(int conditionalApiUserId, List<int> mailBoxIds, string selectedPassword) =>
+            Served(mailBoxIds.Select(id => MailBox(conditionalApiUserId, id)).Where(b => b.Password == selectedPassword).Select(Mapper.Map<MailBoxDetailSelectDto>).ToList());
 
         public void UpdateMailBox(int conditionalApiUserId, int mailBoxId, string password, string displayName, int mailQuota, string emailForwardingRules, MailBoxDetailSelectDto mailBox)
         {

@@ -166,7 +166,7 @@ namespace BRARENEX.Backend
         }
 
         public ServiceResult<UserOrganizationDto> GetUserOrganization(int userId, int siteId) => Users.Find(userId) is UserRecord user && user.OrganizationId.HasValue
-            ? new ServiceResult<UserOrganizationDto> { Success = true, Result = new UserOrganizationDto { ClientId = user.OrganizationId.Value } }
+            ? Served(new UserOrganizationDto { ClientId = user.OrganizationId.Value })
             : new ServiceResult<UserOrganizationDto> { Success = false };
 
         public ServiceResult<List<ResourceAttributeDto>> GetServerResourceAttributes(int serverId, int resourceTypeId) => new ServiceResult<List<ResourceAttributeDto>>

@@ -100,16 +100,15 @@ namespace BRARENEX.Backend
 
         private static ApiResult<T> Refused<T>(HttpStatusCode status, string message) => new ApiResult<T> { Success = false, Status = status, Message = message };
 
+        private static ServiceResult<T> Served<T>(T result, int totalCount = 0) => new ServiceResult<T> { Success = true, Result = result, TotalCount = totalCount };
+
         public ServerByIdResult GetServerById(int serverId) => Server<ServerByIdResult>(serverId);
 
         public List<ServerByIdResult> GetSeverRolesById(int serverId) =>
             Servers.Find(serverId)?.Roles.Select(r => new ServerByIdResult { Id = serverId, Role = new Role { Id = r.RoleId } }).ToList() ?? new List<ServerByIdResult>();
 
-        public ServiceResult<List<SiteServerDto>> GetSiteServers(int siteId) => new ServiceResult<List<SiteServerDto>>
-        {
-            Success = true,
-            Result = Servers.All().Where(s => s.SiteIds.Contains(siteId)).Select(s => new SiteServerDto { Id = s.Id, ServerTypeId = s.ServerTypeId }).ToList()
-        };
+        public ServiceResult<List<SiteServerDto>> GetSiteServers(int siteId) =>
+            Served(Servers.All().Where(s => s.SiteIds.Contains(siteId)).Select(s => new SiteServerDto { Id = s.Id, ServerTypeId = s.ServerTypeId }).ToList());
 
         public List<ServerInfoDto> GetServersByRoleId(int serverRoleId) =>
             Servers.All().Where(s => s.Roles.Any(r => r.RoleId == serverRoleId)).Select(Mapper.Map<ServerInfoDto>).ToList();

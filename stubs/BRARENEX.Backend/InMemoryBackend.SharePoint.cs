@@ -41,8 +41,6 @@ namespace BRARENEX.Backend
     {
         public Table<SharePointSiteRecord> SharePointSites { get; } = new Table<SharePointSiteRecord>();
 
-        private static ServiceResult<T> Served<T>(T result, int totalCount = 0) => new ServiceResult<T> { Success = true, Result = result, TotalCount = totalCount };
-
         private static ServiceResult<T> Failed<T>(string message) => new ServiceResult<T> { Success = false, HcException = new NotFoundException(message) };
 
         /// <summary>Runs the call on the site's user, or fails as the transactions do (Success false with the reason).</summary>
