@@ -254,7 +254,8 @@ namespace BRARENEX.Workflow.Apis.Controllers
         /// <summary>Where an email's details are read (the route "GetEmailDetails").</summary>
         public Uri GetEmailDetailsUrl(int emailId) => new Uri(Url.Link("GetEmailDetails", new { emailId }));
 
-        private string Header(string name) =>
+        /// <summary>The first value of the request's header, or null.</summary>
+        protected string Header(string name) =>
             Request != null && Request.Headers.TryGetValues(name, out var values) ? values.FirstOrDefault() : null;
 
         #endregion

@@ -1,6 +1,5 @@
 using System;
 using System.Configuration;
-using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Text;
@@ -17,9 +16,9 @@ namespace BRARENEX.Workflow.Apis.Controllers
     public partial class ExgMailboxController
     {
         /// <summary>The API client, application and user the request is made for (headers), the caller when not given.</summary>
-        public int HeaderApiClientId => int.TryParse(HeaderValue("ApiClientId"), out var id) ? id : 0;
-        public string HeaderApplicationName => HeaderValue("ApplicationName") ?? string.Empty;
-        public int HeaderApiUserId => int.TryParse(HeaderValue("ApiUserId"), out var id) ? id : ApiUserId;
+        public int HeaderApiClientId => int.TryParse(Header("ApiClientId"), out var id) ? id : 0;
+        public string HeaderApplicationName => Header("ApplicationName") ?? string.Empty;
+        public int HeaderApiUserId => int.TryParse(Header("ApiUserId"), out var id) ? id : ApiUserId;
 
         /// <summary>Whether the caller may act on the resource (of the kind named by its id) of an organization it may manage.</summary>
         public bool CanUserAccessResource(string resourceKind, int resourceId)
@@ -93,8 +92,5 @@ namespace BRARENEX.Workflow.Apis.Controllers
                 return JsonConvert.DeserializeObject<TResult>(response.Content.ReadAsStringAsync().Result);
             }
         }
-
-        private string HeaderValue(string name) =>
-            Request.Headers.TryGetValues(name, out var values) ? values.FirstOrDefault() : null;
     }
 }
