@@ -77,6 +77,11 @@ namespace ProvisioningEndpointsServer
         private readonly Dictionary<string, VirtualMachineState> _states = new Dictionary<string, VirtualMachineState>(StringComparer.OrdinalIgnoreCase);
         private readonly Dictionary<string, AzureMachineIpAddressPDto> _azureVms = new Dictionary<string, AzureMachineIpAddressPDto>();
 
+        /// <summary>The key of an FTP user (by server type) and of a DNS zone (by DNS server type).</summary>
+        private static string FtpKey(string ftpServerType, string userName) => ftpServerType + "/" + userName;
+
+        private static string ZoneKey(DnsServerPDto dnsManager) => dnsManager.DnsServerType + "/" + dnsManager.ZoneName;
+
         private static StatusPDto Status(bool added, string what)
         {
             return new StatusPDto { Success = added, Message = what + (added ? " created" : " already exists") };
@@ -84,7 +89,7 @@ namespace ProvisioningEndpointsServer
 
         public StatusPDto CreateFtpUser(FtpUserPDto ftpUser)
         {
-            var key = ftpUser.FtpServerType + "/" + ftpUser.UserName;
+            var key = FtpKey(ftpUser.FtpServerType, ftpUser.UserName);
             var added = !_ftpUsers.ContainsKey(key);
             if (added) _ftpUsers[key] = ftpUser;
             return Status(added, "FTP user " + ftpUser.UserName);
@@ -92,17 +97,17 @@ namespace ProvisioningEndpointsServer
 
         public FtpResultPDto CheckFtpUserExistence(string ftpServerType, string userName)
         {
-            return new FtpResultPDto { Result = _ftpUsers.ContainsKey(ftpServerType + "/" + userName) };
+            return new FtpResultPDto { Result = _ftpUsers.ContainsKey(FtpKey(ftpServerType, userName)) };
         }
 
         public StatusPDto CreateDnsZone(DnsServerPDto dnsManager)
         {
-            return Status(_dnsZones.Add(dnsManager.DnsServerType + "/" + dnsManager.ZoneName), "zone " + dnsManager.ZoneName);
+            return Status(_dnsZones.Add(ZoneKey(dnsManager)), "zone " + dnsManager.ZoneName);
         }
 
         public DnsResultPDto DnsZoneExists(DnsServerPDto dnsManager)
         {
-            return new DnsResultPDto { Result = _dnsZones.Contains(dnsManager.DnsServerType + "/" + dnsManager.ZoneName) };
+            return new DnsResultPDto { Result = _dnsZones.Contains(ZoneKey(dnsManager)) };
         }
 
         public StatusPDto CreateDatabase(CreateDatabasePDto createDatabase)

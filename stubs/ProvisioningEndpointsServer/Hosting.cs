@@ -23,11 +23,11 @@ namespace ProvisioningEndpointsServer
         private static StatusPDto Done(bool success, string message) => new StatusPDto { Success = success, Message = message };
 
         public StatusPDto DeleteFtpUser(string ftpServerType, string userName) =>
-            Done(_ftpUsers.Remove(ftpServerType + "/" + userName), "FTP user " + userName);
+            Done(_ftpUsers.Remove(FtpKey(ftpServerType, userName)), "FTP user " + userName);
 
         private FtpResultPDto ChangeFtpUser(FtpUserPDto ftpUser, Action<FtpUserPDto> change)
         {
-            if (!_ftpUsers.TryGetValue(ftpUser.FtpServerType + "/" + ftpUser.UserName, out var user))
+            if (!_ftpUsers.TryGetValue(FtpKey(ftpUser.FtpServerType, ftpUser.UserName), out var user))
                 return new FtpResultPDto { Result = false, Message = "No FTP user " + ftpUser.UserName };
             change(user);
             return new FtpResultPDto { Result = true };
@@ -39,7 +39,7 @@ namespace ProvisioningEndpointsServer
 
         public StatusPDto SetFtpPermissions(FolderSecurityPDto folderSecurity)
         {
-            var key = folderSecurity.FtpServerType + "/" + folderSecurity.UserName;
+            var key = FtpKey(folderSecurity.FtpServerType, folderSecurity.UserName);
             if (!_ftpUsers.ContainsKey(key))
                 return Done(false, "No FTP user " + folderSecurity.UserName);
             _ftpFolders[key] = folderSecurity;
@@ -47,7 +47,7 @@ namespace ProvisioningEndpointsServer
         }
 
         public StatusPDto DeleteDnsZone(DnsServerPDto dnsManager) =>
-            Done(_dnsZones.Remove(dnsManager.DnsServerType + "/" + dnsManager.ZoneName), "zone " + dnsManager.ZoneName);
+            Done(_dnsZones.Remove(ZoneKey(dnsManager)), "zone " + dnsManager.ZoneName);
 
         private CreateDatabasePDto Database(DatabaseBasePDto d) =>
             _databases.FirstOrDefault(x => x.ServerName == d.ServerName && string.Equals(x.DatabaseName, d.DatabaseName, StringComparison.OrdinalIgnoreCase));
