@@ -6,6 +6,7 @@ using System.Net.Http.Formatting;
 using System.Web.Http;
 using BRARENEX.Common.Helpers.Extensions;
 using BRARENEX.Common.Logging;
+using BRARENEX.Workflow.Apis.Helper;
 using BRARENEX.Workflow.Apis.Models;
 using BRARENEX.Workflow.Apis.Models.BillingConfig;
 using BRARENEX.Workflow.Apis.Models.General;
@@ -70,7 +71,8 @@ namespace BRARENEX.Workflow.Apis.Controllers
         public HttpResponseMessage CreateJsonResponse(object value = null, bool metadata = false) =>
             value == null ? Request.CreateResponse(HttpStatusCode.OK) : Request.CreateResponse(HttpStatusCode.OK, metadata ? new { Data = value, Type = value.GetType().Name } : value);
 
-        public HttpResponseMessage UnAuthorizedResponse() => Request.CreateErrorResponse(HttpStatusCode.Unauthorized, "A valid token is required.");
+        /// <summary>The 401 answer ValidateRights gives a request without a valid token.</summary>
+        public HttpResponseMessage UnAuthorizedResponse() => Request.CreateUnAuthResponse();
 
         public HttpResponseMessage Negotiate<T>(HttpStatusCode status, T value) => Request.CreateResponse(status, value);
 
