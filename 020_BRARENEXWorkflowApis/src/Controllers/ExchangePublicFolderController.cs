@@ -98,10 +98,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
             // The int:min(1) constraint means ids of zero, negative ids and non-numeric segments
             // never reach this action and fall through to 404. The route name lets other code
             // build a link to these details, so renaming it breaks that link building.
-            var resultSet = PubFolderTransaction.GetExchangePublicFolderDetails(CurrentUser.ApiUserId, CurrentUser.OrganizationId, publicFolderId);
-            if (resultSet == null || resultSet.PublicFolderId <= 0)
-                PubFolderTransaction.ThrowEntityNotFoundException(publicFolderId);
-            return new HttpResponseMessage { Content = ObjectContent(HttpStatusCode.OK, resultSet, RequestContext.GetResponseType()) };
+            return FolderView(PubFolderTransaction.GetExchangePublicFolderDetails(CurrentUser.ApiUserId, CurrentUser.OrganizationId, publicFolderId), publicFolderId);
         }
 
         /// <summary>
@@ -115,9 +112,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // The audit attribute takes the id from "publicFolderId" and leaves the name argument
             // empty, because a delete carries no body.
-            var pfDet = PubFolderTransaction.GetExchangePublicFolderDetails(CurrentUser.ApiUserId, CurrentUser.OrganizationId, publicFolderId);
-            if (pfDet == null || pfDet.PublicFolderId <= 0)
-                PubFolderTransaction.ThrowEntityNotFoundException(publicFolderId);
+            var pfDet = Found(PubFolderTransaction.GetExchangePublicFolderDetails(CurrentUser.ApiUserId, CurrentUser.OrganizationId, publicFolderId), publicFolderId);
             if (QueuedOperationTransaction.IsOperationInQueue(pfDet.OrganizationId ?? 0, pfDet.PublicFolderId, pfDet.OrganizationEntityTypeId, "D"))
                 PubFolderTransaction.ThrowModelValidationException(ExchangeServerValidationMessage.PFRemoveWaringForDuplicateInstance);
 
@@ -155,9 +150,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // The general properties GET and PUT share one template. Only the PUT is audited and
             // validated.
-            var pfDet = PubFolderTransaction.GetExchangePublicFolderDetails(CurrentUser.ApiUserId, CurrentUser.OrganizationId, publicFolderId);
-            if (pfDet == null || pfDet.PublicFolderId <= 0)
-                PubFolderTransaction.ThrowEntityNotFoundException(publicFolderId);
+            var pfDet = Found(PubFolderTransaction.GetExchangePublicFolderDetails(CurrentUser.ApiUserId, CurrentUser.OrganizationId, publicFolderId), publicFolderId);
             PubFolderTransaction.UpdateExchangePublicFolderGeneralProperties(CurrentUser.ApiUserId, Mapper.DynamicMap(input, pfDet));
             return new HttpResponseMessage { StatusCode = HttpStatusCode.NoContent };
         }
@@ -192,9 +185,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // The id comes from the route and the properties come from the body. The ValidateModel
             // filter rejects the request before this body runs if the body fails validation.
-            var mailFolder = PubFolderTransaction.GetExchangePublicFolderDetails(CurrentUser.ApiUserId, CurrentUser.OrganizationId, publicFolderId);
-            if (mailFolder == null || mailFolder.PublicFolderId <= 0)
-                PubFolderTransaction.ThrowEntityNotFoundException(publicFolderId);
+            var mailFolder = Found(PubFolderTransaction.GetExchangePublicFolderDetails(CurrentUser.ApiUserId, CurrentUser.OrganizationId, publicFolderId), publicFolderId);
             PubFolderTransaction.UpdateExchangePublicFolderAdvancedProperties(CurrentUser.ApiUserId, Mapper.DynamicMap(input, mailFolder));
             return new HttpResponseMessage { StatusCode = HttpStatusCode.NoContent };
         }
@@ -226,10 +217,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // The route name allows links to the permissions list. The PUT on the same template is
             // the audited writer.
-            var permissions = PubFolderTransaction.GetExchangePublicFolderPermissions(CurrentUser.ApiUserId, CurrentUser.OrganizationId, publicFolderId);
-            if (permissions == null || permissions.PublicFolderId <= 0)
-                PubFolderTransaction.ThrowEntityNotFoundException(publicFolderId);
-            return new HttpResponseMessage { Content = ObjectContent(HttpStatusCode.OK, permissions, RequestContext.GetResponseType()) };
+            return FolderView(PubFolderTransaction.GetExchangePublicFolderPermissions(CurrentUser.ApiUserId, CurrentUser.OrganizationId, publicFolderId), publicFolderId);
         }
 
         /// <summary>
@@ -247,9 +235,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // The body type is UpdatePFClientPermission, unlike the Dto-named inputs elsewhere.
             // Client tooling that reads the doc comment's "in" value depends on that name.
-            var permissions = PubFolderTransaction.GetExchangePublicFolderPermissions(CurrentUser.ApiUserId, CurrentUser.OrganizationId, publicFolderId);
-            if (permissions == null || permissions.PublicFolderId <= 0)
-                PubFolderTransaction.ThrowEntityNotFoundException(publicFolderId);
+            var permissions = Found(PubFolderTransaction.GetExchangePublicFolderPermissions(CurrentUser.ApiUserId, CurrentUser.OrganizationId, publicFolderId), publicFolderId);
             input.PublicFolderId = publicFolderId;
             PubFolderTransaction.UpdateExchangePublicFolderPermissions(CurrentUser.ApiUserId, input);
             return new HttpResponseMessage { StatusCode = HttpStatusCode.NoContent };
@@ -393,9 +379,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         public HttpResponseMessage AddPublicFolderEmailAddresses([FromUri] int publicFolderId, [FromBody] AddRecipientEmailAddressDto input)
         {
             // Adding addresses uses POST, unlike the sender lists, which add with PUT.
-            var pf = PubFolderTransaction.GetPublicFolderEmailAddresses(CurrentUser.ApiUserId, CurrentUser.OrganizationId, publicFolderId);
-            if (pf == null || pf.PublicFolderId <= 0)
-                PubFolderTransaction.ThrowEntityNotFoundException(publicFolderId);
+            var pf = Found(PubFolderTransaction.GetPublicFolderEmailAddresses(CurrentUser.ApiUserId, CurrentUser.OrganizationId, publicFolderId), publicFolderId);
             // A folder holds at most 500 addresses.
             if (pf.EmailAddresses.Count + input.EmailAddresses.Count > 500)
                 PubFolderTransaction.ThrowModelValidationException(ExchangeServerValidationMessage.MaxRecipientEmailAddressesLimitReached);
@@ -418,9 +402,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // Unlike the sender removals, this DELETE binds DeleteRecipientEmailAddressDto with
             // FromUri, so its fields come from the query string and no body is needed.
-            var pf = PubFolderTransaction.GetPublicFolderEmailAddresses(CurrentUser.ApiUserId, CurrentUser.OrganizationId, publicFolderId);
-            if (pf == null || pf.PublicFolderId <= 0)
-                PubFolderTransaction.ThrowEntityNotFoundException(publicFolderId);
+            var pf = Found(PubFolderTransaction.GetPublicFolderEmailAddresses(CurrentUser.ApiUserId, CurrentUser.OrganizationId, publicFolderId), publicFolderId);
             // The primary address stays, and at least one address must remain.
             if (pf.PublicFolderAddress == mbxDet.EmailAddress)
                 PubFolderTransaction.ThrowModelValidationException(ExchangeServerValidationMessage.CouldNotRemovePrimaryAddress);
@@ -462,9 +444,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // A PUT replaces the forwarding setting as a whole. There is no separate add or remove
             // route for it.
-            var fwdAddress = PubFolderTransaction.GetPublicFolderForwardingAddress(CurrentUser.ApiUserId, CurrentUser.OrganizationId, publicFolderId);
-            if (fwdAddress == null || fwdAddress.PublicFolderId <= 0)
-                PubFolderTransaction.ThrowEntityNotFoundException(publicFolderId);
+            var fwdAddress = Found(PubFolderTransaction.GetPublicFolderForwardingAddress(CurrentUser.ApiUserId, CurrentUser.OrganizationId, publicFolderId), publicFolderId);
             fwdAddress = PubFolderTransaction.UpdatePublicFolderForwardingAddress(CurrentUser.ApiUserId, fwdAddress.OrganizationId ?? 0, publicFolderId, input.ForwardingAddressId, input.DeliverToMailboxAndForward);
             return new HttpResponseMessage { StatusCode = HttpStatusCode.OK, Content = ObjectContent(HttpStatusCode.OK, fwdAddress, RequestContext.GetResponseType()) };
         }
@@ -484,19 +464,21 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // A single PUT serves both enabling and disabling. The requested state is carried in
             // pfDet, not in the route.
-            var folder = PubFolderTransaction.GetExchangePublicFolderDetails(CurrentUser.ApiUserId, CurrentUser.OrganizationId, publicFolderId);
-            if (folder == null || folder.PublicFolderId <= 0)
-                PubFolderTransaction.ThrowEntityNotFoundException(publicFolderId);
+            var folder = Found(PubFolderTransaction.GetExchangePublicFolderDetails(CurrentUser.ApiUserId, CurrentUser.OrganizationId, publicFolderId), publicFolderId);
             PubFolderTransaction.UpdatePublicFolderEnableDisableStatus(CurrentUser.ApiUserId, folder.OrganizationId ?? 0, publicFolderId, pfDet.IsEnabled);
             return new HttpResponseMessage { StatusCode = HttpStatusCode.NoContent };
         }
 
-        /// <summary>A view of a folder in the caller's scope; a folder out of it is not found (404).</summary>
-        private HttpResponseMessage FolderView(Office365PublicFolderDetailsResult folder, int publicFolderId)
+        /// <summary>The folder in the caller's scope; a folder out of it is not found (404).</summary>
+        private Office365PublicFolderDetailsResult Found(Office365PublicFolderDetailsResult folder, int publicFolderId)
         {
             if (folder == null || folder.PublicFolderId <= 0)
                 PubFolderTransaction.ThrowEntityNotFoundException(publicFolderId);
-            return new HttpResponseMessage { Content = ObjectContent(HttpStatusCode.OK, folder, RequestContext.GetResponseType()) };
+            return folder;
         }
+
+        /// <summary>A view of a folder in the caller's scope (see Found).</summary>
+        private HttpResponseMessage FolderView(Office365PublicFolderDetailsResult folder, int publicFolderId) =>
+            new HttpResponseMessage { Content = ObjectContent(HttpStatusCode.OK, Found(folder, publicFolderId), RequestContext.GetResponseType()) };
     }
 }
