@@ -83,7 +83,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         public List<string> DelegatedGrants => CurrentScopes;
 
         public bool CurrentUserIsSuperAdmin => UserRole == DefaultRoleNames.SuperAdmin;
-        public bool CurrentUserIsAdministrator => UserRole == DefaultRoleNames.SuperAdmin || UserRole == DefaultRoleNames.Administrator;
+        public bool CurrentUserIsAdministrator => CurrentUser.IsAdmin;
         public bool CurrentUserIsReseller => UserRole == DefaultRoleNames.Reseller;
         public bool CurrentUserIsTenantAdmin => UserRole == DefaultRoleNames.TenantAdmin;
         public bool CurrentUserIsPowerUserPlus => UserRole == DefaultRoleNames.PowerUserPlus;
