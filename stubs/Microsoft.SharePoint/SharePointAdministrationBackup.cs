@@ -536,11 +536,18 @@ namespace Microsoft.SharePoint.Administration.Backup
             doc.AppendChild(doc.CreateXmlDeclaration("1.0", "utf-8", null));
             XmlElement root = doc.CreateElement("SPBackupRestoreObjects");
             doc.AppendChild(root);
-            WriteNode(root, m_top);
+            // The objects above the backed-up one come first, each with only the child on the way down
+            // and not restorable, so that a restore finds the object under its path from the farm.
+            Stack<SPBackupRestoreObject> above = new Stack<SPBackupRestoreObject>();
+            for (SPBackupRestoreObject o = m_top.Parent; o != null; o = o.Parent)
+                above.Push(o);
+            while (above.Count > 0)
+                root = WriteNode(root, above.Pop(), false);
+            WriteNode(root, m_top, true);
             doc.Save(path);
         }
 
-        private static void WriteNode(XmlElement parent, SPBackupRestoreObject obj)
+        private static XmlElement WriteNode(XmlElement parent, SPBackupRestoreObject obj, bool backedUp)
         {
             XmlDocument doc = parent.OwnerDocument;
             XmlElement node = doc.CreateElement("SPBackupNode");
@@ -549,13 +556,15 @@ namespace Microsoft.SharePoint.Administration.Backup
             node.AppendChild(o);
             o.SetAttribute("Name", obj.Name);
             Add(o, "SPId", obj.Id.ToString());
-            Add(o, "SPCanRestore", (obj.CanRestore && !obj.Information.IsFailure).ToString());
+            Add(o, "SPCanRestore", (backedUp && obj.CanRestore && !obj.Information.IsFailure).ToString());
             Add(o, "SPBackupRestoreClass", obj.IBackupRestore.GetType().AssemblyQualifiedName);
             XmlElement parameters = Add(o, "SPParameters", null);
             foreach (SPBackupRestoreParameter p in obj.Information.Parameters)
                 Add(parameters, "SPParameter", p.Value).SetAttribute("Key", p.Name);
-            foreach (SPBackupRestoreObject child in obj.Children)
-                WriteNode(node, child);
+            if (backedUp)
+                foreach (SPBackupRestoreObject child in obj.Children)
+                    WriteNode(node, child, true);
+            return node;
         }
 
         private static XmlElement Add(XmlElement parent, string name, string text)

@@ -86,9 +86,15 @@ namespace SPSO12.Tests
             return id;
         }
 
-        // A full farm backup into a new folder, through the backup manager as the native agent
-        // runs it. Returns the folder; the catalog of the backup comes back in catalogXml.
         internal static string BackupFarm(out ISPSO12BackupCatalogManager catalog)
+        {
+            return Backup("", out catalog);
+        }
+
+        // A full backup of the farm, or of the object at the id path below it, into a new folder,
+        // through the backup manager as the native agent runs it. Returns the folder; the catalog
+        // of the backup comes back in catalog.
+        internal static string Backup(string below, out ISPSO12BackupCatalogManager catalog)
         {
             EnsureFarm();
             ISPSO12BrowseManager browse = null;
@@ -99,7 +105,7 @@ namespace SPSO12.Tests
 
             string share = NewFolder("share");
             ISPSO12BackupOption option = null;
-            Assert.True(Manager.CreateSPSO12BackupOption(Identifier(top[0].Id), share, SPSO12BackupMethod.FullBackup, 1, false, 5, false, false, ref option).IsSucceed);
+            Assert.True(Manager.CreateSPSO12BackupOption(Identifier(top[0].Id + below), share, SPSO12BackupMethod.FullBackup, 1, false, 5, false, false, ref option).IsSucceed);
             ISPSO12BackupManager backup = null;
             Assert.True(Manager.CreateSPSO12BackupManager(option, ref backup).IsSucceed);
             try
@@ -126,6 +132,39 @@ namespace SPSO12.Tests
                 backup.RunDispose();
             }
             return share;
+        }
+
+        // Restores the catalog node at fullPath from the backup in share, as the native agent
+        // does; false when RunRestore refuses it.
+        internal static bool Restore(ISPSO12BackupCatalogManager catalog, string fullPath, string share)
+        {
+            string objectId = null;
+            for (int i = 0; i < catalog.CatalogNodeList.Count; i++)
+                if (catalog.CatalogNodeList[i].FullPath == fullPath)
+                    objectId = catalog.CatalogNodeList[i].ObjectId;
+            ISPSO12RestoreCatalogManager restoreCatalog = null;
+            Assert.True(Manager.CreateSPSO12RestoreCatalogManager(objectId, CatalogXml(catalog), false, ref restoreCatalog).IsSucceed);
+            Assert.True(restoreCatalog.GenerateCatalogInformation().IsSucceed);
+            ISPSO12RestoreOption option = null;
+            Assert.True(Manager.CreateSPSO12RestoreOption(objectId, share, SPSO12RestoreMethod.OverwriteRestore, false, 5, false, @"DOMAIN\admin", "secret", false, false, ref option).IsSucceed);
+            ISPSO12RestoreManager restore = null;
+            Assert.True(Manager.CreateSPSO12RestoreManager(restoreCatalog, option, ref restore).IsSucceed);
+            try
+            {
+                Assert.True(restore.PrepareForRestore().IsSucceed);
+                if (!restore.RunRestore().IsSucceed)
+                    return false;
+                for (int i = 0; i < 300 && !restore.IsRestoreCompleted; i++)
+                    Thread.Sleep(100);
+                Assert.True(restore.RestoreResult);
+                Assert.True(restore.PostRestore().IsSucceed);
+                Assert.True(restore.CleanUpForRestore(true).IsSucceed);
+                return true;
+            }
+            finally
+            {
+                restore.RunDispose();
+            }
         }
 
         // The catalog as the native agent hands it to the restore: every node's data in one list.

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using Microsoft.SharePoint;
+using Microsoft.SharePoint.Administration;
 using ObmeLix.Agent.SPSO12;
 using Xunit;
 
@@ -108,39 +109,36 @@ namespace SPSO12.Tests
         {
             ISPSO12BackupCatalogManager catalog;
             string share = AgentHost.BackupFarm(out catalog);
-            string dbObjectId = null;
-            for (int i = 0; i < catalog.CatalogNodeList.Count; i++)
-                if (catalog.CatalogNodeList[i].ObjectDetailType == SPSO12SPBackupRestoreObjectDetailType.UserWebApplicationContentDatabase)
-                    dbObjectId = catalog.CatalogNodeList[i].ObjectId;
             new SPSite(AgentHost.SiteId).Delete();
 
-            ISPSO12RestoreCatalogManager restoreCatalog = null;
-            Assert.True(AgentHost.Manager.CreateSPSO12RestoreCatalogManager(dbObjectId, AgentHost.CatalogXml(catalog), false, ref restoreCatalog).IsSucceed);
-            Assert.True(restoreCatalog.GenerateCatalogInformation().IsSucceed);
-            ISPSO12RestoreOption option = null;
-            Assert.True(AgentHost.Manager.CreateSPSO12RestoreOption(dbObjectId, share, SPSO12RestoreMethod.OverwriteRestore, false, 5, false, @"DOMAIN\admin", "secret", false, false, ref option).IsSucceed);
-            ISPSO12RestoreManager restore = null;
-            Assert.True(AgentHost.Manager.CreateSPSO12RestoreManager(restoreCatalog, option, ref restore).IsSucceed);
-            try
-            {
-                Assert.True(restore.PrepareForRestore().IsSucceed);
-                Assert.True(restore.RunRestore().IsSucceed);
-                for (int i = 0; i < 300 && !restore.IsRestoreCompleted; i++)
-                    System.Threading.Thread.Sleep(100);
-                Assert.True(restore.RestoreResult);
-                Assert.True(restore.PostRestore().IsSucceed);
-                Assert.True(restore.CleanUpForRestore(true).IsSucceed);
-            }
-            finally
-            {
-                restore.RunDispose();
-            }
+            Assert.True(AgentHost.Restore(catalog, @"Farm\Microsoft SharePoint Foundation Web Application\SharePoint - 80\WSS_Content", share));
 
             using (SPSite site = new SPSite(AgentHost.SiteId))
             {
                 SPListItem file = site.RootWeb.Lists[AgentHost.ListId].Items[AgentHost.FileId];
                 Assert.Equal("second", System.Text.Encoding.UTF8.GetString(file.File.OpenBinary()));
                 Assert.Equal(1, file.File.Versions.Count);
+            }
+        }
+
+        [Fact]
+        public void WebApplicationAndContentDatabaseRestore_FromTheirOwnBackups()
+        {
+            AgentHost.EnsureFarm();
+            SPContentDatabase db = AgentHost.ContentDatabase;
+            string app = "\\" + SPWebService.ContentService.Id + "\\" + db.WebApplication.Id;
+            string appPath = @"Farm\Microsoft SharePoint Foundation Web Application\SharePoint - 80";
+            foreach (string[] item in new[] { new[] { app, appPath }, new[] { app + "\\" + db.Id, appPath + "\\WSS_Content" } })
+            {
+                ISPSO12BackupCatalogManager catalog;
+                string share = AgentHost.Backup(item[0], out catalog);
+                new SPSite(AgentHost.SiteId).Delete();
+
+                Assert.True(AgentHost.Restore(catalog, item[1], share));
+                using (SPSite site = new SPSite(AgentHost.SiteId))
+                    Assert.Equal("/", site.ServerRelativeUrl);
+                // the configuration database is not in this package
+                Assert.False(AgentHost.Restore(catalog, @"Farm\SharePoint_Config", share));
             }
         }
 
