@@ -1,3 +1,4 @@
+using System.Threading.Tasks;
 using System.Windows;
 using InstallerCommonUI.ViewModels;
 
@@ -24,11 +25,16 @@ namespace InstallerOracleDS
             step = index;
             object view = manager.CreateView(manager.Steps[step]);
             stepHost.Content = view;
-            btnBack.IsEnabled = step > 0;
+            // While installing no button works, and there is no going back to the install once it has run.
+            InstallingViewModel installing = manager.Steps[step] as InstallingViewModel;
+            btnBack.IsEnabled = step > 0 && installing == null && !(manager.Steps[step - 1] is InstallingViewModel);
+            btnNext.IsEnabled = btnCancel.IsEnabled = installing == null;
             btnNext.Content = step == manager.Steps.Count - 1 ? Properties.OracleDSStrings.txtFinished : "Next >";
             IInstallerView installerView = view as IInstallerView;
             if (installerView != null)
                 Dispatcher.BeginInvoke(new System.Action(() => installerView.GetDefaultControl()?.Focus()));
+            if (installing != null)
+                Task.Run(() => installing.Install()).ContinueWith(_ => ShowStep(index + 1), TaskScheduler.FromCurrentSynchronizationContext());
         }
 
         private void btnBack_Click(object sender, RoutedEventArgs e)

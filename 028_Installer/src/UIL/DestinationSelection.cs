@@ -13,6 +13,7 @@ namespace Installer.UIL {
         private readonly Button btnBrowse = new Button { Dock = DockStyle.Top, Text = "..." };
 
         public DestinationSelection( Business businessObj, string directory ) {
+            Size = new System.Drawing.Size( 654, 390 );
             Controls.Add( btnBrowse );
             Controls.Add( txtDirectory );
             Controls.Add( new Label { Dock = DockStyle.Top, Text = strings.rsDestinationSelectionHeader } );

@@ -13,6 +13,7 @@ namespace Installer.UIL {
         private readonly CheckBox chkAgree = new CheckBox { Dock = DockStyle.Bottom, Height = 28, Text = strings.rsLicenseAgreementHeader };
 
         public LicenseAgreement( Business businessObj ) {
+            Size = new Size( 654, 390 );
             Controls.Add( rtbLicense );
             Controls.Add( chkAgree );
             string license = Path.Combine( businessObj.Location, "License.rtf" );

@@ -13,6 +13,7 @@ namespace Installer.UIL {
         private readonly ProgressBar pbExecute = new ProgressBar { Dock = DockStyle.Top };
 
         public ProductInstallation( Business businessObj ) {
+            Size = new System.Drawing.Size( 654, 390 );
             Controls.Add( pbExecute );
             Controls.Add( pbAcquire );
             Controls.Add( lblStatus );

@@ -17,6 +17,7 @@ namespace Installer.UIL {
 
         public ProductLicensing( Business BusinessObj ) {
             businessObj = BusinessObj;
+            Size = new System.Drawing.Size( 654, 390 );
             Controls.Add( lblStatus );
             Controls.Add( btnSave );
             Controls.Add( txtSite );

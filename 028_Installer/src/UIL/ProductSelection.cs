@@ -21,6 +21,7 @@ namespace Installer.UIL {
 
         public ProductSelection( Business BusinessObj, string directory ) {
             businessObj = BusinessObj;
+            Size = new System.Drawing.Size( 654, 390 );
             grid.Columns.Add( new DataGridViewCheckBoxColumn { Name = "Selected", HeaderText = "", FillWeight = 10 } );
             grid.Columns.Add( new DataGridViewTextBoxColumn { Name = "Product", HeaderText = Installer.Resources.strings.rsProduct, ReadOnly = true } );
             Controls.Add( grid );
