@@ -151,11 +151,12 @@ namespace ObmeLix.CentralDashboard.RemotingService
             PellaRaInfo instance = new PellaRaInfo();
 
             /* Get PellaRa home path from registry */
-            /* Default null: Mono answers the default value, not null, for a key that is missing */
-            object obj = Registry.GetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\EvbeRex\CA PellaRa Backup\Base\Path", "HOME", null);
+            /* Default null under Mono only: Mono answers the default value, not null, for a key that is missing */
+            object none = Type.GetType("Mono.Runtime") == null ? "" : null;
+            object obj = Registry.GetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\EvbeRex\CA PellaRa Backup\Base\Path", "HOME", none);
             if (obj == null)
             {
-                obj = Registry.GetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\Wow6432Node\EvbeRex\CA PellaRa Backup\Base\Path", "HOME", null);
+                obj = Registry.GetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\Wow6432Node\EvbeRex\CA PellaRa Backup\Base\Path", "HOME", none);
                 if (obj == null)
                 {
                     return null;

@@ -1,9 +1,11 @@
 // Stand-in for the backup engine's COM wrapper type library (ABFuncWrapperTypeLib). The engine is
 // plain: ABEngine keeps in memory the logins, jobs, tapes, sessions, catalog entries, messages and
 // management marks handed to it, and every query answers from those. The type library's record
-// and list interfaces stand here as classes holding their values by field name.
+// and list interfaces stand here as classes holding their values by field name. Logins, server type,
+// version and primary server come from ObmeLixNative.ini, the settings of stubs/native.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 
 namespace ABFuncWrapperTypeLib
@@ -21,11 +23,25 @@ namespace ABFuncWrapperTypeLib
         public static readonly Dictionary<string, string> SessionStrings = new Dictionary<string, string>();
         /// <summary>Management marks by edge server id: status, user, domain, wsdl.</summary>
         public static readonly Dictionary<string, object[]> ManageMarks = new Dictionary<string, object[]>(StringComparer.OrdinalIgnoreCase);
-        public static uint ServerType, MajorVersion, MinorVersion, BuildNumber;
-        public static bool IsBranch;
-        public static string GDBServer = "";
         internal static readonly Dictionary<uint, Queue<IABDetailExtRecEXW>> Queries = new Dictionary<uint, Queue<IABDetailExtRecEXW>>();
         internal static uint lastQuery;
+
+        /// <summary>The value of key in ObmeLixNative.ini beside this assembly (the program's folder), read
+        /// at every call as stubs/native reads it; null when the key is not set.</summary>
+        public static string Setting(string key)
+        {
+            string file = Path.Combine(Path.GetDirectoryName(typeof(ABEngine).Assembly.Location), "ObmeLixNative.ini");
+            if (!File.Exists(file)) return null;
+            foreach (string line in File.ReadAllLines(file))
+            {
+                string l = line.Trim();
+                int eq = l.IndexOf('=');
+                if (eq > 0 && l[0] != '#' && l.Substring(0, eq).Trim().Equals(key, StringComparison.OrdinalIgnoreCase)) return l.Substring(eq + 1).Trim();
+            }
+            return null;
+        }
+
+        internal static uint Number(string text) { uint n; return uint.TryParse(text, out n) ? n : 0; }
     }
 
     /// <summary>Values of one engine record by field name; a field never set reads as default.</summary>
@@ -93,19 +109,34 @@ namespace ABFuncWrapperTypeLib
     {
         private const int OK = 0, NotFound = 1;
 
+        /// <summary>Accepts the users of the settings (User.&lt;name&gt;=&lt;password&gt;), as Auth.Native's Validate does.</summary>
         public void ConnectPellaRa(string user, string password, uint authMode, ref object result)
         {
-            lock (ABEngine.Logins) ABEngine.Logins.Add(new[] { Environment.MachineName, user ?? "", password ?? "", authMode.ToString() });
-            result = new IABResultInfo(string.IsNullOrEmpty(user) ? NotFound : OK);
+            bool known = !string.IsNullOrEmpty(user) && ABEngine.Setting("User." + user) == (password ?? "");
+            if (known) lock (ABEngine.Logins) ABEngine.Logins.Add(new[] { Environment.MachineName, user, password ?? "", authMode.ToString() });
+            result = new IABResultInfo(known ? OK : NotFound);
         }
 
-        public void GetServerType(ref uint type, ref object result) { type = ABEngine.ServerType; result = new IABResultInfo(OK); }
+        /// <summary>The settings' ServerType (cstool's 0 unknown, 1 primary, 2 member, 3 standalone) as the engine's type.</summary>
+        public void GetServerType(ref uint type, ref object result)
+        {
+            type = new uint[] { 0, 1, 5, 4 }.ElementAtOrDefault((int)ABEngine.Number(ABEngine.Setting("ServerType")));
+            result = new IABResultInfo(OK);
+        }
 
-        public void IsPellaraBranch(ref bool isBranch, ref object result) { isBranch = ABEngine.IsBranch; result = new IABResultInfo(OK); }
+        /// <summary>A member or standalone server is a branch of the primary's global database.</summary>
+        public void IsPellaraBranch(ref bool isBranch, ref object result)
+        {
+            uint type = ABEngine.Number(ABEngine.Setting("ServerType"));
+            isBranch = type == 2 || type == 3;
+            result = new IABResultInfo(OK);
+        }
 
+        /// <summary>Version "major.minor.sp" and BuildNumber of the settings.</summary>
         public void GetPellaraVersionInfo(ref uint major, ref uint minor, ref uint build, ref object result)
         {
-            major = ABEngine.MajorVersion; minor = ABEngine.MinorVersion; build = ABEngine.BuildNumber;
+            string[] version = (ABEngine.Setting("Version") ?? "").Split('.');
+            major = ABEngine.Number(version[0]); minor = ABEngine.Number(version.ElementAtOrDefault(1)); build = ABEngine.Number(ABEngine.Setting("BuildNumber"));
             result = new IABResultInfo(OK);
         }
 
@@ -139,7 +170,13 @@ namespace ABFuncWrapperTypeLib
             result = new IABResultInfo(OK);
         }
 
-        public void GetGDBServer(ref object serverName, ref object result) { serverName = new IABStringInfo().Set("String", ABEngine.GDBServer); result = new IABResultInfo(OK); }
+        /// <summary>The domain's primary server (PrimaryServer), which holds the global database; not found when unset.</summary>
+        public void GetGDBServer(ref object serverName, ref object result)
+        {
+            string primary = ABEngine.Setting("PrimaryServer");
+            serverName = new IABStringInfo().Set("String", primary ?? "");
+            result = new IABResultInfo(string.IsNullOrEmpty(primary) ? NotFound : OK);
+        }
 
         public void GetTapeRecListForRestore(ref object list, ref object result)
         {

@@ -64,6 +64,18 @@ namespace CommunicationService.Tests
         }
 
         [Fact]
+        public void EngineRefusesAWrongPasswordAndAnswersFromTheSettings()
+        {
+            ABFuncService abFunc = new ABFuncService(service.Binding, service.Address("ABFuncService"));
+            Assert.ThrowsAny<CommunicationException>(() => abFunc.ConnectPellaRa("caroot", "wrong", ABFunc_AuthMode.PELLARA));
+            string session = abFunc.ConnectPellaRa("caroot", "caroot", ABFunc_AuthMode.PELLARA);
+            // ObmeLixNative.ini: ServerType=1 (primary), Version=16.5.0, BuildNumber=6000.
+            Assert.Equal(ABFunc_ServerType.ED_SRV_PRIMARY, abFunc.GetServerType(session));
+            Assert.Equal(new[] { "16", "5", "6000" }, abFunc.GetPellaraVersionInfo(session));
+            abFunc.Close();
+        }
+
+        [Fact]
         public void PreferencesAreKeptPerUser()
         {
             DBService db = service.DB();

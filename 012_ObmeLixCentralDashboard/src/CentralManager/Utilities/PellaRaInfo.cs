@@ -295,11 +295,14 @@ namespace ObmeLix.CentralDashboard.CentralManager.Utilities
             // missing registry value or library entry yields null instead of a partial result.
             PellaRaInfo info = new PellaRaInfo();
             /// Pellarar主目录
-            // Default null: Mono answers the default value, not null, for a key that is missing.
-            object tmp = Microsoft.Win32.Registry.GetValue("HKEY_LOCAL_MACHINE\\SOFTWARE\\EvbeRex\\ALROREN PellaRa Backup\\Base\\Path", "HOME", null);
+            // Default null under Mono only: Mono answers the default value, not null, for a key that is missing.
+            object none = Type.GetType("Mono.Runtime") == null ? "" : null;
+            object tmp = Microsoft.Win32.Registry.GetValue("HKEY_LOCAL_MACHINE\\SOFTWARE\\EvbeRex\\ALROREN PellaRa Backup\\Base\\Path", "HOME", none);
+            // Registry.GetValue returns null when the key is absent, but the "" default when only
+            // the value is absent, so an empty HOME passes this check.
             if (tmp == null)
             {
-                tmp = Microsoft.Win32.Registry.GetValue("HKEY_LOCAL_MACHINE\\SOFTWARE\\Wow6432Node\\EvbeRex\\ALROREN PellaRa Backup\\Base\\Path", "HOME", null);
+                tmp = Microsoft.Win32.Registry.GetValue("HKEY_LOCAL_MACHINE\\SOFTWARE\\Wow6432Node\\EvbeRex\\ALROREN PellaRa Backup\\Base\\Path", "HOME", none);
                 if (tmp == null)
                 {
                     return null;
