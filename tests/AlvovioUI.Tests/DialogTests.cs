@@ -1,7 +1,10 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using Alvovio.UI.Forms;
 using Xunit;
@@ -45,6 +48,26 @@ namespace AlvovioUI.Tests
 
             Assert.Equal(new Size(701, 503), size);
             Assert.Equal(new Point(41, 37), location);
+        }
+
+        [Fact]
+        public void ProgressDialog_shows_after_an_alert_and_the_about_box()
+        {
+            // The README's order: an alert and the about box, each closed by the user, then the progress dialog.
+            System.Windows.Forms.Timer user = new System.Windows.Forms.Timer { Interval = 200 };
+            user.Tick += delegate { if (Application.OpenForms.Count > 0) Application.OpenForms[Application.OpenForms.Count - 1].Close(); };
+            user.Start();
+            AlertDialog.ShowError("Backup", "The backup could not start.", new InvalidOperationException("disk full"));
+            new AboutBox().ShowDialog();
+            user.Stop();
+
+            ProgressDialog progress = new ProgressDialog("Copying", ProgressDialog.ProgressControlStyle.Determinate,
+                new ArrayList { new ProgressDialog.Task("Step one", 0, 10, 1) }, true, true, true);
+            progress.Show();
+            Func<Form> box = () => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "ProgressBox" && f.Visible);
+            Assert.True(SpinWait.SpinUntil(() => box() != null, 5000));
+            progress.Close();
+            Assert.True(SpinWait.SpinUntil(() => box() == null, 5000));
         }
     }
 }

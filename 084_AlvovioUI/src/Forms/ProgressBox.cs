@@ -94,8 +94,10 @@ namespace Alvovio.UI.Forms
                 operationMax += (int)Math.Round((float)(task.Maximum - task.Minimum) / (float)task.Step);
             }
 
-            // Start the timer that will kick off the UI update events.
+            // Start the timer that will kick off the UI update events. Mono only ticks a timer
+            // started on a thread that already has a window, so the box's handle is made first.
             timer.Interval = 50;
+            this.CreateHandle();
             this.timer.Start();
 
             // The button captions come from the string table in LocalizeText and are toggled by
