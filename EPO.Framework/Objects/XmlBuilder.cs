@@ -3,15 +3,17 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Reflection;
+using System.Runtime.Serialization;
 using System.Xml;
 
 namespace EPO.Framework.Objects
 {
     /// <summary>
     /// Builds objects from XML. An element stands for one object: its [Field] members are child
-    /// elements of the same name, an array's elements are "item" children, a simple value is the
-    /// element's text, and a "type" attribute (see <see cref="TypeSeeker"/>) names the object's type
-    /// where it differs from the declared one.
+    /// elements of the same name, an array's or a List's elements are "item" children (a Dictionary's
+    /// "item" holds a "Key" and a "Value"), a simple value is the element's text, and a "type"
+    /// attribute (see <see cref="TypeSeeker"/>) names the object's type where it differs from the
+    /// declared one.
     /// </summary>
     public static class XmlBuilder
     {
@@ -35,16 +37,20 @@ namespace EPO.Framework.Objects
             {
                 return FromText(type, element.InnerText);
             }
-            if (type.IsArray)
+            if (type.IsArray || IsGeneric(type, typeof(List<>)))
             {
-                Type elementType = type.GetElementType();
-                List<object> items = new List<object>();
+                Type elementType = type.IsArray ? type.GetElementType() : type.GetGenericArguments()[0];
+                IList items = type.IsArray ? new List<object>() : (IList)Activator.CreateInstance(type);
                 foreach (XmlNode node in element.ChildNodes)
                 {
                     if (node is XmlElement && node.Name == "item")
                     {
                         items.Add(BuildFromXml(elementType, (XmlElement)node));
                     }
+                }
+                if (!type.IsArray)
+                {
+                    return items;
                 }
                 Array array = Array.CreateInstance(elementType, items.Count);
                 for (int i = 0; i < items.Count; i++)
@@ -53,12 +59,28 @@ namespace EPO.Framework.Objects
                 }
                 return array;
             }
+            if (IsGeneric(type, typeof(Dictionary<,>)))
+            {
+                IDictionary dictionary = (IDictionary)Activator.CreateInstance(type);
+                foreach (XmlNode node in element.ChildNodes)
+                {
+                    if (node is XmlElement && node.Name == "item")
+                    {
+                        XmlElement value = node["Value"];
+                        dictionary[BuildFromXml(type.GetGenericArguments()[0], node["Key"])] = value == null ? null : BuildFromXml(type.GetGenericArguments()[1], value);
+                    }
+                }
+                return dictionary;
+            }
             if (type.IsAbstract || type.IsInterface)
             {
                 throw new InvalidOperationException(string.Format("Element {0} needs a type attribute to build a {1}", element.Name, type.FullName));
             }
 
-            object result = Activator.CreateInstance(type, true);
+            // A class without a parameterless constructor is made uninitialized; its [Field]
+            // members are set from the XML below.
+            object result = type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+                ? Activator.CreateInstance(type, true) : FormatterServices.GetUninitializedObject(type);
             foreach (MemberInfo member in GetFields(type))
             {
                 XmlElement child = element[member.Name];
@@ -116,6 +138,11 @@ namespace EPO.Framework.Objects
             {
                 p.SetValue(target, value, null);
             }
+        }
+
+        internal static bool IsGeneric(Type type, Type definition)
+        {
+            return type.IsGenericType && type.GetGenericTypeDefinition() == definition;
         }
 
         internal static bool IsSimple(Type type)

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Xml;
@@ -49,7 +50,7 @@ namespace EPO.Framework.Objects
             {
                 element.InnerText = XmlBuilder.ToText(value);
             }
-            else if (type.IsArray)
+            else if (type.IsArray || XmlBuilder.IsGeneric(type, typeof(List<>)))
             {
                 foreach (object item in (IEnumerable)value)
                 {
@@ -57,7 +58,20 @@ namespace EPO.Framework.Objects
                     {
                         XmlElement child = element.OwnerDocument.CreateElement("item");
                         element.AppendChild(child);
-                        Export(child, item, type.GetElementType());
+                        Export(child, item, type.IsArray ? type.GetElementType() : type.GetGenericArguments()[0]);
+                    }
+                }
+            }
+            else if (XmlBuilder.IsGeneric(type, typeof(Dictionary<,>)))
+            {
+                foreach (DictionaryEntry entry in (IDictionary)value)
+                {
+                    XmlElement child = element.OwnerDocument.CreateElement("item");
+                    element.AppendChild(child);
+                    Export((XmlElement)child.AppendChild(element.OwnerDocument.CreateElement("Key")), entry.Key, type.GetGenericArguments()[0]);
+                    if (entry.Value != null)
+                    {
+                        Export((XmlElement)child.AppendChild(element.OwnerDocument.CreateElement("Value")), entry.Value, type.GetGenericArguments()[1]);
                     }
                 }
             }

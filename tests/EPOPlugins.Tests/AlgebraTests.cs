@@ -1,5 +1,9 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Xml;
+using EPO.Framework.Objects;
 using Algebra.Collections;
 using Algebra.PCA;
 using Algebra.Statistics;
@@ -59,6 +63,28 @@ namespace EPOPlugins.Tests
                 Assert.Equal(6, graphs[0].GraphPane.CurveList.Sum(c => c.Points.Count));
                 Assert.Equal(data.Result.Dimensions.Length, graphs[1].GraphPane.CurveList.Single().Points.Count);
             }
+        }
+
+        [Fact]
+        public void PcaStorage_SavedAndLoaded_GivesTheSamplesBack_AndDictionariesReadBack()
+        {
+            PCADataCollection data = new PCADataCollection();
+            data.Add(new PCAData("g", "a", new double[] { 1, 2 }, "m"));
+            data.Add(new PCAData("g", "b", new double[] { 3, 5 }, "m"));
+            string file = Path.GetTempFileName();
+            new PCAStorage(new PCACollectionControlSettings { Scaled = true }, data).Save(file);
+
+            PCAStorage loaded = PCAStorage.Load(file);
+            File.Delete(file);
+            Assert.True(loaded.Settings.Scaled);
+            Assert.Equal(new[] { "a:1,2", "b:3,5" }, loaded.Data.Select(d => d.Label + ":" + string.Join(",", d.Values)));
+            Assert.Equal(2, loaded.Data.Clone().Count);
+
+            // as the migrate steps hand their key names on (MigrateInformation's Save and Load)
+            Dictionary<Guid, string> keys = new Dictionary<Guid, string> { { Guid.NewGuid(), "x" } };
+            XmlDocument written = new XmlDocument();
+            written.LoadXml(XmlExporter.ExportToXmlString("keys", keys));
+            Assert.Equal(keys, (Dictionary<Guid, string>)XmlBuilder.BuildFromXml(typeof(Dictionary<Guid, string>), written["keys"]));
         }
 
         private class Tolerance : System.Collections.Generic.IEqualityComparer<double>

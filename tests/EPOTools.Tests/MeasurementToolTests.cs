@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using System.Text;
 using Xunit;
 using static EPOTools.Tests.ToolRunner;
@@ -70,6 +71,19 @@ namespace EPOTools.Tests
             string selected = File.ReadAllText(Path.Combine(dir, "sel.edf"));
             Assert.Contains("srv1/Ping", selected);
             Assert.DoesNotContain("srv2/Disk", selected);
+        }
+
+        [Fact]
+        public void ChangeDataKey_WritesTheMeasurementsWithTheChangedKeys()
+        {
+            string src = MeasurementFile(NewFolder(), "a.edf", "07", "srv1/Ping");
+            string output;
+
+            // the tool writes to "outdit" in the current folder
+            Assert.Equal(0, Tool(out output, "ChangeDataKey", src, "srv1", "host9"));
+            string[] keys = new EPO.Framework.Probes.Storage.FileMeasurementReader("outdit").Read().Select(m => m.CompleteDataKey).ToArray();
+            File.Delete("outdit");
+            Assert.Equal(new[] { "host9/Ping", "host9/Ping" }, keys);
         }
 
         [Fact]

@@ -605,6 +605,7 @@ namespace MeasurementTool {
 					{
 						if (m.CompleteDataKey.Contains(OriginalDataKeyPart))
 						{
+							m.CompleteDataKey = m.CompleteDataKey.Replace(OriginalDataKeyPart, NewDataKeyPart);
 						}
 					}
 				}
@@ -615,7 +616,6 @@ namespace MeasurementTool {
 						Output.WriteLine("Destination file exists, we will overwrite!!!");
 					}
 				}
-				meas = reader.Read();
 				measList.AddRange(meas);
 				Output.WriteLine("      {0} measurements read", meas.Length);
 
