@@ -49,9 +49,10 @@ namespace BRARENEX.Backend
 
     public partial class InMemoryBackend
     {
-        /// <summary>The backend serves its Exchange provisioning API (ExchangeApi.cs).</summary>
+        /// <summary>The backend starts with what its database holds and serves its Exchange provisioning API (ExchangeApi.cs).</summary>
         public InMemoryBackend()
         {
+            Load();
             ExchangeApi.Serve(this);
         }
 

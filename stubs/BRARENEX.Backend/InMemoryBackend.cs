@@ -5,11 +5,14 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Configuration;
+using System.IO;
 using System.Linq;
 using System.Threading;
 using BRARENEX.Workflow.Apis.Models.Authentication;
 using BRARENEX.Workflow.Apis.Models.User;
 using BRARENEX.Workflow.Apis.Transactions.Interfaces;
+using Newtonsoft.Json.Linq;
 
 namespace BRARENEX.Backend
 {
@@ -33,6 +36,23 @@ namespace BRARENEX.Backend
 
         /// <summary>Whether the value holds the part (any case); an empty part is in every value (the searches' filters).</summary>
         private static bool Contains(string value, string part) => string.IsNullOrEmpty(part) || (value ?? "").IndexOf(part, StringComparison.OrdinalIgnoreCase) >= 0;
+
+        /// <summary>
+        /// Adds what the database holds before any request: the JSON file beside the assemblies that
+        /// the setting "BackendDataFile" names, rows by table name ({ "Users": [ { ... } ], ... }).
+        /// </summary>
+        private void Load()
+        {
+            var name = ConfigurationManager.AppSettings["BackendDataFile"];
+            if (string.IsNullOrEmpty(name))
+                return;
+            foreach (var table in JObject.Parse(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, name))).Properties())
+            {
+                var property = GetType().GetProperty(table.Name);
+                foreach (var row in table.Value)
+                    property.PropertyType.GetMethod("Add").Invoke(property.GetValue(this), new[] { row.ToObject(property.PropertyType.GetGenericArguments()[0]) });
+            }
+        }
     }
 
     /// <summary>
@@ -90,7 +110,7 @@ namespace BRARENEX.Backend
     }
 
     /// <summary>
-    /// Records of one kind by id; an added record without id gets the next one.
+    /// Records of one kind by id; an added record without id gets the next one (after the highest given).
     /// </summary>
     public class Table<T> where T : IRecord
     {
@@ -101,6 +121,8 @@ namespace BRARENEX.Backend
         {
             if (row.Id <= 0)
                 row.Id = Interlocked.Increment(ref _lastId);
+            for (var last = _lastId; last < row.Id; last = _lastId)
+                Interlocked.CompareExchange(ref _lastId, row.Id, last);
             _rows[row.Id] = row;
             return row;
         }

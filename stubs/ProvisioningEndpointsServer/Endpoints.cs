@@ -182,14 +182,16 @@ namespace ProvisioningEndpointsServer
         }
 
         /// <summary>
-        /// ProvisioningEndpointsServer.exe [port]: serves http://127.0.0.1:port/ (default 8733) until a
-        /// line is read or input ends.
+        /// ProvisioningEndpointsServer.exe [port]: serves http://127.0.0.1:port/ (default 8733) until it
+        /// is stopped (Ctrl+C or kill).
         /// </summary>
         public static void Main(string[] args)
         {
             var hosts = Open(new Uri("http://127.0.0.1:" + (args.Length > 0 ? args[0] : "8733") + "/"));
             foreach (var host in hosts) Console.WriteLine(host.BaseAddresses[0]);
-            Console.ReadLine();
+            var stop = new System.Threading.ManualResetEvent(false);
+            Console.CancelKeyPress += (s, e) => { e.Cancel = true; stop.Set(); };
+            stop.WaitOne();
             foreach (var host in hosts) host.Close();
         }
     }

@@ -39,6 +39,14 @@ namespace WorkflowApis.Tests
         }
 
         [Fact]
+        public async Task TheDefaultCurrencyIsOneOfTheSeededCurrencies()
+        {
+            var token = await SeededAdministrator();
+            await Call(HttpMethod.Post, "billing/billing-config/currency-config", token, new { CurrencyId = 1 });
+            Assert.Equal("USD", (string)(await Call(HttpMethod.Get, "billing/currencies?IsFavourite=false", token))["currencyDtos"].Single(c => (int)c["Id"] == 1)["Code"]);
+        }
+
+        [Fact]
         public async Task PlansAreAddedReadEditedCopiedListedAndDeleted()
         {
             var token = Token();
@@ -52,8 +60,9 @@ namespace WorkflowApis.Tests
             await Call(HttpMethod.Post, $"plans/{id}/copy", token);
             Assert.Equal(id, (int)(await Call(HttpMethod.Get, "plans?DisplayName=basic", token))["Item"].Single()["Id"]);
 
+            var before = (int)(await Call(HttpMethod.Get, "plans/stats", token))["Item"];
             var sold = Backend.SoldPlans.Add(new SoldPlanRecord { PlanId = id });
-            Assert.Equal(1, (int)(await Call(HttpMethod.Get, "plans/stats", token))["Item"]);
+            Assert.Equal(before + 1, (int)(await Call(HttpMethod.Get, "plans/stats", token))["Item"]);
             Assert.False((bool)(await Call(HttpMethod.Delete, $"plans/{id}", token))["IsSuccess"]);
             Backend.SoldPlans.Remove(sold.Id);
             Assert.True((bool)(await Call(HttpMethod.Delete, $"plans/{id}", token))["IsSuccess"]);

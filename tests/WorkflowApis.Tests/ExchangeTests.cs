@@ -48,6 +48,17 @@ namespace WorkflowApis.Tests
         }
 
         [Fact]
+        public async Task TheSeededOrganizationTakesMailboxesOnItsOwnMailDomain()
+        {
+            var token = await SeededAdministrator();
+            var mailbox = new { OrganizationId = 1, Identity = true, Domain = "northwind.example", UserName = "ann" };
+            await Call(HttpMethod.Post, "exchange/mailboxes", token, mailbox, HttpStatusCode.Forbidden);
+            await Call(HttpMethod.Post, "office365/mail-domains", token, new { OrganizationId = 1, MailDomain = "northwind.example" }, HttpStatusCode.Created);
+            var id = (int)(await Call(HttpMethod.Post, "exchange/mailboxes", token, mailbox))["Id"];
+            Assert.Equal("ann@northwind.example", (string)(await Call(HttpMethod.Get, $"exchange/mailboxes/{id}", token))["MailboxPrimarySmtpAddress"]);
+        }
+
+        [Fact]
         public async Task ListsResourceMailboxesAndPublicFoldersKeepTheirRecipients()
         {
             var token = Token();

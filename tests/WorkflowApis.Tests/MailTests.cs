@@ -60,10 +60,19 @@ namespace WorkflowApis.Tests
         }
 
         [Fact]
+        public async Task TheSeededMailTemplatesAreListedAndDeleted()
+        {
+            var token = await SeededAdministrator();
+            var template = (await Call(HttpMethod.Get, "panel-email-conf/email-templates", token)).Single(t => (string)t["TemplateName"] == "NewUser");
+            await Call(HttpMethod.Delete, $"panel-email-conf/email-templates/{template["Id"]}", token);
+            await Call(HttpMethod.Put, $"panel-email-conf/email-templates/{template["Id"]}", token, new { Subject = "Welcome" }, HttpStatusCode.NotFound);
+        }
+
+        [Fact]
         public async Task MailsGoOutThroughTheTemplatesAndAreListedResentAndDeleted()
         {
             var token = Token();
-            var template = Backend.EmailTemplates.Add(new EmailTemplateRecord { TemplateName = "Test", Subject = "Hello" });
+            var template = Backend.EmailTemplates.All().Single(t => t.TemplateName == "Test");
             await Call(HttpMethod.Post, "panel-email-conf/mail-deilvery-settings", token, new { SmtpHost = "127.0.0.1", SmtpPort = 25 });
             Assert.Equal("127.0.0.1", (string)(await Call(HttpMethod.Get, "panel-email-conf/mail-deilvery-settings", token))["SmtpHost"]);
             await Call(HttpMethod.Put, $"panel-email-conf/email-templates/{template.Id}", token, new { Subject = "Test mail" });

@@ -48,6 +48,14 @@ namespace WorkflowApis.Tests
         }
 
         [Fact]
+        public async Task TheSeededDomainIsReachedThroughItsController()
+        {
+            var token = await SeededAdministrator();
+            var units = await Call(HttpMethod.Post, "active-directory/ous", token, new { HostName = "dc1.hosting.example", UserName = "administrator", Password = "Directory#1" });
+            Assert.Contains("Northwind", units.Select(u => (string)u["Name"]));
+        }
+
+        [Fact]
         public async Task ServersAreBackedUpAnalyzedAndRestored()
         {
             var token = Token();
@@ -101,8 +109,8 @@ namespace WorkflowApis.Tests
             Assert.Equal("Running", (string)(await Call(HttpMethod.Put, $"services/creatvm/{server.Id}", token))[vm.Id.ToString()]);
             Assert.Equal(exchange.Id, (int)(await Call(HttpMethod.Put, "services/exchange-queued-op", token)).Single());
             Assert.Equal("Completed", exchange.Status);
-            Assert.NotNull((DateTime?)(await Call(HttpMethod.Put, "services/serverinfo", token)).Single()["RefreshedOn"]);
-            Assert.Equal(organization.Id, (int)(await Call(HttpMethod.Put, "services/exchange-sync-resources?logging=true", token)).Single());
+            Assert.NotNull((DateTime?)(await Call(HttpMethod.Put, "services/serverinfo", token)).Last()["RefreshedOn"]);
+            Assert.Contains(organization.Id, (await Call(HttpMethod.Put, "services/exchange-sync-resources?logging=true", token)).Select(o => (int)o));
             Assert.Empty(await Call(HttpMethod.Put, "services/office365-sync-resources", token));
             Assert.True(organization.ResourcesSynced);
         }

@@ -39,12 +39,12 @@ namespace WorkflowApis.Tests
             Token(role: DefaultRoleNames.User);
             var report = Backend.DynamicReports.Add(new DynamicReportRecord { Name = "Panel users", Source = "Users", Columns = { "UserName", "RoleId" } });
 
-            var filter = (int)(await Call(HttpMethod.Post, $"reports/dynamic-reports/{report.Id}/filters", token, new { Column = "RoleId", Operator = ">", Value = "2" }, HttpStatusCode.Created))["Id"];
+            var filter = (int)(await Call(HttpMethod.Post, $"reports/dynamic-reports/{report.Id}/filters", token, new { Column = "RoleId", Operator = ">", Value = "4" }, HttpStatusCode.Created))["Id"];
             Assert.Contains(">", (await Call(HttpMethod.Get, $"reports/dynamic-reports/{report.Id}/filters/{filter}", token)).Select(o => (string)o));
             var rows = await Call(HttpMethod.Get, "reports/Panel users?PageSize=5", token);
             Assert.Equal(DefaultRoleNames.User, (int)rows["Rows"].Single()["RoleId"]);
             await Call(HttpMethod.Put, $"reports/dynamic-reports/{report.Id}/filters/{filter}", token, new { Column = "RoleId", Operator = "<", Value = "3" });
-            Assert.Equal(1, (int)(await Call(HttpMethod.Get, "reports/Panel users", token))["TotalCount"]);
+            Assert.Equal(Backend.Users.All().Count(u => u.RoleId < 3), (int)(await Call(HttpMethod.Get, "reports/Panel users", token))["TotalCount"]);
             await Call(HttpMethod.Delete, $"reports/dynamic-reports/{report.Id}/filters/{filter}", token);
             Assert.Empty(await Call(HttpMethod.Get, $"reports/dynamic-reports/{report.Id}/filters", token));
 

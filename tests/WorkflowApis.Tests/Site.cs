@@ -55,6 +55,10 @@ namespace WorkflowApis.Tests
 
         protected int UserOf(string token) => Backend.GetTokenDetails(token).ApiUserId;
 
+        /// <summary>A token of the administrator of the backend's data file (backend-data.json), signed in as a user does.</summary>
+        protected async Task<string> SeededAdministrator() =>
+            (string)(await Call(HttpMethod.Post, "auth-tokens", null, new { UserName = "admin", Password = "admin" }))["Token"];
+
         protected async Task<HttpResponseMessage> Send(HttpMethod method, string path, string token = null, string json = null)
         {
             var request = new HttpRequestMessage(method, path);

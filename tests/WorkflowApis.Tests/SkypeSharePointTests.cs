@@ -45,6 +45,22 @@ namespace WorkflowApis.Tests
         }
 
         [Fact]
+        public async Task SkypeUsersAreAddedOnTheSeededSipDomain()
+        {
+            var token = await SeededAdministrator();
+            await Call(HttpMethod.Post, "skype/users", token, new { SipAddress = "ann@northwind.example", SkypeSipDomainId = 1, UserType = 2 }, HttpStatusCode.Created);
+            Assert.Equal("ann@northwind.example", (string)(await Call(HttpMethod.Get, "skype/users?CurrentPage=1&PageSize=10", token))["SkypeUsersList"].Single()["SipAddress"]);
+        }
+
+        [Fact]
+        public async Task UsersAreAddedToTheSeededSharePointSite()
+        {
+            var token = await SeededAdministrator();
+            await Call(HttpMethod.Post, "sharepoint/sites/1/users", token, new { UserName = "ann", DisplayName = "Ann" });
+            Assert.Equal("ann@hosting.example", (string)(await Call(HttpMethod.Get, "sharepoint/sites/1/users", token))["Data"]["Result"].Single()["UserName"]);
+        }
+
+        [Fact]
         public async Task SharePointFarmsAndSiteUsers()
         {
             var token = Token();
