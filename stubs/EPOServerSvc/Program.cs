@@ -1,9 +1,12 @@
 // Stand-in for the EPO server (EPOServerSvc): command line start.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Runtime.Serialization;
 using System.Xml;
 using EPO.Framework.Plugins;
+using EPO.Framework.Probes.Measurements;
+using EPO.Framework.Probes.Storage;
 using EPO.Interfaces.WCF;
 
 namespace EPOServerSvc
@@ -12,8 +15,10 @@ namespace EPOServerSvc
     {
         /// <summary>
         /// EPOServerSvc.exe [-address &lt;ip&gt;] [-plugin &lt;plug-in file&gt;]... [-trees &lt;file&gt;]
-        /// user:password ... ; runs until a line is read or input ends. The trees file holds the
-        /// web service's status trees: an ArrayOfWSStatusTreeNodesTransport (DataContract XML).
+        /// [-values &lt;file&gt;] user:password ... ; runs until a line is read or input ends. The trees
+        /// file holds the web service's status trees: an ArrayOfWSStatusTreeNodesTransport (DataContract
+        /// XML); the values file is a measurement file whose ValueMeasurements the web service keeps
+        /// under their CompleteDataKey (the combined node the web view asks for).
         /// </summary>
         public static int Main(string[] args)
         {
@@ -21,6 +26,7 @@ namespace EPOServerSvc
             List<string> accounts = new List<string>();
             List<string> plugins = new List<string>();
             string treesFile = null;
+            string valuesFile = null;
             for (int i = 0; i < args.Length; i++)
             {
                 if (args[i] == "-address" && i + 1 < args.Length)
@@ -30,6 +36,10 @@ namespace EPOServerSvc
                 else if (args[i] == "-trees" && i + 1 < args.Length)
                 {
                     treesFile = args[++i];
+                }
+                else if (args[i] == "-values" && i + 1 < args.Length)
+                {
+                    valuesFile = args[++i];
                 }
                 else if (args[i] == "-plugin" && i + 1 < args.Length)
                 {
@@ -49,6 +59,13 @@ namespace EPOServerSvc
                     using (XmlReader reader = XmlReader.Create(treesFile))
                     {
                         Array.ForEach((WSStatusTreeNodesTransport[])new DataContractSerializer(typeof(WSStatusTreeNodesTransport[])).ReadObject(reader), server.Web.AddTree);
+                    }
+                }
+                if (valuesFile != null)
+                {
+                    foreach (ValueMeasurement m in new FileMeasurementReader(valuesFile).Read().OfType<ValueMeasurement>())
+                    {
+                        server.Web.Record(m.CompleteDataKey, m.TimeStamp, m.Value);
                     }
                 }
                 server.Web.Start(address);

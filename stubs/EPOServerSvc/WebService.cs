@@ -1,8 +1,8 @@
 // Stand-in for the EPO server's web service (EPO.Interfaces.WCF.ISecurityContract, not in the code
 // base) that the web view calls over BasicHttpBinding at http://<address>:7480/EPOWebService:
 // sessions for the server's accounts, the status trees it was handed (AddTree, or the -trees file),
-// the values handed to Record, and the maintenance windows and propagation changes it is sent, kept
-// in memory and told as events.
+// the values handed to Record (or read from the -values file), and the maintenance windows and
+// propagation changes it is sent, kept in memory and told as events.
 using System;
 using System.Collections.Generic;
 using System.Globalization;

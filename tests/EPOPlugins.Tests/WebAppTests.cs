@@ -1,4 +1,6 @@
 using System;
+using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using EPO.Framework;
 using EPO.Interfaces.WCF;
@@ -82,6 +84,39 @@ namespace EPOPlugins.Tests
             Assert.Equal(new[] { 42.5 }, Default.GetDataForToday("4", session).values);
             Assert.Equal(2, Default.GetDataFor(new GetDataForAttributes { from = now.AddDays(-2).ToString("s"), to = now.ToString("s"), combinedNode = "4" }, session).values.Length);
             Assert.False(Default.SetPropagate(new TogglePropagateAttributes { combinedNode = "4", propagateValue = true }, "no session"));
+        }
+    }
+
+    /// <summary>
+    /// The value page methods against the stand-in started as the README says, with its values
+    /// read from a measurement file.
+    /// </summary>
+    public class WebAppValuesFileTests
+    {
+        [Fact]
+        public void ValuesOfTheServersMeasurementFile_AreWhatTheViewShows()
+        {
+            DateTime now = DateTime.Now;
+            string file = Path.GetTempFileName();
+            File.WriteAllText(file, "<Measurements>" +
+                $"<item type='EPO.Framework-ValueMeasurement'><TimeStamp>{now.AddHours(-30):s}</TimeStamp><CompleteDataKey>4</CompleteDataKey><Value>10</Value></item>" +
+                $"<item type='EPO.Framework-ValueMeasurement'><TimeStamp>{now.AddMinutes(-1):s}</TimeStamp><CompleteDataKey>4</CompleteDataKey><Value>42.5</Value></item></Measurements>");
+            using (Process server = Process.Start(new ProcessStartInfo("mono", $"\"{Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "EPOServerSvc.exe")}\" -values \"{file}\" admin:secret") { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true }))
+            {
+                try
+                {
+                    Assert.StartsWith("EPO server stand-in listening", server.StandardOutput.ReadLine());
+                    string session = Default.VerifyUser("admin", "secret").response;
+                    Assert.Equal("42.5", Default.GetLatestValue(session, 4));
+                    Assert.Equal(new[] { 42.5 }, Default.GetDataForToday("4", session).values);
+                    Assert.Equal(new[] { 10, 42.5 }, Default.GetDataFor(new GetDataForAttributes { from = now.AddDays(-2).ToString("s"), to = now.ToString("s"), combinedNode = "4" }, session).values);
+                }
+                finally
+                {
+                    server.StandardInput.Close();
+                    server.WaitForExit();
+                }
+            }
         }
     }
 }
