@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using ObmeLix.CentralDashboard.RemotingService;
 using Xunit;
@@ -54,6 +55,37 @@ namespace CentralRemoting.Tests
 
             Services.WaitFor(() => services.Log("BranchService").Contains("config.CentralManager.BranchUUID = " + uuid), "BranchService to load Config.xml");
             Services.WaitFor(() => services.Log("CentralService").Contains("Enter GetLastSyncID()"), "the branch's call to reach CentralService");
+        }
+
+        [Fact]
+        public void BranchServiceLogsTheReasonOfAFailedSyncRound()
+        {
+            // Config.xml names a port out of range: the round fails and its log message keeps the reason.
+            string folder = Path.Combine(services.Folder, "failing-branch");
+            Directory.CreateDirectory(folder);
+            foreach (string file in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory))
+            {
+                File.Copy(file, Path.Combine(folder, Path.GetFileName(file)));
+            }
+            File.WriteAllText(Path.Combine(folder, "Config.xml"), string.Format(BranchConfig, 99999,
+                Common.Utilities.Security.Encrypt("secret"), Common.Utilities.Security.Encrypt(Guid.NewGuid().ToString())));
+            ProcessStartInfo info = new ProcessStartInfo("mono-service", string.Format("--no-daemon -d:{0} -l:{0}/BranchService.lock {0}/BranchService.exe", folder));
+            info.UseShellExecute = false;
+            info.EnvironmentVariables["MONO_IOMAP"] = "all";
+            info.EnvironmentVariables["MONO_REGISTRY_PATH"] = Path.Combine(folder, "registry");
+            using (Process branch = Process.Start(info))
+            {
+                try
+                {
+                    Services.WaitFor(() => services.Log("failing-branch/BranchService").Contains("message = SyncError"), "the failed round's log message");
+                    Assert.Matches(@"message = SyncError \S", services.Log("failing-branch/BranchService"));
+                }
+                finally
+                {
+                    branch.Kill();
+                    branch.WaitForExit();
+                }
+            }
         }
 
         private const string BranchConfig = @"<Configuration>
