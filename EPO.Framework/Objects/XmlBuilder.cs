@@ -39,7 +39,7 @@ namespace EPO.Framework.Objects
             }
             if (type.IsArray || IsGeneric(type, typeof(List<>)))
             {
-                Type elementType = type.IsArray ? type.GetElementType() : type.GetGenericArguments()[0];
+                Type elementType = ItemType(type);
                 IList items = type.IsArray ? new List<object>() : (IList)Activator.CreateInstance(type);
                 foreach (XmlNode node in element.ChildNodes)
                 {
@@ -62,12 +62,13 @@ namespace EPO.Framework.Objects
             if (IsGeneric(type, typeof(Dictionary<,>)))
             {
                 IDictionary dictionary = (IDictionary)Activator.CreateInstance(type);
+                Type[] keyAndValue = type.GetGenericArguments();
                 foreach (XmlNode node in element.ChildNodes)
                 {
                     if (node is XmlElement && node.Name == "item")
                     {
                         XmlElement value = node["Value"];
-                        dictionary[BuildFromXml(type.GetGenericArguments()[0], node["Key"])] = value == null ? null : BuildFromXml(type.GetGenericArguments()[1], value);
+                        dictionary[BuildFromXml(keyAndValue[0], node["Key"])] = value == null ? null : BuildFromXml(keyAndValue[1], value);
                     }
                 }
                 return dictionary;
@@ -138,6 +139,12 @@ namespace EPO.Framework.Objects
             {
                 p.SetValue(target, value, null);
             }
+        }
+
+        /// <summary>The type of an array's or a List's items.</summary>
+        internal static Type ItemType(Type type)
+        {
+            return type.IsArray ? type.GetElementType() : type.GetGenericArguments()[0];
         }
 
         internal static bool IsGeneric(Type type, Type definition)

@@ -52,26 +52,28 @@ namespace EPO.Framework.Objects
             }
             else if (type.IsArray || XmlBuilder.IsGeneric(type, typeof(List<>)))
             {
+                Type elementType = XmlBuilder.ItemType(type);
                 foreach (object item in (IEnumerable)value)
                 {
                     if (item != null)
                     {
                         XmlElement child = element.OwnerDocument.CreateElement("item");
                         element.AppendChild(child);
-                        Export(child, item, type.IsArray ? type.GetElementType() : type.GetGenericArguments()[0]);
+                        Export(child, item, elementType);
                     }
                 }
             }
             else if (XmlBuilder.IsGeneric(type, typeof(Dictionary<,>)))
             {
+                Type[] keyAndValue = type.GetGenericArguments();
                 foreach (DictionaryEntry entry in (IDictionary)value)
                 {
                     XmlElement child = element.OwnerDocument.CreateElement("item");
                     element.AppendChild(child);
-                    Export((XmlElement)child.AppendChild(element.OwnerDocument.CreateElement("Key")), entry.Key, type.GetGenericArguments()[0]);
+                    Export((XmlElement)child.AppendChild(element.OwnerDocument.CreateElement("Key")), entry.Key, keyAndValue[0]);
                     if (entry.Value != null)
                     {
-                        Export((XmlElement)child.AppendChild(element.OwnerDocument.CreateElement("Value")), entry.Value, type.GetGenericArguments()[1]);
+                        Export((XmlElement)child.AppendChild(element.OwnerDocument.CreateElement("Value")), entry.Value, keyAndValue[1]);
                     }
                 }
             }
