@@ -2,13 +2,16 @@
 // no engine service here: the engine of the local computer lives in this process, keeps in memory
 // the drives it is given (VProEngine.ini beside this assembly), the backup jobs, recovery points,
 // alert policies and events the console hands it, and raises JobsChanged/VolumesChanged when they
-// change. Connecting to any other computer fails as an unreachable service does.
+// change. A job runs one at a time on a thread of its own, reading 5 GB of a drive's used space a
+// second, and its end is raised on the thread that started it, as a COM event comes back to the
+// caller's apartment. Connecting to any other computer fails as an unreachable service does.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Runtime.InteropServices;
+using System.Threading;
 using VProObj;
 using VProScheduler;
 
@@ -38,10 +41,14 @@ namespace VProAuto
         void EnableImageJob(string id);
         void DisableImageJob(string id);
         /// <summary>
-        /// Runs the job now: one recovery point per drive (file jobs: one file history entry) of the
-        /// given type, or of the job's own kind for eIMAGE_TYPE_DEFAULT.
+        /// Starts the job: when it ends, one recovery point per drive (file jobs: one file history
+        /// entry) of the given type, or of the job's own kind for eIMAGE_TYPE_DEFAULT.
         /// </summary>
         void DoImageJob(string id, eIMAGE_TYPE type);
+        /// <summary>The job the engine is running, null when none.</summary>
+        string RunningJobID { get; }
+        /// <summary>How far the running job is, in percent.</summary>
+        int RunningJobProgress { get; }
         void DeleteImage(IImage4 image);
         void RestoreImage(IImage4 image, string target);
         void RestoreFiles(FileFolderHistory history, string targetFolder);
@@ -106,6 +113,8 @@ namespace VProAuto
             public readonly List<string> Events = new List<string>();
             public int ThreatConLevel;
             public int ThreatConTriggerLevel;
+            public string RunningJobID;
+            public int RunningJobProgress;
             public _IProtectorAutoEvents_ChangedEventHandler JobsChanged;
             public _IProtectorAutoEvents_ChangedEventHandler VolumesChanged;
         }
@@ -164,6 +173,8 @@ namespace VProAuto
         public object Events { get { return E.Events.ToArray(); } }
         public int ThreatConLevel { get { return E.ThreatConLevel; } set { E.ThreatConLevel = value; } }
         public int ThreatConTriggerLevel { get { return E.ThreatConTriggerLevel; } set { E.ThreatConTriggerLevel = value; } }
+        public string RunningJobID { get { return E.RunningJobID; } }
+        public int RunningJobProgress { get { return E.RunningJobProgress; } }
 
         public object get_ImageJob(string id)
         {
@@ -230,7 +241,33 @@ namespace VProAuto
             ImageJob job = (ImageJob)get_ImageJob(id);
             if (!job.Enabled)
                 throw new COMException("The backup job is disabled.", unchecked((int)0x80070015));
+            Engine e = E;
+            lock (e)
+            {
+                if (e.RunningJobID != null)
+                    throw new COMException("A backup job is running.", unchecked((int)0x800700AA));
+                e.RunningJobID = job.ID;
+                e.RunningJobProgress = 0;
+            }
             DateTime now = DateTime.UtcNow;
+            const double BytesPerSecond = 5.0 * (1UL << 30);
+            double seconds = e.Volumes.Where(v => ((string[])job.Volumes).Contains(v.ID)).Sum(v => (double)(v.Size - v.FreeSpace)) / BytesPerSecond;
+            SynchronizationContext caller = SynchronizationContext.Current;
+            Thread run = new Thread(delegate()
+            {
+                for (DateTime start = DateTime.UtcNow; (DateTime.UtcNow - start).TotalSeconds < seconds; Thread.Sleep(100))
+                    e.RunningJobProgress = (int)((DateTime.UtcNow - start).TotalSeconds * 100 / seconds);
+                if (caller != null)
+                    caller.Send(delegate { EndImageJob(job, requested, now); }, null);
+                else
+                    EndImageJob(job, requested, now);
+            });
+            run.IsBackground = true;
+            run.Start();
+        }
+
+        private void EndImageJob(ImageJob job, eIMAGE_TYPE requested, DateTime now)
+        {
             if (job.Type == eIMAGE_TYPE.eIMAGE_TYPE_FILE || job.Type == eIMAGE_TYPE.eIMAGE_TYPE_FOLDER)
             {
                 E.FileHistory.Add(new FileFolderHistoryClass
@@ -262,6 +299,7 @@ namespace VProAuto
                 }
             }
             job.LastRun = now.ToLocalTime();
+            E.RunningJobID = null;
             Log("Backup job '" + job.DisplayName + "' ran.");
             RaiseJobsChanged();
         }

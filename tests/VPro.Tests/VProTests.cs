@@ -3,6 +3,7 @@ using System.Collections;
 using System.Drawing;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using Alvovio.VPro.VProConsole;
 using Alvovio.VPro.VProUI;
@@ -46,6 +47,16 @@ namespace VPro.Tests
             return job;
         }
 
+        // The engine runs a job on a thread of its own and ends it on the thread that started it.
+        private void WaitForJob()
+        {
+            while (con.Protector.RunningJobID != null)
+            {
+                Application.DoEvents();
+                Thread.Sleep(50);
+            }
+        }
+
         [Fact]
         public void Drive_status_follows_jobs_recovery_points_and_policy_and_its_link_backs_up()
         {
@@ -61,6 +72,7 @@ namespace VPro.Tests
             Assert.Equal(VProUtils.REMEDY_ACTION.RunBackup, action);
 
             VProUtils.FixStatusProblem(con, new Form(), action, policy, c.ID);
+            WaitForJob();
             Assert.Single((object[])c.get_ImagesEx(eIMAGE_FILTER.eIMAGE_FILTER_ALL));
             Assert.Equal(0, VProUtils.GetAlertStatusForVolume(con, c));
 
@@ -93,6 +105,7 @@ namespace VPro.Tests
             job.Task = new PQTaskClass { RepeatInterval = eINTERVAL.DAILY, StartTime = DateTime.Today.AddDays(-1).AddHours(22) };
             con.Protector.UpdateImageJob(job);
             con.Protector.DoImageJob(job.ID, eIMAGE_TYPE.eIMAGE_TYPE_DEFAULT);
+            WaitForJob();
 
             PageStatusTimeLine timeline = new PageStatusTimeLine();
             timeline.VProConnection = con;
@@ -102,6 +115,22 @@ namespace VPro.Tests
             Assert.InRange(((ICollection)timeline.DatedItems["_Scheduled_" + c.ID]).Count, 42, 44);
             Assert.Single((IEnumerable)timeline.DatedItems["_History_" + c.ID]);
             Assert.Null(timeline.DatedItems["_Scheduled_" + d.ID]);
+        }
+
+        [Fact]
+        public void Progress_item_shows_the_running_backup_until_it_ends()
+        {
+            ImageJob job = AddJob("Weekly", c);
+            con.Protector.DoImageJob(job.ID, eIMAGE_TYPE.eIMAGE_TYPE_DEFAULT);
+            ProtectorUtils.ShowProgressDlg(IntPtr.Zero, con.Protector, false, true);
+            Func<Form> box = () => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "ProgressBox" && f.Visible);
+            Assert.True(SpinWait.SpinUntil(() => box() != null, 5000));
+            Assert.Contains(Find<Label>(box()), l => l.Text == "Weekly");
+            Assert.Equal(job.ID, con.Protector.RunningJobID);
+
+            WaitForJob();
+            Assert.Single((object[])c.get_ImagesEx(eIMAGE_FILTER.eIMAGE_FILTER_ALL));
+            Assert.True(SpinWait.SpinUntil(() => { Application.DoEvents(); return box() == null; }, 5000));
         }
 
         [Fact]

@@ -98,11 +98,36 @@ namespace Alvovio.VPro.VProUI
                 AlertDialog.Show(StringTable.GetString("MSG_NOT_AVAILABLE"), topic);
         }
 
-        /// <summary>Shows the backups the engine is running; the engine runs each backup to its end when asked.</summary>
+        /// <summary>
+        /// Shows how far the backup the engine is running has got, until it ends (then closed with
+        /// bAutoClose); tells the user when none runs.
+        /// </summary>
         public static void ShowProgressDlg(IntPtr owner, IProtectorAuto protector, bool bModal, bool bAutoClose)
         {
-            AlertDialog.Show(Control.FromHandle(owner), StringTable.GetString("MSG_NO_BACKUPS_RUNNING"),
-                StringTable.GetString("ADV_VIEW_PROGRESS_AND_PERFORMANCE"));
+            string jobID = protector.RunningJobID;
+            if (jobID == null)
+            {
+                AlertDialog.Show(Control.FromHandle(owner), StringTable.GetString("MSG_NO_BACKUPS_RUNNING"),
+                    StringTable.GetString("ADV_VIEW_PROGRESS_AND_PERFORMANCE"));
+                return;
+            }
+            string name = ((ImageJob)protector.get_ImageJob(jobID)).DisplayName;
+            ProgressDialog progress = new ProgressDialog(name, ProgressDialog.ProgressControlStyle.Determinate,
+                new ArrayList { new ProgressDialog.Task(name, 0, 100, 1) }, false, false, false, false);
+            progress.Show();
+            Timer timer = new Timer();
+            timer.Interval = 250;
+            timer.Tick += delegate
+            {
+                bool running = protector.RunningJobID == jobID;
+                progress.TaskValue = running ? protector.RunningJobProgress : 100;
+                if (running)
+                    return;
+                timer.Dispose();
+                if (bAutoClose)
+                    progress.Close();
+            };
+            timer.Start();
         }
     }
 
