@@ -255,8 +255,8 @@ namespace VProAuto
             SynchronizationContext caller = SynchronizationContext.Current;
             Thread run = new Thread(delegate()
             {
-                for (DateTime start = DateTime.UtcNow; (DateTime.UtcNow - start).TotalSeconds < seconds; Thread.Sleep(100))
-                    e.RunningJobProgress = (int)((DateTime.UtcNow - start).TotalSeconds * 100 / seconds);
+                for (double done; (done = (DateTime.UtcNow - now).TotalSeconds) < seconds; Thread.Sleep(100))
+                    e.RunningJobProgress = (int)(done * 100 / seconds);
                 if (caller != null)
                     caller.Send(delegate { EndImageJob(job, requested, now); }, null);
                 else
