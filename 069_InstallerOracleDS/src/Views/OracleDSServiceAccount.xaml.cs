@@ -51,6 +51,14 @@ namespace InstallerOracleDS.Views
             }
         }
 
+        private void txtPassword_PasswordChanged(object sender, RoutedEventArgs e)
+        {
+            if (ViewModel.Details != null)
+            {
+                ViewModel.Details.Password = txtPassword.Password;
+            }
+        }
+
         /// <summary>
         /// Focus goes to the first empty field in the order domain, user, password. When domain and
         /// user are both filled, the password box gets it.
