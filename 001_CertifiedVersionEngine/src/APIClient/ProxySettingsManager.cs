@@ -29,7 +29,7 @@ namespace CertifiedVersionEngine.APIClient
 
             // Url takes priority; the credential lookup is keyed on the Url text or on the bare
             // host.
-            var proxyUrl = _proxyConfig.Url ?? _proxyConfig.Host;
+            var proxyUrl = string.IsNullOrEmpty(_proxyConfig.Url) ? _proxyConfig.Host : _proxyConfig.Url;
             var credentials = _credentialsHandler.GetCredentials(proxyUrl);
 
             if (credentials == null)
@@ -39,7 +39,7 @@ namespace CertifiedVersionEngine.APIClient
             }
 
             WebProxy webProxy = null;
-            if (_proxyConfig.Url != null)
+            if (!string.IsNullOrEmpty(_proxyConfig.Url))
             {
                 webProxy = new WebProxy(_proxyConfig.Url);
             }
