@@ -167,6 +167,18 @@ namespace CertifiedVersionEngine.Tests
         }
 
         [Fact]
+        public void PolicyLoading_SkipsASignedPolicyWhoseJsonDoesNotParse()
+        {
+            using var provider = Wire(Init());
+            var store = new PolicyDataStore();
+            // A comma missing after the first value: a reader error, not a serialization one.
+            new ProductPolicyClient(null, new SignedCab(PolicyJson.Replace("3600,", "3600")), store,
+                provider.GetRequiredService<Client.UsageData.IUsageDataService>(), new ProductPolicyClientOptions())
+                .LoadPolicies(true, "default_policy.cab", Path.GetTempPath(), "DBT", "1.0");
+            Assert.Empty(store.GetPolicies());
+        }
+
+        [Fact]
         public async System.Threading.Tasks.Task Start_AnswersOnItsPortAndEndsWhenTheCallerMutexIsGone()
         {
             var initData = Init();
@@ -216,6 +228,19 @@ namespace CertifiedVersionEngine.Tests
             var port = ((IPEndPoint)l.LocalEndpoint).Port;
             l.Stop();
             return port;
+        }
+
+        private class SignedCab : FileSystem.IFileSystemClient
+        {
+            private readonly string _json;
+            public SignedCab(string json) => _json = json;
+            public bool FileExists(string filePath) => true;
+            public FileSystem.SignatureVerificationResult ValidateFileSignature(string filePath) =>
+                new FileSystem.SignatureVerificationResult { SignatureVerificationStatus = FileSystem.SignatureVerificationStatus.Verified };
+            public string LoadFromCabFile(string filePath) => _json;
+            public void MoveFile(string sourceFilePath, string targetFilePath) { }
+            public void SaveConfigFile(string runtimeConfigFilePath, string engineMutexId, int webServerPort, string certificateThumbprint) { }
+            public void DeleteFile(string filePath) { }
         }
 
         private class WindowsOsInfo : IOsInfo

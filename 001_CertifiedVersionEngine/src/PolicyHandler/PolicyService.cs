@@ -160,7 +160,7 @@ namespace CertifiedVersionEngine.PolicyHandler
       {
         policy = JsonConvert.DeserializeObject<Policy>(policyJson);
       }
-      catch (JsonSerializationException exception)
+      catch (JsonException exception)
       {
         Log.Debug($"Error while deserializing the contents of '{fileName}'.");
 
