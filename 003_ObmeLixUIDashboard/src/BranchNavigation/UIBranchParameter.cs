@@ -13,10 +13,13 @@ namespace ObmeLix.UI.Dashboard.BranchNavigation
     [DataContractAttribute]
     public class UIBranchParameter
     {
+        [DataMember]
         public BranchParameterType ParameterType { get; set; }
 
+        [DataMember]
         public long Parameter { get; set; }
 
+        [DataMember]
         public string Name { get; set; }
 
         /// <summary>
