@@ -41,15 +41,9 @@ namespace ObmeLix.UI.Dashboard
                 {
                     FrameworkElementFactory grid = new FrameworkElementFactory(typeof(Grid));
 
-                    FrameworkElementFactory columnDefinition1 = new FrameworkElementFactory(typeof(ColumnDefinition));
                     // Two equal star widths split the row in half: name on the left, amount
-                    // right-aligned.
-                    columnDefinition1.SetValue(ColumnDefinition.WidthProperty, new GridLength(1, GridUnitType.Star));
-                    grid.AppendChild(columnDefinition1);
-
-                    FrameworkElementFactory columnDefinition2 = new FrameworkElementFactory(typeof(ColumnDefinition));
-                    columnDefinition2.SetValue(ColumnDefinition.WidthProperty, new GridLength(1, GridUnitType.Star));
-                    grid.AppendChild(columnDefinition2);
+                    // right-aligned. They are added to each row grid when it loads.
+                    grid.AddHandler(FrameworkElement.LoadedEvent, new RoutedEventHandler(OnRowGridLoaded));
 
                     FrameworkElementFactory textbox1 = new FrameworkElementFactory(typeof(TextBlock));
                     FrameworkElementFactory textbox2 = new FrameworkElementFactory(typeof(TextBlock));
@@ -75,6 +69,15 @@ namespace ObmeLix.UI.Dashboard
                 }
             }
             return columnChartDatatPointToolTipRowTemplate;
+        }
+
+        private static void OnRowGridLoaded(object sender, RoutedEventArgs e)
+        {
+            Grid rowGrid = sender as Grid;
+            if (rowGrid == null || rowGrid.ColumnDefinitions.Count > 0)
+                return;
+            rowGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(1, GridUnitType.Star) });
+            rowGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(1, GridUnitType.Star) });
         }
 
         internal ColumChartDataPointTooltip(DateTime date, DataTable dataSource)
