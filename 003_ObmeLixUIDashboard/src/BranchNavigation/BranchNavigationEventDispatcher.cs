@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Windows;
 using ObmeLix.CommunicationFoundation.TransferObject;
 
 namespace ObmeLix.UI.Dashboard.BranchNavigation
@@ -15,6 +16,26 @@ namespace ObmeLix.UI.Dashboard.BranchNavigation
         public delegate void BrachParameterSelectionChagnedDelegate(UIBranchParameter[] branchParameters);
 		
         public static event BrachParameterSelectionChagnedDelegate BrachParameterSelectionChagned;
+
+        /// <summary>
+        /// Subscribes the handler only while the owner is in the visual tree, so closed views are
+        /// not kept alive. On Loaded the handler is called again if the branches changed meanwhile;
+        /// shownBranches returns the array the handler last applied.
+        /// </summary>
+        public static void SubscribeWhileLoaded(FrameworkElement owner, BrachParameterSelectionChagnedDelegate handler, Func<object> shownBranches)
+        {
+            BrachParameterSelectionChagned += handler;
+            owner.Unloaded += (s, e) => BrachParameterSelectionChagned -= handler;
+            owner.Loaded += (s, e) =>
+            {
+                BrachParameterSelectionChagned -= handler;
+                BrachParameterSelectionChagned += handler;
+                if (shownBranches() != branchParameters)
+                {
+                    handler(branchParameters);
+                }
+            };
+        }
         
         public static void FireBranchParameterSelectionEvent(BranchSelection branchSelection)
         {

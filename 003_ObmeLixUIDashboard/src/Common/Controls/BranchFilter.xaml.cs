@@ -38,8 +38,8 @@ namespace ObmeLix.UI.Dashboard.Common.Controls
             base.OnInitialized(e);
 
             // Subscribing before the first load means later branch-list changes also refresh the
-            // combo.
-            BranchNavigationEventDispatcher.BrachParameterSelectionChagned += OnBrachParameterChagned;
+            // combo. The static event is only held while the control is in the visual tree.
+            BranchNavigationEventDispatcher.SubscribeWhileLoaded(this, OnBrachParameterChagned, () => ComboBox_BranchFilter.ItemsSource);
             // Loads the branches already known, since the event may have fired before this control
             // existed.
             OnBrachParameterChagned(BranchNavigationEventDispatcher.branchParameters);

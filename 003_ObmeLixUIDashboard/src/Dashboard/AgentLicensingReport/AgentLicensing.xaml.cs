@@ -750,8 +750,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.AgentLicensingReport
 
         private void ComboBox_Branch_Initialized(object sender, EventArgs e)
         {
-            BranchNavigationEventDispatcher.BrachParameterSelectionChagned +=
-                new BranchNavigationEventDispatcher.BrachParameterSelectionChagnedDelegate(BranchNavigationEventDispatcher_BrachParameterSelectionChagned);
+            BranchNavigationEventDispatcher.SubscribeWhileLoaded(this, BranchNavigationEventDispatcher_BrachParameterSelectionChagned, () => this.ComboBox_Branch.ItemsSource);
             // The current branch list is applied right away, so the combo box is filled even if no
             // change event has fired yet.
             BranchNavigationEventDispatcher_BrachParameterSelectionChagned(BranchNavigationEventDispatcher.branchParameters);

@@ -230,7 +230,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.BackupCapacityReport
 
         private void ComboBox_Branch_Initialized(object sender, EventArgs e)
         {
-            BranchNavigationEventDispatcher.BrachParameterSelectionChagned += BranchNavigationEventDispatcher_BrachParameterSelectionChagned;
+            BranchNavigationEventDispatcher.SubscribeWhileLoaded(this, BranchNavigationEventDispatcher_BrachParameterSelectionChagned, () => this.ComboBox_Branch.ItemsSource);
 
             // Applies the branch list already held by the dispatcher at creation time; the handler
             // ignores a null list, so the combo stays empty until the first dispatch.

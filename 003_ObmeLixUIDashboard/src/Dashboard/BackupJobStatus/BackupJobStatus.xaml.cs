@@ -252,7 +252,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.BackupJobStatus
 
         private void ComboBox_Branch_Initialized(object sender, EventArgs e)
         {
-            BranchNavigation.BranchNavigationEventDispatcher.BrachParameterSelectionChagned += new ObmeLix.UI.Dashboard.BranchNavigation.BranchNavigationEventDispatcher.BrachParameterSelectionChagnedDelegate(BranchNavigationEventDispatcher_BrachParameterSelectionChagned);
+            BranchNavigation.BranchNavigationEventDispatcher.SubscribeWhileLoaded(this, BranchNavigationEventDispatcher_BrachParameterSelectionChagned, () => ComboBox_Branch.ItemsSource);
             // This fills the box immediately with the current branches, because the dispatcher
             // event only fires on later changes.
             BranchNavigationEventDispatcher_BrachParameterSelectionChagned(BranchNavigation.BranchNavigationEventDispatcher.branchParameters);

@@ -516,7 +516,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.DedupeStagingReport
 
         private void ComboBox_Branch_Initialized ( object sender, EventArgs e )
         {
-            BranchNavigation.BranchNavigationEventDispatcher.BrachParameterSelectionChagned += BranchNavigationEventDispatcher_BrachParameterSelectionChagned;
+            BranchNavigation.BranchNavigationEventDispatcher.SubscribeWhileLoaded ( this, BranchNavigationEventDispatcher_BrachParameterSelectionChagned, () => ComboBox_Branch.ItemsSource );
             // Fills the box at once with the branches already known, because the subscription only
             // reports later changes.
             BranchNavigationEventDispatcher_BrachParameterSelectionChagned ( BranchNavigation.BranchNavigationEventDispatcher.branchParameters );

@@ -666,8 +666,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.DedupeStatusReport
 
         private void ComboBox_Branch_Initialized(object sender, EventArgs e)
         {
-            BranchNavigationEventDispatcher.BrachParameterSelectionChagned +=
-                new BranchNavigationEventDispatcher.BrachParameterSelectionChagnedDelegate(BranchNavigationEventDispatcher_BrachParameterSelectionChagned);
+            BranchNavigationEventDispatcher.SubscribeWhileLoaded(this, BranchNavigationEventDispatcher_BrachParameterSelectionChagned, () => this.ComboBox_Branch.ItemsSource);
             BranchNavigationEventDispatcher_BrachParameterSelectionChagned(BranchNavigationEventDispatcher.branchParameters);
         }
 

@@ -74,7 +74,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.FiberCardReport
         {
             // Subscribes to later branch list changes, then applies the current list at once so
             // the combo is filled before first use.
-            ObmeLix.UI.Dashboard.BranchNavigation.BranchNavigationEventDispatcher.BrachParameterSelectionChagned += new ObmeLix.UI.Dashboard.BranchNavigation.BranchNavigationEventDispatcher.BrachParameterSelectionChagnedDelegate(BranchNavigationEventDispatcher_BrachParameterSelectionChagned);
+            ObmeLix.UI.Dashboard.BranchNavigation.BranchNavigationEventDispatcher.SubscribeWhileLoaded(this, BranchNavigationEventDispatcher_BrachParameterSelectionChagned, () => ComboBox_Branch.ItemsSource);
             this.BranchNavigationEventDispatcher_BrachParameterSelectionChagned(ObmeLix.UI.Dashboard.BranchNavigation.BranchNavigationEventDispatcher.branchParameters);
         }
 

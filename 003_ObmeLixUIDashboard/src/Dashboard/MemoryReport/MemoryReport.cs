@@ -192,7 +192,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.MemoryReport
 
         private void ComboBox_Branch_Initialized(object sender, EventArgs e)
         {
-            BranchNavigationEventDispatcher.BrachParameterSelectionChagned += new BranchNavigationEventDispatcher.BrachParameterSelectionChagnedDelegate(BranchNavigationEventDispatcher_BrachParameterSelectionChagned);
+            BranchNavigationEventDispatcher.SubscribeWhileLoaded(this, BranchNavigationEventDispatcher_BrachParameterSelectionChagned, () => this.ComboBox_Branch.ItemsSource);
             // Called once right away so that branch lists published before this control subscribed
             // are still applied.
             BranchNavigationEventDispatcher_BrachParameterSelectionChagned(BranchNavigationEventDispatcher.branchParameters);

@@ -851,7 +851,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.NodeCPUReport
 
         private void ComboBox_Branch_Initialized(object sender, EventArgs e)
         {
-            BranchNavigationEventDispatcher.BrachParameterSelectionChagned += BranchNavigationEventDispatcher_BrachParameterSelectionChagned;
+            BranchNavigationEventDispatcher.SubscribeWhileLoaded(this, BranchNavigationEventDispatcher_BrachParameterSelectionChagned, () => this.ComboBox_Branch.ItemsSource);
             // This applies the branch list that already exists, because the event only reports
             // later changes.
             BranchNavigationEventDispatcher_BrachParameterSelectionChagned(BranchNavigationEventDispatcher.branchParameters);

@@ -906,8 +906,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.NodesEncryptionStatusReport
 
         private void ComboBox_Branch_Initialized(object sender, EventArgs e)
         {
-            BranchNavigationEventDispatcher.BrachParameterSelectionChagned +=
-                new BranchNavigationEventDispatcher.BrachParameterSelectionChagnedDelegate(BranchNavigationEventDispatcher_BrachParameterSelectionChagned);
+            BranchNavigationEventDispatcher.SubscribeWhileLoaded(this, BranchNavigationEventDispatcher_BrachParameterSelectionChagned, () => ComboBox_Branch.ItemsSource);
 
             // The current branch list is applied right away, so the box is filled even if the
             // navigation event fired before this control existed.

@@ -881,7 +881,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.RTORPO
 
         private void ComboBox_Branch_Initialized(object sender, EventArgs e)
         {
-            BranchNavigation.BranchNavigationEventDispatcher.BrachParameterSelectionChagned += this.BranchNavigationEventDispatcher_BrachParameterSelectionChagned;
+            BranchNavigation.BranchNavigationEventDispatcher.SubscribeWhileLoaded(this, this.BranchNavigationEventDispatcher_BrachParameterSelectionChagned, () => ComboBox_Branch.ItemsSource);
             // Called once directly so the combo is filled from the branches already known, not
             // only on the next navigation event.
             this.BranchNavigationEventDispatcher_BrachParameterSelectionChagned( BranchNavigation.BranchNavigationEventDispatcher.branchParameters );

@@ -44,7 +44,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.TapesEncryptionStatusReport
 
         private void ComboBox_Branch_Initialized(object sender, EventArgs e)
         {
-            ObmeLix.UI.Dashboard.BranchNavigation.BranchNavigationEventDispatcher.BrachParameterSelectionChagned += new ObmeLix.UI.Dashboard.BranchNavigation.BranchNavigationEventDispatcher.BrachParameterSelectionChagnedDelegate(BranchNavigationEventDispatcher_BrachParameterSelectionChagned);
+            ObmeLix.UI.Dashboard.BranchNavigation.BranchNavigationEventDispatcher.SubscribeWhileLoaded(this, BranchNavigationEventDispatcher_BrachParameterSelectionChagned, () => this.ComboBox_Branch.ItemsSource);
             // Fills the list at once from the dispatcher's current branches, so the combo box is
             // populated before any change event arrives.
             BranchNavigationEventDispatcher_BrachParameterSelectionChagned(ObmeLix.UI.Dashboard.BranchNavigation.BranchNavigationEventDispatcher.branchParameters);

@@ -331,7 +331,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.TopNodesWithLargestUnchangedFileReport
         /// </summary>
         private void ComboBox_Branch_Initialized(object sender, EventArgs e)
         {
-            BranchNavigationEventDispatcher.BrachParameterSelectionChagned += new BranchNavigationEventDispatcher.BrachParameterSelectionChagnedDelegate(BranchNavigationEventDispatcher_BrachParameterSelectionChagned);
+            BranchNavigationEventDispatcher.SubscribeWhileLoaded(this, BranchNavigationEventDispatcher_BrachParameterSelectionChagned, () => this.ComboBox_Branch.ItemsSource);
             this.BranchNavigationEventDispatcher_BrachParameterSelectionChagned(BranchNavigationEventDispatcher.branchParameters);
         }
 

@@ -151,7 +151,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.VirtualizationBackupStatusReport
         internal DataPoint notAttempted = new DataPoint();
         private void ComboBox_Branch_Initialized(object sender, EventArgs e)
         {
-            BranchNavigationEventDispatcher.BrachParameterSelectionChagned += BranchNavigationEventDispatcher_BrachParameterSelectionChagned;
+            BranchNavigationEventDispatcher.SubscribeWhileLoaded(this, BranchNavigationEventDispatcher_BrachParameterSelectionChagned, () => this.ComboBox_Branch.ItemsSource);
             // This applies the branch list that is already known, and does nothing if it is still
             // null.
             BranchNavigationEventDispatcher_BrachParameterSelectionChagned(BranchNavigationEventDispatcher.branchParameters);

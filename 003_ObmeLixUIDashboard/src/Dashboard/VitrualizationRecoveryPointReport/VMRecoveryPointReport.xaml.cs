@@ -82,10 +82,10 @@ namespace ObmeLix.UI.Dashboard.Dashboard.VitrualizationRecoveryPointReport
 
         private void ComboBox_Branch_Initialized(object sender, EventArgs e)
         {
-            // This is a static event, so the dispatcher keeps this control alive as long as the
-            // subscription stays. The current list is applied at once so the combo box is filled
-            // without waiting for a change.
-            BranchNavigationEventDispatcher.BrachParameterSelectionChagned += new BranchNavigationEventDispatcher.BrachParameterSelectionChagnedDelegate(BranchNavigationEventDispatcher_BrachParameterSelectionChagned);
+            // This is a static event, so it is only held while this control is loaded. The
+            // current list is applied at once so the combo box is filled without waiting for a
+            // change.
+            BranchNavigationEventDispatcher.SubscribeWhileLoaded(this, BranchNavigationEventDispatcher_BrachParameterSelectionChagned, () => ComboBox_Branch.ItemsSource);
             BranchNavigationEventDispatcher_BrachParameterSelectionChagned(BranchNavigationEventDispatcher.branchParameters);
         }
 

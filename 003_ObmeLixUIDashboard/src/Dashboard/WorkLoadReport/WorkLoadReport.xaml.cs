@@ -750,9 +750,9 @@ namespace ObmeLix.UI.Dashboard.Dashboard.WorkLoadReport
 
         private void ComboBox_Branch_Initialized(object sender, EventArgs e)
         {
-            BranchNavigationEventDispatcher.BrachParameterSelectionChagned += BranchNavigationEventDispatcher_BrachParameterSelectionChagned;
+            BranchNavigationEventDispatcher.SubscribeWhileLoaded(this, BranchNavigationEventDispatcher_BrachParameterSelectionChagned, () => ComboBox_Branch.ItemsSource);
             // The handler is called once right away to fill the combo from the current branches.
-            // The event is never unsubscribed.
+            // The event is only held while the report is loaded.
             BranchNavigationEventDispatcher_BrachParameterSelectionChagned(BranchNavigationEventDispatcher.branchParameters);
         }
 
