@@ -144,10 +144,11 @@ namespace ObmeLix.UI.Dashboard.Common.Controls
             // is then rebuilt to match.
             set
             {                
+                var newItems = value == null ? null : new List<UISelectableDataItem>(value);
                 _items.Clear();
                 if (value != null)
                 {
-                    _items.AddRange(value);
+                    _items.AddRange(newItems);
                 }
                 ResetMenu();
             }
