@@ -41,8 +41,8 @@ namespace ObmeLix.UI.Dashboard.Common.Controls
         }
 
         /// <summary>
-        /// Opens a pop-up for a node found by name. selectID stays -1, yet UpdateData still sends
-        /// it as a ByNodeID parameter.
+        /// Opens a pop-up for a node found by name. selectID stays -1 and UpdateData queries by the
+        /// name pattern alone.
         /// </summary>
         public static void ShowDialog(Point p, string name)
         {
@@ -115,8 +115,8 @@ namespace ObmeLix.UI.Dashboard.Common.Controls
             {
                 NodeFilter filter = NodeFilter.DefaultValue;
                 filter.NamePattern = nodeName;
-                e.Result = ServiceManager.ASDB.SnapShortR_QuerySnapShortData(filter, new BranchParameter[] { 
-                        new BranchParameter { ParameterType = BranchParameterType.ByNodeID, Parameter = selectID} });
+                e.Result = ServiceManager.ASDB.SnapShortR_QuerySnapShortData(filter, selectionType == BranchParameterType.ByNodeID ? new BranchParameter[] { 
+                        new BranchParameter { ParameterType = BranchParameterType.ByNodeID, Parameter = selectID} } : new BranchParameter[0]);
             };
             worker.RunWorkerCompleted += delegate(object sender, RunWorkerCompletedEventArgs e)
             {
