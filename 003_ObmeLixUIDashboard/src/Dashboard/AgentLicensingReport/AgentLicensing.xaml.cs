@@ -281,6 +281,12 @@ namespace ObmeLix.UI.Dashboard.Dashboard.AgentLicensingReport
 
         private void bw_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            // Results from a worker that has since been replaced are ignored, so only the latest
+            // request updates the lists and the busy flag.
+            if (sender != bgworker)
+            {
+                return;
+            }
             try
             {
                 // On error, cancellation or no result, the existing filters and lists are left
