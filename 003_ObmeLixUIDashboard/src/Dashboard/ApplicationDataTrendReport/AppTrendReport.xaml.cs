@@ -37,6 +37,8 @@ namespace ObmeLix.UI.Dashboard.Dashboard.ApplicationDataTrendReport
         private IHistoryDataBuffer _lastSelectedItemBuffer;
         private Series _lastSelectedItemSeries;
         private long _lastScrollBarValue;
+        private int _queryVersion;
+        private int _detailsVersion;
 
         #endregion
 
@@ -397,6 +399,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.ApplicationDataTrendReport
         {
             IsBusy = true;
             Reset();
+            int version = ++_queryVersion;
 
             System.ComponentModel.BackgroundWorker worker = new System.ComponentModel.BackgroundWorker();
             // Filters are taken on the UI thread; dependency properties cannot be read inside
@@ -411,6 +414,11 @@ namespace ObmeLix.UI.Dashboard.Dashboard.ApplicationDataTrendReport
 
             worker.RunWorkerCompleted += (sender, e) =>
             {
+                if (version != _queryVersion)
+                {
+                    return;
+                }
+
                 // The busy flag is cleared even on failure, so the portlet never stays in its busy
                 // state.
                 IsBusy = false;
@@ -464,6 +472,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.ApplicationDataTrendReport
         private void LoadData()
         {
             IsBusy = true;
+            int version = _queryVersion;
 
             System.ComponentModel.BackgroundWorker worker = new System.ComponentModel.BackgroundWorker();
             var filter = NodeFilter;
@@ -480,6 +489,11 @@ namespace ObmeLix.UI.Dashboard.Dashboard.ApplicationDataTrendReport
 
             worker.RunWorkerCompleted += (sender, e) =>
             {
+                if (version != _queryVersion)
+                {
+                    return;
+                }
+
                 IsBusy = false;
                 if (e.Cancelled || e.Error != null)
                 {
@@ -514,7 +528,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.ApplicationDataTrendReport
 
             // A combined buffer only makes sense for two or more selected types, and it needs the
             // service-side combined entry for its forecaster. In every other case it stays null.
-            if (_appFilters.SelectedApplications.Count() < 2 || !_dataBuffers.ContainsKey(ALL_APPLICATION_TYPE))
+            if (_appFilters.SelectedApplications.Count() < 2 || _dataBuffers == null || !_dataBuffers.ContainsKey(ALL_APPLICATION_TYPE))
             {
                 return;
             }
@@ -554,6 +568,11 @@ namespace ObmeLix.UI.Dashboard.Dashboard.ApplicationDataTrendReport
 
             foreach (ApplicationType type in _appFilters.SelectedApplications)
             {
+                if (!_dataBuffers.ContainsKey(type))
+                {
+                    continue;
+                }
+
                 var rage = AxisSizeUtil.GetMinAndMaxValue(_dataBuffers[type], start, end);
                 max = Math.Max(max, rage.Value);
             }
@@ -587,7 +606,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.ApplicationDataTrendReport
             List<ApplicationType> appList = new List<ApplicationType>(appsShow);
 
             // add All App Type at the end if there are more than two items
-            if (appList.Count > 1)
+            if (appList.Count > 1 && _allDataBuffers != null)
             {
                 // The combined line is added after the per-type lines, so it is drawn on top of
                 // them; the highlight step below can still move another line to the very end.
@@ -796,6 +815,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.ApplicationDataTrendReport
                 appTypes = appType == ALL_APPLICATION_TYPE ? _appFilters.SelectedApplications.ToArray() : new ApplicationType[] { appType };
             }
 
+            int version = ++_detailsVersion;
             worker.DoWork += (sender, e) =>
             {
                 e.Result = CommFoundationClient.ServiceManager.ASDB.GetApplicationDetails(filter, parameters, time, appTypes);
@@ -803,6 +823,11 @@ namespace ObmeLix.UI.Dashboard.Dashboard.ApplicationDataTrendReport
 
             worker.RunWorkerCompleted += (sender, e) =>
             {
+                if (version != _detailsVersion)
+                {
+                    return;
+                }
+
                 IsBusy = false;
                 if (e.Cancelled || e.Error != null)
                 {
@@ -1043,7 +1068,10 @@ namespace ObmeLix.UI.Dashboard.Dashboard.ApplicationDataTrendReport
             }
 
             ResetAllDataBuffer();
-            DrawChart();
+            if (_dataBuffers != null)
+            {
+                DrawChart();
+            }
         }
 
         private void SortListView_Drillin_ItemContextMenuOpening(string nodeName, long branchID, Point location)
@@ -1141,16 +1169,17 @@ namespace ObmeLix.UI.Dashboard.Dashboard.ApplicationDataTrendReport
             }
 
             IsBusy = true;
+            var selectedItem = _lastSelectedItem;
             var worker = new System.ComponentModel.BackgroundWorker();
             worker.DoWork += (s, ex) =>
             {
-                ex.Result = CommFoundationClient.ServiceManager.ASDB.GetNodeApplicationData(_lastSelectedItem.OriginalData, _tracker.StartTime, _tracker.EndTime);
+                ex.Result = CommFoundationClient.ServiceManager.ASDB.GetNodeApplicationData(selectedItem.OriginalData, _tracker.StartTime, _tracker.EndTime);
             };
 
             worker.RunWorkerCompleted += (s, ex) =>
             {
                 IsBusy = false;
-                if (ex.Cancelled || ex.Error != null)
+                if (ex.Cancelled || ex.Error != null || selectedItem != _lastSelectedItem)
                 {
                     return;
                 }
