@@ -402,6 +402,11 @@ namespace ObmeLix.UI.Dashboard.Dashboard.BackupCapacityReport
 
         private void bkWorkerGetData_RunWorkerCompleted(object eventSender, RunWorkerCompletedEventArgs eventArgs)
         {
+            if (eventSender != this.bkWorkerGetData)
+            {
+                return;
+            }
+
             try
             {
                 // On failure the total shows zero and the table shows the no-data status; the
@@ -463,11 +468,11 @@ namespace ObmeLix.UI.Dashboard.Dashboard.BackupCapacityReport
 
         private string TotalSizeToString(Int64 totalSize)
         {
-            // totalSize is in bytes, so this yields megabytes, yet the labels chosen below are GB
-            // and TB. For example 3,221,225,472 bytes gives 3072.0 here and is shown as 3 with the
-            // TB label.
+            // totalSize is in KB (the service sums totalkb), so this yields gigabytes, labelled GB
+            // below 1024 and TB from 1024 up. For example 3,221,225,472 KB gives 3072.0 here and
+            // is shown as 3 with the TB label.
             double sizeInMb = totalSize / 1024.0 / 1024.0;
-            // Sizes just under 1 TB are pinned to 1023.99 MB-units so the displayed value never
+            // Sizes just under 1 TB are pinned to 1023.99 GB so the displayed value never
             // rounds up to "1024" while still labelled in the smaller unit; at 1024.0 and above
             // the value is divided again and the larger unit is used.
             if (sizeInMb > 1023.99 && sizeInMb < 1024.0)
