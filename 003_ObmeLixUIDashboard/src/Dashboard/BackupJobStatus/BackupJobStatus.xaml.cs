@@ -501,15 +501,13 @@ namespace ObmeLix.UI.Dashboard.Dashboard.BackupJobStatus
                 backupJobStatusReport.Columns.Add(new DataColumn("Count", typeof(int)));
                 // Status is the primary key, and the four placeholder rows start at zero. This
                 // means every status is always present in the table, and the Select call below
-                // normally finds exactly one match. The rows are added using JobStatus enum
-                // values, but lookups use the localized strings from GetStringByJobStatus. A row
-                // is only updated in place when those two texts match; otherwise a new row is
-                // added.
+                // normally finds exactly one match. The rows are added using the same localized
+                // strings from GetStringByJobStatus that the lookups use.
                 backupJobStatusReport.PrimaryKey = new DataColumn[] { backupJobStatusReport.Columns[0] };
-                backupJobStatusReport.Rows.Add(new object[] { JobStatus.Failed, 0 });
-                backupJobStatusReport.Rows.Add(new object[] { JobStatus.Canceled, 0 });
-                backupJobStatusReport.Rows.Add(new object[] { JobStatus.Incompleted, 0 });
-                backupJobStatusReport.Rows.Add(new object[] { JobStatus.Successful, 0 });
+                backupJobStatusReport.Rows.Add(new object[] { GetStringByJobStatus(JobStatus.Failed), 0 });
+                backupJobStatusReport.Rows.Add(new object[] { GetStringByJobStatus(JobStatus.Canceled), 0 });
+                backupJobStatusReport.Rows.Add(new object[] { GetStringByJobStatus(JobStatus.Incompleted), 0 });
+                backupJobStatusReport.Rows.Add(new object[] { GetStringByJobStatus(JobStatus.Successful), 0 });
 
                 if (bkWorkerParam.isPie)
                 {
@@ -744,7 +742,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.BackupJobStatus
         /// <summary>
         /// The result always holds four entries, one per status, shared from
         /// BackupJobOverallStatus. The counts come from p, which must not be null. A status absent
-        /// from p keeps whatever value it had before.
+        /// from p is set to zero.
         /// </summary>
         static BackupJobOverallStatus[] GetBackupJObOverallStatus(ObmeLix.CommunicationFoundation.TransferObject.BackupJobStatusReport[] p)
         {
@@ -753,6 +751,11 @@ namespace ObmeLix.UI.Dashboard.Dashboard.BackupJobStatus
             status.Add(JobStatus.Canceled, BackupJobOverallStatus.Canceled);
             status.Add(JobStatus.Incompleted, BackupJobOverallStatus.Incomplete);
             status.Add(JobStatus.Successful, BackupJobOverallStatus.Successful);
+
+            foreach (BackupJobOverallStatus s in status.Values)
+            {
+                s.Value = 0;
+            }
 
             foreach (ObmeLix.CommunicationFoundation.TransferObject.BackupJobStatusReport reportStatus in p)
             {
@@ -1195,8 +1198,8 @@ namespace ObmeLix.UI.Dashboard.Dashboard.BackupJobStatus
                                 sw.Flush();
 
                                 // This cast assumes the stacked chart was bound by a column-chart
-                                // query. If it was not, countDayByDay is null and the foreach
-                                // throws.
+                                // query. If it was not, countDayByDay is null and no data rows
+                                // are written.
                                 ObmeLix.UI.Dashboard.Util.BackupJobStatusTotalReportDayByDay[] countDayByDay = (ObmeLix.UI.Dashboard.Util.BackupJobStatusTotalReportDayByDay[])this.XamChart_StackChart.Series[0].DataSource;
 
                                 DataTable data2 = new DataTable();
@@ -1206,9 +1209,12 @@ namespace ObmeLix.UI.Dashboard.Dashboard.BackupJobStatus
                                 data2.Columns.Add(WPFDashboard.Cancelled);
                                 data2.Columns.Add(WPFDashboard.Failed);
 
-                                foreach (ObmeLix.UI.Dashboard.Util.BackupJobStatusTotalReportDayByDay r in countDayByDay)
+                                if (countDayByDay != null)
                                 {
-                                    data2.Rows.Add(new object[] { r.Date, r.Successful, r.Incomplete, r.Canceled, r.Failed });
+                                    foreach (ObmeLix.UI.Dashboard.Util.BackupJobStatusTotalReportDayByDay r in countDayByDay)
+                                    {
+                                        data2.Rows.Add(new object[] { r.Date, r.Successful, r.Incomplete, r.Canceled, r.Failed });
+                                    }
                                 }
 
                                 CSVGenerator.Save(stream, data2);
