@@ -264,7 +264,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.BackupJobStatusReport
 
         /// <summary>
         /// Loads one page of log records for the selected job. Page -1 asks the service for the
-        /// last page. Every call raises _operaId so that replies to earlier requests can be
+        /// last page. Every request raises _operaId so that replies to earlier requests can be
         /// recognised and dropped.
         /// </summary>
         private void UpdateLogs(int page)
@@ -272,11 +272,14 @@ namespace ObmeLix.UI.Dashboard.Dashboard.BackupJobStatusReport
             // The page size, filter, job and branch are read here on the UI thread, before the
             // worker starts, because the worker must not touch controls. SortName and IsASC,
             // however, are read later inside the worker.
+            if (ListView_JobList.SelectedValue as DataRowView == null)
+            {
+                return;
+            }
             var countPage = paginationBar_Logs.CountPage;
             var type = GetSeverityFilter();
-            _operaId++;
-            // This assumes a selected job row. SelectedValue is null when nothing is selected, and
-            // the cast or index then throws on the UI thread.
+            var requestId = ++_operaId;
+            // A selected job row is present here; with nothing selected the method returned above.
             var commonJobId = (int)(ListView_JobList.SelectedValue as DataRowView)["CommonJobId"];
             var branchId = 0L;
 
@@ -288,10 +291,8 @@ namespace ObmeLix.UI.Dashboard.Dashboard.BackupJobStatusReport
             {
                 try
                 {
-                    // The id is copied inside the worker, not captured when the request is made. A
-                    // newer call that bumps _operaId before this line runs makes this request
-                    // adopt the newer id.
-                    var operaId = this._operaId;
+                    // The id was captured on the UI thread when the request was made.
+                    var operaId = requestId;
                     var pagination = new Pagination
                                         {
                                             CountPage = countPage,
