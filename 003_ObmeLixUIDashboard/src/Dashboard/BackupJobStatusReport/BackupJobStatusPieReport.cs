@@ -6,6 +6,7 @@ using System.Windows;
 using ObmeLix.UI.Dashboard.Util;
 using Infragistics.Windows.Chart;
 using System.Data;
+using System.Net;
 using ObmeLix.UI.Dashboard.Resource;
 
 namespace ObmeLix.UI.Dashboard.Dashboard.BackupJobStatusReport
@@ -102,8 +103,8 @@ namespace ObmeLix.UI.Dashboard.Dashboard.BackupJobStatusReport
 
         /// <summary>
         /// Builds the page in this order: title, timestamp, description, filter line, chart image,
-        /// then the job list and, if present, the log detail table. Values are appended as given,
-        /// so any markup inside them passes into the page.
+        /// then the job list and, if present, the log detail table. The job name and the job and
+        /// log cells are HTML encoded; the other values are appended as given.
         /// </summary>
         public override string ToString()
         {
@@ -233,7 +234,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.BackupJobStatusReport
                     {
                         builder.Append(@"
                         <td>");
-                        builder.Append(row[orderItem]);
+                        builder.Append(WebUtility.HtmlEncode(Convert.ToString(row[orderItem])));
                         builder.Append(@"</td>
                     ");
                     }
@@ -252,7 +253,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.BackupJobStatusReport
                     builder.Append(@"
                     <br/><br/>
                     ");
-                    builder.Append(this.DataContext.JobName);
+                    builder.Append(WebUtility.HtmlEncode(this.DataContext.JobName));
                     builder.Append(@"<br/>
                     ");
                     builder.Append(this.DataContext.Severity);
@@ -287,7 +288,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.BackupJobStatusReport
                             builder.Append(@"
                             <td>");
                             // Each LogListOrder entry must be a column name in DrillInLogList.
-                            builder.Append(row[orderItem]);
+                            builder.Append(WebUtility.HtmlEncode(Convert.ToString(row[orderItem])));
                             builder.Append(@"</td>
                         ");
                         }
