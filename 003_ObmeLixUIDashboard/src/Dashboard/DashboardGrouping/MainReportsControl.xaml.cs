@@ -25,6 +25,8 @@ namespace ObmeLix.UI.Dashboard.Dashboard.DashboardGrouping
     {
         private ObservableCollection<ReportGroup> groups;
 
+        private EventHandler preferenceSaveHandler;
+
         const string Xml_Groups_Root_Node = "Groups";
         const string Xml_Group_Node = "Group";
         const string Xml_GroupName_Node = "GroupName";
@@ -230,11 +232,25 @@ namespace ObmeLix.UI.Dashboard.Dashboard.DashboardGrouping
                 viewSource.Filter = null;
             }
 
+            this.Unloaded += UserControl_Unloaded;
         }
 
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
         {
             LoadReportContent();
+            if (preferenceSaveHandler != null)
+            {
+                PreferenceManager.getInstance().Save -= preferenceSaveHandler;
+                PreferenceManager.getInstance().Save += preferenceSaveHandler;
+            }
+        }
+
+        private void UserControl_Unloaded(object sender, RoutedEventArgs e)
+        {
+            if (preferenceSaveHandler != null)
+            {
+                PreferenceManager.getInstance().Save -= preferenceSaveHandler;
+            }
         }
 
         private void UserControl_Initialized(object sender, EventArgs e)
@@ -265,13 +281,14 @@ namespace ObmeLix.UI.Dashboard.Dashboard.DashboardGrouping
                 DefaultGroup = groups[0].GroupName;
             }
 
-            // The handler is added on every Initialized and never removed. It saves the current
-            // groups each time the preference manager raises Save.
-            PreferenceManager.getInstance().Save += new EventHandler((s, ee) =>
+            // The handler is added on Initialized, removed on Unloaded and added again on Loaded.
+            // It saves the current groups each time the preference manager raises Save.
+            preferenceSaveHandler = new EventHandler((s, ee) =>
             {
                 SaveReportGroupsToPreference();
                 PreferUtil.SavePreference(this);
             });
+            PreferenceManager.getInstance().Save += preferenceSaveHandler;
         }
 
         private void LoadGroupContent()
@@ -304,16 +321,15 @@ namespace ObmeLix.UI.Dashboard.Dashboard.DashboardGrouping
                             if (childNode.Name == Xml_GroupName_Node)
                             {
                                 groupName = childNode.InnerText;
-                                // A saved group whose name matches a built-in group is skipped.
-                                // The built-ins are always added from DefaultGroups above, so
-                                // their saved copies would only duplicate them.
+                                // A saved group whose name matches a built-in group replaces
+                                // that built-in in the list instead of being added again.
                                 if (!DefaultGroups.Exists((item) => item.GroupName == groupName))
                                 {
                                     continue;
                                 }
                                 // Breaking here stops reading this node. The save method writes
                                 // GroupName last, so the reports and tooltip before it have
-                                // already been read into locals and are then discarded.
+                                // already been read into locals and then replace the built-in.
                                 hasDefaultGroup = true;
                                 break;
                                 
@@ -337,6 +353,11 @@ namespace ObmeLix.UI.Dashboard.Dashboard.DashboardGrouping
                         if (!string.IsNullOrEmpty(groupName) && !hasDefaultGroup)
                         {
                             groups.Add(new ReportGroup(groupName, reports, tooltip));
+                        }
+                        else if (hasDefaultGroup)
+                        {
+                            int builtInIndex = groups.IndexOf(groups.First((item) => item.GroupName == groupName));
+                            groups[builtInIndex] = new ReportGroup(groupName, reports, tooltip);
                         }
                     }
                 }
@@ -632,7 +653,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.DashboardGrouping
             }
 
             doc.AppendChild(root);
-            // Built-in groups are written too. On load they are recognised by name and skipped.
+            // Built-in groups are written too. On load they are recognised by name and replace the built-ins.
             this.AllGroups = root.OuterXml;
         }
 
@@ -660,7 +681,11 @@ namespace ObmeLix.UI.Dashboard.Dashboard.DashboardGrouping
             CreateGroupWindow cgw = new CreateGroupWindow();
             cgw.AllGroups = groups;
             int index = groupsListBox.SelectedIndex;
-            // This assumes a group is selected. With SelectedIndex at -1 the index throws.
+            // Nothing is done when no group is selected.
+            if (index < 0)
+            {
+                return;
+            }
             bool isDefaultGroup = groups[index].IsDefault;
             cgw.Group = groupsListBox.SelectedItem as ReportGroup;
             cgw.Title = WPFDashboard.Grouping_WindowTitleModify;
