@@ -243,7 +243,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard
 
         /// <summary>
         /// The sequence is a new one-item list wrapping the single source portal each time it is
-        /// read, or null, not an empty list, when there is no portal.
+        /// read, or an empty list when there is no portal.
         /// </summary>
         private IEnumerable<Portal> AllPortals
         {
@@ -251,7 +251,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard
             {
                 return (this.mainPage != null && this.mainPage.SourcePortal != null)
                            ? new List<Portal>(new[] { this.mainPage.SourcePortal })
-                           : null;
+                           : new List<Portal>();
             }
         }
 
@@ -320,8 +320,8 @@ namespace ObmeLix.UI.Dashboard.Dashboard
             // single refresh is run, only after the page and the branch filter are reset too.
             this.Dispatcher.Invoke(DispatcherPriority.Normal, new Action(() =>
             {
-                // AllPortals returns null when mainPage or its SourcePortal is missing, and these
-                // loops would then throw. The same is true of every foreach over AllPortals in
+                // AllPortals returns an empty list when mainPage or its SourcePortal is missing, and
+                // these loops then do nothing. The same is true of every foreach over AllPortals in
                 // this class.
                 foreach (Portal portal in this.AllPortals)
                 {
