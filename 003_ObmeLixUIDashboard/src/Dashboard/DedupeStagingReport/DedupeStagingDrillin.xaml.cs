@@ -103,10 +103,9 @@ namespace ObmeLix.UI.Dashboard.Dashboard.DedupeStagingReport
                     ExceptionLogger.LogException(e.Error);
                 }
 
-                // Reading Result after an error rethrows the exception. The code reaches this line
-                // with an error set only when the call failed, so that failure path throws from
-                // here.
-                if (!e.Cancelled)
+                // Reading Result after an error rethrows the exception, so Result is read only
+                // when the call succeeded.
+                else if (!e.Cancelled)
                 {
                     this.ListView_ServerNames.ItemsSource = e.Result as DedupeStatusNode[];
 
@@ -141,8 +140,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.DedupeStagingReport
             }
 
             // Each selection starts its own worker. If selections change quickly, results can
-            // arrive out of order, and the last worker to complete decides which devices are
-            // shown.
+            // arrive out of order; only the result for the server still selected is shown.
             SelectedItem = node;
             this.IsBusy = true;
             BackgroundWorker worker = new BackgroundWorker();
@@ -159,7 +157,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.DedupeStagingReport
                     ExceptionLogger.LogException(ex.Error);
 
                 }
-                else if (!ex.Cancelled)
+                else if (!ex.Cancelled && SelectedItem == node)
                 {
                     this.ListView_Devices.ItemsSource = ex.Result as DataDistributionOnDevice[];
 
