@@ -23,6 +23,8 @@ namespace ObmeLix.UI.Dashboard.Dashboard.DedupeStatusReport
         public string SelectedBranchName { get; private set; }
         public long SelectedBranchID { get; private set; }
 
+        private BackgroundWorker currentDetailWorker;
+
         /// <summary>
         /// Param is stored before UpdateView runs, because the node query reads it as the worker
         /// argument.
@@ -143,6 +145,11 @@ namespace ObmeLix.UI.Dashboard.Dashboard.DedupeStatusReport
 
             worker.RunWorkerCompleted += delegate(object sender, RunWorkerCompletedEventArgs e)
             {
+                if (sender != currentDetailWorker)
+                {
+                    return;
+                }
+
                 if (e.Error == null && !e.Cancelled)
                 {
                     DedupeNodeDetail[] details = e.Result as DedupeNodeDetail[];
@@ -176,6 +183,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.DedupeStatusReport
 
             // Branch ID goes with the node name because the same node name can occur in more than
             // one branch.
+            currentDetailWorker = worker;
             worker.RunWorkerAsync(new NodeDetailsParams() { LastDays = Param.LastDays, AgentNodeName = SelectedNodeName, NodeFilter = Param.NodeFilter, BranchID = SelectedBranchID });
         }
 
