@@ -136,6 +136,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.DiskReport
         private DataPoint seven;
 
         private bool isLoadedFirstTime = true;
+        private BackgroundWorker currentWorker;
 
         /// <summary>
         /// initialization
@@ -284,6 +285,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.DiskReport
             NodeFilter filter = this.NodeFilter;
 
             BackgroundWorker backgroundWorker = new BackgroundWorker();
+            currentWorker = backgroundWorker;
             backgroundWorker.DoWork += delegate(object sender, DoWorkEventArgs e)
             {
                 // The busy flag is set through the dispatcher because this delegate runs off the
@@ -302,6 +304,9 @@ namespace ObmeLix.UI.Dashboard.Dashboard.DiskReport
             // previous chart stays as it was.
             backgroundWorker.RunWorkerCompleted += delegate(object sender, RunWorkerCompletedEventArgs e)
             {
+                // Only the most recently started query updates the view and clears the busy flag.
+                if (sender != currentWorker)
+                    return;
                 if (e.Error == null && !e.Cancelled)
                 {
                     DiskR_DiskReportData[] nodes = e.Result as DiskR_DiskReportData[];
