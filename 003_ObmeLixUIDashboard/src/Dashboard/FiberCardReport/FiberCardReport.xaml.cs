@@ -267,7 +267,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.FiberCardReport
             {
                 if (e.Error == null && !e.Cancelled)
                 {
-                    FCR_FiberCardInfo[] data = e.Result as FCR_FiberCardInfo[];
+                    FCR_FiberCardInfo[] data = (e.Result as FCR_FiberCardInfo[]) ?? new FCR_FiberCardInfo[0];
 
                     if (data != null)
                     {
