@@ -61,6 +61,12 @@ namespace ObmeLix.UI.Dashboard.Dashboard.HWUtilizationReport
 
         private bool _isFirstLoaded;
 
+        private int _summaryVersion;
+
+        private int _nodeTrendVersion;
+
+        private int _detailsVersion;
+
         #endregion
 
         #region "CLR Properties"
@@ -440,12 +446,12 @@ namespace ObmeLix.UI.Dashboard.Dashboard.HWUtilizationReport
             // Show date range for day view.
             this.TextBlock_DayViewDateRange.Visibility =
                 this.ViewMode == DateViewMode.Day ? Visibility.Visible : Visibility.Collapsed;
-            // The range label ends on the day before maxTime, the end truncated to midnight. For
-            // an end of 4th 00:00 it reads up to the 3rd.
+            // The range label ends on the day before the axis end. For an end of 4th 00:00 it
+            // reads up to the 3rd.
             this.TextBlock_DayViewDateRange.Text =
                 string.Format("{0} - {1}",
                 string.Format(DateTimeUtil.AxisDailyFormat, start),
-                string.Format(DateTimeUtil.AxisDailyFormat, maxTime.AddDays(-1)));
+                string.Format(DateTimeUtil.AxisDailyFormat, end.AddDays(-1)));
 
             DataTrendUtil.ResetScatterLineSeries(Series_Dummy, start, end);
         }
@@ -528,6 +534,8 @@ namespace ObmeLix.UI.Dashboard.Dashboard.HWUtilizationReport
             var parameters = new BranchParameter[] { (BranchParameter)this.BranchParameter };
             var dateType = this.CurrentDateType;
 
+            int version = ++this._summaryVersion;
+
             worker.DoWork += (sender, e) =>
             {
                 e.Result = GetSummary(filter, parameters, dateType);
@@ -535,6 +543,11 @@ namespace ObmeLix.UI.Dashboard.Dashboard.HWUtilizationReport
 
             worker.RunWorkerCompleted += (sender, e) =>
             {
+                if (version != this._summaryVersion)
+                {
+                    return;
+                }
+
                 if (e.Error != null)
                 {
                     ObmeLix.UI.Dashboard.Common.ExceptionLogger.LogException(e.Error);
@@ -686,6 +699,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.HWUtilizationReport
             // does not alter this request.
             var parameters = new BranchParameter[] { (BranchParameter)this.BranchParameter };
             var dateType = this.CurrentDateType;
+            int version = ++this._detailsVersion;
 
             worker.DoWork += (sender, e) =>
                 {
@@ -694,6 +708,11 @@ namespace ObmeLix.UI.Dashboard.Dashboard.HWUtilizationReport
 
             worker.RunWorkerCompleted += (sender, e) =>
             {
+                if (version != this._detailsVersion)
+                {
+                    return;
+                }
+
                 if (e.Error != null)
                 {
                     ObmeLix.UI.Dashboard.Common.ExceptionLogger.LogException(e.Error);
@@ -938,6 +957,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.HWUtilizationReport
             DateTime timeFrom = this._allNodesLineData.Data.Keys.First();
             DateTime timeTo = this._allNodesLineData.Data.Keys.Last();
             var dateType = CurrentDateType;
+            int version = ++this._nodeTrendVersion;
 
             worker.DoWork += (s, ex) =>
                 {
@@ -946,11 +966,16 @@ namespace ObmeLix.UI.Dashboard.Dashboard.HWUtilizationReport
 
             worker.RunWorkerCompleted += (s, ex) =>
             {
+                if (version != this._nodeTrendVersion)
+                {
+                    return;
+                }
+
                 if (ex.Error != null)
                 {
                     ObmeLix.UI.Dashboard.Common.ExceptionLogger.LogException(ex.Error);
                 }
-                else if (!ex.Cancelled)
+                else if (!ex.Cancelled && this._lastSelectedItem == selectedItem)
                 {
                     // The legend is redrawn when the result arrives, using the item saved at
                     // selection time. It shows the label even if the node trend comes back empty.
