@@ -81,7 +81,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.MediaAssuranceReport
             this.textBlock_SessionList_TableStatus.Text = WPFDashboard.TableStatus_RetrievingData;
             // CancelAsync only raises a flag that the DoWork handler never checks, so the old
             // query runs to the end. A fresh worker is created here and the old one is not
-            // awaited; its completion still runs its handler and can fill the list.
+            // awaited; its completion still runs its handler, which ignores its result.
             if ((this.bkWorkerGetNodeList != null) && this.bkWorkerGetNodeList.IsBusy)
             {
                 this.bkWorkerGetNodeList.CancelAsync();
@@ -119,6 +119,11 @@ namespace ObmeLix.UI.Dashboard.Dashboard.MediaAssuranceReport
         {
             try
             {
+                if (eventSender != this.bkWorkerGetNodeList)
+                {
+                    return;
+                }
+
                 if (eventArgs.Error != null)
                 {
                     this.textBlock_NodeList_TableStatus.Text = WPFDashboard.TableStatus_NoData;
@@ -213,6 +218,11 @@ namespace ObmeLix.UI.Dashboard.Dashboard.MediaAssuranceReport
         {
             try
             {
+                if (eventSender != this.bkWorkerUpdateSessionView)
+                {
+                    return;
+                }
+
                 if (eventArgs.Error != null)
                 {
                     this.textBlock_SessionList_TableStatus.Text = WPFDashboard.TableStatus_NoData;
