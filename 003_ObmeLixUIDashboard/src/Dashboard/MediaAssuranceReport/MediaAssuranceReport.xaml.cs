@@ -363,8 +363,8 @@ namespace ObmeLix.UI.Dashboard.Dashboard.MediaAssuranceReport
                 this.bkWorkerGetData.IsBusy)
             {
                 // CancelAsync only sets the pending flag. DoWork never checks it, so the old
-                // request runs to the end. Its RunWorkerCompleted still fires with Cancelled false
-                // and can render after the newer request's result.
+                // request runs to the end. Its RunWorkerCompleted still fires with Cancelled false,
+                // and the handler ignores it because it is no longer the current worker.
                 this.bkWorkerGetData.CancelAsync();
             }
 
@@ -421,6 +421,11 @@ namespace ObmeLix.UI.Dashboard.Dashboard.MediaAssuranceReport
         /// </summary>
         private void bkWorkerGetData_RunWorkerCompleted(object eventSender, RunWorkerCompletedEventArgs eventArgs)
         {
+            if (!ReferenceEquals(eventSender, this.bkWorkerGetData))
+            {
+                return;
+            }
+
             try
             {
                 // An error from the service shows the table's no-data text whichever report type
