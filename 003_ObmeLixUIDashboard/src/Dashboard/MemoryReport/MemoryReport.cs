@@ -434,7 +434,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.MemoryReport
         void XamChart_MemoryPieChart_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             HitTestArgs hitArgs = this.XamChart_MemoryPieChart.HitTest(e);
-            DataPoint dp = (DataPoint)hitArgs.SelectedObject;
+            DataPoint dp = hitArgs.SelectedObject as DataPoint;
             if (dp == null)
                 return;
 
@@ -748,8 +748,8 @@ namespace ObmeLix.UI.Dashboard.Dashboard.MemoryReport
 
             Rect region = LayoutInformation.GetLayoutSlot(this.Grid_Chart);
             // The bitmap size comes from Grid_Chart's layout slot at 96 DPI. A collapsed chart, as
-            // in table view, gives a zero-sized image.
-            RenderTargetBitmap myImage = new RenderTargetBitmap((int)Math.Round(region.Width), (int)Math.Round(region.Height), 96, 96, System.Windows.Media.PixelFormats.Pbgra32);
+            // in table view, gives a one-pixel image.
+            RenderTargetBitmap myImage = new RenderTargetBitmap(Math.Max(1, (int)Math.Round(region.Width)), Math.Max(1, (int)Math.Round(region.Height)), 96, 96, System.Windows.Media.PixelFormats.Pbgra32);
             myImage.Render(this.Grid_Chart);
 
             // The name must begin with a backslash, because it is appended straight to
