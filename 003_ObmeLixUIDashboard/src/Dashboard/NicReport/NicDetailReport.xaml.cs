@@ -52,10 +52,9 @@ namespace ObmeLix.UI.Dashboard.Dashboard.NicReport
                     {
                         Regex regex = new Regex(tempRegEx);
                         this.currentData = Array.FindAll(this.allData, o => regex.IsMatch(o.NodeName));
-                        // Unlike UpdateNodeList, this binds the array directly and not a DataTable
-                        // view, so the context-menu handler's DataRowView cast only holds for rows
-                        // bound from a table.
-                        this.lv.ItemsSource = this.currentData;
+                        // Like UpdateNodeList, this binds a DataTable view, so the context-menu
+                        // handler's DataRowView cast holds for these rows as well.
+                        this.lv.ItemsSource = GetInternalDataTable(this.currentData).DefaultView;
                     }
                     catch (Exception ex)
                     {
@@ -67,7 +66,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.NicReport
                     // Without a '*' the match is exact and case-sensitive against the trimmed
                     // input. An empty input matches only empty node names.
                     this.currentData = Array.FindAll(this.allData, o => o.NodeName == regEx.Trim());
-                    this.lv.ItemsSource = this.currentData;
+                    this.lv.ItemsSource = GetInternalDataTable(this.currentData).DefaultView;
                 }
             }
         }
