@@ -896,7 +896,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.BackupStatusOfNodesReport
         private void XamChart_PieChart_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             HitTestArgs hitTest = XamChart_PieChart.HitTest(e);
-            DataPoint dp = (DataPoint)hitTest.SelectedObject;
+            DataPoint dp = hitTest.SelectedObject as DataPoint;
 
             if (dp == null)
             {
@@ -972,7 +972,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.BackupStatusOfNodesReport
         private void XamChart_StackChart_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             HitTestArgs hitTest = XamChart_StackChart.HitTest(e);
-            DataPoint dp = (DataPoint)hitTest.SelectedObject;
+            DataPoint dp = hitTest.SelectedObject as DataPoint;
 
             if (dp == null)
             {

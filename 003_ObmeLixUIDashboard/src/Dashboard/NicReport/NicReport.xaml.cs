@@ -557,7 +557,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.NicReport
             HitTestArgs hitInfo = XamChart_NICPieChart.HitTest(e);
             // HitTest returns an object that is not a DataPoint when the click misses every slice,
             // so the cast yields null and the click is ignored.
-            DataPoint dp = (DataPoint)hitInfo.SelectedObject;
+            DataPoint dp = hitInfo.SelectedObject as DataPoint;
 
             if (dp == null)
                 return;

@@ -391,7 +391,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.NodeCPUReport
         {
             HitTestArgs args = XamChart_NodeCPUColumnChart.HitTest(e);
            
-            DataPoint dataPoint = (DataPoint)args.SelectedObject;
+            DataPoint dataPoint = args.SelectedObject as DataPoint;
             // Null means the click did not hit a slice. Nothing changes and the event is not
             // marked handled.
             if (dataPoint == null)

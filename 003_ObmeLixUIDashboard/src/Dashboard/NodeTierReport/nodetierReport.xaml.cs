@@ -284,7 +284,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.NodeTierReport
         private void xamChart_PieChart_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             HitTestArgs args = xamChart_PieChart.HitTest(e);
-            DataPoint dp = (DataPoint)args.SelectedObject;
+            DataPoint dp = args.SelectedObject as DataPoint;
             if (dp == null) return;
             selectedDP = dp;
 
