@@ -106,9 +106,10 @@ namespace ObmeLix.UI.Dashboard.Dashboard.NodeCPUReport
                 try
                 {
                     Regex r = new Regex(pattern);
-                    // Filtering reads allNodes, which stays null until the first fetch completes,
-                    // so calling this earlier fails.
-                    lv.ItemsSource = Array.FindAll(allNodes, o => r.IsMatch(o.NodeName));
+                    // Filtering reads allNodes, which stays null until the first fetch completes;
+                    // until then the list is left as it is.
+                    if (allNodes != null)
+                        lv.ItemsSource = Array.FindAll(allNodes, o => r.IsMatch(o.NodeName));
                 }
                 catch (Exception ex)
                 {
@@ -117,7 +118,8 @@ namespace ObmeLix.UI.Dashboard.Dashboard.NodeCPUReport
             }
             else
             {
-                lv.ItemsSource = Array.FindAll(allNodes, o => o.NodeName == regEx.Trim());
+                if (allNodes != null)
+                    lv.ItemsSource = Array.FindAll(allNodes, o => o.NodeName == regEx.Trim());
             }
         }
         #endregion
