@@ -167,9 +167,10 @@ namespace ObmeLix.UI.Dashboard.Dashboard.NodeTierReport
         public override string ToString()
         {
             StringBuilder builder = new StringBuilder();
-            // The markup is assembled by plain concatenation. Title, Desc, BranchName, TierLevel,
-            // column names and cell values are inserted without HTML encoding, so any markup
-            // characters they contain reach the page as markup.
+            // The markup is assembled by plain concatenation. Title, Desc, TierLevel and column
+            // names are inserted without HTML encoding, so any markup characters they contain reach
+            // the page as markup. BranchName comes escaped from CentralModeUtil.GetBranchName; cell
+            // values are HTML encoded here.
             builder.Append(@"
 
 
@@ -301,7 +302,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.NodeTierReport
                             // Only Environment.NewLine ("\r\n" on Windows) is turned into a line
                             // break. A lone "\n" inside a value stays as ordinary whitespace in
                             // the HTML.
-                            String replaceString = row[col].ToString().Replace(System.Environment.NewLine, "<br>");
+                            String replaceString = System.Net.WebUtility.HtmlEncode(row[col].ToString()).Replace(System.Environment.NewLine, "<br>");
                             builder.Append(@"
 	                                ");
                             builder.Append(replaceString);
