@@ -74,10 +74,11 @@ namespace ObmeLix.UI.Dashboard.Dashboard.NodesDRStatusReport
                     {
                         this.Portlet.IsLongWorkInProgressing = false;
                     }
-                    // On error or cancel the list and Tag keep their previous contents and the
-                    // status text is left unchanged.
+                    // On error or cancel the list and Tag keep their previous contents. On error
+                    // the status text shows the error message.
                     if (e.Error != null)
                     {
+                        this.textBlock_TableStatus.Text = e.Error.Message;
                         return;
                     }
                     if (e.Cancelled)
