@@ -111,10 +111,11 @@ namespace ObmeLix.UI.Dashboard.Dashboard.NodesDRStatusReport
                     this.Portlet.IsLongWorkInProgressing = false;
                 }
 
-                // On error or cancel the list and status text are left as they were, so the
-                // retrieving message stays visible.
+                // On error the status text shows the error message; on cancel the list and
+                // status text are left as they were.
                 if (e.Error != null)
                 {
+                    textBlock_TableStatus.Text = e.Error.Message;
                     return;
                 }
 
