@@ -40,6 +40,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.NodesEncryptionStatusReport
         #region private data
         private bool isFirstLoad = true;
         private bool isUpdateViewDisabled = false;
+        private BackgroundWorker currentWorker;
         #endregion
 
         #region public
@@ -677,6 +678,10 @@ namespace ObmeLix.UI.Dashboard.Dashboard.NodesEncryptionStatusReport
             };
             backgroundWorker.RunWorkerCompleted += (sender, e) =>
             {
+                if (sender != currentWorker)
+                {
+                    return;
+                }
                 // The chart is cleared even when the call fails. On error it stays empty, while
                 // its Tag keeps the previous result for CSV export.
                 this.xamChart_PieChart.Series[0].DataPoints.Clear();
@@ -767,8 +772,9 @@ namespace ObmeLix.UI.Dashboard.Dashboard.NodesEncryptionStatusReport
                     parameters = new ObmeLix.CommunicationFoundation.TransferObject.BranchParameter[] { (ObmeLix.CommunicationFoundation.TransferObject.BranchParameter)BranchParameter },
                 };
 
-            // Every call starts a separate worker. Nothing cancels an earlier one, so whichever
-            // completes last fills the chart.
+            // Every call starts a separate worker. Only the most recently started one fills the
+            // chart; results from earlier ones are ignored.
+            currentWorker = backgroundWorker;
             backgroundWorker.RunWorkerAsync(param);
         }
 
