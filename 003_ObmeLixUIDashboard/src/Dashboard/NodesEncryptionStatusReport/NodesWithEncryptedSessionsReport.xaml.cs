@@ -104,9 +104,11 @@ namespace ObmeLix.UI.Dashboard.Dashboard.NodesEncryptionStatusReport
                     Portlet.IsLongWorkInProgressing = false;
                 }
 
-                // On error or cancel, the list and the status text are left as they were.
+                // On error the status text shows the error message and the list is left as it was.
+                // On cancel, the list and the status text are left as they were.
                 if (e.Error != null) 
                 {
+                    this.textBlock_TableStatus.Text = e.Error.Message;
                     return;
                 }
 
