@@ -106,10 +106,14 @@ namespace ObmeLix.UI.Dashboard.Dashboard.NodesEncryptionStatusReport
                        this.Portlet.IsLongWorkInProgressing = false;
                    }
 
-                   // On an error or cancel the status text is left at "retrieving"; only a
-                   // successful completion reaches the no-data text.
+                   // On a cancel the status text is left at "retrieving"; an error shows its
+                   // message and the no-data text.
                    if (e.Error != null)
+                   {
+                       this.textBlock_TableStatus.Text = ObmeLix.UI.Dashboard.Resource.WPFDashboard.TableStatus_NoData;
+                       MessageBox.Show(e.Error.Message);
                        return;
+                   }
 
                    if (e.Cancelled)
                        return;
@@ -134,7 +138,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.NodesEncryptionStatusReport
                        this.Tag = dataSource;
                    }
 
-                   this.textBlock_TableStatus.Text = ObmeLix.UI.Dashboard.Resource.WPFDashboard.TableStatus_NoData;
+                   this.textBlock_TableStatus.Text = (dataSource == null || dataSource.Length == 0) ? ObmeLix.UI.Dashboard.Resource.WPFDashboard.TableStatus_NoData : string.Empty;
                };
 
             BkWorkerParam bkParam = new BkWorkerParam();
