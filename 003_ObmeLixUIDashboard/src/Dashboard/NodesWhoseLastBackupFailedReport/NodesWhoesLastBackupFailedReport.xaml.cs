@@ -233,7 +233,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.NodesWhoseLastBackupFailedReport
 
             // A fetch still running is asked to cancel and a fresh worker replaces it, so its late
             // completion cannot reach the new worker's handler; the old worker's own completion
-            // still fires and still repopulates the list.
+            // still fires but is ignored.
             if (this.bkWorkerGetData.IsBusy)
             {
                 this.bkWorkerGetData.CancelAsync();
@@ -283,6 +283,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.NodesWhoseLastBackupFailedReport
             // portlet.
             this.Dispatcher.BeginInvoke(new Action(() =>
             {
+                if (eventSender != this.bkWorkerGetData) return;
                 UpdateNodeList_AfterGetDataComplete(nodeArray);
 
                 Portlet portlet = this.Parent as Portlet;
@@ -517,11 +518,12 @@ namespace ObmeLix.UI.Dashboard.Dashboard.NodesWhoseLastBackupFailedReport
 
                 // The timer skips its work while the view is hidden, so the pending selection is
                 // applied here when the view opens.
-                if (this.currentNodeName != this.pendingNodeName || currentBranchId != pendingBranchId)
+                if (this.currentNodeName != this.pendingNodeName || currentBranchId != pendingBranchId || this.needRefreshDrillInView)
                 {
                     this.currentNodeName = this.pendingNodeName;
                     this.currentBranchName = this.pendingBranchName;
                     this.currentBranchId = this.pendingBranchId;
+                    this.needRefreshDrillInView = false;
                     UpdateNodeLogs();
                 }
             }
