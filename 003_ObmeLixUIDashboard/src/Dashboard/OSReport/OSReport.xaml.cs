@@ -373,6 +373,11 @@ namespace ObmeLix.UI.Dashboard.Dashboard.OSReport
             if (deliver.SPName != WPFDashboard.OSR_All)
                 spVersionString = deliver.SPName;
             OSR_NodeOSInfo[] state = svc.OSR_QueryNodeOSInfo(osNameString, spVersionString, deliver.NodeFilter, new BranchParameter[] { deliver.BranchParam });
+            if (((BackgroundWorker)eventSender).CancellationPending)
+            {
+                eventArgs.Cancel = true;
+                return;
+            }
             eventArgs.Result = state;
             // Written on the worker thread. The UI reads its data through the worker's result
             // instead.
@@ -381,13 +386,15 @@ namespace ObmeLix.UI.Dashboard.Dashboard.OSReport
 
         private void bkWorkerGetData_RunWorkerCompleted(object eventSender, RunWorkerCompletedEventArgs eventArgs)
         {
+            if (eventSender != bkWorkerGetData)
+                return;
             if (eventArgs.Error == null && !eventArgs.Cancelled)
             {
                 OSR_NodeOSInfo[] nodeArray = eventArgs.Result as OSR_NodeOSInfo[];
                 UpdateNodeList_AfterGetDataComplete(nodeArray);
             }
-            // The progress flag is cleared on every completion, including errors and
-            // cancellations, so the portlet does not stay stuck in its busy state.
+            // The progress flag is cleared on every completion of the current worker, including
+            // errors and cancellations, so the portlet does not stay stuck in its busy state.
             Portlet p = this.Parent as Portlet;
             p.IsLongWorkInProgressing = false;
         }
