@@ -117,6 +117,11 @@ namespace ObmeLix.UI.Dashboard.Dashboard.RTORPO
                     dic.CloseButtonText = string.Format(ObmeLix.UI.Dashboard.Resource.WPFDashboard.RTORPO_DrillinTitle_F, DateTime.Now, GetBackupMethodName(BkpMethod), RTORPONodesDetail == null ? 0 : RTORPONodesDetail.Rows.Count);
                 }
             }
+            else
+            {
+                TextBlock_TableStatus.Text = e.Error != null ? e.Error.Message : ObmeLix.UI.Dashboard.Resource.WPFDashboard.TableStatus_NoData;
+                IsRefresh = true;
+            }
             
             // Runs on success, error and cancellation alike, so the portlet's busy state is always
             // cleared once the worker ends.
