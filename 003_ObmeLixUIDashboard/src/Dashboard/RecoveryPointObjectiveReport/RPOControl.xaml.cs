@@ -153,6 +153,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.RecoveryPointObjectiveReport
         RPODetailReport subWin;
         MediaType mtype;
         DataPoint _markedDP = null;
+        BackgroundWorker _currentWorker;
         public RPOControl()
         {
             InitializeComponent();
@@ -292,6 +293,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.RecoveryPointObjectiveReport
             if (dayMax > 90) dayMax = 90;
 
             var backgroundWorker = new BackgroundWorker();
+            _currentWorker = backgroundWorker;
             // Dependency properties can only be read on the UI thread, so the server name and
             // filter are captured here for the worker.
             string bkpServerName = ServerName;
@@ -315,6 +317,8 @@ namespace ObmeLix.UI.Dashboard.Dashboard.RecoveryPointObjectiveReport
             };
             backgroundWorker.RunWorkerCompleted += (sender, e) =>
             {
+                // Only the most recently started fetch may update the chart.
+                if (sender != _currentWorker) return;
                 if (e.Error == null && !e.Cancelled)
                 {
                     RPONode[] result = e.Result as RPONode[];
