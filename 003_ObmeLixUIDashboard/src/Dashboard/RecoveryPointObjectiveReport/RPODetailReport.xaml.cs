@@ -266,20 +266,20 @@ namespace ObmeLix.UI.Dashboard.Dashboard.RecoveryPointObjectiveReport
                             this.portlet.IsLongWorkInProgressing = true;
                         }));
 
-                    RpoDetailDT = new DataTable();
-                    RpoDetailDT.Columns.Add("BkpDate", typeof(DateTime));
-                    RpoDetailDT.Columns.Add("FullOrPartial", typeof(string));
-                    RpoDetailDT.Columns.Add("BkpMethod", typeof(string));
-                    RpoDetailDT.Columns.Add("DRAvailable", typeof(string));
-                    RpoDetailDT.Columns.Add("RecoveryEntityName", typeof(string));
+                    DataTable detailDT = new DataTable();
+                    detailDT.Columns.Add("BkpDate", typeof(DateTime));
+                    detailDT.Columns.Add("FullOrPartial", typeof(string));
+                    detailDT.Columns.Add("BkpMethod", typeof(string));
+                    detailDT.Columns.Add("DRAvailable", typeof(string));
+                    detailDT.Columns.Add("RecoveryEntityName", typeof(string));
 					// Quotes are doubled so names containing an apostrophe do not break the
 					// DataTable.Select expression. For example, O'Neil becomes O''Neil.
-					var rows = dt.Select("NodeName='" + EscapeFilterValue(nodeName) + "' AND BranchName='"+ EscapeFilterValue(branchName) +"'");
+					var rows = dt.Select("NodeName='" + EscapeFilterValue(nodeName) + "' AND " + (branchName == null ? "BranchName IS NULL" : "BranchName='" + EscapeFilterValue(branchName) + "'"));
                     foreach (var row in rows)
                     {
-                        RpoDetailDT.Rows.Add(row["BkpDate"], row["FullOrPartial"], row["BkpMethod"], row["DRAvailable"], row["RecoveryEntityName"]);
+                        detailDT.Rows.Add(row["BkpDate"], row["FullOrPartial"], row["BkpMethod"], row["DRAvailable"], row["RecoveryEntityName"]);
                     }
-                    e.Result = RpoDetailDT;
+                    e.Result = detailDT;
                 };
 
             worker.RunWorkerCompleted += (sender, e) =>
@@ -290,6 +290,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.RecoveryPointObjectiveReport
 
 						if (rpoDT != null)
 						{
+							RpoDetailDT = rpoDT;
 							this.alterNativeRowColoredListView_RPODetail.ItemsSource = rpoDT.DefaultView;
 
 							if (rpoDT.Rows.Count == 0)
