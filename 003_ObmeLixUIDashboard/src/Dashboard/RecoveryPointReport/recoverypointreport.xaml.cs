@@ -293,11 +293,12 @@ namespace ObmeLix.UI.Dashboard.Dashboard.RecoveryPointReport
             // Property values are read here on the UI thread and passed by value. The delegate's
             // BeginInvoke then runs QueryRecoveryPoints on a thread-pool thread, so the blocking
             // service call does not freeze the panel.
-            queryData.BeginInvoke(RecPointsNum, DateRange, Order, NodeFilter, (BranchParameter)this.BranchParameter, null, null);
+            queryData.BeginInvoke(RecPointsNum, DateRange, Order, NodeFilter, (BranchParameter)this.BranchParameter, ar => queryData.EndInvoke(ar), null);
         }
 
         void QueryRecoveryPoints(int recPointsNum, int days, Relation order, NodeFilter filter, BranchParameter branchParam)
         {
+            string errorText = null;
             try
             {
                 // Send priority makes the reset run ahead of other queued dispatcher work. The old
@@ -356,15 +357,20 @@ namespace ObmeLix.UI.Dashboard.Dashboard.RecoveryPointReport
                 }));
 
             }
+            catch (Exception ex)
+            {
+                errorText = ex.Message;
+            }
             finally
             {
                 // Runs whether or not the query throws, so the portlet's busy flag is always
-                // cleared after every attempt. Because the list's status text is reset to the
-                // no-data message here, that text shows only when the list has no rows.
+                // cleared after every attempt. On success the list's status text is reset to the
+                // no-data message here, so that text shows only when the list has no rows; on
+                // failure the error message is shown instead.
                 this.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, (Action)(() =>
                 {
                     ((Portlet)this.Parent).IsLongWorkInProgressing = false;
-                    this.textBlock_TableStatus.Text = ObmeLix.UI.Dashboard.Resource.WPFDashboard.TableStatus_NoData;
+                    this.textBlock_TableStatus.Text = errorText ?? ObmeLix.UI.Dashboard.Resource.WPFDashboard.TableStatus_NoData;
                 }));
             }
         }
