@@ -158,6 +158,9 @@ namespace ObmeLix.UI.Dashboard.Dashboard.SnapshotReport
         #endregion INotifyPropertyChanged members
 
         private Boolean isLoadedFirstTime = true;
+
+        // Filter object of the most recently started query; only that query updates the view.
+        private NodeFilter currentQueryFilter;
         
         /// <summary>
         /// Each filter change (group, name pattern, tier) triggers a new query.
@@ -263,7 +266,9 @@ namespace ObmeLix.UI.Dashboard.Dashboard.SnapshotReport
             lv.ItemsSource = null;
 
             Action<NodeFilter, BranchParameter> au = QuerySnapShots;
-            au.BeginInvoke(NodeFilter, (BranchParameter)BranchParameter, null, null);
+            NodeFilter queryFilter = NodeFilter;
+            currentQueryFilter = queryFilter;
+            au.BeginInvoke(queryFilter, (BranchParameter)BranchParameter, null, null);
         }
 
         /// <summary>
@@ -278,7 +283,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.SnapshotReport
                 this.Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Normal, new Action(() =>
                     {
                         var pl = this.Parent as Portlet;
-                        pl.IsLongWorkInProgressing = true;
+                        if (ReferenceEquals(filter, currentQueryFilter)) pl.IsLongWorkInProgressing = true;
                     }));
                 SnapShortR_SnapShortData[] array = ServiceManager.ASDB.SnapShortR_QuerySnapShortData(filter, new BranchParameter[] { branchParam });
                 // A null result leaves the list cleared by UpdateView; the finally block still
@@ -290,6 +295,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.SnapshotReport
                 var dataTable = SnapShortR_SnapShortDataArrayToDataTable(array);
                 this.Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Normal, new Action(() =>
                 {
+                    if (!ReferenceEquals(filter, currentQueryFilter)) return;
                     this.DataContext = dataTable;
                     lv.ItemsSource = dataTable.DefaultView;
                 }));
@@ -298,6 +304,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.SnapshotReport
             {
                 this.Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Normal, new Action(() =>
                 {
+                    if (!ReferenceEquals(filter, currentQueryFilter)) return;
                     var pl = this.Parent as Portlet;
                     pl.IsLongWorkInProgressing = false;
                     textBlock_TableStatus.Text = WPFDashboard.TableStatus_NoData;
