@@ -177,9 +177,9 @@ namespace ObmeLix.UI.Dashboard.Dashboard.SnapshotReport
                         {
                             reportContent.Append("\r\n" +
                                 "\t                                ");
-                            // Non-null values are written through their ToString form, again
-                            // without HTML encoding.
-                            reportContent.Append(dr[col]);
+                            // Non-null values are written through their ToString form, HTML
+                            // encoded.
+                            reportContent.Append(System.Net.WebUtility.HtmlEncode(dr[col].ToString()));
                             reportContent.Append("\r\n" +
                                 "\t                             ");
                         }
