@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Text;
 using System.Windows;
 using System.Collections.Generic;
+using System.Net;
 
 using ObmeLix.CommunicationFoundation.TransferObject;
 using ObmeLix.UI.Dashboard.Util;
@@ -109,8 +110,8 @@ namespace ObmeLix.UI.Dashboard.Dashboard.SnapshotReport
 
         public override string ToString()
         {
-            // Title, Description, the filter text and the cell values are appended as they stand,
-            // with no HTML encoding. Any markup in them becomes part of the page.
+            // Title, Description and the cell values are HTML-encoded. The filter text is appended
+            // as it stands, with no HTML encoding. Any markup in it becomes part of the page.
             StringBuilder sb = new StringBuilder();
 
             sb.Append(@"
@@ -151,7 +152,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.SnapshotReport
 	</head>
 	<body>
 		<h1 align=""center"">");
-            sb.Append(this.Title);
+            sb.Append(WebUtility.HtmlEncode(this.Title));
             sb.Append(@"</h1>	
 	    <p align=""right"">");
             // DateTime.Now is formatted with the current culture, so the timestamp layout follows
@@ -159,7 +160,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.SnapshotReport
             sb.Append(DateTime.Now);
             sb.Append(@"</p>	
 	    <p>");
-            sb.Append(this.Description);
+            sb.Append(WebUtility.HtmlEncode(this.Description));
             sb.Append(@"</p>	
 	    <p>
 	        ");
@@ -208,7 +209,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.SnapshotReport
                         // The header row and every data row walk the same ColumnOrder, which keeps
                         // cells under their headers. Reordering one loop without the other would
                         // misalign the table.
-                        sb.Append(dataRow[columnName]);
+                        sb.Append(WebUtility.HtmlEncode(Convert.ToString(dataRow[columnName])));
                         sb.Append(@"</td>
                     ");
                     }
