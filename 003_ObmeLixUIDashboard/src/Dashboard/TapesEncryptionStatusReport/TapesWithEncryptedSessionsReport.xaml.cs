@@ -71,6 +71,9 @@ namespace ObmeLix.UI.Dashboard.Dashboard.TapesEncryptionStatusReport
 
                 if (e.Error != null)
                 {
+                    this.listView_Tapes.ItemsSource = null;
+                    Tag = null;
+                    this.textBlock_TableStatus.Text = e.Error.Message;
                     return;
                 }
 
