@@ -71,9 +71,10 @@ namespace ObmeLix.UI.Dashboard.Dashboard.TapesEncryptionStatusReport
                     this.Portlet.IsLongWorkInProgressing = false;
                 }
 
-                // Errors and cancellation leave the previous list and status text untouched.
+                // Errors show their message; cancellation leaves the previous list and status text untouched.
                 if (e.Error != null)
                 {
+                    textBlock_TableStatus.Text = e.Error.Message;
                     return;
                 }
                 else if (e.Cancelled)
@@ -101,8 +102,8 @@ namespace ObmeLix.UI.Dashboard.Dashboard.TapesEncryptionStatusReport
                     this.Tag = data;
                 }
 
-                // Set even when rows were loaded; the overlay text appears whatever the row count.
-                textBlock_TableStatus.Text = WPFDashboard.TableStatus_NoData;
+                // The overlay text is cleared when rows were loaded.
+                textBlock_TableStatus.Text = (data == null || data.Length == 0) ? WPFDashboard.TableStatus_NoData : string.Empty;
             };
 
             BkWorkerParam parameter = new BkWorkerParam();
