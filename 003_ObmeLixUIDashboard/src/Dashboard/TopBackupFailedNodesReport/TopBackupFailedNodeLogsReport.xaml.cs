@@ -181,7 +181,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.TopBackupFailedNodesReport
                         dr[3] = rec.JobId;
                         dr[4] = rec.SessionNumber;
                         // Any severity other than 0x2, 0x8 or 0x100 throws here. That abandons the
-                        // whole page, and the list keeps its previous rows.
+                        // whole page, and the list is cleared.
                         dr[5] = this.GetDescFromMessageTypeId(rec.Severity);
                         dr[6] = rec.MsgText;
                         // The raw severity value is kept alongside the text, so row filters can
@@ -195,6 +195,14 @@ namespace ObmeLix.UI.Dashboard.Dashboard.TopBackupFailedNodesReport
                     {
                         this.lv.ItemsSource = dt.DefaultView;
                         this.paginationBar_Logs.Total = total;
+                    }));
+                }
+                catch (Exception ex)
+                {
+                    System.Diagnostics.Trace.WriteLine(ex);
+                    this.Dispatcher.Invoke(DispatcherPriority.Normal, new Action(() =>
+                    {
+                        this.lv.ItemsSource = null;
                     }));
                 }
                 finally
