@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Data;
+using System.Net;
 using System.Text;
 using System.Windows;
 
@@ -322,9 +323,9 @@ namespace ObmeLix.UI.Dashboard.Dashboard.TopBackupFailedNodesReport
                 {
                     sb.Append(@"
                             <th>");
-                    // Header and cell values are appended as they are, without HTML encoding, so a
-                    // '<' or '&' in a column name or value becomes part of the markup.
-                    sb.Append(s);
+                    // Header and cell values are HTML-encoded, so a '<' or '&' in a column name or
+                    // value prints as text.
+                    sb.Append(WebUtility.HtmlEncode(s));
                     sb.Append(@"</th>
                         ");
                 }
@@ -341,7 +342,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.TopBackupFailedNodesReport
                         // Cells are looked up by name from SummaryColumnSeq, so every name must be
                         // a column of SummaryTable, or the DataRow indexer throws and no page is
                         // produced. A DBNull cell prints as empty text.
-                        sb.Append(row[s]);
+                        sb.Append(WebUtility.HtmlEncode(Convert.ToString(row[s])));
                         sb.Append(@"</td>
                         ");
                     }
@@ -357,17 +358,17 @@ namespace ObmeLix.UI.Dashboard.Dashboard.TopBackupFailedNodesReport
                 {
                     sb.Append(@"
                     <br/><br/>");
-                    sb.Append(this.DrillinTitle);
+                    sb.Append(WebUtility.HtmlEncode(this.DrillinTitle));
                     sb.Append(@"<br/><br/>
                     ");
                     sb.Append(WPFDashboard.Severity_Filter);
                     sb.Append(@"&nbsp;");
-                    sb.Append(this.Severity);
+                    sb.Append(WebUtility.HtmlEncode(this.Severity));
                     sb.Append(@"&nbsp;&nbsp;
                     ");
                     sb.Append(WPFDashboard.Page);
                     sb.Append(@"&nbsp;");
-                    sb.Append(this.PageDescription);
+                    sb.Append(WebUtility.HtmlEncode(this.PageDescription));
                     // This opens the drill-in table with the same border and width attributes as
                     // the summary table, so both tables print in one style.
                     sb.Append("<br/>                  \r\n                    <table border=\"1\" class=\"data_table\" cellspacing=\"0\" cellpadding=\"4\" width=\"100%\">\r\n                        <tr>\r\n                        ");
@@ -376,7 +377,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.TopBackupFailedNodesReport
                     {
                         sb.Append(@"
                             <th>");
-                        sb.Append(s);
+                        sb.Append(WebUtility.HtmlEncode(s));
                         sb.Append(@"</th>
                         ");
                     }
@@ -392,7 +393,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.TopBackupFailedNodesReport
                         {
                             sb.Append(@"
                                 <td>");
-                            sb.Append(row[s]);
+                            sb.Append(WebUtility.HtmlEncode(Convert.ToString(row[s])));
                             sb.Append(@"</td>
                             ");
                         }
