@@ -178,6 +178,8 @@ namespace ObmeLix.UI.Dashboard.Dashboard.TopFastestSlowestNodesReport
         #region 事件handler方法
         public event PropertyChangedEventHandler PropertyChanged;
         private bool isLoadedFirstTime = true;
+        // Incremented on the UI thread for each query; only the latest query may update the view.
+        private int queryVersion;
 
         protected void OnPropertyChanged(string propertyName)
         {
@@ -277,12 +279,28 @@ namespace ObmeLix.UI.Dashboard.Dashboard.TopFastestSlowestNodesReport
                 top = this.TopCount,
                 days = this.DateRange,
                 isFastest = this.Order == Order.DESC,
-                filter = this.NodeFilter
+                filter = this.NodeFilter,
+                version = ++this.queryVersion
             };
             // Runs QueryPerformanceNodes on a thread-pool thread so the service call does not
-            // block the UI. No callback is passed, so EndInvoke is never called and an exception
-            // thrown there is not reported back here.
-            a.BeginInvoke(param, null, null);
+            // block the UI. The callback calls EndInvoke and shows any exception in the status text.
+            a.BeginInvoke(param, ar =>
+            {
+                try
+                {
+                    a.EndInvoke(ar);
+                }
+                catch (Exception ex)
+                {
+                    Dispatcher.BeginInvoke(DispatcherPriority.Normal, new Action(() =>
+                    {
+                        if (param.version == this.queryVersion)
+                        {
+                            this.TextBlock_TableStatus.Text = ex.Message;
+                        }
+                    }));
+                }
+            }, null);
         }
 
         /// <summary>
@@ -297,6 +315,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.TopFastestSlowestNodesReport
                 // result and the finally block, which are both posted later at Normal priority.
                 Dispatcher.BeginInvoke(DispatcherPriority.Send, new Action(() =>
                 {
+                    if (param.version != this.queryVersion) return;
                     this.DataContext = null;
                     this.lv.Items.SortDescriptions.Clear();
                     this.lv.ItemsSource = null;
@@ -359,6 +378,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.TopFastestSlowestNodesReport
                 // DataContext, so they only see a completed query's rows.
                 Dispatcher.BeginInvoke(DispatcherPriority.Normal, new Action(() =>
                 {
+                    if (param.version != this.queryVersion) return;
                     this.DataContext = dt;
                     this.lv.Items.SortDescriptions.Clear();
                     this.lv.ItemsSource = dt.DefaultView;
@@ -366,10 +386,11 @@ namespace ObmeLix.UI.Dashboard.Dashboard.TopFastestSlowestNodesReport
             }
             finally
             {
-                // Runs on success and on failure. The progress flag is always cleared, and the
-                // status text always ends as the no-data message, even if rows arrived.
+                // Runs on success and on failure. For the latest query the progress flag is cleared,
+                // and the status text ends as the no-data message, even if rows arrived.
                 Dispatcher.BeginInvoke(DispatcherPriority.Normal, new Action(() =>
                 {
+                    if (param.version != this.queryVersion) return;
                     ((Portlet)this.Parent).IsLongWorkInProgressing = false;
                     this.TextBlock_TableStatus.Text = WPFDashboard.TableStatus_NoData;
                 }));
@@ -578,6 +599,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.TopFastestSlowestNodesReport
             public Int32 days;
             public bool isFastest;
             public NodeFilter filter;
+            public int version;
         }
         #endregion
 
