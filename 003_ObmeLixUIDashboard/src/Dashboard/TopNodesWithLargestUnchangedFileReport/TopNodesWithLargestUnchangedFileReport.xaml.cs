@@ -215,12 +215,20 @@ namespace ObmeLix.UI.Dashboard.Dashboard.TopNodesWithLargestUnchangedFileReport
         /// </summary>
         private void image_Print_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
+            if (!(this.DataContext is DataTable))
+            {
+                return;
+            }
             PrintUtil.Print(this.CreateReport());
             e.Handled = true;
         }
 
         private void image_Email_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
+            if (!(this.DataContext is DataTable))
+            {
+                return;
+            }
             SendEmailDialog dialog = new SendEmailDialog
             {
                 Owner = Application.Current.MainWindow,
@@ -420,7 +428,9 @@ namespace ObmeLix.UI.Dashboard.Dashboard.TopNodesWithLargestUnchangedFileReport
             // value means File (count).
             NodeUnchangedFileTopFilter topFilter = TopFilter == 0 ? NodeUnchangedFileTopFilter.Volume : NodeUnchangedFileTopFilter.File;
             DurationFilterMode durationFilter = DurationFilterMode;
+            List<ExcludePattern> fetchedPatterns = new List<ExcludePattern>();
 
+            this.IsUpdateViewDisabled = true;
             BackgroundWorker worker = new BackgroundWorker();
             worker.DoWork += (sender, e) =>
             {
@@ -447,13 +457,13 @@ namespace ObmeLix.UI.Dashboard.Dashboard.TopNodesWithLargestUnchangedFileReport
                 BranchParameter[] brcnodes = new BranchParameter[] { uiParam };
 
                 // Cleared before the fetch; a null or empty result leaves the list empty.
-                this.excludePatterns.Clear();
+                fetchedPatterns.Clear();
                 ExcludePattern[] excludePatternArray = ServiceManager.ASDB.GetMergeCatExclusions(brcnodes);
                 if (excludePatternArray != null)
                 {
                     if (excludePatternArray.Length > 0)
                     {
-                        excludePatterns.AddRange(excludePatternArray);
+                        fetchedPatterns.AddRange(excludePatternArray);
                     }
                 }
 
@@ -487,6 +497,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.TopNodesWithLargestUnchangedFileReport
                 if (e.Error == null && !e.Cancelled)
                 {
                     //update the datasource of the exclude pattern list
+                    this.excludePatterns = fetchedPatterns;
                     this.listView_ExcludePatterns.ItemsSource = null;
                     this.listView_ExcludePatterns.ItemsSource = this.excludePatterns;
 
