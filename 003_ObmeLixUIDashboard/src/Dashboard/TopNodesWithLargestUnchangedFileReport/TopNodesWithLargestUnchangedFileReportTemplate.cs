@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
+using System.Net;
 using System.Text;
 using System.Windows;
 using ObmeLix.CommunicationFoundation.TransferObject;
@@ -191,8 +192,8 @@ namespace ObmeLix.UI.Dashboard.Dashboard.TopNodesWithLargestUnchangedFileReport
 buffer.Append(
 @"
 <h1 align=""center"">");
-// Title, Description, TopFilter, the duration, column names and cell values go into the markup
-// unescaped, so any markup they hold is rendered as HTML.
+// Title, Description, TopFilter and the duration go into the markup unescaped, so any markup they
+// hold is rendered as HTML.
 buffer.Append(Title);
 buffer.Append(@"</h1>	
     <p align=""right"">");
@@ -271,7 +272,7 @@ for (int colIndex = 0; colIndex < colNums; colIndex++)
 buffer.Append(@"
 						<td>");
 // Appending the object writes its ToString(); a DBNull cell gives an empty cell.
-buffer.Append(row[colIndex]);
+buffer.Append(WebUtility.HtmlEncode(Convert.ToString(row[colIndex])));
 buffer.Append(@"</td>
 					");
 }
@@ -306,7 +307,7 @@ if (DataContext != null)
         // Every name in ColumnOrder must be a column of DataContext; an unknown name makes the
         // indexer return null and this line throw. ColumnOrder must also be set whenever
         // DataContext is set.
-        buffer.Append(DataContext.Columns[col].ColumnName);
+        buffer.Append(WebUtility.HtmlEncode(DataContext.Columns[col].ColumnName));
         buffer.Append(@"</th>
 				");
     }
@@ -325,7 +326,7 @@ if (DataContext != null)
         {
             buffer.Append(@"
                 <td>");
-            buffer.Append(row[col]);
+            buffer.Append(WebUtility.HtmlEncode(Convert.ToString(row[col])));
             buffer.Append(@"</td>
             ");
         }
