@@ -33,6 +33,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.VirtualizationBackupStatusReport
         private VMR_VirtualMachineStatus[] allNodes;
         private VirtualizationBackupStatusDetailReport subWin;
         private DataPoint _explodedDP;
+        private int queryVersion;
 
         public static readonly DependencyProperty BranchParameterProperty = DependencyProperty.Register(
             "BranchParameter", typeof(UIBranchParameter), typeof(VirtualizationBackupStatusReport),
@@ -277,6 +278,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.VirtualizationBackupStatusReport
             var days = DateRange;
             var type = (VMType)(this.VMType);
             var branchParams = new ObmeLix.CommunicationFoundation.TransferObject.BranchParameter[] { BranchParameter };
+            int version = ++queryVersion;
             worker.DoWork += (sender, e) =>
             {
                 // DoWork runs off the UI thread, so the portlet's busy flag is set through the
@@ -288,13 +290,21 @@ namespace ObmeLix.UI.Dashboard.Dashboard.VirtualizationBackupStatusReport
                         parent.IsLongWorkInProgressing = true;
                 }));
                 // The result is handed over through e.Result. Any exception ends up in e.Error,
-                // and the view is then left unchanged.
+                // and the chart and legend are then cleared.
                 e.Result = ServiceManager.ASDB.VMR_QueryVirtualMachineStatus(filter, days, type, branchParams);
             };
             // The worker is started from the UI thread, so this handler runs on the UI thread and
             // may touch controls directly.
             worker.RunWorkerCompleted += (sender, e) =>
             {
+                if (version != queryVersion) { return; }
+                if (e.Error != null)
+                {
+                    XamChart_PieChart.Series[0].DataPoints.Clear();
+                    XamChart_PieChart.Series[0].DataSource = null;
+                    ItemsControl_Legend.ItemsSource = null;
+                    MessageBox.Show(e.Error.Message, WPFDashboard.ReportName_VirtualizationBackupStatusReport, MessageBoxButton.OK, MessageBoxImage.Error);
+                }
                 if (e.Error == null && !e.Cancelled)
                 {
                     // Counts are zeroed again right before counting, so the slices reflect only
