@@ -16,6 +16,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.VitrualizationRecoveryPointReport
         private VMR_VMRecoveryPointVolume[] allVolumes;
         private VMR_VirtualMachineStatus selectedVM;
         private VMR_VirtualMachineRecoveryPoint selectedPoint;
+        private BackgroundWorker volumeWorker;
         private int days;
         private Portlet parent;
         private long branchId;
@@ -128,6 +129,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.VitrualizationRecoveryPointReport
             this.lv.ItemsSource = null;
 
             BackgroundWorker worker = new BackgroundWorker();
+            this.volumeWorker = worker;
             worker.DoWork += (sender, e) =>
             {
                 var param = (BkWorkerPointParam)e.Argument;
@@ -136,6 +138,10 @@ namespace ObmeLix.UI.Dashboard.Dashboard.VitrualizationRecoveryPointReport
             };
             worker.RunWorkerCompleted += (sender, e) =>
                 {
+                    if (worker != this.volumeWorker)
+                    {
+                        return;
+                    }
                     // Busy flag and status are reset before the outcome is checked, so a failed or
                     // cancelled query still ends the wait.
                     this.parent.IsLongWorkInProgressing = false;
