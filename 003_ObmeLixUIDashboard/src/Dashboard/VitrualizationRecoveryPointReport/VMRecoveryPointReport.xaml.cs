@@ -38,6 +38,9 @@ namespace ObmeLix.UI.Dashboard.Dashboard.VitrualizationRecoveryPointReport
         // store the selected node
         VMR_VirtualMachineStatus selectedNode = null;
 
+        // identifies the latest query so that results of older queries are dropped
+        int updateViewSequence = 0;
+
         #region Public Interfaces
 
         public IEnumerable<string> AllNodeGroups
@@ -540,6 +543,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.VitrualizationRecoveryPointReport
             }
 
             var worker = new System.ComponentModel.BackgroundWorker();
+            var sequence = ++this.updateViewSequence;
 
             // The filter values are captured on the UI thread. The worker thread must not read
             // dependency properties or controls.
@@ -566,6 +570,10 @@ namespace ObmeLix.UI.Dashboard.Dashboard.VitrualizationRecoveryPointReport
             // thread here, so controls can be touched directly.
             worker.RunWorkerCompleted += (sender, e) =>
             {
+                if (sequence != this.updateViewSequence)
+                {
+                    return;
+                }
                 if (e.Error == null && !e.Cancelled)
                 {
                     VMR_VirtualMachineStatus[] result = e.Result as VMR_VirtualMachineStatus[];
@@ -573,20 +581,20 @@ namespace ObmeLix.UI.Dashboard.Dashboard.VitrualizationRecoveryPointReport
                     VMR_VirtualMachineStatus[] vms = Array.FindAll(result, o => o.RecoveryPointNum != 0);
                     // Rows are keyed by NodeName, so one node reported more than once appears
                     // once. The first row is kept and the proxies of later rows are appended on
-                    // new lines. For example, proxies "P1" then "P2" give "P1\nP2". An empty proxy
-                    // on either side leaves the kept proxy unchanged.
+                    // new lines. For example, proxies "P1" then "P2" give "P1\nP2". A proxy replaces an
+                    // empty kept proxy; an empty proxy leaves the kept one unchanged.
                     Dictionary<string, VMR_VirtualMachineStatus> nodeToBeShown = new Dictionary<string, VMR_VirtualMachineStatus>();
                     foreach (VMR_VirtualMachineStatus vm in vms)
                     {
                         if (nodeToBeShown.ContainsKey(vm.NodeName))
                         {
                             // merge the proxies of the same node so that all of them are shown
-                            if (!String.IsNullOrEmpty(vm.Proxy) && !String.IsNullOrEmpty(nodeToBeShown[vm.NodeName].Proxy))
+                            if (!String.IsNullOrEmpty(vm.Proxy))
                             {
                                 var nodeInfo = nodeToBeShown[vm.NodeName];
                                 // This edits the object that is kept in the dictionary, so the
                                 // merged proxy shows up in allNodes.
-                                nodeInfo.Proxy = nodeInfo.Proxy + Environment.NewLine + vm.Proxy;
+                                nodeInfo.Proxy = String.IsNullOrEmpty(nodeInfo.Proxy) ? vm.Proxy : nodeInfo.Proxy + Environment.NewLine + vm.Proxy;
                             }
                         }
                         else
