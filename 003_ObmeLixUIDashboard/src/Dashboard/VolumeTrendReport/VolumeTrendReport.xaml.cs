@@ -332,11 +332,11 @@ namespace ObmeLix.UI.Dashboard.Dashboard.VolumeTrendReport
 
             backgroundWorker.RunWorkerCompleted += (sender, e) =>
             {
-                // On error this returns without clearing IsBusy, so the portlet stays busy until a
-                // later load completes.
+                // On error this clears IsBusy and returns, leaving the empty chart from Reset.
                 if (e.Error != null)
                 {
                     ExceptionLogger.LogException(e.Error);
+                    this.IsBusy = false;
                     return;
                 }
 
