@@ -554,8 +554,8 @@ namespace ObmeLix.UI.Dashboard.Dashboard.WorkLoadReport
                         writer.Flush();
 
                         // The CSV comes from the data last drawn, not a new query. If nothing has
-                        // loaded yet, DataContext is null and the loop throws.
-                        var workloadReps = (WorkloadReport[])xamChart_PieChart.DataContext;
+                        // loaded yet, only the header rows are written.
+                        var workloadReps = (WorkloadReport[])xamChart_PieChart.DataContext ?? new WorkloadReport[0];
                         DataTable dt = new DataTable();
                         dt.Columns.Add(WPFDashboard.BranchColumnName);
                         dt.Columns.Add(WPFDashboard.WorkLoad_BackupServer_CSV);
@@ -582,7 +582,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.WorkLoadReport
                         writer.WriteLine(WPFDashboard.BackupMethod + comboBox_BackupMethod.Text);
                         writer.Flush();
 
-                        var workloadDetailReps = (WorkloadDetailReport[])xamChart_StackChart.DataContext;
+                        var workloadDetailReps = (WorkloadDetailReport[])xamChart_StackChart.DataContext ?? new WorkloadDetailReport[0];
                         DataTable dt = new DataTable();
                         dt.Columns.Add(WPFDashboard.BranchColumnName);
                         dt.Columns.Add(WPFDashboard.WorkLoad_BackupServer_CSV);
