@@ -355,6 +355,7 @@ namespace ObmeLix.UI.Dashboard.EmailScheduling
 					Schedule schedule = workResult.schedule;
 					if (schedule != null)
 					{
+						this.userId = schedule.UserId;
 						this.textBox_ScheduleName.Text = schedule.Name;
 						this.textBox_Description.Text = schedule.Description;
 						this.textBox_To.Text = schedule.EmailInfo.To;
@@ -713,8 +714,8 @@ namespace ObmeLix.UI.Dashboard.EmailScheduling
 			}
 			else if (this.Action == EditAction.EditExistings)
 			{
-				// Edits reuse the caller's ScheduleId and this window's userId. userId is never
-				// assigned here, so it stays at its initial -1.
+				// Edits reuse the caller's ScheduleId and this window's userId. userId is taken
+				// from the stored schedule when it is loaded.
 				schedule.Id = this.ScheduleId;
 				schedule.UserId = this.userId;
 				dbSer.UpdateSchedule(schedule);
