@@ -463,6 +463,11 @@ namespace ObmeLix.UI.Dashboard.EmailScheduling
         /// </summary>
         private void listView_ScheduleList_KeyDown(object eventSender, KeyEventArgs eventArgs)
         {
+            if (this.isBkWorking)
+            {
+                return;
+            }
+
             if (eventArgs.Key == Key.Insert)
             {
                 RoutedEventArgs clickEvent = new RoutedEventArgs(Button.ClickEvent, this.button_New);
