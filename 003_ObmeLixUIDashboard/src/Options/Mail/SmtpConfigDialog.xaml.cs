@@ -169,9 +169,9 @@ namespace ObmeLix.UI.Dashboard.Options.Mail
             network.Port = this.SmtpPort;
             network.UserName = this.UserName;
             network.Password = this.passwordBox_Password.Password;
-            // DefaultCredentials is always set to true here, whatever user name and password were
-            // entered.
-            network.DefaultCredentials = true;
+            // DefaultCredentials is set to true only when no user name was entered, so that an
+            // entered user name and password are used.
+            network.DefaultCredentials = string.IsNullOrEmpty(this.UserName);
             smtp.From = this.EmailAddress;
 
             // The section is encrypted with DPAPI before saving so that the password is not
@@ -185,7 +185,7 @@ namespace ObmeLix.UI.Dashboard.Options.Mail
             config.Save();
 
             // Drops the cached section so that later reads in this process see the saved values.
-            Configsy.ConfigurationManager.RefreshSection("mailSettings");
+            Configsy.ConfigurationManager.RefreshSection("system.net/mailSettings/smtp");
         }
 
         #endregion
