@@ -122,7 +122,7 @@ namespace ObmeLix.UI.Dashboard.Util
             foreach (string t in title)
             {
                 sb.Append("<th>");
-                sb.Append(t);
+                sb.Append(System.Net.WebUtility.HtmlEncode(t));
                 sb.Append("</th>");
             }
             sb.Append("</tr>");
@@ -136,7 +136,7 @@ namespace ObmeLix.UI.Dashboard.Util
                 {
                     // The caption cell spans every column so it reads as one full-width line.
                     sb.Append(string.Format("<td colspan=\"{0}\">", title.Count));
-                    sb.Append(GetGroupText(group));
+                    sb.Append(System.Net.WebUtility.HtmlEncode(GetGroupText(group)));
                     sb.Append("</td>");
                     for (int j = 0; j < group.ItemCount; j++)
                     {
@@ -150,7 +150,7 @@ namespace ObmeLix.UI.Dashboard.Util
                         foreach (object o in row.ItemArray)
                         {
                             sb.Append("<td align=\"center\">");
-                            sb.Append(o == null ? string.Empty : o.ToString());
+                            sb.Append(o == null ? string.Empty : System.Net.WebUtility.HtmlEncode(o.ToString()));
                             sb.Append("</td>");
                         }
                         sb.Append("</tr>");
