@@ -17,8 +17,8 @@ namespace ObmeLix.UI.Dashboard.Util
         {
             long num = 0;
 
-            // A null value throws here on ToString before parsing is tried.
-            if (!long.TryParse(value.ToString(), out num))
+            // A null value becomes an empty string here and so falls back to -1.
+            if (!long.TryParse(System.Convert.ToString(value), out num))
                 num = -1;
 
             return DedupeStatusUtil.BackupSizeInKBToString(num);
