@@ -31,7 +31,7 @@ namespace ObmeLix.UI.Dashboard.Util.Mail
 			MapiMessage msg = new MapiMessage();
 
 			msg.subject = subject;
-			msg.noteText = null;
+			msg.noteText = message;
 
 			// Each attachment takes one MapiFileDesc, laid out back to back in a single unmanaged
 			// block.
@@ -42,8 +42,8 @@ namespace ObmeLix.UI.Dashboard.Util.Mail
 			msg.files = fileDesc; 
 			msg.fileCount = attachments.Length; 
 
-			// Casting the pointer to int truncates it on a 64-bit process.
-			int ptr = (int)fileDesc; 
+			// The pointer stays an IntPtr so it keeps its full width on a 64-bit process.
+			IntPtr ptr = fileDesc; 
 
 			foreach (string path in attachments) { 
 				MapiFileDesc doc = new MapiFileDesc();
@@ -52,7 +52,7 @@ namespace ObmeLix.UI.Dashboard.Util.Mail
 				doc.name = Path.GetFileName(path); 
 				doc.path = path;
 				Marshal.StructureToPtr(doc, (IntPtr)ptr, false);
-				ptr += size; 
+				ptr = new IntPtr(ptr.ToInt64() + size); 
 			}
 
 			// MAPI_LOGON_UI | MAPI_DIALOG lets the client log on and opens the compose window for
