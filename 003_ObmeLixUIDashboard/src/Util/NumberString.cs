@@ -220,7 +220,7 @@ namespace ObmeLix.UI.Dashboard.Util
             long value;
 
             // Convent from string to hex number. If failed, defines it to -1.
-            if (!Int64.TryParse(Value, NumberStyles.HexNumber, null, out value))
+            if (!Int64.TryParse(Value.StartsWith("0x", StringComparison.OrdinalIgnoreCase) ? Value.Substring(2) : Value, NumberStyles.HexNumber, null, out value))
             {
                 value = (long)InvalidNumber;
             }
@@ -228,7 +228,7 @@ namespace ObmeLix.UI.Dashboard.Util
             long otherValue;
 
             // Convent from string to hex number. If failed, defines it to -1.
-            if (!Int64.TryParse(other.Value, NumberStyles.HexNumber, null, out otherValue))
+            if (!Int64.TryParse(other.Value.StartsWith("0x", StringComparison.OrdinalIgnoreCase) ? other.Value.Substring(2) : other.Value, NumberStyles.HexNumber, null, out otherValue))
             {
                 otherValue = (long)InvalidNumber;
             }
