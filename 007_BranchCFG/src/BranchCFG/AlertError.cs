@@ -279,7 +279,7 @@ namespace BranchCFG
                 // carry into later statements.
                 string strsql =
                     @"declare @id bigint 
-                                        select @id=" + GenerateMinMax() + @"(id) from (select top " + ((nCurrentPage - 1) * RECORDS_PER_PAGE + 1).ToString() + @" * from cdb_branch_logs " + GenerateOrder() + @") t1
+                                        select @id=" + GenerateMinMax() + @"(id) from (select top " + ((nCurrentPage - 1) * RECORDS_PER_PAGE + 1).ToString() + @" * from cdb_branch_logs where " + GetCondition() + GenerateOrder() + @") t1
                                         set rowcount " + RECORDS_PER_PAGE + @"
                                         SELECT [ID]
 	                                          ,Severity as SevID
