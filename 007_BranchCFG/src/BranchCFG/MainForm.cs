@@ -36,6 +36,10 @@ namespace BranchCFG
         /// This latches once a running full sync has been seen with auto sync on.
         /// </summary>
         private bool m_lastsync;
+        /// <summary>
+        /// This is set when Config.xml exists but cannot be parsed by LoadConfig.
+        /// </summary>
+        private bool m_configDamaged;
 
         /// <summary>Configuration file full path</summary>
         public static readonly string ConfigurationFile = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location) + "\\Config.xml";
@@ -177,6 +181,8 @@ namespace BranchCFG
             // The order matters. Load the file, overwrite the database details with current
             // values, then save, so Config.xml matches the current install.
             LoadConfig();       // Configuration files are saved in the same path with this process to provide 
+            if (m_configDamaged)
+                return;
             m_cfg.RefreshPellaRaDBInfo();
             SaveConfig();
 
@@ -628,8 +634,9 @@ namespace BranchCFG
                 catch (System.Exception)
                 {
                     MessageBox.Show(Resources.Message_ConfigDamaged, Resources.Message_Caption_Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    // When the file cannot be parsed, the form closes but the caller continues
-                    // past LoadConfig.
+                    // When the file cannot be parsed, the form closes and the caller stops
+                    // after LoadConfig.
+                    m_configDamaged = true;
                     Close();
                     return;
                 }
