@@ -165,9 +165,16 @@ namespace BranchCFG
 					(s.Status == System.ServiceProcess.ServiceControllerStatus.Paused))
 				{
 					s.Start();
-					// This waits with no timeout, so a service that never reaches Running blocks
-					// the caller indefinitely.
-					s.WaitForStatus(System.ServiceProcess.ServiceControllerStatus.Running);
+					// This polls until the service reaches Running, and reports failure if it
+					// falls back to Stopped instead.
+					s.Refresh();
+					while (s.Status != System.ServiceProcess.ServiceControllerStatus.Running)
+					{
+						if (s.Status == System.ServiceProcess.ServiceControllerStatus.Stopped)
+							return false;
+						System.Threading.Thread.Sleep(250);
+						s.Refresh();
+					}
 				}
 			}
 			catch
@@ -200,7 +207,7 @@ namespace BranchCFG
 				if (s.Status == System.ServiceProcess.ServiceControllerStatus.Running)
 				{
 					s.Stop();
-					// This waits with no timeout, the same as the start path.
+					// This waits with no timeout.
 					s.WaitForStatus(System.ServiceProcess.ServiceControllerStatus.Stopped);
 				}
 			}
