@@ -421,13 +421,13 @@ namespace BranchCFG
                     {
                         connectionString = string.Format("Data Source={0};Initial Catalog={1};Integrated Security=True; connection timeout=30",
                             m_cfg.PellaRa.DBInstanceName,
-                            m_cfg.PellaRa.DatabaseName, m_cfg.ASDB.Timeout);
+                            dbName, m_cfg.ASDB.Timeout);
                     }
                     else
                     {
                         connectionString = string.Format("Data Source={0};Initial Catalog={1};Persist Security Info=True;User ID={2};PWD={3}; connection timeout=30",
                             m_cfg.PellaRa.DBInstanceName,
-                            m_cfg.PellaRa.DatabaseName,
+                            dbName,
                             m_cfg.PellaRa.DBUsername,
                             m_cfg.PellaRa.DBPassword);
                     }
