@@ -64,10 +64,10 @@ namespace ObmeLix.CentralDashboard.RegHelper
             if (Type.GetType("Mono.Runtime") != null)
                 return Microsoft.Win32.Registry.LocalMachine.OpenSubKey(subKey)?.GetValue(valueName) as string ?? strResult;
 
-            // The first attempt asks for both the 32- and 64-bit views at once. If that open
+            // The first attempt asks for the 64-bit view. If that open
             // fails, the key is opened again with plain KEY_QUERY_VALUE. The && makes the method
             // give up only when both attempts fail.
-            if (RegOpenKeyEx(new IntPtr((int)RegRootKey.HKEY_LOCAL_MACHINE), subKey, 0, KEY_WOW64_32KEY | KEY_WOW64_64KEY | KEY_QUERY_VALUE, out key) != 0
+            if (RegOpenKeyEx(new IntPtr((int)RegRootKey.HKEY_LOCAL_MACHINE), subKey, 0, KEY_WOW64_64KEY | KEY_QUERY_VALUE, out key) != 0
                 && RegOpenKeyEx(new IntPtr((int)RegRootKey.HKEY_LOCAL_MACHINE), subKey, 0, KEY_QUERY_VALUE, out key) != 0)
             {
                 return strResult;

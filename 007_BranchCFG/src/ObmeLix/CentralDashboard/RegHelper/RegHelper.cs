@@ -82,10 +82,10 @@ namespace ObmeLix.CentralDashboard.RegHelper
             if (Type.GetType("Mono.Runtime") != null)
                 return Microsoft.Win32.Registry.LocalMachine.OpenSubKey(subKey)?.GetValue(valueName) as string ?? retVal;
                       
-                // The first attempt passes both WOW64 view flags with query access. Any nonzero
+                // The first attempt passes the 64-bit WOW64 view flag with query access. Any nonzero
                 // status counts as failure and triggers a retry with query access only.
                 if(RegOpenKeyEx(new IntPtr(unchecked((int)RegRootKey.HKEY_LOCAL_MACHINE)),
-                  subKey, 0, RegHelper.KEY_QUERY_VALUE | RegHelper.KEY_WOW64_64KEY | RegHelper.KEY_WOW64_32KEY, out hKey) != (int)0x00000000)
+                  subKey, 0, RegHelper.KEY_QUERY_VALUE | RegHelper.KEY_WOW64_64KEY, out hKey) != (int)0x00000000)
                 {
               //If wow64 failed, we try again without the wow64 flags
               if (RegOpenKeyEx(new IntPtr(unchecked((int)RegRootKey.HKEY_LOCAL_MACHINE)),
