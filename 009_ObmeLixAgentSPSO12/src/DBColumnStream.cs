@@ -39,7 +39,8 @@ namespace ObmeLix.Agent.SPSO12
         /// </summary>
         public override void Close()
         {
-            m_sdr.Close();
+            if (m_sdr != null)
+                m_sdr.Close();
             m_sdr = null;
             base.Close();
         }
