@@ -379,8 +379,10 @@ namespace ObmeLix.Agent.SPSO12
             // For a FieldRef the sources are merged and then the stored attributes override them,
             // so the database values win.
             node = CombineField(baseField, tmplField, globalField, ref fromBaseType);
-            // Throws NullReferenceException here if no source was found, since CombineField then
+            // Returns null here if no source was found, since CombineField then
             // returns null.
+            if (node == null)
+                return null;
             ExportXmlUtil.CombineAttr(node, fieldsInDB);
 
             return new DLField(node, null, fromBaseType);
