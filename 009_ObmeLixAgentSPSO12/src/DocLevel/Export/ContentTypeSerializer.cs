@@ -45,7 +45,10 @@ namespace ObmeLix.Agent.SPSO12.DocLevel.Export
                 // then the template manager. The first that gives a content type wins; if none
                 // does, the export fails.
                 DLRList listFromCache = m_context.GetList(new ListKey(exportObject.ParentWebId, listId));
-                ct = new DLContentType(ctId, listFromCache, m_context.TemplateManager);
+                if (listFromCache != null)
+                {
+                    ct = new DLContentType(ctId, listFromCache, m_context.TemplateManager);
+                }
             }
 
             // construct content type from its definition in the database
