@@ -79,7 +79,7 @@ namespace ObmeLix.Agent.SPSO12.DocLevel.Export
         public void SerializeEventReceiver(XmlTextWriter xtw, Guid webId)
         {
             XmlElement receiversNode = null;
-            if (m_bAlreadyEncodeToBase64)
+            if (m_bAlreadyEncodeToBase64 && !m_node.InnerXml.StartsWith("<", StringComparison.Ordinal))
             {
                 // Base64 content must be a single text child, which is decoded and parsed as XML.
                 if (m_node.ChildNodes.Count != 1)
