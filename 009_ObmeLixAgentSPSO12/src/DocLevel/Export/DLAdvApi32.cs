@@ -94,13 +94,12 @@ namespace ObmeLix.Agent.SPSO12.DocLevel.Export
                 );
 
             /// <summary>
-            /// Sid is passed by reference, so the native side receives the address of the IntPtr
-            /// field rather than the SID pointer it holds.
+            /// Sid is passed by value, so the native side receives the SID pointer itself.
             /// </summary>
             [DllImport(AdvApi, CharSet = CharSet.Unicode)]
             internal static extern bool CheckTokenMembership(
                 IntPtr hToken, 
-                ref IntPtr Sid,
+                IntPtr Sid,
                 ref bool pfIsMember
                 );
 
