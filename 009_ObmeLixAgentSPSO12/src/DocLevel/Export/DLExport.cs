@@ -13,6 +13,7 @@ namespace ObmeLix.Agent.SPSO12.DocLevel.Export
     public class DLExport
     {
         private ExportSqlSession m_exportSqlSession;
+        private bool m_exportTableCreated;
         private DLExportSettings m_settings;
         private ExportDataFileManager m_dataFileManager;
         private ExportDataCache m_dataCache;
@@ -593,21 +594,30 @@ namespace ObmeLix.Agent.SPSO12.DocLevel.Export
                 "create nonclustered index exportobjects_url ON #ExportObjects(FullUrl, Type) " +
                 "create nonclustered index exportobjects_TypeParentWeb ON #ExportObjects(Type, ParentWebId)");
             command.ExecuteNonQuery();
+            m_exportTableCreated = true;
         }
 
 
         /// <summary>
         /// Runs from Run's finally block even after a failure. If BeginExport failed before the
-        /// table was created, the DROP throws here.
+        /// table was created, the DROP is skipped and the session is still closed.
         /// </summary>
         private void EndExport()
         {
             if (m_exportSqlSession != null)
             {
-                SqlCommand command = m_exportSqlSession.CreateSqlCommand("DROP TABLE #ExportObjects");
-                command.ExecuteNonQuery();
-
-                m_exportSqlSession.Close();
+                try
+                {
+                    if (m_exportTableCreated)
+                    {
+                        SqlCommand command = m_exportSqlSession.CreateSqlCommand("DROP TABLE #ExportObjects");
+                        command.ExecuteNonQuery();
+                    }
+                }
+                finally
+                {
+                    m_exportSqlSession.Close();
+                }
             }
             else
             {
