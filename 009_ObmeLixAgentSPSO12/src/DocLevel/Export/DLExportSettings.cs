@@ -99,14 +99,18 @@ namespace ObmeLix.Agent.SPSO12.DocLevel.Export
             m_exportEntireSite = false;
             m_exportRootWeb = false;
 
-            // A null argument clears every object. The Url keys are not removed, so an object with
-            // a Url already used still cannot be added again.
+            // A null argument clears every object. The Url keys are removed with the objects, so
+            // an object with a Url no longer in the list can be added again.
             if (obj == null)
             {
                 m_exportObjects.Clear();
+                m_objUrlDict.Clear();
                 return;
             }
-            m_exportObjects.Remove(obj);
+            if (m_exportObjects.Remove(obj))
+            {
+                m_objUrlDict.Remove(string.IsNullOrEmpty(obj.Url) ? "" : obj.Url);
+            }
         }
 
         public DLIncludeVersions IncludeVersions
