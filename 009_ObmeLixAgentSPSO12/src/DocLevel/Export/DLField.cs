@@ -161,9 +161,13 @@ namespace ObmeLix.Agent.SPSO12.DocLevel.Export
         /// </summary>
         public override int GetHashCode()
         {
-            // Throws if ID is missing, even though Equals accepts fields matched by Name.
-            string id = m_node.Attributes["ID"].Value;
-            return id.GetHashCode();
+            // Uses ID, or Name when ID is missing, matching the case-insensitive Equals.
+            XmlAttribute idAttri = m_node.Attributes["ID"] ?? m_node.Attributes["Name"];
+            if (idAttri == null)
+            {
+                return 0;
+            }
+            return StringComparer.InvariantCultureIgnoreCase.GetHashCode(idAttri.Value);
         }
         #endregion
 
