@@ -42,8 +42,7 @@ namespace ObmeLix.Agent.SPSO12.DocLevel.Export
             string otherId = other.XmlNode.Attributes["ID"].Value;
             string id = m_node.Attributes["ID"].Value;
 
-            // IDs compare case-insensitively, but GetHashCode is case-sensitive, so refs differing
-            // only in case can hash apart.
+            // IDs compare case-insensitively, and GetHashCode hashes them the same way.
             return id.Equals(otherId, StringComparison.InvariantCultureIgnoreCase);
         }
 
@@ -53,7 +52,7 @@ namespace ObmeLix.Agent.SPSO12.DocLevel.Export
         public override int GetHashCode()
         {
             string id = m_node.Attributes["ID"].Value;
-            return id.GetHashCode();
+            return StringComparer.InvariantCultureIgnoreCase.GetHashCode(id);
         }
         #endregion
 
