@@ -178,7 +178,7 @@ namespace ObmeLix.Agent.SPSO12.DocLevel.Export
 			DataRow fileData = (DataRow)obj;
 			// It has five type files:Files|Versions|DocTemplates|Files(Delete)|Versions(Delete)
 			// Column count: Files 14; Versions 14; DocTemplates 5; Files(Delete) 12; Versions(Delete) 11
-			if (fileData.ItemArray.Length == 14)
+			if (fileData.ItemArray.Length == 14 && fileData.Table.ParentRelations.Contains("FileDocsRelation"))
 			{
 				GetDataFromDocsRow(fileData, info);
 			}
