@@ -478,9 +478,9 @@ namespace ObmeLix.Agent.SPSO12.DocLevel.Export
                     // grab the alternative data.
                     if (field.HasSqlColumnName2)
                     {
-                        // Applies when the field has a second SQL column: a non-empty primary
-                        // value is exported with the alternate value as well, and an empty primary
-                        // value is exported as null even when the alternate exists.
+                        // Applies when the field has a second SQL column: the primary value is
+                        // exported with the alternate value as well when either is non-empty, and
+                        // the field is exported as null when both are empty.
                         object altFieldValue = liRows[field.Row].ItemArray[liRows[field.Row].Table.Columns[field.SqlColumnName2].Ordinal];
 
                         string fieldStr = null;
@@ -495,7 +495,7 @@ namespace ObmeLix.Agent.SPSO12.DocLevel.Export
                             altFieldStr = string.Format(CultureInfo.InvariantCulture, "{0}", altFieldValue);
                         }
 
-                        if (!String.IsNullOrEmpty(fieldStr))
+                        if (!String.IsNullOrEmpty(fieldStr) || !String.IsNullOrEmpty(altFieldStr))
                         {
                             fieldValues.Add(new ListItemFieldValue(field, fieldStr, altFieldStr));
                             continue;
