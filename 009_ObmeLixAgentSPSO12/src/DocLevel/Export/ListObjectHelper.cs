@@ -84,9 +84,9 @@ namespace ObmeLix.Agent.SPSO12.DocLevel.Export
         public override Guid GetParentWebId(Guid objectId)
         {
             SqlCommand cmd = m_context.SqlSession.CreateSqlCommand();
-            // CommandType stays Text, so the procedure name is executed as a batch with no
-            // arguments passed by name.
-            cmd.CommandText = "proc_DeplGetParentWebIdForList ";
+            // The procedure is called directly, so the list id is passed by name.
+            cmd.CommandText = "proc_DeplGetParentWebIdForList";
+            cmd.CommandType = CommandType.StoredProcedure;
 
             cmd.Parameters.Add(new SqlParameter("@ListId", SqlDbType.UniqueIdentifier));
             cmd.Parameters["@ListId"].Value = objectId;
