@@ -235,8 +235,9 @@ namespace ObmeLix.Agent.SPSO12.DocLevel.Export
         private LocalizationResource GetResource(string name)
         {
             // Failed loads are cached as null, so a missing file is only looked up and logged once
-            // per name.
-            if (!m_dictResource.ContainsKey(name))
+            // per name and culture.
+            string cacheKey = name + "|" + m_exportContext.CurrentWebCulture.Name;
+            if (!m_dictResource.ContainsKey(cacheKey))
             {
                 LocalizationResource resource = new LocalizationResource();
 
@@ -254,16 +255,16 @@ namespace ObmeLix.Agent.SPSO12.DocLevel.Export
 
                 if (resource.Load(resFullPath))
                 {
-                    m_dictResource[name] = resource;
+                    m_dictResource[cacheKey] = resource;
                 }
                 else
                 {
                     DLLog.Warning("Not found resource file: {0}.", resFullPath);
-                    m_dictResource[name] = null;
+                    m_dictResource[cacheKey] = null;
                 }
             }
 
-            return m_dictResource[name];
+            return m_dictResource[cacheKey];
         }
 
         private static void ExtractResourceFileAndKey(string strInput, out string resourceFile, out string resourceKey)
@@ -271,14 +272,19 @@ namespace ObmeLix.Agent.SPSO12.DocLevel.Export
             string[] parsedStrings = strInput.Split(m_rcSeperator,
                 StringSplitOptions.RemoveEmptyEntries);
 
-            if (parsedStrings.Length == 2)
+            if (parsedStrings.Length < 2)
+            {
+                resourceFile = m_defaultResourceFile;
+                resourceKey = string.Empty;
+            }
+            else if (parsedStrings.Length == 2)
             {
                 resourceFile = m_defaultResourceFile;
                 resourceKey = parsedStrings[1];
             }
             else
             {
-                // Assumes at least three parts; input with fewer than two parts would throw here.
+                // At least three parts remain here.
                 resourceFile = parsedStrings[1];
                 resourceKey = parsedStrings[2];
             }
