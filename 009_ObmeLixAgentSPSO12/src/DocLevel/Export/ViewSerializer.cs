@@ -138,9 +138,8 @@ namespace ObmeLix.Agent.SPSO12.DocLevel.Export
 
         /// <summary>
         /// Bits are tested in a fixed order and the first match wins, so Grid takes precedence over
-        /// Chart, Calendar, Gantt, Recurrence and Html. The Recurrence mask includes bit 0x1, so
-        /// any flags value with 0x1 set and none of the earlier bits yields RECURRENCE, and the
-        /// Html branch is never reached.
+        /// Chart, Calendar, Gantt, Recurrence and Html. Recurrence is bit 0x2000, so a flags value
+        /// with 0x1 set but not 0x2000, and none of the earlier bits, yields HTML.
         /// </summary>
         string GetViewTypeFromFlags(uint flags)
         {
@@ -162,7 +161,7 @@ namespace ObmeLix.Agent.SPSO12.DocLevel.Export
             {
                 return ViewTypeToString(ViewType.Gantt);
             }
-            else if ((flags & 0x00002001u) != 0)
+            else if ((flags & 0x00002000u) != 0)
             {
                 return ViewTypeToString(ViewType.Recurrence);
             }
