@@ -832,12 +832,12 @@ namespace ObmeLix.Agent.SPSO12
         }
         
         /// <summary>
-        /// Two select columns, so the table is {3}. The three columns are cast straight to int, so
+        /// Three select columns, so the table is {3}. The three columns are cast straight to int, so
         /// a NULL value there throws InvalidCastException.
         /// </summary>
         internal UserDataRecord GetUserData( int docLibRowId, Guid listId, string dirName, string leafName, int level )
         {
-            int argCnt = 2;
+            int argCnt = 3;
             string selectSqlCmdText = GenerateSelectSqlCmd( argCnt, "@docLibRowId", "@listId", "@dirName", "@leafName", "@level" );
 
             string selectSqlCmd = string.Format( selectSqlCmdText, "tp_Author", "tp_Modified", "tp_ModerationStatus", "UserData", "tp_ID", "tp_ListId", "tp_DirName", "tp_LeafName", "tp_Level" );
@@ -959,7 +959,7 @@ namespace ObmeLix.Agent.SPSO12
             paramDirId.Direction = ParameterDirection.InputOutput;
             // Guid.Empty is treated as "no id" for the procedure.
             if ( dirId.Equals( Guid.Empty ) )
-                paramDirId.Value = null;
+                paramDirId.Value = DBNull.Value;
             else
                 paramDirId.Value = dirId;
             sc.Parameters.Add( paramDirId );
@@ -970,15 +970,16 @@ namespace ObmeLix.Agent.SPSO12
                 paramScopeId.Value = null;
             else
                 paramScopeId.Value = scopeId;
+            sc.Parameters.Add( paramScopeId );
 
 
             // -1 means "not required", and is sent as a null parameter value.
             if ( -1 == doclibRowId )
-                sc.Parameters.AddWithValue( "@DoclibRowIdRequired", null );
+                sc.Parameters.AddWithValue( "@DoclibRowIdRequired", DBNull.Value );
             else
                 sc.Parameters.AddWithValue( "@DoclibRowIdRequired", doclibRowId );
 
-            sc.Parameters.AddWithValue( "@ScopeIdOverride", null );
+            sc.Parameters.AddWithValue( "@ScopeIdOverride", scopeIdOverride.Equals( Guid.Empty ) ? (object)DBNull.Value : scopeIdOverride );
 
             SqlParameter paramAlreadyExists = new SqlParameter( "@bAlreadyExists", SqlDbType.Bit );
             paramAlreadyExists.Direction = ParameterDirection.Output;
@@ -991,6 +992,8 @@ namespace ObmeLix.Agent.SPSO12
             sc.Parameters.Add( paramRetVal );
 
             sc.ExecuteNonQuery();
+
+            alreadyExists = ( DBNull.Value != paramAlreadyExists.Value ) && Convert.ToBoolean( paramAlreadyExists.Value );
 
             return (int)paramRetVal.Value;
         }
