@@ -68,7 +68,7 @@ namespace ObmeLix.Agent.SPSO12
             {
                 strBaseUrl = strBaseUrl.Substring(0, strBaseUrl.Length - 1);
             }
-            if (!StsStartsWith(strUrl, strBaseUrl))
+            if (!StsStartsWith(strUrl, strBaseUrl) || (strBaseUrl != "/" && strUrl.Length > strBaseUrl.Length && strUrl[strBaseUrl.Length] != '/'))
             {
                 throw new ArgumentException();
             }
