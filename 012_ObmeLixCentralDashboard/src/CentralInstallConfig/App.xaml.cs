@@ -220,7 +220,7 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig
 
 
                 // The three arguments may come in any order. Unknown tokens are ignored, and if a
-                // flag is missing nothing runs.
+                // flag is missing usage is shown.
                 foreach (string s in e.Args)
                 {
                     if (string.Compare(s, "/install", true) == 0 || string.Compare(s, "-install", true) == 0)
@@ -258,10 +258,19 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig
                         }
                         catch (Exception ex)
                         {
-                            // On failure ExitValue stays 0 and no Shutdown is called here.
+                            // On failure ExitValue is set to -1 and the application shuts down.
                             Console.WriteLine("Error occured: message={0}", ex.Message);
+                            ExitValue = -1;
+                            Shutdown();
                         }
                     }
+                }
+                if (!isInstall || !isSilent)
+                {
+                    WndUsage usageWnd = new WndUsage();
+                    usageWnd.ShowDialog();
+                    ExitValue = -1;
+                    Shutdown();
                 }
             }
             else
