@@ -229,9 +229,9 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Controls
 
         /// <summary>
         /// Any instance suffix after a slash or backslash is dropped, as in "HOST\INST" becoming
-        /// "HOST". The result is true if the host matches the machine name, or if its first
-        /// resolved address belongs to this machine. If the name cannot be resolved, the result is
-        /// false.
+        /// "HOST". The result is true if the host matches the machine name or a local alias, or if
+        /// its first resolved address is a loopback address or belongs to this machine. If the name
+        /// cannot be resolved, the result is false.
         /// </summary>
         private bool IsSQLServerOnLocalMachine()
         {
@@ -242,7 +242,10 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Controls
                 serverName = serverName.Substring(0, slashIndex);
             }
 
-            if (string.Compare(serverName, System.Environment.MachineName, true) == 0)
+            if (string.Compare(serverName, System.Environment.MachineName, true) == 0
+                || serverName == "."
+                || string.Compare(serverName, "(local)", true) == 0
+                || string.Compare(serverName, "localhost", true) == 0)
             {
                 return true;
             }
@@ -260,6 +263,11 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Controls
             if (theIPv4Address == null || theIPv4Address.Length == 0)
             {
                 return false;
+            }
+
+            if (System.Net.IPAddress.IsLoopback(theIPv4Address[0]))
+            {
+                return true;
             }
 
             System.Net.IPAddress[] addrList = System.Net.Dns.GetHostAddresses(System.Environment.MachineName);
