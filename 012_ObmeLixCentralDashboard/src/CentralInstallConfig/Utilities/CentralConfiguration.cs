@@ -122,6 +122,7 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities
                 if (instance == null)
                 {
                     instance = new CentralConfiguration();
+                    instance.LoadDefaultValues();
                     instance.Load();
                 }
 
