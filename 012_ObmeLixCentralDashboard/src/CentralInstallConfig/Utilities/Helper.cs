@@ -236,6 +236,7 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities
             }
             catch (Exception)
             {
+                return false;
             }
             return true;
         }
@@ -260,6 +261,7 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities
             }
             catch (Exception)
             {
+                return false;
             }
             return true;
         }
@@ -419,11 +421,12 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities
             }
             catch (Exception ex)
             {
-                // The error text goes back through errMsg. The method itself still returns true
+                // The error text goes back through errMsg. The method itself returns false
                 // afterwards.
                 tran.Rollback();
                 bRollingBack = true;
                 errMsg = ex.Message;
+                return false;
             }
             finally
             {
