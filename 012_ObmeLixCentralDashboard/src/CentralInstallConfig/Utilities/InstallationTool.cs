@@ -2631,6 +2631,11 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities
                 // thread and writes 1 to CallParam for cancel.
                 while (!IsSQLServerReady())
                 {
+                    if (Sielent)
+                    {
+                        retVal = (int)ReturnValue.Install_DB_NotAvailable;
+                        throw new Exception(Installation.Message_SQLServerNotReady);
+                    }
                     syncObj.ThreadSyncCall = new ThreadSyncObject.SyncDelegate(SQLServerNotReadyWarning);
                     syncEvent.Reset();
                     ReportProgress(25, syncObj);
@@ -2814,9 +2819,12 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities
                             Message = string.Format(Installation.Message_ErrorDuringSyncup, errMsg),
                         }
                         ;
-                    syncEvent.Reset();
-                    ReportProgress(65, syncObj);
-                    syncEvent.WaitOne();
+                    if (!Sielent)
+                    {
+                        syncEvent.Reset();
+                        ReportProgress(65, syncObj);
+                        syncEvent.WaitOne();
+                    }
                 }
                 ReportProgress(80, Installation.Message_ExportSyncUpData);
 
@@ -2897,9 +2905,12 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities
                         Caption = Installation.MessageBox_CaptionWarning,
                         Message = errMsg,
                     };
-                    syncEvent.Reset();
-                    ReportProgress(65, msgObj);
-                    syncEvent.WaitOne();
+                    if (!Sielent)
+                    {
+                        syncEvent.Reset();
+                        ReportProgress(65, msgObj);
+                        syncEvent.WaitOne();
+                    }
                     ReportProgress(90, Installation.Message_UserCanceledInstallAndRoolback);
                 }
                 else
@@ -2912,9 +2923,12 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities
                             Message = Installation.Message_ErrorDuringConfigToRollback
                         }
                         ;
-                    syncEvent.Reset();
-                    ReportProgress(65, msgObj);
-                    syncEvent.WaitOne();
+                    if (!Sielent)
+                    {
+                        syncEvent.Reset();
+                        ReportProgress(65, msgObj);
+                        syncEvent.WaitOne();
+                    }
                     ReportProgress(90, Installation.Message_ErrorOccurredDuringConfiguration);
                 }
 
@@ -3052,7 +3066,7 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities
                     conn.Close();
                 }
             }
-            return isErr;
+            return false;
         }
 
 
@@ -4468,6 +4482,9 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities
             catch (Exception ex)
             {
                 Logger.Current.WriteLog(String.Format("InstallationTool.FullSyncForLocalBranch(), step {0}, failed, error message: {1}.", step, ex.Message), LogLevel.DEBUG);
+                string restoreMessage = String.Empty;
+                this.DropTriggers(ref restoreMessage);
+                this.CreateTriggers(ref restoreMessage);
             }
             finally
             {
