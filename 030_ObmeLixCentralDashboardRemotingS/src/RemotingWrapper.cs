@@ -306,7 +306,12 @@ namespace ObmeLix.CentralDashboard.RemotingService
         public static extern bool LogonUser(string lpszUsername, string lpszDomain, string lpszPassword, int dwLogonType, int dwLogonProvider, out int phToken);
 
         [System.Runtime.InteropServices.DllImport("kernel32", EntryPoint = "CloseHandle")]
-        public static extern long CloseHandle(long hObject);
+        private static extern bool CloseHandleNative(IntPtr hObject);
+
+        public static long CloseHandle(long hObject)
+        {
+            return CloseHandleNative(new IntPtr(hObject)) ? 1 : 0;
+        }
 
         ///return version info in format such like("12.5.0.1502")
         [System.Runtime.InteropServices.DllImport("asvctl.dll", EntryPoint = "AsvGetVersion")]

@@ -1,3 +1,4 @@
+using System;
 using System.Text;
 using System.Runtime.InteropServices;
 
@@ -25,8 +26,13 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities
                                     int dwLogonType, 
                                     int dwLogonProvider, 
                                     out int phToken);
-        [DllImport("kernel32")]
-        public static extern long CloseHandle(long hObject);
+        [DllImport("kernel32", EntryPoint = "CloseHandle")]
+        private static extern bool CloseHandleNative(IntPtr hObject);
+
+        public static long CloseHandle(long hObject)
+        {
+            return CloseHandleNative(new IntPtr(hObject)) ? 1 : 0;
+        }
 
         /// <summary>
         /// Both calls fill the caller's StringBuilder, which must have capacity for the returned
