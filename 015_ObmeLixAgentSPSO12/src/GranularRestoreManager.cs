@@ -177,6 +177,7 @@ namespace ObmeLix.Agent.SPSO12
             catch (Exception exp)
             {
                 OnException(m_restoreResult, exp);
+                m_GRPhase = GRPhaseType.Finished;
             }
             finally
             {

@@ -173,6 +173,7 @@ namespace ObmeLix.Agent.SPSO12
             catch (Exception e)
             {
                 OnException(m_restoreResult, e);
+                m_GRPhase = GRPhaseType.Finished;
             }
             finally
             {
