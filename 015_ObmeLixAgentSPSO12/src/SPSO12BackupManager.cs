@@ -1192,7 +1192,7 @@ namespace ObmeLix.Agent.SPSO12
 					}
 					// The run's own directory is known only once the backup completed, and it is
 					// deleted recursively with errors logged.
-					if (this.m_IsBackupCompleted)
+					if (this.m_IsBackupCompleted && !string.IsNullOrEmpty(this.m_DirectoryName))
 					{
 						try
 						{
