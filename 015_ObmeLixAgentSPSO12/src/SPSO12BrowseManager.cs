@@ -290,6 +290,7 @@ namespace ObmeLix.Agent.SPSO12
                     string propertyName = SPSO12ResourceID.BrowseField_ObjectFullTypeName.ToString();
                     SPSO12BrowseNodePropertyValue propertyValue = new SPSO12BrowseNodePropertyValue(SPSO12SPBackupRestoreObjectParserUtil.GetObjectFullTypeName(spBRObject));
                     SPSO12BrowseNodeProperty propertyType = new SPSO12BrowseNodeProperty(propertyName, propertyValue);
+                    spPropertyList.AddProperty(propertyType);
                 }
                 // property Name
                 {
@@ -387,6 +388,7 @@ namespace ObmeLix.Agent.SPSO12
                         string propertyName = SPSO12ResourceID.BrowseField_SQLDatabaseServiceInstanceName.ToString();
                         SPSO12BrowseNodePropertyValue propertyValue = new SPSO12BrowseNodePropertyValue(database.ServiceInstance.Name);
                         SPSO12BrowseNodeProperty propertyType = new SPSO12BrowseNodeProperty(propertyName, propertyValue);
+                        spPropertyList.AddProperty(propertyType);
                     }
                     {
                         // Database name

@@ -190,6 +190,7 @@ namespace ObmeLix.Agent.SPSO12
                     SPSO12SPBackupRestoreObjectParserUtil.GetObjectFullTypeName(spBRObject));
                 SPSO12BrowseNodeProperty objectFullTypeNameProperty = new SPSO12BrowseNodeProperty(objectFullTypeName,
                     objectFullTypeNameValue);
+                pList.AddProperty(objectFullTypeNameProperty);
 
                 string objectName = SPSO12ResourceID.BrowseField_ObjectName.ToString();
                 SPSO12BrowseNodePropertyValue objectNameValue = new SPSO12BrowseNodePropertyValue(spBRObject.Name);
@@ -279,6 +280,7 @@ namespace ObmeLix.Agent.SPSO12
                         spDatabase.ServiceInstance.Name);
                     SPSO12BrowseNodeProperty sqlDatabaseServiceInstanceNameProperty = new SPSO12BrowseNodeProperty(
                         sqlDatabaseServiceInstanceName, sqlDatabaseServiceInstanceNameValue);
+                    pList.AddProperty(sqlDatabaseServiceInstanceNameProperty);
 
                     string sqlDatabaseName = SPSO12ResourceID.BrowseField_SQLDatabaseName.ToString();
                     SPSO12BrowseNodePropertyValue sqlDatabaseNameValue = new SPSO12BrowseNodePropertyValue(spDatabase.Name);
