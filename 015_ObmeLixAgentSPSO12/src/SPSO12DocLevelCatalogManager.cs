@@ -474,6 +474,8 @@ namespace ObmeLix.Agent.SPSO12
                 if (!canDoDocLevelRestore())
                 {
                     SPSO12Log.Verbose("Don't need generate doc level catalog");
+                    m_catalogResult = CallResultInfo;
+                    m_finishGenerateEvent.Set();
                     return;
                 }
                 bool bAbortSerializer = false;
