@@ -31,14 +31,19 @@ namespace ObmeLix.Agent.SPSO12
 
             // Get SPFarm Object anyway
             SPFarm oSPFarmLocal = SPFarm.Local;
-            // SPFarm.Local is null when this machine has not joined a farm, so reading
-            // BuildVersion here throws instead of returning a version.
-            buildVersion = oSPFarmLocal.BuildVersion;
 
             SPSO12Log.Debug("SPSO12EnvironmentCheck.CheckSPSO12Environment() SPFarm.Local = {0}", oSPFarmLocal);
             // SPFarm.Joined is logged apart from the farm object so the log still shows whether
             // this machine has joined a farm.
             SPSO12Log.Debug("SPSO12EnvironmentCheck.CheckSPSO12Environment() SPFarm.Joined = {0}", SPFarm.Joined);
+
+            // SPFarm.Local is null when this machine has not joined a farm; that is reported as
+            // "not a farm" once the farm state is logged, and no build version is handed back.
+            if (oSPFarmLocal == null)
+            {
+                throw new SPSO12Exception(SPSO12MessageId.NotSharePoint2007Farm, SPSO12LocalizedMessageCatalog.NotSharePoint2007Farm);
+            }
+            buildVersion = oSPFarmLocal.BuildVersion;
 
             SPSO12Log.Verbose("SPSO12EnvironmentCheck.CheckSPSO12Environment() Exited"); 
         }

@@ -6,8 +6,8 @@ using Microsoft.SharePoint.Administration;
 namespace ObmeLix.Agent.SPSO12
 {
     /// <summary>
-    /// Logs the local farm and its join state and hands back the farm build version; it decides
-    /// nothing and throws no check failure itself.
+    /// Logs the local farm and its join state and hands back the farm build version; it reports
+    /// "not a farm" only when there is no local farm.
     /// </summary>
     class SPSO12EnvironmentCheck
     {
@@ -20,18 +20,23 @@ namespace ObmeLix.Agent.SPSO12
         {
             SPSO12Log.Verbose("SPSO12EnvironmentCheck.CheckSPSO12Environment() Entered");
 
-            // SPFarm.Local is null when this machine is not joined to a farm, so reading
-            // BuildVersion below would then throw.
             SPFarm spFarm = SPFarm.Local;
-
-            // Return Build Version
-            buildVersion = spFarm.BuildVersion;
 
             // Check for Local
             SPSO12Log.Debug("SPSO12EnvironmentCheck.CheckSPSO12Environment() SPFarm.Local = {0}", spFarm);
 
             // Check for Joined
             SPSO12Log.Debug("SPSO12EnvironmentCheck.CheckSPSO12Environment() SPFarm.Joined = {0}", SPFarm.Joined);
+
+            // SPFarm.Local is null when this machine is not joined to a farm; that is reported as
+            // "not a farm" once the farm state is logged.
+            if (spFarm == null)
+            {
+                throw new SPSO12Exception(SPSO12MessageId.NotSharePoint2007Farm, SPSO12LocalizedMessageCatalog.NotSharePoint2007Farm);
+            }
+
+            // Return Build Version
+            buildVersion = spFarm.BuildVersion;
 
             SPSO12Log.Verbose("SPSO12EnvironmentCheck.CheckSPSO12Environment() Exited");
         }
