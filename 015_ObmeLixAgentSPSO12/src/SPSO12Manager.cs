@@ -59,6 +59,22 @@ namespace ObmeLix.Agent.SPSO12
 
             SPSO12Log.Verbose("SPSO12Manager.CheckMutexInstance() Exited");
         }
+
+        /// <summary>
+        /// Lowers the counter raised by CheckMutexInstance when the manager could not be built.
+        /// </summary>
+        private static void ReleaseMutexInstance()
+        {
+            runSametimeMutex.WaitOne();
+            try
+            {
+                nMutexInstance--;
+            }
+            finally
+            {
+                runSametimeMutex.ReleaseMutex();
+            }
+        }
         #endregion
 
         internal SPSO12Manager()
@@ -307,9 +323,17 @@ namespace ObmeLix.Agent.SPSO12
             try
             {
                 // The slot is claimed before the manager is built, so if the constructor throws,
-                // the counter stays raised and still blocks later operations.
+                // the counter is lowered again before the error is reported.
                 CheckMutexInstance();
-                backupManager = new SPSO12BackupManager(backupOption);
+                try
+                {
+                    backupManager = new SPSO12BackupManager(backupOption);
+                }
+                catch
+                {
+                    ReleaseMutexInstance();
+                    throw;
+                }
             }
             catch (SPSO12Exception e)
             {
@@ -399,7 +423,15 @@ namespace ObmeLix.Agent.SPSO12
                 // Restore shares the same counter as backup, so a restore cannot start while a
                 // backup holds the slot, or the other way round.
                 CheckMutexInstance();
-                restoreManager = new SPSO12RestoreManager(restoreCatalogManager, restoreOption);
+                try
+                {
+                    restoreManager = new SPSO12RestoreManager(restoreCatalogManager, restoreOption);
+                }
+                catch
+                {
+                    ReleaseMutexInstance();
+                    throw;
+                }
             }
             catch (SPSO12Exception e)
             {
@@ -435,7 +467,15 @@ namespace ObmeLix.Agent.SPSO12
                 // new Guid throws FormatException for a malformed content database id, and that
                 // error reaches the generic catch below. Only the value 1 means restore to the
                 // original location; any other number means false.
-                restoreManager = new GranularRestoreManager(restoreParams, new Guid(contentDBId), dbLevelDumpFolder, isRestoreToOriginalLocation == 1 ? true : false);
+                try
+                {
+                    restoreManager = new GranularRestoreManager(restoreParams, new Guid(contentDBId), dbLevelDumpFolder, isRestoreToOriginalLocation == 1 ? true : false);
+                }
+                catch
+                {
+                    ReleaseMutexInstance();
+                    throw;
+                }
             }
             catch (SPSO12Exception e)
             {
