@@ -356,8 +356,8 @@ namespace ObmeLix.Agent.SPSO12
                 {
                     spRestoreSettings.FarmAdminLoginName = m_RestoreOption.FarmAdministratorLoginName;
 
-                    // The SecureString copy is disposed in the finally block whether or not the
-                    // restore starts.
+                    // The SecureString copy is disposed in the finally block unless the restore
+                    // thread has started.
                     farmAdministratorPassword = new SecureString();
                     for (int i=0; i<m_RestoreOption.FarmAdministratorPassword.Length; i++)
                     {
@@ -443,6 +443,7 @@ namespace ObmeLix.Agent.SPSO12
                 // The restore thread is started before the monitor, so the monitor's first check
                 // already sees a running operation.
                 m_RestoreThread.Start();
+                farmAdministratorPassword = null;
                 if (!m_RestoreOption.ContinueRestoreIfFailure)
                 {
                     m_RestoreMonitorThread.Start();
