@@ -2673,7 +2673,7 @@ namespace ObmeLix.Agent.SPSO12
                 // checked, which lets a path from another farm root still resolve below the top.
                 if (!ifIgnoreFarmNode)
                 {
-                    if ((farmObjectIdentifier.IsGUID && !tempPathList[0].Equals(foundObject.Id.ToString()))
+                    if ((farmObjectIdentifier.IsGUID && !tempPathList[0].Equals(foundObject.Id.ToString(), StringComparison.InvariantCultureIgnoreCase))
                         || (!farmObjectIdentifier.IsGUID && !tempPathList[0].Equals(foundObject.Name.ToString())))
                     {
                         throw new SPSO12FarmObjectIdentifierNotMatchException(farmObjectIdentifier);
