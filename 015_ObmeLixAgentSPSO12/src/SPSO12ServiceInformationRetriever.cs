@@ -128,7 +128,7 @@ namespace ObmeLix.Agent.SPSO12
                 scManager = OpenSCManager(m_MachineName, null, (uint)SCManagerAccess.GENERIC_READ);
                 if (scManager == IntPtr.Zero)
                 {
-                    SPSO12Log.Debug("SPSO12ServiceInformationRetriever.GetServiceInfo() \"OpenSCManager()\" failed. Last Error Code: {0}", GetLastError());
+                    SPSO12Log.Debug("SPSO12ServiceInformationRetriever.GetServiceInfo() \"OpenSCManager()\" failed. Last Error Code: {0}", (uint)Marshal.GetLastWin32Error());
                     throw new SPSO12ServiceInformationRetrieverException(this);
                 
                 }
@@ -138,7 +138,7 @@ namespace ObmeLix.Agent.SPSO12
                 service = OpenService(scManager, m_ServiceName, 1);
                 if (service == IntPtr.Zero)
                 {
-                    SPSO12Log.Debug("SPSO12ServiceInformationRetriever.GetServiceInfo() \"OpenService()\" failed. Last Error Code: {0}", GetLastError());
+                    SPSO12Log.Debug("SPSO12ServiceInformationRetriever.GetServiceInfo() \"OpenService()\" failed. Last Error Code: {0}", (uint)Marshal.GetLastWin32Error());
                     throw new SPSO12ServiceInformationRetrieverException(this);
                 }
                 
@@ -160,7 +160,7 @@ namespace ObmeLix.Agent.SPSO12
                 // With a zero size the call is expected to fail with ERROR_INSUFFICIENT_BUFFER and
                 // set nBytesNeeded. Any other outcome, including success, is treated as an error.
                 int nOK = QueryServiceConfig(service, ptr, 0, ref nBytesNeeded);
-                uint nLastErrorCode = GetLastError();
+                uint nLastErrorCode = (uint)Marshal.GetLastWin32Error();
                 if (nOK != 0 || nLastErrorCode != (uint)LastErrorCode.ERROR_INSUFFICIENT_BUFFER)
                 {
                     SPSO12Log.Debug("SPSO12ServiceInformationRetriever.GetServiceInfo() \"QueryServiceConfig()\" failed. \"QueryServiceConfig()\" return {0}. Last Error Code: {1}", nOK, nLastErrorCode);
@@ -182,7 +182,7 @@ namespace ObmeLix.Agent.SPSO12
                 nOK = QueryServiceConfig(service, ptr, nBytesNeeded, ref nBytesNeeded);
                 if (nOK == 0)
                 {
-                    SPSO12Log.Debug("SPSO12ServiceInformationRetriever.GetServiceInfo() \"QueryServiceConfig()\" failed. Last Error Code: {0}", GetLastError());
+                    SPSO12Log.Debug("SPSO12ServiceInformationRetriever.GetServiceInfo() \"QueryServiceConfig()\" failed. Last Error Code: {0}", (uint)Marshal.GetLastWin32Error());
                     throw new SPSO12ServiceInformationRetrieverException(this);
                 }
 
