@@ -54,7 +54,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         /// </summary>
         /// <param name="websiteId"></param>
         /// <returns></returns>
-        [Route("~websites/{websiteId:int:min(1)}/sitepro")]
+        [Route("~/websites/{websiteId:int:min(1)}/sitepro")]
         [Route("sitepro/{websiteId:int:min(1)}")]
         [HttpGet]
         public HttpResponseMessage Sitepro(int websiteId)
