@@ -412,7 +412,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
                 SecUtility.IsAdminOfOrganization(_iuserPermTransaction, model.OrganizationId,
                     conditionalApiUserId))
             {
-                var result = _iServersTransaction.TransferApiServer(virtualMachineId, input.NewOwnerId, null);
+                var result = _iServersTransaction.TransferApiServer(server.Id, input.NewOwnerId, null);
                 return result.IsSucceed
                     ? Request.CreateResponse(HttpStatusCode.OK, result.Message)
                     : Request.CreateErrorResponse(HttpStatusCode.InternalServerError, result.Message);
