@@ -331,6 +331,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [HttpGet]
         public HttpResponseMessage GetCurrencies([FromUri] CurrencySearchDto searchDto)
         {
+            searchDto = searchDto ?? new CurrencySearchDto();
             var currencies = _currencyTransaction.GetCurrencies(LoggedInUser.EntityId.HasValue ? LoggedInUser.EntityId.Value : 1, searchDto.IsFavourite);
             return Request.CreateResponse(HttpStatusCode.OK, new { currencyDtos = currencies.Item1, CurrencyConfigDto = currencies.Item2 });
         }

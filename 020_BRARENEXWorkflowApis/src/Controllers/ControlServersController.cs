@@ -108,7 +108,8 @@ namespace BRARENEX.Workflow.Apis.Controllers
         public HttpResponseMessage GetAllControlServers([FromUri] ControlServersSearchDto searchDto)
         {
             // Paging, search and sort values are passed to the transaction as they arrive from the
-            // query string. searchDto is dereferenced without a check.
+            // query string. A missing searchDto is replaced by one with default values.
+            searchDto = searchDto ?? new ControlServersSearchDto();
             return CreateResponseMessageFromServiceResponse(
                 _serverTransaction.GetControlServers(
                     searchDto.Skip                    

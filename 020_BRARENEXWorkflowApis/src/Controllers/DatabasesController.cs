@@ -162,6 +162,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [HttpGet]
         public HttpResponseMessage ListSystemDatabases([FromUri]ImportDatabaseSearchDto searchDto)
         {
+            searchDto = searchDto ?? new ImportDatabaseSearchDto();
             return ProcessResponse(_dbTransaction.GetSystemDatabases(searchDto));
         }
 
@@ -241,6 +242,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [HttpGet]
         public HttpResponseMessage ListSystemDatabaseUsers([FromUri] ImportDatabaseSearchDto searchDto)
         {
+            searchDto = searchDto ?? new ImportDatabaseSearchDto();
             return ProcessResponse(_dbTransaction.GetSystemDatabaseUsers(searchDto));
         }
 

@@ -61,6 +61,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [ValidateModel]
         public HttpResponseMessage GetAllExchangePublicFolders([FromUri]ExchangePublicFolderSearchDto searchDto)
         {
+            searchDto = searchDto ?? new ExchangePublicFolderSearchDto();
             // The search criteria come from the query string through FromUri. The ValidateModel
             // filter runs before the body, so the body only sees a search object that passed
             // validation.

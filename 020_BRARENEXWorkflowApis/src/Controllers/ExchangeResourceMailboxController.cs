@@ -129,6 +129,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [ValidateModel]
         public HttpResponseMessage GetAllExchangeResourceMailboxs([FromUri] ExchangeResourceMailboxSearchDto searchDto)
         {
+            searchDto = searchDto ?? new ExchangeResourceMailboxSearchDto();
             // The owner UPN and organization are resolved to an AD user id first, because the
             // search works on that id rather than on the UPN.
             int ownerAduserId = _exgResourceMailboxTransaction.GetOwnerAduserId(searchDto.OwnerUpn,

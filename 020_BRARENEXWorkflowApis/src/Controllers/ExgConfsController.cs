@@ -564,6 +564,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Route("organizations-settings")]
         public HttpResponseMessage GetAllExchangeOrganizations([FromUri] OrganizationSyncSearchDto orgSearch)
         {
+            orgSearch = orgSearch ?? new OrganizationSyncSearchDto();
             try
             {
                 // The same boolean serves first as the permission flag and then as the

@@ -51,6 +51,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Route("~/menu-items")]
         public HttpResponseMessage GetAllMenuItems([FromUri] MenuItemSearchDto input)
         {
+            input = input ?? new MenuItemSearchDto();
             HttpResponseMessage response;
             try
             {
@@ -126,6 +127,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Route("custom")]
         public HttpResponseMessage GetAllCustomMenus([FromUri] CustomMenuSearchDto input)
         {
+            input = input ?? new CustomMenuSearchDto();
             HttpResponseMessage response;
             try
             {

@@ -53,6 +53,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [ValidateModel]
         public HttpResponseMessage GetAllExchangePublicFolders([FromUri] ExchangePublicFolderSearchDto searchDto)
         {
+            searchDto = searchDto ?? new ExchangePublicFolderSearchDto();
             // These values come from the caller's identity and overwrite whatever the query string
             // supplied. That means a search never runs outside the caller's own reseller or
             // organization scope. Non-reseller callers always search with ResellerId 0.

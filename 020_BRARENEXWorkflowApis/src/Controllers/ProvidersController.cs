@@ -28,6 +28,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [MethodImpl(MethodImplOptions.NoInlining)]
         public HttpResponseMessage GetProviderTypes([FromUri] ProviderSearchDto roleType)
         {
+            roleType = roleType ?? new ProviderSearchDto();
             return GetHttpResponseMessage(() =>
             {
                 return Request.CreateResponse(HttpStatusCode.OK, Success(roleType.RoleTypeId));

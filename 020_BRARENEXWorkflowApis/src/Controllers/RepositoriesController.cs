@@ -30,6 +30,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Route("", Name = "GetAllRepositories")]
         public HttpResponseMessage GetAllRepositories([FromUri] RepositorySearchDto searchDto)
         {
+            searchDto = searchDto ?? new RepositorySearchDto();
             if (searchDto.PaginationModel == null || (searchDto.PageNumber == null && searchDto.RecordsPerPage == null))
             {
                 searchDto.PageNumber = 1;

@@ -72,6 +72,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [HttpGet]
         public HttpResponseMessage ListSkypeWorkflows([FromUri] SkypeWorkflowSearchDto searchDetails)
         {
+            searchDetails = searchDetails ?? new SkypeWorkflowSearchDto();
             if (searchDetails.PaginationModel == null || (searchDetails.PageNumber == null && searchDetails.RecordsPerPage == null))
             {
                 searchDetails.PageNumber = 1;

@@ -313,6 +313,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
 
 		public HttpResponseMessage GetAllUsers([FromUri] UsersSearchDto searchDto)
 		{
+			searchDto = searchDto ?? new UsersSearchDto();
 			using (new StopWatchHelper(Log.Info, 800))
 			{
                 var userId = Rbac.UserId;
@@ -525,6 +526,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
 		[AllowDefaulter]
 		public HttpResponseMessage GetAllBillingProfiles([FromUri] BillingProfileSearchDto searchDto)
 		{
+			searchDto = searchDto ?? new BillingProfileSearchDto();
 			using (new StopWatchHelper(Log.Info))
 			{
 				var apiUserId = Rbac.UserId;

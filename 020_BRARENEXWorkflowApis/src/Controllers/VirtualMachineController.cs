@@ -360,6 +360,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [ValidateModel]
         public HttpResponseMessage ListVirtualMachines([FromUri]VirtualMachineSearchDto searchDto)
         {
+            searchDto = searchDto ?? new VirtualMachineSearchDto();
             var result = _virtualizationServerTransaction.ListVirtualMachines(searchDto.SortAction,searchDto.SortField,
                 searchDto.SortValue,searchDto.Page,searchDto.Rpp);
 

@@ -166,6 +166,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [ValidateModel]
         public HttpResponseMessage GetAllSystemWebsites([FromUri] ImportWebsiteSearchDto websiteSearchDto)
         {
+            websiteSearchDto = websiteSearchDto ?? new ImportWebsiteSearchDto();
             // The literal "system" fails the int constraint used on the id routes. Because of
             // that, "websites/system" cannot be read as a website id.
             return ProcessResponse(_websitesTransaction.GetSystemWebsites(websiteSearchDto));
@@ -183,6 +184,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [ValidateModel]
         public HttpResponseMessage GetSystemWebsiteDetails([FromUri] ImportWebsiteSearchDto websiteSearchDto)
         {
+            websiteSearchDto = websiteSearchDto ?? new ImportWebsiteSearchDto();
             // This uses the same search DTO as GetAllSystemWebsites. Only the extra "details"
             // segment tells the two routes apart.
             return ProcessResponse(_websitesTransaction.GetSystemWebsiteDetails(websiteSearchDto));
