@@ -44,6 +44,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [HttpGet]
         public HttpResponseMessage GetAllEmails([FromUri] EmailsSearchDto searchDto)
         {
+            searchDto = searchDto ?? new EmailsSearchDto();
             var conditionalApiUserId = ConditionalApiUserId;
             var notInheritApiPerm = new UserPermSearchDto()
             {
@@ -104,7 +105,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
                     {
                         Inherit = false,
                         WithAllUserQ = true,
-                        KeyConstant = BApp.Emailsconstants.ViewEmails
+                        KeyConstant = BApp.Emailsconstants.DeleteAllEmails
                     });
 
                 // The delete is refused unless the caller holds the all-users permission or owns
