@@ -78,6 +78,11 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             try
             {
+                if (searchDto == null)
+                {
+                    searchDto = new ExchangeDistributionListSearchDto();
+                }
+
                 if (searchDto.OwnerId == null)
                 {
                     searchDto.OwnerId = CurrentUser.Id;
@@ -757,6 +762,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Audit("ExchangeDistributionList", "GetExchangeListsByAdministrator", "", "")]
         public HttpResponseMessage GetExchangeListsByAdministrator([FromUri] GetExchangeDistributionListByAdministratorDto administratorDto)
         {
+            administratorDto = administratorDto ?? new GetExchangeDistributionListByAdministratorDto();
             try
             {
                 var apiuser = CurrentUser;

@@ -68,6 +68,11 @@ namespace BRARENEX.Workflow.Apis.Controllers
 		{
 			try
 			{
+				if (searchDto == null)
+				{
+					searchDto = new ExchangeDistributionListSearchDto();
+				}
+
 				if (searchDto.OwnerId == null)
 				{
 					searchDto.OwnerId = CurrentUser.Id;
