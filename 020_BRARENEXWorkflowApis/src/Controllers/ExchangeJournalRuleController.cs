@@ -40,8 +40,6 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Route("{organizationId:int:min(1)}/journal-rules")]
         public HttpResponseMessage AddExchangeJournalRule(int organizationId, ExchangeJournalRuleDto input)
         {
-            input.JournalingMailbox = organizationId.ToString();
-
             // validate organization
             ValidateOrganization(_organizationTransaction, organizationId);
 
@@ -130,8 +128,6 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Route("{organizationId:int:min(1)}/journal-rules/enable-disable")]
         public HttpResponseMessage EnableDisableExchangeJournalRule(int organizationId, ExchangeJournalRuleEnableDisableDto input)
         {
-            input.EnableJournaling = organizationId;
-            
             // validate organization
             ValidateOrganization(_organizationTransaction, organizationId);
             
