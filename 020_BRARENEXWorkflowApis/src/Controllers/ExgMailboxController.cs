@@ -1540,9 +1540,9 @@ namespace BRARENEX.Workflow.Apis.Controllers
         public HttpResponseMessage AddExgBulkMailbox(ExgBulkMailboxesDto input)
         {
             HttpResponseMessage response;
+            Object dataToReturn;
             try
             {
-                Object dataToReturn;
                 int exchangePolicyId = Convert.ToInt32(input.AccountPolicyId);
                 int organizationId = Convert.ToInt32(input.OrganizationId);
 
@@ -1571,7 +1571,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
                 return ActionContext.Request.CreateErrorResponse(HttpStatusCode.InternalServerError, Messages.ErrorOccurred);
             }
 
-            return ActionContext.Request.CreateResponse(HttpStatusCode.OK, response);
+            return ActionContext.Request.CreateResponse(HttpStatusCode.OK, dataToReturn);
         }
 
 
@@ -1582,9 +1582,9 @@ namespace BRARENEX.Workflow.Apis.Controllers
         public HttpResponseMessage UpdateExgBulkMailbox(int organizationId, ExgEditBulkMailboxDto inputDto)
         {
             HttpResponseMessage response;
+            Object dataToReturn;
             try
             {
-                Object dataToReturn;
                 int exchangePolicyId = Convert.ToInt32(inputDto.AccountPolicyId);
                 var serverRoleSettings = GetDefaultExchangeServerRoleConfig(organizationId, 1);
                 inputDto.AssignedExchangeRoleName = serverRoleSettings.ServerRoleName;
@@ -1615,7 +1615,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
                 return ActionContext.Request.CreateErrorResponse(HttpStatusCode.InternalServerError, Messages.ErrorOccurred);
             }
 
-            return ActionContext.Request.CreateResponse(HttpStatusCode.OK, response);
+            return ActionContext.Request.CreateResponse(HttpStatusCode.OK, dataToReturn);
         }
 
         #endregion
