@@ -51,6 +51,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [HttpGet]
         public HttpResponseMessage GetAllSystemDrives([FromUri]FileFolderSearchDto fileFolder)
         {
+            fileFolder = fileFolder ?? new FileFolderSearchDto();
             if (fileFolder.ServerId != 0)
                 Log.AddNewLog(this.GetNameIdentityId(), _ioTransaction.GetDriveServer(fileFolder.ServerId));
             var output = _ioTransaction.GetSystemDrivesStatus(fileFolder.SearchByLabel, null, fileFolder.ServerId);
@@ -93,7 +94,9 @@ namespace BRARENEX.Workflow.Apis.Controllers
 
             var mappedInputWithoutPassword = Mapper.Map<UncConnectivityInputDto>(input);
             var mappedInputWithPassword = Mapper.Map<UncConnectivityInputDto>(input);
-            mappedInputWithPassword.Password = ChannelProtector.Decrypt(mappedInputWithPassword.Password);
+            mappedInputWithPassword.Password = input.UseDefZpCoreCredentials && !input.IsZpCore
+                ? null
+                : ChannelProtector.Decrypt(mappedInputWithPassword.Password);
             var output = _ioTransaction.CheckUncConnectivity(mappedInputWithoutPassword);
             var responseMessage = output
                 ? this.Negotiate(HttpStatusCode.OK, mappedInputWithPassword)
