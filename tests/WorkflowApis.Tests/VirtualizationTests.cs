@@ -127,6 +127,14 @@ namespace WorkflowApis.Tests
         }
 
         [Fact]
+        public async Task IpAddressesAreListedWithoutAQueryString()
+        {
+            var token = Token();
+            await Call(HttpMethod.Post, "virtualization/ip-addresses", token, new { InternalNetwork = "10.1.0.0/24", InternalAddress = "10.1.0.5" }, HttpStatusCode.Created);
+            Assert.Equal("10.1.0.5", (string)(await Call(HttpMethod.Get, "virtualization/ip-addresses", token)).Single()["InternalAddress"]);
+        }
+
+        [Fact]
         public async Task ServersTheirRolesAndTheirDatabaseEngineAreManaged()
         {
             ProvisioningServers.Open();

@@ -44,22 +44,22 @@ namespace BRARENEX.Workflow.Apis.Controllers
             var dbByIpAddress = _ipAddressTransaction.GetFirstByIpAddressInternal(input.InternalAddress);
             var dbForInterNetworkCheck = _ipAddressTransaction.GetFirstByInternalNetwork(input.InternetNetwork);
             var dbByIpAddressForInter = _ipAddressTransaction.GetFirstByIpAddressInternal(input.InternetAddress);
-            if (dbByIpAddress != null && input.InternalAddress != null)
+            if (dbByIpAddress != null && input.InternalAddress != null && dbByIpAddress.InternalAddress == input.InternalAddress)
             {
-                return dbByIpAddress.InternalAddress == input.InternalAddress ? StatusCode(HttpStatusCode.Conflict) : null;
+                return StatusCode(HttpStatusCode.Conflict);
 
             }
-            if (dbForInternalCheck != null && input.InternalNetwork != null)
+            if (dbForInternalCheck != null && input.InternalNetwork != null && dbForInternalCheck.InternalNetwork == input.InternalNetwork)
             {
-                return dbForInternalCheck.InternalNetwork == input.InternalNetwork ? StatusCode(HttpStatusCode.Conflict) : null;
+                return StatusCode(HttpStatusCode.Conflict);
             }
-            if (dbByIpAddressForInter != null && input.InternetAddress != null)
+            if (dbByIpAddressForInter != null && input.InternetAddress != null && dbByIpAddressForInter.InternetAddress == input.InternetAddress)
             {
-                return dbByIpAddressForInter.InternetAddress == input.InternetAddress ? StatusCode(HttpStatusCode.Conflict) : null;
+                return StatusCode(HttpStatusCode.Conflict);
             }
-            if (dbForInterNetworkCheck != null && input.InternetNetwork != null)
+            if (dbForInterNetworkCheck != null && input.InternetNetwork != null && dbForInterNetworkCheck.InternetNetwork == input.InternetNetwork)
             {
-                return dbForInterNetworkCheck.InternetNetwork == input.InternetNetwork ? StatusCode(HttpStatusCode.Conflict) : null;
+                return StatusCode(HttpStatusCode.Conflict);
             }
             var ipAddress = _ipAddressTransaction.AddIpAddress(input);
             var responseMessage = ipAddress != null ? Negotiate(HttpStatusCode.Created, ipAddress) :
@@ -98,6 +98,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [ValidateModel]
         public HttpResponseMessage GetAllIpAddresses([FromUri]IpAddressSearchDto searchDto)
         {
+            searchDto = searchDto ?? new IpAddressSearchDto();
             searchDto.IsUserCall = true;
             var ipAddresses = _ipAddressTransaction.GetAllIpAddresses(searchDto);
             var responseMessage = Negotiate(HttpStatusCode.OK, ipAddresses);
