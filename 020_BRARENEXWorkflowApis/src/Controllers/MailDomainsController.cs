@@ -90,6 +90,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [ValidateModel]
         public HttpResponseMessage ListAllMailDomains([FromUri] MailDomainSearchDto searchDto)
         {
+            searchDto = searchDto ?? new MailDomainSearchDto();
             // INITIALISE
             int conditionalApiUserId;
 
@@ -264,7 +265,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
                 var applicationResource = new ApplicationResource();
 
                 // CALL METHOD
-                var application = _applicationsTransaction.GetApplicationDetail(ApiUserId, input.AppId);
+                var application = _applicationsTransaction.GetApplicationDetail(conditionalApiUserId, input.AppId);
 
                 // Update application resource
                 apiResource.Mail.MailDomainIds.Add(id);
@@ -274,7 +275,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
                 applicationResource.AssignApiResource(apiResource);
 
                 // Update application
-                _applicationsTransaction.UpdateApplication(ApiUserId, application.Name, application.Url, application.CacheWarmupUrl, application.EnvironmentVariables, application.EnvironmentVariablesMerge, application.CronTasks, application.CronTasksMerge, application.IsWarmupAllSlots, application.UseChrome, application.StartupFile, input.AppId, false, application.ApplicationMode, applicationResource.ApiResource, MergeType.Replace);
+                _applicationsTransaction.UpdateApplication(conditionalApiUserId, application.Name, application.Url, application.CacheWarmupUrl, application.EnvironmentVariables, application.EnvironmentVariablesMerge, application.CronTasks, application.CronTasksMerge, application.IsWarmupAllSlots, application.UseChrome, application.StartupFile, input.AppId, false, application.ApplicationMode, applicationResource.ApiResource, MergeType.Replace);
 
                 // ASSIGN application resource
                 mailServerResource.AssignApiResource(new ApiResource
@@ -293,7 +294,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
                 var websiteResource = new WebsiteResource();
 
                 // CALL METHOD
-                var website = _websitesTransaction.GetWebsiteDetail(ApiUserId, input.WebsiteId);
+                var website = _websitesTransaction.GetWebsiteDetail(conditionalApiUserId, input.WebsiteId);
 
                 // Update website resource
                 apiResource.Mail.MailDomainIds.Add(id);
@@ -302,7 +303,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
                 websiteResource.AssignApiResource(apiResource);
 
                 // Update website
-                _websitesTransaction.UpdateWebsite(ApiUserId, input.WebsiteId, website.ApplicationHostingMode, false, false, false, false, false, website.Name, website.DocumentRoot, website.ApplicationFramework, true, website.Cdn, website.NonWwwToWwwRedirect, websiteResource.ApiResource, website.IsWarmupAllSlots, website.CacheWarmupUrl, MergeType.Replace);
+                _websitesTransaction.UpdateWebsite(conditionalApiUserId, input.WebsiteId, website.ApplicationHostingMode, false, false, false, false, false, website.Name, website.DocumentRoot, website.ApplicationFramework, true, website.Cdn, website.NonWwwToWwwRedirect, websiteResource.ApiResource, website.IsWarmupAllSlots, website.CacheWarmupUrl, MergeType.Replace);
 
                 // ASSIGN website resource
                 mailServerResource.AssignApiResource(new ApiResource
@@ -1137,7 +1138,8 @@ namespace BRARENEX.Workflow.Apis.Controllers
             var list = _dnsTransaction.ListAllZones(conditionalApiUserId);
 
             // GET First
-            var dnsZone = list.SingleOrDefault(x => inputDto.Email.Contains(x.DomainName, StringComparison.CurrentCultureIgnoreCase));
+            var dnsZone = list.Where(x => inputDto.Email.Contains(x.DomainName, StringComparison.CurrentCultureIgnoreCase))
+                .OrderByDescending(x => x.DomainName.Length).FirstOrDefault();
 
             // CHECK IF EMPTY
             if (dnsZone == null)
