@@ -154,7 +154,7 @@ namespace BRARENEX.Workflow.Apis.Controllers {
                     return UnAuthorizedResponse();
                 }
 
-                input.SenderId = input.SenderId == 0 ? Convert.ToInt32(userId) : input.SenderId;
+                input.SenderId = Convert.ToInt32(userId);
                 var isMessage = _messageCenterTransaction.IsMessageAvailable(messageId,input.SenderId);
                 if (isMessage == false) {
                     return ApiResponse("Act not found.", HttpStatusCode.NotFound);
@@ -213,7 +213,7 @@ namespace BRARENEX.Workflow.Apis.Controllers {
                     return UnAuthorizedResponse();
                 }
                 flag = !string.IsNullOrWhiteSpace(flag) ? flag.Trim() : flag;
-                ownerId = ownerId == 0 ? Convert.ToInt32(userId) : ownerId;
+                ownerId = ConditionalGetUserIdForDataSet(ownerId == 0 ? (int?)null : ownerId);
 
                 var inMessages = _messageCenterTransaction.GetReceivedMessages(ownerId,flag);
                 return Content(HttpStatusCode.OK, inMessages);
