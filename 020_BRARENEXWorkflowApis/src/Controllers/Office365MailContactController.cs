@@ -71,18 +71,15 @@ namespace BRARENEX.Workflow.Apis.Controllers
             // cannot create a contact in an organization outside their rights.
             var perm = _userPermTransaction.ValidateResourcePermsByType(GetAppIdAndAppType().AppId, appObj.AppType, appObj.GetRootAppType(), input.OrganizationId, ValidClientId, UserRole, this);
             // ValidateResourcePermsByType returns either a string verdict or a permission object.
-            // A non-string result means access is scoped, and the object it returns is reused as
-            // the request DTO for the create call, so it has to be an ExchangeMailContactDto here,
-            // or the casts below throw.
+            // A non-string result means access is scoped, and the posted input is sent to the
+            // create call.
             if (perm.GetType() != typeof(string))
             {      
-                ((ExchangeMailContactDto)perm).ConditionalApiUserId = GetApiUser();
-                ((ExchangeMailContactDto)perm).ApiUserId = user;
-                ((ExchangeMailContactDto)perm).DelegatedGrants = DelegatedGrants;
-                // The scoped branch sends the object returned by the permission check, not the
-                // posted input, to the transaction. Fields in input reach the create call only if
-                // that check copied them in.
-                return ProcessResponse(_exchangeMailContactTransaction.AddExchangeMailContact((ExchangeMailContactDto)perm));
+                input.ConditionalApiUserId = GetApiUser();
+                input.ApiUserId = user;
+                input.DelegatedGrants = DelegatedGrants;
+                // The scoped branch sends the posted input to the transaction.
+                return ProcessResponse(_exchangeMailContactTransaction.AddExchangeMailContact(input));
             }
             // The string "All" is the only verdict that lets the posted input go through
             // unchanged. Any other string falls through to the empty response below.
@@ -108,6 +105,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [HttpGet]
         public HttpResponseMessage GetAllExchangeMailContacts([FromUri]ExchangeMailContactSearchDto searchDto)
         {
+            searchDto = searchDto ?? new ExchangeMailContactSearchDto();
             var appObj = GetAppIdAndAppType();
             if (searchDto.OrganizationId != null)
             {
