@@ -63,6 +63,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
                 {
                     // isWindow filters by template platform, alongside paging and the display-name
                     // search.
+                    searchDto = searchDto ?? new VmOsTemplateSearchDto();
                     var scripts =
                         _osTemplatesTransaction.GetAllOsTemplates(searchDto.perPage, searchDto.pageNo,
                             searchDto.displayName, searchDto.isWindow);
