@@ -70,6 +70,15 @@ namespace WorkflowApis.Tests
         }
 
         [Fact]
+        public async Task APlansRecurringDurationsAreReadThroughThePlan()
+        {
+            var token = Token();
+            var id = (int)(await Call(HttpMethod.Post, "plans", token, new { Plan = new { DisplayName = "Monthly" } }))["Item"]["Id"];
+            Backend.ItemRecurringDurations.Add(new ItemRecurringDurationRecord { ItemId = id, ItemType = "Plan", Price = 5 });
+            Assert.Equal(5m, (decimal)(await Call(HttpMethod.Get, $"plans/{id}/recurring-durations", token))["Price"]);
+        }
+
+        [Fact]
         public async Task GatewaysAreSetUpForTheOwnerAndItsUsers()
         {
             var token = Token();

@@ -243,6 +243,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [MethodImpl(MethodImplOptions.NoInlining)]
         public HttpResponseMessage GetAllPlans([FromUri] PlanSearchDto searchDto)
         {
+            searchDto = searchDto ?? new PlanSearchDto();
             CurrentAction = "GetPlanDetails";
 
             return GetHttpResponseMessage(() =>
@@ -365,7 +366,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         /// </summary>
         /// <param name="sourceItemId">id of the package</param>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        [Route("{planId:int:min(1)}/recurring-durations")]
+        [Route("{sourceItemId:int:min(1)}/recurring-durations")]
         [HttpGet]
         public HttpResponseMessage GetItemRecurringDurations(int sourceItemId)
         {
