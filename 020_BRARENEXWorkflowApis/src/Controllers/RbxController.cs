@@ -140,6 +140,9 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Audit("Rbx", "RebuildServer", "input.ServerId")]
         public HttpResponseMessage RebuildServer(int serverId, RbxRestoreServerDto input)
         {
+            if (input == null)
+                return HttpStatus<StatusDto>(HttpStatusCode.BadRequest, CreateStatus((int)HttpStatusCode.BadRequest, AppConstants.ERROR_STATUS, ""));
+
             var t1 = System.Threading.Tasks.Task.Factory.StartNew(() =>
             {
                 var apiUserId = GetUserId();
@@ -152,6 +155,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
 
                 rbxRestoreManager.Resume();
             });
+            t1.ContinueWith(t => LogManager.LogError<RbxController>("Error in RebuildServer", t.Exception), System.Threading.Tasks.TaskContinuationOptions.OnlyOnFaulted);
 
             var statusDto = CreateStatus((int)ErrorCodes.OK);
             return HttpStatus<StatusDto>(HttpStatusCode.OK, statusDto);
