@@ -140,7 +140,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         /// <param name="sourceItemId">'sourceItemId' of the item for which recurring durations needs to be retrieved</param>
         /// <returns>HttpResponseMessage instance</returns>
         [HttpGet]
-        [Route("{addonId:int:min(1)}/recurring-durations")]
+        [Route("{sourceItemId:int:min(1)}/recurring-durations")]
         public HttpResponseMessage GetItemRecurringDurations(int sourceItemId)
         {
             var durations = itemRecurringDurationsTransaction.Get(sourceItemId);
