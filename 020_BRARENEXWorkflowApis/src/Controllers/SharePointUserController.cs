@@ -70,7 +70,12 @@ namespace BRARENEX.Workflow.Apis.Controllers
             input.OrganizationId = _serverResourcesReportTransaction.GetUserOrganization(userId, siteId).Result.ClientId;
             // Only the first server of the BitaratSharePoint type is used, even when the site has
             // more than one server.
-            var serverId = _serversTransaction.GetSiteServers(siteId).Result.FirstOrDefault(p => p.ServerTypeId == (int)ServerTypeNames.BitaratSharePoint).Id;
+            var server = _serversTransaction.GetSiteServers(siteId).Result.FirstOrDefault(p => p.ServerTypeId == (int)ServerTypeNames.BitaratSharePoint);
+            if (server == null)
+            {
+                return BuildResponse(MessageConstants.Error, null, HttpStatusCode.BadRequest);
+            }
+            var serverId = server.Id;
             // The user name from the request is passed to IdentifyUserNameDomain together with the
             // value of the first Domain attribute on that server. The result replaces
             // input.UserName before the user is added.
