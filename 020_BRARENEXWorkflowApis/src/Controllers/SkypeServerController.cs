@@ -164,6 +164,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Route("line-uris")]
         public HttpResponseMessage ListUserLineUris([FromUri]LineUriSearchDto searchDetails)
         {
+            searchDetails = searchDetails ?? new LineUriSearchDto();
             long totalResults;
             var list = _lineUriTransaction.List(searchDetails.Offset, searchDetails.Records, out totalResults, SearchHelper.GetSearchTermModel(searchDetails.SearchTerm), SearchHelper.GetColumnSearchDictionary(searchDetails.ColumnFilter), UserIdentity);
 
@@ -205,15 +206,15 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             var apiUserId = GetApiUserIdOrDefault();
             var assiged  = new List<AssignLineUriDto>();
-            // The scope is never completed, so under System.Transactions semantics anything
-            // enlisted in it is rolled back on dispose even though the assigned list is still
-            // returned.
-            using (new TransactionScopeWithoutTimeout())
+            // The scope is completed once every assignment has run, so the assignments are
+            // committed together on dispose.
+            using (var scope = new TransactionScopeWithoutTimeout())
             {
                 // Each requested line URI is assigned in turn inside one transaction scope. An
                 // assignment that returns null is left out of the response, and a null priority is
                 // reported as 0, so the response can list fewer entries than were sent.
                 assiged.AddRange(from uri in input.LineUris let result = _lineUriTransaction.AssignLineUri2User(uri.LineUriId, userId, apiUserId) where result != null select new AssignLineUriDto(){LineUriId = uri.LineUriId, Priority = result.Priority.HasValue ? result.Priority.Value : 0});
+                scope.Complete();
             }
             return Request.SuccessResponse(assiged);
         }
