@@ -53,6 +53,16 @@ namespace WorkflowApis.Tests
         }
 
         [Fact]
+        public async Task OnPremiseSkypeUsersStopAtTheirRegistrarPoolsLimit()
+        {
+            var token = Token();
+            Backend.Servers.Add(new ServerRecord { SystemName = "lync1", RegistrarPools = { new SkypeRegistrarPoolDto { Id = 5, Fqdn = "pool1.contoso.com", SkypeUsersNumber = 1 } } });
+            var domain = Backend.SipDomains.Add(new SipDomainRecord { Domain = { Name = "contoso.com", OrganizationId = 4 } }).Id;
+            await Call(HttpMethod.Post, "skype/users", token, new { SipAddress = "ann@contoso.com", SkypeSipDomainId = domain, UserType = 1, SkypeRegistrarPoolId = 5 }, HttpStatusCode.Created);
+            await Call(HttpMethod.Post, "skype/users", token, new { SipAddress = "bob@contoso.com", SkypeSipDomainId = domain, UserType = 1, SkypeRegistrarPoolId = 5 }, HttpStatusCode.BadRequest);
+        }
+
+        [Fact]
         public async Task UsersAreAddedToTheSeededSharePointSite()
         {
             var token = await SeededAdministrator();

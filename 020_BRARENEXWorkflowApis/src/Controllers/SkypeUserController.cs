@@ -113,21 +113,19 @@ namespace BRARENEX.Workflow.Apis.Controllers
                 if (pool == null)
                     return Request.CreateResponse(System.Net.HttpStatusCode.NotFound);
 
-                // Keeps only on-premise users that carry a pool Id. If none carries one, the list
-                // is empty and the count below becomes 0.
-                List<SkypeUserDto> onlyOnPremiseUsersInPool = onlyOnPremiseUsers.Any(sip => sip.SkypeRegistrarPoolId != null) ? onlyOnPremiseUsers.Where(sip => sip.SkypeRegistrarPoolId != null).ToList() : new List<SkypeUserDto>();
+                // Keeps only on-premise users that carry a pool Id or a pool name. If none carries
+                // either, the list is empty and the count below becomes 0.
+                List<SkypeUserDto> onlyOnPremiseUsersInPool = onlyOnPremiseUsers.Any(sip => sip.SkypeRegistrarPoolId != null || sip.SkypeRegistrarPoolName != null) ? onlyOnPremiseUsers.Where(sip => sip.SkypeRegistrarPoolId != null || sip.SkypeRegistrarPoolName != null).ToList() : new List<SkypeUserDto>();
 
-                // Further narrows the list to users that also carry a pool name. The emptiness
-                // test runs on the full on-premise list, but the filter runs on the already
-                // narrowed list.
-                onlyOnPremiseUsersInPool = onlyOnPremiseUsers.Any(sip => sip.SkypeRegistrarPoolName != null) ? onlyOnPremiseUsersInPool.Where(sip => sip.SkypeRegistrarPoolName != null).ToList() : new List<SkypeUserDto>();
+                // Applies the same pool Id or pool name filter again. The emptiness test runs on
+                // the full on-premise list, but the filter runs on the already narrowed list.
+                onlyOnPremiseUsersInPool = onlyOnPremiseUsers.Any(sip => sip.SkypeRegistrarPoolId != null || sip.SkypeRegistrarPoolName != null) ? onlyOnPremiseUsersInPool.Where(sip => sip.SkypeRegistrarPoolId != null || sip.SkypeRegistrarPoolName != null).ToList() : new List<SkypeUserDto>();
 
-                // Counts the users already in the chosen pool. A match by pool Id is preferred. If
-                // no user matches by Id, it falls back to matching the pool name against the
-                // pool's Fqdn, and otherwise the count is 0. Example: with pool Id 5, three users
-                // with Id 5 give 3. If none has Id 5 but two have a pool name equal to the Fqdn,
-                // the count is 2.
-                int numberOfOnlyOnPremiseUsers = onlyOnPremiseUsersInPool.Any(sip => sip.SkypeRegistrarPoolId == pool.Id) ? onlyOnPremiseUsersInPool.Count(sip => sip.SkypeRegistrarPoolId == pool.Id) : onlyOnPremiseUsersInPool.Any(sip => sip.SkypeRegistrarPoolName == pool.Fqdn) ? onlyOnPremiseUsersInPool.Count(sip => sip.SkypeRegistrarPoolName == pool.Fqdn) : 0;
+                // Counts the users already in the chosen pool. A user with a pool Id is matched by
+                // Id; a user with only a pool name is matched against the pool's Fqdn. Example:
+                // with pool Id 5, three users with Id 5 and two users with no Id but a pool name
+                // equal to the Fqdn give 5.
+                int numberOfOnlyOnPremiseUsers = onlyOnPremiseUsersInPool.Count(sip => sip.SkypeRegistrarPoolId != null ? sip.SkypeRegistrarPoolId == pool.Id : sip.SkypeRegistrarPoolName == pool.Fqdn);
 
                 // This must run before the capacity comparison. Comparing a null int? with <=
                 // yields false, so a pool with no defined limit would otherwise pass as having
@@ -186,6 +184,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [ValidateModel]
         public HttpResponseMessage ListSkypeUsers([FromUri]SkypeUserSearchDto searchDetails)
         {
+            searchDetails = searchDetails ?? new SkypeUserSearchDto();
             // The search object bound from the query string also drives paging. The same instance
             // is passed to the paging helper below.
             SkypeUserListDetailedDto output = _skypeUserTransaction.GetSkypeUsers(searchDetails);
