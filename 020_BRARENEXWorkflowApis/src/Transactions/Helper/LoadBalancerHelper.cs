@@ -139,9 +139,8 @@ namespace BRARENEX.Workflow.Apis.Transactions.Helper
         public int GetSeverRoleIdForDatabase(int userId, int serverRoleId, string serverRole, string providerName,
             int websiteServerId = 0, bool assumeAuto = false)
         {
-            // Unlike GetSeverRoleId, this reads the customer setting even for userId -1, so a
-            // setting row must exist for every caller.
-            var disAllowNewSignup = _customerSettingTransaction.GetSingleOrDefault(x => x.UserId == userId)
+            // As in GetSeverRoleId, a userId of -1 skips the customer setting lookup here.
+            var disAllowNewSignup = userId != -1 && _customerSettingTransaction.GetSingleOrDefault(x => x.UserId == userId)
                 .DisAllowNewSignup;
 
             var status = !disAllowNewSignup ? (int)StatusTypes.Enabled : (int)StatusTypes.Skip;
@@ -309,21 +308,20 @@ namespace BRARENEX.Workflow.Apis.Transactions.Helper
                     cpuWorkload = filteredServer.Hostings.Sum(x => x.CpuCores ?? 0);
                 }
 
-                // Each non-null collection overwrites the sums from the one before, so the last
-                // non-null one among Hostings, VirtualPrivateServers and DedicatedServers sets the
-                // workload.
+                // The sums of every non-null collection among Hostings, VirtualPrivateServers and
+                // DedicatedServers are added together to give the workload.
                 if (filteredServer.VirtualPrivateServers != null)
                 {
-                    hddWorkload = filteredServer.VirtualPrivateServers.Sum(x => x.HardDriveSizeMb ?? 0);
-                    ramWorkload = filteredServer.VirtualPrivateServers.Sum(x => x.RamSizeMb ?? 0);
-                    cpuWorkload = filteredServer.VirtualPrivateServers.Sum(x => x.CpuCores ?? 0);
+                    hddWorkload += filteredServer.VirtualPrivateServers.Sum(x => x.HardDriveSizeMb ?? 0);
+                    ramWorkload += filteredServer.VirtualPrivateServers.Sum(x => x.RamSizeMb ?? 0);
+                    cpuWorkload += filteredServer.VirtualPrivateServers.Sum(x => x.CpuCores ?? 0);
                 }
 
                 if (filteredServer.DedicatedServers != null)
                 {
-                    hddWorkload = filteredServer.DedicatedServers.Sum(x => x.HardDriveSizeMb ?? 0);
-                    ramWorkload = filteredServer.DedicatedServers.Sum(x => x.RamSizeMb ?? 0);
-                    cpuWorkload = filteredServer.DedicatedServers.Sum(x => x.CpuCores ?? 0);
+                    hddWorkload += filteredServer.DedicatedServers.Sum(x => x.HardDriveSizeMb ?? 0);
+                    ramWorkload += filteredServer.DedicatedServers.Sum(x => x.RamSizeMb ?? 0);
+                    cpuWorkload += filteredServer.DedicatedServers.Sum(x => x.CpuCores ?? 0);
                 }
 
                 var totalWorkload = hddWorkload + ramWorkload + cpuWorkload;
@@ -393,8 +391,7 @@ namespace BRARENEX.Workflow.Apis.Transactions.Helper
                 if (baseOsTypeId > 0)
                 {
                     // With a base OS set, a server counts only if one of its templates supports
-                    // that OS and has a datastore linked to it. Free space is not checked on this
-                    // path.
+                    // that OS and has a datastore linked to it with room for the requested disk.
                     var serverTemplates = sortedServer.HostingTemplateServers;
 
                     if (!serverTemplates.Any())
@@ -414,7 +411,8 @@ namespace BRARENEX.Workflow.Apis.Transactions.Helper
                         }
 
                         var dataStore = sortedServer.HostingTemplateServerDataStores
-                            .FirstOrDefault(x => x.HostingTemplateServerId == serverTemplate.HostingTemplateServerId);
+                            .FirstOrDefault(x => x.HostingTemplateServerId == serverTemplate.HostingTemplateServerId &&
+                                                 (x.UsedSize + reqHardDriveSize) <= x.TotalSize);
 
 
                         if (dataStore == null)
