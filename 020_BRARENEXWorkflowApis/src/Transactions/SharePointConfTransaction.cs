@@ -114,6 +114,7 @@ namespace BRARENEX.Workflow.Apis.Transactions
                             // from the first such type; otherwise the mapped value stays.
                             if (apiUserSiteType != null) spSite.SharePointSiteTypeID = apiUserSiteType.ApiSiteType.SharePointSiteTypeID;
 
+                            spSite.SharePointUsers.Clear();
                             x.SharePointUsers.ToList().ForEach(u =>
                             {
                                 var spUser = Mapper.Map<SharePointUser, SharepointUserDto>(u);
@@ -135,13 +136,13 @@ namespace BRARENEX.Workflow.Apis.Transactions
                                         var newInRole = new SharepointUserDto();
                                         Mapper.CreateMap<SharepointUserDto, SharepointUserDto>()
                                                 .ForMember(man => man.SharePointSiteRoles, opt => opt.Ignore());
-                                        // The copy ignores SharePointSiteRoles, so newInRole is
-                                        // added without roles. A user with two permitted roles is
-                                        // added twice.
+                                        // The copy ignores SharePointSiteRoles, so newInRole has
+                                        // no roles. spUser, which carries the permitted roles, is
+                                        // added once, on its first permitted role.
                                         AutoMapper.Mapper.Map<SharepointUserDto, SharepointUserDto>(spUser,
                                                 newInRole);
 
-                                        spSite.SharePointUsers.Add(newInRole);
+                                        if (spUser.SharePointSiteRoles.Count == 1) spSite.SharePointUsers.Add(spUser);
                                     }
                                 });
                             });
