@@ -109,6 +109,7 @@ namespace ObmeLix.UI.Visualization.Graph
 		private Point scrollStartPoint;
 		private Point scrollStartOffset;
 		private BackgroundWorker m_populateWorker;
+		private bool m_isRepopulatePending;
 		private double m_miniMapRatio;
 		private bool m_isMiniMapPanning;
 		private double m_miniGraphX;
@@ -125,14 +126,16 @@ namespace ObmeLix.UI.Visualization.Graph
 			m_isInitializingGraph = true;
 			OnRefreshStarted();
 			graphNodesHash.Clear();
-			ClearGraph();
 			// Cancelling only sets a flag that PopulateChildren polls. The old worker may keep
-			// running briefly, and its completion is discarded by the sender check in
-			// worker_RunWorkerCompleted.
+			// running briefly, so the new population is started from worker_RunWorkerCompleted
+			// once it has finished.
 			if (null != m_populateWorker && m_populateWorker.IsBusy)
 			{
 				m_populateWorker.CancelAsync();
+				m_isRepopulatePending = true;
+				return;
 			}
+			ClearGraph();
 			m_populateWorker = new BackgroundWorker();
 			m_populateWorker.DoWork += worker_DoWork;
 			m_populateWorker.RunWorkerCompleted += worker_RunWorkerCompleted;
@@ -184,14 +187,19 @@ namespace ObmeLix.UI.Visualization.Graph
 		private void worker_RunWorkerCompleted(object eventSender, RunWorkerCompletedEventArgs eventArgs)
 		{
 			BackgroundWorker bgWorker = eventSender as BackgroundWorker;
-			// Only the most recent worker's result counts. A worker replaced by a later
-			// PopulateAsync call still completes, but returns here without drawing or touching
-			// state.
+			// Only the most recent worker's result counts. Any other worker returns here without
+			// drawing or touching state.
 			if (bgWorker != m_populateWorker)
 			{
 				return;
 			}
 			m_populateWorker = null;
+			if (m_isRepopulatePending)
+			{
+				m_isRepopulatePending = false;
+				PopulateAsync();
+				return;
+			}
 			if (!eventArgs.Cancelled && (null == eventArgs.Error))
 			{
 				RedrawAll();
