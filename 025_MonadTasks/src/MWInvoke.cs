@@ -70,9 +70,8 @@ namespace MonadTasks
             {
                 return iError;
             }
-            // The flag is set before any work, so a second call returns 0 at once even if this
-            // attempt failed.
-            m_bInit = true;
+            // The flag is set only after every runspace has opened, so a failed attempt can be
+            // retried.
             trc = new TraceLog(m_ITrace);
             trc.Trace(TraceFlag.INFO, TraceHelperId.IDS_TRACEID_METHODENTRY, Tracer);
             try
@@ -136,6 +135,7 @@ namespace MonadTasks
                 m_rspcRBL = RunspaceFactory.CreateRunspace(m_host, m_rc);
                 m_rspcRBL.Open();
                 m_riRBL = new RunspaceInvoke(m_rspcRBL);
+                m_bInit = true;
             }
             catch (RuntimeException e)
             {
@@ -950,7 +950,8 @@ namespace MonadTasks
 
                 // An error record is mapped to MT_CREATEGROUP by CheckErrorList, but because it
                 // throws, the catch below replaces that with MT_RESTOREMB.
-                results = m_riRBL.Invoke(m_restoreMailboxCmd, input, out errList);
+                // Init2 leaves m_riRBL unset; the remote session runspace is used then.
+                results = (m_riRBL ?? m_ri).Invoke(m_restoreMailboxCmd, input, out errList);
                 CheckErrorList(errList, (int)KnownErrors.MT_CREATEGROUP,
                                     ref iError);
             }

@@ -63,5 +63,15 @@ namespace RemainingParts.Tests
 			Assert.Contains("PSCredential 'DOM\\o''adm',$password; ", cmd);
 			Assert.EndsWith("/PowerShell/ -Authentication Kerberos -Credential $cred; Import-PSSession $Session;", cmd);
 		}
+
+		[Fact]
+		public void RestoreMailboxRunsInTheRemoteSession()
+		{
+			MWInvoke invoke = new MWInvoke();
+			invoke.SetTraceObject(new TraceClass());
+			Assert.Equal(0, invoke.Init2("DOM", "", ""));
+			Assert.Equal(0, invoke.RestoreMailbox("guid-2", "RSG", 0));
+			Assert.Equal("restore-mailbox -confirm:$false -identity 'guid-2' -RSGDatabase 'RSG'", RunspaceInvoke.History.Last());
+		}
 	}
 }
