@@ -63,6 +63,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
             catch (Exception ex)
             {
                 ASTrace.TraceError("ABFuncServiceImpl", "ConnectPellaRa exception {0}", ex.Message);
+                iRet = (int)CommunicationFoundationErrorCode.CommunicationFoundationErrorCodeInternalError;
             }
 
             // A non-zero result from the wrapper always becomes a fault, and no session is added
