@@ -234,6 +234,11 @@ namespace ObmeLix.CommunicationFoundation.Impl
                                 mapOfNodeToPatches[matchedNode] = new List<NodeAppInfo>();
                             }
 
+                            if (matchedAgent != null && lastBKTime > matchedNode.LastSuccessfulBackup)
+                            {
+                                matchedNode.LastSuccessfulBackup = lastBKTime;
+                            }
+
                             bool noPatchInfo = false;
                             string patchVersion = string.Empty;
                             try

@@ -39,6 +39,10 @@ namespace ObmeLix.CommunicationFoundation.Impl
                                 {2} 
                                 group by rhostname, ostype having sum(case ashost.IsVisible when 1 then 1 when 3 then 1 else 0 end) > 0) h 
                                     on h.ostype not in (71,542, 720) and a.phost = h.rhostname and h.rhostname like ? {0}", GetNodesPatternEscape(), tierStr, GroupFilterString(nodeFilter.Group));
+                if (nodeFilter.Tier >= 0)
+                {
+                    leftJoinSql = string.Format("{0} and h.tier = ? ", leftJoinSql);
+                }
             }
             else if(nodeFilter.Tier >= 0)
             {
@@ -206,6 +210,10 @@ namespace ObmeLix.CommunicationFoundation.Impl
                                 {2} 
                                 group by rhostname, ostype having sum(case ashost.IsVisible when 1 then 1 when 3 then 1 else 0 end) > 0) h 
                                     on h.ostype not in (71,542, 720) and atp.phost = h.rhostname and h.rhostname like ? {0}", GetNodesPatternEscape(), tierStr, GroupFilterString(nodeFilter.Group));
+                if (nodeFilter.Tier >= 0)
+                {
+                    leftJoinSql = string.Format("{0} and h.tier = ? ", leftJoinSql);
+                }
             }
             else if(nodeFilter.Tier >= 0)
             {
@@ -341,6 +349,11 @@ namespace ObmeLix.CommunicationFoundation.Impl
                                 apps.Add(nodeApp);
 
                                 patchDics[nodeApp] = new List<NodeAppInfo>();
+                            }
+
+                            if (linuxAgent != null && lastsuccbk > nodeApp.LastSuccessfulBackup)
+                            {
+                                nodeApp.LastSuccessfulBackup = lastsuccbk;
                             }
 
                             bool bInvalid = false;
