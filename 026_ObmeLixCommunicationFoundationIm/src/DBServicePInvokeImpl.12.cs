@@ -406,11 +406,10 @@ namespace ObmeLix.CommunicationFoundation.Impl
                         while (reader.Read())
                         {
                             string nodename = GetString(reader, "rhostname");
-                            // Any EvteTo-category row for the current host adds the PullAgent
-                            // flag, including the first row of a new host. The branches below then
-                            // overwrite agt on a host change, so the flag survives only through
-                            // the explicit assignments there.
-                            if (GetOsTypeCategoryFromOsType(GetInt32(reader, "ostype")) == OsTypeCategory.VM_EvteTo)
+                            // Any later EvteTo-category row for the current host adds the PullAgent
+                            // flag. On a host change the branches below set agt from this row
+                            // through their own explicit assignments.
+                            if (nodename == hostName && GetOsTypeCategoryFromOsType(GetInt32(reader, "ostype")) == OsTypeCategory.VM_EvteTo)
                             {
                                 agt |= AgentType.PullAgent;
                             }
@@ -441,8 +440,8 @@ namespace ObmeLix.CommunicationFoundation.Impl
                                 // versionnum is split into a whole part and five fractional digits
                                 // scaled by 100000. Example: 12.00005 gives major 12 and minor 5.
                                 // Floating-point error can make the scaled difference land just
-                                // under an integer, and the cast then truncates it down by one.
-                                minorVersion = (int)((versionnum * 100000) - (majorVersion * 100000));
+                                // under an integer, so it is rounded before the cast.
+                                minorVersion = (int)Math.Round((versionnum * 100000) - (majorVersion * 100000));
                                 // For major version 12, a fractional part of 1 to 4 is read as a
                                 // service pack number rather than a minor version. Example:
                                 // 12.00003 becomes servicePack 3 with minor 0, while 12.00005
@@ -474,7 +473,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
                                 servicePack = GetInt32(reader, "ServicePack");
                                 double versionnum = GetDouble(reader, "versionnum");
                                 majorVersion = (int)versionnum;
-                                minorVersion = (int)((versionnum * 100000) - (majorVersion * 100000));
+                                minorVersion = (int)Math.Round((versionnum * 100000) - (majorVersion * 100000));
                                 if (majorVersion == 12 && minorVersion < 5 && minorVersion > 0)
                                 {
                                     servicePack = minorVersion;

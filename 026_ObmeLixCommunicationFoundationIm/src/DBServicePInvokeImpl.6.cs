@@ -499,7 +499,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
                             AgentDistribution distributionRow = new AgentDistribution();
                             double version = GetDouble(reader, "version");
                             distributionRow.MajorVersion = (int)version;
-                            distributionRow.MinorVersion = (int)(version * 100000 - distributionRow.MajorVersion * 100000);
+                            distributionRow.MinorVersion = (int)Math.Round(version * 100000 - distributionRow.MajorVersion * 100000);
                             if (distributionRow.MajorVersion == 12 && distributionRow.MinorVersion < 5)
                             {
                                 distributionRow.MinorVersion = 0;

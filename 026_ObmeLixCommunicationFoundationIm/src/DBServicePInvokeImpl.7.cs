@@ -144,9 +144,9 @@ namespace ObmeLix.CommunicationFoundation.Impl
                                 double versioNumber = GetDouble(reader, "versionnum");
                                 int majorVersionNumber = (int)versioNumber;
                                 // Recovers the minor part from the stored double, e.g. 12.00003
-                                // gives 3. Floating-point error could truncate to one less, since
-                                // the cast rounds down.
-                                int minorVersionNumber = (int)((versioNumber * 100000) - (majorVersionNumber * 100000));
+                                // gives 3. The difference is rounded, since floating-point error
+                                // can leave it just under an integer.
+                                int minorVersionNumber = (int)Math.Round((versioNumber * 100000) - (majorVersionNumber * 100000));
                                 // For version 12, a minor of 1 to 4 stands for the service pack
                                 // and overrides the ServicePack column.
                                 if (majorVersionNumber == 12 && minorVersionNumber < 5 && minorVersionNumber > 0)
@@ -194,7 +194,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
 
                             double versioNumber = GetDouble(reader, "versionnum");
                             int majorVersionNumber = (int)versioNumber;
-                            int minorVersionNumber = (int)((versioNumber * 100000) - (majorVersionNumber * 100000));
+                            int minorVersionNumber = (int)Math.Round((versioNumber * 100000) - (majorVersionNumber * 100000));
                             if (majorVersionNumber == 12 && minorVersionNumber < 5 && minorVersionNumber > 0)
                             {
                                 previousServicePack = minorVersionNumber;
@@ -223,7 +223,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
 
                             double versioNumber = GetDouble(reader, "versionnum");
                             int majorVersionNumber = (int)versioNumber;
-                            int minorVersionNumber = (int)((versioNumber * 100000) - (majorVersionNumber * 100000));
+                            int minorVersionNumber = (int)Math.Round((versioNumber * 100000) - (majorVersionNumber * 100000));
                             if (majorVersionNumber == 12 && minorVersionNumber < 5 && minorVersionNumber > 0)
                             {
                                 previousServicePack = minorVersionNumber;
