@@ -193,7 +193,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
 		                        inner join (
 			                        select k.no, Max(k.starttime) as starttime from asjob k 
 			                        GROUP BY k.no) as m
-		                        on l.starttime = m.starttime
+		                        on l.starttime = m.starttime AND l.no = m.no
 
 		                        inner join (
 			                        Select * from asjobmap Where jobid = masterslaveflag
