@@ -505,11 +505,11 @@ namespace ObmeLix.CommunicationFoundation.Impl
                 case DeviceTypeOnMedia.Dedupe:
                     //for Dedupe, dedupeDevice flag must be 1 and backupToDisk flag omited.
                     return " AND astape.tapeflag_ext & 1 = 1 ";
-                // This test checks only the mediacode, so it can include dedupe or cloud tapes
-                // that are not disk mediacodes.
+                // This test checks the mediacode and the &5 flags, so dedupe and cloud tapes are
+                // left out, as in the distribution CASE.
                 case DeviceTypeOnMedia.Tape:
                     //for Tape, no dedupeDevice flag and no backupToDisk.
-                    return " AND astape.mediacode NOT IN (-9, 247, -14, 242) ";
+                    return " AND astape.mediacode NOT IN (-9, 247, -14, 242) AND ISNULL(astape.tapeflag_ext, 0) & 5 = 0 ";
                 case DeviceTypeOnMedia.Cloud:
                     //for cloud, cloudDevice flag must be 4
                     return " AND astape.tapeflag_ext & 4 = 4";
