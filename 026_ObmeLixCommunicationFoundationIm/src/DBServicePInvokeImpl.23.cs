@@ -112,7 +112,8 @@ namespace ObmeLix.CommunicationFoundation.Impl
                                             inner join tbl_wcf_fragment_record f on v.ID = f.volumeID and v.nodeId = f.nodeID
                                             inner join tbl_wcf_diskInfo d on d2v.diskID = d.ID
                                             {0}
-                                            where v.FreeSpacePercent >= ? and v.FreeSpacePercent <= ? and ashost.IsVisible <> 2"
+                                            where v.FreeSpacePercent >= ? and v.FreeSpacePercent <= ? and ashost.IsVisible <> 2
+                                            order by NodeName, MountPoint"
                                             , computeVersionTier);
                         con.Open();
 
@@ -133,8 +134,8 @@ namespace ObmeLix.CommunicationFoundation.Impl
                         var diskNameLst = new List<string>();
                         // Rows arrive one per node, volume and disk; consecutive rows for the same
                         // node and mount point are folded into a single report entry. This relies
-                        // on those rows being adjacent, and the query has no ORDER BY to guarantee
-                        // it.
+                        // on those rows being adjacent, which the ORDER BY on node and mount point
+                        // guarantees.
                         while (reader.Read())
                         {
                             if (volumeData == null)
