@@ -507,11 +507,13 @@ namespace ObmeLix.CommunicationFoundation.Impl
             getIdentityCommand.CommandText = "SELECT @@IDENTITY AS 'Identity'";
             getIdentityCommand.CommandTimeout = commandTimeOut;
             TraceOdbcCommand(getIdentityCommand);
-            OdbcDataReader oddbdataReader = getIdentityCommand.ExecuteReader();
-            // The result is read without checking Read's return value. A single-row select is
-            // expected.
-            oddbdataReader.Read();
-            return GetInt32(oddbdataReader, "Identity");
+            using (OdbcDataReader oddbdataReader = getIdentityCommand.ExecuteReader())
+            {
+                // The result is read without checking Read's return value. A single-row select is
+                // expected.
+                oddbdataReader.Read();
+                return GetInt32(oddbdataReader, "Identity");
+            }
         }
 
         private bool IsNameConflict(OdbcConnection odbcConn, int userId, Schedule schedule)
@@ -538,9 +540,11 @@ namespace ObmeLix.CommunicationFoundation.Impl
                 conflictCommand.Parameters.Add(new OdbcParameter("@ExcludeScheduleId", schedule.Id));
             }
             TraceOdbcCommand(conflictCommand);
-            OdbcDataReader oddbdataReader = conflictCommand.ExecuteReader();
-            oddbdataReader.Read();
-            return (GetInt32(oddbdataReader, "Count") != 0);
+            using (OdbcDataReader oddbdataReader = conflictCommand.ExecuteReader())
+            {
+                oddbdataReader.Read();
+                return (GetInt32(oddbdataReader, "Count") != 0);
+            }
         }
 
         /// <summary>
