@@ -30,6 +30,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
                 // the same state.
                 if (IsScheduleExisted(odbcConn, scheduleId) == false)
                 {
+                    DBRollBack(odbcConn);
                     return -1;
                 }
 
