@@ -211,11 +211,11 @@ namespace ObmeLix.CommunicationFoundation.Impl
 
                     int fromIndex;
                     // Page -1 asks for the last page. For example, 23 rows with CountPage 10 give
-                    // fromIndex 23 - 3 = 20. CountPage must be non-zero, because the % operator
+                    // fromIndex 22 - 2 = 20. CountPage must be non-zero, because the % operator
                     // throws on zero.
                     if (pagination.Page == -1)
                     {
-                        fromIndex = Math.Max(0, list.Count - (list.Count % pagination.CountPage));
+                        fromIndex = Math.Max(0, (list.Count - 1) - ((list.Count - 1) % pagination.CountPage));
                     }
                     else
                     {
@@ -223,7 +223,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
                         // start rather than returning nothing.
                         if (list.Count - 1 < pagination.CountPage * (pagination.Page - 1))
                         {
-                            fromIndex = Math.Max(0, list.Count - (list.Count % pagination.CountPage));
+                            fromIndex = Math.Max(0, (list.Count - 1) - ((list.Count - 1) % pagination.CountPage));
                         }
                         else
                         {
