@@ -308,10 +308,11 @@ namespace ObmeLix.CommunicationFoundation.Impl
 
                     // The following block counts distinct backup times per node. Rows arrive
                     // ordered by nodename only. A node's rows are therefore contiguous, and count
-                    // goes up each time exectime changes between consecutive rows of that node.
+                    // goes up each time a row brings an exectime not yet seen for that node.
                     int count = 0;
                     string backupNodeName = null;
                     DateTime backupDate = DateTime.MinValue;
+                    HashSet<DateTime> seenDates = new HashSet<DateTime>();
                     while (reader.Read())
                     {
                         RPONodeDetail backupDetail = new RPONodeDetail();
@@ -341,13 +342,14 @@ namespace ObmeLix.CommunicationFoundation.Impl
                             backupNodeName = backupDetail.NodeName;
                             backupDate = backupDetail.BkpDate;
                             count = 1;
+                            seenDates.Add(backupDetail.BkpDate);
                         }
-                        else if (backupNodeName == backupDetail.NodeName && backupDate != backupDetail.BkpDate)
+                        else if (backupNodeName == backupDetail.NodeName && seenDates.Add(backupDetail.BkpDate))
                         {
                             count++;
                             backupDate = backupDetail.BkpDate;
                         }
-                        else if (backupNodeName != backupDetail.NodeName || backupDate != backupDetail.BkpDate)
+                        else if (backupNodeName != backupDetail.NodeName)
                         {
                             for (int i = nodes.Count - 2; i >= 0; i--)
                             {
@@ -358,6 +360,8 @@ namespace ObmeLix.CommunicationFoundation.Impl
                             backupNodeName = backupDetail.NodeName;
                             backupDate = backupDetail.BkpDate;
                             count = 1;
+                            seenDates.Clear();
+                            seenDates.Add(backupDetail.BkpDate);
                         }
                     }
                     // The last node never sees a change of node, so its rows are filled here. With
