@@ -76,6 +76,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
                                             inner join tbl_wcf_ipInfo i on nic.ID = i.nicID
                                             {0}
                                             where ashost.IsVisible <> 2
+                                            order by NodeName, MACAddress
                                             ", nodeFilter);
 
                         // ODBC binds "?" placeholders by position. The parameters added here must
@@ -92,8 +93,8 @@ namespace ObmeLix.CommunicationFoundation.Impl
                         List<NicR_IpInfo> ipInfos = new List<NicR_IpInfo>();
                         // Rows are folded into one NicR_NicReportData per node name and MAC
                         // address pair, with one NicR_IpInfo per row. The folding only groups rows
-                        // that arrive next to each other. If rows for the same pair are not
-                        // adjacent, they produce separate entries in retData.
+                        // that arrive next to each other, which the ORDER BY on node name and MAC
+                        // address guarantees.
                         while (reader.Read())
                         {
                             if (reportData == null)
