@@ -136,8 +136,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
             string fillterSql = string.Empty;
 
             // A group filter takes precedence. When a group is set, the join filter is built
-            // without the tier clause, so Tier is only appended in the branch below where no group
-            // is given.
+            // with the group, and the tier clause is appended whenever Tier is non-negative.
             if (!string.IsNullOrEmpty(filter.Group))
             {
                 fillterSql = string.Format(@"inner join 
@@ -147,6 +146,10 @@ namespace ObmeLix.CommunicationFoundation.Impl
                                 {2} 
                                 group by rhostname, ostype having sum(case ashost.IsVisible when 1 then 1 when 3 then 1 else 0 end) > 0) h 
                                     on h.ostype not in (71,542, 720) and a.phost = h.rhostname and h.rhostname like ? {0}", GetNodesPatternEscape(), tierStr, GroupFilterString(filter.Group));
+                if (filter.Tier >= 0)
+                {
+                    fillterSql = string.Format("{0} and h.tier = ? ", fillterSql);
+                }
             }
             else if (filter.Tier >= 0)
             {
@@ -281,7 +284,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
             string fillterSql = string.Empty;
 
             // The filter join for ESX hosts is built the same way as for Hyper-V. Group wins over
-            // tier, and the tier clause is added only when no group is given.
+            // tier, and the tier clause is added whenever Tier is non-negative.
             if (!string.IsNullOrEmpty(filter.Group))
             {
                 fillterSql = string.Format(@"inner join 
@@ -291,6 +294,10 @@ namespace ObmeLix.CommunicationFoundation.Impl
                                 {2} 
                                 group by rhostname, ostype having sum(case ashost.IsVisible when 1 then 1 when 3 then 1 else 0 end) > 0) h 
                                     on h.ostype not in (71,542, 720) and a.phost = h.rhostname and h.rhostname like ? {0}", GetNodesPatternEscape(), tierStr, GroupFilterString(filter.Group));
+                if (filter.Tier >= 0)
+                {
+                    fillterSql = string.Format("{0} and h.tier = ? ", fillterSql);
+                }
             }
             else if (filter.Tier >= 0)
             {
