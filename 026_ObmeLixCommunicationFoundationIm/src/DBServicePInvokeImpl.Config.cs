@@ -393,12 +393,14 @@ namespace ObmeLix.CommunicationFoundation.Impl
                 using (Impersonate())
                 {
                     Mutex srmMutex = null;
+                    bool srmMutexOwned = false;
                     try
                     {
                         srmMutex = new Mutex(false, srmSettingMutexName);
                         // If the wait times out, the block is skipped and no error is reported.
                         // The method then returns null after the trace.
-                        if (srmMutex.WaitOne(srmWaitTimeout, false))
+                        srmMutexOwned = srmMutex.WaitOne(srmWaitTimeout, false);
+                        if (srmMutexOwned)
                         {
                             string binaryPath = cstool.CstGetRegBaseString();
                             string configPathName = binaryPath + srmConfigRegPath;
@@ -475,9 +477,8 @@ namespace ObmeLix.CommunicationFoundation.Impl
                     }
                     finally
                     {
-                        // The mutex is released whenever it was created, whether or not the wait
-                        // above succeeded.
-                        if (srmMutex != null)
+                        // The mutex is released only when the wait above succeeded.
+                        if (srmMutex != null && srmMutexOwned)
                         {
                             srmMutex.ReleaseMutex();
                         }
@@ -512,11 +513,13 @@ namespace ObmeLix.CommunicationFoundation.Impl
                 using (Impersonate())
                 {
                     Mutex srmMutex = null;
+                    bool srmMutexOwned = false;
                     try
                     {
                         srmMutex = new Mutex(false, srmSettingMutexName);
                         // On a timeout nothing is written and the call returns without an error.
-                        if (srmMutex.WaitOne(srmWaitTimeout, false))
+                        srmMutexOwned = srmMutex.WaitOne(srmWaitTimeout, false);
+                        if (srmMutexOwned)
                         {
                             string binaryPath = cstool.CstGetRegBaseString();
                             string configPathName = binaryPath + srmConfigRegPath;
@@ -540,7 +543,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
                     }
                     finally
                     {
-                        if (srmMutex != null)
+                        if (srmMutex != null && srmMutexOwned)
                         {
                             srmMutex.ReleaseMutex();
                         }
