@@ -38,7 +38,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
         [DllImport("kernel32.dll", EntryPoint = "GetSystemDefaultUILanguage")]
         private static extern uint GetSystemDefaultUILanguage();
 
-        [DllImport("auth.dll", EntryPoint = "AuthGetLoginUserIDByServerW")]
+        [DllImport("auth.dll", EntryPoint = "AuthGetLoginUserIDByServerW", CharSet = CharSet.Unicode)]
         private static extern uint AuthGetLoginUserIDByServerW(string strPrimaryServer);
     }
 }
