@@ -23,7 +23,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
             // primary-server parameters added first below. Any placeholder added before them
             // shifts every binding after it.
             string sqlString = String.Format(@"select r.version, r.buildno, count(*) c from 
-                                (select rhostname, {0} version, {1} buildno 
+                                (select rhostname, {0} version, {1} buildno, {2} tier 
                                 from ashost, astopology 
                                 where ashost.ostype = 86 
                                 and ashost.rhostname not in (select servername from astopology where primaryname = ?) 
@@ -32,7 +32,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
                                 and (case when ashost.IsVisible = 1 or ((ashost.networktype & 0x00001000 = 0x00001000) and ashost.IsVisible <> 2) then 1 else 0 end) = 1
                                 group by rhostname)r
                                 ",
-                    versionStr, buildNoStr);
+                    versionStr, buildNoStr, tierStr);
 
             // This adds one LIKE placeholder plus the escape clause for the pattern. Rows with a
             // build number of zero or below, or a host name over 15 characters, are not counted.
@@ -82,8 +82,9 @@ namespace ObmeLix.CommunicationFoundation.Impl
                             dis.MajorVersion = (int)version;
                             // The version column packs the minor version into the fractional
                             // digits. For 12.00005, major is 12 and minor is 1200005 - 1200000 =
-                            // 5. The cast to int truncates rather than rounds.
-                            dis.MinorVersion = (int)((version * 100000) - dis.MajorVersion * 100000);
+                            // 5. The difference is rounded before the cast, since floating-point
+                            // error can leave it just under an integer.
+                            dis.MinorVersion = (int)Math.Round((version * 100000) - dis.MajorVersion * 100000);
                             dis.BuildNum = GetInt32(reader, "buildno");
                             dis.Count = GetInt32(reader, "c");
                             distributionList.Add(dis);
