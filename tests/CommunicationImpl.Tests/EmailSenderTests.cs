@@ -96,6 +96,32 @@ namespace CommunicationImpl.Tests
         }
 
         [Fact]
+        public async Task HtmlMailNamesTheCharsetOfItsBody()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            try
+            {
+                Task<string> session = ServeOneMail(listener);
+                var mail = new MailSettings
+                {
+                    From = "dashboard@localhost", TO = "a@example.test", Subject = "Weekly",
+                    Content = "<html><body>Sauvegarde r\u00e9ussie</body></html>", IsContentHtml = true,
+                };
+
+                IEmailSender sender = new EmailSenderImpl();
+                sender.SendMail(new MailServerSettings { SmtpServerHost = "127.0.0.1", SmtpServerPort = ((IPEndPoint)listener.LocalEndpoint).Port }, mail);
+
+                string conversation = await session;
+                Assert.Contains("content-type: text/html; charset=utf-8", conversation, StringComparison.OrdinalIgnoreCase);
+            }
+            finally
+            {
+                listener.Stop();
+            }
+        }
+
+        [Fact]
         public void MailWithoutRecipientsIsRefusedBeforeSending()
         {
             IEmailSender sender = new EmailSenderImpl();

@@ -173,7 +173,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.Email
 
                             AlternateView altView = AlternateView.CreateAlternateViewFromString(mailSettings.Content, Encoding.UTF8, "text/html");
                             altView.ContentId = "content.html";
-                            altView.ContentType = new ContentType("text/html");
+                            altView.ContentType = new ContentType("text/html; charset=utf-8");
                             mail.AlternateViews.Add(altView);
 
                             AttachmentItem ai = null;
