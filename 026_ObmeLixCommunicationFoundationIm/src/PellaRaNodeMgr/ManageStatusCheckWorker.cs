@@ -42,7 +42,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.PellaRaNodeMgr
         {
             string regKeyPath = cstool.CstGetRegBaseString() + "\\" + "WCF";
             string regKeyName = "CheckNodeInterval";
-            using (Microsoft.Win32.RegistryKey parmKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(regKeyPath, true))
+            using (Microsoft.Win32.RegistryKey parmKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(regKeyPath, false))
             {
                 try
                 {
