@@ -17,7 +17,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.PellaRaNodeMgr
         {
             if (workerThread != null)
             {
-                if (workerThread.ThreadState == ThreadState.Running)
+                if (workerThread.IsAlive)
                 {
                     return;
                 }
@@ -26,6 +26,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.PellaRaNodeMgr
             }
             ManageStatusCheckWorker worker = new ManageStatusCheckWorker();
             workerThread = new Thread(new ThreadStart(worker.DoWork));
+            workerThread.IsBackground = true;
             workerThread.Start();
         }
     }
