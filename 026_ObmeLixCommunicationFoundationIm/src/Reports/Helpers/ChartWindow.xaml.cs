@@ -177,8 +177,9 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.Helpers
                 throw new ArgumentNullException("fillList");
             }
 
-            // Existing definitions are cleared first so a repeat call replaces the legend; child
-            // elements are not removed here.
+            // Existing definitions and child elements are cleared first so a repeat call replaces
+            // the legend.
+            this.grid_CustomLegend.Children.Clear();
             this.grid_CustomLegend.RowDefinitions.Clear();
             this.grid_CustomLegend.ColumnDefinitions.Clear();
 
