@@ -199,6 +199,8 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.R14
                 table.Columns.Add(ApplicationUtil.TypeToString(type), typeof(double));
             }
 
+            if (dict.Count == 0)
+                return GenerateDummyChart(destFolder);
             // Rows follow the first type's dates only. Values that other types have on other dates
             // are not added as rows.
             var d = dict.First();
@@ -246,10 +248,8 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.R14
             generator.VerticalAxisLabel = WPFDashboard.Header_DataSizeInGb;
             generator.UseValueXY = true;
 
-            // The value axis is scaled from the first buffer only.
-            var buffer = buffers[buffers.Keys.First()];
-            var minMaxPair = AxisSizeUtil.GetMinAndMaxValue(buffer, fromTime, toTime);
-            generator.Axes.Add(DataTrendUtil.GetValueAxis(minMaxPair.Value, 0f));
+            // The value axis is scaled from the largest maximum across all buffers.
+            generator.Axes.Add(DataTrendUtil.GetValueAxis(buffers.Values.Max(b => AxisSizeUtil.GetMinAndMaxValue(b, fromTime, toTime).Value), 0f));
             generator.Axes.Add(DataTrendUtil.GetTimeAxis(fromTime, toTime, false));
 
             string filename = "ApplicationDataTrendReport.png";
