@@ -87,7 +87,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.R14
 
             // The summary is known to be non-null here; this only tells an empty series apart from
             // one with points.
-            bool hasSummary = summaryData != null && summaryData.Data.Count > 0;
+            bool hasSummary = summaryData != null && summaryData.Data != null && summaryData.Data.Count > 0;
 
             webReportGenerator.Contents.Add(GenerateLineChart(destFolder, summaryData));
 
