@@ -95,6 +95,32 @@ namespace CommunicationImpl.Tests
         }
 
         [Fact]
+        public void VMRecoveryPointReportKeepsAProxyFoundOnALaterRowOfTheNode()
+        {
+            var service = new RecordingService(c => new[]
+            {
+                new VMR_VirtualMachineStatus { NodeName = "vm01", PhysicalMachine = "esx01", Proxy = "", RecoveryPointNum = 2 },
+                new VMR_VirtualMachineStatus { NodeName = "vm01", PhysicalMachine = "esx01", Proxy = "proxy02", RecoveryPointNum = 2 },
+            });
+            IReport report = ReportFactory.GetReport(310);
+            report.DBService = (IDBService)service.GetTransparentProxy();
+            report.ParamList = ParamStringFactory.CreateParamList();
+            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            Directory.CreateDirectory(folder);
+            try
+            {
+                report.Generate(folder, "report.html");
+
+                Assert.Equal("VMR_QueryVirtualMachineStatus", service.Call.MethodName);
+                Assert.Contains("proxy02", File.ReadAllText(folder + "\\" + "report.html"));
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
         public void AnUnknownReportIdMakesNoReport()
         {
             Assert.Null(ReportFactory.GetReport(999));

@@ -252,12 +252,15 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.SRM
             Dictionary<string, VMR_VirtualMachineStatus> dataDictionary = new Dictionary<string, VMR_VirtualMachineStatus>();
             foreach (VMR_VirtualMachineStatus item in originalData)
             {
-                // A proxy is only appended when both sides have one. A duplicate whose first entry
-                // has no proxy stays without one, and all other fields of the duplicate are
-                // dropped.
+                // A non-empty proxy replaces an empty kept proxy and is otherwise appended to it;
+                // all other fields of the duplicate are dropped.
                 if (dataDictionary.ContainsKey(item.NodeName))
                 {
-                    if (!string.IsNullOrEmpty(item.Proxy) && !string.IsNullOrEmpty(dataDictionary[item.NodeName].Proxy))
+                    if (!string.IsNullOrEmpty(item.Proxy) && string.IsNullOrEmpty(dataDictionary[item.NodeName].Proxy))
+                    {
+                        dataDictionary[item.NodeName].Proxy = item.Proxy;
+                    }
+                    else if (!string.IsNullOrEmpty(item.Proxy))
                     {
                         // This changes the object that came from the query in place.
                         dataDictionary[item.NodeName].Proxy = string.Format("{0}{1}{2}", dataDictionary[item.NodeName].Proxy, Environment.NewLine, item.Proxy);                   

@@ -150,9 +150,13 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.SRM
             {
                 if (machineNameStatusMap.ContainsKey(status.NodeName))
                 {
-                    // A proxy is only added when both it and the kept entry's proxy are non-empty;
-                    // if the first row had none, later proxies are lost.
-                    if (!string.IsNullOrEmpty(status.Proxy) && !string.IsNullOrEmpty(machineNameStatusMap[status.NodeName].Proxy))
+                    // A proxy is only added when it is non-empty; it replaces an empty kept proxy,
+                    // otherwise it is appended to the kept one.
+                    if (!string.IsNullOrEmpty(status.Proxy) && string.IsNullOrEmpty(machineNameStatusMap[status.NodeName].Proxy))
+                    {
+                        machineNameStatusMap[status.NodeName].Proxy = status.Proxy;
+                    }
+                    else if (!string.IsNullOrEmpty(status.Proxy))
                     {
                         // This changes the object that came from the query rather than a copy.
                         machineNameStatusMap[status.NodeName].Proxy = machineNameStatusMap[status.NodeName].Proxy + System.Environment.NewLine + status.Proxy;
