@@ -39,14 +39,16 @@ namespace ObmeLix.CommunicationFoundation.Impl
 		private static readonly string COMPONENT_NAME = "Scheduler";
 		private static readonly string DEFAULT_SENDER_NAME = WPFDashboard.Scheduler_EmailSenderName;
 		/// <summary>
-		/// 60 000 ms. A schedule fires only when a tick lands inside its action hour and minute, so
-		/// this interval must stay at or below one minute.
+		/// 60 000 ms. A schedule fires only when a tick lands inside its action hour and minute, or
+		/// when the next tick passes over that minute, so this interval must stay at or below one
+		/// minute.
 		/// </summary>
 		private static readonly int WAKE_UP_INTERVAL = 60 * 1000;
 		private static readonly string REPORT_FILENAME = "report.html";
 
 		private System.Timers.Timer timer;
 		private Thread ReportGenThread;
+		private DateTime lastTickTime = DateTime.MinValue;
 
 		public Scheduler()
 		{
@@ -130,6 +132,12 @@ namespace ObmeLix.CommunicationFoundation.Impl
 				// Get now
 				DateTime now = DateTime.Now;
 
+				// A tick that drifts past a minute boundary leaves the minute before this one unchecked
+				DateTime thisMinute = now.Date.AddHours(now.Hour).AddMinutes(now.Minute);
+				DateTime skippedMinute = thisMinute.AddMinutes(-1);
+				bool minuteSkipped = lastTickTime != DateTime.MinValue && lastTickTime < skippedMinute;
+				lastTickTime = now;
+
 				// Get schedule list
 				Schedule[] scheduleList = null;
 				try
@@ -161,11 +169,18 @@ namespace ObmeLix.CommunicationFoundation.Impl
 				{
 					// Each due schedule gets its own STA thread so one slow schedule does not hold
 					// up the tick. The actual work is still serialised on the dispatcher thread.
-					if (ShouldScheduleBeDoneNow(schedule, now))
+					try
 					{
-						Thread threadProc = new Thread(new ParameterizedThreadStart(DoScheduleThreadProc));
-						threadProc.SetApartmentState(ApartmentState.STA);
-						threadProc.Start(schedule);
+						if (ShouldScheduleBeDoneNow(schedule, now) || (minuteSkipped && ShouldScheduleBeDoneNow(schedule, skippedMinute)))
+						{
+							Thread threadProc = new Thread(new ParameterizedThreadStart(DoScheduleThreadProc));
+							threadProc.SetApartmentState(ApartmentState.STA);
+							threadProc.Start(schedule);
+						}
+					}
+					catch (Exception ex)
+					{
+						ASTrace.TraceError(COMPONENT_NAME, ex, "{0} error.", MethodBase.GetCurrentMethod());
 					}
 				}
 			}
@@ -195,7 +210,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
 			IParamStringParser parser = ParamStringFactory.CreateParamStringParser();
 			IParamList scheduleParamList = null;
 			// Parse failures here are not caught locally. They propagate to timer_Elapsed, which
-			// abandons the remaining schedules for this tick.
+			// skips this schedule for this tick.
 			scheduleParamList = parser.Parse(schedule.ScheduleParam);
 
 			// Create schedule type by schedule type
