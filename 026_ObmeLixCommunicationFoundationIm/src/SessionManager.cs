@@ -17,8 +17,8 @@ namespace ObmeLix.CommunicationFoundation.Impl
     {
         private static Thread SessionNoQueryThread = null;
         /// <summary>
-        /// This dictionary is shared by callers and the monitor thread with no lock. Concurrent
-        /// adds, removes and enumeration can throw or corrupt its state.
+        /// This dictionary is shared by callers and the monitor thread. Every access takes a
+        /// lock on the dictionary itself.
         /// </summary>
         private static Dictionary<string, DateTime> dicSesNoTime = new Dictionary<string, DateTime>();
 
@@ -32,7 +32,10 @@ namespace ObmeLix.CommunicationFoundation.Impl
         {
             string strSesNo = Guid.NewGuid().ToString();
             // Add throws on a duplicate key, but GUID collisions are not expected in practice.
-            SessionManager.dicSesNoTime.Add(strSesNo, DateTime.Now);
+            lock (SessionManager.dicSesNoTime)
+            {
+                SessionManager.dicSesNoTime.Add(strSesNo, DateTime.Now);
+            }
             return strSesNo;
         }
 
@@ -44,7 +47,10 @@ namespace ObmeLix.CommunicationFoundation.Impl
         {
             if (SessionManager.dicSesNoTime != null)
             {
-                SessionManager.dicSesNoTime[strSessionNo] = DateTime.Now;
+                lock (SessionManager.dicSesNoTime)
+                {
+                    SessionManager.dicSesNoTime[strSessionNo] = DateTime.Now;
+                }
             }
         }
 
@@ -56,13 +62,16 @@ namespace ObmeLix.CommunicationFoundation.Impl
             bool bFind = false;
             if (SessionManager.dicSesNoTime != null)
             {
-                Dictionary<string, DateTime>.Enumerator enSessionItem = SessionManager.dicSesNoTime.GetEnumerator();
-                for (; enSessionItem.MoveNext(); )
+                lock (SessionManager.dicSesNoTime)
                 {
-                    if (enSessionItem.Current.Key.CompareTo(strSessionNo) == 0)
+                    Dictionary<string, DateTime>.Enumerator enSessionItem = SessionManager.dicSesNoTime.GetEnumerator();
+                    for (; enSessionItem.MoveNext(); )
                     {
-                        bFind = true;
-                        break;
+                        if (enSessionItem.Current.Key.CompareTo(strSessionNo) == 0)
+                        {
+                            bFind = true;
+                            break;
+                        }
                     }
                 }
             }
@@ -114,23 +123,26 @@ namespace ObmeLix.CommunicationFoundation.Impl
                 {
                     break;
                 }
-                Dictionary<string, DateTime>.Enumerator enDicTime = SessionManager.dicSesNoTime.GetEnumerator();
-                ArrayList timeOutItems = new ArrayList();
-                DateTime opTime;
-                for (; enDicTime.MoveNext(); )
+                lock (SessionManager.dicSesNoTime)
                 {
-                    KeyValuePair<string, DateTime> kvTime = enDicTime.Current;
-                    opTime = kvTime.Value;
-                    // Expired keys are collected first and removed afterwards, because removing
-                    // entries during enumeration would invalidate the enumerator.
-                    if ((DateTime.Now - opTime).TotalMinutes > defTimeOut)
+                    Dictionary<string, DateTime>.Enumerator enDicTime = SessionManager.dicSesNoTime.GetEnumerator();
+                    ArrayList timeOutItems = new ArrayList();
+                    DateTime opTime;
+                    for (; enDicTime.MoveNext(); )
                     {
-                        timeOutItems.Add(enDicTime.Current.Key);
+                        KeyValuePair<string, DateTime> kvTime = enDicTime.Current;
+                        opTime = kvTime.Value;
+                        // Expired keys are collected first and removed afterwards, because removing
+                        // entries during enumeration would invalidate the enumerator.
+                        if ((DateTime.Now - opTime).TotalMinutes > defTimeOut)
+                        {
+                            timeOutItems.Add(enDicTime.Current.Key);
+                        }
                     }
-                }
-                foreach(string strTimeOut in timeOutItems)
-                {
-                    SessionManager.dicSesNoTime.Remove(strTimeOut);
+                    foreach(string strTimeOut in timeOutItems)
+                    {
+                        SessionManager.dicSesNoTime.Remove(strTimeOut);
+                    }
                 }
             } while (true);
             mrNotifyEvent.Set();
