@@ -207,14 +207,14 @@ namespace ObmeLix.CommunicationFoundation.Impl.SyncServiceDumpImple
 
         public override bool Sync()
         {
-            // The event is set whenever a Sync call finishes, so once set every later call waiting
+            // The event is set while a Sync call runs, so a call made meanwhile waiting
             // 10 ms sees it signalled and returns false at once.
             if(mEvent.WaitOne(10, false))
             {
                 return false;
             }
 
-            mEvent.Reset();
+            mEvent.Set();
             
             ASTrace.TraceInformation( "SyncDataBase", "Sync Start");
             string connectionString = m_cfg.ConnectioinString;
@@ -259,14 +259,14 @@ namespace ObmeLix.CommunicationFoundation.Impl.SyncServiceDumpImple
             // the log and journal tables and new triggers are created.
             if( syncTrigger.DeleteSyncTrigger( 0 ) && syncTrigger.CreateCDBLogTable( 0 ) && syncTrigger.CreateJournalTable( 0 ) && syncTrigger.CreateSyncTrigger( 0 ) )
             {
-                mEvent.Set();
+                mEvent.Reset();
                 // The change key is removed only when every trigger step succeeded.
                 RemoveChangeDatabaseKey();
                 return true;
             }
             else
             {
-                mEvent.Set();
+                mEvent.Reset();
                 return false;
             }
             
@@ -303,7 +303,8 @@ namespace ObmeLix.CommunicationFoundation.Impl.SyncServiceDumpImple
                 Stopwatch _s = new Stopwatch();
 
                 // Data goes to a .tmp file first so the final name appears only after the stream
-                // is complete; File.Move throws if the target already exists.
+                // is complete; a file left from an earlier run is replaced, since File.Move throws
+                // if the target already exists.
                 string tmpFile = file + ".tmp";
                 using (SqlConnection connection = new SqlConnection(connectionString))
                 {
@@ -371,6 +372,10 @@ namespace ObmeLix.CommunicationFoundation.Impl.SyncServiceDumpImple
                     }
                 }
 
+                if (File.Exists(file))
+                {
+                    File.Delete(file);
+                }
                 File.Move(tmpFile, file);
             }
         }
@@ -428,9 +433,8 @@ namespace ObmeLix.CommunicationFoundation.Impl.SyncServiceDumpImple
                         sourceZip.Close();
                         ms.Flush();
                         connection.Close();
-                        // GetBuffer returns the stream's whole internal array, which can be longer
-                        // than the written data, with trailing zero bytes.
-                        buff = ms.GetBuffer();
+                        // ToArray returns only the written data.
+                        buff = ms.ToArray();
                         ms.Close();
                         return buff;
                     }
