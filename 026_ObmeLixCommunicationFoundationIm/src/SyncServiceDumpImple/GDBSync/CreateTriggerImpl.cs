@@ -210,7 +210,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.SyncServiceDumpImple.GDBSync
 
         private string ConvertToString(string type, string colName)
         {
-            if (type.CompareTo("nvarchar") == 0 || type.CompareTo("varchar") == 0)
+            if (type.CompareTo("nvarchar") == 0 || type.CompareTo("varchar") == 0 || type.CompareTo("nchar") == 0 || type.CompareTo("char") == 0)
             {
                 // The isnull wrapper drops the attribute when the column is NULL, instead of
                 // turning the whole row string into NULL.
@@ -222,7 +222,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.SyncServiceDumpImple.GDBSync
                 // hh:mi:ss.mmm.
                 return string.Format("isnull(N' {0}=\"'+convert(nvarchar, [{1}], 121)+N'\"', N'')", colName, colName);
             }
-            return string.Format("isnull(N' {0}=\"'+convert(nvarchar, [{1}])+N'\"', N'')", colName, colName);
+            return string.Format("isnull(N' {0}=\"'+convert(nvarchar(max), [{1}])+N'\"', N'')", colName, colName);
         }
 
         private string GetInsertTrigger(string database, string table, string trigger)
