@@ -151,7 +151,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.SyncServiceDumpImple
                 if (updatedateIndex != -1)
                 {
                     DateTime dtparse = DateTime.Parse(attributes[updatedateIndex].Value, DateTimeFormatInfo.InvariantInfo);
-                    attributes[updatedateIndex].Value = dtparse.AddHours(timepointValue).ToString();
+                    attributes[updatedateIndex].Value = dtparse.AddHours(timepointValue).ToString(DateTimeFormatInfo.InvariantInfo);
                 }
 
             }
