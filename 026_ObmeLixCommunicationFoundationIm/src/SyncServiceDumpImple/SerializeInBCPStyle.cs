@@ -196,9 +196,9 @@ namespace ObmeLix.CommunicationFoundation.Impl.SyncServiceDumpImple
                 MemoryStream hms = new System.IO.MemoryStream();
                 BinaryWriter hbw = new System.IO.BinaryWriter(hms);
                 hbw.Write((decimal)data);
-                // GetBuffer can be longer than the 16 bytes written for the decimal, so the extra
-                // trailing zeros also count towards the field length.
-                return hms.GetBuffer();
+                // ToArray returns only the 16 bytes written for the decimal.
+                hbw.Flush();
+                return hms.ToArray();
             }
 
             return null;
