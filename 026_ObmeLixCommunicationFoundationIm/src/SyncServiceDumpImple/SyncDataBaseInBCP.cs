@@ -215,7 +215,12 @@ namespace ObmeLix.CommunicationFoundation.Impl.SyncServiceDumpImple
                     }
                 }
 
-                // File.Move throws if the .dat file already exists from an earlier run.
+                // A .dat file left from an earlier run is replaced, since File.Move throws if the
+                // target already exists.
+                if (File.Exists(dataFileName))
+                {
+                    File.Delete(dataFileName);
+                }
                 File.Move(outFile, dataFileName);
 
                 return true;
