@@ -67,6 +67,38 @@ namespace Dashboard.Tests
         }
 
         [Fact]
+        public void HexNumberStringsSortWithTheirPrefix()
+        {
+            Assert.True(new NumberString("0x0400", NumberString.NumberType.Hex).CompareTo(new NumberString("0xFF", NumberString.NumberType.Hex)) > 0);
+            Assert.True(new NumberString("0x9", NumberString.NumberType.Hex).CompareTo(new NumberString("a", NumberString.NumberType.Hex)) < 0);
+        }
+
+        [Fact]
+        public void UnchangedFileReportPrintsNodeValuesAsText()
+        {
+            var rows = new DataTable();
+            rows.Columns.Add("Node");
+            rows.Columns.Add("Volume");
+            rows.Rows.Add("R&D <b>", "C:\\a&b");
+            var patterns = new DataTable();
+            patterns.Columns.Add("Branch");
+            patterns.Columns.Add("Pattern");
+            patterns.Rows.Add("Sales & Ops", "*.<tmp>");
+
+            string html = new ObmeLix.UI.Dashboard.Dashboard.TopNodesWithLargestUnchangedFileReport.TopNodesWithLargestUnchangedFileReportTemplate
+            {
+                TopCount = 10,
+                DataContext = rows,
+                ColumnOrder = new[] { "Node", "Volume" },
+                ExcludePatterns = patterns
+            }.ToString();
+            Assert.Contains("<td>R&amp;D &lt;b&gt;</td>", html);
+            Assert.Contains("<td>C:\\a&amp;b</td>", html);
+            Assert.Contains("Sales &amp; Ops", html);
+            Assert.Contains("*.&lt;tmp&gt;", html);
+        }
+
+        [Fact]
         public void NodeFiltersKeepTriStateSelection()
         {
             var filters = new NodeFilters<string>();
@@ -119,6 +151,27 @@ namespace Dashboard.Tests
             Assert.Equal("srv*", restored.Pattern);
             Assert.Equal(DateViewMode.Week, restored.Mode);
             Assert.Equal(0, restored.Ignored);
+        }
+
+        [Fact]
+        public void NodeTierPrintShowsNodeCellTextAsText()
+        {
+            var table = new DataTable();
+            table.Columns.Add("Node");
+            table.Columns.Add("Application");
+            table.Rows.Add("srv<b>1</b>", "SQL & Exchange" + Environment.NewLine + "<Oracle>");
+
+            var template = new ObmeLix.UI.Dashboard.Dashboard.NodeTierReport.NodeTierReportHtmlTemplate();
+            template.IsPrint = true;
+            template.TierLevel = "Tier 1";
+            template.NodeCount = 1;
+            template.DrillinDataSrc = table;
+            template.DrillinColSeq = new[] { "Node", "Application" };
+            string html = template.ToString();
+
+            Assert.Contains("srv&lt;b&gt;1&lt;/b&gt;", html);
+            Assert.Contains("SQL &amp; Exchange<br>&lt;Oracle&gt;", html);
+            Assert.DoesNotContain("<Oracle>", html);
         }
 
         [Fact]

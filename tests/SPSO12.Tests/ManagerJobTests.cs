@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Threading;
 using Microsoft.SharePoint;
 using Microsoft.SharePoint.Administration;
 using ObmeLix.Agent.SPSO12;
@@ -174,6 +175,84 @@ namespace SPSO12.Tests
             Assert.Equal(0, found.Count);
             Assert.True(loaded.QueryByBackupMethod("Differential", ref found).IsSucceed);
             Assert.Equal(@"D:\dump", found[0].PhysicalPath);
+        }
+
+        [Fact]
+        public void DocLevelCatalog_OfABackupWithoutContentDatabase_Finishes()
+        {
+            AgentHost.EnsureFarm();
+            ISPSO12BrowseManager browse = null;
+            AgentHost.Manager.CreateSPSO12BrowseManager(ref browse);
+            Assert.True(browse.ReloadFarm().IsSucceed);
+            ISPSO12BrowseNodeList nodes = null;
+            browse.GetChildrenList(AgentHost.Identifier(""), ref nodes);
+            string farm = nodes[0].Id;
+            browse.GetChildrenList(AgentHost.Identifier(farm), ref nodes);
+            string config = farm + "\\" + Find(nodes, SPSO12SPBackupRestoreObjectDetailType.ConfigurationDatabase).Id;
+
+            ISPSO12BackupOption option = null;
+            AgentHost.Manager.CreateSPSO12BackupOption(AgentHost.Identifier(config), AgentHost.NewFolder("share"), SPSO12BackupMethod.FullBackup, 1, false, 5, false, false, ref option);
+            ISPSO12BackupManager backup = null;
+            Assert.True(AgentHost.Manager.CreateSPSO12BackupManager(option, ref backup).IsSucceed);
+            try
+            {
+                Assert.True(backup.GenerateBackupInformation().IsSucceed);
+                ISPSO12DocLevelCatalogManager docCatalog = null;
+                Assert.True(AgentHost.Manager.CreateSPSO12DocLevelCatalogManager(backup, ref docCatalog).IsSucceed);
+                Assert.False(docCatalog.canDoDocLevelRestore());
+                Assert.True(docCatalog.GenerateInitCatalog().IsSucceed);
+                bool finished = false;
+                for (int i = 0; i < 50 && !finished; i++)
+                    docCatalog.CheckinitCatalogfinish(out finished);
+                Assert.True(finished);
+                Assert.True(docCatalog.CatalogResult.IsSucceed);
+            }
+            finally
+            {
+                backup.RunDispose();
+            }
+        }
+
+        [Fact]
+        public void GranularRestore_WhoseDatabaseDumpIsMissing_EndsAsFailed()
+        {
+            AgentHost.EnsureFarm();
+            string request =
+                "<CatalogDataList><SPDocLevelCatalogData><Content>" +
+                "<DBID>" + AgentHost.ContentDatabase.Id + "</DBID><SiteID>" + AgentHost.SiteId + "</SiteID>" +
+                "<SiteAbsoutedURL>http://localhost/</SiteAbsoutedURL><Type>10</Type><ObjectId>" + AgentHost.FileId + "</ObjectId>" +
+                "<Data><Property URLFullPath=\"/Shared Documents/Reports/q1.txt\" ListBasedType=\"1\" ListServerTemplate=\"101\" /></Data>" +
+                "</Content></SPDocLevelCatalogData><SPDocLevelOptions>" +
+                "<TempSQLInstance ServerName=\"127.0.0.1\" Authentication=\"1\" DataFileLocation=\"\" />" +
+                "<IncludeVersion>1</IncludeVersion><IncludeSecurity>0</IncludeSecurity><UpdateVersion>1</UpdateVersion><UserInfoDateTime>0</UserInfoDateTime>" +
+                "</SPDocLevelOptions></CatalogDataList>";
+            IGranularRestoreManager restore = null;
+            // the folder holds no backup, so the database dump cannot be restored
+            Assert.True(AgentHost.Manager.CreateGranularRestoreManager(request, AgentHost.ContentDatabase.Id.ToString(), AgentHost.NewFolder("dump"), ref restore, 1).IsSucceed);
+            try
+            {
+                Assert.True(restore.PrepareForRestore().IsSucceed);
+                Assert.True(restore.RunRestore().IsSucceed);
+                for (int i = 0; i < 100 && !restore.IsRestoreCompleted; i++)
+                    Thread.Sleep(100);
+                Assert.True(restore.IsRestoreCompleted);
+                Assert.False(restore.RestoreResult);
+            }
+            finally
+            {
+                restore.RunDispose();
+            }
+        }
+
+        [Fact]
+        public void GranularRestore_RefusedForABadDatabaseId_LeavesBackupPossible()
+        {
+            IGranularRestoreManager restore = null;
+            Assert.False(AgentHost.Manager.CreateGranularRestoreManager("<CatalogDataList />", "WSS_Content", AgentHost.NewFolder("dump"), ref restore, 1).IsSucceed);
+
+            // the agent still takes the next backup
+            ISPSO12BackupCatalogManager catalog;
+            AgentHost.BackupFarm(out catalog);
         }
 
         private static ISPSO12BrowseNode Find(ISPSO12BrowseNodeList nodes, SPSO12SPBackupRestoreObjectDetailType type)
