@@ -303,7 +303,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
                                 and ses1.type <> 110
                                 and ses1.status in (1, 4)
 								and ses1.starttime >= ? and ses1.starttime < ?
-                                and h.rhostname like ? {GetNodesPatternEscape()} {(isAgentFilterEnabled ? "and h.version >= 12.00005" : "")} {((nodeFilter.Tier > 0) ? "and h.tier = ?" : "")}
+                                and h.rhostname like ? {GetNodesPatternEscape()} {(isAgentFilterEnabled ? "and h.version >= 12.00005" : "")} {((nodeFilter.Tier >= 0) ? "and h.tier = ?" : "")}
 							order by NodeName, ses1.starttime";
                     odbcConnection.Open();
                     // This must come first because the group placeholders sit in the subquery,

@@ -97,7 +97,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
 									and astpses.starttime < ?
 									and astpses.id not in (select sessid from asstaging where ismigrated = 110)
 								group by lastbackuptime.nodename, lastbackuptime.exectime
-								order by lastbackuptime.nodename", GetPathnameTableEx(), hostsQueryStr, GetNodesPatternEscape(), (nodeFilter.Tier > 0 ? "and hosts.tier = ?" : ""));
+								order by lastbackuptime.nodename", GetPathnameTableEx(), hostsQueryStr, GetNodesPatternEscape(), (nodeFilter.Tier >= 0 ? "and hosts.tier = ?" : ""));
 
                             // ODBC binds parameters by position, not by name. These Add calls must
                             // follow the order of the ? marks in CommandText: the group filter
@@ -160,7 +160,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
 										and astpses.type <> 110
 										and astpses.id not in (select sessid from asstaging where ismigrated = 110)
 								group by lastbackupjob.nodename, lastbackupjob.exectime
-								order by lastbackupjob.nodename", GetPathnameTableEx(), hostsQueryStr, GetNodesPatternEscape(), (nodeFilter.Tier > 0 ? "and hosts.tier = ?" : ""), GetJobTypesAccordingToBackupType(backupType));
+								order by lastbackupjob.nodename", GetPathnameTableEx(), hostsQueryStr, GetNodesPatternEscape(), (nodeFilter.Tier >= 0 ? "and hosts.tier = ?" : ""), GetJobTypesAccordingToBackupType(backupType));
 
                             // In this query the exectime window comes before the like ? in the
                             // text, so the order differs from the incremental branch: group, then
