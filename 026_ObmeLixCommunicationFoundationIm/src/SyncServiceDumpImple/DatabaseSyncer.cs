@@ -215,7 +215,19 @@ namespace ObmeLix.CommunicationFoundation.Impl.SyncServiceDumpImple
             }
 
             mEvent.Set();
-            
+            try
+            {
+                return SyncOnce();
+            }
+            finally
+            {
+                // Cleared on every way out, a failure included, so the next call can run.
+                mEvent.Reset();
+            }
+        }
+
+        private bool SyncOnce()
+        {
             ASTrace.TraceInformation( "SyncDataBase", "Sync Start");
             string connectionString = m_cfg.ConnectioinString;
             logWriter = new TraceSource(m_cfg.InstallPath + @"\InitDBDumpFiles\log.log");
@@ -259,14 +271,12 @@ namespace ObmeLix.CommunicationFoundation.Impl.SyncServiceDumpImple
             // the log and journal tables and new triggers are created.
             if( syncTrigger.DeleteSyncTrigger( 0 ) && syncTrigger.CreateCDBLogTable( 0 ) && syncTrigger.CreateJournalTable( 0 ) && syncTrigger.CreateSyncTrigger( 0 ) )
             {
-                mEvent.Reset();
                 // The change key is removed only when every trigger step succeeded.
                 RemoveChangeDatabaseKey();
                 return true;
             }
             else
             {
-                mEvent.Reset();
                 return false;
             }
             
