@@ -307,11 +307,9 @@ namespace ObmeLix.CommunicationFoundation.Impl
                     List<RPONodeDetail> nodes = new List<RPONodeDetail>();
 
                     // The following block counts distinct backup times per node. Rows arrive
-                    // ordered by nodename only. A node's rows are therefore contiguous, and count
-                    // goes up each time a row brings an exectime not yet seen for that node.
-                    int count = 0;
+                    // ordered by nodename only. A node's rows are therefore contiguous, and its count
+                    // is the number of distinct exectimes in seenDates.
                     string backupNodeName = null;
-                    DateTime backupDate = DateTime.MinValue;
                     HashSet<DateTime> seenDates = new HashSet<DateTime>();
                     while (reader.Read())
                     {
@@ -336,33 +334,20 @@ namespace ObmeLix.CommunicationFoundation.Impl
                             backupDetail.BkpMethod = BackupMethod.RawVolumeBackup;
                         nodes.Add(backupDetail);
 
-                        // The first row starts the first node with a count of 1.
-                        if (backupNodeName == null)
-                        {
-                            backupNodeName = backupDetail.NodeName;
-                            backupDate = backupDetail.BkpDate;
-                            count = 1;
-                            seenDates.Add(backupDetail.BkpDate);
-                        }
-                        else if (backupNodeName == backupDetail.NodeName && seenDates.Add(backupDetail.BkpDate))
-                        {
-                            count++;
-                            backupDate = backupDetail.BkpDate;
-                        }
-                        else if (backupNodeName != backupDetail.NodeName)
+                        // A change of node fills the previous node's rows with its count; the
+                        // first row starts the first node.
+                        if (backupNodeName != null && backupNodeName != backupDetail.NodeName)
                         {
                             for (int i = nodes.Count - 2; i >= 0; i--)
                             {
                                 if (nodes[i].NodeName != backupNodeName)
                                     break;
-                                nodes[i].RecoveryPointNum = count;
+                                nodes[i].RecoveryPointNum = seenDates.Count;
                             }
-                            backupNodeName = backupDetail.NodeName;
-                            backupDate = backupDetail.BkpDate;
-                            count = 1;
                             seenDates.Clear();
-                            seenDates.Add(backupDetail.BkpDate);
                         }
+                        backupNodeName = backupDetail.NodeName;
+                        seenDates.Add(backupDetail.BkpDate);
                     }
                     // The last node never sees a change of node, so its rows are filled here. With
                     // rows A@t1, A@t1, A@t2, B@t3, node A gets 2 and node B gets 1.
@@ -372,7 +357,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
                         {
                             if (nodes[i].NodeName != backupNodeName)
                                 break;
-                            nodes[i].RecoveryPointNum = count;
+                            nodes[i].RecoveryPointNum = seenDates.Count;
                         }
                     }
 

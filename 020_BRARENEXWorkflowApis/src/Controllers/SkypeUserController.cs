@@ -113,19 +113,11 @@ namespace BRARENEX.Workflow.Apis.Controllers
                 if (pool == null)
                     return Request.CreateResponse(System.Net.HttpStatusCode.NotFound);
 
-                // Keeps only on-premise users that carry a pool Id or a pool name. If none carries
-                // either, the list is empty and the count below becomes 0.
-                List<SkypeUserDto> onlyOnPremiseUsersInPool = onlyOnPremiseUsers.Any(sip => sip.SkypeRegistrarPoolId != null || sip.SkypeRegistrarPoolName != null) ? onlyOnPremiseUsers.Where(sip => sip.SkypeRegistrarPoolId != null || sip.SkypeRegistrarPoolName != null).ToList() : new List<SkypeUserDto>();
-
-                // Applies the same pool Id or pool name filter again. The emptiness test runs on
-                // the full on-premise list, but the filter runs on the already narrowed list.
-                onlyOnPremiseUsersInPool = onlyOnPremiseUsers.Any(sip => sip.SkypeRegistrarPoolId != null || sip.SkypeRegistrarPoolName != null) ? onlyOnPremiseUsersInPool.Where(sip => sip.SkypeRegistrarPoolId != null || sip.SkypeRegistrarPoolName != null).ToList() : new List<SkypeUserDto>();
-
-                // Counts the users already in the chosen pool. A user with a pool Id is matched by
-                // Id; a user with only a pool name is matched against the pool's Fqdn. Example:
-                // with pool Id 5, three users with Id 5 and two users with no Id but a pool name
-                // equal to the Fqdn give 5.
-                int numberOfOnlyOnPremiseUsers = onlyOnPremiseUsersInPool.Count(sip => sip.SkypeRegistrarPoolId != null ? sip.SkypeRegistrarPoolId == pool.Id : sip.SkypeRegistrarPoolName == pool.Fqdn);
+                // Counts the on-premise users already in the chosen pool. A user with a pool Id is
+                // matched by Id; a user with only a pool name is matched against the pool's Fqdn;
+                // a user with neither is not counted. Example: with pool Id 5, three users with
+                // Id 5 and two users with no Id but a pool name equal to the Fqdn give 5.
+                int numberOfOnlyOnPremiseUsers = onlyOnPremiseUsers.Count(sip => sip.SkypeRegistrarPoolId != null ? sip.SkypeRegistrarPoolId == pool.Id : sip.SkypeRegistrarPoolName != null && sip.SkypeRegistrarPoolName == pool.Fqdn);
 
                 // This must run before the capacity comparison. Comparing a null int? with <=
                 // yields false, so a pool with no defined limit would otherwise pass as having

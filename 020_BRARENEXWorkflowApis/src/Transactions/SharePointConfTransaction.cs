@@ -133,15 +133,8 @@ namespace BRARENEX.Workflow.Apis.Transactions
                                         var role = Mapper.Map<SharePointSiteRole, SharePointSiteRoleDto>(sr);
                                         spUser.SharePointSiteRoles.Add(role);
 
-                                        var newInRole = new SharepointUserDto();
-                                        Mapper.CreateMap<SharepointUserDto, SharepointUserDto>()
-                                                .ForMember(man => man.SharePointSiteRoles, opt => opt.Ignore());
-                                        // The copy ignores SharePointSiteRoles, so newInRole has
-                                        // no roles. spUser, which carries the permitted roles, is
-                                        // added once, on its first permitted role.
-                                        AutoMapper.Mapper.Map<SharepointUserDto, SharepointUserDto>(spUser,
-                                                newInRole);
-
+                                        // spUser, which carries the permitted roles, is added
+                                        // once, on its first permitted role.
                                         if (spUser.SharePointSiteRoles.Count == 1) spSite.SharePointUsers.Add(spUser);
                                     }
                                 });
