@@ -168,19 +168,17 @@ namespace ObmeLix.Agent.SPSO12
                 {
                     GranularRestore(newDBName, srcInThisDB);
                 }
-
-                // Finished is also set after an abort, so IsRestoreCompleted turns true and the
-                // percentage reads 100 for an aborted run as well. RestoreResult tells success
-                // apart.
-                m_GRPhase = GRPhaseType.Finished;
             }
             catch (Exception exp)
             {
                 OnException(m_restoreResult, exp);
-                m_GRPhase = GRPhaseType.Finished;
             }
             finally
             {
+                // Finished is also set after an abort, so IsRestoreCompleted turns true and the
+                // percentage reads 100 for an aborted run as well. RestoreResult tells success
+                // apart.
+                m_GRPhase = GRPhaseType.Finished;
                 // The event must be set again on every path, including failures, or every later
                 // restore on this instance would be refused.
                 m_restoreEvent.Set();

@@ -61,18 +61,28 @@ namespace ObmeLix.Agent.SPSO12
         }
 
         /// <summary>
-        /// Lowers the counter raised by CheckMutexInstance when the manager could not be built.
+        /// Claims the slot through CheckMutexInstance, then builds the manager. If that throws,
+        /// the counter is lowered again before the error goes on.
         /// </summary>
-        private static void ReleaseMutexInstance()
+        private static T CreateUnderMutexInstance<T>(Func<T> create)
         {
-            runSametimeMutex.WaitOne();
+            CheckMutexInstance();
             try
             {
-                nMutexInstance--;
+                return create();
             }
-            finally
+            catch
             {
-                runSametimeMutex.ReleaseMutex();
+                runSametimeMutex.WaitOne();
+                try
+                {
+                    nMutexInstance--;
+                }
+                finally
+                {
+                    runSametimeMutex.ReleaseMutex();
+                }
+                throw;
             }
         }
         #endregion
@@ -324,16 +334,7 @@ namespace ObmeLix.Agent.SPSO12
             {
                 // The slot is claimed before the manager is built, so if the constructor throws,
                 // the counter is lowered again before the error is reported.
-                CheckMutexInstance();
-                try
-                {
-                    backupManager = new SPSO12BackupManager(backupOption);
-                }
-                catch
-                {
-                    ReleaseMutexInstance();
-                    throw;
-                }
+                backupManager = CreateUnderMutexInstance(() => new SPSO12BackupManager(backupOption));
             }
             catch (SPSO12Exception e)
             {
@@ -422,16 +423,7 @@ namespace ObmeLix.Agent.SPSO12
             {
                 // Restore shares the same counter as backup, so a restore cannot start while a
                 // backup holds the slot, or the other way round.
-                CheckMutexInstance();
-                try
-                {
-                    restoreManager = new SPSO12RestoreManager(restoreCatalogManager, restoreOption);
-                }
-                catch
-                {
-                    ReleaseMutexInstance();
-                    throw;
-                }
+                restoreManager = CreateUnderMutexInstance(() => new SPSO12RestoreManager(restoreCatalogManager, restoreOption));
             }
             catch (SPSO12Exception e)
             {
@@ -463,19 +455,10 @@ namespace ObmeLix.Agent.SPSO12
             {
                 // Granular restore also takes the single operation slot, and it does so before the
                 // GUID is parsed.
-                CheckMutexInstance();
                 // new Guid throws FormatException for a malformed content database id, and that
                 // error reaches the generic catch below. Only the value 1 means restore to the
                 // original location; any other number means false.
-                try
-                {
-                    restoreManager = new GranularRestoreManager(restoreParams, new Guid(contentDBId), dbLevelDumpFolder, isRestoreToOriginalLocation == 1 ? true : false);
-                }
-                catch
-                {
-                    ReleaseMutexInstance();
-                    throw;
-                }
+                restoreManager = CreateUnderMutexInstance(() => new GranularRestoreManager(restoreParams, new Guid(contentDBId), dbLevelDumpFolder, isRestoreToOriginalLocation == 1 ? true : false));
             }
             catch (SPSO12Exception e)
             {

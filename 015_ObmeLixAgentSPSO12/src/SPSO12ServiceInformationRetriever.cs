@@ -27,9 +27,6 @@ namespace ObmeLix.Agent.SPSO12
             GENERIC_ALL         = 0x10000000
         }
         
-        [DllImport("Kernel32.dll", EntryPoint = "GetLastError")]
-        private static extern uint GetLastError();
-
         /// <summary>
         /// CharSet.Auto selects the Unicode entry points on NT-based Windows, which matches
         /// Marshal.PtrToStringAuto used later to read the returned strings.

@@ -165,18 +165,16 @@ namespace ObmeLix.Agent.SPSO12
 
                 if (!m_isAbort)
                     GranularRestore(NewDBName, sourceNodesInDB);
-
-                // Reached also after an abort, so IsRestoreCompleted reports true and progress
-                // reports 100 even when nodes were skipped.
-                m_GRPhase = GRPhaseType.Finished;
             }
             catch (Exception e)
             {
                 OnException(m_restoreResult, e);
-                m_GRPhase = GRPhaseType.Finished;
             }
             finally
             {
+                // Reached also after an abort, so IsRestoreCompleted reports true and progress
+                // reports 100 even when nodes were skipped.
+                m_GRPhase = GRPhaseType.Finished;
                 // Set in finally so a failure in dump restore, export or import still frees the
                 // manager for a later run.
                 m_restoreEvent.Set();
