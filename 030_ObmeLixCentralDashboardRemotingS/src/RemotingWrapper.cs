@@ -305,13 +305,8 @@ namespace ObmeLix.CentralDashboard.RemotingService
         [System.Runtime.InteropServices.DllImport("advapi32.dll", EntryPoint = "LogonUser", SetLastError = true)]
         public static extern bool LogonUser(string lpszUsername, string lpszDomain, string lpszPassword, int dwLogonType, int dwLogonProvider, out int phToken);
 
-        [System.Runtime.InteropServices.DllImport("kernel32", EntryPoint = "CloseHandle")]
-        private static extern bool CloseHandleNative(IntPtr hObject);
-
-        public static long CloseHandle(long hObject)
-        {
-            return CloseHandleNative(new IntPtr(hObject)) ? 1 : 0;
-        }
+        [System.Runtime.InteropServices.DllImport("kernel32")]
+        public static extern bool CloseHandle(IntPtr hObject);
 
         ///return version info in format such like("12.5.0.1502")
         [System.Runtime.InteropServices.DllImport("asvctl.dll", EntryPoint = "AsvGetVersion")]

@@ -1921,7 +1921,7 @@ namespace ObmeLix.CentralDashboard.RemotingService
             bool result = WinAPI.LogonUser(serverConfig.User.Name, serverConfig.User.Domain, password, 3, 0, out token);
             if (result)
             {
-                WinAPI.CloseHandle(token);
+                WinAPI.CloseHandle(new IntPtr(token));
             }
 
             logWriter.Write("Leave VerifyPassword(), ret = " + result, LogLevel.INFO);

@@ -36,10 +36,6 @@ namespace BranchCFG
         /// This latches once a running full sync has been seen with auto sync on.
         /// </summary>
         private bool m_lastsync;
-        /// <summary>
-        /// This is set when Config.xml exists but cannot be parsed by LoadConfig.
-        /// </summary>
-        private bool m_configDamaged;
 
         /// <summary>Configuration file full path</summary>
         public static readonly string ConfigurationFile = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location) + "\\Config.xml";
@@ -180,8 +176,7 @@ namespace BranchCFG
 
             // The order matters. Load the file, overwrite the database details with current
             // values, then save, so Config.xml matches the current install.
-            LoadConfig();       // Configuration files are saved in the same path with this process to provide 
-            if (m_configDamaged)
+            if (!LoadConfig())       // Configuration files are saved in the same path with this process to provide 
                 return;
             m_cfg.RefreshPellaRaDBInfo();
             SaveConfig();
@@ -573,9 +568,9 @@ namespace BranchCFG
         }
 
         /// <summary>
-        /// Load configuration from config.xml
+        /// Load configuration from config.xml; false when Config.xml exists but cannot be parsed.
         /// </summary>
-        void LoadConfig()
+        bool LoadConfig()
         {
             // Update install path to current
             m_cfg.PellaRaHome = m_cfg.PellaRa.HomePath;
@@ -636,9 +631,8 @@ namespace BranchCFG
                     MessageBox.Show(Resources.Message_ConfigDamaged, Resources.Message_Caption_Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     // When the file cannot be parsed, the form closes and the caller stops
                     // after LoadConfig.
-                    m_configDamaged = true;
                     Close();
-                    return;
+                    return false;
                 }
 
                 try
@@ -707,6 +701,7 @@ namespace BranchCFG
                catch (System.Exception)
                 { }
             }
+            return true;
         }
 
         private void btnBranchInfo_LinkClicked(object sender, System.EventArgs e)

@@ -127,7 +127,7 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities
                                 (int)WinAPI.LogonProvider.LOGON32_PROVIDER_DEFAULT, out token);
             if (result)
             {
-                WinAPI.CloseHandle(token);
+                WinAPI.CloseHandle(new IntPtr(token));
             }
             return result;
         }

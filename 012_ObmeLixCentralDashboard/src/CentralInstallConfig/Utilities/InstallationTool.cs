@@ -3038,8 +3038,6 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities
         /// </summary>
         private bool DbExist(string dbName)
         {
-            bool isErr = false;
-
             using (SyncSecurity.Impersonate())
             {
                 SqlConnection conn = new SqlConnection(CentralConfiguration.Current.DBSetting.ASDBConnString);
@@ -3059,7 +3057,6 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities
                 }
                 catch (Exception)
                 {
-                    isErr = true;
                 }
                 finally
                 {
@@ -4474,20 +4471,19 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities
                     Logger.Current.WriteLog(String.Format("InstallationTool.FullSyncForLocalBranch(), step {0}, error occurred when sync-up data, error message: ", step) + errMsg, LogLevel.DEBUG);
                     throw new Exception(errMsg);
                 }
-                this.DropTriggers(ref errorMessage);
-                this.CreateTriggers(ref errorMessage);
                 step++;
 
             }
             catch (Exception ex)
             {
                 Logger.Current.WriteLog(String.Format("InstallationTool.FullSyncForLocalBranch(), step {0}, failed, error message: {1}.", step, ex.Message), LogLevel.DEBUG);
-                string restoreMessage = String.Empty;
-                this.DropTriggers(ref restoreMessage);
-                this.CreateTriggers(ref restoreMessage);
             }
             finally
             {
+                // The triggers are set up again whether the sync-up succeeded or failed.
+                string restoreMessage = String.Empty;
+                this.DropTriggers(ref restoreMessage);
+                this.CreateTriggers(ref restoreMessage);
                 Logger.Current.WriteLog(String.Format("InstallationTool.FullSyncForLocalBranch(), step {0}, Starting PellaRa services.", step), LogLevel.DEBUG);
                 StartPellaRaServices();
             }

@@ -26,13 +26,8 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities
                                     int dwLogonType, 
                                     int dwLogonProvider, 
                                     out int phToken);
-        [DllImport("kernel32", EntryPoint = "CloseHandle")]
-        private static extern bool CloseHandleNative(IntPtr hObject);
-
-        public static long CloseHandle(long hObject)
-        {
-            return CloseHandleNative(new IntPtr(hObject)) ? 1 : 0;
-        }
+        [DllImport("kernel32")]
+        public static extern bool CloseHandle(IntPtr hObject);
 
         /// <summary>
         /// Both calls fill the caller's StringBuilder, which must have capacity for the returned
