@@ -272,18 +272,19 @@ namespace ObmeLix.UI.Dashboard.Dashboard.BackupJobStatusReport
             // The page size, filter, job and branch are read here on the UI thread, before the
             // worker starts, because the worker must not touch controls. SortName and IsASC,
             // however, are read later inside the worker.
-            if (ListView_JobList.SelectedValue as DataRowView == null)
+            var jobRow = ListView_JobList.SelectedValue as DataRowView;
+            if (jobRow == null)
             {
                 return;
             }
             var countPage = paginationBar_Logs.CountPage;
             var type = GetSeverityFilter();
-            var requestId = ++_operaId;
-            // A selected job row is present here; with nothing selected the method returned above.
-            var commonJobId = (int)(ListView_JobList.SelectedValue as DataRowView)["CommonJobId"];
+            // The id is captured here on the UI thread when the request is made.
+            var operaId = ++_operaId;
+            var commonJobId = (int)jobRow["CommonJobId"];
             var branchId = 0L;
 
-            branchId = long.Parse((ListView_JobList.SelectedValue as DataRowView)["BranchId"].ToString());
+            branchId = long.Parse(jobRow["BranchId"].ToString());
 
             var days = Days;
 
@@ -291,8 +292,6 @@ namespace ObmeLix.UI.Dashboard.Dashboard.BackupJobStatusReport
             {
                 try
                 {
-                    // The id was captured on the UI thread when the request was made.
-                    var operaId = requestId;
                     var pagination = new Pagination
                                         {
                                             CountPage = countPage,

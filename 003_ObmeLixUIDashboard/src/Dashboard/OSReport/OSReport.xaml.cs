@@ -373,11 +373,6 @@ namespace ObmeLix.UI.Dashboard.Dashboard.OSReport
             if (deliver.SPName != WPFDashboard.OSR_All)
                 spVersionString = deliver.SPName;
             OSR_NodeOSInfo[] state = svc.OSR_QueryNodeOSInfo(osNameString, spVersionString, deliver.NodeFilter, new BranchParameter[] { deliver.BranchParam });
-            if (((BackgroundWorker)eventSender).CancellationPending)
-            {
-                eventArgs.Cancel = true;
-                return;
-            }
             eventArgs.Result = state;
             // Written on the worker thread. The UI reads its data through the worker's result
             // instead.

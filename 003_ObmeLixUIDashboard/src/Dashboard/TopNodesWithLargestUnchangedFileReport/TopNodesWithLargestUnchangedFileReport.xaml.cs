@@ -456,8 +456,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.TopNodesWithLargestUnchangedFileReport
 
                 BranchParameter[] brcnodes = new BranchParameter[] { uiParam };
 
-                // Cleared before the fetch; a null or empty result leaves the list empty.
-                fetchedPatterns.Clear();
+                // A null or empty result leaves the list empty.
                 ExcludePattern[] excludePatternArray = ServiceManager.ASDB.GetMergeCatExclusions(brcnodes);
                 if (excludePatternArray != null)
                 {
