@@ -62,18 +62,10 @@ namespace CentralRemoting.Tests
         {
             // Config.xml names a port out of range: the round fails and its log message keeps the reason.
             string folder = Path.Combine(services.Folder, "failing-branch");
-            Directory.CreateDirectory(folder);
-            foreach (string file in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory))
-            {
-                File.Copy(file, Path.Combine(folder, Path.GetFileName(file)));
-            }
+            Services.CopyPrograms(folder);
             File.WriteAllText(Path.Combine(folder, "Config.xml"), string.Format(BranchConfig, 99999,
                 Common.Utilities.Security.Encrypt("secret"), Common.Utilities.Security.Encrypt(Guid.NewGuid().ToString())));
-            ProcessStartInfo info = new ProcessStartInfo("mono-service", string.Format("--no-daemon -d:{0} -l:{0}/BranchService.lock {0}/BranchService.exe", folder));
-            info.UseShellExecute = false;
-            info.EnvironmentVariables["MONO_IOMAP"] = "all";
-            info.EnvironmentVariables["MONO_REGISTRY_PATH"] = Path.Combine(folder, "registry");
-            using (Process branch = Process.Start(info))
+            using (Process branch = Services.Start(folder, "BranchService"))
             {
                 try
                 {

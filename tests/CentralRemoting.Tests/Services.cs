@@ -26,18 +26,14 @@ namespace CentralRemoting.Tests
 
         public Services()
         {
-            Directory.CreateDirectory(Folder);
-            foreach (string file in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory))
-            {
-                File.Copy(file, Path.Combine(Folder, Path.GetFileName(file)));
-            }
+            CopyPrograms(Folder);
             TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
             Port = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
             File.WriteAllText(Path.Combine(Folder, "CentralManagerConfig.xml"), string.Format(CentralManagerConfig, Port));
 
-            central = Start("CentralService");
+            central = Start(Folder, "CentralService");
             WaitFor(() => { try { new TcpClient("127.0.0.1", Port).Close(); return true; } catch (SocketException) { return false; } }, "CentralService to listen");
 
             BinaryClientFormatterSinkProvider provider = new BinaryClientFormatterSinkProvider();
@@ -59,7 +55,7 @@ namespace CentralRemoting.Tests
 
         public void StartBranchService()
         {
-            branch = Start("BranchService");
+            branch = Start(Folder, "BranchService");
         }
 
         public string Log(string service)
@@ -78,13 +74,23 @@ namespace CentralRemoting.Tests
             if (!condition()) throw new TimeoutException("Waited in vain for " + what);
         }
 
-        private Process Start(string service)
+        /// <summary>Copies the built programs into a folder of their own.</summary>
+        internal static void CopyPrograms(string folder)
+        {
+            Directory.CreateDirectory(folder);
+            foreach (string file in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory))
+            {
+                File.Copy(file, Path.Combine(folder, Path.GetFileName(file)));
+            }
+        }
+
+        internal static Process Start(string folder, string service)
         {
             ProcessStartInfo info = new ProcessStartInfo("mono-service",
-                string.Format("--debug -d:{0} -l:{0}/{1}.lock {0}/{1}.exe", Folder, service));
+                string.Format("--debug -d:{0} -l:{0}/{1}.lock {0}/{1}.exe", folder, service));
             info.UseShellExecute = false;
             info.EnvironmentVariables["MONO_IOMAP"] = "all";
-            info.EnvironmentVariables["MONO_REGISTRY_PATH"] = Path.Combine(Folder, "registry");
+            info.EnvironmentVariables["MONO_REGISTRY_PATH"] = Path.Combine(folder, "registry");
             return Process.Start(info);
         }
 
