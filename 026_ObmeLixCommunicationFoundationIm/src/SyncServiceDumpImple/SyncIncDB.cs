@@ -122,9 +122,9 @@ namespace ObmeLix.CommunicationFoundation.Impl.SyncServiceDumpImple
                         {
                             if (reader.Read())
                             {
-                                // The offset read here is kept only in a local; syncInfo.UTCOffset
-                                // is not set on this path.
+                                // The offset read here is stored in syncInfo.UTCOffset.
                                 int offset = reader.GetInt32(0);
+                                syncInfo.UTCOffset = offset;
                             }
                             reader.Close();
                         }
