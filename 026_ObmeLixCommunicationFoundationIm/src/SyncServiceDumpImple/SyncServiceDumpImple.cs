@@ -294,6 +294,8 @@ namespace ObmeLix.CommunicationFoundation.Impl.SyncServiceDumpImple
             catch (Exception e)
             {
                 ObmeLix.CommunicationFoundation.Trace.ASTrace.TraceError("DBSchemaAutoImpl", e.Message, new object[0]);
+                m_databaseName = string.Empty;
+                m_prefixTableName = string.Empty;
             }
             foreach (string tableName in tableNameList)
             {
