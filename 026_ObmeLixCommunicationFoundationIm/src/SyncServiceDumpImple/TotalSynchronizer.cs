@@ -254,17 +254,17 @@ namespace ObmeLix.CommunicationFoundation.Impl.SyncServiceDumpImple
             {
                 while (dataReader.Read())
                 {
-                    arrayList.Add(dataReader[0]);
+                    arrayList.Add(Convert.ToInt32(dataReader[0]));
                 }
-                // All spids are read before any KILL because the command cannot run while its
-                // reader is still open on the connection; the parameter is cleared so the KILL
-                // text runs without it.
-                cmd.Parameters.Clear();
-                foreach (int processorid in arrayList)
-                {
-                    cmd.CommandText = string.Format("KILL {0}", processorid);
-                    cmd.ExecuteNonQuery();
-                }
+            }
+            // All spids are read before any KILL because the command cannot run while its
+            // reader is still open on the connection; the parameter is cleared so the KILL
+            // text runs without it.
+            cmd.Parameters.Clear();
+            foreach (int processorid in arrayList)
+            {
+                cmd.CommandText = string.Format("KILL {0}", processorid);
+                cmd.ExecuteNonQuery();
             }
         }
 
