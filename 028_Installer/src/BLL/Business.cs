@@ -1709,7 +1709,14 @@ namespace Installer.BLL
             var package = Packages.Find(p => p.Id.ToUpperInvariant().Equals(e.PayloadId.ToUpperInvariant(), StringComparison.OrdinalIgnoreCase));
             
             var control = CurrentUserControl as UIL.ProductInstallation;
-            control.SetProductName(package.DisplayNames[0]);
+            if (package != null)
+            {
+                control.SetProductName(package.DisplayNames[0]);
+            }
+            else if (e.PayloadId == NetFx45Redist)
+            {
+                control.SetProductName(".NET Framework 4.5");
+            }
 
             control.ShowCacheAcquireBegin(e.PayloadId, ++currentProduct, selectedProducts);
             control.ShowProduct(true);
@@ -1918,7 +1925,10 @@ namespace Installer.BLL
                             selections = (CurrentUserControl as UIL.ProductSelection).Selections;
                             selectedProductIndex = (CurrentUserControl as UIL.ProductSelection).SelectedRow;
 
-                            directory = (CurrentUserControl as UIL.DestinationSelection).Directory;
+                            if (CurrentUserControl is UIL.DestinationSelection)
+                            {
+                                directory = (CurrentUserControl as UIL.DestinationSelection).Directory;
+                            }
                             
                         }
                         dialogLocation = mainForm.Location;
