@@ -221,7 +221,7 @@ namespace Installer.BLL
                     eventStatusItem.Status.ToString("X"));
 
                 // Detect any first error events
-                if (ErrorSolution != null && ErrorReason != null)
+                if (ErrorSummary != String.Format("\n{0}\r\n", Installer.Resources.strings.rsUnkownError))
                 {
                     break;
                 }
@@ -282,11 +282,14 @@ namespace Installer.BLL
                 // Log for last error event
                 businessobj.LogEvent("Error");
 
-                // List.Find returns null when no package has this id, and the next line then
-                // throws NullReferenceException. Only the first matching package is updated.
+                // List.Find returns null when no package has this id, and such an error is then
+                // not recorded on any package. Only the first matching package is updated.
                 Package errPackage = businessobj.Packages.Find((Package p) => p.Id == e.PackageId);
-                errPackage.ErrorCode = e.ErrorCode;
-                errPackage.ErrorMessage = e.ErrorMessage;
+                if (errPackage != null)
+                {
+                    errPackage.ErrorCode = e.ErrorCode;
+                    errPackage.ErrorMessage = e.ErrorMessage;
+                }
             }
         }
 
