@@ -653,9 +653,9 @@ namespace Installer.BLL
       {
         string sHome32 = ParseOracleHomeInRegistry(RegistryView.Registry32);
 
-        // The registry home must equal a PATH entry exactly, as an ordinal, case-sensitive string.
-        // A trailing backslash or a different case gives false.
-        if (OracleHome.Contains(sHome32)) return true;
+        // The registry home must match a PATH entry, or its bin subfolder, ignoring case and any
+        // trailing separator.
+        if (!string.IsNullOrEmpty(sHome32) && OracleHome.Any(h => string.Equals(h.TrimEnd('\\', '/'), sHome32.TrimEnd('\\', '/'), StringComparison.OrdinalIgnoreCase) || string.Equals(h.TrimEnd('\\', '/'), Path.Combine(sHome32.TrimEnd('\\', '/'), "bin"), StringComparison.OrdinalIgnoreCase))) return true;
         else return false;
       }
       else return false;
@@ -763,7 +763,7 @@ namespace Installer.BLL
       {
         string sHome64 = ParseOracleHomeInRegistry(RegistryView.Registry64);
 
-        if (OracleHome.Contains(sHome64)) return true;
+        if (!string.IsNullOrEmpty(sHome64) && OracleHome.Any(h => string.Equals(h.TrimEnd('\\', '/'), sHome64.TrimEnd('\\', '/'), StringComparison.OrdinalIgnoreCase) || string.Equals(h.TrimEnd('\\', '/'), Path.Combine(sHome64.TrimEnd('\\', '/'), "bin"), StringComparison.OrdinalIgnoreCase))) return true;
         else return false;
       }
       else return false;
@@ -984,9 +984,9 @@ namespace Installer.BLL
     public string GetSystemDriverName()
     {
       // For a path such as "D:\Tools", Path.GetPathRoot gives "D:\".
-      if (InstallationPath != string.Empty)
+      if (!string.IsNullOrEmpty(InstallationPath))
         return Path.GetPathRoot(InstallationPath);
-      return Environment.GetEnvironmentVariable("SystemDriver").ToString() + ":\\";
+      return Environment.GetEnvironmentVariable("SystemDrive").ToString() + "\\";
     }
 
     string _totalfreespace;
@@ -1007,9 +1007,9 @@ namespace Installer.BLL
 
         foreach (var AllDrive in AllDriveInfo)
         {
-          // DriveInfo.Name has the form "C:\". Only Name is upper-cased, so DriverName must
-          // already be upper case to match, and a root such as "d:\" never does.
-          if (AllDrive.IsReady && AllDrive.Name.ToUpper().Equals(DriverName))
+          // DriveInfo.Name has the form "C:\". Name and DriverName are compared without regard
+          // to case, so a root such as "d:\" also matches.
+          if (AllDrive.IsReady && AllDrive.Name.Equals(DriverName, StringComparison.OrdinalIgnoreCase))
           {
             // 13421772800 free bytes / 1073741824 gives "12.5" (GB, one decimal). The text follows
             // the current culture, so the separator may be a comma. 1024^3 still fits in an int;
@@ -1034,7 +1034,7 @@ namespace Installer.BLL
 
         foreach (var AllDrive in AllDriveInfo)
         {
-          if (AllDrive.IsReady && AllDrive.Name.ToUpper().Equals(DriverName))
+          if (AllDrive.IsReady && AllDrive.Name.Equals(DriverName, StringComparison.OrdinalIgnoreCase))
           {
             // Integer division truncates: 1048575 free bytes report as 0 MB. Zero is also returned
             // when no drive matches.
