@@ -153,7 +153,7 @@ namespace Installer.UIL
                     // FlatStyle must be System before the message is sent, because only a
                     // system-drawn button shows the result. Turning the shield off sends no
                     // message back and only switches the button to Flat again.
-                    SendMessage(this.btnNext.Handle, 0x1604, 0, 1);
+                    SendMessage(this.btnNext.Handle, 0x160C, 0, 1);
                 }
                 else
                 {
