@@ -279,14 +279,14 @@ namespace Installer.UIL
         }
 
         /// <summary>
-        /// Runs the panel update on a thread-pool thread. Any exception is discarded so the caller
+        /// Runs the panel update on the UI thread. Any exception is discarded so the caller
         /// continues.
         /// </summary>
         public async Task UpdatePrerequisitesDetails()
         {
             try
             {
-                await Task.Run(() => this.UpdatePrerequisitesPanel());
+                await Task.Run(() => this.Invoke(new Action(this.UpdatePrerequisitesPanel)));
             }
             catch
             {
@@ -650,6 +650,7 @@ namespace Installer.UIL
                     // message. For a 60-character message with "https:" at 40, the end is 59.
                     int urlStartPos = strings.rsConflictMissingDotNet45PlusPrerequisite.IndexOf("https:");
                     int urlEndPos = strings.rsConflictMissingDotNet45PlusPrerequisite.Length - 1;
+                    this.SetNoLinkArea();
                     this.SetUrlForLinkLabel(urlStartPos, urlEndPos, strings.rsConflictMissingDotNet45PlusPrerequisite);
                 }
                 else if (((e.Node.GetNodeCount(false) == 0) && (e.Node.Parent.Text.Trim().Equals(ComponentDependency) && (e.Node.Text.Contains(VCRedist2017 + strings.rsPrerequisiteFailedNotInstalled) || e.Node.Text.Contains(UniversalCRuntime + strings.rsPrerequisiteFailedNotInstalled)))))
