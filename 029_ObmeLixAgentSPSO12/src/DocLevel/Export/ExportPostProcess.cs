@@ -22,7 +22,7 @@ namespace ObmeLix.Agent.SPSO12.DocLevel.Export
     {
         /// <summary>
         /// Exceptions are logged and swallowed, so the caller cannot tell a trimmed manifest from
-        /// an untouched one. If Begin fails after the move, only the renamed copy is left on disk.
+        /// an untouched one. If a step fails after the copy, Manifest.xml is left untouched.
         /// </summary>
         public static void ProcessForRestoreFileVersions(string dumpLocation, string fileObjUrl, List<string> reservedVersions)
         {
@@ -59,7 +59,7 @@ namespace ObmeLix.Agent.SPSO12.DocLevel.Export
 
         public void BeginProcessManifestXml()
         {
-            // The untouched manifest is renamed to a unique .bak name and read from there. End
+            // The untouched manifest is copied to a unique .bak name and read from there. End
             // then writes a new Manifest.xml, so the original stays next to it.
             string manifestPath = Path.Combine(m_exportDumpFolder, ManifestFileName);
             
@@ -69,7 +69,7 @@ namespace ObmeLix.Agent.SPSO12.DocLevel.Export
             // with an earlier backup.
             string oriManifestPath = manifestPath + "_" + Guid.NewGuid().ToString() + ".bak";
 
-            File.Move(manifestPath, oriManifestPath);
+            File.Copy(manifestPath, oriManifestPath);
 
             m_manifestXml = new XmlDocument();
 
