@@ -539,11 +539,11 @@ namespace ObmeLix.Agent.SPSO12
                             // than escaped twice.
                             int iCheckLen = Math.Min(6, iElementEnd - iInvalidCharIndex);
                             string strCheckBuffer = source.Substring(iInvalidCharIndex, iCheckLen);
-                            if (strCheckBuffer.Contains("&lt;")
-                                || strCheckBuffer.Contains("&gt;")
-                                || strCheckBuffer.Contains("&quot;")
-                                || strCheckBuffer.Contains("&apos;")
-                                || strCheckBuffer.Contains("&amp;"))
+                            if (strCheckBuffer.StartsWith("&lt;", StringComparison.Ordinal)
+                                || strCheckBuffer.StartsWith("&gt;", StringComparison.Ordinal)
+                                || strCheckBuffer.StartsWith("&quot;", StringComparison.Ordinal)
+                                || strCheckBuffer.StartsWith("&apos;", StringComparison.Ordinal)
+                                || strCheckBuffer.StartsWith("&amp;", StringComparison.Ordinal))
                             {
                                 strBuilder.Append('&');
                             }
