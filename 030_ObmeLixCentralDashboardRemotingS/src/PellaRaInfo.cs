@@ -217,7 +217,11 @@ namespace ObmeLix.CentralDashboard.RemotingService
             object type = Registry.GetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\EvbeRex\CA PellaRa Backup\Base\Database", "DatabaseType", "");
             if (type == null)
             {
-                return null;
+                type = Registry.GetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\Wow6432Node\EvbeRex\CA PellaRa Backup\Base\Database", "DatabaseType", "");
+                if (type == null)
+                {
+                    return null;
+                }
             }
             int nType;
             try
@@ -397,7 +401,11 @@ namespace ObmeLix.CentralDashboard.RemotingService
             object type = Registry.GetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\EvbeRex\CA PellaRa Backup\Base\Database", "DatabaseType", "");
             if (type == null)
             {
-                throw new ReadPellaRaException(ReadResult.ReadRegistryFailed);
+                type = Registry.GetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\Wow6432Node\EvbeRex\CA PellaRa Backup\Base\Database", "DatabaseType", "");
+                if (type == null)
+                {
+                    throw new ReadPellaRaException(ReadResult.ReadRegistryFailed);
+                }
             }
             int nType;
             try
