@@ -1663,6 +1663,8 @@ namespace ObmeLix.CentralDashboard.RemotingService
 
             bool bResult = true;
             bool needLaunch = true;
+            lock (mapBranchDBClearers)
+            {
             if (mapBranchDBClearers.ContainsKey(branchID))
             {
                 Thread clearer = mapBranchDBClearers[branchID];
@@ -1699,6 +1701,7 @@ namespace ObmeLix.CentralDashboard.RemotingService
                     bResult = false;
                 }
             }
+            }
 
             logWriter.Write("Leave CheckAndLaunchThreadForClearingDB()", LogLevel.INFO);
             return bResult;
@@ -1720,7 +1723,10 @@ namespace ObmeLix.CentralDashboard.RemotingService
                 ExecuteSQLFile("CreateTables4Branch.sql", string.Format("{0:D3}", threadParam.BranchID), connection, transaction);
                 transaction.Commit();
                 UpdateBranchStatus(threadParam.BranchID, BranchStatus.DB_Created, false);
-                mapBranchDBClearers.Remove(threadParam.BranchID);
+                lock (mapBranchDBClearers)
+                {
+                    mapBranchDBClearers.Remove(threadParam.BranchID);
+                }
             }
             catch (Exception e)
             {
