@@ -1,5 +1,6 @@
 namespace EPOReportingSvc.Schedules
 {
+    [System.Serializable]
     public class DailySchedule : ReportSchedule
     {
         public DailySchedule()
