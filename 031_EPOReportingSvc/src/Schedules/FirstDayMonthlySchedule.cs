@@ -70,7 +70,7 @@ namespace EPOReportingSvc.Schedules
             DateTime result = DateTime.MinValue;
 
             int Dif = (int)DayInWeek - (int)from.DayOfWeek;
-            result = from.AddDays(Dif);
+            result = from.Date.AddDays(Dif).Add(this.Time.TimeOfDay);
             //Looping through up to 5 weeks to reach this weekday in the next month;
             for (int i = 1; i <= 5; i++)
             {
