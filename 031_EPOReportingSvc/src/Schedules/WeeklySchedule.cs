@@ -35,7 +35,7 @@ namespace EPOReportingSvc.Schedules
 
             if (this.NeverRun && this.Time.Date > now.Date)
             {
-                now = this.Time.AddDays(CalculateDaysFromTime(now));
+                now = this.Time.AddDays(CalculateDaysFromTime(this.Time));
             }
             else
             {
