@@ -19,7 +19,7 @@ namespace Quest.Spotlight.LinqDelegate
         ~LinqDelegateDatasetProcessor()
         {
             if (PrecompiledLinqAssemblies.Count > 0)//The Dipose() method must be called before this instance is destroyed.
-                throw new ApplicationException("The Dispose() method of LinqDelegateDatasetProcessor must be called before it is destroyed.");
+                Debug.WriteLine("The Dispose() method of LinqDelegateDatasetProcessor must be called before it is destroyed.");
         }
 
  		void ILinqDelegateDatasetProcessor.Dispose() //Method is private, so use qualification LinqDelegateDatasetProcessor.Dispose()
