@@ -542,6 +542,8 @@ namespace DalvaVik
 				catch (System.Net.WebException wEx)
 				{
 					log.WriteErrorLog("Exception. MethodExecutor:Method" + methodName.ToString(), wEx);
+					try
+					{
 					// Proxy-authentication and certificate trust failures would fail the same way
 					// on every attempt, so they are thrown before the retry counter is touched.
 					if (wEx.Status == System.Net.WebExceptionStatus.ProtocolError)
@@ -580,7 +582,14 @@ namespace DalvaVik
 								string errorString = "";
 								// If the body has no ErrorCode element, ParseIMError yields 99999,
 								// which GetError maps to PROVIDERERROR.
-								ParseIMError(sb.ToString(), ref errorCode, ref errorString);
+								try
+								{
+									ParseIMError(sb.ToString(), ref errorCode, ref errorString);
+								}
+								catch (XmlException)
+								{
+									throw new CCloudException(IRM_ERRORID.HTTPERROR, wEx.Message);
+								}
 								IRM_ERRORID error_id = this.GetError(errorCode);
 								this.lastErrorString = errorCode.ToString() + " : " + errorString;
 								throw new CCloudException(error_id, this.lastErrorString);
@@ -598,6 +607,12 @@ namespace DalvaVik
 					// Reached only for retryable failures below the limit. It causes the loop to
 					// sleep and call the same method again with the same input.
 					isRetry = true;
+					}
+					finally
+					{
+						if (wEx.Response != null)
+							wEx.Response.Close();
+					}
 				}
 				catch (System.IO.IOException ioEx)
 				{
