@@ -1201,6 +1201,10 @@ namespace DalvaVik
                     throw new CCloudException(IRM_ERRORID.OBJECTPRESENT);
                 }
                 string newObjectHandle = CreateObject(objName);
+                if (newObjectHandle == null)
+                {
+                    return null;
+                }
                 CAssetObjectMetaData AssetObject = null;
 
                 lock (this)
@@ -1280,6 +1284,10 @@ namespace DalvaVik
                             if ((IRM_ERRORID.OBJECTNOTPRESENT == exp.ErrorValue.ErrorId) || (IRM_ERRORID.OBJECTNOTPRESENT_IN_CLOUD == exp.ErrorValue.ErrorId))
                             {
                                 cacheService.AppendToCache(objNameWithPrefix, sAssetID, CACHESERVICE_FLAGS.DELETION);
+                            }
+                            else
+                            {
+                                throw;
                             }
                         }
                     }
