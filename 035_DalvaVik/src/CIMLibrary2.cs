@@ -276,7 +276,7 @@ namespace DalvaVik
                 // outSize enters as the requested size and is passed by ref, so the library can
                 // lower it to the number of bytes it actually read.
                 outSize = size;
-                return irmLibrary.ReadObject(objHandle,ref buffer,0 ,ref outSize);
+                return irmLibrary.ReadObject(objHandle,ref buffer,offset ,ref outSize);
             }
             catch (CCloudException ex)
             {
@@ -582,7 +582,7 @@ namespace DalvaVik
                 outSize = size;
                 // metaData holds the names of the metadata items to fetch along with the content.
                 // metaDataArrayLength only sizes the marshalled array.
-                MetaDataList outValues = irmLibrary.ReadObjectByName(objName, ref buffer, 0, ref outSize, metaData);
+                MetaDataList outValues = irmLibrary.ReadObjectByName(objName, ref buffer, offset, ref outSize, metaData);
                 if (outValues == null)
                     return irmLibrary.GetLastError();
                 // The output array is sized exactly to the returned list, and metaDataListLength
@@ -613,8 +613,7 @@ namespace DalvaVik
             try
             {
                 outSize = size;
-                // Same as ReadObjectByName, except the caller's offset is passed through to the
-                // library.
+                // Same as ReadObjectByName: the caller's offset is passed through to the library.
                 MetaDataList outValues = irmLibrary.ReadObjectByHandle(objHandle, ref buffer, offset, ref outSize, metaData);
                 if (outValues == null)
                     return irmLibrary.GetLastError();
@@ -724,7 +723,7 @@ namespace DalvaVik
             }
         }
        
-        public IRM_ERRORID UpdateObject([In, MarshalAs(UnmanagedType.LPWStr)] string oldObjectHandle, [In, MarshalAs(UnmanagedType.LPWStr)] string objName, [In, MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 3)] byte[] buffer, [In] long size, [In, MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 4)] CKeyValuePair[] metaDataList, [In] int metaDataListLength, [MarshalAs(UnmanagedType.LPWStr)] out string newObjectHandle)
+        public IRM_ERRORID UpdateObject([In, MarshalAs(UnmanagedType.LPWStr)] string oldObjectHandle, [In, MarshalAs(UnmanagedType.LPWStr)] string objName, [In, MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 3)] byte[] buffer, [In] long size, [In, MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 5)] CKeyValuePair[] metaDataList, [In] int metaDataListLength, [MarshalAs(UnmanagedType.LPWStr)] out string newObjectHandle)
         {
             newObjectHandle = "";
             try

@@ -36,7 +36,7 @@ namespace DalvaVik
         IRM_ERRORID GetObjectMetaData([In, MarshalAs(UnmanagedType.LPWStr)] string objHandle, [MarshalAs(UnmanagedType.LPArray), Out] out CKeyValuePair[] metaDataList, out int metaDataListLength);
         IRM_ERRORID CheckConnectivity();
         IRM_ERRORID GetDefaultObjectSizeRange(ref long minValue, ref long defaultValue, ref long maxValue);
-        IRM_ERRORID UpdateObject([In, MarshalAs(UnmanagedType.LPWStr)] string oldObjectHandle, [In, MarshalAs(UnmanagedType.LPWStr)] string objName, [In, MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 3)] byte[] buffer, [In] long size, [In, MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 4)] CKeyValuePair[] metaDataList, [In] int metaDataListLength, [MarshalAs(UnmanagedType.LPWStr)] out string newObjectHandle);
+        IRM_ERRORID UpdateObject([In, MarshalAs(UnmanagedType.LPWStr)] string oldObjectHandle, [In, MarshalAs(UnmanagedType.LPWStr)] string objName, [In, MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 3)] byte[] buffer, [In] long size, [In, MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 5)] CKeyValuePair[] metaDataList, [In] int metaDataListLength, [MarshalAs(UnmanagedType.LPWStr)] out string newObjectHandle);
         IRM_ERRORID DeleteObjectByHandle([In, MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 1)] string[] objHandles, int length);
         IRM_ERRORID GetAllObjectsSize(ref UInt64 objectSize);
         IRM_ERRORID GetUniqueAccountName([MarshalAs(UnmanagedType.LPWStr), Out] out string accountName);
