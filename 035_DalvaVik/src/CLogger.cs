@@ -92,9 +92,9 @@ namespace DalvaVik
                 // Runs from the highest index down so each move targets a name already cleared.
                 for (int i = (int)MAX_NO_OF_LOGGERS; i >= 0; i--)
                 {
-                    // Rotated names are always built as IMLog<n>.log in the same folder, whatever
-                    // file name the logger was opened with.
-                    fileName = strParentDir + @"\IMLog" + i + @".log";
+                    // Rotated names are built as IMLog<n>.log in the same folder; index 0 is the
+                    // file the logger was opened with.
+                    fileName = (i == 0) ? logFilepath : strParentDir + @"\IMLog" + i + @".log";
                     if (addrotate)
                     {
                         if (System.IO.File.Exists(fileName))
@@ -129,6 +129,7 @@ namespace DalvaVik
             {
 
                 mutex.WaitOne();
+                fileStream.Seek(0, System.IO.SeekOrigin.End);
                 if (exception != null)
                 {
                     String str = "\r\n" + DateTime.Now + " TID:" + Thread.CurrentThread.ManagedThreadId;
@@ -180,6 +181,7 @@ namespace DalvaVik
             try
             {
                 mutex.WaitOne();
+                fileStream.Seek(0, System.IO.SeekOrigin.End);
                 // Same layout as exception entries: time, thread id, then the text.
                 String str = "\r\n" + DateTime.Now + "  TID:" + Thread.CurrentThread.ManagedThreadId + ":" + message;
 
