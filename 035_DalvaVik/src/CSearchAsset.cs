@@ -36,8 +36,7 @@ namespace DalvaVik
         /// </summary>
         private int rowIndex = -1;
         /// <summary>
-        /// Appended to but never cleared, so a second Search on the same instance parses the
-        /// earlier response text concatenated with the new one.
+        /// Holds the raw response text; cleared at the start of each buffered bulk search.
         /// </summary>
         private StringBuilder responeString = new StringBuilder();
         string searchStatus;
@@ -69,8 +68,8 @@ namespace DalvaVik
         /// <param name="useTempAssetId">Flag to decide whether to return temporary asset ID of Asset ID</param>
         public string[] SearchAssetId(string[] colNames, string sqlQueryCondition, string[] colValuesToMatch, bool useTempAssetId)
         {
-            // Holds a single slot. It is overwritten for every row examined, so when nothing
-            // matches it still contains the last ID that was looked at.
+            // Holds a single slot. It is overwritten for every row examined; null is returned
+            // when nothing matches.
             string[] assetIds = new string[1];
 
             // form sql
@@ -161,6 +160,10 @@ namespace DalvaVik
                 if (foundAssetId == true)
                 {
                     break;
+                }
+                else if (!requestForResults)
+                {
+                    return null;
                 }
             }
 
@@ -284,10 +287,10 @@ namespace DalvaVik
             request.ContentType = "text/xml";
 
             //// create request string
-            string bulkSearchQuery = "<bulkSearchWithSql><statement>" + sqlQuery + "</statement></bulkSearchWithSql>";
+            string bulkSearchQuery = "<bulkSearchWithSql><statement>" + System.Security.SecurityElement.Escape(sqlQuery) + "</statement></bulkSearchWithSql>";
 
             //// create post data
-            ASCIIEncoding encoding = new ASCIIEncoding();
+            Encoding encoding = Encoding.UTF8;
             byte[] data = encoding.GetBytes(bulkSearchQuery);
 
             //// update post data length
@@ -325,8 +328,8 @@ namespace DalvaVik
 
         /// <summary>
         /// Reads until one node past the end of a searchResult, so that next node is consumed and
-        /// never processed. Parse errors are logged and swallowed, and the method reports whether
-        /// any node was read.
+        /// never processed. Parse errors are logged and rethrown; otherwise the method reports
+        /// whether any node was read.
         /// </summary>
         private bool ParseXML(string[] ColNames, int ColCount, XmlTextReader reader, ref Dictionary<string, object> result)
         {
@@ -383,9 +386,10 @@ namespace DalvaVik
                             if (reader.Name == "field")
                             {
                                 // The indexer adds a key the service returned that was not
-                                // requested, rather than throwing. Values carry over from the
-                                // previous field if a field omits its value element.
+                                // requested, rather than throwing. A field without a value is
+                                // reported as an empty string.
                                 result[keyName] = keyValue;
+                                keyValue = "";
                             }
                             else if (reader.Name == "searchResult")
                             {
@@ -400,10 +404,12 @@ namespace DalvaVik
             catch (XmlException ex)
             {
                 this.log.WriteErrorLog(ex);
+                throw;
             }
             catch (Exception ex)
             {
                 this.log.WriteErrorLog(ex);
+                throw;
             }
 
             return read;
@@ -447,6 +453,7 @@ namespace DalvaVik
 
         private void BulkSearch(string sqlQuery)
         {
+            responeString.Length = 0;
             //// get request for the search
             string requestUrl = this.BaseURL + "/asl-v1/rest/search/bulk";
             HttpWebRequest request = (HttpWebRequest)WebRequest.Create(requestUrl);
@@ -457,10 +464,10 @@ namespace DalvaVik
             request.ContentType = "text/xml";
 
             //// create request string
-            string bulkSearchQuery = "<?xml version=\"1.0\" encoding=\"utf-8\"?>" + "<bulkSearchWithSql><statement>" + sqlQuery + "</statement></bulkSearchWithSql>";
+            string bulkSearchQuery = "<?xml version=\"1.0\" encoding=\"utf-8\"?>" + "<bulkSearchWithSql><statement>" + System.Security.SecurityElement.Escape(sqlQuery) + "</statement></bulkSearchWithSql>";
 
             //// create post data
-            ASCIIEncoding encoding = new ASCIIEncoding();
+            Encoding encoding = Encoding.UTF8;
             byte[] data = encoding.GetBytes(bulkSearchQuery);
 
             //// update post data length
@@ -478,14 +485,15 @@ namespace DalvaVik
                 int BufferSize = 4096;
                 byte[] read = new byte[BufferSize];
                 Int32 bytes = ReceiveStream.Read(read, 0, read.Length);
-                // Decoding as ASCII turns non-ASCII response bytes into '?' before the XML is
-                // parsed.
-                string str = encoding.GetString(read, 0, bytes);
+                // The response is decoded as UTF-8, keeping characters split across reads intact.
+                Decoder decoder = encoding.GetDecoder();
+                char[] chars = new char[encoding.GetMaxCharCount(BufferSize)];
+                string str = new string(chars, 0, decoder.GetChars(read, 0, bytes, chars, 0));
                 responeString.Append(str);
                 while (bytes > 0)
                 {
                     bytes = ReceiveStream.Read(read, 0, read.Length);
-                    string str1 = encoding.GetString(read, 0, bytes);
+                    string str1 = new string(chars, 0, decoder.GetChars(read, 0, bytes, chars, 0));
                     responeString.Append(str1);
                 }
                 ReceiveStream.Close();
@@ -509,6 +517,7 @@ namespace DalvaVik
                 byte[] byteArray = Encoding.UTF8.GetBytes(responeString.ToString());
                 MemoryStream memoryStream = new MemoryStream(byteArray);
                 searchResults = new CSearchResults();
+                rowIndex = -1;
                 searchResults.colName = new string[ColCount];
                 searchResults.values = new List<object>[ColCount];
                 int i;
@@ -533,6 +542,10 @@ namespace DalvaVik
                                 colIndex++;
                                 colIndex %= ColCount;
                             }
+                            else if (reader.Name == "value")
+                            {
+                                searchResults.values[colIndex].Add("");
+                            }
                             break;
                         case XmlNodeType.Text:
                             if (currentElement == "name")
@@ -541,7 +554,7 @@ namespace DalvaVik
                             }
                             else if (currentElement == "value")
                             {
-                                searchResults.values[colIndex].Add(reader.Value);
+                                searchResults.values[colIndex][searchResults.values[colIndex].Count - 1] = reader.Value;
                             }
                             else if (currentElement == "status")
                             {
@@ -559,10 +572,12 @@ namespace DalvaVik
             catch (XmlException ex)
             {
                 this.log.WriteErrorLog(ex);
+                throw;
             }
             catch (Exception ex)
             {
                 this.log.WriteErrorLog(ex);
+                throw;
             }
         }
 
