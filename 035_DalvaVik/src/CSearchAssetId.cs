@@ -6,6 +6,7 @@ using System.Web.Services.Protocols;
 using System.Xml;
 using System.Text;
 using System.Net;
+using System.Security;
 using System.Security.Cryptography;
 using System.Xml.Serialization;
 using System.IO;
@@ -15,8 +16,8 @@ namespace DalvaVik
 {
     /// <summary>
     /// Finds asset or temporary IDs by running one bulk search and then filtering the returned rows
-    /// against expected column values. Results and status are kept in fields, so an instance
-    /// carries state from one search to the next.
+    /// against expected column values. Results and status are kept in fields; results are
+    /// cleared at the start of each search.
     /// </summary>
     class CSearchAssetID : CDalvaVik
     {
@@ -71,8 +72,8 @@ namespace DalvaVik
         {
             // extract input
             CSearchAssetIdMethodInput methodInput = (CSearchAssetIdMethodInput)_methodInput;
-            // BulkSearch adds to searchResults without clearing it, so rows from earlier searches
-            // on this instance are matched again here.
+            // BulkSearch clears searchResults before adding rows, so only rows from this search
+            // are matched here.
             BulkSearch(methodInput.colNames, methodInput.whereCondition, methodInput.colValuesToMatch, methodInput.bUseTempAssetID);
             // The comparison ignores case, so "success" or "Success" from the service also counts
             // as a pass.
@@ -198,6 +199,7 @@ namespace DalvaVik
         /// </summary>
         private void BulkSearch(string[] colNames, string whereCondition, string[] colValuesToMatch, bool bUseTempAssetID)
         {
+            searchResults.Clear();
             // form sql
             string sqlQuery = "Select meta:assetDate,";
             // meta:assetDate is always selected first because ParseXML uses it as the sort key,
@@ -234,11 +236,10 @@ namespace DalvaVik
             request.ContentType = "text/xml";
 
             //// create request string
-            string bulkSearchQuery = "<bulkSearchWithSql><statement>" + sqlQuery + "</statement></bulkSearchWithSql>";
+            string bulkSearchQuery = "<bulkSearchWithSql><statement>" + SecurityElement.Escape(sqlQuery) + "</statement></bulkSearchWithSql>";
 
             //// create post data
-            ASCIIEncoding encoding = new ASCIIEncoding();
-            // ASCII encoding turns any non-ASCII character in the query into '?'.
+            Encoding encoding = Encoding.UTF8;
             byte[] data = encoding.GetBytes(bulkSearchQuery);
 
             //// update post data length
