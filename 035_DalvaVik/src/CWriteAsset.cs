@@ -246,6 +246,14 @@ namespace DalvaVik
                 log.WriteLog(LogLevel.INFORMATION, exception);
                 throw new CCloudException(exception, IRM_ERRORID.UNKNOWN_ERROR);
             }
+            finally
+            {
+                if (webResponse != null)
+                {
+                    webResponse.Close();
+                    webResponse = null;
+                }
+            }
     
         }
 
