@@ -273,7 +273,7 @@ namespace DalvaVik
                 {
                     cacheObject = (CacheInformation)formatter.Deserialize(fileStream);
                     curPos = fileStream.Position;
-                    if (cacheObject.objName.StartsWith(searchString, StringComparison.OrdinalIgnoreCase))
+                    if (cacheObject.objName.StartsWith(searchString + "\\", StringComparison.OrdinalIgnoreCase))
                     {
                         int startPos = searchString.Length + 1; // +1 to go past the separator
                         int endPos = cacheObject.objName.IndexOf("\\", startPos);
@@ -338,15 +338,14 @@ namespace DalvaVik
                         // Object exists
                         if (cacheObject.flag == CACHESERVICE_FLAGS.DELETION)
                         {
-                            //object is already marked for deletion
-                            fileStream.Close();
-                            return null;
+                            //entry is already marked for deletion; go on with the others
+                            continue;
                         }
                         fileStream.Seek(oldPos, SeekOrigin.Begin); // seek back to start
                         cacheObject.flag = CACHESERVICE_FLAGS.DELETION;
                         formatter.Serialize(fileStream, cacheObject);
                         objectIdList.Add(cacheObject.objId);
-                        break;
+                        fileStream.Seek(curPos, SeekOrigin.Begin);
                     }
                 }
             }
@@ -556,9 +555,22 @@ namespace DalvaVik
                 {
                     fileStreamTmp.Close();
                 }
-                File.Delete(cacheFileName);
-                File.Move(cacheFileNameTmp, cacheFileName);
-                mutex.ReleaseMutex();
+                try
+                {
+                    if (File.Exists(cacheFileNameTmp))
+                    {
+                        File.Delete(cacheFileName);
+                        File.Move(cacheFileNameTmp, cacheFileName);
+                    }
+                }
+                catch (Exception ex)
+                {
+                    logger.WriteErrorLog("Error in ReadCacheAndCheckConsistency", ex);
+                }
+                finally
+                {
+                    mutex.ReleaseMutex();
+                }
             }
         }
     }
