@@ -51,6 +51,11 @@ namespace ObmeLix.Agent.SPSO12.DocLevel.DBDumpRestore
         {
             string fullDump = null;
             string diffDump = null;
+            if (m_dumpFolderParser == null)
+            {
+                throw new DLException(
+                    string.Format("Dump folder is not specified. DB Id: {0}", dbId));
+            }
             //parse dump foledr to find file path
             if (!m_dumpFolderParser.GetDBDumpFilePath(dbId, ref fullDump, ref diffDump))
             {
