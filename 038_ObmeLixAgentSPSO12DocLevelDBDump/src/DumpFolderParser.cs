@@ -137,8 +137,9 @@ namespace ObmeLix.Agent.SPSO12.DocLevel.DBDumpRestore
 
         /// <summary>
         /// Walks every backup in catalog order and keeps one entry per content database id. A later
-        /// backup of the same method overwrites the earlier path, so the last full and last diff
-        /// listed in spbrtoc.xml win; a database seen only in diffs gets a null full path.
+        /// backup of the same method overwrites the earlier path, and a full backup clears any earlier
+        /// diff path, so the last full and any diff listed after it win; a database seen only in
+        /// diffs gets a null full path.
         /// </summary>
         private void ExtractBackupedContDBInfo()
         {
@@ -169,6 +170,7 @@ namespace ObmeLix.Agent.SPSO12.DocLevel.DBDumpRestore
                             if (historyObj.BackupMethod == BackupMethodType.Full)
                             {
                                 backupInfo.FullDumpPath = bakDumpFile;
+                                backupInfo.DiffDumpPath = null;
                             }
                             else if (historyObj.BackupMethod == BackupMethodType.Diff)
                             {
