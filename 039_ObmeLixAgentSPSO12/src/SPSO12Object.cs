@@ -251,7 +251,7 @@ namespace ObmeLix.Agent.SPSO12
                 // partway through leaves the caller's string as it was.
                 serializedXml = xml.ToString();
 
-                SPSO12Log.Debug( "SPSO12CatalogData.SerializeToXml() SerializeXmlToString = {0}", serializedXml );
+                SPSO12Log.Debug( "SPSO12CatalogData.SerializeToXml() SerializeXmlToString = {0}", m_CredentialNeeded ? "(record with credential, content not logged)" : serializedXml );
             }
             catch( SPSO12Exception ex )
             {
