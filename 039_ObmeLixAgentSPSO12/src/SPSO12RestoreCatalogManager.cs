@@ -155,13 +155,13 @@ namespace ObmeLix.Agent.SPSO12
 
             try
             {
-                // When enabled, the whole restore XML, including any credential Data elements in
-                // it, is written to the debug log.
+                // When enabled, the whole restore XML is written to the debug log, with the text of
+                // password Data elements masked.
                 bool dumpRestoreXML = SPSO12Log.getDumpRestoreXML(); 
                 SPSO12Log.Verbose("SPSO12RestoreCatalogManager.GenerateCatalogInformation() dumpRestoreXML = {0}", dumpRestoreXML);
                 if (dumpRestoreXML)
                 {
-                    SPSO12Log.Debug("SPSO12RestoreCatalogManager.GenerateCatalogInformation() RestoreXML = {0}", m_SerializedXml);
+                    SPSO12Log.Debug("SPSO12RestoreCatalogManager.GenerateCatalogInformation() RestoreXML = {0}", MaskRestoreXmlPasswords(m_SerializedXml));
                 }
 
                 XmlDocument xmlDocument = new XmlDocument();
@@ -838,6 +838,28 @@ namespace ObmeLix.Agent.SPSO12
             SPSO12Log.Verbose("SPSO12RestoreCatalogManager.GetFullPathNameFromObjectId() Exited");
 
             return;
+        }
+
+        /// <summary>
+        /// Method <c>MaskRestoreXmlPasswords</c> returns the restore xml with password Data text masked
+        /// </summary>
+        /// <param name="serializedXml">the restore xml</param>
+        /// <returns>the masked xml</returns>
+        private static string MaskRestoreXmlPasswords(string serializedXml)
+        {
+            XmlDocument maskedDocument = new XmlDocument();
+            maskedDocument.LoadXml(serializedXml);
+            string passwordDataLocation = SPSO12CatalogDataXmlDefinition.CatalogDataList + SPSO12CatalogDataXmlDefinition.PathDelimiter
+                                          + SPSO12CatalogDataXmlDefinition.CatalogData + SPSO12CatalogDataXmlDefinition.PathDelimiter
+                                          + SPSO12CatalogDataXmlDefinition.Credential + SPSO12CatalogDataXmlDefinition.PathDelimiter
+                                          + SPSO12CatalogDataXmlDefinition.Password + SPSO12CatalogDataXmlDefinition.PathDelimiter
+                                          + SPSO12CatalogDataXmlDefinition.Data;
+            foreach (XmlNode passwordDataNode in maskedDocument.SelectNodes(passwordDataLocation))
+            {
+                passwordDataNode.InnerText = "********";
+            }
+
+            return maskedDocument.OuterXml;
         }
 
         /// <summary>
