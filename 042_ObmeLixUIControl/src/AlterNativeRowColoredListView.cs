@@ -183,7 +183,8 @@ namespace ObmeLix.UIControl
 
         private void DoSort()
         {
-            // Only reached after a header click has set a valid index.
+            // Only reached with a valid index: after a header click, or from Reset with the
+            // default column.
             string headerClicked = keys[_lastHeaderClicked];
 
             this.Items.SortDescriptions.Clear();
@@ -497,6 +498,14 @@ namespace ObmeLix.UIControl
         {
             _lastHeaderClicked = this._defaultSortColumn;
             _lastDirection = _defaultDirection;
+            if (_lastHeaderClicked != -1)
+            {
+                DoSort();
+            }
+            else
+            {
+                this.Items.SortDescriptions.Clear();
+            }
 
             // Templates set to null make the headers fall back to the GridView's
             // ColumnHeaderTemplate.
