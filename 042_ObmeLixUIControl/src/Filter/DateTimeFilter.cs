@@ -83,6 +83,10 @@ namespace ObmeLix.UIControl.Filter
                                 property.GetValue(value, null) :
                                 ((DataRowView)value)[dataColumn.ColumnName];
 
+            // A row without a date cannot satisfy a date comparison.
+            if (cellValue == null || cellValue is System.DBNull)
+                return false;
+
             System.DateTime data = (System.DateTime)cellValue;
 
             System.DateTime dataTest = new System.DateTime(data.Year, data.Month, data.Day);
