@@ -74,7 +74,11 @@ namespace ObmeLix.UIControl.Filter
             if (this.property != null)
                 enumValue = (Enum)this.property.GetValue(value, null);
             else
-                enumValue = (Enum)Enum.ToObject(this.dataColumn.DataType, (int)((DataRowView)value)[this.dataColumn.ColumnName]);
+            {
+                object cell = ((DataRowView)value)[this.dataColumn.ColumnName];
+                if (!(cell is DBNull))
+                    enumValue = (Enum)Enum.ToObject(this.dataColumn.DataType, (int)cell);
+            }
 
             if (enumValue == null)
             {
