@@ -21,7 +21,22 @@ namespace ObmeLix.UIControl
         /// Page size; the default is 100 rows per page and values below 1 are rejected.
         /// </summary>
         public static readonly DependencyProperty CountPageProperty = DependencyProperty.Register(
-            "CountPage", typeof(int), typeof(PaginationBar), new PropertyMetadata(100));
+            "CountPage", typeof(int), typeof(PaginationBar), new PropertyMetadata(100, OnCountPageChanged));
+
+        /// <summary>
+        /// A binding sets the page size without the CLR setter, so the page is clamped and the bar
+        /// redrawn here.
+        /// </summary>
+        private static void OnCountPageChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            PaginationBar bar = (PaginationBar)d;
+            if (bar.CurrentPage > bar.TotalPage)
+            {
+                bar.CurrentPage = bar.TotalPage;
+            }
+            bar.UpdatePageDescription();
+            bar.ResetPageImage();
+        }
 
         public static readonly DependencyProperty PageDescriptionProperty = DependencyProperty.Register(
             "PageDescription", typeof(string), typeof(PaginationBar), new PropertyMetadata("0 / 0"));
