@@ -85,7 +85,7 @@ namespace ObmeLix.UIControl
 
                 foreach (GridViewColumn column in view.Columns)
                 {
-                    strColumnName = GetColumnName(column);
+                    strColumnName = table.Columns[view.Columns.IndexOf(column)].ColumnName;
                     columnBinding = dicBinding[column];
                     row[strColumnName] = GetValueFromBinding(obj, columnBinding);
 
