@@ -155,7 +155,7 @@ namespace ObmeLix.UIControl
             else
             {
                 // External sorting: local SortDescriptions stay untouched, so the toggle in
-                // GetSortDirection reads whatever the collection already holds.
+                // GetSortDirection reads the direction stored on the header.
                 ColumnHeaderClickedArgs args = new ColumnHeaderClickedArgs() { SortName = sortPropertyName, IsASC = sortDirection == ListSortDirection.Ascending };
                 this._columnHeaderClicked(sender, args);
             }
@@ -186,13 +186,13 @@ namespace ObmeLix.UIControl
 
         /// <summary>
         /// A second click on the same header flips ascending to descending; any other case,
-        /// including a new header or an empty sort list, starts ascending.
+        /// including a new header or a header with no direction, starts ascending.
         /// </summary>
         private ListSortDirection GetSortDirection(GridViewColumnHeader newColumnHeader)
         {
-            if (this._lastSortColumnHeader == newColumnHeader && this.Items.SortDescriptions.Count > 0)
+            if (this._lastSortColumnHeader == newColumnHeader)
             {
-                if (this.Items.SortDescriptions[0].Direction == ListSortDirection.Ascending)
+                if (GetSortDirection((DependencyObject)newColumnHeader) == ListSortDirection.Ascending)
                 {
                     return ListSortDirection.Descending;
                 }
@@ -265,9 +265,10 @@ namespace ObmeLix.UIControl
                         long? branchID = branchIDProp.GetValue(item, null) as long?;
                         if (branchID.HasValue)
                         {
-                            // The cursor offsets are passed to PointToScreen on the list itself
-                            // rather than on the row.
-                            Point point = this.PointToScreen(new Point(e.CursorLeft, e.CursorTop));
+                            // The cursor offsets are relative to the element under the cursor,
+                            // which raised the event, so they are passed to PointToScreen on it.
+                            System.Windows.Media.Visual origin = e.OriginalSource as System.Windows.Media.Visual ?? lvi;
+                            Point point = origin.PointToScreen(new Point(e.CursorLeft, e.CursorTop));
                             _itemContextMenuOpening(nodeName, branchID.Value, point);
                         }
                     }
