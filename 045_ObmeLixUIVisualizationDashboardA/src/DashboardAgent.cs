@@ -91,7 +91,7 @@ namespace ObmeLix.UI.Visualization.DashboardAgent.CentralDashboardImpl
             // Must run before GetDataAgent or CreateReportView, because both rely on the service
             // connection.
             ServiceManager.Initialize(primaryServer, 6053, username, true);
-            Dispatcher theDispatcher = Dispatcher.FromThread(Thread.CurrentThread);
+            Dispatcher theDispatcher = Dispatcher.CurrentDispatcher;
             // Installs a dispatcher context for the calling thread, so async work started from
             // here posts its continuations back to this thread.
             SynchronizationContext.SetSynchronizationContext(new DispatcherSynchronizationContext(theDispatcher));
@@ -199,7 +199,7 @@ namespace ObmeLix.UI.Visualization.DashboardAgent.CentralDashboardImpl
         {
             // Remoting calls may arrive on a different thread than Initialize used, so the
             // dispatcher context is set again for this thread before any WPF objects are created.
-            Dispatcher theDispatcher = Dispatcher.FromThread(Thread.CurrentThread);
+            Dispatcher theDispatcher = Dispatcher.CurrentDispatcher;
             SynchronizationContext.SetSynchronizationContext(new DispatcherSynchronizationContext(theDispatcher));
 
             object report = CreateReportObject(reportInfo, branchId, branchName, itemType, param);
