@@ -366,10 +366,24 @@ namespace ObmeLix.CommunicationFoundation.Client
                 //release the channel
                 if (null != dbService)
                 {
-                    // Close waits for the channel to shut down gracefully. If it throws, for
-                    // example on a faulted channel, that exception leaves this method in place of
-                    // any exception raised by the call.
-                    dbService.Close();
+                    // Close waits for the channel to shut down gracefully. A faulted channel, or
+                    // one whose Close fails, is aborted instead, so any exception raised by the
+                    // call is not replaced.
+                    if (dbService.State == CommunicationState.Faulted)
+                    {
+                        dbService.Abort();
+                    }
+                    else
+                    {
+                        try
+                        {
+                            dbService.Close();
+                        }
+                        catch
+                        {
+                            dbService.Abort();
+                        }
+                    }
                 }
             }
 
