@@ -295,9 +295,9 @@ namespace ObmeLix.UI.Dashboard.Util
             foreach (KeyValuePair<string, List<DataRow>> pair in dictData)
             {
                 sbTable.Append(TableRowOpenningTag);
-                // The caption cell spans all columns; the group key and row count go through the
-                // resource format string without escaping.
-                sbTable.Append(string.Format(TableGroupRowFormat, dt.Columns.Count, string.Format(Resource.WPFDashboard.ListView_GroupTextFormat, pair.Key, pair.Value.Count)));
+                // The caption cell spans all columns; the group key is escaped before it and the row
+                // count go through the resource format string.
+                sbTable.Append(string.Format(TableGroupRowFormat, dt.Columns.Count, string.Format(Resource.WPFDashboard.ListView_GroupTextFormat, MakeHtmlSafeText(pair.Key), pair.Value.Count)));
                 sbTable.Append(TableRowClosingTag);
 
                 foreach (DataRow row in pair.Value)
