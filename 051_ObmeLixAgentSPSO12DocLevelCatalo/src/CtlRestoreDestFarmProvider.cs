@@ -199,14 +199,14 @@ namespace ObmeLix.Agent.SPSO12.DocLevel.Catalog
             // may be unable to open its root web.
             SPSecurity.RunWithElevatedPrivileges(delegate()
             {
-                using (SPSite site = new SPSite(curCtlObj.Id))
+                SPSite site = new SPSite(curCtlObj.Id);
                 {
                     SPWeb subWeb = site.RootWeb;
                     CtlWeb ctlWeb = new CtlWeb(subWeb.ID, subWeb.Title, subWeb.ServerRelativeUrl,subWeb.WebTemplateId, curCtlObj, curCtlObj.CtlProvider, subWeb);
                     retList.Add(ctlWeb);
 
-                    // The site is also kept for a later provider Dispose, on top of the using
-                    // block that disposes it here.
+                    // The site stays open while its root web is the node's arg, so it is kept
+                    // for a later provider Dispose.
                     m_disPosableObjs.Add(site);
                 }
                 return;
