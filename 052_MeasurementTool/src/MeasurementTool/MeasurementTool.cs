@@ -588,6 +588,8 @@ namespace MeasurementTool {
 		private object ChangeDataKeys(string[] srcFiles, string OriginalDataKeyPart, string NewDataKeyPart) {
 
 			Output.WriteLine("Transforming {0} containing {1} to {2}...", SrcFileName(srcFiles), OriginalDataKeyPart, NewDataKeyPart);
+			// All sources are merged into the one output file, as CopyMeasurements does.
+			ArrayList measList = new ArrayList();
 			foreach (string srcFile in srcFiles) {
 				FileMeasurementReader reader = new FileMeasurementReader(srcFile);
 				if (!reader.Exists) {
@@ -596,7 +598,6 @@ namespace MeasurementTool {
 						return 1;
 					}
 				}
-				ArrayList measList = new ArrayList();
 				Output.WriteLine("   Reading: {0}", srcFile);
 				Measurement[] meas = reader.Read();
 				if (meas != null && meas.Length != 0)
@@ -610,18 +611,17 @@ namespace MeasurementTool {
 					}
 				}
 
-				FileMeasurementWriter writer = new FileMeasurementWriter("outdit", StreamMeasurementStorageType.Binary);
-				if (writer.Exists) {
-					using (new UsingForeColor(ConsoleColor.Yellow)) {
-						Output.WriteLine("Destination file exists, we will overwrite!!!");
-					}
-				}
 				measList.AddRange(meas);
 				Output.WriteLine("      {0} measurements read", meas.Length);
-
-				
-				writer.Write(null, (Measurement[])measList.ToArray(typeof(Measurement)));
 			}
+
+			FileMeasurementWriter writer = new FileMeasurementWriter("outdit", StreamMeasurementStorageType.Binary);
+			if (writer.Exists) {
+				using (new UsingForeColor(ConsoleColor.Yellow)) {
+					Output.WriteLine("Destination file exists, we will overwrite!!!");
+				}
+			}
+			writer.Write(null, (Measurement[])measList.ToArray(typeof(Measurement)));
 			return 0;
 		}
 
