@@ -123,8 +123,8 @@ namespace SMTP
 
         private void SMTPSendMail(string subject, string content, string attachemntlist)
         {
-            SmtpClient SMTPClientObj;
-            MailMessage WriteMailObj;
+            SmtpClient SMTPClientObj = null;
+            MailMessage WriteMailObj = null;
 
             try
             {
@@ -218,6 +218,13 @@ namespace SMTP
             {
                 TRACELOG("Email sent failed: " + e.Message);
                 TRACELOG("Please check your email settings");
+            }
+            finally
+            {
+                if (WriteMailObj != null)
+                    WriteMailObj.Dispose();
+                if (SMTPClientObj != null)
+                    SMTPClientObj.Dispose();
             }
         }
     }
