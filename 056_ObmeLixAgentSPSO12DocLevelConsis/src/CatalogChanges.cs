@@ -130,9 +130,9 @@ namespace ObmeLix.Agent.SPSO12.DocLevel.ConsistentCatalog
                 if (nBeginChangeNumber < 0)
                 {
                     // The result is the Id of the last event before changeTimeBegin, or 0 if there
-                    // is none. The next query uses Id >= this value, so that boundary event is
-                    // collected again.
-                    nBeginChangeNumber = getBeginChangeNumber(sqlSess, changeTimeBegin);
+                    // is none. The next query uses Id >= its argument, so the begin is one past
+                    // that boundary event, which is left out.
+                    nBeginChangeNumber = getBeginChangeNumber(sqlSess, changeTimeBegin) + 1;
                     if (nBeginChangeNumber < 0)
                     {
                         SPSO12Log.Warning("getBeginChangeNumber Exception, nBeginChangeNumber {0}", nBeginChangeNumber);
