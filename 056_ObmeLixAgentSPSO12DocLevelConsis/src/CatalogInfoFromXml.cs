@@ -51,6 +51,8 @@ namespace ObmeLix.Agent.SPSO12.DocLevel.ConsistentCatalog
 
             m_strPath = strPath;
             m_objChildrenId = new List<string>();
+            // Starts at 0; the loader sets it when the file stores a flags value.
+            m_flags = 0;
             // A path whose file name holds an underscore is taken as a version catalog; its data
             // is drawn from the base item's file instead of this path.
             if (IsCatalogforVersion())
@@ -61,9 +63,6 @@ namespace ObmeLix.Agent.SPSO12.DocLevel.ConsistentCatalog
             {
                 getCatalogInfo();
             }
-            // Assigned after the loader runs, so any flags value read from the file is discarded
-            // and flags always reads 0 once the constructor finishes.
-            m_flags = 0;
 
             SPSO12Log.Verbose("CatalogInfoFromXml.CatalogInfoFromXml() Exited");
         }
@@ -169,9 +168,8 @@ namespace ObmeLix.Agent.SPSO12.DocLevel.ConsistentCatalog
                     m_ListTemplate = attrNode.InnerText;
                 }
             }
-            // Reads propNode outside the null check above, so a file with no property node throws
-            // here.
-            XmlNode macthXmlNode = (XmlNode)propNode.Attributes.GetNamedItem(CatalogXmlDefinition.AttrrbuteFlages);
+            // A file with no property node keeps flags at 0.
+            XmlNode macthXmlNode = propNode == null ? null : (XmlNode)propNode.Attributes.GetNamedItem(CatalogXmlDefinition.AttrrbuteFlages);
             if (macthXmlNode != null)
             {
                 m_flags = Convert.ToInt64(macthXmlNode.InnerText);
@@ -180,7 +178,7 @@ namespace ObmeLix.Agent.SPSO12.DocLevel.ConsistentCatalog
             // Child entries follow the property node as siblings; the first child of each holds
             // the id. Only the entry whose id equals the built version id supplies the size, and
             // if none matches the size stays 0.
-            for (siblingNode = propNode.NextSibling; siblingNode != null; siblingNode = siblingNode.NextSibling)
+            for (siblingNode = propNode != null ? propNode.NextSibling : null; siblingNode != null; siblingNode = siblingNode.NextSibling)
             {
                 string id = siblingNode.FirstChild.InnerText;
                 if (id.CompareTo(m_objId) == 0)
@@ -295,7 +293,7 @@ namespace ObmeLix.Agent.SPSO12.DocLevel.ConsistentCatalog
                 }
             }
             
-            if (m_objType == CatalogItemType.CATALOG_FILE || m_objType == CatalogItemType.CATALOG_FOLDER)
+            if (propNode != null && (m_objType == CatalogItemType.CATALOG_FILE || m_objType == CatalogItemType.CATALOG_FOLDER))
             {
                 // Only files and folders carry flags; other types keep 0.
                 XmlNode macthXmlNode = (XmlNode)propNode.Attributes.GetNamedItem(CatalogXmlDefinition.AttrrbuteFlages);
@@ -315,8 +313,8 @@ namespace ObmeLix.Agent.SPSO12.DocLevel.ConsistentCatalog
             }
 
             List<XmlNode> siblingNodes = new List<XmlNode>();
-            // Throws if the file has no property node.
-            for (siblingNode = propNode.NextSibling; siblingNode != null; siblingNode = siblingNode.NextSibling)
+            // A file with no property node has no entries to walk.
+            for (siblingNode = propNode != null ? propNode.NextSibling : null; siblingNode != null; siblingNode = siblingNode.NextSibling)
             {
                 siblingNodes.Add(siblingNode);
                 if (bNeedLoadVersions)
@@ -326,7 +324,7 @@ namespace ObmeLix.Agent.SPSO12.DocLevel.ConsistentCatalog
             }
             // Version entries are always removed from the document, whether or not they were
             // recorded, so xmlContent holds only the item's own data.
-            XmlNode parentNode = propNode.ParentNode;
+            XmlNode parentNode = propNode != null ? propNode.ParentNode : null;
             // Removal happens after the walk because deleting while following NextSibling would
             // end the loop early.
             foreach (XmlNode p in siblingNodes)
