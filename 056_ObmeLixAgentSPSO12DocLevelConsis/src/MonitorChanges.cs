@@ -209,10 +209,13 @@ namespace ObmeLix.Agent.SPSO12.DocLevel.ConsistentCatalog
                             lastChangeID = parameterLastChangeId;
                         }
 
-                        DateTime now = DateTime.Now;
-                        // Unlike the first pass, later end times are taken from the local clock
-                        // turned to UTC.
-                        dateTimeTo = now.ToUniversalTime();
+                        // As on the first pass, later end times are taken from the database server
+                        // clock.
+                        dateTimeTo = MonitorChanges.GetUTCNowFromDB(m_connbuilder, m_DatabaseName);
+                        if (dateTimeTo == DateTime.MaxValue)
+                        {
+                            throw new DBUTCTimeInvalidException();
+                        }
                         spcatalog.ClearChanges();
                         continue;
                     }
