@@ -138,10 +138,9 @@ namespace ObmeLix.Agent.SPSO12.DocLevel.ConsistentCatalog
                                     bFlag = true;
                                     MaintainRetainValue(ref retTable);
                                 }
-                                retTable.Add(delkey, delDate);
-                                // Adding a key that is already present throws; the catch below
-                                // only logs it, and the maximum date is still saved after it.
-                                m_data.Add(delkey, delDate);
+                                retTable[delkey] = delDate;
+                                // A key that is already present takes the newer delete date.
+                                m_data[delkey] = delDate;
                                 if (delDate > newCurMaxDelDate)
                                 {
                                     newCurMaxDelDate = delDate;
