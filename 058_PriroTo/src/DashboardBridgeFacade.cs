@@ -188,9 +188,10 @@ namespace PriroTo
                     }
                     else //mixed mode, direct db.
                     {
-                        // This page is not stored in normalDashboard, so refresh, reset and save
-                        // at exit do not reach it.
-                        source.RootVisual = new DashboardPage();
+                        // This page is stored in normalDashboard, so refresh, reset and save
+                        // at exit reach it.
+                        normalDashboard = new DashboardPage();
+                        source.RootVisual = normalDashboard;
                     }
                 }
                 else
@@ -419,13 +420,13 @@ namespace PriroTo
         {
             if (ServiceManager.IsInitialized)
             {
-                // Throws if page is null, for example after Release or when the normal dashboard
-                // was loaded directly without a bridge page.
-                if (!page.IsCentralMode() && normalDashboard != null)
+                // A missing bridge page, for example after Release or when the normal dashboard
+                // was loaded directly, is treated as non-central mode.
+                if ((page == null || !page.IsCentralMode()) && normalDashboard != null)
                 {
                     DashboardPage.OpenEmailScheduleConfigurationDialog();
                 }
-                else if (page.IsCentralMode() && centralDashboard != null)
+                else if (page != null && page.IsCentralMode() && centralDashboard != null)
                 {
                     CentralDashboardAdapter.InvokeDashEntryPoint("OpenEmailScheduleConfigurationDialog");
                 }
