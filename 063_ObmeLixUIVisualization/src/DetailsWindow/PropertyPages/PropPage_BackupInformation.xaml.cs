@@ -72,8 +72,8 @@ namespace ObmeLix.UI.Visualization.DetailsWindow.PropertyPages
 
             // An empty or whitespace-only server name is taken to mean the node was never backed
             // up, so the not-backed-up message is shown instead of the grid. A null server name is
-            // not handled here.
-            if (m_backupInfo.LastBackupServer.Trim() != string.Empty)
+            // treated the same way.
+            if (!string.IsNullOrWhiteSpace(m_backupInfo.LastBackupServer))
             {
                 textBlock_LastBackupServer.Text = m_backupInfo.LastBackupServer;
 
