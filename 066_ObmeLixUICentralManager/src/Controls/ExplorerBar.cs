@@ -80,7 +80,7 @@ namespace ObmeLix.UI.CentralManager.Controls
             ExplorerBarItemGroup newExpandedElement = (args.OriginalSource as ExplorerBarItemGroup);
             // Events from sources other than ExplorerBarItemGroup arrive as null and fall back to
             // keeping the first expanded group.
-            if (AllowMultipleExpands == false) 
+            if (AllowMultipleExpands == false && (newExpandedElement == null || Items.Contains(newExpandedElement))) 
             {
                 ManageSingleExpand(newExpandedElement);
             }
@@ -103,9 +103,12 @@ namespace ObmeLix.UI.CentralManager.Controls
 
             for (int iItemLoop = 0; iItemLoop < Items.Count; iItemLoop++) 
             {  
-                // Every item must be an ExplorerBarItemGroup; any other item gives null and throws
-                // when accessed below.
+                // Items that are not an ExplorerBarItemGroup give null and are skipped.
                 ExplorerBarItemGroup item = (Items[iItemLoop] as ExplorerBarItemGroup);  
+                if (item == null)
+                {
+                    continue;
+                }
                 if (xpSection != null)
                 {
                     // collapse all except the section specified
