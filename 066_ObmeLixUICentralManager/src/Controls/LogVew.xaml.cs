@@ -42,8 +42,9 @@ namespace ObmeLix.UI.CentralManager.Controls
         }
         public LogSeverity SeverityFilter
         {
-            get { return (LogSeverity)GetValue(SeverityFilterProperty); }
-            set { SetValue(SeverityFilterProperty, value); }
+            get { return (LogSeverity)(Severitys)GetValue(SeverityFilterProperty); }
+            // The property holds Severitys, the type of the combo box tags it is bound to.
+            set { SetValue(SeverityFilterProperty, (Severitys)value); }
         }
         public int CountPage
         {
