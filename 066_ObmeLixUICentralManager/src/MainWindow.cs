@@ -205,6 +205,12 @@ namespace ObmeLix.UI.CentralManager
                 {
                     splashWindow.Close();
                 }
+                else
+                {
+                    // The modal splash has not raised Loaded yet, so it is closed once it has.
+                    WndSplash pendingSplash = splashWindow;
+                    pendingSplash.Loaded += (s, args) => pendingSplash.Close();
+                }
                 splashWindow = null;
             }
 
