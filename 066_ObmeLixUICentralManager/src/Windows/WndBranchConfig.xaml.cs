@@ -14,6 +14,7 @@ namespace ObmeLix.UI.CentralManager.Windows
         WindowHelpHandler windowHelpHandler;
         UIBranchSiteItem _branchSite;
         BranchSetting _setting;
+        bool _saving;
         public static readonly DependencyProperty BranchNameProperty = DependencyProperty.Register("BranchName", typeof(string), typeof(WndBranchConfig));
         public string BranchName
         {
@@ -71,7 +72,7 @@ namespace ObmeLix.UI.CentralManager.Windows
 
         private void Button_OK_Click(object sender, RoutedEventArgs e)
         {
-            if (_setting == null) return;
+            if (_setting == null || _saving) return;
             if (!Validate()) return;
             // Only hour and minute are compared, because the dialog cannot change the date or the
             // seconds. If nothing changed, the dialog closes without saving and without setting
@@ -94,6 +95,7 @@ namespace ObmeLix.UI.CentralManager.Windows
             };
             worker.RunWorkerCompleted += (s, ex) =>
             {
+                _saving = false;
                 // If saving fails, the dialog stays open and the branch item keeps its old values.
                 if (!ErrorReporter.CheckWorkerResult(ex)) return;
                 // The shared branch item is updated only after the service call succeeds.
@@ -108,6 +110,7 @@ namespace ObmeLix.UI.CentralManager.Windows
                 DialogResult = true;
                 Close();
             };
+            _saving = true;
             worker.RunWorkerAsync(new UIBranchSettingEntry { BranchID = _branchSite.ID, BranchName = BranchName, Setting = _setting });
         }
 
