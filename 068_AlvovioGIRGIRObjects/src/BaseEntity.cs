@@ -3,8 +3,8 @@ using System.Security;
 using System.Security.Permissions;
 namespace Alvovio.GIR.GIRObjects {
 	/// <summary>
-	/// Base for the shared data objects. Equals compares only runtime types, so any two instances
-	/// of the same class count as equal.
+	/// Base for the shared data objects. Equals compares references, so only the same instance
+	/// counts as equal.
 	/// </summary>
 	public abstract class BaseEntity : ICloneable {			
 		#region ICloneable Members
@@ -22,7 +22,7 @@ namespace Alvovio.GIR.GIRObjects {
 			// Passing null throws rather than returning false, unlike the usual Equals contract.
 			if ( suppliedObject == null )
 				throw new NullReferenceException( "Supplied Object is null" );
-			return this.GetType().Equals( suppliedObject.GetType() );
+			return Object.ReferenceEquals( this, suppliedObject );
 		} // Equals
 		public override int GetHashCode() {
 			return base.GetHashCode ();
