@@ -186,7 +186,7 @@ namespace Alvovio.GIR.MessageObjectProcessor
 					string adjustedMountpoint = mountpoint.TrimEnd(new char[] {'\\'}); // Trim the training back slash if needed.
 					// The prefix test ignores case, so "d:\data" matches the mount point
 					// "D:\Data".
-					if (path.ToLower().StartsWith(adjustedMountpoint.ToLower()) || mountpoint == "*:\\")
+					if ((path.ToLower().StartsWith(adjustedMountpoint.ToLower()) && (path.Length == adjustedMountpoint.Length || adjustedMountpoint.EndsWith(":") || path[adjustedMountpoint.Length] == '\\' || path[adjustedMountpoint.Length] == ':')) || mountpoint == "*:\\")
 					{
 						if (maxCharactersMatch < adjustedMountpoint.Length)
 						{
