@@ -213,8 +213,8 @@ namespace Alvovio.GIR.MessageObjectProcessor
                         {
                             string ext = Path.GetExtension(s);
                             string tempFileName = Path.GetFileName(s);
-                            if (!regValid.IsMatch(tempFileName) && ext == ".v2i" || ext == ".iv2i" || 
-                                (ext == ".d2i" && RTCController.AllowDedupe) || (ext == ".id2i" && RTCController.AllowDedupe)  && ext != ".d3i" )
+                            if (!regValid.IsMatch(tempFileName) && (ext == ".v2i" || ext == ".iv2i" || 
+                                (ext == ".d2i" && RTCController.AllowDedupe) || (ext == ".id2i" && RTCController.AllowDedupe)) && ext != ".d3i" )
                             {
                                 IV2iImageInfo imageInfo = RecoveryPointAccessor.GetImageInfo(s, passwordCallback);
                                 if (imageInfo == null)
