@@ -133,9 +133,9 @@ namespace Algebra.Collections {
                 this.cleaned.RemoveAt(pos);
                 double curVal = Math.Abs(diff - this.cleaned.Avg);
 
-                if (curVal < val) {
+                if (curVal <= val) {
                     val = this.cleaned.Std * this.threshold;
-                    if (curVal < val) {
+                    if (curVal <= val) {
                         // Re-adding at the end breaks the sort order, which is why the cleaned
                         // collection is not sorted afterwards.
                         this.cleaned.Add(diff);
