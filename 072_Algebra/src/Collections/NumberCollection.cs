@@ -55,6 +55,8 @@ namespace Algebra.Collections
 					needEvaluate = false;
 					min    = clone.min;
 					max    = clone.max;
+					thisscaledList = (double[])clone.thisscaledList.Clone();
+					thisautoScaledList = (double[])clone.thisautoScaledList.Clone();
 				}
 			}
 		}
@@ -170,7 +172,7 @@ namespace Algebra.Collections
 				double avg = Avg;
 				if( Count == 1 )
 				{
-					return avg;
+					return 0;
 				}
 
 				double sumsq = 0;
@@ -356,6 +358,7 @@ namespace Algebra.Collections
 			{
 				// Only the first count slots are sorted, so spare capacity is not mixed in.
 				Array.Sort( thisList, 0, count );
+				needEvaluate = true;
 			} 
 			catch( Exception ex )
 			{
