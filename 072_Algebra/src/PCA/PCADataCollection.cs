@@ -102,8 +102,7 @@ namespace Algebra.PCA
         {
             get
             {
-                // Cached the same way, but ForceRecalculate never clears allresult, so it can stay
-                // stale after Add or Clear.
+                // Cached the same way; ForceRecalculate clears allresult after Add or Clear.
                 if (allresult == null)
                 {
                     allresult = PCACalculationResult.CalculateAll(this);
@@ -115,6 +114,7 @@ namespace Algebra.PCA
         private void ForceRecalculate()
         {
             Result = null;
+            allresult = null;
             return;
         }
 
