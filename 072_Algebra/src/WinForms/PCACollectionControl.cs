@@ -388,18 +388,19 @@ namespace Algebra.WinForms
 
 		private void cbS0_CheckedChanged(object sender, System.EventArgs e)
 		{
-			// A hidden box counts as unchecked, so sensors beyond SensorCount are never selected.
-			Settings.S0 = cbS0.Checked && cbS0.Visible;
+			// A box beyond SensorCount counts as unchecked, so those sensors are never selected; a box
+			// hidden only because a parent is hidden keeps its checked state.
+			Settings.S0 = cbS0.Checked && ( SensorCount > 0 );
 		}
 
 		private void cbS1_CheckedChanged(object sender, System.EventArgs e)
 		{
-			Settings.S1 = cbS1.Checked && cbS1.Visible;
+			Settings.S1 = cbS1.Checked && ( SensorCount > 1 );
 		}
 
 		private void cbS2_CheckedChanged(object sender, System.EventArgs e)
 		{
-			Settings.S2 = cbS2.Checked && cbS2.Visible;
+			Settings.S2 = cbS2.Checked && ( SensorCount > 2 );
 		}
 
 		private void cbScaled_CheckedChanged(object sender, System.EventArgs e)
