@@ -116,28 +116,32 @@ namespace DatabaseSchema.Actions.Security
                         // This runs once per item, but it marks the whole table, so repeating it
                         // only matters for an empty input, where it never runs.
                         changes[Sec_Users.DBSchema.Table].MarkAllRecordsAsChanged();
-                        users.Add(u);
+                        if (u.IsNew || u.IsDirty || u.IsMarkedForDeletion)
+                            users.Add(u);
                     }
 
                     List<Sec_Groups> groups = new List<Sec_Groups>();
                     foreach (var g in this.Groups)
                     {
                         changes[Sec_Groups.DBSchema.Table].MarkAllRecordsAsChanged();
-                        groups.Add(g);
+                        if (g.IsNew || g.IsDirty || g.IsMarkedForDeletion)
+                            groups.Add(g);
                     }
 
                     List<Sec_UsersInGroup> users_ingroup = new List<Sec_UsersInGroup>();
                     foreach (var uig in this.UsersInGroups)
                     {
                         changes[Sec_UsersInGroup.DBSchema.Table].MarkAllRecordsAsChanged();
-                        users_ingroup.Add(uig);
+                        if (uig.IsNew || uig.IsDirty || uig.IsMarkedForDeletion)
+                            users_ingroup.Add(uig);
                     }
 
                     List<Sec_RolesInGroup> roles_ingroup = new List<Sec_RolesInGroup>();
                     foreach (var rig in this.RolesInGroup)
                     {
                         changes[Sec_RolesInGroup.DBSchema.Table].MarkAllRecordsAsChanged();
-                        roles_ingroup.Add(rig);
+                        if (rig.IsNew || rig.IsDirty || rig.IsMarkedForDeletion)
+                            roles_ingroup.Add(rig);
                     }
 
                     // Each pass runs only the first step, in the order below, that saves at least
@@ -296,8 +300,7 @@ namespace DatabaseSchema.Actions.Security
                             // whole run cause a rollback, even if they are not consecutive.
                             rounds++;
                             // A row that is neither new, dirty nor marked for deletion is never
-                            // removed from its list. Such a row blocks the commit until the pass
-                            // limit triggers a rollback.
+                            // copied into its list, so it cannot block the commit.
                             if (users.Count == 0 && groups.Count == 0 && users_ingroup.Count == 0 && roles_ingroup.Count == 0)
                             {
                                 trans.Commit();
