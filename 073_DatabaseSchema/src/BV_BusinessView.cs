@@ -178,7 +178,10 @@ namespace DatabaseSchema
 		{
 			using(MemoryStream ms = new MemoryStream(LoadImageBytes()))
 			{
-				return System.Drawing.Image.FromStream(ms);
+				using(Image img = System.Drawing.Image.FromStream(ms))
+				{
+					return new Bitmap(img);
+				}
 			}
 		}
 		/// <summary>
