@@ -347,9 +347,8 @@ true
 
 	public override int GetHashCode()
 	{
-		// Uses the reference hash while Equals compares column values, so equal rows need not
-		// share a hash.
-		return base.GetHashCode();
+		// Hashes the primary key, which Equals also compares, so equal rows share a hash.
+		return this.Id.GetHashCode();
 	}
 	#endregion
 }
