@@ -78,7 +78,7 @@ namespace DatabaseSchema {
 		/// </summary>
 		/// <returns>A hash code for this instance, suitable for use in hashing algorithms and data structures like a hash table. </returns>
 		public override int GetHashCode() {
-			return base.GetHashCode(); //If you really need hash code functionality using the values of members that is different to object identity, then implement this function.
+			return unchecked(DisabledGroupId * 397) ^ NodeId; //Based on the same mapped properties that Equals compares.
 		}
 	    #endregion
 	    
