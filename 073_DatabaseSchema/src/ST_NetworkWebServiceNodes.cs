@@ -484,11 +484,21 @@ namespace DatabaseSchema
 		}
 
 		/// <summary>
-		/// Uses the base hash, not one built from the compared fields.
+		/// Builds the hash from the same fields that Equals compares.
 		/// </summary>
 		public override int GetHashCode()
 		{
-			return base.GetHashCode();
+			unchecked
+			{
+				int hash = this.Id.GetHashCode();
+				hash = hash * 31 + (this.Caption == null ? 0 : this.Caption.GetHashCode());
+				hash = hash * 31 + (this.DataKey == null ? 0 : this.DataKey.GetHashCode());
+				hash = hash * 31 + (this.Device == null ? 0 : this.Device.GetHashCode());
+				hash = hash * 31 + this.Warning.GetHashCode();
+				hash = hash * 31 + this.Critical.GetHashCode();
+				hash = hash * 31 + this.StatusUpdateDelay.GetHashCode();
+				return hash;
+			}
 		}
 		#endregion    // Attributes
 	}
