@@ -72,11 +72,11 @@ namespace DatabaseSchema
 		}
 		
 		/// <summary>
-		/// Left to the base hash, so equal links need not hash alike in sets or dictionary keys.
+		/// Built from the tree and group, so equal links hash alike in sets or dictionary keys.
 		/// </summary>
 		public override int GetHashCode()
 		{
-			return base.GetHashCode();
+			return unchecked(TreeId.GetHashCode() * 397) ^ GroupId.GetHashCode();
 		}
 		
 		#endregion
