@@ -112,11 +112,22 @@ namespace DatabaseSchema
 		}
 
 		/// <summary>
-		/// The hash comes from the base class, not from the fields compared in Equals.
+		/// The hash comes from the same seven fields compared in Equals.
 		/// </summary>
 		public override int GetHashCode()
 		{
-			return base.GetHashCode();
+			unchecked
+			{
+				int hash = 17;
+				hash = hash * 31 + Id.GetHashCode();
+				hash = hash * 31 + (Caption == null ? 0 : Caption.GetHashCode());
+				hash = hash * 31 + (Device == null ? 0 : Device.GetHashCode());
+				hash = hash * 31 + CPUNumber.GetHashCode();
+				hash = hash * 31 + Warning.GetHashCode();
+				hash = hash * 31 + Critical.GetHashCode();
+				hash = hash * 31 + StatusUpdateDelay.GetHashCode();
+				return hash;
+			}
 		}
 
 		/// <summary>
