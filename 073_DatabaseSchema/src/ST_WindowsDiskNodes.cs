@@ -230,16 +230,16 @@ namespace DatabaseSchema
             }
         }
         /// <summary>
-        /// Reads Scale as an eScale. A null column falls back to eScale.Gigabyte; any other text
-        /// must name an eScale member exactly.
+        /// Reads Scale as an eScale. A null or empty column falls back to eScale.Gigabyte; any
+        /// other text must name an eScale member exactly.
         /// </summary>
         public eScale DiskScale
         {
             get
             {
-                // Only null takes the default here. An empty string, which ScaleIsNull also treats
-                // as unset, goes on to Enum.Parse.
-                if (Scale == null)
+                // Null and an empty string, which ScaleIsNull treats as unset, take the default
+                // here.
+                if (ScaleIsNull)
                 {
                     return eScale.Gigabyte;
                 }
