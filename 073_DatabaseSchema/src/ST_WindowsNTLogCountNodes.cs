@@ -404,10 +404,10 @@ namespace DatabaseSchema {
     }
 
     /// <summary>
-    /// This hash is not derived from the nine fields that Equals compares.
+    /// This hash is derived from Id, one of the nine fields that Equals compares.
     /// </summary>
     public override int GetHashCode() {
-      return base.GetHashCode();
+      return Id.GetHashCode();
     }
 
   }
