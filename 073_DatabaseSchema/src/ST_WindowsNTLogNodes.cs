@@ -256,10 +256,18 @@ namespace DatabaseSchema {
     }
 
     /// <summary>
-    /// The hash comes from the base class and does not use the fields compared in Equals.
+    /// The hash combines the fields compared in Equals.
     /// </summary>
     public override int GetHashCode() {
-      return base.GetHashCode();
+      unchecked {
+        int hash = 17;
+        hash = hash * 31 + Id.GetHashCode();
+        hash = hash * 31 + (Caption == null ? 0 : Caption.GetHashCode());
+        hash = hash * 31 + (Device == null ? 0 : Device.GetHashCode());
+        hash = hash * 31 + (DataKey == null ? 0 : DataKey.GetHashCode());
+        hash = hash * 31 + StatusUpdateDelay.GetHashCode();
+        return hash;
+      }
     }
 
   }
