@@ -450,12 +450,25 @@ namespace DatabaseSchema
         }
         
         /// <summary>
-        /// The hash is not derived from the compared fields, so equal rows need not share a hash
+        /// The hash is derived from the compared fields, so equal rows share a hash
         /// code.
         /// </summary>
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            unchecked
+            {
+                int hash = Id.GetHashCode();
+                hash = hash * 31 + (Caption == null ? 0 : Caption.GetHashCode());
+                hash = hash * 31 + (Device == null ? 0 : Device.GetHashCode());
+                hash = hash * 31 + (What == null ? 0 : What.GetHashCode());
+                hash = hash * 31 + (SessionType == null ? 0 : SessionType.GetHashCode());
+                hash = hash * 31 + Warning.GetHashCode();
+                hash = hash * 31 + Critical.GetHashCode();
+                hash = hash * 31 + LowerWarning.GetHashCode();
+                hash = hash * 31 + LowerCritical.GetHashCode();
+                hash = hash * 31 + StatusUpdateDelay.GetHashCode();
+                return hash;
+            }
         }
         
         #endregion
