@@ -193,8 +193,8 @@ namespace DatabaseSchema
 		/// </summary>
 		public override int GetHashCode()
 		{
-			// Does not follow Equals; equal objects may hash differently.
-			return base.GetHashCode();
+			// Based on Id, which Equals compares, so equal objects hash alike.
+			return this.Id.GetHashCode();
 		}
 
 		/// <summary>
