@@ -144,8 +144,8 @@ namespace DatabaseSchema
 		/// </summary>
 		public override int GetHashCode()
 		{
-			// Not built from UserId and GroupId, so equal pairs need not hash the same.
-			return base.GetHashCode();
+			// Built from UserId and GroupId, so equal pairs hash the same.
+			return unchecked((this.UserId * 397) ^ this.GroupId);
 		}
 	}
 }
