@@ -233,9 +233,12 @@ namespace DatabaseSchema.Upgraders.Installer50
                                         group.GroupName = originalGroupName;
                                         groupsByGroupName.Add(group.GroupName.ToLowerInvariant(), group);
                                     }
-                                    var uiG = info.Create<Sec_UsersInGroup>();
-                                    uiG.UserId = user.Id;
-                                    uiG.GroupId = group.Id;
+                                    if (group != allGroup)
+                                    {
+                                        var uiG = info.Create<Sec_UsersInGroup>();
+                                        uiG.UserId = user.Id;
+                                        uiG.GroupId = group.Id;
+                                    }
                                 }
                             }
                         }
