@@ -180,9 +180,9 @@ namespace DBObject.Impl_DatabaseSchema
       int new_id;
       {
         int old_id = Id;
-        // Remapping runs only when IsFakeId is false; an Id that fails IsFakeId is left as it is.
+        // Remapping runs only when IsFakeId is true; an Id that fails IsFakeId is left as it is.
         // The assignment goes through the setter and so marks the row dirty.
-        if (!EPO.Interfaces.Database.IDTracer.IsFakeId(old_id))
+        if (EPO.Interfaces.Database.IDTracer.IsFakeId(old_id))
           if (idTracer.IsRealIdKnown(old_id, out new_id))
             Id = new_id;
           else
