@@ -312,9 +312,9 @@ namespace DBObject.Impl_DatabaseSchema
       int new_id;
       {
         int old_id = Id;
-        // Remapping runs only when IsFakeId is false, and an Id that fails IsFakeId is left
+        // Remapping runs only when IsFakeId is true, and an Id that fails IsFakeId is left
         // untouched. Assigning through the Id setter marks the row dirty and raises the Id change.
-        if (!EPO.Interfaces.Database.IDTracer.IsFakeId(old_id))
+        if (EPO.Interfaces.Database.IDTracer.IsFakeId(old_id))
           if (idTracer.IsRealIdKnown(old_id, out new_id))
             Id = new_id;
           else
