@@ -56,9 +56,9 @@ namespace EPO.ExternalObjects.TreeExtenders.Toolbox
 						folderNode.CustomLabelName = parts[0];
 						folderNode.LabelValue = parts[3];
 
-						// This is a substring match, so object "A1" also picks up data keys for
-						// "A12"; the exact identifier check below does not test the object name.
-						var partDataKeys = dataKeys.Where(dk => dk.Contains("FromExternalObject/" + parts[2])).ToArray();
+						// The object name must end the key or be followed by a slash, so object
+						// "A1" does not pick up data keys for "A12".
+						var partDataKeys = dataKeys.Where(dk => dk.EndsWith("FromExternalObject/" + parts[2]) || dk.Contains("FromExternalObject/" + parts[2] + "/")).ToArray();
 						bool generatedTreeNode = false;
 						foreach (string pdk in partDataKeys)
 						{
