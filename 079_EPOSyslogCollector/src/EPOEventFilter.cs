@@ -117,6 +117,11 @@ namespace EPOSyslogCollector
 
                     listeningTasks.Add(processor.StartProcessing(cancellationToken.Token));
 
+                    // A fault in any task cancels the rest so that the wait below can end.
+                    foreach (var task in listeningTasks) {
+                        task.ContinueWith(_ => cancellationToken.Cancel(), TaskContinuationOptions.OnlyOnFaulted);
+                    }
+
                     // Completes only when every listener and the processor finish; a fault in any
                     // of them surfaces here after all have ended.
                     await Task.WhenAll(listeningTasks);
