@@ -300,9 +300,9 @@ public class FilterGrid : System.Windows.Forms.DataGrid
 	{
 		if (e.Button == MouseButtons.Right)
 		{
-			// A right click with Ctrl or Shift opens the export menu and skips normal mouse-up
-			// handling.
-			if ((ModifierKeys & System.Windows.Forms.Keys.Control) != 0 || (ModifierKeys & System.Windows.Forms.Keys.Shift) != 0)
+			// A right click with Ctrl or Shift opens the export menu, if one was created, and skips
+			// normal mouse-up handling.
+			if (exportContextMenu != null && ((ModifierKeys & System.Windows.Forms.Keys.Control) != 0 || (ModifierKeys & System.Windows.Forms.Keys.Shift) != 0))
 			{
 				exportContextMenu.Show((Control) this, new Point(e.X, e.Y));
 				return;
@@ -393,14 +393,10 @@ public class FilterGrid : System.Windows.Forms.DataGrid
 	private int GetKey (int row)
 	{
 		CurrencyManager cm = (CurrencyManager)base.BindingContext[DataSource];
-		// The binding position is moved to read the row and then restored, which can raise
-		// position-change events along the way.
-		int orig = cm.Position;
-		cm.Position = row;
+		// The row is read straight from the bound list, so the binding position does not move.
 		// Column 0 of the data source must hold an int ID; this is the column InitializeFilter
 		// hides.
-		int key =(int) ((DataRowView) cm.Current).Row[0];
-		cm.Position = orig;
+		int key =(int) ((DataRowView) cm.List[row]).Row[0];
 		return key;
 	}
 	
