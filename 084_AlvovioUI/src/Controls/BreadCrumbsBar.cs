@@ -387,6 +387,7 @@ namespace Alvovio.UI.Controls
                     // crumb to its left is preferred-visible.
                     itemVisible = preferredItemVisibility[
                         (LinkLabel)internalItemsWithSeps[i]];
+                    internalItemsWithSeps[i].Visible = itemVisible;
 
                     // If only one item exists, we don't show the separator.
                     if (showSeparatorIcon && Items.Count > 1 &&
@@ -1272,7 +1273,7 @@ namespace Alvovio.UI.Controls
                 // changes. Removing first also leaves a crumb-only list for AddAllSeparatorIcons.
                 RemoveAllSeparatorIcons();
                 separatorIcon = value;
-                AddAllSeparatorIcons();
+                if (showSeparatorIcon) AddAllSeparatorIcons();
                 LayoutItems();
             }
         }
