@@ -291,7 +291,6 @@ namespace Alvovio.UI.Controls
 				// name is restored and re-added if it was lost.
 				if (value != mName)
 				{
-					Alvovio.UI.Forms.AlertDialog.Show("Changing name to " + value);
 					CommandManager cmdMgr = Manager;
 					string tempName = mName;
 					mName=value;
