@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using System.ComponentModel;
-using System.Globalization;
 
 using Alvovio.UI.Themes;
 
@@ -71,9 +70,8 @@ namespace Alvovio.UI.Controls
 				if (!Enterprise.UseSystemColors)
 				{
 					this.dataGridViewCellStyle.BackColor = Enterprise.DataGridView.AlternatingBackColor;
-					// Cells in alternating rows format with en-US rules whatever the user's
-					// culture is. Other rows keep the default provider.
-					this.dataGridViewCellStyle.FormatProvider = new CultureInfo("en-US");
+					// No format provider is set, so alternating rows format the same as other
+					// rows.
 					AlternatingRowsDefaultCellStyle = this.dataGridViewCellStyle;
 				}
 			}
