@@ -600,10 +600,13 @@ namespace Alvovio.UI.Controls
         /// </summary>
         public override object Clone()
         {
-            // A fresh cell starts with the theme defaults. Flags, colours, ProgressBarText, event
-            // handlers and the worker are not copied.
-            DataGridViewProgressCell dataGridViewCell = new DataGridViewProgressCell();
+            // A fresh cell starts with the theme defaults. Colours, event handlers and the worker
+            // are not copied.
+            DataGridViewProgressCell dataGridViewCell = (DataGridViewProgressCell)base.Clone();
             dataGridViewCell.Description = Description;
+            dataGridViewCell.AllowCancelProgress = AllowCancelProgress;
+            dataGridViewCell.ShowProgressText = ShowProgressText;
+            dataGridViewCell.ProgressBarText = ProgressBarText;
             // The value is copied as the same reference, so the clone holds an int as well.
             dataGridViewCell.Value = Value;
 

@@ -10,7 +10,8 @@ namespace Alvovio.UI.Controls
         public DataGridViewProgressColumn() : base()
         {
             // Each cell in this column is produced by cloning this template, so only what Clone
-            // copies (Description and Value) carries over from it to the cells.
+            // copies (the base cell state, Description, the flags, ProgressBarText and Value)
+            // carries over from it to the cells.
             this.CellTemplate = new DataGridViewProgressCell();
         }
     }
