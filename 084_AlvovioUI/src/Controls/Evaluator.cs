@@ -122,6 +122,7 @@ namespace Alvovio.UI.Controls {
 				mDragging = false;
 				mManualChange = true;
 				SetValueFromPoint( e.Location );
+				mManualChange = false;
 				Invalidate();
 			}
 		}
