@@ -427,7 +427,7 @@ namespace Alvovio.UI.Controls
 			// is moved to index, so the on-screen order matches Items.
 			if (index != this.tabsPanel.Controls.Count)
 			{
-				for (int i = index; i < this.tabsPanel.Controls.Count; i++)
+				for (int i = this.tabsPanel.Controls.Count - 2; i >= index; i--)
 				{
 					this.tabsPanel.Controls.SetChildIndex(this.tabsPanel.Controls[i], i + 1);
 				}
