@@ -346,6 +346,7 @@ namespace Alvovio.UI.Controls
 				// Width is the measured text plus 20 pixels of padding, e.g. text measuring 80.4
 				// gives 100.
 				int tabWidth = (int)gfx.MeasureString( this.TabText, textFont).Width + 20;
+				textFont.Dispose();
 				// Width is set only when the result exceeds 70, so a shorter text leaves the
 				// current width unchanged.
 				if( tabWidth > 70 ) // the default tab width is 70
@@ -422,7 +423,9 @@ namespace Alvovio.UI.Controls
 			else
 				textFont = new Font( Alvovio.UI.Themes.Enterprise.FontFamily, 9.0F, FontStyle.Regular);
 
-			gfx.DrawString( this.TabText, textFont, new SolidBrush( Color.Black ), tabTextBounds, sf);
+			gfx.DrawString( this.TabText, textFont, Brushes.Black, tabTextBounds, sf);
+			textFont.Dispose();
+			sf.Dispose();
 
 		}
 		#endregion
