@@ -20,7 +20,7 @@ namespace Alvovio.UI.Controls
     private System.ComponentModel.IContainer components = null;
     /// <summary>
     /// Each Layout method recreates the panels it uses on every InitializeHomePage. Panels a layout
-    /// does not use keep whatever an earlier layout left in them.
+    /// does not use still refer to those of an earlier layout, which have since been disposed.
     /// </summary>
     private Panel pnlRightBase;
     private Panel pnlLeftBase;
@@ -238,6 +238,19 @@ namespace Alvovio.UI.Controls
     /// </summary>
     public void InitializeHomePage()
     {
+        // Take the panes out of the previous layout so disposing its panels leaves them intact
+        DetachPane(this.paneTopLeft);
+        DetachPane(this.paneTopCenter);
+        DetachPane(this.paneTopRight);
+        DetachPane(this.paneBottomLeft);
+        DetachPane(this.paneBottomCenter);
+        DetachPane(this.paneBottomRight);
+        if (this.pnlBase != null)
+        {
+            this.Controls.Remove(this.pnlBase);
+            this.pnlBase.Dispose();
+        }
+
         // Initialize controls and draw background canvas
         switch (this.PaneLayout)
         {
@@ -260,6 +273,14 @@ namespace Alvovio.UI.Controls
 
         // Make sure scrolls will be available for resolutions less than the recommended size
         this.AutoScrollMinSize = this.RecommendedSize;
+    }
+
+    private static void DetachPane(HomePagePane pane)
+    {
+        if (pane != null && pane.Parent != null)
+        {
+            pane.Parent.Controls.Remove(pane);
+        }
     }
 
 
@@ -438,8 +459,8 @@ namespace Alvovio.UI.Controls
 
       this.pnlBase.Dock = System.Windows.Forms.DockStyle.Fill;
       this.pnlBase.Controls.Add(this.pnlTableLayoutBase);
-      // Each layout adds a new pnlBase to this control. The designer path in PaneLayout clears
-      // Controls first.
+      // Each layout adds a new pnlBase to this control. InitializeHomePage removes and disposes
+      // the previous one first.
       this.Controls.Add(this.pnlBase);
       this.Name = "HomePage";
 
