@@ -332,7 +332,7 @@ namespace Alvovio.UI.Controls
 				// With no current roles set (null), nothing is locked at all.
 				if (p.Lockable && mRoles != null)
 				{
-					if (!RequiredRoleIsPresent(p.RequiredRole, mRoles))
+					if (!RequiredRoleIsPresent(mCaseSensitive ? p.RequiredRole : p.RequiredRole.ToLower(), mRoles))
 					{
 						// lockdown needed
 						ret = p.Method;
