@@ -101,6 +101,9 @@ namespace Alvovio.UI.Controls
     // maintain a current minimum size for data binding
     private Size defSize = new Size(14, 22);
 
+    // set once the high contrast scale has been applied to the size
+    private bool highContrastScaled = false;
+
     /// <summary>
     /// Initializes an instance of the drop down button.
     /// </summary>
@@ -147,6 +150,7 @@ namespace Alvovio.UI.Controls
       // need relative sized control for high contrast accessibility features
       if(SystemInformation.HighContrast)
       {
+        highContrastScaled = true;
         this.Size = new System.Drawing.Size(
           (int)(this.Width * Alvovio.UI.Themes.Enterprise.AccessibleScale),
           (int)(this.Height * Alvovio.UI.Themes.Enterprise.AccessibleScale));
@@ -899,10 +903,11 @@ namespace Alvovio.UI.Controls
       base.OnCreateControl();
 
       ToggleVisibility();  
-      // Scaling is applied here too, once the window handle exists, with the same factor as at
+      // Scaling is applied here once the window handle exists, unless it was already applied at
       // construction.
-      if (SystemInformation.HighContrast)
+      if (SystemInformation.HighContrast && !highContrastScaled)
       {
+        highContrastScaled = true;
         this.Size = new System.Drawing.Size(
           (int)(this.Width * Alvovio.UI.Themes.Enterprise.AccessibleScale),
           (int)(this.Height * Alvovio.UI.Themes.Enterprise.AccessibleScale));
@@ -979,6 +984,7 @@ namespace Alvovio.UI.Controls
     /// <param name="kevent">The keyboard event arguments used to detect the key press.</param>
     protected override void OnKeyUp(KeyEventArgs kevent)
     {
+      base.OnKeyUp(kevent);
       // Space and Enter open the menu on key release, the same way a mouse click does.
       if (kevent.KeyCode == Keys.Space || kevent.KeyCode == Keys.Return)
       {
