@@ -5,7 +5,6 @@ using System.ComponentModel;
 using Alvovio.UI.Properties;
 using System.Collections;
 using System.Security.Permissions;
-using System.Net.NetworkInformation;
 using System.Net;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
@@ -151,10 +150,9 @@ namespace Alvovio.UI.Controls
                     // The embedded control lookup lives on the owning list, so the item must
                     // belong to a PelvetroListView when it is compared.
                     PelvetroListView parent = (PelvetroListView)itemX.ListView;
-                    // The sortColumn index is used without a bounds check in this branch. A row
-                    // with fewer subitems than the sort column throws ArgumentOutOfRangeException.
-                    ProgressBar pX = (ProgressBar)parent.GetEmbeddedControl(itemX.SubItems[sortColumn]);
-                    ProgressBar pY = (ProgressBar)parent.GetEmbeddedControl(itemY.SubItems[sortColumn]);
+                    // A row with fewer subitems than the sort column has no progress bar there.
+                    ProgressBar pX = itemX.SubItems.Count > sortColumn ? (ProgressBar)parent.GetEmbeddedControl(itemX.SubItems[sortColumn]) : null;
+                    ProgressBar pY = itemY.SubItems.Count > sortColumn ? (ProgressBar)parent.GetEmbeddedControl(itemY.SubItems[sortColumn]) : null;
                     if (pX != null && pY != null)
                     {
                         string innerX = pX.Value.ToString();
@@ -169,11 +167,11 @@ namespace Alvovio.UI.Controls
                 }
                 else if (ColumnType == typeof(System.Windows.Forms.LinkLabel))
                 {
-                    // Here the subitem index is used to look up the embedded LinkLabel without a
-                    // bounds check. The bounds check only guards the plain-text fallback below.
+                    // The subitem index is bounds-checked before looking up the embedded LinkLabel
+                    // and again for the plain-text fallback below.
                     PelvetroListView parent = (PelvetroListView)itemX.ListView;
-                    LinkLabel pX = (LinkLabel)parent.GetEmbeddedControl(itemX.SubItems[sortColumn]);
-                    LinkLabel pY = (LinkLabel)parent.GetEmbeddedControl(itemY.SubItems[sortColumn]);
+                    LinkLabel pX = itemX.SubItems.Count > sortColumn ? (LinkLabel)parent.GetEmbeddedControl(itemX.SubItems[sortColumn]) : null;
+                    LinkLabel pY = itemY.SubItems.Count > sortColumn ? (LinkLabel)parent.GetEmbeddedControl(itemY.SubItems[sortColumn]) : null;
                     string innerX = string.Empty;
                     string innerY = string.Empty;
                     // Cells without an embedded LinkLabel fall back to the subitem text, so linked
@@ -263,10 +261,10 @@ namespace Alvovio.UI.Controls
                     {
                         comparer = new Comparison<string>(DateTimeComparer);
                     }
-                    else if (value == typeof(PhysicalAddress) || value == typeof(IPAddress))
+                    else if (value == typeof(IPAddress))
                     {
-                        // PhysicalAddress shares the IPv4 comparer. Text that does not match the
-                        // dotted-quad pattern makes that comparer return 0.
+                        // Text that does not match the dotted-quad pattern makes the IPv4
+                        // comparer return 0. PhysicalAddress text is compared as a string.
                         comparer = new Comparison<string>(IPAddressComparer);
                     }
                     else if (value == typeof(ProgressBar))
@@ -718,6 +716,10 @@ namespace Alvovio.UI.Controls
             // The upper bound is inclusive, so one partly visible row below the page counts as
             // visible. TopItem is null in an empty list, which would throw here. It is only
             // reached while controls exist, though, and those need items.
+            if (View != View.Details && View != View.List)
+            {
+                return false;
+            }
             return item.Index >= TopItem.Index && item.Index <= TopItem.Index + itemsPerPage;
         }
 
@@ -904,9 +906,11 @@ namespace Alvovio.UI.Controls
             {
                 columnTypesTable.Add(column, sortType);
             }
-            // This also switches the live sorter, even when columnIndex is not the current sort
-            // column. A Sort before the next header click uses this type on the current column.
-            lvColumnSorter.ColumnType = sortType;
+            // This also switches the live sorter when columnIndex is the current sort column.
+            if (columnIndex == lvColumnSorter.SortColumn)
+            {
+                lvColumnSorter.ColumnType = sortType;
+            }
         }
 
         /// <summary>
@@ -965,6 +969,7 @@ namespace Alvovio.UI.Controls
                 {
                     lvColumnSorter.SortColumn = 0;
                     this.ListViewItemSorter = lvColumnSorter;
+                    lvColumnSorter.Order = value;
                     this.columnSortOrder = value;
                 }
                 base.Sorting = value;
