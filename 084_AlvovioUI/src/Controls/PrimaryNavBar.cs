@@ -229,7 +229,7 @@ namespace Alvovio.UI.Controls
         /// Gets or sets whether to display scroll buttons. If <seealso cref="PrimaryNavBar.ShowScrollButtons"/> is set to true then 
         /// whenever necessary the scroll buttons are shown. If set to false they are always hidden.
         /// </summary>
-        [DefaultValue(false), Category("Appearance"), Browsable(true), Description("If true then whenever necessary scroll buttons are shown to scroll the navbar items.")]
+        [DefaultValue(true), Category("Appearance"), Browsable(true), Description("If true then whenever necessary scroll buttons are shown to scroll the navbar items.")]
         public bool ShowScrollButtons
         {
             get { return showScrollButtons; }
@@ -913,6 +913,10 @@ namespace Alvovio.UI.Controls
                 // The checked tile moves to the first tile, which also clears the removed tile
                 // through tile_CheckedChanging.
                 Items[0].Checked = true;
+            }
+            else if (isCheckedTile)
+            {
+                mCheckedTile = null;
             }
         }
 
