@@ -94,7 +94,7 @@ namespace AlvovioUI.Tests
             return texts;
         }
 
-        /// <summary>Reads one request (head and as many body bytes as its Content-Length says).</summary>
+        /// <summary>Reads one request (head and as many body bytes as its Content-Length says) and answers 200.</summary>
         private static string ReadRequest(TcpListener listener)
         {
             using (TcpClient client = listener.AcceptTcpClient())
@@ -111,6 +111,8 @@ namespace AlvovioUI.Tests
                 int length = int.Parse(head.Substring(start, head.IndexOf("\r\n", start) - start));
                 byte[] body = new byte[length];
                 for (int read = 0; read < length; read += stream.Read(body, read, length - read)) { }
+                byte[] answer = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: 0\r\nConnection: close\r\n\r\n");
+                stream.Write(answer, 0, answer.Length);
                 return head + Encoding.ASCII.GetString(body);
             }
         }

@@ -313,6 +313,7 @@ namespace Alvovio.UI.Forms
 
                         if (!SendFile(uploadURL, ActionSequence.FilePath, TEST_SEQUENCE_FILE))
                         {
+                            DialogResult = DialogResult.None; // allow another attempt
                             return;
                         }
                     }
@@ -324,6 +325,7 @@ namespace Alvovio.UI.Forms
 
                         if (!SendFile(uploadURL, Tallies.FilePath, TEST_TALLIES_FILE))
                         {
+                            DialogResult = DialogResult.None; // allow another attempt
                             return;
                         }
                     }
@@ -345,6 +347,7 @@ namespace Alvovio.UI.Forms
 				Stream rs = w.GetRequestStream();
 				rs.Write(data,0,data.Length);
 				rs.Close();
+				w.GetResponse().Close();
 				this.Cursor = Cursors.Default;
 			}
 			else
@@ -430,6 +433,9 @@ namespace Alvovio.UI.Forms
 	    
 			postStream = wr.GetRequestStream();
 			postStream.Write(buffer, 0, buffer.Length);
+			postStream.Close();
+			postStream = null;
+			wr.GetResponse().Close();
 		}
 		catch (Exception e)
 		{
