@@ -88,10 +88,10 @@ namespace Alvovio.UI.Forms
             
             foreach (ProgressDialog.Task task in taskList)
             {
-                // Each task adds its number of steps to the overall range, rounded to the nearest
-                // whole step; a task from 0 to 10 with step 3 adds 3 (3.33 rounded). A task with
+                // Each task adds its number of steps to the overall range, rounded up to a
+                // whole step; a task from 0 to 10 with step 3 adds 4 (3.33 rounded up). A task with
                 // step 0 makes this division undefined.
-                operationMax += (int)Math.Round((float)(task.Maximum - task.Minimum) / (float)task.Step);
+                operationMax += (int)Math.Ceiling((float)(task.Maximum - task.Minimum) / (float)task.Step);
             }
 
             // Start the timer that will kick off the UI update events. Mono only ticks a timer
@@ -227,6 +227,7 @@ namespace Alvovio.UI.Forms
         /// </summary>
         private void OnTimer_Tick(object sender, EventArgs e)
         {
+            bool closed = false;
             try
             {
                 // Stop the timer until completion of the current cycle so that execution overruns do not happen.
@@ -308,8 +309,8 @@ namespace Alvovio.UI.Forms
                         SetTaskText();
                     }
 
-                    // The finally block turns the timer on again in every case, so this also holds
-                    // when no value changed.
+                    // The finally block turns the timer on again unless the form closed, so this
+                    // also holds when no value changed.
                     timer.Enabled = true;          
                 }
 
@@ -320,11 +321,15 @@ namespace Alvovio.UI.Forms
                     // requested before Show only takes effect after the form appears.
                     Close();
                     timer.Stop();
+                    closed = true;
                 }
             }
             finally
             {
-                this.timer.Enabled = true;
+                if (!closed)
+                {
+                    this.timer.Enabled = true;
+                }
             }
         }
 
@@ -461,8 +466,8 @@ namespace Alvovio.UI.Forms
                         int temp = 0;
                         for (int i = 0; i < currentTaskIndex; i++)
                         {
-                            // Integer division truncates here, while the constructor rounds, so
-                            // the total can fall short of operationMax when a range is not a
+                            // Integer division truncates here, while the constructor rounds up,
+                            // so the total can fall short of operationMax when a range is not a
                             // multiple of its step.
                             temp += (((ProgressDialog.Task)tasks[i]).Maximum - ((ProgressDialog.Task)tasks[i]).Minimum) / ((ProgressDialog.Task)tasks[i]).Step;
                         }
