@@ -1163,6 +1163,7 @@ namespace Alvovio.UI.Forms
                     // dlgPages is a snapshot of aPages taken here. A page added with AddPage after
                     // LoadPages has run does not appear in the list or in dlgPages.
                     dlgPages = (RandomAccessOrWizardBasePage[])this.aPages.ToArray(typeof(RandomAccessOrWizardBasePage));
+                    ArrayList orderedPages = new ArrayList();
                     foreach (object grp in this.pageGroupsAL)
                     {
                         // Add The group header.
@@ -1198,6 +1199,7 @@ namespace Alvovio.UI.Forms
                                     // for dlgPages.
                                     thisPage.PageIndex = pageIdx;
                                     thisPage.ListViewIndex = listViewPageIdx;
+                                    orderedPages.Add(thisPage);
                                     ListViewItem pageItem = new ListViewItem(thisPage.PageTitle);
                                     pageItem.Tag = thisPage;
                                     Font l_font = EnterpriseTheme.RandomAccessDialog.PageListFont;
@@ -1216,6 +1218,16 @@ namespace Alvovio.UI.Forms
                             this.listBoxPages.HorizontalExtent = (int)this.longestTextWidth + TEXT_LENGTH_OF_INDENT;
 
                     }	// end of foreach
+                    // dlgPages is rebuilt in PageIndex order. Pages without a group go last.
+                    foreach (RandomAccessOrWizardBasePage thisPage in this.dlgPages)
+                    {
+                        if (thisPage.PageGroup == null)
+                        {
+                            thisPage.PageIndex = pageIdx++;
+                            orderedPages.Add(thisPage);
+                        }
+                    }
+                    dlgPages = (RandomAccessOrWizardBasePage[])orderedPages.ToArray(typeof(RandomAccessOrWizardBasePage));
                     if (this.listBoxPages.Items.Count != 0)
                     {
                         // Item 0 is always a group header, so item 1 is the first page of the
