@@ -154,10 +154,11 @@ namespace Alvovio.UI.Forms
 
         private void OnTimerTick(object sender, System.EventArgs e)
         {
+            bool closed = false;
             try
             {
                 // Ticks are suspended while this one runs and resumed in finally, even if a step
-                // throws.
+                // throws, unless this tick closed the form.
                 this.timer.Enabled = false;
                 // Texts are copied on every tick, so values set through the properties after
                 // construction appear on the next tick.
@@ -236,6 +237,7 @@ namespace Alvovio.UI.Forms
                                     // Close only on the tick after opacity reaches zero. Going
                                     // idle first means any later tick does nothing.
                                     this.ssFadePhase = FadePhase.FadeIdle;
+                                    closed = true;
                                     this.Close();
                                 }
                             }
@@ -245,7 +247,8 @@ namespace Alvovio.UI.Forms
             }
             finally
             {
-                this.timer.Enabled = true;
+                if (!closed)
+                    this.timer.Enabled = true;
             }
         }
 
