@@ -57,13 +57,14 @@ namespace Alvovio.UI.Forms
 		
 		private static void ShowForm()
 		{
-			ssForm = new SSFrm(SSFrm.initBackgroundImage);
+			SSFrm form = new SSFrm(SSFrm.initBackgroundImage);
+			ssForm = form;
 			// Set the owner if supplied.
 			if (owner != null)
-				ssForm.Owner = owner;
+				form.Owner = owner;
 			// ShowDialog runs the message loop for this thread and returns only when the form
 			// closes, so the splash thread lives as long as the form.
-			ssForm.ShowDialog();
+			form.ShowDialog();
 		} 
 		
 		///-----------------------------------------------------------------
