@@ -41,8 +41,10 @@ namespace Alvovio.UI.Forms
         {
             // Assignment happens only after the constructor returns, so the launcher's wait ends
             // on a fully constructed form. Run then blocks this thread until the form closes.
-            tfForm = (ThreadedForm)Activator.CreateInstance(tfType);
-            Application.Run(tfForm);
+            ThreadedForm form = (ThreadedForm)Activator.CreateInstance(tfType);
+            IntPtr formHandle = form.Handle; // Create the handle on this thread before publishing.
+            tfForm = form;
+            Application.Run(form);
         }
 
         // Launch a ThreadedForm of the specified type, waiting until class is fully constructed before returning
@@ -173,8 +175,12 @@ namespace Alvovio.UI.Forms
         #region Event Overrides
         protected override void OnClosing(CancelEventArgs e)
         {
-            // ThreadMgr is told when closing starts, on the form's own thread.
-            ThreadMgr.KillThread(this);
+            base.OnClosing(e);
+            // ThreadMgr is told when closing goes ahead, on the form's own thread.
+            if (!e.Cancel)
+            {
+                ThreadMgr.KillThread(this);
+            }
         }
         #endregion
 
