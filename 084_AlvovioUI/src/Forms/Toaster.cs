@@ -938,14 +938,14 @@ namespace Alvovio.UI.Forms
 				// past it, since that pixel adds nothing.
 				for( int i = 0; i < width; i++ )
 				{
-					if( bitmap.GetPixel( i, j ) == transparentColor )
+					if( bitmap.GetPixel( i, j ).ToArgb() == transparentColor.ToArgb() )
 						continue;
 
 					// set the location to the left most non transparent pixel
 					int x0 = i;
 
 					// search until you hit a transparent pixel
-					while( i < width && bitmap.GetPixel( i, j ) != transparentColor )
+					while( i < width && bitmap.GetPixel( i, j ).ToArgb() != transparentColor.ToArgb() )
 						i++;
 
 					// add a rectangle to the path.  Length will 1 pixel * length of non transparent pixels.
@@ -1212,6 +1212,8 @@ namespace Alvovio.UI.Forms
 			this.DrawText( grfx );
 
 			grfxScreen.DrawImage( bmpTmp, 0, 0 );
+			grfx.Dispose();
+			bmpTmp.Dispose();
 		}
 		#endregion
 	}
