@@ -62,10 +62,11 @@ namespace Alvovio.UI.UsageAnalysis
 		private List<ActionInstance> mList;
 
 		/// <summary>
-		/// Parameterless constructor for XML deserialization; it leaves the action list null.
+		/// Parameterless constructor for XML deserialization; it starts with an empty action list.
 		/// </summary>
 		public ActionSequence()
 		{
+			mList = new List<ActionInstance>();
 		}
 		private ActionSequence( IgnoredConstructorParam overloader )
 		{
