@@ -419,9 +419,10 @@ namespace Alvovio.UI.Wizards
 			if (index >= 0 && index < wizPages.Length)
 			{
 				RandomAccessOrWizardBasePage oldPage = wizPages[ index ];
-				// Only the array slot and the panel's child list change, and the new page is added
-				// hidden.
+				// Only the array slot, the new page's parent and the panel's child list change, and
+				// the new page is added hidden.
 				wizPages[ index ] = page;
+				page.WizParent = this;
 
 				page.Visible = false;
 				page.Dock = DockStyle.Fill;
