@@ -366,13 +366,14 @@ namespace Alvovio.GIR.ExchangeMailControl
                         if (!this.isCancelled)
                         {
                             ErrorDlg.ShowErrorDlg(ErrorList.NOT_ENOUGH_DISKSPACE);
-                            this.Close();
-                            return;
                         }
+                        this.Close();
+                        return;
                     }
                     catch (PathMappingException mapex)
                     {
                         ErrorDlg.ShowErrorDlg(ErrorList.UNREACHABLE_PATH, mapex.Data["volume"] as string);
+                        this.Close();
                         return;
                     }
 
@@ -382,9 +383,9 @@ namespace Alvovio.GIR.ExchangeMailControl
                         if (!this.isCancelled)
                         {
                             ErrorDlg.ShowErrorDlg(ErrorList.PLUGIN_EXCEPTION, ex.Message);
-                            this.Close();
-                            return;
                         }
+                        this.Close();
+                        return;
                     }
                 }
                 else
@@ -420,6 +421,7 @@ namespace Alvovio.GIR.ExchangeMailControl
                     catch (PathMappingException mapex)
                     {
                         ErrorDlg.ShowErrorDlg(ErrorList.UNREACHABLE_PATH, mapex.Data["volume"] as string);
+                        this.Close();
                         return;
                     }
                     catch (Exception ex)
@@ -427,9 +429,9 @@ namespace Alvovio.GIR.ExchangeMailControl
                         if (!this.isCancelled)
                         {
                             ErrBox.Show(GlobalSettings.Instance.ProductInfo.Name, ex.Message);
-                            this.Close();
-                            return;
                         }
+                        this.Close();
+                        return;
                     }
                 }
 
