@@ -246,6 +246,7 @@ namespace Alvovio.GIR.ExchangeMailControl
         private void RestoreToDiskAndDisplay(ManagedMailMessage msg)
         {
             // release lock on tempFileName
+            newBrowserWindow = false;
             webBrowser.Navigate("about:blank");
 
             // FileMode.Create truncates the previous message's body in the same file.
@@ -262,10 +263,10 @@ namespace Alvovio.GIR.ExchangeMailControl
 
                 //We use the click event as navigate trigger. The idea is first navigate() just initialized
                 //the webbrowser object, and in the second navigate(), the event is fired to do customization.
-                webBrowser.Navigate(tmpFileName);
                 // Reset so that the next Navigating event, the one loading the body, is let
                 // through. Any later navigation is cancelled in OnWebBrowserNavigating.
                 newBrowserWindow = false;
+                webBrowser.Navigate(tmpFileName);
             }
         }
         
