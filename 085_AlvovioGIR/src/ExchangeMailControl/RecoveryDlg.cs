@@ -325,6 +325,17 @@ namespace Alvovio.GIR.ExchangeMailControl
             }
         }
 
+        /// <summary>
+        /// The callers show the dialog modally and never dispose it, so the handler is removed
+        /// when it closes; otherwise the singleton keeps every old dialog alive.
+        /// </summary>
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            RestoreEventSingleton.Instance.REvent.Changed -=
+                    new RestoreEventHandlerDelegate(ListChanged);
+            base.OnFormClosed(e);
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing && (components != null))
