@@ -149,15 +149,16 @@ namespace Alvovio.GIR.ExchangeMailControl
         }
 
         /// <summary>
-        /// Clears the message list, then adds folders for every selected row. Rows not bound to a
-        /// MailboxItem are skipped. A sender that is not a DataGridView only clears the message
-        /// list.
+        /// Clears the message list and the folders, then adds folders for every selected row. Rows
+        /// not bound to a MailboxItem are skipped. A sender that is not a DataGridView only clears
+        /// the message list and the folders.
         /// </summary>
         private void OnSelectedIndexChanged(object sender, EventArgs e)
         {
             try
             {
                 this.mailboxViewer.ClearMessageList();
+                this.mailboxViewer.ClearFolders();
                 DataGridView dataGridView = sender as DataGridView;
                 if (dataGridView != null)
                 {
