@@ -357,32 +357,42 @@ namespace Alvovio.GIR.FilesAndFoldersControl
 
     private void SearchThread( Object searchThreadArgs )
     {
-      SearchThreadArgs searchThreadArgs2 = searchThreadArgs as SearchThreadArgs;
-      List<RecoveryFileEntry> threadResult = new List<RecoveryFileEntry>();
-      if( searchThreadArgs2.treeNode is RecoveryServerNode )
+      try
       {
-        RecoveryServerNode recoveryServerNode = searchThreadArgs2.treeNode as RecoveryServerNode;
-        FilesAndFoldersSearchEngine.SearchFiles( CheckForCancel, recoveryServerNode, searchThreadArgs2.searchTerm, ref threadResult );
+        SearchThreadArgs searchThreadArgs2 = searchThreadArgs as SearchThreadArgs;
+        List<RecoveryFileEntry> threadResult = new List<RecoveryFileEntry>();
+        if( searchThreadArgs2.treeNode is RecoveryServerNode )
+        {
+          RecoveryServerNode recoveryServerNode = searchThreadArgs2.treeNode as RecoveryServerNode;
+          FilesAndFoldersSearchEngine.SearchFiles( CheckForCancel, recoveryServerNode, searchThreadArgs2.searchTerm, ref threadResult );
+        }
+        else
+        {
+          if( searchThreadArgs2.treeNode is RecoveryDriveNode )
+          {
+            RecoveryDriveNode recoveryDriveNode = searchThreadArgs2.treeNode as RecoveryDriveNode;
+            FilesAndFoldersSearchEngine.SearchFiles( CheckForCancel, recoveryDriveNode, searchThreadArgs2.searchTerm, ref threadResult );
+          }
+          else if( searchThreadArgs2.treeNode is RecoveryDirectoryNode )
+          {
+            RecoveryDirectoryNode recoveryDirectoryNode = searchThreadArgs2.treeNode as RecoveryDirectoryNode;
+            FilesAndFoldersSearchEngine.SearchFiles( CheckForCancel, recoveryDirectoryNode, searchThreadArgs2.searchTerm, ref threadResult );
+          }
+        }
+        Invoke( new UpdateSearchUIDelegate( UpdateSearchUI ), new object[] { threadResult } );
+        Invoke( new SearchCompleteDelegate( SearchComplete ) );
       }
-      else
+      catch( Exception ex )
       {
-        if( searchThreadArgs2.treeNode is RecoveryDriveNode )
-        {
-          RecoveryDriveNode recoveryDriveNode = searchThreadArgs2.treeNode as RecoveryDriveNode;
-          FilesAndFoldersSearchEngine.SearchFiles( CheckForCancel, recoveryDriveNode, searchThreadArgs2.searchTerm, ref threadResult );
-        }
-        else if( searchThreadArgs2.treeNode is RecoveryDirectoryNode )
-        {
-          RecoveryDirectoryNode recoveryDirectoryNode = searchThreadArgs2.treeNode as RecoveryDirectoryNode;
-          FilesAndFoldersSearchEngine.SearchFiles( CheckForCancel, recoveryDirectoryNode, searchThreadArgs2.searchTerm, ref threadResult );
-        }
+        DebugController.OutputDebugInfo( ex.ToString() );
       }
-      Invoke( new UpdateSearchUIDelegate( UpdateSearchUI ), new object[] { threadResult } );
-      Invoke( new SearchCompleteDelegate( SearchComplete ) );
-      // Both events are reset only after the two Invoke calls return. This keeps StopSearchThread
-      // waiting until the last results have reached the grid.
-      searchThreadRunning.Reset();
-      searchThreadStop.Reset();
+      finally
+      {
+        // Both events are reset only after the two Invoke calls return. This keeps StopSearchThread
+        // waiting until the last results have reached the grid.
+        searchThreadRunning.Reset();
+        searchThreadStop.Reset();
+      }
     }
 
     private void SearchComplete()
