@@ -511,7 +511,9 @@ namespace Alvovio.GIR.FilesAndFoldersControl
             RecoveryDirectoryNode rdn,
             string searchTerm, ref List<RecoveryFileEntry> searchResult)
         {
-            List<RecoveryFileEntry> listfile = GetFiles(rdn);
+            List<RecoveryFileEntry> listfile = (rdn is RecoveryMountPointNode)
+                ? GetFiles(rdn as RecoveryMountPointNode)
+                : GetFiles(rdn);
 
             // first search all files in current dir
             foreach (RecoveryFileEntry rfe in listfile)
