@@ -205,9 +205,13 @@ namespace Alvovio.GIR.FilesAndFoldersControl
         {
             RestoreOptions restoreOption = new RestoreOptions();
             restoreOption.RestoreToOriginalLocation = originalLocationRadioButton.Checked;
-            // Runs whatever radio button is checked, so the box must hold text Path.GetFullPath
-            // accepts; empty or whitespace-only text makes it throw ArgumentException.
-            string altLocation = Path.GetFullPath(alternateLocationTextBox.Text.Trim());
+            // Runs only for the alternate location, whose text must be accepted by
+            // Path.GetFullPath; the original location needs no path.
+            string altLocation = alternateLocationTextBox.Text.Trim();
+            if (!originalLocationRadioButton.Checked)
+            {
+                altLocation = Path.GetFullPath(altLocation);
+            }
             // Drops one trailing separator so Location never ends in a backslash, e.g.
             // "D:\Restore\" becomes "D:\Restore".
             if (altLocation.EndsWith("\\"))
@@ -292,7 +296,8 @@ namespace Alvovio.GIR.FilesAndFoldersControl
         {
             try
             {
-                okButton.Enabled = alternateLocationTextBox.Text.Length > 0
+                okButton.Enabled = originalLocationRadioButton.Checked
+                    || alternateLocationTextBox.Text.Length > 0
                     && IsValidDirectory(alternateLocationTextBox.Text.Trim());
             }
             catch (Exception ex)
