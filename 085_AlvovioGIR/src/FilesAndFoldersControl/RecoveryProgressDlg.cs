@@ -45,7 +45,7 @@ namespace Alvovio.GIR.FilesAndFoldersControl
 		/// </summary>
 		private int fileCount;
 
-		[DllImport("kernel32.dll", EntryPoint = "CopyFile")]
+		[DllImport("kernel32.dll", EntryPoint = "CopyFile", SetLastError = true)]
 		private static extern int CopyFile(string lpExistingFileName, string lpNewFileName, bool bFailIfExists);
 
 		protected override void Dispose(bool disposing)
@@ -186,10 +186,10 @@ namespace Alvovio.GIR.FilesAndFoldersControl
 			if (SymbolicPath.GetFileName(source) == "\u00A0")
 			{
                 // P/Invoke CopyFile to handle alternate data streams and their meta-data
-				if (CopyFile(source, destination, overwrite) == 0)
+				if (CopyFile(source, destination, !overwrite) == 0)
 				{
 					// unable to copy file, or file/alternate data stream does not exist
-					Marshal.ThrowExceptionForHR(Marshal.GetLastWin32Error());
+					throw new Win32Exception(Marshal.GetLastWin32Error());
 				}
 			}
 			// otherwise, it's a normal file or directory
