@@ -328,9 +328,8 @@ namespace Alvovio.GIR.UIControl {
 
             if (e.Cancel) return;
 
+            // ActivatePage raises AfterSwitchPages itself.
             this.ActivatePage(e.NewIndex);
-
-            this.OnAfterSwitchPages(e);
         }
 
         [Category("ButtonTab")]
@@ -371,7 +370,7 @@ namespace Alvovio.GIR.UIControl {
                 CustomButton customButton = sender as CustomButton;
                 if (customButton != null)
                 {
-                    ActivatePage(Int32.Parse(customButton.Name));
+                    OnBeforeSwitchPages(new BeforeSwitchPagesEventArgs(this.SelectedIndex, Int32.Parse(customButton.Name)));
                 }
             }
             catch(Exception ex)
