@@ -147,15 +147,18 @@ namespace Alvovio.GIR.UIControl
 
         protected override void OnTextChanged(System.EventArgs e)
         {
+            if( imgLeft != null )
+            {
             Graphics g = this.CreateGraphics();
             SizeF sizeText = g.MeasureString( this.Text, this.Font);
             // Width is the left cap plus the measured text plus the right cap. The button only
             // grows, never shrinks. Images are loaded in OnCreateControl, so a text change before
-            // the handle exists would find imgLeft null.
+            // then is not measured.
             int width = (int)imgLeft.Width + (int)sizeText.Width + (int)imgRight.Width;
             if( width > Width )
                 Width = width;
             g.Dispose();
+            }
             this.Invalidate();
             this.Update();
             base.OnTextChanged(e);
@@ -365,11 +368,11 @@ namespace Alvovio.GIR.UIControl
             {
                 if( isClicked )
                 {
-                    // The flip changes the shared bitmap in place. Each pressed paint flips it
-                    // again, so repeated pressed paints switch between flipped and unflipped
-                    // images.
+                    // The flip changes the shared bitmap in place, so each flipped bitmap is
+                    // flipped back once it has been drawn.
                     defaultLeft.RotateFlip(RotateFlipType.Rotate180FlipX);
                     g.DrawImage(defaultLeft, rcLeft, 0, 0,  defaultLeft.Width, defaultLeft.Height, GraphicsUnit.Pixel, ia );
+                    defaultLeft.RotateFlip(RotateFlipType.Rotate180FlipX);
                     g.DrawImage(pressedRight, rcRight, 0, 0,  defaultRight.Width, pressedRight.Height, GraphicsUnit.Pixel, ia);
                     defaultFill.RotateFlip(RotateFlipType.Rotate180FlipX);
                     brush = new TextureBrush( defaultFill, new Rectangle(0, 0, defaultFill.Width, defaultFill.Height), ia);			
@@ -387,6 +390,8 @@ namespace Alvovio.GIR.UIControl
                 // not the control height.
                 g.FillRectangle( brush, imgLeft.Width, 0, Width-(imgLeft.Width+imgRight.Width), imgFill.Height );				
                 brush.Dispose();
+                if( isClicked )
+                    defaultFill.RotateFlip(RotateFlipType.Rotate180FlipX);
             }
             else
             {
@@ -394,8 +399,10 @@ namespace Alvovio.GIR.UIControl
                 {
                     imgLeft.RotateFlip(RotateFlipType.Rotate180FlipX);
                     g.DrawImage(imgLeft, rcLeft, 0, 0,   imgLeft.Width, imgLeft.Height, GraphicsUnit.Pixel, ia );
+                    imgLeft.RotateFlip(RotateFlipType.Rotate180FlipX);
                     imgRight.RotateFlip(RotateFlipType.Rotate180FlipX);
                     g.DrawImage(imgRight, rcRight, 0, 0,  imgRight.Width, imgRight.Height, GraphicsUnit.Pixel, ia);  
+                    imgRight.RotateFlip(RotateFlipType.Rotate180FlipX);
                     imgFill.RotateFlip(RotateFlipType.Rotate180FlipX);
                     brush = new TextureBrush( imgFill, new Rectangle(0, 0, imgFill.Width, imgFill.Height), ia);	
                 }
@@ -410,6 +417,8 @@ namespace Alvovio.GIR.UIControl
                 brush.WrapMode = WrapMode.Tile;
                 g.FillRectangle( brush, imgLeft.Width, 0, Width-(imgLeft.Width+imgRight.Width), imgFill.Height );	
                 brush.Dispose();
+                if( isClicked )
+                    imgFill.RotateFlip(RotateFlipType.Rotate180FlipX);
             }
         }
 
