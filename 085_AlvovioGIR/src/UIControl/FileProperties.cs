@@ -59,7 +59,7 @@ namespace Alvovio.GIR.UIControl
             /// fields are read at the wrong offset.
             /// </summary>
             public IntPtr hIcon;
-            public IntPtr iIcon;
+            public int iIcon;
             public uint dwAttributes;
             [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 260)]
             public string szDisplayName;
