@@ -115,9 +115,11 @@ namespace Alvovio.GIR.UIControl
                     Stack<int> removeIndex = new Stack<int>();
                     for (int num = 0; num < filterList.Count; num++)
                     {
-                        // This is a plain prefix test with no backslash check, so siblings such as
-                        // "A\BC" for "A\B" are removed too.
-                        if (filterList[num].Path.StartsWith(path))
+                        // The backslash test keeps siblings such as "A\BC" for "A\B" from being
+                        // removed.
+                        if (filterList[num].Path.StartsWith(path) &&
+                            (filterList[num].Path.Length == path.Length ||
+                            filterList[num].Path[path.Length] == '\\'))
                         {
                             removeIndex.Push(num);
                         }
