@@ -321,7 +321,17 @@ namespace Alvovio.GIR.UIControl
         public bool IsLiveUpdateSuccessful()
         {
             RegistryKey regKey = Registry.LocalMachine.OpenSubKey(@"Software\\Alvovio\\SharedUsage");
-            string path = (string)regKey.GetValue("LiveUpdate");
+            if (null == regKey)
+            {
+                return false;
+            }
+
+            string path = regKey.GetValue("LiveUpdate") as string;
+            if (string.IsNullOrEmpty(path))
+            {
+                return false;
+            }
+
             Process processObject = new Process();            
             processObject.StartInfo.FileName = path + @"\luall.exe";
             // The result only reports whether the process started, not whether the update
