@@ -565,7 +565,7 @@ namespace Alvovio.GIR.UIControl
             // the parent is restored with the current time and new children versions are 
             // shown from the new backup
             if (fileEntry.Parent.StateImageIndex == TreeNodeCheckState.Checked &&
-                  fileEntry.RadioButtonState != RadioState.Unselected)
+                  fileEntry.RadioButtonState != RadioState.Selected)
             {
                 // The row just above is the parent only for the first version. Choosing it removes
                 // the override. Choosing any later version stores it as the override under the
@@ -642,6 +642,7 @@ namespace Alvovio.GIR.UIControl
             TreeNode selectedNode = treeView.SelectedNode;
             // This needs a selected tree node, because the list shows that node's contents.
             RefreshUpTree(selectedNode);
+            RefreshDownTree(selectedNode);
 
             if (treeCheckDelegate != null)
             {
