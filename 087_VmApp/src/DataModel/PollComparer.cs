@@ -66,8 +66,8 @@ namespace VmApp.DataModel
             this.PreviousDataStamp = this.CurrentDataStamp;
             this.CurrentDataStamp = DateTime.Now;
 
-            var oldData = this._lastPoll.OrderBy(x => Settings.SortComparisonFunction(x.ServerName));
-            var nwData = newData.OrderBy(x => Settings.SortComparisonFunction(x.ServerName));
+            var oldData = this._lastPoll.OrderBy(x => x.ServerName);
+            var nwData = newData.OrderBy(x => x.ServerName);
 
             IEnumerable<string> deletes = Enumerable.Empty<string>();
             IEnumerable<VmServerDelta> adds = Enumerable.Empty<VmServerDelta>();
@@ -98,8 +98,8 @@ namespace VmApp.DataModel
 
             Boolean messageDiff = !String.Equals(oldData.Reason, newData.Reason);
 
-            var oldDcs = oldData.Datacenters.OrderBy(x => x.Name);
-            var newDcs = newData.Datacenters.OrderBy(x => x.Name);
+            var oldDcs = oldData.Datacenters.OrderBy(x => x.ID);
+            var newDcs = newData.Datacenters.OrderBy(x => x.ID);
 
             GetDeltas<vmDataCenter>(oldDcs, newDcs,
                 x => { deletes = deletes.Append(x.ID); },
@@ -128,8 +128,8 @@ namespace VmApp.DataModel
             IEnumerable<VmHostDelta> adds = Enumerable.Empty<VmHostDelta>();
             IEnumerable<VmHostDelta> updates = Enumerable.Empty<VmHostDelta>();
 
-            var oldHosts = oldData.Hosts.OrderBy(x => x.Name);
-            var newHosts = newData.Hosts.OrderBy(x => x.Name);
+            var oldHosts = oldData.Hosts.OrderBy(x => x.ID);
+            var newHosts = newData.Hosts.OrderBy(x => x.ID);
 
             GetDeltas<vmHost>(oldHosts, newHosts,
                 x => { deletes = deletes.Append(x.ID); },
@@ -158,8 +158,8 @@ namespace VmApp.DataModel
             IEnumerable<VmDelta> adds = Enumerable.Empty<VmDelta>();
             IEnumerable<VmDelta> updates = Enumerable.Empty<VmDelta>();
 
-            var oldVms = oldData.VMs.OrderBy(x => x.Name);
-            var newVms = newData.VMs.OrderBy(x => x.Name);
+            var oldVms = oldData.VMs.OrderBy(x => x.ID);
+            var newVms = newData.VMs.OrderBy(x => x.ID);
 
             GetDeltas<vmMachine>(oldVms, newVms,
                 x => { deletes = deletes.Append(x.ID); },
