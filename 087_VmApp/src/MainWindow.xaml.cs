@@ -682,9 +682,12 @@ namespace VmApp
 					_poller.Start();
 					if (!pollerRequest.Equals(newSettings))
 					{
-						// This query is lazy and reads the tree as it is now. It is enumerated
-						// before RefreshData changes the items.
-						var updatedServers = tv.Items.OfType<TreeViewItem>().Select(x => VmProperties.GetVmKey(x));
+						// This query is lazy and reads the tree, or the cached servers while a
+						// filter shows flat VM items. It is enumerated before RefreshData changes
+						// the items.
+						var updatedServers = _filter != null
+							? _deltaSource.GetAllData().Select(x => x.Id).ToList()
+							: tv.Items.OfType<TreeViewItem>().Select(x => VmProperties.GetVmKey(x));
 						var svrDict = Settings.Servers.ToDictionary(x => x, x => true);
 
 						var removedSvrs = updatedServers.Where(x => !svrDict.ContainsKey(x)).ToList();
@@ -707,7 +710,9 @@ namespace VmApp
 						RefreshData(adds: inserts, updates: Enumerable.Empty<VmServerDelta>(), deletes: removedSvrs);
 
 						// ToDictionary throws if two server items share a key.
-						var serverLookup = tv.Items.OfType<TreeViewItem>().ToDictionary(x => VmProperties.GetVmKey(x), x => x);
+						var serverLookup = _filter != null
+							? new Dictionary<string, TreeViewItem>()
+							: tv.Items.OfType<TreeViewItem>().ToDictionary(x => VmProperties.GetVmKey(x), x => x);
 						foreach (var placeholderSvr in inserts)
 						{
                             TreeViewItem svrItem;
