@@ -168,7 +168,7 @@ namespace VmApp
 				return true;
 			}
 			int integer;
-			if (!int.TryParse(txtBox.Text.Trim(), out integer))
+			if (!int.TryParse(txtBox.Text.Trim(), out integer) || integer < _minimum || integer > _maximum)
 			{
 				txtBox.Text = Value.ToString();
 				_editing = false;
