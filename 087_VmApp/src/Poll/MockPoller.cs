@@ -15,6 +15,7 @@ namespace VmApp.Poll
     {
         private FileSystemWatcher _watcher;
         private volatile Boolean _started;
+        private volatile Exception _currentException;
 
         public MockPoller()
         {
@@ -32,6 +33,9 @@ namespace VmApp.Poll
 
             // Runs on a watcher or thread-pool thread, so PollerTick handlers are called off the
             // UI thread.
+            PollerContext context;
+            try
+            {
             var doc = XDocument.Load(e.FullPath);
             var servers = new List<String>();
             String curServerName = String.Empty;
@@ -39,7 +43,7 @@ namespace VmApp.Poll
             {
                 servers.Add(serverElem.Attribute("Name").Value);
             }
-            var context = new PollerContext(null, new PollerRequest(servers));
+            context = new PollerContext(null, new PollerRequest(servers));
             foreach (var server in context.Request.Servers)
             {
                 foreach (var dcElem in doc.Root.XPathSelectElements("./Server[@Name='" + server.ServerName + "']/DataCenter"))
@@ -71,7 +75,16 @@ namespace VmApp.Poll
                 }
             }
             // Set before the tick so handlers read the new context.
+            _currentException = null;
             CurrentContext = context;
+            }
+            catch (Exception ex)
+            {
+                _currentException = ex;
+                var errorHandler = PollerError;
+                if (errorHandler != null) errorHandler(this, EventArgs.Empty);
+                return;
+            }
             OnPollerTick(EventArgs.Empty);
         }
 
@@ -93,7 +106,7 @@ namespace VmApp.Poll
 
         public PollerContext CurrentContext { get; private set; }
 
-        public Exception CurrentException { get { return null; } }
+        public Exception CurrentException { get { return _currentException; } }
 
         public event EventHandler PollerError;
 
