@@ -30,8 +30,8 @@ namespace VmApp.Poll
       
         /// <summary>
         /// Returns false with Reason set when connecting fails or anything throws. Returns true
-        /// even when no properties came back, because GetData yields null on error. Logout is
-        /// skipped if an earlier step throws.
+        /// even when no properties came back, because GetData yields null when there is nothing
+        /// to read. Logout is skipped if an earlier step throws.
         /// </summary>
         public bool Poll()
         {
@@ -170,7 +170,7 @@ namespace VmApp.Poll
 
         /// <summary>
         /// Builds one filter spec per object and reads them all in one RetrieveProperties call.
-        /// Returns null when there are no objects or when the call throws.
+        /// Returns null when there are no objects; an error from the call is passed to the caller.
         /// </summary>
         private ObjectContent[] GetData(List<object> vms, List<object> hosts, List<object> dataCenters)
         {
@@ -205,6 +205,7 @@ namespace VmApp.Poll
             }
             catch (Exception ex)
             {
+                throw;
             }
 
             return ocs;
