@@ -16,6 +16,7 @@ namespace VmApp.Poll
         public event EventHandler Finished = (object e, EventArgs h) => { };
         public event EventHandler Failed = (object e, EventArgs h) => { };
         private Action _logoutAction;
+        private bool _reported;
 
         //// Initialize the operation with the VM ID, server name, username, and password.
         //// These will be used to access the service before calling DoWork().
@@ -77,6 +78,11 @@ namespace VmApp.Poll
             {
                 // Any exception from connecting, login or DoWork ends here. OnFailed logs out only
                 // if login had succeeded.
+                if (this._reported)
+                {
+                    return;
+                }
+
                 this.FailMessage = ex.Message;
                 this.OnFailed();
             }
@@ -89,6 +95,7 @@ namespace VmApp.Poll
         //// Call to publish that the operation has completed.
         protected void OnFinished()
         {
+            this._reported = true;
             try
             {
                 this.Finished(this, EventArgs.Empty);
@@ -106,6 +113,7 @@ namespace VmApp.Poll
         //// Call to publish the operation has failed.
         protected void OnFailed()
         {
+            this._reported = true;
             try
             {
                 this.Failed(this, EventArgs.Empty);
@@ -159,7 +167,20 @@ namespace VmApp.Poll
             {
                 // An empty version returns the full current state first. Passing back the returned
                 // version makes the next call block until something changes.
-                UpdateSet update = svc.WaitForUpdates(content.propertyCollector, version);
+                UpdateSet update;
+                try
+                {
+                    update = svc.WaitForUpdates(content.propertyCollector, version);
+                }
+                catch (WebException wex)
+                {
+                    if (wex.Status != WebExceptionStatus.Timeout)
+                    {
+                        throw;
+                    }
+
+                    continue;
+                }
                 version = update.version;
 
                 // No filter reported a change, so wait again.
@@ -183,6 +204,11 @@ namespace VmApp.Poll
                                 select (LocalizedMethodFault)x
                                 into x
                                 select x.localizedMessage).FirstOrDefault() ?? String.Empty;
+                        if (String.IsNullOrEmpty(error))
+                        {
+                            error = "Task failed.";
+                        }
+
                         cont = true;
                         break;
                     case TaskInfoState.success:
