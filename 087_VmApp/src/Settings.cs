@@ -30,6 +30,7 @@ namespace VmApp
         private static IDictionary<string, string> _passwords = Enumerable.Empty<string>().ToDictionary(x => x);
         private static TimeSpan _pollingInterval = TimeSpan.FromSeconds(30);
         private static int _maxThreads = 8;
+        private static bool _serverConfigLoadFailed = false;
 
         public static IEnumerable<string> Servers
         {
@@ -287,6 +288,7 @@ namespace VmApp
                 _servers = servers;
                 _usernames = usernames;
                 _passwords = passwords;
+                _serverConfigLoadFailed = false;
                 SaveSettings();
             }
         }
@@ -328,7 +330,9 @@ namespace VmApp
             }
 
 
-            _settings.ServerConfigXml = doc.ToString(SaveOptions.None);
+            // A stored host list that could not be read is kept until a new list is supplied.
+            if (!_serverConfigLoadFailed)
+                _settings.ServerConfigXml = doc.ToString(SaveOptions.None);
             _settings.Save();
             // Reloading applies the same trimming, de-duplication and sort keys to what was just
             // written, so memory matches storage.
@@ -419,9 +423,11 @@ namespace VmApp
                     _servers = sortedServers;
                     _passwords = passwords;
                     _usernames = usernames;
+                    _serverConfigLoadFailed = false;
                 }
                 catch (Exception)
                 {
+                    _serverConfigLoadFailed = true;
                     _usernames = Enumerable.Empty<string>().ToDictionary(x => x);
                     _passwords = Enumerable.Empty<string>().ToDictionary(x => x);
                 }
