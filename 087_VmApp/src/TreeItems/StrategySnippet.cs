@@ -32,6 +32,17 @@ namespace VmApp.TreeItems
             // deltas "b","c": at "a", a<b so the item is left alone; at "c", c>b so "b" is
             // inserted before it; the loop then reaches "c" again, and c==c updates it.
             Queue<TChild> deltaQueue = new Queue<TChild>(Updates);
+            // Items whose sort key changed are taken out here and placed again in key order below.
+            Dictionary<TChild, TreeViewItem> moved = new Dictionary<TChild, TreeViewItem>();
+            foreach (TChild delta in deltaQueue)
+            {
+                TreeViewItem old = Items.OfType<TreeViewItem>().FirstOrDefault(x => Equals(VmProperties.GetVmKey(x), delta.Id) && VmProperties.GetVmSortKey(x) != GetSortKey(delta));
+                if (old != null)
+                {
+                    Items.Remove(old);
+                    moved[delta] = old;
+                }
+            }
             for (Int32 index = 0; index < Items.Count; index++)
             {
                 TreeViewItem child = Items[index] as TreeViewItem;
@@ -60,7 +71,7 @@ namespace VmApp.TreeItems
                     if (sortResult > 0)
                     {
                         // Insert
-                        TreeViewItem newItem = new TreeViewItem();
+                        TreeViewItem newItem = NewOrMoved(moved, deltaQueue.Peek());
                         // The old child shifts to index+1, so the next pass compares it against
                         // the next delta.
                         Items.Insert(index, newItem);
@@ -77,10 +88,16 @@ namespace VmApp.TreeItems
             // Add new items at the end
             while (deltaQueue.Count > 0)
             {
-                TreeViewItem item = new TreeViewItem();
+                TreeViewItem item = NewOrMoved(moved, deltaQueue.Peek());
                 Items.Add(item);
                 DoChildMerge(item, deltaQueue.Dequeue());
             }
+        }
+
+        private static TreeViewItem NewOrMoved(IDictionary<TChild, TreeViewItem> moved, TChild delta)
+        {
+            TreeViewItem item;
+            return moved.TryGetValue(delta, out item) ? item : new TreeViewItem();
         }
 
         protected IDictionary<String, String> Deletes { get; private set; }
