@@ -1200,7 +1200,7 @@ namespace Alvovio.VPro.VProConsole
 			try
 			{
 				// Exceptions while building the menu are swallowed. ActivateTimeLineContextMenu
-				// reads the selected list row first and throws when no row is selected.
+				// reads the selected list row first, which may be absent.
 				ActivateTimeLineContextMenu(m_Connection, TimeLineElement);
 			}
 			catch (Exception)
@@ -1724,9 +1724,8 @@ namespace Alvovio.VPro.VProConsole
 		/// </summary>
 		public void ActivateTimeLineContextMenu(VProUI.VProConnection connection, VProUI.TimeLineElement tle)
 		{
-			// A list row must be selected before any menu is built; the cast throws otherwise, and
-			// the exception is swallowed by the caller.
-			VProUI.OtherJobItem selectedOtherJobItem = ((VProUI.OtherJobItem)(m_JobsListView.SelectedItems[0]));
+			// The selected list row is read first; it is null when no single row is selected.
+			VProUI.OtherJobItem selectedOtherJobItem = ListViewOtherJobItem;
 
 			// With no element, or one that does not show a menu, only the general actions stay
 			// enabled on the fixed future menu.
@@ -1747,7 +1746,7 @@ namespace Alvovio.VPro.VProConsole
 			}
 
 			// Backup-now rules follow the list row's job, not the clicked element.
-			if (selectedOtherJobItem.ImageJob.Type == VProObj.eIMAGE_TYPE.IMAGE_BACKUPNOW)
+			if (selectedOtherJobItem != null && selectedOtherJobItem.ImageJob.Type == VProObj.eIMAGE_TYPE.IMAGE_BACKUPNOW)
 			{
 				// On a remote computer backup-now jobs cannot be run or edited here, and the
 				// method returns before any menu is assigned, so the timeline keeps its previous
@@ -1939,7 +1938,7 @@ namespace Alvovio.VPro.VProConsole
                 }
                 else
                 {
-                    pelvetroPageStatusTimeLine.ContextMenu = null;
+                    pelvetroPageStatusTimeLine.ContextMenuStrip = null;
                 }
             }
 
@@ -1971,12 +1970,12 @@ namespace Alvovio.VPro.VProConsole
                 }
                 else
                 {
-                    pelvetroPageStatusTimeLine.ContextMenu = null;
+                    pelvetroPageStatusTimeLine.ContextMenuStrip = null;
                 }
             }
             else
             {
-                pelvetroPageStatusTimeLine.ContextMenu = null;
+                pelvetroPageStatusTimeLine.ContextMenuStrip = null;
             }
         }
 
