@@ -45,7 +45,7 @@ namespace Alvovio.VPro.VProConsole
                 // already one step past pure white.
                 gradBrush = new LinearGradientBrush(new Rectangle(0, 112, Width, Height - 100),
                     Color.White,
-                    Parent.Parent.BackColor,
+                    (Parent != null && Parent.Parent != null) ? Parent.Parent.BackColor : (Parent != null ? Parent.BackColor : BackColor),
                         LinearGradientMode.Vertical);
             }
 
