@@ -286,14 +286,16 @@ namespace Alvovio.VPro.VProUI
         #region Initialize
         public void Initialize(object connection)
         {
-            // Initializing is set here and cleared only by the worker or by an early return, so
-            // calls made while a refresh runs are dropped.
+            // Initializing is set here and cleared only by the worker, by an early return or when
+            // an exception leaves this method, so calls made while a refresh runs are dropped.
             if (Initializing)
             {
                 return;
             }
 
             Initializing = true;
+            try
+            {
      
             if (connection == null)
             {
@@ -408,6 +410,12 @@ namespace Alvovio.VPro.VProUI
             this.UpdateTimelineUI();
 
             #endregion
+            }
+            catch
+            {
+                Initializing = false;
+                throw;
+            }
         }
 
         /// <summary>
