@@ -1123,10 +1123,11 @@ namespace Alvovio.VPro.VProUI
             }
             set
             {
-                // AutoScrollPosition is set with a positive offset, so only X is replaced and the
-                // current vertical position is kept.
+                // AutoScrollPosition reads negative but is set with a positive offset, so X is
+                // replaced and Y is negated to keep the current vertical position.
                 Point scrollPos = grid.AutoScrollPosition;
                 scrollPos.X = value;
+                scrollPos.Y = -scrollPos.Y;
                 grid.AutoScrollPosition = scrollPos;
                 // The header is repainted by hand so its date columns follow the new scroll
                 // offset.
