@@ -136,7 +136,7 @@ namespace DatabaseSchema
 		}
 
 
-		public override int GetHashCode() { return base.GetHashCode(); }
+		public override int GetHashCode() { return Id.GetHashCode(); }
 	
 		/// <summary>
 		/// Compresses the given bytes and stores them in Image, replacing any previous content.

@@ -639,7 +639,7 @@ namespace DatabaseSchema
 		
 		public override int GetHashCode()
 		{
-			return base.GetHashCode();
+			return Id.GetHashCode();
 		}
 		
 		#endregion

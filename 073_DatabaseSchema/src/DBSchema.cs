@@ -230,11 +230,11 @@ namespace DatabaseSchema
 					
 		}
 		/// <summary>
-		/// Hashing is left to the base class and does not read the column values.
+		/// Hashed on Id, which Equals also compares, so equal rows hash alike.
 		/// </summary>
 		public override int GetHashCode()
 		{
-			return base.GetHashCode();
+			return Id.GetHashCode();
 		}
 
 		#endregion
@@ -759,11 +759,11 @@ namespace DatabaseSchema
 					
 		}
 		/// <summary>
-		/// Hashing is left to the base class and does not read the column values.
+		/// Hashed on Id, which Equals also compares, so equal rows hash alike.
 		/// </summary>
 		public override int GetHashCode()
 		{
-			return base.GetHashCode();
+			return Id.GetHashCode();
 		}
 
 		#endregion

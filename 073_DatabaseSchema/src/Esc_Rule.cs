@@ -1131,9 +1131,9 @@ true
 
 	public override int GetHashCode()
 	{
-		// Equality is value-based but the hash is the base reference hash, so two rows that
-		// compare equal can land in different hash buckets.
-		return base.GetHashCode();
+		// Hashed on Id, which Equals also compares, so two rows that compare equal land in the
+		// same hash bucket.
+		return Id.GetHashCode();
 	}
 	#endregion
 }

@@ -125,7 +125,7 @@ namespace DatabaseSchema {
                 Object.Equals(item.LinkedNode, LinkedNode);
         }
         public override int GetHashCode() {
-            return base.GetHashCode();
+            return Id.GetHashCode();
         }
         #endregion
     }

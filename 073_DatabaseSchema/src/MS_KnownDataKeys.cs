@@ -85,12 +85,12 @@ namespace DatabaseSchema
 		}
 		
 		/// <summary>
-		/// Left to the base hash, so equal instances need not hash alike in sets or dictionary
-		/// keys.
+		/// Built from Id, which Equals also compares, so equal instances hash alike in sets or
+		/// dictionary keys.
 		/// </summary>
 		public override int GetHashCode()
 		{
-			return base.GetHashCode();
+			return Id.GetHashCode();
 		}
 		
 		#endregion

@@ -193,11 +193,11 @@ namespace DatabaseSchema
         }
 
         /// <summary>
-        /// The base hash is kept, so hashing does not follow the fields used in Equals.
+        /// Built from Id, one of the fields used in Equals, so equal objects hash alike.
         /// </summary>
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return Id.GetHashCode();
         }
 
         #region Non Database Stuff

@@ -287,7 +287,7 @@ namespace DatabaseSchema {
                 Object.Equals(item.Device, Device);
         }
         public override int GetHashCode() {
-            return base.GetHashCode();
+            return Id.GetHashCode();
         }
         #endregion
     }

@@ -564,7 +564,7 @@ namespace DatabaseSchema
 		/// </summary>
 		public override int GetHashCode()
 		{
-			return base.GetHashCode();
+			return Id.GetHashCode();
 		}
 		#endregion		
 	}

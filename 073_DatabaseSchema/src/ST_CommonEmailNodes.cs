@@ -152,11 +152,11 @@ namespace DatabaseSchema
 
 		
 		/// <summary>
-		/// The hash comes from the base class and does not combine the columns compared in Equals.
+		/// The hash comes from Id, one of the columns compared in Equals.
 		/// </summary>
 		public override int GetHashCode()
 		{
-			return base.GetHashCode();
+			return Id.GetHashCode();
 		}
 
 		/// <summary>

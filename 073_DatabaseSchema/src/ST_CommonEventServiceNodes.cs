@@ -284,11 +284,11 @@ namespace DatabaseSchema
         }
 
         /// <summary>
-        /// The hash comes from the base class, not from the fields compared in Equals.
+        /// The hash comes from Id, one of the fields compared in Equals.
         /// </summary>
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return Id.GetHashCode();
         }
 
         #region Non Database Stuff

@@ -510,11 +510,11 @@ namespace DatabaseSchema
                     object.Equals(item.StatusUpdateDelay, this.StatusUpdateDelay);
         }
         /// <summary>
-        /// The hash comes from the base class and does not use the columns compared in Equals.
+        /// The hash comes from Id, one of the columns compared in Equals.
         /// </summary>
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return Id.GetHashCode();
         }
         #endregion
         /// <summary>

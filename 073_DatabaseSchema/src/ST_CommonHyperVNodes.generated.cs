@@ -890,13 +890,13 @@ public bool StatusUpdateDelayIsNull { get { return !StatusUpdateDelay.HasValue; 
 
 
         /// <summary>
-        /// Returns the base hash, not one built from the compared columns. Equals depends on
+        /// Returns the hash of Id, one of the compared columns. Equals depends on
         /// mutable column values, so instances used as dictionary keys or in hash sets should not
         /// have those values changed while stored.
         /// </summary>
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return Id.GetHashCode();
         }
         #endregion   
     }   

@@ -126,7 +126,7 @@ namespace DatabaseSchema
 
 		public override int GetHashCode()
 		{
-			return base.GetHashCode();
+			return Id.GetHashCode();
 		}
 
 		/// <summary>

@@ -347,11 +347,11 @@ namespace DatabaseSchema
 			;
 		}
 		/// <summary>
-		/// The hash is taken from the base class, not from the column values compared in Equals.
+		/// The hash is taken from Id, one of the column values compared in Equals.
 		/// </summary>
 		public override int GetHashCode()
 		{
-			return base.GetHashCode();
+			return Id.GetHashCode();
 		}
 		#endregion // Equals & GetHashCode
 		#endregion // Methods

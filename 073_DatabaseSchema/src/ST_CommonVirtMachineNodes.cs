@@ -234,8 +234,8 @@ namespace DatabaseSchema
 
 		public override int GetHashCode ()
 		{
-			// The hash comes from the base class and does not read the column values.
-			return base.GetHashCode ();
+			// The hash comes from Id, which Equals also compares.
+			return Id.GetHashCode ();
 		}
 
 		/// <summary>Initializes a new instance</summary>

@@ -691,17 +691,16 @@ namespace DatabaseSchema
 				return false;
 			}
 
-			// Equality compares all twelve mapped fields by value, but GetHashCode below still
-			// returns the base hash, so two records that are Equal can hash differently.
-			// Hash-based collections keyed on these records will not treat them as the same entry.
+			// Equality compares all twelve mapped fields by value; GetHashCode below hashes Id, one
+			// of them, so two records that are Equal hash alike.
 			return object.Equals(other.Id, Id) && object.Equals(other.Caption, Caption) && object.Equals(other.Device, Device) && object.Equals(other.Server, Server) && object.Equals(other.DataSourceName, DataSourceName) && object.Equals(other.AggregateFunction, AggregateFunction) && object.Equals(other.Units, Units) && object.Equals(other.Warning, Warning) && object.Equals(other.Critical, Critical) && object.Equals(other.LowerWarning, LowerWarning) && object.Equals(other.LowerCritical, LowerCritical) && object.Equals(other.StatusUpdateDelay, StatusUpdateDelay);
 		}
 
 		public override int GetHashCode()
 		{
-			// This hash does not follow the field-based Equals above. Changing either one without
-			// the other alters how records behave in dictionaries and sets.
-			return base.GetHashCode();
+			// Hashes Id, which the field-based Equals above also compares. Changing either one
+			// without the other alters how records behave in dictionaries and sets.
+			return Id.GetHashCode();
 		}
 	}
 }

@@ -742,6 +742,6 @@ namespace DatabaseSchema {
         /// <summary>
         /// Overridden GetHashCode method.
         /// </summary>
-        public override int GetHashCode() { return base.GetHashCode(); }
+        public override int GetHashCode() { return Id.GetHashCode(); }
     }
 }

@@ -160,7 +160,7 @@ namespace DatabaseSchema {
                 Object.Equals(item.Text, Text);
         }
         public override int GetHashCode() {
-            return base.GetHashCode();
+            return Id.GetHashCode();
         }
         #endregion
     }

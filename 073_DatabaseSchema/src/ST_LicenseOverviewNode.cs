@@ -212,7 +212,7 @@ namespace DatabaseSchema {
                 Object.Equals(item.Critical, Critical);
         }
         public override int GetHashCode() {
-            return base.GetHashCode();
+            return Id.GetHashCode();
         }
         #endregion
     }

@@ -90,7 +90,7 @@ namespace DatabaseSchema {
 		/// </summary>
 		/// <returns>A hash code for this instance, suitable for use in hashing algorithms and data structures like a hash table. </returns>
 		public override int GetHashCode() {
-			return base.GetHashCode(); //If you really need hash code functionality using the values of members that is different to object identity, then implement this function.
+			return Id.GetHashCode(); //Equal instances always share Id, so hashing on Id stays consistent with Equals.
 		}
 	    #endregion
 	    

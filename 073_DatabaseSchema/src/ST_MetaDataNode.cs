@@ -240,7 +240,7 @@ namespace DatabaseSchema
 		
 		public override int GetHashCode()
 		{
-			return base.GetHashCode();
+			return Id.GetHashCode();
 		}
 	}
 }

@@ -812,8 +812,8 @@ namespace DatabaseSchema
 
 		public override int GetHashCode()
 		{
-			// The hash code comes from the base class and not from the fields compared in Equals.
-			return base.GetHashCode();
+			// The hash code comes from Id, one of the fields compared in Equals.
+			return Id.GetHashCode();
 		}
         #endregion
 

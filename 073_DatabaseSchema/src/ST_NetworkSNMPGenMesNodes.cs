@@ -83,11 +83,11 @@ namespace DatabaseSchema
         }
 
         /// <summary>
-        /// The hash comes from the base class, not from the compared fields.
+        /// The hash comes from Id, one of the compared fields.
         /// </summary>
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return Id.GetHashCode();
         }
 
         #region Constructor

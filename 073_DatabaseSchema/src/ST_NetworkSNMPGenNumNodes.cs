@@ -206,8 +206,8 @@ namespace DatabaseSchema
 
       public override int GetHashCode()
       {
-         // The hash comes from the base class and reads none of the fields compared in Equals.
-         return base.GetHashCode();
+         // The hash comes from Id, one of the fields compared in Equals.
+         return Id.GetHashCode();
       }
 
       /// <summary>

@@ -488,11 +488,11 @@ namespace DatabaseSchema
 		}
 
 		/// <summary>
-		/// Defers to the base hash rather than hashing the fields compared in Equals.
+		/// Hashes Id, one of the fields compared in Equals.
 		/// </summary>
 		public override int GetHashCode()
 		{
-			return base.GetHashCode();
+			return Id.GetHashCode();
 		}
 		#endregion    // Attributes
 	}

@@ -237,12 +237,11 @@ namespace DatabaseSchema {
 				object.Equals(c.Created, this.Created);
 		}
 		/// <summary>
-		/// The hash code comes from the base class and does not use the columns compared in Equals.
-		/// Hash-based collections therefore depend on the base behaviour for consistency with this
-		/// Equals.
+		/// The hash code comes from Id, one of the columns compared in Equals, so equal rows hash
+		/// alike.
 		/// </summary>
 		public override int GetHashCode() {
-			return base.GetHashCode();
+			return Id.GetHashCode();
 		}
 		#endregion
 		

@@ -154,11 +154,11 @@ namespace DatabaseSchema {
 				object.Equals(c.Note, this.Note);
 		}
 		/// <summary>
-		/// The hash code is taken from the base class. Two notes that are equal by value can still
-		/// hash differently unless the base class accounts for the columns.
+		/// The hash code is taken from Id, which Equals also compares, so two notes that are equal
+		/// by value hash alike.
 		/// </summary>
 		public override int GetHashCode() {
-			return base.GetHashCode();
+			return Id.GetHashCode();
 		}
 		#endregion
 		

@@ -229,11 +229,11 @@ namespace DatabaseSchema
                     object.Equals(item.NoGroupsMeansAll, this.NoGroupsMeansAll);
         }
         /// <summary>
-        /// The hash comes from the base class and does not use the fields compared in Equals.
+        /// The hash comes from Id, one of the fields compared in Equals.
         /// </summary>
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return Id.GetHashCode();
         }
         #endregion
         protected ST_Trees() : base() { }

@@ -209,7 +209,7 @@ namespace DatabaseSchema
         }
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return Id.GetHashCode();
         }
 
         /// <summary>

@@ -265,13 +265,12 @@ namespace DatabaseSchema
 		}
 
 		/// <summary>
-		/// This returns the base hash, not one built from the columns that Equals compares. Rows
-		/// that compare equal therefore get the same hash only if the base implementation gives it
-		/// to them.
+		/// This returns the hash of Id, one of the columns that Equals compares, so rows that
+		/// compare equal get the same hash.
 		/// </summary>
 		public override int GetHashCode() 
 		{
-			return base.GetHashCode ();
+			return Id.GetHashCode ();
 		}
 
 		/// <summary>

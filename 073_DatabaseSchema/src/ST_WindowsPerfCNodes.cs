@@ -223,7 +223,7 @@ namespace DatabaseSchema
         /// <exclude/>
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return Id.GetHashCode();
         }
         #endregion
 

@@ -250,13 +250,12 @@ namespace DatabaseSchema
         }
         
         /// <summary>
-        /// The hash comes from the base and not from the fields compared in Equals. Rows that
-        /// compare equal may therefore hash differently, so they should not be relied on as keys in
-        /// hashed collections.
+        /// The hash comes from Id, one of the fields compared in Equals, so rows that compare
+        /// equal hash alike.
         /// </summary>
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return Id.GetHashCode();
         }
         
         #endregion

@@ -115,7 +115,7 @@ namespace DatabaseSchema
         /// <exclude/>
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return Id.GetHashCode();
         }
         #endregion
 

@@ -91,12 +91,12 @@ namespace DatabaseSchema
 		}
 		
 		/// <summary>
-		/// Left to the base hash, so equal instances need not give equal hash codes when used as
-		/// keys in a dictionary or set.
+		/// Built from Id, which Equals also compares, so equal instances give equal hash codes when
+		/// used as keys in a dictionary or set.
 		/// </summary>
 		public override int GetHashCode()
 		{
-			return base.GetHashCode();
+			return Id.GetHashCode();
 		}
 		
 		#endregion

@@ -188,7 +188,7 @@ namespace DatabaseSchema
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return Id.GetHashCode();
         }
 
         #region Non Database Stuff

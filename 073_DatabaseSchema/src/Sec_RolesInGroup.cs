@@ -145,8 +145,8 @@ namespace DatabaseSchema
 		/// </summary>
 		public override int GetHashCode()
 		{
-			// Not derived from the compared fields, so equal objects may hash differently.
-			return base.GetHashCode();
+			// Built from GroupId, one of the compared fields, so equal objects hash alike.
+			return GroupId.GetHashCode();
 		}
 	}
 }

@@ -297,9 +297,9 @@ namespace DatabaseSchema
 		/// </summary>
 		public override int GetHashCode()
 		{
-			// Does not use the fields that Equals compares; equal objects may therefore hash
-			// differently, which matters when they are used as dictionary or set keys.
-			return base.GetHashCode();
+			// Built from Id, which Equals compares, so equal objects hash alike when they are used
+			// as dictionary or set keys.
+			return Id.GetHashCode();
 		}
 
 		/// <summary>
