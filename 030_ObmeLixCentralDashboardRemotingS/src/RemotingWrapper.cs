@@ -303,7 +303,7 @@ namespace ObmeLix.CentralDashboard.RemotingService
         public const int LOGON32_LOGON_NETWORK = 3;
 
         [System.Runtime.InteropServices.DllImport("advapi32.dll", EntryPoint = "LogonUser", SetLastError = true)]
-        public static extern bool LogonUser(string lpszUsername, string lpszDomain, string lpszPassword, int dwLogonType, int dwLogonProvider, out int phToken);
+        public static extern bool LogonUser(string lpszUsername, string lpszDomain, string lpszPassword, int dwLogonType, int dwLogonProvider, out IntPtr phToken);
 
         [System.Runtime.InteropServices.DllImport("kernel32")]
         public static extern bool CloseHandle(IntPtr hObject);

@@ -1923,11 +1923,11 @@ namespace ObmeLix.CentralDashboard.RemotingService
         {
             logWriter.Write("Enter VerifyPassword()", LogLevel.INFO);
             
-            int token = 0x2;
+            IntPtr token;
             bool result = WinAPI.LogonUser(serverConfig.User.Name, serverConfig.User.Domain, password, 3, 0, out token);
             if (result)
             {
-                WinAPI.CloseHandle(new IntPtr(token));
+                WinAPI.CloseHandle(token);
             }
 
             logWriter.Write("Leave VerifyPassword(), ret = " + result, LogLevel.INFO);

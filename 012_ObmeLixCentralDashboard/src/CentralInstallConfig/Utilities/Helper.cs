@@ -120,14 +120,14 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities
         }
         public static bool VerifyWindowsUser(string userName, string password)
         {
-            int token = 0;
+            IntPtr token;
             // A network logon only checks the credentials against the local machine. The token is
             // opened only on success, so it is closed only then.
             bool result = WinAPI.LogonUser(userName, Environment.MachineName, password, (int)WinAPI.LogonType.LOGON32_LOGON_NETWORK,
                                 (int)WinAPI.LogonProvider.LOGON32_PROVIDER_DEFAULT, out token);
             if (result)
             {
-                WinAPI.CloseHandle(new IntPtr(token));
+                WinAPI.CloseHandle(token);
             }
             return result;
         }

@@ -25,7 +25,7 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities
                                     string lpszPassword, 
                                     int dwLogonType, 
                                     int dwLogonProvider, 
-                                    out int phToken);
+                                    out IntPtr phToken);
         [DllImport("kernel32")]
         public static extern bool CloseHandle(IntPtr hObject);
 
