@@ -98,14 +98,14 @@ namespace ObmeLix.Agent.SPSO12
 
             try
             {
-                // When this flag is set, the whole catalog XML is written to the debug log. That
-                // includes any Credential/Password data it carries.
+                // When this flag is set, the whole catalog XML is written to the debug log, with
+                // the text of Credential/Password data masked.
                 bool dumpRestoreXML = SPSO12Log.getDumpRestoreXML();
                 SPSO12Log.Verbose("SPSO12RestoreCatalogManager.GenerateCatalogInformation() dumpRestoreXML = {0}", dumpRestoreXML);
 
                 if (dumpRestoreXML)
                 {
-                    SPSO12Log.Debug("SPSO12RestoreCatalogManager.GenerateCatalogInformation() RestoreXML = {0}", m_SerializedXml);
+                    SPSO12Log.Debug("SPSO12RestoreCatalogManager.GenerateCatalogInformation() RestoreXML = {0}", MaskRestoreXmlPasswords(m_SerializedXml));
                 }        
 
                 XmlDocument xmlDocument = new XmlDocument();
@@ -1255,6 +1255,25 @@ namespace ObmeLix.Agent.SPSO12
             restoreObjectFullPathId = new SPSO12FarmObjectIdentifier(selectedObjectFullPathId, true);
 
             SPSO12Log.Verbose("SPSO12RestoreCatalogManager.GetFullPathNameFromObjectId() Exited");
+        }
+
+        /// <summary>
+        /// Returns the restore xml with the text of password Data elements masked.
+        /// </summary>
+        private static string MaskRestoreXmlPasswords(string serializedXml)
+        {
+            XmlDocument maskedDocument = new XmlDocument();
+            maskedDocument.LoadXml(serializedXml);
+            string passwordDataPath = SPSO12CatalogDataXmlDefinition.CatalogDataList + SPSO12CatalogDataXmlDefinition.PathDelimiter
+                + SPSO12CatalogDataXmlDefinition.CatalogData + SPSO12CatalogDataXmlDefinition.PathDelimiter
+                + SPSO12CatalogDataXmlDefinition.Credential + SPSO12CatalogDataXmlDefinition.PathDelimiter
+                + SPSO12CatalogDataXmlDefinition.Password + SPSO12CatalogDataXmlDefinition.PathDelimiter
+                + SPSO12CatalogDataXmlDefinition.Data;
+            foreach (XmlNode passwordDataNode in maskedDocument.SelectNodes(passwordDataPath))
+            {
+                passwordDataNode.InnerText = "********";
+            }
+            return maskedDocument.OuterXml;
         }
 
         /// <summary>
