@@ -147,7 +147,7 @@ namespace ObmeLix.Agent.SPSO12.DocLevel.DBDumpRestore
         /// <summary>
         /// Builds a map from content database Id to its dump paths by walking every history entry
         /// in spbrtoc.xml order. For the same Id, a later entry overwrites the path an earlier
-        /// entry of the same method set.
+        /// entry of the same method set, and a full entry clears an earlier differential path.
         /// </summary>
         private void ExtractBackupedContDBInfo()
         {
@@ -184,6 +184,7 @@ namespace ObmeLix.Agent.SPSO12.DocLevel.DBDumpRestore
                             if (historyObj.BackupMethod == BackupMethodType.Full)
                             {
                                 contDBInfo.FullDumpPath = dumpFilePath;
+                                contDBInfo.DiffDumpPath = null;
                             }
                             else if (historyObj.BackupMethod == BackupMethodType.Differential)
                             {
