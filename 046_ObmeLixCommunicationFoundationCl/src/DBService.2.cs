@@ -36,12 +36,11 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             finally
             {
-                // Close is not wrapped in its own try block in this method. If Close throws, that
-                // exception propagates in place of any exception that is already leaving the try
-                // or catch block.
+                // A Close that fails aborts the channel instead, so no exception from it replaces
+                // one that is already leaving the try or catch block.
                 if (serviceInternal != null)
                 {
-                    serviceInternal.Close();
+                    CloseOrAbort(serviceInternal);
                 }
             }
         }
@@ -63,7 +62,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 if (serviceInternal != null)
                 {
-                    serviceInternal.Close();
+                    CloseOrAbort(serviceInternal);
                 }
             }
         }
@@ -85,7 +84,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 if (serviceInternal != null)
                 {
-                    serviceInternal.Close();
+                    CloseOrAbort(serviceInternal);
                 }
             }
         }
@@ -107,7 +106,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 if (serviceInternal != null)
                 {
-                    serviceInternal.Close();
+                    CloseOrAbort(serviceInternal);
                 }
             }
         }
@@ -129,7 +128,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 if (serviceInternal != null)
                 {
-                    serviceInternal.Close();
+                    CloseOrAbort(serviceInternal);
                 }
             }
         }
@@ -151,7 +150,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 if (serviceInternal != null)
                 {
-                    serviceInternal.Close();
+                    CloseOrAbort(serviceInternal);
                 }
             }
         }
@@ -173,7 +172,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 if (serviceInternal != null)
                 {
-                    serviceInternal.Close();
+                    CloseOrAbort(serviceInternal);
                 }
             }
         }
@@ -199,7 +198,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 if (serviceInternal != null)
                 {
-                    serviceInternal.Close();
+                    CloseOrAbort(serviceInternal);
                 }
             }
         }
@@ -221,7 +220,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 if (serviceInternal != null)
                 {
-                    serviceInternal.Close();
+                    CloseOrAbort(serviceInternal);
                 }
             }
         }
@@ -247,7 +246,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 if (serviceInternal != null)
                 {
-                    serviceInternal.Close();
+                    CloseOrAbort(serviceInternal);
                 }
             }
         }
@@ -274,7 +273,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 if (serviceInternal != null)
                 {
-                    serviceInternal.Close();
+                    CloseOrAbort(serviceInternal);
                 }
             }
         }
@@ -300,7 +299,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 if (serviceInternal != null)
                 {
-                    serviceInternal.Close();
+                    CloseOrAbort(serviceInternal);
                 }
             }
         }
@@ -326,7 +325,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 if (serviceInternal != null)
                 {
-                    serviceInternal.Close();
+                    CloseOrAbort(serviceInternal);
                 }
             }
         }
@@ -352,7 +351,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 if (serviceInternal != null)
                 {
-                    serviceInternal.Close();
+                    CloseOrAbort(serviceInternal);
                 }
             }
         }
@@ -374,7 +373,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 if (serviceInternal != null)
                 {
-                    serviceInternal.Close();
+                    CloseOrAbort(serviceInternal);
                 }
             }
         }
@@ -396,7 +395,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 if (serviceInternal != null)
                 {
-                    serviceInternal.Close();
+                    CloseOrAbort(serviceInternal);
                 }
             }
         }
@@ -422,7 +421,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 if (serviceInternal != null)
                 {
-                    serviceInternal.Close();
+                    CloseOrAbort(serviceInternal);
                 }
             }
         }
@@ -448,7 +447,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 if (serviceInternal != null)
                 {
-                    serviceInternal.Close();
+                    CloseOrAbort(serviceInternal);
                 }
             }
 
@@ -492,7 +491,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 {
                     if (serviceInternal != null)
                     {
-                        serviceInternal.Close();
+                        CloseOrAbort(serviceInternal);
                     }
                 }
                 catch
@@ -528,7 +527,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 {
                     if (serviceInternal != null)
                     {
-                        serviceInternal.Close();
+                        CloseOrAbort(serviceInternal);
                     }
                 }
                 catch
@@ -563,7 +562,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 {
                     if (serviceInternal != null)
                     {
-                        serviceInternal.Close();
+                        CloseOrAbort(serviceInternal);
                     }
                 }
                 catch
@@ -599,7 +598,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 {
                     if (serviceInternal != null)
                     {
-                        serviceInternal.Close();
+                        CloseOrAbort(serviceInternal);
                     }
                 }
                 catch
@@ -637,7 +636,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 {
                     if (serviceInternal != null)
                     {
-                        serviceInternal.Close();
+                        CloseOrAbort(serviceInternal);
                     }
                 }
                 catch
@@ -677,7 +676,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 {
                     if (serviceInternal != null)
                     {
-                        serviceInternal.Close();
+                        CloseOrAbort(serviceInternal);
                     }
                 }
                 catch
@@ -713,7 +712,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 {
                     if (serviceInternal != null)
                     {
-                        serviceInternal.Close();
+                        CloseOrAbort(serviceInternal);
                     }
                 }
                 catch
@@ -742,7 +741,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 if (serviceInternal != null)
                 {
-                    serviceInternal.Close();
+                    CloseOrAbort(serviceInternal);
                 }
             }
         }
@@ -764,7 +763,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 if (serviceInternal != null)
                 {
-                    serviceInternal.Close();
+                    CloseOrAbort(serviceInternal);
                 }
             }
         }
@@ -789,7 +788,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 if (serviceInternal != null)
                 {
-                    serviceInternal.Close();
+                    CloseOrAbort(serviceInternal);
                 }
             }
         }
@@ -815,7 +814,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 if (serviceInternal != null)
                 {
-                    serviceInternal.Close();
+                    CloseOrAbort(serviceInternal);
                 }
             }
         }
@@ -837,7 +836,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 if (serviceInternal != null)
                 {
-                    serviceInternal.Close();
+                    CloseOrAbort(serviceInternal);
                 }
             }
         }
@@ -863,7 +862,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 if (serviceInternal != null)
                 {
-                    serviceInternal.Close();
+                    CloseOrAbort(serviceInternal);
                 }
             }
         }
@@ -889,7 +888,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 if (serviceInternal != null)
                 {
-                    serviceInternal.Close();
+                    CloseOrAbort(serviceInternal);
                 }
             }
         }
@@ -916,7 +915,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 if (serviceInternal != null)
                 {
-                    serviceInternal.Close();
+                    CloseOrAbort(serviceInternal);
                 }
             }
         }
@@ -938,7 +937,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 if (serviceInternal != null)
                 {
-                    serviceInternal.Close();
+                    CloseOrAbort(serviceInternal);
                 }
             }
         }
@@ -960,7 +959,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 if (serviceInternal != null)
                 {
-                    serviceInternal.Close();
+                    CloseOrAbort(serviceInternal);
                 }
             }
         }
@@ -985,7 +984,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 if (serviceInternal != null)
                 {
-                    serviceInternal.Close();
+                    CloseOrAbort(serviceInternal);
                 }
             }
         }
@@ -1007,7 +1006,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 if (serviceInternal != null)
                 {
-                    serviceInternal.Close();
+                    CloseOrAbort(serviceInternal);
                 }
             }
         }
@@ -1029,7 +1028,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 if (serviceInternal != null)
                 {
-                    serviceInternal.Close();
+                    CloseOrAbort(serviceInternal);
                 }
             }            
         }
@@ -1055,7 +1054,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 if (serviceInternal != null)
                 {
-                    serviceInternal.Close();
+                    CloseOrAbort(serviceInternal);
                 }
             }
         }
@@ -1081,7 +1080,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 if (serviceInternal != null)
                 {
-                    serviceInternal.Close();
+                    CloseOrAbort(serviceInternal);
                 }
             }
         }
@@ -1103,7 +1102,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 if (serviceInternal != null)
                 {
-                    serviceInternal.Close();
+                    CloseOrAbort(serviceInternal);
                 }
             }
         }
@@ -1129,7 +1128,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 if (serviceInternal != null)
                 {
-                    serviceInternal.Close();
+                    CloseOrAbort(serviceInternal);
                 }
             }
         }
@@ -1151,7 +1150,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 if (serviceInternal != null)
                 {
-                    serviceInternal.Close();
+                    CloseOrAbort(serviceInternal);
                 }
             }
         }
@@ -1177,7 +1176,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 if (serviceInternal != null)
                 {
-                    serviceInternal.Close();
+                    CloseOrAbort(serviceInternal);
                 }
             }
         }
@@ -1199,7 +1198,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 if (serviceInternal != null)
                 {
-                    serviceInternal.Close();
+                    CloseOrAbort(serviceInternal);
                 }
             }
         }
@@ -1225,7 +1224,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 if (serviceInternal != null)
                 {
-                    serviceInternal.Close();
+                    CloseOrAbort(serviceInternal);
                 }
             }
         }
@@ -1251,7 +1250,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 if (serviceInternal != null)
                 {
-                    serviceInternal.Close();
+                    CloseOrAbort(serviceInternal);
                 }
             }
         }

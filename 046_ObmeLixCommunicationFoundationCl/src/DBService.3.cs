@@ -37,9 +37,9 @@ namespace ObmeLix.CommunicationFoundation.Client
                 // sClient stays null when the constructor throws, so the null check guards Close.
                 if (sClient != null)
                 {
-                    // This Close is not guarded. An exception from it inside finally replaces
+                    // A Close that fails aborts the channel instead, so it cannot replace
                     // whatever the try block produced.
-                    sClient.Close();
+                    CloseOrAbort(sClient);
                 }
             }
         }
@@ -64,7 +64,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 if (sClient != null)
                 {
-                    sClient.Close();
+                    CloseOrAbort(sClient);
                 }
             }
         }
@@ -90,7 +90,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 if (sClient != null)
                 {
-                    sClient.Close();
+                    CloseOrAbort(sClient);
                 }
             }
         }
@@ -112,7 +112,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 if (sClient != null)
                 {
-                    sClient.Close();
+                    CloseOrAbort(sClient);
                 }
             }
         }
@@ -137,7 +137,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 if (sClient != null)
                 {
-                    sClient.Close();
+                    CloseOrAbort(sClient);
                 }
             }
         }
@@ -162,7 +162,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 if (sClient != null)
                 {
-                    sClient.Close();
+                    CloseOrAbort(sClient);
                 }
             }
         }
@@ -189,7 +189,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 if (sClient != null)
                 {
-                    sClient.Close();
+                    CloseOrAbort(sClient);
                 }
             }
         }
@@ -221,13 +221,13 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             finally
             {
-                // Close on a faulted channel throws, so it is wrapped and its exception swallowed.
-                // Otherwise it would replace the exception already leaving the method.
+                // CloseOrAbort aborts a faulted channel; anything still thrown while closing is
+                // swallowed, so it cannot replace the exception already leaving the method.
                 try
                 {
                     if (sClient != null)
                     {
-                        sClient.Close();
+                        CloseOrAbort(sClient);
                     }
                 }
                 catch { }
@@ -260,7 +260,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 {
                     if (sClient != null)
                     {
-                        sClient.Close();
+                        CloseOrAbort(sClient);
                     }
                 }
                 catch { }
@@ -293,7 +293,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 {
                     if (sClient != null)
                     {
-                        sClient.Close();
+                        CloseOrAbort(sClient);
                     }
                 }
                 catch { }
@@ -322,7 +322,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 {
                     if (sClient != null)
                     {
-                        sClient.Close();
+                        CloseOrAbort(sClient);
                     }
                 }
                 catch { }
@@ -357,7 +357,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 {
                     if (sClient != null)
                     {
-                        sClient.Close();
+                        CloseOrAbort(sClient);
                     }
                 }
                 catch { }
@@ -390,7 +390,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 {
                     if (sClient != null)
                     {
-                        sClient.Close();
+                        CloseOrAbort(sClient);
                     }
                 }
                 catch { }
@@ -422,7 +422,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 {
                     if (sClient != null)
                     {
-                        sClient.Close();
+                        CloseOrAbort(sClient);
                     }
                 }
                 catch { }
@@ -448,7 +448,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 {
                     if (sClient != null)
                     {
-                        sClient.Close();
+                        CloseOrAbort(sClient);
                     }
                 }
                 catch { }
@@ -473,7 +473,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 {
                     if (sClient != null)
                     {
-                        sClient.Close();
+                        CloseOrAbort(sClient);
                     }
                 }
                 catch { }
@@ -501,7 +501,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 {
                     if (sClient != null)
                     {
-                        sClient.Close();
+                        CloseOrAbort(sClient);
                     }
                 }
                 catch { }
@@ -553,7 +553,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 {
                     if (sClient != null)
                     {
-                        sClient.Close();
+                        CloseOrAbort(sClient);
                     }
                 }
                 catch { }
@@ -584,7 +584,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 {
                     if (sClient != null)
                     {
-                        sClient.Close();
+                        CloseOrAbort(sClient);
                     }
                 }
                 catch { }
@@ -616,7 +616,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 {
                     if (sClient != null)
                     {
-                        sClient.Close();
+                        CloseOrAbort(sClient);
                     }
                 }
                 catch { }
@@ -647,7 +647,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 {
                     if (sClient != null)
                     {
-                        sClient.Close();
+                        CloseOrAbort(sClient);
                     }
                 }
                 catch { }
@@ -676,7 +676,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 {
                     if (sClient != null)
                     {
-                        sClient.Close();
+                        CloseOrAbort(sClient);
                     }
                 }
                 catch { }
@@ -709,7 +709,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 {
                     if (sClient != null)
                     {
-                        sClient.Close();
+                        CloseOrAbort(sClient);
                     }
                 }
                 catch { }
@@ -739,7 +739,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 {
                     if (sClient != null)
                     {
-                        sClient.Close();
+                        CloseOrAbort(sClient);
                     }
                 }
                 catch { }
@@ -768,7 +768,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 {
                     if (sClient != null)
                     {
-                        sClient.Close();
+                        CloseOrAbort(sClient);
                     }
                 }
                 catch { }
@@ -798,7 +798,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 {
                     if (sClient != null)
                     {
-                        sClient.Close();
+                        CloseOrAbort(sClient);
                     }
                 }
                 catch { }
@@ -827,7 +827,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 {
                     if (sClient != null)
                     {
-                        sClient.Close();
+                        CloseOrAbort(sClient);
                     }
                 }
                 catch { }
@@ -856,7 +856,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 {
                     if (sClient != null)
                     {
-                        sClient.Close();
+                        CloseOrAbort(sClient);
                     }
                 }
                 catch { }
@@ -885,7 +885,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 {
                     if (sClient != null)
                     {
-                        sClient.Close();
+                        CloseOrAbort(sClient);
                     }
                 }
                 catch { }
@@ -917,7 +917,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 {
                     if (sClient != null)
                     {
-                        sClient.Close();
+                        CloseOrAbort(sClient);
                     }
                 }
                 catch { }
@@ -943,7 +943,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 {
                     if (sClient != null)
                     {
-                        sClient.Close();
+                        CloseOrAbort(sClient);
                     }
                 }
                 catch { }
@@ -973,7 +973,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 {
                     if (sClient != null)
                     {
-                        sClient.Close();
+                        CloseOrAbort(sClient);
                     }
                 }
                 catch { }
@@ -999,7 +999,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 {
                     if (sClient != null)
                     {
-                        sClient.Close();
+                        CloseOrAbort(sClient);
                     }
                 }
                 catch { }
@@ -1025,7 +1025,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 {
                     if (sClient != null)
                     {
-                        sClient.Close();
+                        CloseOrAbort(sClient);
                     }
                 }
                 catch { }
@@ -1054,7 +1054,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 {
                     if (sClient != null)
                     {
-                        sClient.Close();
+                        CloseOrAbort(sClient);
                     }
                 }
                 catch { }
@@ -1080,7 +1080,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 {
                     if (sClient != null)
                     {
-                        sClient.Close();
+                        CloseOrAbort(sClient);
                     }
                 }
                 catch { }
@@ -1106,7 +1106,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 {
                     if (sClient != null)
                     {
-                        sClient.Close();
+                        CloseOrAbort(sClient);
                     }
                 }
                 catch { }
@@ -1135,7 +1135,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 {
                     if (sClient != null)
                     {
-                        sClient.Close();
+                        CloseOrAbort(sClient);
                     }
                 }
                 catch { }
@@ -1161,7 +1161,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 {
                     if (sClient != null)
                     {
-                        sClient.Close();
+                        CloseOrAbort(sClient);
                     }
                 }
                 catch { }
@@ -1187,7 +1187,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 {
                     if (sClient != null)
                     {
-                        sClient.Close();
+                        CloseOrAbort(sClient);
                     }
                 }
                 catch { }
@@ -1216,7 +1216,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 {
                     if (sClient != null)
                     {
-                        sClient.Close();
+                        CloseOrAbort(sClient);
                     }
                 }
                 catch { }
@@ -1247,7 +1247,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 {
                     if (sClient != null)
                     {
-                        sClient.Close();
+                        CloseOrAbort(sClient);
                     }
                 }
                 catch { }
@@ -1255,8 +1255,8 @@ namespace ObmeLix.CommunicationFoundation.Client
         }
 
         /// <summary>
-        /// From here on Close is unguarded again. A failing Close after a faulted call surfaces its
-        /// own exception instead of the original one.
+        /// From here on Close has no try block of its own; a failing Close aborts the channel, so
+        /// the original exception still surfaces.
         /// </summary>
         public BranchSite[] GetBranchSites()
         {
@@ -1275,7 +1275,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 if (sClient != null)
                 {
-                    sClient.Close();
+                    CloseOrAbort(sClient);
                 }
             }
         }
@@ -1297,7 +1297,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 if (sClient != null)
                 {
-                    sClient.Close();
+                    CloseOrAbort(sClient);
                 }
             }
         }
@@ -1322,7 +1322,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 if (sClient != null)
                 {
-                    sClient.Close();
+                    CloseOrAbort(sClient);
                 }
             }
         }
@@ -1343,7 +1343,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 if (sClient != null)
                 {
-                    sClient.Close();
+                    CloseOrAbort(sClient);
                 }
             }
         }
@@ -1366,7 +1366,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 if (sClient != null)
                 {
-                    sClient.Close();
+                    CloseOrAbort(sClient);
                 }
             }
         }
@@ -1387,7 +1387,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 if (sClient != null)
                 {
-                    sClient.Close();
+                    CloseOrAbort(sClient);
                 }
             }
         }
@@ -1407,7 +1407,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 if (sClient != null)
                 {
-                    sClient.Close();
+                    CloseOrAbort(sClient);
                 }
             }
         }
@@ -1426,7 +1426,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 if (sClient != null)
                 {
-                    sClient.Close();
+                    CloseOrAbort(sClient);
                 }
             }
         }
@@ -1447,7 +1447,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 if (sClient != null)
                 {
-                    sClient.Close();
+                    CloseOrAbort(sClient);
                 }
             }
         }
@@ -1464,7 +1464,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 if (sClient != null)
                 {
-                    sClient.Close();
+                    CloseOrAbort(sClient);
                 }
             }
         }

@@ -366,24 +366,9 @@ namespace ObmeLix.CommunicationFoundation.Client
                 //release the channel
                 if (null != dbService)
                 {
-                    // Close waits for the channel to shut down gracefully. A faulted channel, or
-                    // one whose Close fails, is aborted instead, so any exception raised by the
-                    // call is not replaced.
-                    if (dbService.State == CommunicationState.Faulted)
-                    {
-                        dbService.Abort();
-                    }
-                    else
-                    {
-                        try
-                        {
-                            dbService.Close();
-                        }
-                        catch
-                        {
-                            dbService.Abort();
-                        }
-                    }
+                    // A faulted channel, or one whose Close fails, is aborted instead, so any
+                    // exception raised by the call is not replaced.
+                    CloseOrAbort(dbService);
                 }
             }
 
@@ -406,7 +391,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 //release the channel
                 if (null != dbService)
                 {
-                    dbService.Close();
+                    CloseOrAbort(dbService);
                 }
             }
         }
@@ -424,7 +409,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 //release the channel
                 if (null != dbService)
                 {
-                    dbService.Close();
+                    CloseOrAbort(dbService);
                 }
             }
         }
@@ -449,7 +434,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 //release the channel
                 if (null != dbService)
                 {
-                    dbService.Close();
+                    CloseOrAbort(dbService);
                 }
             }
         }
@@ -467,7 +452,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 //release the channel
                 if (null != dbService)
                 {
-                    dbService.Close();
+                    CloseOrAbort(dbService);
                 }
             }
         }
@@ -485,7 +470,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 //release the channel
                 if (null != dbService)
                 {
-                    dbService.Close();
+                    CloseOrAbort(dbService);
                 }
             }
         }
@@ -508,7 +493,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 //release the channel
                 if (null != dbService)
                 {
-                    dbService.Close();
+                    CloseOrAbort(dbService);
                 }
             }
         }
@@ -533,7 +518,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 //release the channel
                 if (null != dbService)
                 {
-                    dbService.Close();
+                    CloseOrAbort(dbService);
                 }
             }
         }
@@ -554,7 +539,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 //release the channel
                 if (null != dbService)
                 {
-                    dbService.Close();
+                    CloseOrAbort(dbService);
                 }
             }
         }
@@ -576,7 +561,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 //release the channel
                 if (null != dbService)
                 {
-                    dbService.Close();
+                    CloseOrAbort(dbService);
                 }
             }
         }
@@ -594,7 +579,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 //release the channel
                 if (null != dbService)
                 {
-                    dbService.Close();
+                    CloseOrAbort(dbService);
                 }
             }
         }
@@ -612,7 +597,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 //release the channel
                 if (null != dbService)
                 {
-                    dbService.Close();
+                    CloseOrAbort(dbService);
                 }
             }
         }
@@ -634,7 +619,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 //release the channel
                 if (null != dbService)
                 {
-                    dbService.Close();
+                    CloseOrAbort(dbService);
                 }
             }
         }
@@ -652,7 +637,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 //release the channel
                 if (null != dbService)
                 {
-                    dbService.Close();
+                    CloseOrAbort(dbService);
                 }
             }
         }
@@ -674,7 +659,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 //release the channel
                 if (null != dbService)
                 {
-                    dbService.Close();
+                    CloseOrAbort(dbService);
                 }
             }
         }
@@ -692,7 +677,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 //release the channel
                 if (null != dbService)
                 {
-                    dbService.Close();
+                    CloseOrAbort(dbService);
                 }
             }
         }
@@ -717,7 +702,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 //release the channel
                 if (null != dbService)
                 {
-                    dbService.Close();
+                    CloseOrAbort(dbService);
                 }
             }
         }
@@ -739,7 +724,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 //release the channel
                 if (null != dbService)
                 {
-                    dbService.Close();
+                    CloseOrAbort(dbService);
                 }
             }
         }
@@ -761,7 +746,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 //release the channel
                 if (null != dbService)
                 {
-                    dbService.Close();
+                    CloseOrAbort(dbService);
                 }
             }
         }
@@ -794,14 +779,15 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             finally
             {
-                // Unlike the members above, any exception from Close is swallowed here. The caller
+                // As in the members above, closing cannot replace the call's exception; here
+                // anything still thrown while closing is also swallowed. The caller
                 // therefore sees only the exception from the call itself, or the returned result.
                 try
                 {
                     //release the channel
                     if (null != dbService)
                     {
-                        dbService.Close();
+                        CloseOrAbort(dbService);
                     }
                 }
                 catch
@@ -829,7 +815,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                     //release the channel
                     if (null != dbService)
                     {
-                        dbService.Close();
+                        CloseOrAbort(dbService);
                     }
                 }
                 catch
@@ -857,7 +843,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                     //release the channel
                     if (null != dbService)
                     {
-                        dbService.Close();
+                        CloseOrAbort(dbService);
                     }
                 }
                 catch
@@ -885,7 +871,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                     //release the channel
                     if (null != dbService)
                     {
-                        dbService.Close();
+                        CloseOrAbort(dbService);
                     }
                 }
                 catch
@@ -913,7 +899,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                     //release the channel
                     if (null != dbService)
                     {
-                        dbService.Close();
+                        CloseOrAbort(dbService);
                     }
                 }
                 catch
@@ -941,7 +927,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                     //release the channel
                     if (null != dbService)
                     {
-                        dbService.Close();
+                        CloseOrAbort(dbService);
                     }
                 }
                 catch
@@ -973,7 +959,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                     //release the channel
                     if (null != dbService)
                     {
-                        dbService.Close();
+                        CloseOrAbort(dbService);
                     }
                 }
                 catch
@@ -1001,7 +987,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                     //release the channel
                     if (null != dbService)
                     {
-                        dbService.Close();
+                        CloseOrAbort(dbService);
                     }
                 }
                 catch
@@ -1029,7 +1015,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                     //release the channel
                     if (null != dbService)
                     {
-                        dbService.Close();
+                        CloseOrAbort(dbService);
                     }
                 }
                 catch
@@ -1060,7 +1046,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                     //release the channel
                     if (null != dbService)
                     {
-                        dbService.Close();
+                        CloseOrAbort(dbService);
                     }
                 }
                 catch
@@ -1091,7 +1077,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                     //release the channel
                     if (null != dbService)
                     {
-                        dbService.Close();
+                        CloseOrAbort(dbService);
                     }
                 }
                 catch
@@ -1128,7 +1114,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                     //release the channel
                     if (null != dbService)
                     {
-                        dbService.Close();
+                        CloseOrAbort(dbService);
                     }
                 }
                 catch

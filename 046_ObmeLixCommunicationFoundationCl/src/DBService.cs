@@ -78,6 +78,25 @@ namespace ObmeLix.CommunicationFoundation.Client
         }
 
         /// <summary>
+        /// Closes the channel; a faulted channel, or one whose Close fails, is aborted instead, so
+        /// an exception raised by the call is not replaced.
+        /// </summary>
+        private static void CloseOrAbort(ICommunicationObject channel)
+        {
+            try
+            {
+                if (channel.State == CommunicationState.Faulted)
+                    channel.Abort();
+                else
+                    channel.Close();
+            }
+            catch
+            {
+                channel.Abort();
+            }
+        }
+
+        /// <summary>
         /// Each public method below follows one pattern. It opens a new DBServiceInternal, forwards
         /// the arguments unchanged, and closes it in finally. Any failure goes to Fault first and
         /// is then rethrown to the caller.
@@ -108,7 +127,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 // Close runs on success and on failure. The value to return has already been taken
                 // from the remote call before finally runs.
                 if (dbService != null)
-                    dbService.Close();
+                    CloseOrAbort(dbService);
             }
         }
         
@@ -132,7 +151,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             finally
             {
                 if (dbService != null)
-                    dbService.Close();
+                    CloseOrAbort(dbService);
             }
         }
         
@@ -152,7 +171,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             finally
             {
                 if (dbService != null)
-                    dbService.Close();
+                    CloseOrAbort(dbService);
             }
         }
         
@@ -176,7 +195,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             finally
             {
                 if (dbService != null)
-                    dbService.Close();
+                    CloseOrAbort(dbService);
             }
         }
         
@@ -196,7 +215,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             finally
             {
                 if (dbService != null)
-                    dbService.Close();
+                    CloseOrAbort(dbService);
             }
         }
         
@@ -216,7 +235,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             finally
             {
                 if (dbService != null)
-                    dbService.Close();
+                    CloseOrAbort(dbService);
             }
         }
         
@@ -242,7 +261,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             finally
             {
                 if (dbService != null)
-                    dbService.Close();
+                    CloseOrAbort(dbService);
             }
         }
         
@@ -266,7 +285,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             finally
             {
                 if (dbService != null)
-                    dbService.Close();
+                    CloseOrAbort(dbService);
             }
         }
         
@@ -286,7 +305,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             finally
             {
                 if (dbService != null)
-                    dbService.Close();
+                    CloseOrAbort(dbService);
             }
         }
        
@@ -310,7 +329,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             finally
             {
                 if (dbService != null)
-                    dbService.Close();
+                    CloseOrAbort(dbService);
             }
         }
         
@@ -334,7 +353,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             finally
             {
                 if (dbService != null)
-                    dbService.Close();
+                    CloseOrAbort(dbService);
             }
         }
         
@@ -354,7 +373,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             finally
             {
                 if (dbService != null)
-                    dbService.Close();
+                    CloseOrAbort(dbService);
             }
         }
 
@@ -374,7 +393,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             finally
             {
                 if (dbService != null)
-                    dbService.Close();
+                    CloseOrAbort(dbService);
             }
         }
        
@@ -398,7 +417,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             finally
             {
                 if (dbService != null)
-                    dbService.Close();
+                    CloseOrAbort(dbService);
             }
         }
         
@@ -418,7 +437,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             finally
             {
                 if (dbService != null)
-                    dbService.Close();
+                    CloseOrAbort(dbService);
             }
         }
         
@@ -442,7 +461,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             finally
             {
                 if (dbService != null)
-                    dbService.Close();
+                    CloseOrAbort(dbService);
             }
         }
 
@@ -462,7 +481,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             finally
             {
                 if (dbService != null)
-                    dbService.Close();
+                    CloseOrAbort(dbService);
             }
         }
         
@@ -482,7 +501,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             finally
             {
                 if (dbService != null)
-                    dbService.Close();
+                    CloseOrAbort(dbService);
             }
         }
         
@@ -506,7 +525,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             finally
             {
                 if (dbService != null)
-                    dbService.Close();
+                    CloseOrAbort(dbService);
             }
         }
         
@@ -527,7 +546,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             finally
             {
                 if (dbService != null)
-                    dbService.Close();
+                    CloseOrAbort(dbService);
             }
         }
         
@@ -551,7 +570,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             finally
             {
                 if (dbService != null)
-                    dbService.Close();
+                    CloseOrAbort(dbService);
             }
 
         }
@@ -572,7 +591,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             finally
             {
                 if (dbService != null)
-                    dbService.Close();
+                    CloseOrAbort(dbService);
             }
 
         }
@@ -596,7 +615,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             finally
             {
                 if (dbService != null)
-                    dbService.Close();
+                    CloseOrAbort(dbService);
             }
         }
         
@@ -620,7 +639,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             finally
             {
                 if (dbService != null)
-                    dbService.Close();
+                    CloseOrAbort(dbService);
             }
         }
         
@@ -640,7 +659,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             finally
             {
                 if (dbService != null)
-                    dbService.Close();
+                    CloseOrAbort(dbService);
             }
         }
 
@@ -660,7 +679,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             finally
             {
                 if (dbService != null)
-                    dbService.Close();
+                    CloseOrAbort(dbService);
             }
         }
         
@@ -680,7 +699,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             finally
             {
                 if (dbService != null)
-                    dbService.Close();
+                    CloseOrAbort(dbService);
             }
         }
         
@@ -700,7 +719,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             finally
             {
                 if (dbService != null)
-                    dbService.Close();
+                    CloseOrAbort(dbService);
             }
         }
         
@@ -720,7 +739,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             finally
             {
                 if (dbService != null)
-                    dbService.Close();
+                    CloseOrAbort(dbService);
             }
         }
 
@@ -744,7 +763,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             finally
             {
                 if (dbService != null)
-                    dbService.Close();
+                    CloseOrAbort(dbService);
             }
         }
         
@@ -764,7 +783,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             finally
             {
                 if (dbService != null)
-                    dbService.Close();
+                    CloseOrAbort(dbService);
             }
         }
         
@@ -784,7 +803,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             finally
             {
                 if (dbService != null)
-                    dbService.Close();
+                    CloseOrAbort(dbService);
             }
         }
         
@@ -804,7 +823,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             finally
             {
                 if (dbService != null)
-                    dbService.Close();
+                    CloseOrAbort(dbService);
             }
         }
         
@@ -827,7 +846,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             finally
             {
                 if (dbService != null)
-                    dbService.Close();
+                    CloseOrAbort(dbService);
             }
         }
 
@@ -847,7 +866,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             finally
             {
                 if (dbService != null)
-                    dbService.Close();
+                    CloseOrAbort(dbService);
             }
         }
         
@@ -867,7 +886,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             finally
             {
                 if (dbService != null)
-                    dbService.Close();
+                    CloseOrAbort(dbService);
             }
         }
         
@@ -887,7 +906,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             finally
             {
                 if (dbService != null)
-                    dbService.Close();
+                    CloseOrAbort(dbService);
             }
         }
         
@@ -907,7 +926,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             finally
             {
                 if (dbService != null)
-                    dbService.Close();
+                    CloseOrAbort(dbService);
             }
         }
         
@@ -931,7 +950,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             finally
             {
                 if (dbService != null)
-                    dbService.Close();
+                    CloseOrAbort(dbService);
             }
         }
         
@@ -951,7 +970,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             finally
             {
                 if (dbService != null)
-                    dbService.Close();
+                    CloseOrAbort(dbService);
             }
         }
         
@@ -975,7 +994,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             finally
             {
                 if (dbService != null)
-                    dbService.Close();
+                    CloseOrAbort(dbService);
             }
         }
         
@@ -995,7 +1014,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             finally
             {
                 if (dbService != null)
-                    dbService.Close();
+                    CloseOrAbort(dbService);
             }
         }
     }
