@@ -138,7 +138,7 @@ namespace ObmeLix.UI.Visualization.Data
                     // When no backup server is recorded, the status is set to -1, whatever value
                     // it was given or remapped to above. This check must stay after the 7 to 3
                     // remap so that it wins.
-                    if (vmInfo.LastBackupServer.Trim() == string.Empty)
+                    if (string.IsNullOrWhiteSpace(vmInfo.LastBackupServer))
                     {
                         vmInfo.LastBackupStatus = -1;
                     }
