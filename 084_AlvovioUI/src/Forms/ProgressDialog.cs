@@ -78,8 +78,8 @@ namespace Alvovio.UI.Forms
             foreach (ProgressDialog.Task task in tasks)
             {
                 // Computed the same way as ProgressBox's operationMax, with each task's steps
-                // rounded.
-                this.maximumValue += (int)Math.Round((float)(task.Maximum - task.Minimum) / (float)task.Step);
+                // rounded up.
+                this.maximumValue += (int)Math.Ceiling((float)(task.Maximum - task.Minimum) / (float)task.Step);
             }
 
             this.showTaskProgress = showTaskProgressBar;
