@@ -233,10 +233,10 @@ namespace Alvovio.VPro.VProUI
 
         void timeLine_SelectedIndexChanged(int selectedIndex)
         {
-            // ContextMenu is cleared only when someone has subscribed.
+            // ContextMenuStrip is cleared only when someone has subscribed.
             if (m_OnSelectedIndexChanged != null)
             {
-                ContextMenu = null;
+                ContextMenuStrip = null;
                 m_OnSelectedIndexChanged(selectedIndex);
             }
         }
