@@ -67,6 +67,19 @@ namespace AlvovioGIR.Tests
             });
         }
     
+        [Fact]
+        public void Checking_a_partly_checked_folder_keeps_the_choice_of_a_sibling_sharing_its_name_prefix()
+        {
+            FilterEngine engine = new FilterEngine();
+            engine.ApplyFilterForCurrentState(TreeNodeCheckState.Unchecked, @"C:\Docs2");
+            engine.ApplyFilterForCurrentState(TreeNodeCheckState.Unchecked, @"C:\Docs\a.txt");
+
+            engine.ApplyFilterForCurrentState(engine.GetItemState(@"C:\Docs"), @"C:\Docs");
+
+            Assert.Equal(TreeNodeCheckState.Checked, engine.GetItemState(@"C:\Docs"));
+            Assert.Equal(TreeNodeCheckState.Checked, engine.GetItemState(@"C:\Docs2"));
+        }
+
         private static string log;
 
         /// <summary>Restores with the rule; the question the rule asks is answered with answer.</summary>

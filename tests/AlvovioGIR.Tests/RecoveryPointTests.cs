@@ -38,6 +38,25 @@ namespace AlvovioGIR.Tests
         }
 
         [Fact]
+        public void Path_maps_to_the_mount_point_that_holds_it_not_to_one_that_only_shares_a_name_prefix()
+        {
+            string location = Sample.NewDirectory();
+            File.WriteAllText(Path.Combine(location, "SRV3_D_Drive001.v2i"), "MachineName=SRV3\nBackupDate=2024-06-01T10:00:00Z\nMountpoint=D:\\\n");
+            File.WriteAllText(Path.Combine(location, "SRV3_E_Drive001.v2i"), "MachineName=SRV3\nBackupDate=2024-06-01T10:00:00Z\nMountpoint=D:\\Data\\\n");
+            Directory.CreateDirectory(Path.Combine(location, "SRV3_D_Drive001", "Database"));
+            Directory.CreateDirectory(Path.Combine(location, "SRV3_E_Drive001"));
+            File.WriteAllText(Path.Combine(location, "SRV3_D_Drive001", "Database", "x.txt"), "db");
+            RecoveryPointFolder folder = new RecoveryPointFolder();
+            folder.Initialize(RecoveryPointAccessor.GetRecoveryPoints("SRV3", location), v => null);
+            RecoveryPoint point = folder[0];
+
+            Assert.True(point.MountAll());
+            Assert.Equal("db", File.ReadAllText(point.MapPath(@"D:\Database\x.txt")));
+            point.DismountAll();
+            Directory.Delete(location, true);
+        }
+
+        [Fact]
         public void Protected_image_is_read_only_with_its_password_and_an_empty_answer_cancels()
         {
             string location = Sample.NewDirectory();

@@ -74,5 +74,64 @@ namespace AlvovioUI.Tests
             Assert.Equal(new[] { "admin", "user" }, Lockdown.RolesStringToArray(" Admin, ,user ", false));
             Assert.Null(Lockdown.RolesStringToArray(" , ", false));
         }
+
+        [Fact]
+        public void Lockdown_leaves_a_component_open_to_its_role_in_any_case()
+        {
+            Lockdown lockdown = new Lockdown();
+            Button button = new Button();
+            lockdown.SetRequiredRole(button, "Admin");
+            lockdown.SetLockdownMethod(button, Lockdown.Method.Disable);
+
+            lockdown.CurrentRoles = "Admin, User";
+            Assert.Equal(Lockdown.Method.DontLock, lockdown.ActionFor(button));
+            Assert.True(button.Enabled);
+
+            lockdown.CurrentRoles = "User";
+            Assert.Equal(Lockdown.Method.Disable, lockdown.ActionFor(button));
+            Assert.False(button.Enabled);
+        }
+
+        [Fact]
+        public void HighlanderNavBar_shows_an_inserted_tab_in_its_place()
+        {
+            Form form = new Form { Width = 900 };
+            HighlanderNavBar bar = new HighlanderNavBar { Dock = DockStyle.Fill };
+            form.Controls.Add(bar);
+            form.Show();
+            HighlanderNavBarTab home = new HighlanderNavBarTab(null, "Home");
+            HighlanderNavBarTab tasks = new HighlanderNavBarTab(null, "Tasks");
+            HighlanderNavBarTab tools = new HighlanderNavBarTab(null, "Tools");
+            HighlanderNavBarTab status = new HighlanderNavBarTab(null, "Status");
+            bar.Items.Add(home);
+            bar.Items.Add(tasks);
+            bar.Items.Add(tools);
+            bar.Items.Insert(1, status);
+
+            Assert.True(home.Left < status.Left);
+            Assert.True(status.Left < tasks.Left);
+            Assert.True(tasks.Left < tools.Left);
+            form.Close();
+        }
+
+        [Fact]
+        public void Progress_column_rows_take_the_template_settings()
+        {
+            Form form = new Form();
+            System.Windows.Forms.DataGridView grid = new System.Windows.Forms.DataGridView { Dock = DockStyle.Fill };
+            DataGridViewProgressColumn column = new DataGridViewProgressColumn();
+            DataGridViewProgressCell template = (DataGridViewProgressCell)column.CellTemplate;
+            template.ShowProgressText = true;
+            template.ProgressBarText = "Copying";
+            grid.Columns.Add(column);
+            form.Controls.Add(grid);
+            form.Show();
+            grid.Rows.Add();
+
+            DataGridViewProgressCell cell = (DataGridViewProgressCell)grid.Rows[0].Cells[0];
+            Assert.True(cell.ShowProgressText);
+            Assert.Equal("Copying", cell.ProgressBarText);
+            form.Close();
+        }
     }
 }

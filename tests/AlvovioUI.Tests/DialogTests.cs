@@ -51,6 +51,28 @@ namespace AlvovioUI.Tests
         }
 
         [Fact]
+        public void RandomAccessDialog_shows_the_page_asked_for_when_groups_interleave()
+        {
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Path.GetTempPath(), "alvovio-ui-tests"));
+            RandomAccessDialogPage general = new RandomAccessDialogPage { Name = "General", PageTitle = "General", PageGroup = "Job" };
+            RandomAccessDialogPage network = new RandomAccessDialogPage { Name = "Network", PageTitle = "Network", PageGroup = "Computer" };
+            RandomAccessDialogPage schedule = new RandomAccessDialogPage { Name = "Schedule", PageTitle = "Schedule", PageGroup = "Job" };
+            RandomAccessDialog dialog = new RandomAccessDialog(new List<RandomAccessDialogPage> { general, network, schedule });
+            bool scheduleShown = false, networkShown = true;
+            dialog.Shown += delegate
+            {
+                dialog.ShowPage("Schedule");
+                scheduleShown = schedule.Visible;
+                networkShown = network.Visible;
+                dialog.Close();
+            };
+            dialog.ShowDialog();
+
+            Assert.True(scheduleShown);
+            Assert.False(networkShown);
+        }
+
+        [Fact]
         public void ProgressDialog_shows_after_an_alert_and_the_about_box()
         {
             // The README's order: an alert and the about box, each closed by the user, then the progress dialog.

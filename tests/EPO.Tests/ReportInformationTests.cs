@@ -49,5 +49,14 @@ namespace EPO.Tests
 
             Assert.Equal(tomorrow.AddHours(9), report.NextScheduledDate);
         }
+
+        [Fact]
+        public void WeeklySchedule_StartingLater_RunsOnTheFirstSelectedDayFromItsStart()
+        {
+            DateTime start = DateTime.Today.AddDays(10).AddHours(6);
+            WeeklySchedule weekly = new WeeklySchedule { Time = start, Dow = new[] { start.AddDays(2).DayOfWeek } };
+
+            Assert.Equal(start.AddDays(2), weekly.NextRunDate());
+        }
     }
 }

@@ -173,6 +173,28 @@ namespace EPODatabase.Tests
         }
 
         [Fact]
+        public void NodeDetails_SavedWithTheirNewNode_TakeTheNodesRealId()
+        {
+            IDTracer tracer = new IDTracer();
+            ST_Trees tree = NewTree(tracer);
+            ST_Nodes camNode = NewNode(tracer, tree.Id, null), logNode = NewNode(tracer, tree.Id, null);
+            ST_SecurityWebCamNodes cam = ST_SecurityWebCamNodes.Create();
+            cam.Id = camNode.Id;
+            cam.Caption = "Door";
+            cam.Device = "cam1";
+            cam.DataKey = "cam1.door";
+            ST_WindowsNTLogCountNodes log = ST_WindowsNTLogCountNodes.Create();
+            log.Id = logNode.Id;
+            log.Caption = "Errors";
+            log.Device = "srv1";
+            log.DataKey = "srv1.errors";
+            new SaveDBAction<IDBObject>(tracer, new IDBObject[] { cam, log, camNode, logNode, tree }).Run();
+
+            Assert.Equal("Door", new ReadDBByIdAction<ST_SecurityWebCamNodes>(tracer.GetRealId(camNode.Id)).Run().Caption);
+            Assert.Equal("Errors", new ReadDBByIdAction<ST_WindowsNTLogCountNodes>(tracer.GetRealId(logNode.Id)).Run().Caption);
+        }
+
+        [Fact]
         public void Save_WithAForeignKeyNoItemResolves_SavesNothing()
         {
             IDTracer tracer = new IDTracer();
@@ -300,6 +322,24 @@ namespace EPODatabase.Tests
             all = new ReadUsersAndGroupsAction().Run();
             Assert.DoesNotContain(all.Users, u => u.Id == read.Id);
             Assert.DoesNotContain(all.UsersInGroups, m => m.UserId == read.Id);
+        }
+
+        [Fact]
+        public void UsersAndGroups_HandedBackWhole_SaveTheOneChange()
+        {
+            IDTracer tracer = new IDTracer();
+            Sec_Groups group = Sec_Groups.Create(tracer);
+            group.GroupName = "Day " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            new UpdateUsersAndGroupsAction { IDTracer = tracer, Users = new Sec_Users[0], Groups = new[] { group }, UsersInGroups = new Sec_UsersInGroup[0], RolesInGroup = new Sec_RolesInGroup[0] }.Run();
+
+            UsersAndGroups all = new ReadUsersAndGroupsAction().Run();
+            Sec_Groups read = all.Groups.Single(g => g.GroupName == group.GroupName);
+            Sec_RolesInGroup role = Sec_RolesInGroup.Create();
+            role.GroupId = read.Id;
+            role.RoleName = EPO.Interfaces.StatusTree.ViewStatusTreeRole.Instance.Name;
+            new UpdateUsersAndGroupsAction { IDTracer = tracer, Users = all.Users, Groups = all.Groups, UsersInGroups = all.UsersInGroups, RolesInGroup = all.RolesInGroup.Concat(new[] { role }) }.Run();
+
+            Assert.Equal(new[] { role.RoleName }, RolesOf(read.Id));
         }
     }
 }

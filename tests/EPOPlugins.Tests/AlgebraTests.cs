@@ -87,6 +87,29 @@ namespace EPOPlugins.Tests
             Assert.Equal(keys, (Dictionary<Guid, string>)XmlBuilder.BuildFromXml(typeof(Dictionary<Guid, string>), written["keys"]));
         }
 
+        [Fact]
+        public void CleanedCollection_OfEqualValues_HasNoOutliers()
+        {
+            CleanedNumberCollection cleaned = new CleanedNumberCollection(new NumberCollection(new double[] { 5, 5, 5, 5 }), 2);
+
+            Assert.Equal(4, cleaned.Cleaned.Count);
+            Assert.Equal(0, cleaned.Outliers.Count);
+        }
+
+        [Fact]
+        public void PcaCollectionControl_OnAHiddenForm_KeepsTheSensorItsSettingsSelect()
+        {
+            using (Form hidden = new Form())
+            {
+                PCACollectionControl control = new PCACollectionControl();
+                hidden.Controls.Add(control);
+                control.Settings.S1 = false;
+                control.Settings.S1 = true;
+
+                Assert.True(control.Settings.S1);
+            }
+        }
+
         private class Tolerance : System.Collections.Generic.IEqualityComparer<double>
         {
             public bool Equals(double a, double b)

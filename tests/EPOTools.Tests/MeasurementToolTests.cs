@@ -87,6 +87,24 @@ namespace EPOTools.Tests
         }
 
         [Fact]
+        public void ChangeDataKey_OverAMonthIndexWritesEveryDayFile()
+        {
+            string dir = NewFolder();
+            string archive = Path.Combine(dir, "a.eda");
+            string output;
+            Assert.Equal(0, Tool(out output, "BuildArchive", MeasurementFile(dir, "ping.edf", "07", "srv1/Ping"), archive));
+            Assert.Equal(0, Tool(out output, "BuildArchive", MeasurementFile(dir, "disk.edf", "08", "srv2/Disk"), archive));
+            string data = Path.Combine(dir, "data");
+            Assert.Equal(0, Tool(out output, "ExtractArchive", archive, data));
+
+            Assert.Equal(0, Tool(out output, "ChangeDataKey", Path.Combine(data, "2025-03", "Data.edi"), "srv", "*", "srv", "host"));
+            string[] keys = new EPO.Framework.Probes.Storage.FileMeasurementReader("outdit").Read().Select(m => m.CompleteDataKey).Distinct().OrderBy(k => k).ToArray();
+            File.Delete("outdit");
+            Directory.Delete(dir, true);
+            Assert.Equal(new[] { "host1/Ping", "host2/Disk" }, keys);
+        }
+
+        [Fact]
         public void MissingFilesAndArgumentsEndWithOne()
         {
             string dir = NewFolder();

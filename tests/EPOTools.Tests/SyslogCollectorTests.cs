@@ -63,5 +63,39 @@ namespace EPOTools.Tests
             Assert.Equal(SyslogSeverityEnum.Notice, forwarded[6].Severity);
             Assert.Equal("nothing matches this", forwarded[6].Message);
         }
+
+        [Fact]
+        public void RunEndsWithTheErrorWhenARuleCannotAct()
+        {
+            string dir = ToolRunner.NewFolder();
+            string log = Path.Combine(dir, "missing", "rules.log");
+            SyslogCollectorSettings settings = (SyslogCollectorSettings)XmlBuilder.BuildFromXmlString(typeof(SyslogCollectorSettings),
+                "<Settings><SyslogMessageListenerConfigs><item><Address>127.0.0.1</Address><Port>15515</Port></item></SyslogMessageListenerConfigs>" +
+                "<SyslogFilterConfig><FilterRules>" +
+                "<item><Text>disk</Text><Action>LogText</Action><LogProperties>File=" + log + "</LogProperties></item>" +
+                "</FilterRules></SyslogFilterConfig></Settings>");
+            EPOSyslogCollector.EPOSyslogCollector collector = new EPOSyslogCollector.EPOSyslogCollector(settings, new EPOMessageManager(), null);
+            var run = collector.Run();
+            try
+            {
+                // The listener binds only once the run's task starts, so the datagram is sent again until the run ends.
+                using (UdpClient udp = new UdpClient())
+                {
+                    byte[] data = Encoding.UTF8.GetBytes("<10>disk failure");
+                    for (int i = 0; i < 100 && !run.IsCompleted; i++)
+                    {
+                        udp.Send(data, data.Length, "127.0.0.1", 15515);
+                        Thread.Sleep(100);
+                    }
+                }
+                var error = Assert.Throws<System.AggregateException>(() => run.Wait(10000));
+                Assert.IsType<DirectoryNotFoundException>(error.InnerException);
+            }
+            finally
+            {
+                collector.Close();
+                Directory.Delete(dir, true);
+            }
+        }
     }
 }

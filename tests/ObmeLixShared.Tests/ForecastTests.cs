@@ -40,5 +40,17 @@ namespace ObmeLixShared.Tests
             Assert.False(forecaster.CanForecast(buffer, Day0.AddDays(10)));
             Assert.Equal(145.0, forecaster.Forecast(buffer, Day0.AddDays(15)), 6);
         }
+
+        [Fact]
+        public void GroupDataTableEscapesTheGroupCaption()
+        {
+            var table = new System.Data.DataTable();
+            table.Columns.Add("Node");
+            table.Rows.Add("R&D <lab>");
+
+            string html = PrintTemplateUtil.GetGroupDataTable(table, "Node");
+
+            Assert.Contains("<td colspan=\"1\">ListView_GroupTextFormat R&amp;D &lt;lab&gt; 1</td>", html);
+        }
     }
 }

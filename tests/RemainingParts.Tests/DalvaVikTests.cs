@@ -69,6 +69,19 @@ namespace RemainingParts.Tests
 		}
 
 		[Fact]
+		public void ReadObjectStartsAtTheGivenOffset()
+		{
+			byte[] data = Encoding.ASCII.GetBytes("hello archive");
+			string handle;
+			Assert.Equal(IRM_ERRORID.NOERROR, lib.WriteObject(@"dir\offset.txt", data, data.Length, new CKeyValuePair[0], 0, out handle));
+			Assert.Equal(IRM_ERRORID.NOERROR, lib.OpenObject(@"dir\offset.txt", out handle));
+			byte[] buffer = new byte[7];
+			long read = 0;
+			Assert.Equal(IRM_ERRORID.NOERROR, lib.ReadObject(handle, buffer, 6, buffer.Length, ref read));
+			Assert.Equal("archive", Encoding.ASCII.GetString(buffer, 0, (int)read));
+		}
+
+		[Fact]
 		public void MissingObjectsAreReportedByTheirErrorIds()
 		{
 			string handle;

@@ -52,5 +52,25 @@ namespace RemainingParts.Tests
 				Assert.Equal(1, t.DefaultView.Count);
 			}
 		}
+
+		[Fact]
+		public void ReadingTheSelectedRowsKeepsTheCurrentRow()
+		{
+			using (Form form = new Form())
+			{
+				FilterGrid.FilterGrid grid = new FilterGrid.FilterGrid();
+				form.Controls.Add(grid);
+				form.Show();
+				grid.InitializeFilter(People());
+				grid.CurrentObjectID = 2;
+				int changes = 0;
+				grid.RowChanged += (sender, id) => changes++;
+				grid.Select(3);
+
+				Assert.Equal(new[] { 2, 4 }, grid.SelectedRows);
+				Assert.Equal(2, grid.CurrentObjectID);
+				Assert.Equal(0, changes);
+			}
+		}
 	}
 }

@@ -39,6 +39,33 @@ namespace SPSO12.Tests
         }
 
         [Fact]
+        public void DumpFolderParser_KeepsNoEarlierDiffWithALaterFullBackup()
+        {
+            ISPSO12BackupCatalogManager catalog;
+            string share = AgentHost.BackupFarm(out catalog);
+            XmlDocument toc = new XmlDocument();
+            toc.Load(Path.Combine(share, "spbrtoc.xml"));
+            XmlElement first = (XmlElement)toc.DocumentElement.SelectSingleNode("SPHistoryObject");
+            string dirName = first["SPDirectoryName"].InnerText;
+            // A differential and then a second full backup follow the first one, oldest first.
+            foreach (string method in new[] { "Differential", "Full" })
+            {
+                XmlElement next = (XmlElement)first.CloneNode(true);
+                next["SPBackupMethod"].InnerText = method;
+                next["SPDirectoryName"].InnerText = dirName + method;
+                toc.DocumentElement.AppendChild(next);
+                Directory.CreateDirectory(Path.Combine(share, dirName + method));
+                File.Copy(Path.Combine(share, dirName, "spbackup.xml"), Path.Combine(share, dirName + method, "spbackup.xml"));
+            }
+            toc.Save(Path.Combine(share, "spbrtoc.xml"));
+
+            string full = null, diff = null;
+            Assert.True(new DumpFolderParser(share).GetDBDumpFilePath(AgentHost.ContentDatabase.Id, ref full, ref diff));
+            Assert.StartsWith(Path.Combine(share, dirName + "Full"), full);
+            Assert.Null(diff);
+        }
+
+        [Fact]
         public void CatalogXml_WrittenFromTheFarmIsReadBackForItemsAndVersions()
         {
             AgentHost.EnsureFarm();

@@ -152,5 +152,19 @@ namespace SmallParts.Tests
             Assert.True(list.IsSorted);
             Assert.Equal("c,b,a", string.Join(",", new List<ProductInfo>(products).ConvertAll(p => p.Name)));
         }
+
+        [Fact]
+        public void GirObjectsRemoveTakesOutTheProductAskedFor()
+        {
+            ProductInfoCollection products = new ProductInfoCollection();
+            ProductInfo first = new ProductInfo { Name = "a" };
+            ProductInfo second = new ProductInfo { Name = "b" };
+            products.Add(first);
+            products.Add(second);
+
+            products.Remove(second);
+
+            Assert.Same(first, Assert.Single(products));
+        }
     }
 }

@@ -93,5 +93,26 @@ namespace VmApp.Tests
             Assert.Equal("Unable to connect: Cannot complete login due to an incorrect user name or password.", server.ErrorMessage);
             Assert.Empty(server.ChildInserts);
         }
+
+        [Fact]
+        public void RenamedVmIsReportedAsAnUpdate()
+        {
+            Settings.SaveSettings(new[] { _standIn.Host },
+                new Dictionary<string, string> { { _standIn.Host, StandIn.User } },
+                new Dictionary<string, string> { { _standIn.Host, StandIn.Password } });
+            _poller.Start();
+            NextRound();
+
+            var id = _standIn.VmId("web");
+            _standIn.Server.Read(inv => inv.Get(id).Props["name"] = "aaa");
+            VmServerDelta[][] round;
+            do round = NextRound(); while (round[1].Length == 0);
+
+            var host = round[1].Single().ChildUpdates.Single().ChildUpdates.Single();
+            Assert.Empty(host.ChildRemoves);
+            Assert.Empty(host.ChildInserts);
+            Assert.Equal(id, host.ChildUpdates.Single().Id);
+            Assert.Equal("aaa", host.ChildUpdates.Single().DisplayName);
+        }
     }
 }
