@@ -139,7 +139,7 @@ namespace DatabaseSchema
 		}
 
 
-		public override int GetHashCode() { unchecked { return (Id.GetHashCode() * 31 + MeasurementRunTime.GetHashCode()) * 31 + Enabled.GetHashCode(); } }
+		public override int GetHashCode() { return Id.GetHashCode(); }
 	
 		#endregion
 	}

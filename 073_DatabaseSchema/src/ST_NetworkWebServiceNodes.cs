@@ -484,21 +484,11 @@ namespace DatabaseSchema
 		}
 
 		/// <summary>
-		/// Builds the hash from the same fields that Equals compares.
+		/// Builds the hash from Id, one of the fields that Equals compares.
 		/// </summary>
 		public override int GetHashCode()
 		{
-			unchecked
-			{
-				int hash = this.Id.GetHashCode();
-				hash = hash * 31 + (this.Caption == null ? 0 : this.Caption.GetHashCode());
-				hash = hash * 31 + (this.DataKey == null ? 0 : this.DataKey.GetHashCode());
-				hash = hash * 31 + (this.Device == null ? 0 : this.Device.GetHashCode());
-				hash = hash * 31 + this.Warning.GetHashCode();
-				hash = hash * 31 + this.Critical.GetHashCode();
-				hash = hash * 31 + this.StatusUpdateDelay.GetHashCode();
-				return hash;
-			}
+			return this.Id.GetHashCode();
 		}
 		#endregion    // Attributes
 	}

@@ -112,22 +112,11 @@ namespace DatabaseSchema
 		}
 
 		/// <summary>
-		/// The hash comes from the same seven fields compared in Equals.
+		/// The hash comes from Id, one of the fields compared in Equals.
 		/// </summary>
 		public override int GetHashCode()
 		{
-			unchecked
-			{
-				int hash = 17;
-				hash = hash * 31 + Id.GetHashCode();
-				hash = hash * 31 + (Caption == null ? 0 : Caption.GetHashCode());
-				hash = hash * 31 + (Device == null ? 0 : Device.GetHashCode());
-				hash = hash * 31 + CPUNumber.GetHashCode();
-				hash = hash * 31 + Warning.GetHashCode();
-				hash = hash * 31 + Critical.GetHashCode();
-				hash = hash * 31 + StatusUpdateDelay.GetHashCode();
-				return hash;
-			}
+			return Id.GetHashCode();
 		}
 
 		/// <summary>

@@ -450,25 +450,12 @@ namespace DatabaseSchema
         }
         
         /// <summary>
-        /// The hash is derived from the compared fields, so equal rows share a hash
+        /// The hash is derived from Id, one of the compared fields, so equal rows share a hash
         /// code.
         /// </summary>
         public override int GetHashCode()
         {
-            unchecked
-            {
-                int hash = Id.GetHashCode();
-                hash = hash * 31 + (Caption == null ? 0 : Caption.GetHashCode());
-                hash = hash * 31 + (Device == null ? 0 : Device.GetHashCode());
-                hash = hash * 31 + (What == null ? 0 : What.GetHashCode());
-                hash = hash * 31 + (SessionType == null ? 0 : SessionType.GetHashCode());
-                hash = hash * 31 + Warning.GetHashCode();
-                hash = hash * 31 + Critical.GetHashCode();
-                hash = hash * 31 + LowerWarning.GetHashCode();
-                hash = hash * 31 + LowerCritical.GetHashCode();
-                hash = hash * 31 + StatusUpdateDelay.GetHashCode();
-                return hash;
-            }
+            return Id.GetHashCode();
         }
         
         #endregion
