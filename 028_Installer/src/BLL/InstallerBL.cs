@@ -645,6 +645,15 @@ namespace Installer.BLL
       return !ver64 ? false : ver32;
     }
 
+    /// <summary>
+    /// The registry home must match a PATH entry, or its bin subfolder, ignoring case and any
+    /// trailing separator.
+    /// </summary>
+    private bool IsOracleHomeInPath(string sHome)
+    {
+      return !string.IsNullOrEmpty(sHome) && OracleHome.Any(h => string.Equals(h.TrimEnd('\\', '/'), sHome.TrimEnd('\\', '/'), StringComparison.OrdinalIgnoreCase) || string.Equals(h.TrimEnd('\\', '/'), Path.Combine(sHome.TrimEnd('\\', '/'), "bin"), StringComparison.OrdinalIgnoreCase));
+    }
+
     public bool Get32bitOracleClientIn64bitSystem()
     {
       ParseOracleHomeInPath();
@@ -653,9 +662,7 @@ namespace Installer.BLL
       {
         string sHome32 = ParseOracleHomeInRegistry(RegistryView.Registry32);
 
-        // The registry home must match a PATH entry, or its bin subfolder, ignoring case and any
-        // trailing separator.
-        if (!string.IsNullOrEmpty(sHome32) && OracleHome.Any(h => string.Equals(h.TrimEnd('\\', '/'), sHome32.TrimEnd('\\', '/'), StringComparison.OrdinalIgnoreCase) || string.Equals(h.TrimEnd('\\', '/'), Path.Combine(sHome32.TrimEnd('\\', '/'), "bin"), StringComparison.OrdinalIgnoreCase))) return true;
+        if (IsOracleHomeInPath(sHome32)) return true;
         else return false;
       }
       else return false;
@@ -763,7 +770,7 @@ namespace Installer.BLL
       {
         string sHome64 = ParseOracleHomeInRegistry(RegistryView.Registry64);
 
-        if (!string.IsNullOrEmpty(sHome64) && OracleHome.Any(h => string.Equals(h.TrimEnd('\\', '/'), sHome64.TrimEnd('\\', '/'), StringComparison.OrdinalIgnoreCase) || string.Equals(h.TrimEnd('\\', '/'), Path.Combine(sHome64.TrimEnd('\\', '/'), "bin"), StringComparison.OrdinalIgnoreCase))) return true;
+        if (IsOracleHomeInPath(sHome64)) return true;
         else return false;
       }
       else return false;
