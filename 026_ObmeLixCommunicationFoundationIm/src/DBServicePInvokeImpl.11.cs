@@ -30,21 +30,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
             // The node-name "like" test sits inside the group or tier join when either filter is
             // set. Otherwise it is added as a plain phost filter further down, so the pattern is
             // applied exactly once.
-            if (!string.IsNullOrEmpty(nodeFilter.Group))
-            {
-                leftJoinSql = string.Format(@"inner join 
-                                (select rhostname, ostype,
-                                    {1} tier
-                                from ashost
-                                {2} 
-                                group by rhostname, ostype having sum(case ashost.IsVisible when 1 then 1 when 3 then 1 else 0 end) > 0) h 
-                                    on h.ostype not in (71,542, 720) and a.phost = h.rhostname and h.rhostname like ? {0}", GetNodesPatternEscape(), tierStr, GroupFilterString(nodeFilter.Group));
-                if (nodeFilter.Tier >= 0)
-                {
-                    leftJoinSql = string.Format("{0} and h.tier = ? ", leftJoinSql);
-                }
-            }
-            else if(nodeFilter.Tier >= 0)
+            if (!string.IsNullOrEmpty(nodeFilter.Group) || nodeFilter.Tier >= 0)
             {
                 leftJoinSql = string.Format(@"inner join 
                                 (select rhostname, ostype,
@@ -56,7 +42,10 @@ namespace ObmeLix.CommunicationFoundation.Impl
 
                 // The tier test is appended to the on clause of the join. This adds one more
                 // positional marker after the name pattern.
-                leftJoinSql = string.Format("{0} and h.tier = ? ", leftJoinSql);
+                if (nodeFilter.Tier >= 0)
+                {
+                    leftJoinSql = string.Format("{0} and h.tier = ? ", leftJoinSql);
+                }
             }
 
             try {
@@ -201,7 +190,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
             List<NodeAppInfo> apps = new List<NodeAppInfo>();
 
             string leftJoinSql = string.Empty;
-            if (!string.IsNullOrEmpty(nodeFilter.Group))
+            if (!string.IsNullOrEmpty(nodeFilter.Group) || nodeFilter.Tier >= 0)
             {
                 leftJoinSql = string.Format(@"inner join 
                                 (select rhostname, ostype,
@@ -214,18 +203,6 @@ namespace ObmeLix.CommunicationFoundation.Impl
                 {
                     leftJoinSql = string.Format("{0} and h.tier = ? ", leftJoinSql);
                 }
-            }
-            else if(nodeFilter.Tier >= 0)
-            {
-                leftJoinSql = string.Format(@"inner join 
-                                (select rhostname, ostype,
-                                    {1} tier
-                                from ashost
-                                {2} 
-                                group by rhostname, ostype having sum(case ashost.IsVisible when 1 then 1 when 3 then 1 else 0 end) > 0) h 
-                                    on h.ostype not in (71,542, 720) and atp.phost = h.rhostname and h.rhostname like ? {0}", GetNodesPatternEscape(), tierStr, GroupFilterString(nodeFilter.Group));
-
-                leftJoinSql = string.Format("{0} and h.tier = ? ", leftJoinSql);
             }
 
             try {

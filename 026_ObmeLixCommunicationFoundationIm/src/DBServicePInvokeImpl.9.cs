@@ -135,9 +135,10 @@ namespace ObmeLix.CommunicationFoundation.Impl
             List<NodeInfo> nodeInfos = new List<NodeInfo>();
             string fillterSql = string.Empty;
 
-            // A group filter takes precedence. When a group is set, the join filter is built
-            // with the group, and the tier clause is appended whenever Tier is non-negative.
-            if (!string.IsNullOrEmpty(filter.Group))
+            // A group or a tier filter builds the join, with the group's filter when a group is
+            // set. The tier clause is appended whenever Tier is non-negative, adding a tier marker
+            // after the name pattern.
+            if (!string.IsNullOrEmpty(filter.Group) || filter.Tier >= 0)
             {
                 fillterSql = string.Format(@"inner join 
                                 (select rhostname, ostype,
@@ -150,20 +151,6 @@ namespace ObmeLix.CommunicationFoundation.Impl
                 {
                     fillterSql = string.Format("{0} and h.tier = ? ", fillterSql);
                 }
-            }
-            else if (filter.Tier >= 0)
-            {
-                // This is the same join as the group branch, but built with an empty group. The
-                // tier clause is then appended, so the join carries two markers: name pattern,
-                // then tier.
-                fillterSql = string.Format(@"inner join 
-                                (select rhostname, ostype,
-                                    {1} tier
-                                from ashost
-                                {2} 
-                                group by rhostname, ostype having sum(case ashost.IsVisible when 1 then 1 when 3 then 1 else 0 end) > 0) h 
-                                    on h.ostype not in (71,542, 720) and a.phost = h.rhostname and h.rhostname like ? {0}", GetNodesPatternEscape(), tierStr, GroupFilterString(filter.Group));
-                fillterSql = string.Format("{0} and h.tier = ? ", fillterSql);
             }
             #endregion
 
@@ -283,9 +270,9 @@ namespace ObmeLix.CommunicationFoundation.Impl
             List<NodeInfo> nodeInfos = new List<NodeInfo>();
             string fillterSql = string.Empty;
 
-            // The filter join for ESX hosts is built the same way as for Hyper-V. Group wins over
-            // tier, and the tier clause is added whenever Tier is non-negative.
-            if (!string.IsNullOrEmpty(filter.Group))
+            // The filter join for ESX hosts is built the same way as for Hyper-V: a group or a
+            // tier filter builds it, and the tier clause is added whenever Tier is non-negative.
+            if (!string.IsNullOrEmpty(filter.Group) || filter.Tier >= 0)
             {
                 fillterSql = string.Format(@"inner join 
                                 (select rhostname, ostype,
@@ -298,17 +285,6 @@ namespace ObmeLix.CommunicationFoundation.Impl
                 {
                     fillterSql = string.Format("{0} and h.tier = ? ", fillterSql);
                 }
-            }
-            else if (filter.Tier >= 0)
-            {
-                fillterSql = string.Format(@"inner join 
-                                (select rhostname, ostype,
-                                    {1} tier
-                                from ashost
-                                {2} 
-                                group by rhostname, ostype having sum(case ashost.IsVisible when 1 then 1 when 3 then 1 else 0 end) > 0) h 
-                                    on h.ostype not in (71,542, 720) and a.phost = h.rhostname and h.rhostname like ? {0}", GetNodesPatternEscape(), tierStr, GroupFilterString(filter.Group));
-                fillterSql = string.Format("{0} and h.tier = ? ", fillterSql);
             }
             #endregion
 
