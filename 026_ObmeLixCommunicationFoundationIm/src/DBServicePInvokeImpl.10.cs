@@ -215,10 +215,6 @@ namespace ObmeLix.CommunicationFoundation.Impl
                                 matchedNode.InstallTime = GetDateTime(reader, "winstallDate");
 
                                 matchedNode.Agent = matchedAgent;
-                                // With no agent found for this node and category, the backup time
-                                // stays at the default value even when the query returned one, so
-                                // the application reads as never backed up.
-                                matchedNode.LastSuccessfulBackup = matchedAgent != null ? GetDateTime(reader, "lastsuccbk") : default(DateTime); //agent has not been backup
 
                                 matchedNode.SPLevel = splevel;
 
@@ -234,6 +230,10 @@ namespace ObmeLix.CommunicationFoundation.Impl
                                 mapOfNodeToPatches[matchedNode] = new List<NodeAppInfo>();
                             }
 
+                            // The latest backup time across the entry's rows is kept. With no
+                            // agent found for this node and category, the backup time stays at the
+                            // default value even when the query returned one, so the application
+                            // reads as never backed up.
                             if (matchedAgent != null && lastBKTime > matchedNode.LastSuccessfulBackup)
                             {
                                 matchedNode.LastSuccessfulBackup = lastBKTime;

@@ -312,10 +312,6 @@ namespace ObmeLix.CommunicationFoundation.Impl
                                 nodeApp.Version = GetString(reader, "wversion");
                                 nodeApp.InstallTime = GetDateTime(reader, "winstallDate");
                                 nodeApp.Agent = linuxAgent;
-                                // The backup time is reported only when a matching VMInstant agent
-                                // exists. Without one it stays DateTime.MinValue even if a backup
-                                // row was joined.
-                                nodeApp.LastSuccessfulBackup = linuxAgent == null ? DateTime.MinValue : GetDateTime(reader, "lastsuccbk");
                                 nodeApp.SPLevel = superPackLvl;
                                 if (string.IsNullOrEmpty(nodeApp.ServicePack))
                                 {
@@ -328,6 +324,9 @@ namespace ObmeLix.CommunicationFoundation.Impl
                                 patchDics[nodeApp] = new List<NodeAppInfo>();
                             }
 
+                            // The latest backup time across the application's rows is kept, and
+                            // only when a matching VMInstant agent exists. Without one it stays
+                            // DateTime.MinValue even if a backup row was joined.
                             if (linuxAgent != null && lastsuccbk > nodeApp.LastSuccessfulBackup)
                             {
                                 nodeApp.LastSuccessfulBackup = lastsuccbk;
