@@ -434,7 +434,6 @@ namespace ObmeLix.UI.Dashboard.Dashboard.TopNodesWithLargestUnchangedFileReport
             BackgroundWorker worker = new BackgroundWorker();
             worker.DoWork += (sender, e) =>
             {
-                this.IsUpdateViewDisabled = true;
                 // The portlet busy indicator belongs to the UI thread, so it is set through the
                 // Dispatcher.
                 this.Dispatcher.Invoke(DispatcherPriority.Normal, new Action(() =>
