@@ -8,8 +8,9 @@ namespace ObmeLix.CommunicationFoundation.Impl.PellaRaNodeMgr.EdgeClientDelegate
 
     /// <summary>
     /// The node manager's web service operations that PellaRaNodeCleaner calls, in the form of the
-    /// rest of this proxy (EdgeServiceImpl.cs, .2 to .4, left out of the build for the types of
-    /// the service description they need).
+    /// rest of this proxy (EdgeServiceImpl.cs, .SyncAndSettingsEvents, .NodeAndDiscoveryEvents and
+    /// .PolicyAndWorkFlowOperations, left out of the build for the types of the service description
+    /// they need).
     /// </summary>
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     [WebServiceBindingAttribute(Name = "EdgeServiceImplHttpSoap11EndpointBinding", Namespace = "http://webservice.edge.pellara.ca.com/")]
