@@ -305,7 +305,7 @@ namespace ObmeLix.Agent.SPSO12
             // Set the full path of site
             string weburl = SPAdministrationWebApplication.Local.GetResponseUri(SPUrlZone.Default).ToString();
 
-            // Local machine name. Bug 42151 modify
+            // Local machine name.
             string strSiteUrl = HttpUtility.UrlDecode( new Uri(exportSettings.SiteUrl).AbsolutePath );
             // The export URL is rebuilt from the local Central Administration host plus the
             // decoded path of the source site. Only the path of the stored site URL is kept.
@@ -314,7 +314,7 @@ namespace ObmeLix.Agent.SPSO12
             // Unattached content database
             SqlConnInfo tmpDBConn = m_restoreParams.SqlConnInfo.CloneForNewDB(newDBName);
 
-            // Bug 42151, use new DB name, dashs are not allowed in DB name, so don't use DB guid here
+            // Use new DB name, dashs are not allowed in DB name, so don't use DB guid here
             SqlConnectionStringBuilder spscsb = new SqlConnectionStringBuilder(tmpDBConn.ConnectionString);
             // Export reads from the temporary restored database, detached from the farm, not from
             // the live content database.
@@ -1155,7 +1155,7 @@ namespace ObmeLix.Agent.SPSO12
                 {
                     SPSecurity.CodeToRunElevated ceRuner = null;
 
-                    // Bug 31553 node path may be "SPSI\dbguid" here
+                    // The node path may be "SPSI\dbguid" here
                     int posEndDB = nodePath.IndexOf('\\');
                     if (-1 != posEndDB)
                     {

@@ -429,7 +429,7 @@ namespace ObmeLix.Agent.SPSO12.DocLevel.Export
                             // left out of the export.
                             if (String.Equals(extended_column, extended_column1))
                             {
-                                // JIRA 9945: ingore extended columns silently
+                                // ignore extended columns silently
                                 continue;
                             }
                         }

@@ -22,7 +22,6 @@ namespace ObmeLix.Agent.SPSO12.DocLevel.Export
         // Retrieved objects are cached here.
         protected DataSet m_dataCache;
 
-        // DEFECT - 33378
         // This field is created for sorting order of document with the same full url. 
         // The order is determined based on ordinal field that is retrieved from a stored procedure.
         // See: RetrieveDataFromDatabase() method.
@@ -198,7 +197,6 @@ namespace ObmeLix.Agent.SPSO12.DocLevel.Export
 
             Guid webGuid = (Guid)dataRow.ItemArray[0];
 
-            // DEFECT - 33378
             // We cache the last object ordinal, which is used to know if
             // a document has been processed or not.
             // See the use of that field in the DocumentHelper.RetrieveData() method.
