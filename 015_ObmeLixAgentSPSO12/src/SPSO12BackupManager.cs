@@ -235,9 +235,8 @@ namespace ObmeLix.Agent.SPSO12
 			{
 				this.m_BackupResult = SPBackupRestoreConsole.Run(this.m_BackupGuid, this.m_spBRObjectBackup);
 			}
-			catch (Exception exception1)
+			catch (Exception exception)
 			{
-				Exception exception = exception1;
 				this.m_BackupResult = false;
 				this.m_BackupThreadProcErrorMessage = new SPSO12Message(exception, SPSO12MessageSeverity.SPSO12SeverityCritical);
 				SPSO12Log.Error(this.m_BackupThreadProcErrorMessage, "SPSO12BackupManager.BackupThreadProc() Exception", new object[0]);
@@ -271,9 +270,8 @@ namespace ObmeLix.Agent.SPSO12
 					flag = true;
 				}
 			}
-			catch (Exception exception1)
+			catch (Exception exception)
 			{
-				Exception exception = exception1;
 				SPSO12Message sPSO12Message = new SPSO12Message(exception, SPSO12MessageSeverity.SPSO12SeverityHigh);
 				SPSO12Log.Warning(sPSO12Message, "SPSO12BackupManager::EnsureEnoughDiskSpace() Exception", new object[0]);
 				SPSO12Log.Log(sPSO12Message);
@@ -304,10 +302,9 @@ namespace ObmeLix.Agent.SPSO12
 					this.m_BackupMonitorThread = null;
 				}
 			}
-			catch (Exception exception3)
+			catch (Exception exception)
 			{
-				Exception exception4 = exception3;
-				sPSO12Message = new SPSO12Message(exception4, SPSO12MessageSeverity.SPSO12SeverityCritical);
+				sPSO12Message = new SPSO12Message(exception, SPSO12MessageSeverity.SPSO12SeverityCritical);
 				SPSO12Log.Error(sPSO12Message, "SPSO12BackupManager.InternalDispose() Exception", new object[0]);
 				SPSO12Log.Log(sPSO12Message);
 			}
@@ -319,10 +316,9 @@ namespace ObmeLix.Agent.SPSO12
 					this.m_BackupThread = null;
 				}
 			}
-			catch (Exception exception5)
+			catch (Exception exception)
 			{
-				Exception exception6 = exception5;
-				sPSO12Message = new SPSO12Message(exception6, SPSO12MessageSeverity.SPSO12SeverityCritical);
+				sPSO12Message = new SPSO12Message(exception, SPSO12MessageSeverity.SPSO12SeverityCritical);
 				SPSO12Log.Error(sPSO12Message, "SPSO12BackupManager.InternalDispose() Exception", new object[0]);
 				SPSO12Log.Log(sPSO12Message);
 			}
@@ -334,10 +330,9 @@ namespace ObmeLix.Agent.SPSO12
 					this.m_BackupGuid = Guid.Empty;
 				}
 			}
-			catch (Exception exception7)
+			catch (Exception exception)
 			{
-				Exception exception8 = exception7;
-				sPSO12Message = new SPSO12Message(exception8, SPSO12MessageSeverity.SPSO12SeverityCritical);
+				sPSO12Message = new SPSO12Message(exception, SPSO12MessageSeverity.SPSO12SeverityCritical);
 				SPSO12Log.Error(sPSO12Message, "SPSO12BackupManager.InternalDispose() Exception", new object[0]);
 				SPSO12Log.Log(sPSO12Message);
 			}
@@ -426,17 +421,15 @@ namespace ObmeLix.Agent.SPSO12
 				this.m_TotalDiskSizeRequired = SPSO12SPBackupRestoreObjectParserUtil.GetDiskSizeRequiredSum(this.m_spBRObjectTarget, false);
 				SPSO12Log.Debug("SPSO12BackupManager.GenerateBackupInformation() m_TotalDiskSizeRequired = {0}", new object[] { this.m_TotalDiskSizeRequired });
 			}
-			catch (SPSO12Exception sPSO12Exception1)
+			catch (SPSO12Exception sPSO12Exception)
 			{
-				SPSO12Exception sPSO12Exception = sPSO12Exception1;
 				SPSO12Message sPSO12Message = new SPSO12Message(sPSO12Exception);
 				SPSO12Log.Error(sPSO12Message, "SPSO12BackupManager.GenerateBackupInformation() SPSO12Exception", new object[0]);
 				SPSO12Log.Log(sPSO12Message);
 				sPSO12CallResultInformation.AddMessage(sPSO12Message);
 			}
-			catch (Exception exception1)
+			catch (Exception exception)
 			{
-				Exception exception = exception1;
 				SPSO12Message sPSO12Message1 = new SPSO12Message(exception, SPSO12MessageSeverity.SPSO12SeverityCritical);
 				SPSO12Log.Error(sPSO12Message1, "SPSO12BackupManager.GenerateBackupInformation() Exception", new object[0]);
 				SPSO12Log.Log(sPSO12Message1);
@@ -516,17 +509,15 @@ namespace ObmeLix.Agent.SPSO12
 									{
 										this.MicrosoftIssueOnIncorrectSPParentIDChange();
 									}
-									catch (SPSO12DifferentialRestrictionException sPSO12DifferentialRestrictionException1)
+									catch (SPSO12DifferentialRestrictionException sPSO12DifferentialRestrictionException)
 									{
-										SPSO12DifferentialRestrictionException sPSO12DifferentialRestrictionException = sPSO12DifferentialRestrictionException1;
 										isConvertBackupMethod = true;
 										SPSO12Message sPSO12Message2 = new SPSO12Message(sPSO12DifferentialRestrictionException, SPSO12MessageSeverity.SPSO12SeverityHigh);
 										SPSO12Log.Warning(sPSO12Message2, "SPSO12BackupManager.PrepareForBackup() due to no full backup record found in history file,so agent converted backup method from Differential Backup to Full Backup automatically", new object[0]);
 										SPSO12Log.Log(sPSO12Message2);
 									}
-									catch (SPSO12FullBackupFarmIsNotTheSameAsDifferentialBackupFarm sPSO12FullBackupFarmIsNotTheSameAsDifferentialBackupFarm1)
+									catch (SPSO12FullBackupFarmIsNotTheSameAsDifferentialBackupFarm sPSO12FullBackupFarmIsNotTheSameAsDifferentialBackupFarm)
 									{
-										SPSO12FullBackupFarmIsNotTheSameAsDifferentialBackupFarm sPSO12FullBackupFarmIsNotTheSameAsDifferentialBackupFarm = sPSO12FullBackupFarmIsNotTheSameAsDifferentialBackupFarm1;
 										isConvertBackupMethod = true;
 										SPSO12Message sPSO12Message3 = new SPSO12Message(sPSO12FullBackupFarmIsNotTheSameAsDifferentialBackupFarm, SPSO12MessageSeverity.SPSO12SeverityHigh);
 										SPSO12Log.Warning(sPSO12Message3, "SPSO12BackupManager.PrepareForBackup() due to no full backup record found in history file,so agent converted backup method from Differential Backup to Full Backup automatically", new object[0]);
@@ -580,17 +571,15 @@ namespace ObmeLix.Agent.SPSO12
 						SPSO12BackupManager.AgentHomeBackupRestoreCatalogXmlFileMutex.ReleaseMutex();
 					}
 				}
-				catch (SPSO12Exception sPSO12Exception1)
+				catch (SPSO12Exception sPSO12Exception)
 				{
-					SPSO12Exception sPSO12Exception = sPSO12Exception1;
 					SPSO12Message sPSO12Message6 = new SPSO12Message(sPSO12Exception);
 					SPSO12Log.Error(sPSO12Message6, "SPSO12BackupManager.PrepareForBackup() SPSO12Exception", new object[0]);
 					SPSO12Log.Log(sPSO12Message6);
 					sPSO12CallResultInformation.AddMessage(sPSO12Message6);
 				}
-				catch (Exception exception1)
+				catch (Exception exception)
 				{
-					Exception exception = exception1;
 					SPSO12Message sPSO12Message7 = new SPSO12Message(exception, SPSO12MessageSeverity.SPSO12SeverityCritical);
 					SPSO12Log.Error(sPSO12Message7, "SPSO12BackupManager.PrepareForBackup() Exception", new object[0]);
 					SPSO12Log.Log(sPSO12Message7);
@@ -781,17 +770,15 @@ namespace ObmeLix.Agent.SPSO12
 					sPSO12BackupPrerequisiteValidation.CheckBackupPrerequisite();
 				}
 			}
-			catch (SPSO12Exception sPSO12Exception1)
+			catch (SPSO12Exception sPSO12Exception)
 			{
-				SPSO12Exception sPSO12Exception = sPSO12Exception1;
 				SPSO12Message sPSO12Message = new SPSO12Message(sPSO12Exception);
 				SPSO12Log.Error(sPSO12Message, "SPSO12BackupManager.CheckBackupPrerequisite() SPSO12Exception", new object[0]);
 				SPSO12Log.Log(sPSO12Message);
 				sPSO12CallResultInformation.AddMessage(sPSO12Message);
 			}
-			catch (Exception exception1)
+			catch (Exception exception)
 			{
-				Exception exception = exception1;
 				SPSO12Message sPSO12Message1 = new SPSO12Message(exception, SPSO12MessageSeverity.SPSO12SeverityCritical);
 				SPSO12Log.Error(sPSO12Message1, "SPSO12BackupManager.CheckBackupPrerequisite() Exception", new object[0]);
 				SPSO12Log.Log(sPSO12Message1);
@@ -826,9 +813,8 @@ namespace ObmeLix.Agent.SPSO12
 				{
 					this.m_BackupGuid = SPBackupRestoreConsole.CreateBackupRestore(backupSettings);
 				}
-				catch (Exception exception1)
+				catch (Exception exception)
 				{
-					Exception exception = exception1;
 					SPSO12Message sPSO12Message = new SPSO12Message(exception, SPSO12MessageSeverity.SPSO12SeverityInformational);
 					SPSO12Log.Information(sPSO12Message, "SPSO12BackupManager.RunBackup() Exception", new object[0]);
 					SPSO12Log.Log(sPSO12Message);
@@ -880,18 +866,16 @@ namespace ObmeLix.Agent.SPSO12
 				this.m_BackupThread = new Thread(new ThreadStart(this.BackupThreadProc));
 				this.m_BackupThread.Start();
 			}
-			catch (SPSO12Exception sPSO12Exception1)
+			catch (SPSO12Exception sPSO12Exception)
 			{
-				SPSO12Exception sPSO12Exception = sPSO12Exception1;
 				SPSO12Message sPSO12Message3 = new SPSO12Message(sPSO12Exception);
 				SPSO12Log.Error(sPSO12Message3, "SPSO12BackupManager.RunBackup() SPSO12Exception", new object[0]);
 				SPSO12Log.Log(sPSO12Message3);
 				sPSO12CallResultInformation.AddMessage(sPSO12Message3);
 			}
-			catch (Exception exception3)
+			catch (Exception exception)
 			{
-				Exception exception2 = exception3;
-				SPSO12Message sPSO12Message4 = new SPSO12Message(exception2, SPSO12MessageSeverity.SPSO12SeverityCritical);
+				SPSO12Message sPSO12Message4 = new SPSO12Message(exception, SPSO12MessageSeverity.SPSO12SeverityCritical);
 				SPSO12Log.Error(sPSO12Message4, "SPSO12BackupManager.RunBackup() Exception", new object[0]);
 				SPSO12Log.Log(sPSO12Message4);
 				sPSO12CallResultInformation.AddMessage(sPSO12Message4);
@@ -933,17 +917,15 @@ namespace ObmeLix.Agent.SPSO12
 					}
 				}
 			}
-			catch (SPSO12Exception sPSO12Exception1)
+			catch (SPSO12Exception sPSO12Exception)
 			{
-				SPSO12Exception sPSO12Exception = sPSO12Exception1;
 				SPSO12Message sPSO12Message = new SPSO12Message(sPSO12Exception);
 				SPSO12Log.Error(sPSO12Message, "SPSO12BackupManager.PostBackup() SPSO12Exception", new object[0]);
 				SPSO12Log.Log(sPSO12Message);
 				sPSO12CallResultInformation.AddMessage(sPSO12Message);
 			}
-			catch (Exception exception1)
+			catch (Exception exception)
 			{
-				Exception exception = exception1;
 				SPSO12Message sPSO12Message1 = new SPSO12Message(exception, SPSO12MessageSeverity.SPSO12SeverityCritical);
 				SPSO12Log.Error(sPSO12Message1, "SPSO12BackupManager.PostBackup() Exception", new object[0]);
 				SPSO12Log.Log(sPSO12Message1);
@@ -1116,9 +1098,8 @@ namespace ObmeLix.Agent.SPSO12
 							SPSO12BackupManager.AgentHomeBackupRestoreCatalogXmlFileMutex.ReleaseMutex();
 						}
 					}
-					catch (Exception exception1)
+					catch (Exception exception)
 					{
-						Exception exception = exception1;
 						SPSO12Message sPSO12Message = new SPSO12Message(exception, SPSO12MessageSeverity.SPSO12SeverityHigh);
 						SPSO12Log.Error(sPSO12Message, "SPSO12BackupManager.CleanUpForBackup() Exception", new object[0]);
 						SPSO12Log.Log(sPSO12Message);
@@ -1143,17 +1124,15 @@ namespace ObmeLix.Agent.SPSO12
 							SPSO12Log.Debug("SPSO12BackupManager.CleanUpForBackup() MSAPI Log: {0}", new object[] { str });
 						}
 					}
-					catch (SPSO12BackupRestoreCatalogXmlFileFormatException sPSO12BackupRestoreCatalogXmlFileFormatException1)
+					catch (SPSO12BackupRestoreCatalogXmlFileFormatException sPSO12BackupRestoreCatalogXmlFileFormatException)
 					{
-						SPSO12BackupRestoreCatalogXmlFileFormatException sPSO12BackupRestoreCatalogXmlFileFormatException = sPSO12BackupRestoreCatalogXmlFileFormatException1;
 						SPSO12Message sPSO12Message1 = new SPSO12Message(sPSO12BackupRestoreCatalogXmlFileFormatException);
 						SPSO12Log.Warning(sPSO12Message1, "SPSO12BackupManager.CleanUpForBackup() SPSO12Exception", new object[0]);
 						SPSO12Log.Log(sPSO12Message1);
 					}
-					catch (Exception exception3)
+					catch (Exception exception)
 					{
-						Exception exception2 = exception3;
-						SPSO12Message sPSO12Message2 = new SPSO12Message(exception2, SPSO12MessageSeverity.SPSO12SeverityHigh);
+						SPSO12Message sPSO12Message2 = new SPSO12Message(exception, SPSO12MessageSeverity.SPSO12SeverityHigh);
 						SPSO12Log.Error(sPSO12Message2, "SPSO12BackupManager.CleanUpForBackup() Exception", new object[0]);
 						SPSO12Log.Log(sPSO12Message2);
 					}
@@ -1199,28 +1178,25 @@ namespace ObmeLix.Agent.SPSO12
 							SPSO12Log.Debug("SPSO12BackupManager.CleanUpForBackup() Delete Directory {0}", new object[] { this.m_DirectoryName });
 							Directory.Delete(string.Concat(this.m_BackupOption.SharedFolderPath, "\\", this.m_DirectoryName), true);
 						}
-						catch (Exception exception5)
+						catch (Exception exception)
 						{
-							Exception exception4 = exception5;
-							SPSO12Message sPSO12Message3 = new SPSO12Message(exception4, SPSO12MessageSeverity.SPSO12SeverityHigh);
+							SPSO12Message sPSO12Message3 = new SPSO12Message(exception, SPSO12MessageSeverity.SPSO12SeverityHigh);
 							SPSO12Log.Error(sPSO12Message3, "SPSO12BackupManager.CleanUpForBackup() Exception", new object[0]);
 							SPSO12Log.Log(sPSO12Message3);
 						}
 					}
 				}
 			}
-			catch (SPSO12Exception sPSO12Exception1)
+			catch (SPSO12Exception sPSO12Exception)
 			{
-				SPSO12Exception sPSO12Exception = sPSO12Exception1;
 				SPSO12Message sPSO12Message4 = new SPSO12Message(sPSO12Exception);
 				SPSO12Log.Error(sPSO12Message4, "SPSO12BackupManager.CleanUpForBackup() SPSO12Exception", new object[0]);
 				SPSO12Log.Log(sPSO12Message4);
 				sPSO12CallResultInformation.AddMessage(sPSO12Message4);
 			}
-			catch (Exception exception7)
+			catch (Exception exception)
 			{
-				Exception exception6 = exception7;
-				SPSO12Message sPSO12Message5 = new SPSO12Message(exception6, SPSO12MessageSeverity.SPSO12SeverityCritical);
+				SPSO12Message sPSO12Message5 = new SPSO12Message(exception, SPSO12MessageSeverity.SPSO12SeverityCritical);
 				SPSO12Log.Error(sPSO12Message5, "SPSO12BackupManager.CleanUpForBackup() Exception", new object[0]);
 				SPSO12Log.Log(sPSO12Message5);
 				sPSO12CallResultInformation.AddMessage(sPSO12Message5);
@@ -1285,9 +1261,8 @@ namespace ObmeLix.Agent.SPSO12
 					SPSO12Log.Log(item);
 				}
 			}
-			catch (Exception exception1)
+			catch (Exception exception)
 			{
-				Exception exception = exception1;
 				SPSO12Message sPSO12Message = new SPSO12Message(exception, SPSO12MessageSeverity.SPSO12SeverityCritical);
 				SPSO12Log.Error(sPSO12Message, "SPSO12BackupManager.ISPSO12GetBackupStatus() Exception", new object[0]);
 				SPSO12Log.Log(sPSO12Message);
@@ -1323,17 +1298,15 @@ namespace ObmeLix.Agent.SPSO12
 					}
 				}
 			}
-			catch (SPSO12Exception sPSO12Exception1)
+			catch (SPSO12Exception sPSO12Exception)
 			{
-				SPSO12Exception sPSO12Exception = sPSO12Exception1;
 				SPSO12Message sPSO12Message = new SPSO12Message(sPSO12Exception);
 				SPSO12Log.Error(sPSO12Message, "SPSO12BackupManager.Abort() SPSO12Exception", new object[0]);
 				SPSO12Log.Log(sPSO12Message);
 				sPSO12CallResultInformation.AddMessage(sPSO12Message);
 			}
-			catch (Exception exception1)
+			catch (Exception exception)
 			{
-				Exception exception = exception1;
 				SPSO12Message sPSO12Message1 = new SPSO12Message(exception, SPSO12MessageSeverity.SPSO12SeverityCritical);
 				SPSO12Log.Error(sPSO12Message1, "SPSO12BackupManager.Abort() Exception", new object[0]);
 				SPSO12Log.Log(sPSO12Message1);
