@@ -423,11 +423,11 @@ namespace ObmeLix.Agent.SPSO12.DocLevel.Export
                         bool bFieldFromTemplate = false;
                         if (fieldNode != null)
                         {
-                            String extended_column = m_templateMgr.Localization.Localize("$Resources:Extended_Columns");
-                            String extended_column1 = CommonUtil.GetAttr(fieldNode, "Group");
+                            String extendedColumnsGroup = m_templateMgr.Localization.Localize("$Resources:Extended_Columns");
+                            String fieldGroup = CommonUtil.GetAttr(fieldNode, "Group");
                             // Fields whose Group equals the localized Extended_Columns name are
                             // left out of the export.
-                            if (String.Equals(extended_column, extended_column1))
+                            if (String.Equals(extendedColumnsGroup, fieldGroup))
                             {
                                 // ignore extended columns silently
                                 continue;

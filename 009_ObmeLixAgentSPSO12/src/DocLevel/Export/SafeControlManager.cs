@@ -108,25 +108,25 @@ namespace ObmeLix.Agent.SPSO12.DocLevel.Export
         /// </summary>
         protected static string GetKeyValue(string s, string k)
         {
-            int i2;
+            int segmentLength;
             string us = s.ToUpper(System.Globalization.CultureInfo.InvariantCulture);
             string uk = k.ToUpper(System.Globalization.CultureInfo.InvariantCulture);
 
             // The key is found by plain substring search, so the first match anywhere wins, even
             // inside a longer key or a value.
-            int tempOffset = us.IndexOf(uk);
-            int length;
-            if (tempOffset != -1)
+            int keyStart = us.IndexOf(uk);
+            int commaIndex;
+            if (keyStart != -1)
             {
-                i2 = 0;
-                length = us.IndexOf(",", tempOffset);
-                if (length == -1) // Last key
+                segmentLength = 0;
+                commaIndex = us.IndexOf(",", keyStart);
+                if (commaIndex == -1) // Last key
                 {
-                    i2 = us.Length - tempOffset;
+                    segmentLength = us.Length - keyStart;
                 }
                 else    // keys in middle
                 {
-                    i2 = length - tempOffset;
+                    segmentLength = commaIndex - keyStart;
                 }
             }
             else
@@ -134,12 +134,12 @@ namespace ObmeLix.Agent.SPSO12.DocLevel.Export
 
             // The search for = stays inside this key's segment, so a key with no = returns null
             // instead of taking the next key's value.
-            int valueStart = us.IndexOf("=", tempOffset, i2);
+            int valueStart = us.IndexOf("=", keyStart, segmentLength);
             if (valueStart != -1)
             {
-                // For s = "Version=1.0, Culture=x" and key Version, tempOffset is 0, i2 is 11,
+                // For s = "Version=1.0, Culture=x" and key Version, keyStart is 0, segmentLength is 11,
                 // valueStart is 7, and the result is "1.0".
-                return s.Substring(valueStart + 1, i2 - (valueStart + 1 - tempOffset)).Trim();
+                return s.Substring(valueStart + 1, segmentLength - (valueStart + 1 - keyStart)).Trim();
             }
             else
                 return null;
