@@ -586,8 +586,7 @@ namespace ObmeLix.Agent.SPSO12
             {
                 if ( sdr.Read() )
                 {
-                    DLRWeb row = ReadWebRecord( sdr );
-                    return row;
+                    return ReadWebRecord( sdr );
                 }
                 else
                     return null;
@@ -881,8 +880,7 @@ namespace ObmeLix.Agent.SPSO12
             sc.Parameters.AddWithValue( "@WebId", webId );
             sc.Parameters.AddWithValue( "@Inherited", isInherited );
 
-            SqlDataReader sdr = sc.ExecuteReader();
-            return sdr;
+            return sc.ExecuteReader();
         }
 
         /// <summary>

@@ -432,8 +432,7 @@ namespace ObmeLix.Agent.SPSO12.DocLevel.ConsistentCatalog
                 {
                     if (reader.Read())
                     {
-                        DateTime tenmblocksize = reader.GetDateTime(0);
-                        return tenmblocksize;
+                        return reader.GetDateTime(0);
                     }
                 }
             }
@@ -449,8 +448,7 @@ namespace ObmeLix.Agent.SPSO12.DocLevel.ConsistentCatalog
                 {
                     if (reader.Read())
                     {
-                        DateTime dt = reader.GetDateTime(0);
-                        return dt;
+                        return reader.GetDateTime(0);
                     }
                 }
             }
