@@ -116,7 +116,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
 
                         nodesStatus.Add(date.ToLongDateString(), backupStatus);
                     }
-                    Dictionary<string, NodeBackedupStatus> nodes1 = new Dictionary<string, NodeBackedupStatus>();
+                    Dictionary<string, NodeBackedupStatus> nodeStatusByKey = new Dictionary<string, NodeBackedupStatus>();
                     while (reader.Read())
                     {
                         DateTime date = GetDateTime(reader, "Date");
@@ -125,17 +125,17 @@ namespace ObmeLix.CommunicationFoundation.Impl
                         // different date and name pairs could in principle produce the same key.
                         string key = date.ToLongDateString() + nodename;
 
-                        NodeBackedupStatus s1;
-                        if (nodes1.ContainsKey(key))
+                        NodeBackedupStatus nodeStatus;
+                        if (nodeStatusByKey.ContainsKey(key))
                         {
-                            s1 = nodes1[key];
+                            nodeStatus = nodeStatusByKey[key];
                         }
                         else
                         {
-                            s1 = new NodeBackedupStatus();
-                            s1.NodeName = nodename;
-                            s1.Date = date;
-                            nodes1.Add(key, s1);
+                            nodeStatus = new NodeBackedupStatus();
+                            nodeStatus.NodeName = nodename;
+                            nodeStatus.Date = date;
+                            nodeStatusByKey.Add(key, nodeStatus);
                         }
                         int status = GetInt32(reader, "status");
                         switch ((JSStatusExtention)status)
@@ -144,40 +144,40 @@ namespace ObmeLix.CommunicationFoundation.Impl
                             // Incomplete flag. The two labels are swapped relative to their field
                             // names.
                             case JSStatusExtention.JJS_Incomplete:
-                                if (s1.Failed <= 0)
+                                if (nodeStatus.Failed <= 0)
                                 {
-                                    s1.Failed = 1;
+                                    nodeStatus.Failed = 1;
                                 }
                                 break;
                             case JSStatusExtention.JJS_Failed:
-                                if (s1.Incomplete <= 0)
+                                if (nodeStatus.Incomplete <= 0)
                                 {
-                                    s1.Incomplete = 1;
+                                    nodeStatus.Incomplete = 1;
                                 }
                                 break;
                             case JSStatusExtention.JJS_Complete:
-                                if (s1.Complete <= 0)
+                                if (nodeStatus.Complete <= 0)
                                 {
-                                    s1.Complete = 1;
+                                    nodeStatus.Complete = 1;
                                 }
                                 break;
                             case JSStatusExtention.JJS_Cancelled:
-                                if (s1.Cancelled <= 0)
+                                if (nodeStatus.Cancelled <= 0)
                                 {
-                                    s1.Cancelled = 1;
+                                    nodeStatus.Cancelled = 1;
                                 }
                                 break;
                             case JSStatusExtention.JJS_NotAttempted:
-                                if (s1.NotAttempted <= 0)
+                                if (nodeStatus.NotAttempted <= 0)
                                 {
-                                    s1.NotAttempted = 1;
+                                    nodeStatus.NotAttempted = 1;
                                 }
                                 break;
                             // An inactive machine is counted as failed.
                             case JSStatusExtention.MachineIsInactiveStatus:
-                                if (s1.Failed <= 0)
+                                if (nodeStatus.Failed <= 0)
                                 {
-                                    s1.Failed = 1;
+                                    nodeStatus.Failed = 1;
                                 }
                                 break;
                         }
@@ -185,45 +185,46 @@ namespace ObmeLix.CommunicationFoundation.Impl
                     reader.Close();
                     //count every day backup status
 
-                    foreach (NodeBackedupStatus s6 in nodes1.Values)
+                    foreach (NodeBackedupStatus nodeStatus in nodeStatusByKey.Values)
                     {
-                        BackupStatusDetail s9 = null;
+                        BackupStatusDetail dayStatus = null;
                         // Rows whose date has no pre-seeded day are left out of the daily totals
                         // but are still returned in nodes.
-                        if (nodesStatus.ContainsKey(s6.Date.ToLongDateString()))
+                        if (nodesStatus.ContainsKey(nodeStatus.Date.ToLongDateString()))
                         {
-                            s9 = nodesStatus[s6.Date.ToLongDateString()];
-                            s9.Complete += (s6.Complete > 0 ? 1 : 0);
-                            s9.Incomplete += (s6.Incomplete > 0 ? 1 : 0);
-                            s9.Failed += (s6.Failed > 0 ? 1 : 0);
-                            s9.Cancelled += (s6.Cancelled > 0 ? 1 : 0);
-                            s9.NotAttempted += (s6.NotAttempted > 0 ? 1 : 0);
+                            dayStatus = nodesStatus[nodeStatus.Date.ToLongDateString()];
+                            dayStatus.Complete += (nodeStatus.Complete > 0 ? 1 : 0);
+                            dayStatus.Incomplete += (nodeStatus.Incomplete > 0 ? 1 : 0);
+                            dayStatus.Failed += (nodeStatus.Failed > 0 ? 1 : 0);
+                            dayStatus.Cancelled += (nodeStatus.Cancelled > 0 ? 1 : 0);
+                            dayStatus.NotAttempted += (nodeStatus.NotAttempted > 0 ? 1 : 0);
                         }
                     }
 
-                    nodes = new NodeBackedupStatus[nodes1.Count];
-                    nodes1.Values.CopyTo(nodes, 0);
+                    nodes = new NodeBackedupStatus[nodeStatusByKey.Count];
+                    nodeStatusByKey.Values.CopyTo(nodes, 0);
                     // Dictionary enumeration order is not guaranteed, so callers should not rely
                     // on the array being sorted by date.
-                    BackupStatusDetail[] status1 = new BackupStatusDetail[nodesStatus.Count];
-                    nodesStatus.Values.CopyTo(status1, 0);
+                    BackupStatusDetail[] dailyStatus = new BackupStatusDetail[nodesStatus.Count];
+                    nodesStatus.Values.CopyTo(dailyStatus, 0);
                     conn.Close();
                     if (ctx != null)
                     {
                         ctx.Undo();
                     }
                     ASTrace.Trace(ASEvents.V000005, new object[] { MethodBase.GetCurrentMethod() });
-                    return status1;
+                    return dailyStatus;
                 }
             }
         }
 
         /// <summary>
-        /// Takes var1 as the base status and may return var2 instead. Complete always yields var2.
-        /// Cancelled yields to Incomplete. Failed yields to Incomplete or Cancelled. NotAttempted
-        /// yields to anything except Complete. Every other status returns var1 unchanged.
+        /// Takes baseStatus as the base status and may return otherStatus instead. Complete always
+        /// yields otherStatus. Cancelled yields to Incomplete. Failed yields to Incomplete or
+        /// Cancelled. NotAttempted yields to anything except Complete. Every other status returns
+        /// baseStatus unchanged.
         /// </summary>
-        JSStatusExtention GetWorseJSStatusExtention(JSStatusExtention var1, JSStatusExtention var2)
+        JSStatusExtention GetWorseJSStatusExtention(JSStatusExtention baseStatus, JSStatusExtention otherStatus)
         {
             //JJS_value		status
             //JJS_Complete	1
@@ -235,44 +236,44 @@ namespace ObmeLix.CommunicationFoundation.Impl
             //MachineIsInactiveStatus 7
             //JJS_NotAttempted 8
 
-            JSStatusExtention v = var1;
+            JSStatusExtention v = baseStatus;
             switch (v)
             {
                 case JSStatusExtention.Unknow:
-                    return var1;
+                    return baseStatus;
                 case JSStatusExtention.JJS_Complete:       //Complete
-                    return var2;
+                    return otherStatus;
                 case JSStatusExtention.JJS_Cancelled:       //Cancelled
-                    if (var2 == JSStatusExtention.JJS_Incomplete) //incomplete
+                    if (otherStatus == JSStatusExtention.JJS_Incomplete) //incomplete
                     {
-                        return var2;
+                        return otherStatus;
                     }
-                    return var1;
+                    return baseStatus;
                 case JSStatusExtention.JJS_Incomplete:       //Incomplete
-                    return var1;
+                    return baseStatus;
                 case JSStatusExtention.JJS_Failed:           //Failed
-                    if (var2 == JSStatusExtention.JJS_Incomplete || var2 == JSStatusExtention.JJS_Cancelled) // Incomplete or Cancelled
+                    if (otherStatus == JSStatusExtention.JJS_Incomplete || otherStatus == JSStatusExtention.JJS_Cancelled) // Incomplete or Cancelled
                     {
-                        return var2;
+                        return otherStatus;
                     }
-                    return var1;
+                    return baseStatus;
                 case JSStatusExtention.JJS_Running:      //Running
-                    return var1;
+                    return baseStatus;
                 case JSStatusExtention.JJS_Queued:           //Queued
-                    return var1;
+                    return baseStatus;
                 case JSStatusExtention.MachineIsInactiveStatus:      //Machine is inactive
-                    return var1;
+                    return baseStatus;
                 case JSStatusExtention.JJS_NotAttempted:            //Not attempted
-                    if (var2 == JSStatusExtention.JJS_Complete)
+                    if (otherStatus == JSStatusExtention.JJS_Complete)
                     {
-                        return var1; //Not attempted
+                        return baseStatus; //Not attempted
                     }
                     else
                     {
-                        return var2;
+                        return otherStatus;
                     }
                 default:
-                    return var1;
+                    return baseStatus;
             }
         }
 

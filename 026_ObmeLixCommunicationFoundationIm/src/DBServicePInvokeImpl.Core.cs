@@ -601,8 +601,8 @@ namespace ObmeLix.CommunicationFoundation.Impl
         {
             try
             {
-                object _temp = reader[columnName];
-                return (_temp is DBNull) ? DateTime.MinValue : Convert.ToDateTime(_temp);
+                object value = reader[columnName];
+                return (value is DBNull) ? DateTime.MinValue : Convert.ToDateTime(value);
             }
             catch (InvalidCastException ex)
             {
@@ -615,8 +615,8 @@ namespace ObmeLix.CommunicationFoundation.Impl
         {
             try
             {
-                object _temp = reader[columnName];
-                return (_temp is DBNull) ? 0 : Convert.ToInt32(_temp);
+                object value = reader[columnName];
+                return (value is DBNull) ? 0 : Convert.ToInt32(value);
             }
             catch (InvalidCastException ex)
             {
@@ -629,8 +629,8 @@ namespace ObmeLix.CommunicationFoundation.Impl
         {
             try
             {
-                object _temp = reader[columnName];
-                return (_temp is DBNull) ? 0 : Convert.ToUInt32(_temp);
+                object value = reader[columnName];
+                return (value is DBNull) ? 0 : Convert.ToUInt32(value);
             }
             catch (InvalidCastException ex)
             {
@@ -643,8 +643,8 @@ namespace ObmeLix.CommunicationFoundation.Impl
         {
             try
             {
-                object _temp = reader[columnName];
-                return (_temp is DBNull) ? (ushort)0 : Convert.ToUInt16(_temp);
+                object value = reader[columnName];
+                return (value is DBNull) ? (ushort)0 : Convert.ToUInt16(value);
             }
             catch (InvalidCastException ex)
             {
@@ -657,9 +657,9 @@ namespace ObmeLix.CommunicationFoundation.Impl
         {
             try
             {
-                object _temp = reader[columnName];
+                object value = reader[columnName];
                 // Values are trimmed, so strings made only of blanks come back empty.
-                return (_temp is DBNull) ? String.Empty : ReplaceInvalidateUnicode(Convert.ToString(_temp).Trim());
+                return (value is DBNull) ? String.Empty : ReplaceInvalidateUnicode(Convert.ToString(value).Trim());
             }
             catch (InvalidCastException ex)
             {
@@ -680,8 +680,8 @@ namespace ObmeLix.CommunicationFoundation.Impl
         {
             try
             {
-                object _temp = reader[columnName];
-                return (_temp is DBNull) ? 0 : Convert.ToInt64(_temp);
+                object value = reader[columnName];
+                return (value is DBNull) ? 0 : Convert.ToInt64(value);
             }
             catch (InvalidCastException ex)
             {
@@ -713,8 +713,8 @@ namespace ObmeLix.CommunicationFoundation.Impl
         {
             try
             {
-                object _temp = reader[columnName];
-                return (_temp is DBNull) ? 0 : Convert.ToDouble(_temp);
+                object value = reader[columnName];
+                return (value is DBNull) ? 0 : Convert.ToDouble(value);
             }
             catch (InvalidCastException ex)
             {
@@ -727,8 +727,8 @@ namespace ObmeLix.CommunicationFoundation.Impl
         {
             try
             {
-                object _temp = reader[columnName];
-                return (_temp is DBNull) ? 0 : Convert.ToDecimal(_temp);
+                object value = reader[columnName];
+                return (value is DBNull) ? 0 : Convert.ToDecimal(value);
             }
             catch (InvalidCastException ex)
             {
@@ -741,8 +741,8 @@ namespace ObmeLix.CommunicationFoundation.Impl
         {
             try
             {
-                object _temp = reader[columnName];
-                return (_temp is DBNull) ? (Int16)0 : Convert.ToInt16(_temp);
+                object value = reader[columnName];
+                return (value is DBNull) ? (Int16)0 : Convert.ToInt16(value);
             }
             catch (InvalidCastException ex)
             {

@@ -180,12 +180,12 @@ namespace ObmeLix.CommunicationFoundation.Impl
         /// </summary>
         private long ConvertSpeed(long speed)
         {
-            long speed1 = speed;
+            long convertedSpeed = speed;
             if (speed == 1073741824)
             {
-                speed1 = 1000000000;
+                convertedSpeed = 1000000000;
             }
-            return speed1;
+            return convertedSpeed;
         }
 
         public RTORPONodeDetail[] GetRTORPONodesDetail(string backupHostName, BackupMethod backupMethod, int days, MediaType mtype, NodeFilter nodeFilter, BranchParameter[] parameters)

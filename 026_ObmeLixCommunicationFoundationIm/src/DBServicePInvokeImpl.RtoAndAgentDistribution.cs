@@ -493,7 +493,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
                         cn.Open();
                         OdbcDataReader reader = cmd.ExecuteReader();
                         List<AgentDistribution> distributions = new List<AgentDistribution>();
-                        AgentDistribution gr17 = null;
+                        AgentDistribution version12Row = null;
                         while (reader.Read())
                         {
                             AgentDistribution distributionRow = new AgentDistribution();
@@ -506,17 +506,17 @@ namespace ObmeLix.CommunicationFoundation.Impl
                             }
 
                             if (distributionRow.MajorVersion == 12 && distributionRow.MinorVersion == 0)
-                            // add r16 and earlier into gr17
+                            // add r16 and earlier into version12Row
                             {
-                                if (gr17 == null)
+                                if (version12Row == null)
                                 {
-                                    gr17 = distributionRow;
-                                    gr17.Count = GetInt32(reader, "c");
-                                    distributions.Add(gr17);
+                                    version12Row = distributionRow;
+                                    version12Row.Count = GetInt32(reader, "c");
+                                    distributions.Add(version12Row);
                                 }
                                 else
                                 {
-                                    gr17.Count += GetInt32(reader, "c");
+                                    version12Row.Count += GetInt32(reader, "c");
                                 }
                             }
                             else

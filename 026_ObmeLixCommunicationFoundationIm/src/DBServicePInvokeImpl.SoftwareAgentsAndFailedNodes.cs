@@ -308,29 +308,29 @@ namespace ObmeLix.CommunicationFoundation.Impl
                 // record.
                 if ((at & AgentType.DashBoardArchive) == AgentType.DashBoardArchive)
                 {
-                    AgentInformationInternal otherItem2 = new AgentInformationInternal();
-                    otherItem2.NodeName = name;
-                    otherItem2.LastUpdatedTime = lastUpdated;
-                    otherItem2.BuildVersion = buildVersion;
-                    otherItem2.ServicePack = servicepack;
-                    otherItem2.MinorVersion = lastMinor;
-                    otherItem2.MajorVersion = lastMajor;
+                    AgentInformationInternal archiveItem = new AgentInformationInternal();
+                    archiveItem.NodeName = name;
+                    archiveItem.LastUpdatedTime = lastUpdated;
+                    archiveItem.BuildVersion = buildVersion;
+                    archiveItem.ServicePack = servicepack;
+                    archiveItem.MinorVersion = lastMinor;
+                    archiveItem.MajorVersion = lastMajor;
 
-                    result.Add(otherItem2);
-                    otherItem2.Agents = AgentType.DashBoardArchive;
+                    result.Add(archiveItem);
+                    archiveItem.Agents = AgentType.DashBoardArchive;
                 }
                 if ((at & AgentType.DashBoardRecovery) == AgentType.DashBoardRecovery)
                 {
-                    AgentInformationInternal otherItem3 = new AgentInformationInternal();
-                    otherItem3.NodeName = name;
-                    otherItem3.LastUpdatedTime = lastUpdated;
-                    otherItem3.BuildVersion = buildVersion;
-                    otherItem3.ServicePack = servicepack;
-                    otherItem3.MinorVersion = lastMinor;
-                    otherItem3.MajorVersion = lastMajor;
+                    AgentInformationInternal recoveryItem = new AgentInformationInternal();
+                    recoveryItem.NodeName = name;
+                    recoveryItem.LastUpdatedTime = lastUpdated;
+                    recoveryItem.BuildVersion = buildVersion;
+                    recoveryItem.ServicePack = servicepack;
+                    recoveryItem.MinorVersion = lastMinor;
+                    recoveryItem.MajorVersion = lastMajor;
 
-                    result.Add(otherItem3);
-                    otherItem3.Agents = AgentType.DashBoardRecovery;
+                    result.Add(recoveryItem);
+                    recoveryItem.Agents = AgentType.DashBoardRecovery;
                 }
             }
 

@@ -415,14 +415,14 @@ namespace ObmeLix.CommunicationFoundation.Impl
                             {
                                 // The name is trimmed the same way as the first entry, so the
                                 // equality test compares like with like.
-                                string temp = GetString(reader, "rhostname").Trim(); //next Item
+                                string nodeName = GetString(reader, "rhostname").Trim(); //next Item
                                 OsTypeCategory current = GetOsTypeCategoryFromOsType(GetInt32(reader, "ostype"));
 
 
                                 // A row joins the previous entry only when the name matches and
                                 // neither category is Unknown, Windows or NonWindows. Otherwise a
                                 // same-named host gets a separate entry with its own agent list.
-                                if (temp == prevNode.NodeName && current != OsTypeCategory.Unknown && current != OsTypeCategory.Windows && current != OsTypeCategory.NonWindows && 
+                                if (nodeName == prevNode.NodeName && current != OsTypeCategory.Unknown && current != OsTypeCategory.Windows && current != OsTypeCategory.NonWindows && 
                                     prevNode.OSCategory != OsTypeCategory.Unknown && prevNode.OSCategory != OsTypeCategory.Windows && prevNode.OSCategory != OsTypeCategory.NonWindows)
                                 {                                    
                                     // For EvteTo the networktype column is ignored and only the
@@ -449,7 +449,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
                                     // replaced, or they would be lost.
                                     prevNode.Agents = AgentDistributionUtil.AgentTypesToStrings(agents);
                                     prevNode = new TierNodesDetail();
-                                    prevNode.NodeName = temp;
+                                    prevNode.NodeName = nodeName;
                                     prevNode.OSCategory = GetOsTypeCategoryFromOsType(GetInt32(reader, "ostype"));
 
                                     if (prevNode.OSCategory == OsTypeCategory.EvteTo)

@@ -450,11 +450,11 @@ namespace ObmeLix.CommunicationFoundation.Impl
                                 memData.OSName = GetString(reader, "OSName");
                                 memData.ServicePack = GetString(reader, "ServicePack");
                                 memlst = new List<MemR_MemoryInfo>();
-                                var m1 = new MemR_MemoryInfo();
-                                m1.Size = GetInt32(reader, "Size");
-                                m1.Manufacturer = GetString(reader, "Manufacturer");
-                                m1.Speed = GetInt32(reader, "Speed");
-                                memlst.Add(m1);
+                                var memoryModule = new MemR_MemoryInfo();
+                                memoryModule.Size = GetInt32(reader, "Size");
+                                memoryModule.Manufacturer = GetString(reader, "Manufacturer");
+                                memoryModule.Speed = GetInt32(reader, "Speed");
+                                memlst.Add(memoryModule);
                                 lst.Add(memData);
                             }//No first read
                             else
@@ -474,21 +474,21 @@ namespace ObmeLix.CommunicationFoundation.Impl
                                     memData.OSName = GetString(reader, "OSName");
                                     memData.ServicePack = GetString(reader, "ServicePack");
                                     
-                                    var m1 = new MemR_MemoryInfo();
-                                    m1.Size = GetInt32(reader, "Size");
-                                    m1.Manufacturer = GetString(reader, "Manufacturer");
-                                    m1.Speed = GetInt32(reader, "Speed");
-                                    memlst.Add(m1);
+                                    var memoryModule = new MemR_MemoryInfo();
+                                    memoryModule.Size = GetInt32(reader, "Size");
+                                    memoryModule.Manufacturer = GetString(reader, "Manufacturer");
+                                    memoryModule.Speed = GetInt32(reader, "Speed");
+                                    memlst.Add(memoryModule);
 
                                     lst.Add(memData);
                                 }
                                 else
                                 {
-                                    var m2 = new MemR_MemoryInfo();
-                                    m2.Size = GetInt32(reader, "Size");
-                                    m2.Manufacturer = GetString(reader, "Manufacturer");
-                                    m2.Speed = GetInt32(reader, "Speed");
-                                    memlst.Add(m2);
+                                    var memoryModule = new MemR_MemoryInfo();
+                                    memoryModule.Size = GetInt32(reader, "Size");
+                                    memoryModule.Manufacturer = GetString(reader, "Manufacturer");
+                                    memoryModule.Speed = GetInt32(reader, "Speed");
+                                    memlst.Add(memoryModule);
                                 }
                             }
                         }

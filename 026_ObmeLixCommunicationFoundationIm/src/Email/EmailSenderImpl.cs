@@ -255,13 +255,13 @@ namespace ObmeLix.CommunicationFoundation.Impl.Email
         {
             string[] addrArr = addressString.Split(';');
             List<string> result = new List<string>();
-            string tmp;
+            string address;
             foreach (string item in addrArr)
             {
-                tmp = item.Trim();
-                if (tmp.Length > 0)
+                address = item.Trim();
+                if (address.Length > 0)
                 {
-                    result.Add(tmp);
+                    result.Add(address);
                 }
             }
             return result.ToArray();

@@ -72,26 +72,26 @@ namespace ObmeLix.CommunicationFoundation.Impl.SyncServiceDumpImple
                 }
                 return prefixBuffer;
             }
-            byte[] temp = null;
+            byte[] lengthBytes = null;
             long length = 0;
             if (prefix > 2)
             {
                 // Data longer than maxLength is cut to maxLength bytes; the prefix holds the cut
                 // length.
                 length = buffer.LongLength < maxLength ? buffer.LongLength : maxLength;
-                temp = BitConverter.GetBytes(length);
+                lengthBytes = BitConverter.GetBytes(length);
             }
             else
             {
                 length = buffer.Length < maxLength ? buffer.Length : maxLength;
-                temp = BitConverter.GetBytes(length);
+                lengthBytes = BitConverter.GetBytes(length);
             }
 
             // Only the low "prefix" bytes of the eight-byte length are kept, e.g. a length of 300
             // with a two-byte prefix gives 2C 01.
-            for (int i = 0; i < (temp.Length < prefix ? temp.Length : prefix); i++)
+            for (int i = 0; i < (lengthBytes.Length < prefix ? lengthBytes.Length : prefix); i++)
             {
-                prefixBuffer[i] = temp[i];
+                prefixBuffer[i] = lengthBytes[i];
             }
             byte[] rtn = new byte[prefix + length];
             Buffer.BlockCopy(prefixBuffer, 0, rtn, 0, prefixBuffer.Length);

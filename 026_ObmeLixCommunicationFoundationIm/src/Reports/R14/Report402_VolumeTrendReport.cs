@@ -207,11 +207,11 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.R14
                     // forecast, drawn in lighter shades. With fewer than two points, everything is
                     // drawn as actual so a single point is not shown as forecast.
                     bool isActual = date < entry.EndTime || spaces.Count < 2;
-                    Brush temp = isActual ? Brushes.Blue : Brushes.CornflowerBlue;
-                    Brush vlmn = isActual ? Brushes.Magenta : Brushes.Plum;
+                    Brush volumeFill = isActual ? Brushes.Blue : Brushes.CornflowerBlue;
+                    Brush spaceFill = isActual ? Brushes.Magenta : Brushes.Plum;
 
-                    seriesDataPointFillList[volumeSeries].Add(temp);
-                    seriesDataPointFillList[spaceSeries].Add(vlmn);
+                    seriesDataPointFillList[volumeSeries].Add(volumeFill);
+                    seriesDataPointFillList[spaceSeries].Add(spaceFill);
                 }
             }
 

@@ -84,8 +84,8 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.R14
 			// Filter condition
 			generator.Contents.Add("<p>" + generator.GenerateFilterDescription(filterList) + "</p>");
 			// Total size
-			string temp1 = string.Format("<b>{0}</b>&nbsp;&nbsp;{1}", WPFDashboard.BackupCapacityReport_Label_TotalSize, TotalSizeToString(totalSize));
-			generator.Contents.Add("<p>" + temp1 + "</p>");
+			string totalSizeText = string.Format("<b>{0}</b>&nbsp;&nbsp;{1}", WPFDashboard.BackupCapacityReport_Label_TotalSize, TotalSizeToString(totalSize));
+			generator.Contents.Add("<p>" + totalSizeText + "</p>");
 			
 			string sizeColName="";
 			string dateColName="";
@@ -157,9 +157,9 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.R14
 			{
 				TotalSizeinMB = 1023.99 ;
 			}
-			string temp1 = TotalSizeinMB >= 1024.0 ? (TotalSizeinMB / 1024.0).ToString("N02") : TotalSizeinMB.ToString("N02");
-			string temp2 = TotalSizeinMB >= 1024.0 ? WPFDashboard.BackupCapacityReport_Unit_TB : WPFDashboard.BackupCapacityReport_Unit_GB;
-			return string.Format("{0} {1}", temp1, temp2);
+			string size = TotalSizeinMB >= 1024.0 ? (TotalSizeinMB / 1024.0).ToString("N02") : TotalSizeinMB.ToString("N02");
+			string unit = TotalSizeinMB >= 1024.0 ? WPFDashboard.BackupCapacityReport_Unit_TB : WPFDashboard.BackupCapacityReport_Unit_GB;
+			return string.Format("{0} {1}", size, unit);
 		}
 		
 		/// <summary>
