@@ -491,7 +491,7 @@ namespace ObmeLix.Agent.SPSO12
 							if (!this.m_FarmObjectIdentifierNamePath.Path.Contains("\\") && this.m_BackupOption.BackupMethod == SPSO12BackupMethod.FullBackup)
 							{
 								SPSO12Log.Debug("SPSO12BackupManager.PrepareForBackup() Full Farm Backup, Drop the Backup Restore Catalog Xml File", new object[0]);
-								SPSO12Message sPSO12Message1 = new SPSO12Message((SPSO12MessageId)1073741825, SPSO12MessageSeverity.SPSO12SeverityInformational, (SPSO12LocalizedMessageCatalog)1073741825, new object[] { this.m_AgentHomeBackupRestoreCatalogXmlFileFullName });
+								SPSO12Message sPSO12Message1 = new SPSO12Message(SPSO12MessageId.DeleteBackupRestoreCatalogXmlFileDueToFullFarmBackup, SPSO12MessageSeverity.SPSO12SeverityInformational, SPSO12LocalizedMessageCatalog.DeleteBackupRestoreCatalogXmlFileDueToFullFarmBackup, new object[] { this.m_AgentHomeBackupRestoreCatalogXmlFileFullName });
 								SPSO12Log.Log(sPSO12Message1);
 								File.Delete(this.m_AgentHomeBackupRestoreCatalogXmlFileFullName);
 							}
@@ -532,16 +532,13 @@ namespace ObmeLix.Agent.SPSO12
 										if (!this.m_FarmObjectIdentifierNamePath.Path.Contains("\\"))
 										{
 											SPSO12Log.Debug("SPSO12BackupManager.PrepareForBackup() Full Farm Backup, Drop the Backup Restore Catalog Xml File", new object[0]);
-											SPSO12Message sPSO12Message4 = new SPSO12Message((SPSO12MessageId)1073741825, SPSO12MessageSeverity.SPSO12SeverityInformational, (SPSO12LocalizedMessageCatalog)1073741825, new object[] { this.m_AgentHomeBackupRestoreCatalogXmlFileFullName });
+											SPSO12Message sPSO12Message4 = new SPSO12Message(SPSO12MessageId.DeleteBackupRestoreCatalogXmlFileDueToFullFarmBackup, SPSO12MessageSeverity.SPSO12SeverityInformational, SPSO12LocalizedMessageCatalog.DeleteBackupRestoreCatalogXmlFileDueToFullFarmBackup, new object[] { this.m_AgentHomeBackupRestoreCatalogXmlFileFullName });
 											SPSO12Log.Log(sPSO12Message4);
 											File.Delete(this.m_AgentHomeBackupRestoreCatalogXmlFileFullName);
 										}
 										SPSO12Log.Debug("SPSO12BackupManager.PrepareForBackup(): due to no full backup record found in history file,so agent converted backup method from Differential Backup to Full Backup automatically", new object[0]);
-										unchecked
-										{
-											SPSO12Message sPSO12Message5 = new SPSO12Message((SPSO12MessageId)(-1073741806), SPSO12MessageSeverity.SPSO12SeverityHigh, (SPSO12LocalizedMessageCatalog)(-1073741806), new object[0]);
-											SPSO12Log.Log(sPSO12Message5);
-										}
+										SPSO12Message sPSO12Message5 = new SPSO12Message(SPSO12MessageId.ConvertJobMethodToFullBackup, SPSO12MessageSeverity.SPSO12SeverityHigh, SPSO12LocalizedMessageCatalog.ConvertJobMethodToFullBackup, new object[0]);
+										SPSO12Log.Log(sPSO12Message5);
 									}
 								}
 								// Every directory named by the history must exist in the shared
@@ -818,7 +815,7 @@ namespace ObmeLix.Agent.SPSO12
 					SPSO12Message sPSO12Message = new SPSO12Message(exception, SPSO12MessageSeverity.SPSO12SeverityInformational);
 					SPSO12Log.Information(sPSO12Message, "SPSO12BackupManager.RunBackup() Exception", new object[0]);
 					SPSO12Log.Log(sPSO12Message);
-					SPSO12Message sPSO12Message1 = new SPSO12Message((SPSO12MessageId)1073741826, SPSO12MessageSeverity.SPSO12SeverityInformational, (SPSO12LocalizedMessageCatalog)1073741826, new object[] { exception.Message });
+					SPSO12Message sPSO12Message1 = new SPSO12Message(SPSO12MessageId.MSAPICreateBackupRestoreFirstTimeFailAndTrySecondTime, SPSO12MessageSeverity.SPSO12SeverityInformational, SPSO12LocalizedMessageCatalog.MSAPICreateBackupRestoreFirstTimeFailAndTrySecondTime, new object[] { exception.Message });
 					SPSO12Log.Log(sPSO12Message1);
 					SPBackupRestoreConsoleObject currentlyRunning = SPBackupRestoreConsole.CurrentlyRunning;
 					if (currentlyRunning == null)

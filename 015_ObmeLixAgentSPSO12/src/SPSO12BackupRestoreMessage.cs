@@ -83,10 +83,9 @@ namespace ObmeLix.Agent.SPSO12
                      (currentPhase > SPBackupRestorePhaseType.InitializeConfiguration || currentPhase == SPBackupRestorePhaseType.MakeRemote)))
                 {
                     // Cannot be found in message file. have to write manually
-                    // message id is a magic number
-                    m_Id = unchecked((SPSO12MessageId)(-1073741812));
+                    m_Id = SPSO12MessageId.BackupRestoreObjectFailure;
                     m_Severity = SPSO12MessageSeverity.Warning;
-                    SPSO12LocalizedMessage localizedMessage = LocalizedMessageRepository.GetLocalizedMessage(unchecked((SPSO12LocalizedMessageCatalog)(-1073741812))) as SPSO12LocalizedMessage;
+                    SPSO12LocalizedMessage localizedMessage = LocalizedMessageRepository.GetLocalizedMessage(SPSO12LocalizedMessageCatalog.BackupRestoreObjectFailure) as SPSO12LocalizedMessage;
                     // Format arguments in order: item number, total items, full path, failure
                     // message. The catalog text must match this order.
                     m_Content = string.Format(localizedMessage.DebugMessage, currentItemNumber, totalItems, spBackupRestoreObject.FullPath, spBackupRestoreObject.Information.FailureMessage);
@@ -113,10 +112,9 @@ namespace ObmeLix.Agent.SPSO12
                 if (spBackupRestorePhaseType != SPBackupRestorePhaseType.Initialize)
                 {
                     // Cannot be found in message file. have to write manually
-                    // message id is a magic number
-                    m_Id = (SPSO12MessageId)(0x40000005);
+                    m_Id = SPSO12MessageId.BackupRestoreObjectPhase;
                     m_Severity = SPSO12MessageSeverity.Information;
-                    SPSO12LocalizedMessage localizedMessage = LocalizedMessageRepository.GetLocalizedMessage((SPSO12LocalizedMessageCatalog)0x40000005) as SPSO12LocalizedMessage;
+                    SPSO12LocalizedMessage localizedMessage = LocalizedMessageRepository.GetLocalizedMessage(SPSO12LocalizedMessageCatalog.BackupRestoreObjectPhase) as SPSO12LocalizedMessage;
                     // Format arguments in order: phase name, item number, total items, full path.
                     m_Content = string.Format(localizedMessage.DebugMessage, spBackupRestorePhaseType.ToString(), currentItemNumber, totalItems, spBackupRestoreObject.FullPath);
                     m_LocalizedContent = string.Format(localizedMessage.LocalizedMessage, spBackupRestorePhaseType.ToString(), currentItemNumber, totalItems, spBackupRestoreObject.FullPath);
