@@ -242,8 +242,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
 
                         }
                     }
-                    var returnValue = list.ToArray();
-                    return returnValue;
+                    return list.ToArray();
                 }
             }
             finally

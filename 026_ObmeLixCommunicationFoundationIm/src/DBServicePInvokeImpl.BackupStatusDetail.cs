@@ -236,8 +236,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
             //MachineIsInactiveStatus 7
             //JJS_NotAttempted 8
 
-            JSStatusExtention v = baseStatus;
-            switch (v)
+            switch (baseStatus)
             {
                 case JSStatusExtention.Unknow:
                     return baseStatus;

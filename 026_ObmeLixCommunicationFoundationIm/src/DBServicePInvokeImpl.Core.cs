@@ -672,8 +672,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
         {
             // The round trip through UTF-16 bytes replaces unpaired surrogates with the encoder's
             // replacement character.
-            string output = Encoding.Unicode.GetString(Encoding.Unicode.GetBytes(input));
-            return output;
+            return Encoding.Unicode.GetString(Encoding.Unicode.GetBytes(input));
         }
 
         private static long GetLong(DbDataReader reader, string columnName)

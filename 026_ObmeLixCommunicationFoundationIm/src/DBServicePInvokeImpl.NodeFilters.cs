@@ -228,8 +228,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
                 {
                     // The native call is made under the impersonated identity. Only the primary
                     // server is passed to it.
-                    int uid = (int)AuthGetLoginUserIDByServerW(primaryServer);
-                    return uid;
+                    return (int)AuthGetLoginUserIDByServerW(primaryServer);
                 }
             }
             finally
@@ -358,8 +357,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
         string GetPreferenceFolderPath()
         {
             string entryAssemblyPath = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetEntryAssembly().Location);
-            string preferencePath = System.IO.Path.Combine(entryAssemblyPath, @"Dashboard\References");
-            return preferencePath;
+            return System.IO.Path.Combine(entryAssemblyPath, @"Dashboard\References");
         }
 
         string GetPreferenceFilename(int userId)
@@ -437,8 +435,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
                         // A missing file throws here and is reported through the catch below. A
                         // user with no saved file is not given an empty result from this point.
                         streamReader = new StreamReader(prePath, System.Text.Encoding.UTF8);
-                        String preference = streamReader.ReadToEnd();
-                        return preference;
+                        return streamReader.ReadToEnd();
                     }
                     finally
                     {

@@ -49,8 +49,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.SyncServiceDumpImple
             // GetBuffer returns the whole internal buffer, which can be longer than the bytes
             // written, so readers must rely on the field count and lengths rather than the array
             // size.
-            byte[] buf = retStream.GetBuffer();
-            return buf;
+            return retStream.GetBuffer();
         }
 
         private void WriteFieldData(BigEndianBinaryWriter writer, object data)

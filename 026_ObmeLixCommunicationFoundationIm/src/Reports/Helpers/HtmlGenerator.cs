@@ -103,9 +103,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.Helpers
             }
             htmlReportTemplate.ReportContent = sbReportContent.ToString();
 
-            string page = htmlReportTemplate.ToString();
-
-            return page;
+            return htmlReportTemplate.ToString();
         }
 
         /// <summary>

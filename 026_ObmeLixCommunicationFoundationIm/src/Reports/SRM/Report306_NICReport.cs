@@ -205,9 +205,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.SRM
             // Format html
             //
             HtmlGenerator helper = new HtmlGenerator();
-            string html = helper.GenerateTableContent(columnDefList, table);
-
-            return html;
+            return helper.GenerateTableContent(columnDefList, table);
         }
 
         protected override String GetReportDescription()

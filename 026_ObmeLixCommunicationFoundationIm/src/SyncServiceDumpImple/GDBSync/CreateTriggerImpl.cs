@@ -229,8 +229,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.SyncServiceDumpImple.GDBSync
         {
             string insert = string.Format(@"CREATE TRIGGER [dbo].[{0}InsertTrigger] ON [dbo].[{0}] After INSERT AS Begin declare @tid bigint exec {1}.dbo.{2}GetAsyncSequence @val = @tid output insert into {2}EventLog(Contents, TransactionID, TableName, Operation) select N'<row'+ ", table, database, this.GetBranchPrefix(table));
             string end = string.Format(@"+ N' />', @tid, N'{0}', N'Insert' from inserted end", this.GetRealTableName(table));
-            string ret = insert + trigger + end;
-            return ret;
+            return insert + trigger + end;
         }
 
         private string GetUpdateTrigger(string database, string table, string trigger)
@@ -247,8 +246,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.SyncServiceDumpImple.GDBSync
             string insertEnd = string.Format(@"+ N' />', @tid, N'{0}' ,N'Insert' from inserted end", this.GetRealTableName(table));
             // An update is logged as a Delete of the old row followed by an Insert of the new one,
             // both under the same @tid.
-            string ret = Bigin + logPfix + trigger + deletEnd + logPfix + trigger + insertEnd;
-            return ret;
+            return Bigin + logPfix + trigger + deletEnd + logPfix + trigger + insertEnd;
         }
 
         private string GetDeleteTrigger(string database, string table, string trigger)
@@ -262,8 +260,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.SyncServiceDumpImple.GDBSync
                     insert into {2}EventLog(Contents, TransactionID, TableName, Operation)
                     select N'<row'+ ", table, database, this.GetBranchPrefix(table));
             string end = string.Format(@"+ N' />', @tid, N'{0}', N'Delete' from deleted end", this.GetRealTableName(table));
-            string ret = insert + trigger + end;
-            return ret;
+            return insert + trigger + end;
         }
 
         private bool IsColumnNoNeed(string name, string table)

@@ -110,8 +110,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.SyncServiceDumpImple.GDBSync
                     sqlCon.Open();
                     command = new SqlCommand(sqlCmd, sqlCon);
                 }
-                SqlDataReader sqlReader = command.ExecuteReader();
-                return sqlReader;
+                return command.ExecuteReader();
             }            
         }
 
