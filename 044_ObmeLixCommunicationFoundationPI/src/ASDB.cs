@@ -71,8 +71,7 @@ namespace ObmeLix.CommunicationFoundation.PInvoke.ASDB
         
         public static int GetUserAndPassword(ref CSI_ACCOUNT account)
         {
-            int ret = ASDB_GetUserAndPassword(ref account);
-            return ret;
+            return ASDB_GetUserAndPassword(ref account);
         }
 
         [DllImport(LIBRARY_NATIVE, CharSet = CharSet.Ansi, CallingConvention = CallingConvention.Cdecl)]

@@ -283,11 +283,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 }
                 dataContractBehavior.MaxItemsInObjectGraph = System.Int32.MaxValue;
 
-                // The result is held in a local before returning, but nothing is done with it in
-                // between.
-                BackupJobStatusReportDayByDay[] result = Channel.GetBackupJobStatusReportDayByDay(days, serverName, backupType, jobNamePattern, nodeFilter, parameters);
-
-                return result;
+                return Channel.GetBackupJobStatusReportDayByDay(days, serverName, backupType, jobNamePattern, nodeFilter, parameters);
             }
 
             /// <summary>

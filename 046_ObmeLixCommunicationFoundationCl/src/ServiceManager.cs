@@ -272,8 +272,7 @@ namespace ObmeLix.CommunicationFoundation.Client
 
         private static int GetUserId(DBService dbService, string primaryServer, string username)
         {
-            int userId = (int)AuthGetLoginUserIDByServerW(primaryServer);
-            return userId;
+            return (int)AuthGetLoginUserIDByServerW(primaryServer);
         }
         public static void SetDialogBoxOwner(Window dialogBox)
         {
