@@ -258,16 +258,16 @@ namespace ObmeLix.Agent.SPSO12
 		private void EnsureEnoughDiskSpace()
 		{
 			SPSO12Log.Verbose("SPSO12BackupManager.EnsureEnoughDiskSpace() Entered", new object[0]);
-			bool flag = false;
+			bool hasEnoughSpace = false;
 			try
 			{
-				ulong num = (ulong)0L;
-				ulong num1 = (ulong)0L;
-				SPBackupRestoreConsole.DiskSize(this.m_BackupOption.SharedFolderPath, out num, out num1);
-				SPSO12Log.Debug("SPSO12BackupManager.EnsureEnoughDiskSpace() Backup job need {0} bytes disk space while there is {1} bytes free disk space", new object[] { this.m_TotalDiskSizeRequired, num });
-				if (num >= this.m_TotalDiskSizeRequired)
+				ulong freeBytes = (ulong)0L;
+				ulong totalBytes = (ulong)0L;
+				SPBackupRestoreConsole.DiskSize(this.m_BackupOption.SharedFolderPath, out freeBytes, out totalBytes);
+				SPSO12Log.Debug("SPSO12BackupManager.EnsureEnoughDiskSpace() Backup job need {0} bytes disk space while there is {1} bytes free disk space", new object[] { this.m_TotalDiskSizeRequired, freeBytes });
+				if (freeBytes >= this.m_TotalDiskSizeRequired)
 				{
-					flag = true;
+					hasEnoughSpace = true;
 				}
 			}
 			catch (Exception exception)
@@ -276,7 +276,7 @@ namespace ObmeLix.Agent.SPSO12
 				SPSO12Log.Warning(sPSO12Message, "SPSO12BackupManager::EnsureEnoughDiskSpace() Exception", new object[0]);
 				SPSO12Log.Log(sPSO12Message);
 			}
-			if (!flag)
+			if (!hasEnoughSpace)
 			{
 				SPSO12Log.Debug("SPSO12BackupManager.EnsureEnoughDiskSpace() No enough free disk space on destination disk", new object[0]);
 				throw new SPSO12NoEnoughFreeDiskSpaceInDestinationException(this.m_BackupOption.SharedFolderPath);
@@ -360,37 +360,37 @@ namespace ObmeLix.Agent.SPSO12
 		/// </summary>
 		private bool IsBackupFailure(SPBackupRestoreObject spBRObject)
 		{
-			bool flag = false;
-			Queue queues = new Queue();
-			queues.Enqueue(spBRObject);
+			bool isFailure = false;
+			Queue pending = new Queue();
+			pending.Enqueue(spBRObject);
 			while (true)
 			{
-				if (queues.Count == 0)
+				if (pending.Count == 0)
 				{
 					break;
 				}
-				SPBackupRestoreObject spBackupRestoreObjects = queues.Dequeue() as SPBackupRestoreObject;
-				if (spBackupRestoreObjects.Information.IsFailure)
+				SPBackupRestoreObject current = pending.Dequeue() as SPBackupRestoreObject;
+				if (current.Information.IsFailure)
 				{
 					SPSO12Log.Debug("SPSO12RestoreManager.IsRestoreFailure() Backup Failure", new object[0]);
-					flag = true;
+					isFailure = true;
 					break;
 				}
 				else
 				{
-					Queue queues1 = new Queue();
-					foreach (SPBackupRestoreObject child in spBackupRestoreObjects.Children)
+					Queue nextPending = new Queue();
+					foreach (SPBackupRestoreObject child in current.Children)
 					{
-						queues1.Enqueue(child);
+						nextPending.Enqueue(child);
 					}
-					foreach (SPBackupRestoreObject queue in queues)
+					foreach (SPBackupRestoreObject remaining in pending)
 					{
-						queues1.Enqueue(queue);
+						nextPending.Enqueue(remaining);
 					}
-					queues = queues1;
+					pending = nextPending;
                 }
             }
-			return flag;
+			return isFailure;
 		}
 
 		/// <summary>
@@ -611,114 +611,114 @@ namespace ObmeLix.Agent.SPSO12
 			XmlDocument xmlDocument = new XmlDocument();
 			xmlDocument.Load(this.m_BackupFolderBackupRestoreCatalogXmlFileFullName);
 			string sPBackupRestoreHistoryItem = SPSO12MSAPIXmlFileDefinition.SPBackupRestoreHistoryItem;
-			XmlNode xmlNodes11 = xmlDocument.SelectSingleNode(sPBackupRestoreHistoryItem);
-			if (xmlNodes11 == null)
+			XmlNode historyListNode = xmlDocument.SelectSingleNode(sPBackupRestoreHistoryItem);
+			if (historyListNode == null)
 			{
 				throw new SPSO12BackupRestoreCatalogXmlFileFormatException(this.m_BackupFolderBackupRestoreCatalogXmlFileFullName, sPBackupRestoreHistoryItem);
 			}
-			string str19 = SPSO12MSAPIXmlFileDefinition.SPBackupRestoreHistoryItem + SPSO12CatalogDataXmlDefinition.PathDelimiter + SPSO12MSAPIXmlFileDefinition.SPHistoryObjectItem;
-			XmlNodeList xmlNodeLists = xmlDocument.SelectNodes(str19);
+			string historyObjectPath = SPSO12MSAPIXmlFileDefinition.SPBackupRestoreHistoryItem + SPSO12CatalogDataXmlDefinition.PathDelimiter + SPSO12MSAPIXmlFileDefinition.SPHistoryObjectItem;
+			XmlNodeList xmlNodeLists = xmlDocument.SelectNodes(historyObjectPath);
 			if ((xmlNodeLists == null ? true : xmlNodeLists.Count == 0))
 			{
-				throw new SPSO12BackupRestoreCatalogXmlFileFormatException(this.m_BackupFolderBackupRestoreCatalogXmlFileFullName, str19);
+				throw new SPSO12BackupRestoreCatalogXmlFileFormatException(this.m_BackupFolderBackupRestoreCatalogXmlFileFullName, historyObjectPath);
 			}
-			bool flag1 = false;
-			string str20 = string.Empty;
-			foreach (XmlNode xmlNodes12 in xmlNodeLists)
+			bool foundLargerOrEqualFull = false;
+			string blockedObject = string.Empty;
+			foreach (XmlNode historyObjectNode in xmlNodeLists)
 			{
-				string empty = string.Empty;
-				string str21 = string.Empty;
-				string empty1 = string.Empty;
-				string empty2 = string.Empty;
-				string empty3 = string.Empty;
-				string str22 = string.Empty;
-				XmlNode xmlNodes13 = null;
+				string idText = string.Empty;
+				string isBackupText = string.Empty;
+				string backupMethod = string.Empty;
+				string backupObjectNamePath = string.Empty;
+				string backupObjectId = string.Empty;
+				string failureText = string.Empty;
+				XmlNode backupMethodNode = null;
 				string sPId = SPSO12MSAPIXmlFileDefinition.SPId;
-				XmlNode xmlNodes14 = xmlNodes12.SelectSingleNode(sPId);
-				if (xmlNodes14 == null)
+				XmlNode idNode = historyObjectNode.SelectSingleNode(sPId);
+				if (idNode == null)
 				{
 					throw new SPSO12BackupRestoreCatalogXmlFileFormatException(this.m_BackupFolderBackupRestoreCatalogXmlFileFullName, sPId);
 				}
-				empty = xmlNodes14.InnerText;
-				SPSO12Log.Debug("SPSO12BackupManager.FixMicrosoftIssueOnIncorrectSPParentID() spId = {0}", new object[] { empty });
+				idText = idNode.InnerText;
+				SPSO12Log.Debug("SPSO12BackupManager.FixMicrosoftIssueOnIncorrectSPParentID() spId = {0}", new object[] { idText });
 				string sPIsBackup = SPSO12MSAPIXmlFileDefinition.SPIsBackup;
-				XmlNode xmlNodes15 = xmlNodes12.SelectSingleNode(sPIsBackup);
-				if (xmlNodes15 == null)
+				XmlNode isBackupNode = historyObjectNode.SelectSingleNode(sPIsBackup);
+				if (isBackupNode == null)
 				{
 					throw new SPSO12BackupRestoreCatalogXmlFileFormatException(this.m_BackupFolderBackupRestoreCatalogXmlFileFullName, sPIsBackup);
 				}
-				str21 = xmlNodes15.InnerText;
-				SPSO12Log.Debug("SPSO12BackupManager.FixMicrosoftIssueOnIncorrectSPParentID() spIsBackup = {0}", new object[] { str21 });
+				isBackupText = isBackupNode.InnerText;
+				SPSO12Log.Debug("SPSO12BackupManager.FixMicrosoftIssueOnIncorrectSPParentID() spIsBackup = {0}", new object[] { isBackupText });
 				// bool.Parse throws on any text other than a true or false value. That exception
 				// is not one of the two PrepareForBackup converts, so it ends up as a critical
 				// message rather than a switch to full.
-				if (bool.Parse(str21))
+				if (bool.Parse(isBackupText))
 				{
 					string sPBackupMethod = SPSO12MSAPIXmlFileDefinition.SPBackupMethod;
-					xmlNodes13 = xmlNodes12.SelectSingleNode(sPBackupMethod);
-					if (xmlNodes13 == null)
+					backupMethodNode = historyObjectNode.SelectSingleNode(sPBackupMethod);
+					if (backupMethodNode == null)
 					{
 						throw new SPSO12BackupRestoreCatalogXmlFileFormatException(this.m_BackupFolderBackupRestoreCatalogXmlFileFullName, sPBackupMethod);
 					}
-					empty1 = xmlNodes13.InnerText;
-					SPSO12Log.Debug("SPSO12BackupManager.FixMicrosoftIssueOnIncorrectSPParentID() backupMethod = {0}", new object[] { empty1 });
-					if (empty1.Equals(SPBackupMethodType.Full.ToString()))
+					backupMethod = backupMethodNode.InnerText;
+					SPSO12Log.Debug("SPSO12BackupManager.FixMicrosoftIssueOnIncorrectSPParentID() backupMethod = {0}", new object[] { backupMethod });
+					if (backupMethod.Equals(SPBackupMethodType.Full.ToString()))
 					{
 						string sPTopComponent = SPSO12MSAPIXmlFileDefinition.SPTopComponent;
-						XmlNode xmlNodes16 = xmlNodes12.SelectSingleNode(sPTopComponent);
-						if (xmlNodes16 == null)
+						XmlNode topComponentNode = historyObjectNode.SelectSingleNode(sPTopComponent);
+						if (topComponentNode == null)
 						{
 							throw new SPSO12BackupRestoreCatalogXmlFileFormatException(this.m_BackupFolderBackupRestoreCatalogXmlFileFullName, sPTopComponent);
 						}
-						empty2 = xmlNodes16.InnerText;
-						SPSO12Log.Debug("SPSO12BackupManager.FixMicrosoftIssueOnIncorrectSPParentID() backupObjectNamePath = {0}", new object[] { empty2 });
+						backupObjectNamePath = topComponentNode.InnerText;
+						SPSO12Log.Debug("SPSO12BackupManager.FixMicrosoftIssueOnIncorrectSPParentID() backupObjectNamePath = {0}", new object[] { backupObjectNamePath });
 						string sPTopComponentId = SPSO12MSAPIXmlFileDefinition.SPTopComponentId;
-						XmlNode xmlNodes17 = xmlNodes12.SelectSingleNode(sPTopComponentId);
-						if (xmlNodes17 == null)
+						XmlNode topComponentIdNode = historyObjectNode.SelectSingleNode(sPTopComponentId);
+						if (topComponentIdNode == null)
 						{
 							throw new SPSO12BackupRestoreCatalogXmlFileFormatException(this.m_BackupFolderBackupRestoreCatalogXmlFileFullName, sPTopComponentId);
 						}
-						empty3 = xmlNodes17.InnerText;
-						SPSO12Log.Debug("SPSO12BackupManager.FixMicrosoftIssueOnIncorrectSPParentID() backupObjectId = {0}", new object[] { empty3 });
+						backupObjectId = topComponentIdNode.InnerText;
+						SPSO12Log.Debug("SPSO12BackupManager.FixMicrosoftIssueOnIncorrectSPParentID() backupObjectId = {0}", new object[] { backupObjectId });
 						string sPFailure = SPSO12MSAPIXmlFileDefinition.SPFailure;
-						XmlNode xmlNodes18 = xmlNodes12.SelectSingleNode(sPFailure);
-						if (xmlNodes18 != null)
+						XmlNode failureNode = historyObjectNode.SelectSingleNode(sPFailure);
+						if (failureNode != null)
 						{
-							str22 = xmlNodes18.InnerText;
-							SPSO12Log.Debug("SPSO12BackupManager.FixMicrosoftIssueOnIncorrectSPParentID() spFailure = {0}", new object[] { str22 });
+							failureText = failureNode.InnerText;
+							SPSO12Log.Debug("SPSO12BackupManager.FixMicrosoftIssueOnIncorrectSPParentID() spFailure = {0}", new object[] { failureText });
 						}
 						// A full-backup record counts as usable when its top component id matches
 						// the target, or when the target's name path starts with the recorded top
 						// component, so the record covers the target or one of its ancestors. Only
 						// the first such record decides the outcome; the loop stops there.
-						if ((empty3.Equals(this.m_spBRObjectTarget.Id.ToString()) ? true : SPSO12FarmObjectIdentifier.StartsWith(this.m_FarmObjectIdentifierNamePath.Path, empty2)))
+						if ((backupObjectId.Equals(this.m_spBRObjectTarget.Id.ToString()) ? true : SPSO12FarmObjectIdentifier.StartsWith(this.m_FarmObjectIdentifierNamePath.Path, backupObjectNamePath)))
 						{
 							// An empty failure text means the full backup succeeded and a
 							// differential can build on it. A non-empty text names that component
 							// as the blocked object, and the method ends in a
 							// differential-restriction exception.
-							if (str22.Length == 0)
+							if (failureText.Length == 0)
 							{
-								flag1 = true;
-								SPSO12Log.Debug("SPSO12BackupManager.FixMicrosoftIssueOnIncorrectSPParentID() foundLargerOrEqualFull = {0}", new object[] { flag1 });
+								foundLargerOrEqualFull = true;
+								SPSO12Log.Debug("SPSO12BackupManager.FixMicrosoftIssueOnIncorrectSPParentID() foundLargerOrEqualFull = {0}", new object[] { foundLargerOrEqualFull });
 								break;
 							}
 							else
 							{
-								str20 = empty2;
-								SPSO12Log.Debug("SPSO12BackupManager.FixMicrosoftIssueOnIncorrectSPParentID() spFailure.Length != 0, blockedObject = {0}", new object[] { str20 });
+								blockedObject = backupObjectNamePath;
+								SPSO12Log.Debug("SPSO12BackupManager.FixMicrosoftIssueOnIncorrectSPParentID() spFailure.Length != 0, blockedObject = {0}", new object[] { blockedObject });
 								break;
 							}
 						}
-						else if (!SPSO12FarmObjectIdentifier.StartsWith(empty2, this.m_FarmObjectIdentifierNamePath.Path))
+						else if (!SPSO12FarmObjectIdentifier.StartsWith(backupObjectNamePath, this.m_FarmObjectIdentifierNamePath.Path))
 						{
-							SPSO12Log.Debug("SPSO12BackupManager.FixMicrosoftIssueOnIncorrectSPParentID() Remove SPHistoryObject Node backupObjectNamePath = {0}, backupMethod = {1}", new object[] { empty2, empty1 });
-							xmlNodes11.RemoveChild(xmlNodes12);
+							SPSO12Log.Debug("SPSO12BackupManager.FixMicrosoftIssueOnIncorrectSPParentID() Remove SPHistoryObject Node backupObjectNamePath = {0}, backupMethod = {1}", new object[] { backupObjectNamePath, backupMethod });
+							historyListNode.RemoveChild(historyObjectNode);
 						}
 						else
 						{
-							str20 = empty2;
-							SPSO12Log.Debug("SPSO12BackupManager.FixMicrosoftIssueOnIncorrectSPParentID() blockedObject = {0}", new object[] { str20 });
+							blockedObject = backupObjectNamePath;
+							SPSO12Log.Debug("SPSO12BackupManager.FixMicrosoftIssueOnIncorrectSPParentID() blockedObject = {0}", new object[] { blockedObject });
 							break;
 						}
 					}
@@ -727,9 +727,9 @@ namespace ObmeLix.Agent.SPSO12
 			// Reaching here without a usable full record throws. PrepareForBackup catches this and
 			// turns the job into a full backup. The document is saved only on success, so a
 			// rejected catalog leaves the shared-folder copy as it was copied.
-			if (!flag1)
+			if (!foundLargerOrEqualFull)
 			{
-				throw new SPSO12DifferentialRestrictionException(this.m_FarmObjectIdentifierNamePath.Path, str20);
+				throw new SPSO12DifferentialRestrictionException(this.m_FarmObjectIdentifierNamePath.Path, blockedObject);
 			}
 			else
 			{
@@ -831,9 +831,9 @@ namespace ObmeLix.Agent.SPSO12
 						SPSO12Log.Debug("SPSO12BackupManager.RunBackup() abortId = {0}", new object[] { id });
 						if (!id.Equals(Guid.Empty))
 						{
-							bool flag = SPBackupRestoreConsole.Abort(id);
-							SPSO12Log.Debug("SPSO12BackupManager.RunBackup() abortResult = {0}", new object[] { flag });
-							if (!flag)
+							bool abortResult = SPBackupRestoreConsole.Abort(id);
+							SPSO12Log.Debug("SPSO12BackupManager.RunBackup() abortResult = {0}", new object[] { abortResult });
+							if (!abortResult)
 							{
 								throw new SPSO12MSSPSAPIErrorException("Microsoft.SharePoint.Administration.Backup", "SPBackupRestoreConsole", "public static bool Abort(Guid id);");
 							}
@@ -943,20 +943,20 @@ namespace ObmeLix.Agent.SPSO12
 			xmlDocument.Load(this.m_BackupFolderBackupRestoreCatalogXmlFileFullName);
 			foreach (string changedSPId in this.m_ChangedSPIdArrayList)
 			{
-				string str = string.Concat(new string[] { SPSO12MSAPIXmlFileDefinition.SPBackupRestoreHistoryItem, SPSO12CatalogDataXmlDefinition.PathDelimiter, SPSO12MSAPIXmlFileDefinition.SPHistoryObjectItem, "[", SPSO12MSAPIXmlFileDefinition.SPId, "=\"", changedSPId, "\"]" });
-				XmlNode xmlNodes = xmlDocument.SelectSingleNode(str);
-				if (xmlNodes == null)
+				string historyObjectPath = string.Concat(new string[] { SPSO12MSAPIXmlFileDefinition.SPBackupRestoreHistoryItem, SPSO12CatalogDataXmlDefinition.PathDelimiter, SPSO12MSAPIXmlFileDefinition.SPHistoryObjectItem, "[", SPSO12MSAPIXmlFileDefinition.SPId, "=\"", changedSPId, "\"]" });
+				XmlNode historyObjectNode = xmlDocument.SelectSingleNode(historyObjectPath);
+				if (historyObjectNode == null)
 				{
-					throw new SPSO12BackupRestoreCatalogXmlFileFormatException(this.m_BackupFolderBackupRestoreCatalogXmlFileFullName, str);
+					throw new SPSO12BackupRestoreCatalogXmlFileFormatException(this.m_BackupFolderBackupRestoreCatalogXmlFileFullName, historyObjectPath);
 				}
 				string sPBackupMethod = SPSO12MSAPIXmlFileDefinition.SPBackupMethod;
-				XmlNode xmlNodes1 = xmlNodes.SelectSingleNode(sPBackupMethod);
-				if (xmlNodes1 == null)
+				XmlNode backupMethodNode = historyObjectNode.SelectSingleNode(sPBackupMethod);
+				if (backupMethodNode == null)
 				{
 					throw new SPSO12BackupRestoreCatalogXmlFileFormatException(this.m_BackupFolderBackupRestoreCatalogXmlFileFullName, sPBackupMethod);
 				}
-				xmlNodes1.InnerText = SPBackupMethodType.Full.ToString();
-				SPSO12Log.Debug("SPSO12BackupManager.MicrosoftIssueOnIncorrectSPParentIDRollback() Rollback SPHistoryObject Node spId = {0}, SPBackupMethod {1}", new object[] { changedSPId, xmlNodes1.InnerText });
+				backupMethodNode.InnerText = SPBackupMethodType.Full.ToString();
+				SPSO12Log.Debug("SPSO12BackupManager.MicrosoftIssueOnIncorrectSPParentIDRollback() Rollback SPHistoryObject Node spId = {0}, SPBackupMethod {1}", new object[] { changedSPId, backupMethodNode.InnerText });
 			}
 			xmlDocument.Save(this.m_BackupFolderBackupRestoreCatalogXmlFileFullName);
 			SPSO12Log.Verbose("SPSO12BackupManager.MicrosoftIssueOnIncorrectSPParentIDRollback() Exited", new object[0]);
@@ -971,88 +971,88 @@ namespace ObmeLix.Agent.SPSO12
 		private void UpdateBackupRestoreCatalogXmlFailure()
 		{
 			SPSO12Log.Verbose("SPSO12BackupManager.UpdateBackupRestoreCatalogXmlFailure() Entered", new object[0]);
-			bool flag = false;
+			bool changed = false;
 			XmlDocument xmlDocument = new XmlDocument();
 			xmlDocument.Load(this.m_AgentHomeBackupRestoreCatalogXmlFileFullName);
 			string sPBackupRestoreHistoryItem = SPSO12MSAPIXmlFileDefinition.SPBackupRestoreHistoryItem;
-			XmlNode xmlNodes = xmlDocument.SelectSingleNode(sPBackupRestoreHistoryItem);
-			if (xmlNodes == null)
+			XmlNode historyListNode = xmlDocument.SelectSingleNode(sPBackupRestoreHistoryItem);
+			if (historyListNode == null)
 			{
 				throw new SPSO12BackupRestoreCatalogXmlFileFormatException(this.m_BackupFolderBackupRestoreCatalogXmlFileFullName, sPBackupRestoreHistoryItem);
 			}
-			string str = SPSO12MSAPIXmlFileDefinition.SPBackupRestoreHistoryItem + SPSO12CatalogDataXmlDefinition.PathDelimiter + SPSO12MSAPIXmlFileDefinition.SPHistoryObjectItem;
-			XmlNodeList xmlNodeLists = xmlDocument.SelectNodes(str);
+			string historyObjectPath = SPSO12MSAPIXmlFileDefinition.SPBackupRestoreHistoryItem + SPSO12CatalogDataXmlDefinition.PathDelimiter + SPSO12MSAPIXmlFileDefinition.SPHistoryObjectItem;
+			XmlNodeList xmlNodeLists = xmlDocument.SelectNodes(historyObjectPath);
 			if ((xmlNodeLists == null ? true : xmlNodeLists.Count == 0))
 			{
-				throw new SPSO12BackupRestoreCatalogXmlFileFormatException(this.m_BackupFolderBackupRestoreCatalogXmlFileFullName, str);
+				throw new SPSO12BackupRestoreCatalogXmlFileFormatException(this.m_BackupFolderBackupRestoreCatalogXmlFileFullName, historyObjectPath);
 			}
-			foreach (XmlNode xmlNodes1 in xmlNodeLists)
+			foreach (XmlNode historyObjectNode in xmlNodeLists)
 			{
 				string sPId = SPSO12MSAPIXmlFileDefinition.SPId;
-				XmlNode xmlNodes2 = xmlNodes1.SelectSingleNode(sPId);
-				if (xmlNodes2 == null)
+				XmlNode idNode = historyObjectNode.SelectSingleNode(sPId);
+				if (idNode == null)
 				{
 					throw new SPSO12BackupRestoreCatalogXmlFileFormatException(this.m_BackupFolderBackupRestoreCatalogXmlFileFullName, sPId);
 				}
-				string innerText = xmlNodes2.InnerText;
-				if (innerText.Equals(this.m_BackupGuid.ToString()))
+				string idText = idNode.InnerText;
+				if (idText.Equals(this.m_BackupGuid.ToString()))
 				{
 					string sPIsBackup = SPSO12MSAPIXmlFileDefinition.SPIsBackup;
-					XmlNode xmlNodes3 = xmlNodes1.SelectSingleNode(sPIsBackup);
-					if (xmlNodes3 == null)
+					XmlNode isBackupNode = historyObjectNode.SelectSingleNode(sPIsBackup);
+					if (isBackupNode == null)
 					{
 						throw new SPSO12BackupRestoreCatalogXmlFileFormatException(this.m_BackupFolderBackupRestoreCatalogXmlFileFullName, sPIsBackup);
 					}
-					string innerText1 = xmlNodes3.InnerText;
-					if (bool.Parse(innerText1))
+					string isBackupText = isBackupNode.InnerText;
+					if (bool.Parse(isBackupText))
 					{
 						string sPBackupMethod = SPSO12MSAPIXmlFileDefinition.SPBackupMethod;
-						XmlNode xmlNodes4 = xmlNodes1.SelectSingleNode(sPBackupMethod);
-						if (xmlNodes4 == null)
+						XmlNode backupMethodNode = historyObjectNode.SelectSingleNode(sPBackupMethod);
+						if (backupMethodNode == null)
 						{
 							throw new SPSO12BackupRestoreCatalogXmlFileFormatException(this.m_BackupFolderBackupRestoreCatalogXmlFileFullName, sPBackupMethod);
 						}
-						string innerText2 = xmlNodes4.InnerText;
-						if (!innerText2.Equals(SPBackupMethodType.Full.ToString()))
+						string backupMethodText = backupMethodNode.InnerText;
+						if (!backupMethodText.Equals(SPBackupMethodType.Full.ToString()))
 						{
 							throw new SPSO12BackupRestoreCatalogXmlFileFormatException(this.m_BackupFolderBackupRestoreCatalogXmlFileFullName, sPBackupMethod);
 						}
 						string sPFailure = SPSO12MSAPIXmlFileDefinition.SPFailure;
-						XmlNode xmlNodes5 = xmlNodes1.SelectSingleNode(sPFailure);
-						if (xmlNodes5 == null)
+						XmlNode failureNode = historyObjectNode.SelectSingleNode(sPFailure);
+						if (failureNode == null)
 						{
-							XmlNode xmlNodes6 = xmlDocument.CreateElement(SPSO12MSAPIXmlFileDefinition.SPFailure);
-							xmlNodes6.InnerText = SPSO12Defines.CustomizedSPHistoryObjectNodeFailure;
-							xmlNodes1.AppendChild(xmlNodes6);
-							flag = true;
+							XmlNode newFailureNode = xmlDocument.CreateElement(SPSO12MSAPIXmlFileDefinition.SPFailure);
+							newFailureNode.InnerText = SPSO12Defines.CustomizedSPHistoryObjectNodeFailure;
+							historyObjectNode.AppendChild(newFailureNode);
+							changed = true;
 						}
 						else
 						{
-							string innerText3 = xmlNodes5.InnerText;
-							if (string.IsNullOrEmpty(innerText3))
+							string failureText = failureNode.InnerText;
+							if (string.IsNullOrEmpty(failureText))
 							{
-								xmlNodes5.InnerText = SPSO12Defines.CustomizedSPHistoryObjectNodeFailure;
-								flag = true;
+								failureNode.InnerText = SPSO12Defines.CustomizedSPHistoryObjectNodeFailure;
+								changed = true;
 							}
 						}
 						string sPErrorCount = SPSO12MSAPIXmlFileDefinition.SPErrorCount;
-						XmlNode xmlNodes7 = xmlNodes1.SelectSingleNode(sPErrorCount);
-						if (xmlNodes7 == null)
+						XmlNode errorCountNode = historyObjectNode.SelectSingleNode(sPErrorCount);
+						if (errorCountNode == null)
 						{
 							throw new SPSO12BackupRestoreCatalogXmlFileFormatException(this.m_BackupFolderBackupRestoreCatalogXmlFileFullName, sPErrorCount);
 						}
-						string innerText4 = xmlNodes7.InnerText;
+						string errorCountText = errorCountNode.InnerText;
 						// An error count of 0 or empty would still read as a clean run, so it is
 						// raised to the customized value.
-						if (string.IsNullOrEmpty(innerText4) || innerText4.Equals("0"))
+						if (string.IsNullOrEmpty(errorCountText) || errorCountText.Equals("0"))
 						{
-							xmlNodes7.InnerText = SPSO12Defines.CustomizedSPHistoryObjectNodeErrorCount.ToString();
-							flag = true;
+							errorCountNode.InnerText = SPSO12Defines.CustomizedSPHistoryObjectNodeErrorCount.ToString();
+							changed = true;
 						}
 					}
 				}
 			}
-			if (flag)
+			if (changed)
 			{
 				xmlDocument.Save(this.m_AgentHomeBackupRestoreCatalogXmlFileFullName);
 			}
@@ -1113,12 +1113,12 @@ namespace ObmeLix.Agent.SPSO12
 						streamReader = new StreamReader(string.Concat(new string[] { this.m_BackupOption.SharedFolderPath, "\\", this.m_DirectoryName, "\\", SPSO12MSAPIXmlFileDefinition.BackupLogFileName }));
 						while (true)
 						{
-							string str = streamReader.ReadLine();
-							if (str == null)
+							string line = streamReader.ReadLine();
+							if (line == null)
 							{
 								break;
 							}
-							SPSO12Log.Debug("SPSO12BackupManager.CleanUpForBackup() MSAPI Log: {0}", new object[] { str });
+							SPSO12Log.Debug("SPSO12BackupManager.CleanUpForBackup() MSAPI Log: {0}", new object[] { line });
 						}
 					}
 					catch (SPSO12BackupRestoreCatalogXmlFileFormatException sPSO12BackupRestoreCatalogXmlFileFormatException)
