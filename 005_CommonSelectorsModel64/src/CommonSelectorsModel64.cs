@@ -22,18 +22,18 @@ namespace CommonSelectorsModel64
         public _ISelectorEvents_ExpandPathEventHandler m_ExpandPathDelegate;
         public int m_dwCookie;
 
-        public void ExpandPath(string A_1, out string A_2)
+        public void ExpandPath(string path, out string expandedPath)
         {
             if (m_ExpandPathDelegate != null)
             {
                 // The handler must assign expandedPath; whatever it sets is marshalled back to the
                 // native source as a BSTR.
-                m_ExpandPathDelegate(A_1, out A_2);
+                m_ExpandPathDelegate(path, out expandedPath);
                 return;
             }
             // With no handler attached, the native caller receives a null BSTR as the expanded
             // path rather than an unassigned out value.
-            A_2 = null;
+            expandedPath = null;
         }
 
         /// <summary>

@@ -17,8 +17,8 @@ namespace CommonSelectorsModel64
 
             private void Init()
             {
-                IConnectionPoint a = null;
-                Guid b = new Guid(new byte[]
+                IConnectionPoint connectionPoint = null;
+                Guid eventsIid = new Guid(new byte[]
 			{
 				121,
 				110,
@@ -37,12 +37,12 @@ namespace CommonSelectorsModel64
 				222,
 				230
 			});
-                this.m_ConnectionPointContainer.FindConnectionPoint(ref b, out a);
-                this.m_ConnectionPoint = (IConnectionPoint)a;
+                this.m_ConnectionPointContainer.FindConnectionPoint(ref eventsIid, out connectionPoint);
+                this.m_ConnectionPoint = (IConnectionPoint)connectionPoint;
                 this.m_aEventSinkHelpers = new ArrayList();
             }
 
-            public void add_ExpandPath(_ISelectorEvents_ExpandPathEventHandler A_1)
+            public void add_ExpandPath(_ISelectorEvents_ExpandPathEventHandler handler)
             {
                 // Locking on this keeps add and remove from racing on the sink list and connection
                 // point.
@@ -56,15 +56,15 @@ namespace CommonSelectorsModel64
                         // add after the last handler was removed.
                         this.Init();
                     }
-                    _ISelectorEvents_SinkHelper _ISelectorEvents_SinkHelper = new _ISelectorEvents_SinkHelper();
+                    _ISelectorEvents_SinkHelper sinkHelper = new _ISelectorEvents_SinkHelper();
                     int dwCookie = 0;
                     // Every add gets its own sink and cookie, so adding the same handler twice
                     // means it must be removed twice.
-                    this.m_ConnectionPoint.Advise(_ISelectorEvents_SinkHelper, out dwCookie);
+                    this.m_ConnectionPoint.Advise(sinkHelper, out dwCookie);
                     // The cookie is stored so that Unadvise can detach exactly this sink.
-                    _ISelectorEvents_SinkHelper.m_dwCookie = dwCookie;
-                    _ISelectorEvents_SinkHelper.m_ExpandPathDelegate = A_1;
-                    this.m_aEventSinkHelpers.Add(_ISelectorEvents_SinkHelper);
+                    sinkHelper.m_dwCookie = dwCookie;
+                    sinkHelper.m_ExpandPathDelegate = handler;
+                    this.m_aEventSinkHelpers.Add(sinkHelper);
                 }
                 finally
                 {
@@ -72,7 +72,7 @@ namespace CommonSelectorsModel64
                 }
             }
 
-            public void remove_ExpandPath(_ISelectorEvents_ExpandPathEventHandler A_1)
+            public void remove_ExpandPath(_ISelectorEvents_ExpandPathEventHandler handler)
             {
                 Monitor.Enter(this);
                 try
@@ -87,14 +87,14 @@ namespace CommonSelectorsModel64
                         {
                             do
                             {
-                                _ISelectorEvents_SinkHelper _ISelectorEvents_SinkHelper = (_ISelectorEvents_SinkHelper)this.m_aEventSinkHelpers[i];
+                                _ISelectorEvents_SinkHelper sinkHelper = (_ISelectorEvents_SinkHelper)this.m_aEventSinkHelpers[i];
                                 // Delegates are matched by Equals, so a handler that was never
                                 // added is ignored.
-                                bool flag3 = _ISelectorEvents_SinkHelper.m_ExpandPathDelegate != null && _ISelectorEvents_SinkHelper.m_ExpandPathDelegate.Equals(A_1);
+                                bool flag3 = sinkHelper.m_ExpandPathDelegate != null && sinkHelper.m_ExpandPathDelegate.Equals(handler);
                                 if (flag3)
                                 {
                                     this.m_aEventSinkHelpers.RemoveAt(i);
-                                    this.m_ConnectionPoint.Unadvise(_ISelectorEvents_SinkHelper.m_dwCookie);
+                                    this.m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
                                     // count was taken before RemoveAt, so count <= 1 means the
                                     // list is now empty. Releasing the connection point and
                                     // nulling the list makes the next add run Init again.
@@ -121,10 +121,10 @@ namespace CommonSelectorsModel64
                 }
             }
 
-            public _ISelectorEvents_EventProvider(object A_1)
+            public _ISelectorEvents_EventProvider(object eventSource)
             {
                 // The cast throws if the object does not implement IConnectionPointContainer.
-                this.m_ConnectionPointContainer = (IConnectionPointContainer)A_1;
+                this.m_ConnectionPointContainer = (IConnectionPointContainer)eventSource;
             }
 
             public void Dispose()

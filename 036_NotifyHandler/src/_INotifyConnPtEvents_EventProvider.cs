@@ -41,16 +41,16 @@ namespace NotifyHandler
                 {
                     this.Init();
                 }
-                _INotifyConnPtEvents_SinkHelper _sinkHelper = new _INotifyConnPtEvents_SinkHelper();
+                _INotifyConnPtEvents_SinkHelper sinkHelper = new _INotifyConnPtEvents_SinkHelper();
                 int pdwCookie = 0;
                 // The cookie is stored before the delegate. A callback arriving in between finds a
                 // null delegate in the sink and is dropped.
-                this.m_ConnectionPoint.Advise(_sinkHelper, out pdwCookie);
-                _sinkHelper.m_dwCookie = pdwCookie;
-                _sinkHelper.m_NotifyEventDelegate = value;
+                this.m_ConnectionPoint.Advise(sinkHelper, out pdwCookie);
+                sinkHelper.m_dwCookie = pdwCookie;
+                sinkHelper.m_NotifyEventDelegate = value;
                 // If Advise throws, the helper is never added, so the list holds only advised
                 // sinks.
-                this.m_aEventSinkHelpers.Add(_sinkHelper);
+                this.m_aEventSinkHelpers.Add(sinkHelper);
             }
 
             [MethodImpl(MethodImplOptions.Synchronized)]
@@ -97,12 +97,12 @@ namespace NotifyHandler
         }
 
         /// <summary>
-        /// The cast performs a QueryInterface and throws InvalidCastException if A_1 is not a
+        /// The cast performs a QueryInterface and throws InvalidCastException if eventSource is not a
         /// connection point container.
         /// </summary>
-        public _INotifyConnPtEvents_EventProvider([In] object A_1)
+        public _INotifyConnPtEvents_EventProvider([In] object eventSource)
         {
-            this.m_ConnectionPointContainer = (IConnectionPointContainer) A_1;
+            this.m_ConnectionPointContainer = (IConnectionPointContainer) eventSource;
         }
 
         public void Dispose()

@@ -17,12 +17,12 @@ namespace NotifyHandler
         /// </summary>
         public int m_dwCookie;
 
-        public void NotifyEvent([In] string A_1, [In] ePQ_NOTIFY_TYPE A_2, [In] ePQ_NOTIFY_PRIORITY A_3, [In] uint A_4, [In] string A_5, [In] string A_6, [In] System.DateTime A_7)
+        public void NotifyEvent([In] string Application, [In] ePQ_NOTIFY_TYPE Type, [In] ePQ_NOTIFY_PRIORITY Priority, [In] uint Code, [In] string Description, [In] string Source, [In] System.DateTime TimeStamp)
         {
             // Events arriving before a delegate is attached are silently dropped.
             if (this.m_NotifyEventDelegate != null)
             {
-                this.m_NotifyEventDelegate(A_1, A_2, A_3, A_4, A_5, A_6, A_7);
+                this.m_NotifyEventDelegate(Application, Type, Priority, Code, Description, Source, TimeStamp);
                 return;
             }
         }

@@ -14,16 +14,16 @@ namespace SreAPICom {
         /// </summary>
         public int m_dwCookie;
         /// <summary>
-        /// Signature must match _ISreAPIEvents exactly, with A_3 as ref, or the interface dispatch
-        /// will not bind. A_3 comes in by reference, so whatever the handler writes is what the
+        /// Signature must match _ISreAPIEvents exactly, with dwMsgRet as ref, or the interface dispatch
+        /// will not bind. dwMsgRet comes in by reference, so whatever the handler writes is what the
         /// library reads back.
         /// </summary>
-        public void API(uint A_1, object A_2, ref uint A_3) {
+        public void API(uint msgId, object pIData, ref uint dwMsgRet) {
             if ((this.m_APIDelegate != null)) {
-                // The handler receives A_3 as out, so it has to assign a value before it returns.
+                // The handler receives dwMsgRet as out, so it has to assign a value before it returns.
                 // That value replaces whatever the library passed in.
-                this.m_APIDelegate(A_1, A_2, out A_3);
-                // If no handler is set, A_3 is left holding the library's own value, because the
+                this.m_APIDelegate(msgId, pIData, out dwMsgRet);
+                // If no handler is set, dwMsgRet is left holding the library's own value, because the
                 // parameter is ref and nothing writes to it.
                 return;
             }
