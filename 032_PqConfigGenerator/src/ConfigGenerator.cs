@@ -21,7 +21,7 @@ namespace PqConfigGenerator {
 
 
 		private bool ReadXmlVariables(string xmlVariablesFile, ref ListDictionary configVariables) {
-			ConfigVariable tempVariable = new ConfigVariable();
+			ConfigVariable currentVariable = new ConfigVariable();
 			string variableValue = null;
 			bool blnRoot = false;
 			XmlTextReader xmlReader = null;
@@ -31,7 +31,7 @@ namespace PqConfigGenerator {
 				while (xmlReader.Read()) {
 					switch (xmlReader.NodeType) {
 						case (XmlNodeType.Element): {
-							tempVariable.mVariableName = xmlReader.Name;
+							currentVariable.mVariableName = xmlReader.Name;
 							// Only the first element may lack attributes. Any later element
 							// without them fails the read.
 							if (!xmlReader.HasAttributes) {
@@ -75,7 +75,7 @@ namespace PqConfigGenerator {
 									default:
 										return false;
 								}
-								if (!UpdateVariable(ref tempVariable, newSimpleSettings, blnType, blnIncrement, blnTotalInGroup))
+								if (!UpdateVariable(ref currentVariable, newSimpleSettings, blnType, blnIncrement, blnTotalInGroup))
 									return false;
 							}
 							blnRoot = true;
@@ -87,10 +87,10 @@ namespace PqConfigGenerator {
 							// Keys match only when name, type, Increment and TotalInGroup are all
 							// equal, so such a duplicate makes Add throw. The same name with other
 							// settings is kept, but only the first one fills the tag.
-							configVariables.Add(tempVariable, realValue);
+							configVariables.Add(currentVariable, realValue);
 							// The variable is reset only after a text node. An element with no
 							// text passes its settings on to the next element.
-							tempVariable = new ConfigVariable();
+							currentVariable = new ConfigVariable();
 							variableValue = null;
 							break;
 						}
@@ -125,22 +125,22 @@ namespace PqConfigGenerator {
 			try {
 				streamReader = new StreamReader(genericConfig);
 				streamWriter = new StreamWriter (specificConfig, false);
-				string tempString = null;
+				string line = null;
 				ListDictionary changedVariables = new ListDictionary();  // Temporarily store config variable info
 				bool blnChange = ChangeVariables(currentFileNumber, configVariables, ref changedVariables);
 				if (!blnChange)
 					return false;
-				while ((tempString = streamReader.ReadLine()) != null) { // Read the generic config
+				while ((line = streamReader.ReadLine()) != null) { // Read the generic config
 					foreach (DictionaryEntry currentEntry in changedVariables) { // For every available variable
-						ConfigVariable tempConfigVariable = (ConfigVariable) currentEntry.Key;
+						ConfigVariable variable = (ConfigVariable) currentEntry.Key;
 						// Variables are applied in XML order to the line as it has been changed so
 						// far. A value that holds a later variable's tag gets that tag replaced
 						// too.
-						string strNew = tempString.Replace("<"+tempConfigVariable.mVariableName+"/>", (string)currentEntry.Value); // Replace it in the generic config line
-						if (strNew != tempString)
-							tempString = strNew;
+						string replacedLine = line.Replace("<"+variable.mVariableName+"/>", (string)currentEntry.Value); // Replace it in the generic config line
+						if (replacedLine != line)
+							line = replacedLine;
 					} // foreach TempCell
-					streamWriter.WriteLine(tempString); // Write the finally modified sentence to the specific config file
+					streamWriter.WriteLine(line); // Write the finally modified sentence to the specific config file
 				} // while != emptystring
 			} catch (Exception e) {
 				throw e;
@@ -201,41 +201,41 @@ namespace PqConfigGenerator {
 		// This will compute the values of the variables for the current file, based on the file number and the group the variable belongs to
 		private bool ChangeVariables(int currentFileNumber, ListDictionary variables, ref ListDictionary changedVariables) { // Change variables
 			foreach (DictionaryEntry currentEntry in variables) { // For every available variable
-				ConfigVariable tempVariable = (ConfigVariable) currentEntry.Key;
+				ConfigVariable variable = (ConfigVariable) currentEntry.Key;
 				int currentGroupNumber = 1;  
 			
 				// Case: Group is defined
 				bool blnGroupDefined = false;
 				// A TotalInGroup of 0 is treated the same as an unset one, so it never divides by
 				// zero.
-				if (tempVariable.mTotalInGroup != -1 && tempVariable.mTotalInGroup != 0) { // -1 means not defined in the XML config file
+				if (variable.mTotalInGroup != -1 && variable.mTotalInGroup != 0) { // -1 means not defined in the XML config file
 					Trace.Assert(currentFileNumber != 0, "currentFileNumber is zero");
 					// Group numbers start at 1. With TotalInGroup 20, files 1 to 20 are group 1
 					// and file 21 is group 2, because (21 - 1) / 20 + 1 = 2.
-					currentGroupNumber = ((currentFileNumber - 1) / tempVariable.mTotalInGroup);
+					currentGroupNumber = ((currentFileNumber - 1) / variable.mTotalInGroup);
 					currentGroupNumber++; // These two lines are to name the first file as config0001 and not config0000 - likewise for group too
 					blnGroupDefined = true;
 				}
 				Trace.Assert(currentGroupNumber != 0, "currentGroupNumber is zero"); 
-				int tempGroup = currentGroupNumber - 1; // Cause we are using tempgroup + 1 for naming the files
+				int groupIndex = currentGroupNumber - 1; // Cause we are using groupIndex + 1 for naming the files
 				string variableValue = (string)currentEntry.Value;
 				// 0 and -1 both mean "keep the value", so -1 cannot be used as a real step of
 				// minus one.
-				if (tempVariable.mIncrement != -1 && tempVariable.mIncrement != 0) { // -1 means not defined in the XML config file
+				if (variable.mIncrement != -1 && variable.mIncrement != 0) { // -1 means not defined in the XML config file
 					// With a group, every file of the group gets the same step count. Group 2 is
 					// stepped once, so 100 with Increment 10 gives 110.
-					int increment = tempGroup;
+					int increment = groupIndex;
 					if (!blnGroupDefined) { // eg: seed1 =1, seed2 = 2 seed3 = 3 ...
 						Trace.Assert(currentFileNumber != 0, "currentFileNumber is zero");
 						// Without a group each file steps once, and file 1 keeps the value read
 						// from XML. A seed of 5 with Increment 1 gives 7 in file 3.
 						increment = currentFileNumber - 1;
 					} // In case Group is defined, all files of a group share the same value
-					switch(tempVariable.mType) { // Change variable value
+					switch(variable.mType) { // Change variable value
 						case VariableType.Value :
                         {
                             double dVariableValue = Convert.ToDouble(currentEntry.Value);
-                            dVariableValue = dVariableValue + (increment*tempVariable.mIncrement);
+                            dVariableValue = dVariableValue + (increment*variable.mIncrement);
                             // Convert.ToString formats with the current culture.
                             variableValue = Convert.ToString(dVariableValue);
                             break;
@@ -249,7 +249,7 @@ namespace PqConfigGenerator {
                             DateTime dVariableValue = Convert.ToDateTime(currentEntry.Value);
                             // For dates the Increment counts seconds. Increment 3600 in group 3
                             // adds 7200 seconds.
-                            dVariableValue = dVariableValue.AddSeconds(increment * tempVariable.mIncrement);
+                            dVariableValue = dVariableValue.AddSeconds(increment * variable.mIncrement);
                             variableValue = Convert.ToString(dVariableValue);
                             break;
                         }
@@ -257,7 +257,7 @@ namespace PqConfigGenerator {
 							return false;
 					}
 				}
-				changedVariables.Add(tempVariable, variableValue);
+				changedVariables.Add(variable, variableValue);
 			}
 			return true;
 		}

@@ -488,13 +488,13 @@ namespace DalvaVik
                 // The response is decoded as UTF-8, keeping characters split across reads intact.
                 Decoder decoder = encoding.GetDecoder();
                 char[] chars = new char[encoding.GetMaxCharCount(BufferSize)];
-                string str = new string(chars, 0, decoder.GetChars(read, 0, bytes, chars, 0));
-                responeString.Append(str);
+                string firstChunk = new string(chars, 0, decoder.GetChars(read, 0, bytes, chars, 0));
+                responeString.Append(firstChunk);
                 while (bytes > 0)
                 {
                     bytes = ReceiveStream.Read(read, 0, read.Length);
-                    string str1 = new string(chars, 0, decoder.GetChars(read, 0, bytes, chars, 0));
-                    responeString.Append(str1);
+                    string chunk = new string(chars, 0, decoder.GetChars(read, 0, bytes, chars, 0));
+                    responeString.Append(chunk);
                 }
                 ReceiveStream.Close();
                 if (response.StatusCode != HttpStatusCode.OK)

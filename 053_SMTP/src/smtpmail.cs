@@ -46,40 +46,40 @@ namespace SMTP
         //get file paths for settings ini and SMTP.LOG
         private void GetAPMFilePaths()
         {
-            string m_AssemblyPath = System.Reflection.Assembly.GetExecutingAssembly().Location;
+            string assemblyPath = System.Reflection.Assembly.GetExecutingAssembly().Location;
 
             // The folder is everything before the last directory separator in the assembly's path.
             // Both SMTP.LOG and APMSettings.INI live in that folder.
-            int WordCount = m_AssemblyPath.LastIndexOf(Path.DirectorySeparatorChar);
-            string Asspath;
-            Asspath = m_AssemblyPath.Substring(0, WordCount);
+            int lastSeparatorIndex = assemblyPath.LastIndexOf(Path.DirectorySeparatorChar);
+            string assemblyFolder;
+            assemblyFolder = assemblyPath.Substring(0, lastSeparatorIndex);
 
-            Console.WriteLine(Asspath);
+            Console.WriteLine(assemblyFolder);
 
-            m_SMTPLog = Path.Combine(Asspath, "SMTP.LOG");
+            m_SMTPLog = Path.Combine(assemblyFolder, "SMTP.LOG");
             Console.WriteLine(m_SMTPLog);
-            m_INIFilePath = Asspath + "\\APMSettings.INI";
+            m_INIFilePath = assemblyFolder + "\\APMSettings.INI";
             
         }
 
         #region Debug trace logging
         private void TRACELOG(string line)
         {
-            string MyDateString = DateTime.Now.ToString("dd/MM/yyyy - hh:mm:ss");
-            StreamWriter L_sw = null;
+            string timeStamp = DateTime.Now.ToString("dd/MM/yyyy - hh:mm:ss");
+            StreamWriter logWriter = null;
 
             try
             {
                 // The log is opened in append mode and closed after each line. An I/O error here
                 // propagates even out of the catch blocks below.
-                L_sw = new StreamWriter(m_SMTPLog, true);
+                logWriter = new StreamWriter(m_SMTPLog, true);
                 // Add some text to the file.
-                L_sw.WriteLine(MyDateString + " " + line);
+                logWriter.WriteLine(timeStamp + " " + line);
             }
             finally
             {
-                if (L_sw != null)
-                    L_sw.Close();
+                if (logWriter != null)
+                    logWriter.Close();
             }
         }
         #endregion
@@ -157,14 +157,14 @@ namespace SMTP
                 // A null list throws a NullReferenceException, which the general catch logs.
                 if (attachemntlist.Length != 0)
                 {
-                    string[] Attachemnt = attachemntlist.Split(new char[] { ';' });
-                    foreach (string arrtach in Attachemnt)
+                    string[] attachmentPaths = attachemntlist.Split(new char[] { ';' });
+                    foreach (string attachmentPath in attachmentPaths)
                     {
-                        if (arrtach.Length > 0)
+                        if (attachmentPath.Length > 0)
                         {
                             // Attachment opens the file right away, so a missing path throws here,
                             // before anything is sent.
-                            WriteMailObj.Attachments.Add(new Attachment(arrtach));
+                            WriteMailObj.Attachments.Add(new Attachment(attachmentPath));
                         }
                     }
                 }

@@ -42,7 +42,7 @@ namespace Quest.Spotlight.LinqDelegate
             object[][] ret = null;
             // Columns 3+4, 5+6 and 7+8 are read and write pairs summed together; the last two
             // output columns repeat the 5+6 and 7+8 totals.
-            var x = from rowArray in data 
+            var rows = from rowArray in data 
                             select new { rowArray, fileTypeName = ToString(rowArray[0]) } into s 
                             where s.fileTypeName != "Data File" 
                             group s.rowArray by (s.fileTypeName) into fileTypeNames 
@@ -50,7 +50,7 @@ namespace Quest.Spotlight.LinqDelegate
 
             // Takes read-side columns 3, 5, 7, 9 and 10; yields one row only when any "Data File"
             // row exists.
-            var y = from rowArray in data 
+            var dataFileReadRows = from rowArray in data 
                             select new { rowArray, fileTypeName = ToString(rowArray[0]) } into s 
                             where s.fileTypeName == "Data File" 
                             group s.rowArray by (s.fileTypeName) into fileTypeNames 
@@ -58,7 +58,7 @@ namespace Quest.Spotlight.LinqDelegate
 
             // Write-side row reuses columns 6 and 8 for its last two values, matching the shape of
             // the non-data rows.
-            var z = from rowArray in data 
+            var dataFileWriteRows = from rowArray in data 
                             select new { rowArray, fileTypeName = ToString(rowArray[0]) } into s 
                             where s.fileTypeName == "Data File" 
                             group s.rowArray by (s.fileTypeName) into fileTypeNames 
@@ -66,8 +66,8 @@ namespace Quest.Spotlight.LinqDelegate
 
             // Union compares the new object arrays by reference, so no rows are merged; sorting on
             // column 0 puts the two data file rows among the other types alphabetically.
-            x = x.Union(y).Union(z).OrderBy(ra => ra[0]);
-            ret = x.ToArray();
+            rows = rows.Union(dataFileReadRows).Union(dataFileWriteRows).OrderBy(ra => ra[0]);
+            ret = rows.ToArray();
             return ret;
         }
     }

@@ -169,9 +169,9 @@ namespace LorsaNex
 								throw new ApplicationException("Don't specify multiple encryption keys");
 							}
 							setKey = true;
-							using (Stream s1 = new FileStream(EPOApp.ExpandFileName(GetNextArg()), FileMode.Open, FileAccess.Read, FileShare.Read))
+							using (Stream keyStream = new FileStream(EPOApp.ExpandFileName(GetNextArg()), FileMode.Open, FileAccess.Read, FileShare.Read))
 							{
-								connectionEncryptionKey = EPO.Framework.Messaging.Encryption.Configuration.ReadKeyFromStream(s1, null);
+								connectionEncryptionKey = EPO.Framework.Messaging.Encryption.Configuration.ReadKeyFromStream(keyStream, null);
 							}
 							break;
 
@@ -255,9 +255,9 @@ namespace LorsaNex
 						fn = EPOApp.ExpandFileName(fn);
 
 						// FileMode.Create overwrites any file that already has this name.
-						using(Stream s1 = new FileStream(fn, FileMode.Create, FileAccess.Write, FileShare.None))
+						using(Stream keyStream = new FileStream(fn, FileMode.Create, FileAccess.Write, FileShare.None))
 						{
-							EPO.Framework.Messaging.Encryption.Configuration.WriteKeyToStream(s1, null, connectionEncryptionKey);
+							EPO.Framework.Messaging.Encryption.Configuration.WriteKeyToStream(keyStream, null, connectionEncryptionKey);
 						}
 
 						Output.WriteLine("Network key stored in file: {0}", fn);
