@@ -197,7 +197,7 @@ namespace DalvaVik
             return searchDepthArray.Length;
         }
 
-        // Bug 23492: Take parameter useTempAssetId to reverside to cloud or avoid.
+        // useTempAssetId chooses whether the cloud search returns the temporary asset ID or the asset ID.
         private String SearchObjName(string objNameWithPrefix, bool useTempAssetId)
         {
             string sAssetID = null;
