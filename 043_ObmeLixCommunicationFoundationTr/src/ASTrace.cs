@@ -130,10 +130,10 @@ namespace ObmeLix.CommunicationFoundation.Trace
             string nodeName,
             string nodeValue)
         {
-            XmlNode n = xmlDoc.CreateElement(nodeName);
-            n.InnerText = nodeValue;
-            xmlParent.AppendChild(n);
-            return n;
+            XmlNode node = xmlDoc.CreateElement(nodeName);
+            node.InnerText = nodeValue;
+            xmlParent.AppendChild(node);
+            return node;
         }
 
         /// <summary>
@@ -170,9 +170,9 @@ namespace ObmeLix.CommunicationFoundation.Trace
                     "http://schemas.microsoft.com/2004/10/E2ETraceEvent/TraceRecord");
                 doc.AppendChild(rootNode);
 
-                XmlNode a = doc.CreateNode(XmlNodeType.Attribute, "Severity", "");
-                a.Value = "Error";
-                rootNode.Attributes.SetNamedItem(a);
+                XmlNode severity = doc.CreateNode(XmlNodeType.Attribute, "Severity", "");
+                severity.Value = "Error";
+                rootNode.Attributes.SetNamedItem(severity);
 
                 XmlAddSubNode(doc, rootNode, "TraceIdentifier", "");
                 XmlAddSubNode(doc, rootNode, "Description", component + ": " + message);

@@ -41,9 +41,9 @@ namespace ObmeLix.CommunicationFoundation.PInvoke.cstool {
         }
 
         public static bool asIsLocalStandaloneOrPrimary() {
-	        UInt32 status = CstGetServerTypeSettingInt();    
+	        UInt32 serverType = CstGetServerTypeSettingInt();    
             // Any server type other than Standalone or Primary gives false.
-            return (status == (int) CstENUM.ServerType.Standalone) || (status == (int)CstENUM.ServerType.Primary);
+            return (serverType == (int) CstENUM.ServerType.Standalone) || (serverType == (int)CstENUM.ServerType.Primary);
         }
     }
 }

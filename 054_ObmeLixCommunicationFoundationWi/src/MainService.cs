@@ -21,8 +21,8 @@ namespace ObmeLix.CommunicationFoundation.WindowsService
     {
         private ServiceHost dbServiceHost;
         private ServiceHost authServiceHost;
-        private ServiceHost ABFuncSericeHost;
-        private ServiceHost SyncService;
+        private ServiceHost abFuncServiceHost;
+        private ServiceHost syncServiceHost;
 
         private Thread StartWebServicesThread;
 
@@ -69,28 +69,28 @@ namespace ObmeLix.CommunicationFoundation.WindowsService
                 authServiceHost.Open();
                 ASTrace.Trace(ASEvents.I000007);
                 //ab fun service
-                ABFuncSericeHost = new ServiceHost(typeof(ABFuncServiceImpl));
-                ABFuncSericeHost.Opened += delegate(object sender, EventArgs e)
+                abFuncServiceHost = new ServiceHost(typeof(ABFuncServiceImpl));
+                abFuncServiceHost.Opened += delegate(object sender, EventArgs e)
                 {
-                    foreach (var address in ABFuncSericeHost.BaseAddresses)
+                    foreach (var address in abFuncServiceHost.BaseAddresses)
                     {
                         ASTrace.Trace(ASEvents.I000003, address.ToString());
                     }
                 };
-                MonoHosting.Prepare(ABFuncSericeHost);
-                ABFuncSericeHost.Open();
+                MonoHosting.Prepare(abFuncServiceHost);
+                abFuncServiceHost.Open();
                 ASTrace.Trace(ASEvents.I000008);
                 //sync service
-                SyncService = new ServiceHost(typeof(SyncServiceImpl));
-                SyncService.Opened += delegate(object sender, EventArgs e)
+                syncServiceHost = new ServiceHost(typeof(SyncServiceImpl));
+                syncServiceHost.Opened += delegate(object sender, EventArgs e)
                 {
-                    foreach (var address in SyncService.BaseAddresses)
+                    foreach (var address in syncServiceHost.BaseAddresses)
                     {
                         ASTrace.Trace(ASEvents.I000004, address.ToString());
                     }
                 };
-                MonoHosting.Prepare(SyncService);
-                SyncService.Open();
+                MonoHosting.Prepare(syncServiceHost);
+                syncServiceHost.Open();
                 ASTrace.Trace(ASEvents.I000009);
                 // Waits 30 seconds after all four hosts are open before node checking, session
                 // monitoring and the scheduler start.
@@ -161,10 +161,10 @@ namespace ObmeLix.CommunicationFoundation.WindowsService
                     authServiceHost.Close();
                     authServiceHost = null;
                 }
-                if (null != ABFuncSericeHost)
+                if (null != abFuncServiceHost)
                 {
-                    ABFuncSericeHost.Close();
-                    ABFuncSericeHost = null;
+                    abFuncServiceHost.Close();
+                    abFuncServiceHost = null;
                     SessionManager.EndMonitor();
                 }
             }
@@ -199,7 +199,7 @@ namespace ObmeLix.CommunicationFoundation.WindowsService
 
         protected void RecordABFuncServInfoToReg()
         {
-            ServiceDescription description = ABFuncSericeHost.Description;
+            ServiceDescription description = abFuncServiceHost.Description;
             ServiceEndpointCollection endpoints = description.Endpoints;
             ServiceEndpoint endpoint = endpoints[0];
             // The scheme and port are written only when the scheme is non-empty and the port
@@ -254,10 +254,10 @@ namespace ObmeLix.CommunicationFoundation.WindowsService
             }
 
             // get hostname 
-            String ym = Dns.GetHostName();
+            String hostName = Dns.GetHostName();
 
             // replace localhost with the host name
-            var newConfig = configstr.Replace("localhost", ym);
+            var newConfig = configstr.Replace("localhost", hostName);
 
             // Written as UTF-8 whatever the source encoding was.
             File.WriteAllText(configExeLocation, newConfig, System.Text.Encoding.UTF8);
