@@ -1,5 +1,5 @@
 // Stand-in for the Exchange provisioning API the mailbox actions call (setting "ExchangeApiEndpoint",
-// see ExgMailboxController.2.cs and ApiRequest): served over HTTP from the backend stand-in, on the
+// see ExgMailboxController.ChecksAndApiCalls.cs and ApiRequest): served over HTTP from the backend stand-in, on the
 // mailboxes of its hosted Exchange (InMemoryBackend.Exchange.cs). POST mailboxes creates a mailbox
 // and answers it with its Id; PUT mailboxes/{id} keeps the fields handed in (IsEnabled switches the
 // mailbox) and answers them; GET answers them; DELETE removes the mailbox; bulk-mailboxes requests
