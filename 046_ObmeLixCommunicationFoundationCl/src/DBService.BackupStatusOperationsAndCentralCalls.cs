@@ -29,7 +29,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 // The serializer behaviour may already be on the operation description, for
                 // example when set by configuration. Reuse it, so the operation never carries two
                 // DataContractSerializerOperationBehavior instances.
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractBehavior = contractOperation.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>() as System.ServiceModel.Description.DataContractSerializerOperationBehavior;
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractBehavior = contractOperation.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
                 if (dataContractBehavior == null)
                 {
                     dataContractBehavior = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(contractOperation);
@@ -58,7 +58,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             public BackupStatusReport QueryBackupStatusReport(int days, BackupType backupType, NodeFilter nodeFilter, BranchParameter[] parameters)
             {
                 System.ServiceModel.Description.OperationDescription contractOperation = Endpoint.Contract.Operations.Find("QueryBackupStatusReport");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractBehavior = contractOperation.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>() as System.ServiceModel.Description.DataContractSerializerOperationBehavior;
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractBehavior = contractOperation.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
                 if (dataContractBehavior == null)
                 {
                     dataContractBehavior = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(contractOperation);
@@ -79,7 +79,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 int dayIndex, NodeFilter nodeFilter, BranchParameter[] parameters)
             {
                 System.ServiceModel.Description.OperationDescription contractOperation = Endpoint.Contract.Operations.Find("QueryNodeListForBackupStatusOfNodesDetail");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractBehavior = contractOperation.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>() as System.ServiceModel.Description.DataContractSerializerOperationBehavior;
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractBehavior = contractOperation.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
                 if (dataContractBehavior == null)
                 {
                     dataContractBehavior = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(contractOperation);
@@ -98,7 +98,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 int dayIndex, LogType types, Pagination pagination, out int total, bool isForLastJobOnly, long branchId)
             {
                 System.ServiceModel.Description.OperationDescription contractOperation = Endpoint.Contract.Operations.Find("QueryBackupStatusOfNodesLogRecord");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractBehavior = contractOperation.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>() as System.ServiceModel.Description.DataContractSerializerOperationBehavior;
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractBehavior = contractOperation.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
                 if (dataContractBehavior == null)
                 {
                     dataContractBehavior = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(contractOperation);
@@ -119,7 +119,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 BranchParameter[] parameters)
             {
                 System.ServiceModel.Description.OperationDescription contractOperation = Endpoint.Contract.Operations.Find("QueryBackupStatusDetail");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractBehavior = contractOperation.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>() as System.ServiceModel.Description.DataContractSerializerOperationBehavior;
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractBehavior = contractOperation.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
                 if (dataContractBehavior == null)
                 {
                     dataContractBehavior = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(contractOperation);
@@ -133,7 +133,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             public LastFullBackupReport QueryLastFullBackupReport(NodeFilter nodeFilter)
             {
                 System.ServiceModel.Description.OperationDescription contractOperation = Endpoint.Contract.Operations.Find("QueryLastFullBackupReport");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractBehavior = contractOperation.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>() as System.ServiceModel.Description.DataContractSerializerOperationBehavior;
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractBehavior = contractOperation.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
                 if (dataContractBehavior == null)
                 {
                     dataContractBehavior = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(contractOperation);
@@ -152,7 +152,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 BranchParameter[] parameters)
             {
                 System.ServiceModel.Description.OperationDescription contractOperation = Endpoint.Contract.Operations.Find("QueryTopBackupFailedNodes");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractBehavior = contractOperation.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>() as System.ServiceModel.Description.DataContractSerializerOperationBehavior;
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractBehavior = contractOperation.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
                 if (dataContractBehavior == null)
                 {
                     dataContractBehavior = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(contractOperation);
@@ -171,7 +171,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                  NodeFilter nodeFilter, BranchParameter[] parameters)
             {
                 System.ServiceModel.Description.OperationDescription contractOperation = Endpoint.Contract.Operations.Find("QueryTopPerformanceNodes");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractBehavior = contractOperation.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>() as System.ServiceModel.Description.DataContractSerializerOperationBehavior;
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractBehavior = contractOperation.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
                 if (dataContractBehavior == null)
                 {
                     dataContractBehavior = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(contractOperation);
@@ -186,7 +186,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 NodeFilter nodeFilter, BranchParameter[] parameters)
             {
                 System.ServiceModel.Description.OperationDescription contractOperation = Endpoint.Contract.Operations.Find("QueryWorkloadReport");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractBehavior = contractOperation.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>() as System.ServiceModel.Description.DataContractSerializerOperationBehavior;
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractBehavior = contractOperation.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
                 if (dataContractBehavior == null)
                 {
                     dataContractBehavior = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(contractOperation);
@@ -200,7 +200,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             public string[] GetCurrentDomainServers(string domainName, BranchParameter[] parameters)
             {
                 System.ServiceModel.Description.OperationDescription contractOperation = Endpoint.Contract.Operations.Find("GetCurrentDomainServers");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractBehavior = contractOperation.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>() as System.ServiceModel.Description.DataContractSerializerOperationBehavior;
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractBehavior = contractOperation.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
                 if (dataContractBehavior == null)
                 {
                     dataContractBehavior = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(contractOperation);
@@ -219,7 +219,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 NodeFilter nodeFilter, BranchParameter[] parameters)
             {
                 System.ServiceModel.Description.OperationDescription contractOperation = Endpoint.Contract.Operations.Find("GetBackupJobStatusReport");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractBehavior = contractOperation.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>() as System.ServiceModel.Description.DataContractSerializerOperationBehavior;
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractBehavior = contractOperation.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
                 if (dataContractBehavior == null)
                 {
                     dataContractBehavior = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(contractOperation);
@@ -239,7 +239,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 JSStatus status, int dayIndex, string jobNamePattern, NodeFilter nodeFilter, BranchParameter[] parameters)
             {
                 System.ServiceModel.Description.OperationDescription contractOperation = Endpoint.Contract.Operations.Find("GetBackupJobStatusReportJobInfoList");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractBehavior = contractOperation.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>() as System.ServiceModel.Description.DataContractSerializerOperationBehavior;
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractBehavior = contractOperation.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
                 if (dataContractBehavior == null)
                 {
                     dataContractBehavior = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(contractOperation);
@@ -260,7 +260,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 Pagination pagination, out int total, long branchId)
             {
                 System.ServiceModel.Description.OperationDescription contractOperation = Endpoint.Contract.Operations.Find("GetBackupJobStatusReportLogRecord");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractBehavior = contractOperation.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>() as System.ServiceModel.Description.DataContractSerializerOperationBehavior;
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractBehavior = contractOperation.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
                 if (dataContractBehavior == null)
                 {
                     dataContractBehavior = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(contractOperation);
@@ -275,7 +275,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 string jobNamePattern, NodeFilter nodeFilter, BranchParameter[] parameters)
             {
                 System.ServiceModel.Description.OperationDescription contractOperation = Endpoint.Contract.Operations.Find("GetBackupJobStatusReportDayByDay");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractBehavior = contractOperation.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>() as System.ServiceModel.Description.DataContractSerializerOperationBehavior;
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractBehavior = contractOperation.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
                 if (dataContractBehavior == null)
                 {
                     dataContractBehavior = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(contractOperation);
@@ -307,7 +307,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             public WorkloadDetailReport[] QueryWorkloadDetailReport(int days, BackupMethod method, NodeFilter nodeFilter, BranchParameter[] parameters)
             {
                 System.ServiceModel.Description.OperationDescription contractOperation = Endpoint.Contract.Operations.Find("QueryWorkloadDetailReport");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractBehavior = contractOperation.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>() as System.ServiceModel.Description.DataContractSerializerOperationBehavior;
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractBehavior = contractOperation.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
                 if (dataContractBehavior == null)
                 {
                     dataContractBehavior = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(contractOperation);
@@ -325,7 +325,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             public RTORPONodeStatistics GetRTORPONodes(string backupHostName, BackupMethod backupMethod, int days, NodeFilter nodeFilter, BranchParameter[] parameters)
             {
                 System.ServiceModel.Description.OperationDescription contractOperation = Endpoint.Contract.Operations.Find("GetRTORPONodes");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractBehavior = contractOperation.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>() as System.ServiceModel.Description.DataContractSerializerOperationBehavior;
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractBehavior = contractOperation.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
                 if (dataContractBehavior == null)
                 {
                     dataContractBehavior = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(contractOperation);

@@ -107,9 +107,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 // Looks up the operation by name. The call below fails with a
                 // NullReferenceException if this string and the contract name drift apart.
                 System.ServiceModel.Description.OperationDescription operationDescription = this.Endpoint.Contract.Operations.Find("QueryRecoveryPoints");
-                // Find already returns the requested type, so the extra cast yields the same
-                // reference or null.
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractSerializerOperationBehavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>() as System.ServiceModel.Description.DataContractSerializerOperationBehavior;
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractSerializerOperationBehavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
                 if (dataContractSerializerOperationBehavior == null)
                 {
                     dataContractSerializerOperationBehavior = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(operationDescription);
@@ -133,7 +131,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 // Details for a single node and branch. The cap is still lifted, because one node
                 // can have many recovery points within the day range.
                 System.ServiceModel.Description.OperationDescription operationDescription = this.Endpoint.Contract.Operations.Find("QueryRecoveryPointDetails");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractSerializerOperationBehavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>() as System.ServiceModel.Description.DataContractSerializerOperationBehavior;
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractSerializerOperationBehavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
                 if (dataContractSerializerOperationBehavior == null)
                 {
                     dataContractSerializerOperationBehavior = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(operationDescription);
@@ -155,7 +153,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 // Same behavior setup as the other operations, keyed by this operation's name.
                 System.ServiceModel.Description.OperationDescription operationDescription = this.Endpoint.Contract.Operations.Find("QueryNodesWhoseLastBackupFailed");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractSerializerOperationBehavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>() as System.ServiceModel.Description.DataContractSerializerOperationBehavior;
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractSerializerOperationBehavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
                 if (dataContractSerializerOperationBehavior == null)
                 {
                     dataContractSerializerOperationBehavior = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(operationDescription);
@@ -176,7 +174,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 // GetAllNodes takes only a node filter and no branch parameters, so it relies on
                 // the item limit more than the narrower queries do.
                 System.ServiceModel.Description.OperationDescription operationDescription = this.Endpoint.Contract.Operations.Find("GetAllNodes");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractSerializerOperationBehavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>() as System.ServiceModel.Description.DataContractSerializerOperationBehavior;
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractSerializerOperationBehavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
                 if (dataContractSerializerOperationBehavior == null)
                 {
                     dataContractSerializerOperationBehavior = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(operationDescription);
@@ -201,7 +199,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 // Filters nodes by operating system name and service pack. Both strings are passed
                 // unchanged, including null.
                 System.ServiceModel.Description.OperationDescription operationDescription = this.Endpoint.Contract.Operations.Find("OSR_QueryNodeOSInfo");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractSerializerOperationBehavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>() as System.ServiceModel.Description.DataContractSerializerOperationBehavior;
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractSerializerOperationBehavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
                 if (dataContractSerializerOperationBehavior == null)
                 {
                     dataContractSerializerOperationBehavior = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(operationDescription);
@@ -220,7 +218,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 // Configures only DR_GetNodeStatus. The two DR operations that follow are
                 // configured separately.
                 System.ServiceModel.Description.OperationDescription operationDescription = this.Endpoint.Contract.Operations.Find("DR_GetNodeStatus");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractSerializerOperationBehavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>() as System.ServiceModel.Description.DataContractSerializerOperationBehavior;
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractSerializerOperationBehavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
                 if (dataContractSerializerOperationBehavior == null)
                 {
                     dataContractSerializerOperationBehavior = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(operationDescription);
@@ -236,7 +234,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 // The operation name must match the contract name exactly, or Find returns null.
                 System.ServiceModel.Description.OperationDescription operationDescription = this.Endpoint.Contract.Operations.Find("DR_GetNodesWithoutDRStatus");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractSerializerOperationBehavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>() as System.ServiceModel.Description.DataContractSerializerOperationBehavior;
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractSerializerOperationBehavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
                 if (dataContractSerializerOperationBehavior == null)
                 {
                     dataContractSerializerOperationBehavior = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(operationDescription);
@@ -251,7 +249,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             public DR_NodesWithDRStatus[] DR_GetNodesWithDRStatus(int days, NodeFilter nodeFilter, BranchParameter[] parameters)
             {
                 System.ServiceModel.Description.OperationDescription operationDescription = this.Endpoint.Contract.Operations.Find("DR_GetNodesWithDRStatus");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractSerializerOperationBehavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>() as System.ServiceModel.Description.DataContractSerializerOperationBehavior;
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractSerializerOperationBehavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
                 if (dataContractSerializerOperationBehavior == null)
                 {
                     dataContractSerializerOperationBehavior = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(operationDescription);
@@ -268,7 +266,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 // ENCR_ operations follow the same pattern. The name lookup is case-sensitive to
                 // the contract name.
                 System.ServiceModel.Description.OperationDescription operationDescription = this.Endpoint.Contract.Operations.Find("ENCR_GetTapesByEncryptionStatus");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractSerializerOperationBehavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>() as System.ServiceModel.Description.DataContractSerializerOperationBehavior;
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractSerializerOperationBehavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
                 if (dataContractSerializerOperationBehavior == null)
                 {
                     dataContractSerializerOperationBehavior = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(operationDescription);
@@ -283,7 +281,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             public ENCR_TapeWithEncryptedSessionsStatus[] ENCR_GetTapeStatusWithEncryptedSessions(int days, NodeFilter nodeFilter, BranchParameter[] parameters)
             {
                 System.ServiceModel.Description.OperationDescription operationDescription = this.Endpoint.Contract.Operations.Find("ENCR_GetTapeStatusWithEncryptedSessions");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractSerializerOperationBehavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>() as System.ServiceModel.Description.DataContractSerializerOperationBehavior;
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractSerializerOperationBehavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
                 if (dataContractSerializerOperationBehavior == null)
                 {
                     dataContractSerializerOperationBehavior = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(operationDescription);
@@ -299,7 +297,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             public ENCR_TapeWithoutEncryptedSessionsStatus[] ENCR_GetTapeStatusWithoutEncryptedSessions(int days, NodeFilter nodeFilter, BranchParameter[] parameters)
             {
                 System.ServiceModel.Description.OperationDescription operationDescription = this.Endpoint.Contract.Operations.Find("ENCR_GetTapeStatusWithoutEncryptedSessions");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractSerializerOperationBehavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>() as System.ServiceModel.Description.DataContractSerializerOperationBehavior;
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractSerializerOperationBehavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
                 if (dataContractSerializerOperationBehavior == null)
                 {
                     dataContractSerializerOperationBehavior = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(operationDescription);
@@ -316,7 +314,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 // Configures the item limit for the memory report only.
                 System.ServiceModel.Description.OperationDescription operationDescription = this.Endpoint.Contract.Operations.Find("MemR_QueryMemory");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractSerializerOperationBehavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>() as System.ServiceModel.Description.DataContractSerializerOperationBehavior;
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractSerializerOperationBehavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
                 if (dataContractSerializerOperationBehavior == null)
                 {
                     dataContractSerializerOperationBehavior = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(operationDescription);
@@ -333,7 +331,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             public NER_NodeEncryptionStatus[] NER_GetNodeEncryptionStatus(int days, NodeFilter nodeFilter, BranchParameter[] parameters)
             {
                 System.ServiceModel.Description.OperationDescription operationDescription = this.Endpoint.Contract.Operations.Find("NER_GetNodeEncryptionStatus");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractSerializerOperationBehavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>() as System.ServiceModel.Description.DataContractSerializerOperationBehavior;
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractSerializerOperationBehavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
                 if (dataContractSerializerOperationBehavior == null)
                 {
                     dataContractSerializerOperationBehavior = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(operationDescription);
@@ -348,7 +346,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             public NER_NodeWithEncryptedSessionsStatus[] NER_GetNodeStatusWithEncryptedSessions(int days, NodeFilter nodeFilter, BranchParameter[] parameters)
             {
                 System.ServiceModel.Description.OperationDescription operationDescription = this.Endpoint.Contract.Operations.Find("NER_GetNodeStatusWithEncryptedSessions");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractSerializerOperationBehavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>() as System.ServiceModel.Description.DataContractSerializerOperationBehavior;
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractSerializerOperationBehavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
                 if (dataContractSerializerOperationBehavior == null)
                 {
                     dataContractSerializerOperationBehavior = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(operationDescription);
@@ -363,7 +361,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             public NER_NodeWithoutEncryptedSessionsStatus[] NER_GetNodeStatusWithoutEncryptedSessions(int days, NodeFilter nodeFilter, BranchParameter[] parameters)
             {
                 System.ServiceModel.Description.OperationDescription operationDescription = this.Endpoint.Contract.Operations.Find("NER_GetNodeStatusWithoutEncryptedSessions");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractSerializerOperationBehavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>() as System.ServiceModel.Description.DataContractSerializerOperationBehavior;
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractSerializerOperationBehavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
                 if (dataContractSerializerOperationBehavior == null)
                 {
                     dataContractSerializerOperationBehavior = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(operationDescription);
@@ -380,7 +378,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 // The literal keeps the spelling used in the contract method name, so it must not
                 // be changed on its own.
                 System.ServiceModel.Description.OperationDescription operationDescription = this.Endpoint.Contract.Operations.Find("SnapShortR_QuerySnapShortData");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractSerializerOperationBehavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>() as System.ServiceModel.Description.DataContractSerializerOperationBehavior;
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractSerializerOperationBehavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
                 if (dataContractSerializerOperationBehavior == null)
                 {
                     dataContractSerializerOperationBehavior = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(operationDescription);
@@ -397,7 +395,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 // Configures the item limit for the volume report.
                 System.ServiceModel.Description.OperationDescription operationDescription = this.Endpoint.Contract.Operations.Find("VolumeR_QueryVolumes");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractSerializerOperationBehavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>() as System.ServiceModel.Description.DataContractSerializerOperationBehavior;
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractSerializerOperationBehavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
                 if (dataContractSerializerOperationBehavior == null)
                 {
                     dataContractSerializerOperationBehavior = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(operationDescription);
@@ -412,7 +410,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             public DiskR_DiskReportData[] DiskR_QueryDisks(NodeFilter nodeFilter, BranchParameter[] parameters)
             {
                 System.ServiceModel.Description.OperationDescription operationDescription = this.Endpoint.Contract.Operations.Find("DiskR_QueryDisks");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractSerializerOperationBehavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>() as System.ServiceModel.Description.DataContractSerializerOperationBehavior;
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractSerializerOperationBehavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
                 if (dataContractSerializerOperationBehavior == null)
                 {
                     dataContractSerializerOperationBehavior = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(operationDescription);
@@ -430,7 +428,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 // Each CPUReport_ operation is configured by its own name, because behaviors
                 // attach per operation.
                 System.ServiceModel.Description.OperationDescription operationDescription = this.Endpoint.Contract.Operations.Find("CPUReport_GetSummaryByOS");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractSerializerOperationBehavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>() as System.ServiceModel.Description.DataContractSerializerOperationBehavior;
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractSerializerOperationBehavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
                 if (dataContractSerializerOperationBehavior == null)
                 {
                     dataContractSerializerOperationBehavior = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(operationDescription);
@@ -445,7 +443,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             public CPUReport_SummaryByNumOfCPUs[] CPUReport_GetSummaryByNumOfCPUs(NodeFilter nodeFilter, BranchParameter[] parameters)
             {
                 System.ServiceModel.Description.OperationDescription operationDescription = this.Endpoint.Contract.Operations.Find("CPUReport_GetSummaryByNumOfCPUs");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractSerializerOperationBehavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>() as System.ServiceModel.Description.DataContractSerializerOperationBehavior;
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractSerializerOperationBehavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
                 if (dataContractSerializerOperationBehavior == null)
                 {
                     dataContractSerializerOperationBehavior = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(operationDescription);
@@ -460,7 +458,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             public CPUReport_SummaryByManufacturer[] CPUReport_GetSummaryByManufacturer(NodeFilter nodeFilter, BranchParameter[] parameters)
             {
                 System.ServiceModel.Description.OperationDescription operationDescription = this.Endpoint.Contract.Operations.Find("CPUReport_GetSummaryByManufacturer");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractSerializerOperationBehavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>() as System.ServiceModel.Description.DataContractSerializerOperationBehavior;
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractSerializerOperationBehavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
                 if (dataContractSerializerOperationBehavior == null)
                 {
                     dataContractSerializerOperationBehavior = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(operationDescription);
@@ -475,7 +473,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             public CPUReport_SummaryByArchitecture[] CPUReport_GetSummaryByArchitecture(NodeFilter nodeFilter, BranchParameter[] parameters)
             {
                 System.ServiceModel.Description.OperationDescription operationDescription = this.Endpoint.Contract.Operations.Find("CPUReport_GetSummaryByArchitecture");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractSerializerOperationBehavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>() as System.ServiceModel.Description.DataContractSerializerOperationBehavior;
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractSerializerOperationBehavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
                 if (dataContractSerializerOperationBehavior == null)
                 {
                     dataContractSerializerOperationBehavior = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(operationDescription);
@@ -491,7 +489,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             public CPUReport_Details[] CPUReport_GetDetails(NodeFilter nodeFilter, BranchParameter[] parameters)
             {
                 System.ServiceModel.Description.OperationDescription operationDescription = this.Endpoint.Contract.Operations.Find("CPUReport_GetDetails");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractSerializerOperationBehavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>() as System.ServiceModel.Description.DataContractSerializerOperationBehavior;
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractSerializerOperationBehavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
                 if (dataContractSerializerOperationBehavior == null)
                 {
                     dataContractSerializerOperationBehavior = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(operationDescription);
@@ -507,7 +505,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             public CPUReport_Details[] CPUReport_GetDetailsByOS(string osName, string servicePack, NodeFilter nodeFilter)
             {
                 System.ServiceModel.Description.OperationDescription operationDescription = this.Endpoint.Contract.Operations.Find("CPUReport_GetDetailsByOS");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractSerializerOperationBehavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>() as System.ServiceModel.Description.DataContractSerializerOperationBehavior;
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractSerializerOperationBehavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
                 if (dataContractSerializerOperationBehavior == null)
                 {
                     dataContractSerializerOperationBehavior = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(operationDescription);
@@ -522,7 +520,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             public CPUReport_Details[] CPUReport_GetDetailsByNumOfCPUs(int numberOfCPUs, NodeFilter nodeFilter, BranchParameter[] parameters)
             {
                 System.ServiceModel.Description.OperationDescription operationDescription = this.Endpoint.Contract.Operations.Find("CPUReport_GetDetailsByNumOfCPUs");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractSerializerOperationBehavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>() as System.ServiceModel.Description.DataContractSerializerOperationBehavior;
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractSerializerOperationBehavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
                 if (dataContractSerializerOperationBehavior == null)
                 {
                     dataContractSerializerOperationBehavior = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(operationDescription);
@@ -537,7 +535,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             public CPUReport_Details[] CPUReport_GetDetailsByManufacturer(string manufacturer, NodeFilter nodeFilter, BranchParameter[] parameters)
             {
                 System.ServiceModel.Description.OperationDescription operationDescription = this.Endpoint.Contract.Operations.Find("CPUReport_GetDetailsByManufacturer");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractSerializerOperationBehavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>() as System.ServiceModel.Description.DataContractSerializerOperationBehavior;
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractSerializerOperationBehavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
                 if (dataContractSerializerOperationBehavior == null)
                 {
                     dataContractSerializerOperationBehavior = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(operationDescription);
@@ -552,7 +550,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             public CPUReport_Details[] CPUReport_GetDetailsByArchitecture(int dataWidth, NodeFilter nodeFilter, BranchParameter[] parameters)
             {
                 System.ServiceModel.Description.OperationDescription operationDescription = this.Endpoint.Contract.Operations.Find("CPUReport_GetDetailsByArchitecture");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractSerializerOperationBehavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>() as System.ServiceModel.Description.DataContractSerializerOperationBehavior;
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractSerializerOperationBehavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
                 if (dataContractSerializerOperationBehavior == null)
                 {
                     dataContractSerializerOperationBehavior = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(operationDescription);
@@ -568,7 +566,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             public bool DR_IsDROptionInstalled()
             {
                 System.ServiceModel.Description.OperationDescription operationDescription = this.Endpoint.Contract.Operations.Find("DR_IsDROptionInstalled");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractSerializerOperationBehavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>() as System.ServiceModel.Description.DataContractSerializerOperationBehavior;
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior dataContractSerializerOperationBehavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
                 if (dataContractSerializerOperationBehavior == null)
                 {
                     dataContractSerializerOperationBehavior = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(operationDescription);

@@ -28,7 +28,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 System.ServiceModel.Description.OperationDescription od = base.Endpoint.Contract.Operations.Find("Dedupe_QueryDedupeStatus");
                 // The behavior belongs to the shared contract description, not to this call. Any
                 // change made here is seen by every later call through this client.
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>() as System.ServiceModel.Description.DataContractSerializerOperationBehavior;
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
                 // The behavior is added only when absent, so repeated calls never stack duplicate
                 // behaviors on the operation. An existing behavior is reused and only its limit is
                 // changed.
@@ -54,7 +54,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 // The same preamble as Dedupe_QueryDedupeStatus, keyed by this operation's
                 // contract name.
                 System.ServiceModel.Description.OperationDescription od = base.Endpoint.Contract.Operations.Find("Dedupe_QueryNodesWithDedupeStatus");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>() as System.ServiceModel.Description.DataContractSerializerOperationBehavior;
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
                 if (odb == null)
                 {
                     odb = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(od);
@@ -70,7 +70,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 // The same preamble, keyed by this operation's contract name; the string must stay
                 // in step with the contract.
                 System.ServiceModel.Description.OperationDescription od = base.Endpoint.Contract.Operations.Find("Dedupe_QueryNodesWithoutDedupeStatus");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>() as System.ServiceModel.Description.DataContractSerializerOperationBehavior;
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
                 if (odb == null)
                 {
                     odb = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(od);
@@ -88,7 +88,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 // The same preamble. Media distribution replies can span many nodes, so the lifted
                 // item cap matters here.
                 System.ServiceModel.Description.OperationDescription od = base.Endpoint.Contract.Operations.Find("DataDistribution_QueryDataDistributionOnMediaStatus");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>() as System.ServiceModel.Description.DataContractSerializerOperationBehavior;
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
                 if (odb == null)
                 {
                     odb = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(od);
@@ -114,7 +114,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 // The same preamble. serverName and branchId are passed through unchanged, and any
                 // narrowing by them happens on the service side.
                 System.ServiceModel.Description.OperationDescription od = base.Endpoint.Contract.Operations.Find("DataDistribution_QueryDataDistributionOnDeviceStatus");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>() as System.ServiceModel.Description.DataContractSerializerOperationBehavior;
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
                 if (odb == null)
                 {
                     odb = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(od);
@@ -131,7 +131,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 // The preamble also covers the outgoing Schedule graph, because the item cap
                 // applies to serializing the request as well as the reply.
                 System.ServiceModel.Description.OperationDescription od = base.Endpoint.Contract.Operations.Find("AddNewSchedule");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>() as System.ServiceModel.Description.DataContractSerializerOperationBehavior;
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
                 if (odb == null)
                 {
                     odb = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(od);
@@ -147,7 +147,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 // The same preamble, keyed by "GetSchedule".
                 System.ServiceModel.Description.OperationDescription od = base.Endpoint.Contract.Operations.Find("GetSchedule");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>() as System.ServiceModel.Description.DataContractSerializerOperationBehavior;
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
                 if (odb == null)
                 {
                     odb = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(od);
@@ -164,7 +164,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 // The preamble runs even though nothing comes back. The lifted cap still governs
                 // serializing the Schedule that is sent.
                 System.ServiceModel.Description.OperationDescription od = base.Endpoint.Contract.Operations.Find("UpdateSchedule");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>() as System.ServiceModel.Description.DataContractSerializerOperationBehavior;
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
                 if (odb == null)
                 {
                     odb = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(od);
@@ -181,7 +181,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 // The same preamble. The scheduleIds array counts against the item cap when the
                 // request is serialized.
                 System.ServiceModel.Description.OperationDescription od = base.Endpoint.Contract.Operations.Find("DeleteSchedules");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>() as System.ServiceModel.Description.DataContractSerializerOperationBehavior;
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
                 if (odb == null)
                 {
                     odb = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(od);
@@ -198,7 +198,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 // The same preamble. The size of the returned list grows with the user's
                 // schedules.
                 System.ServiceModel.Description.OperationDescription od = base.Endpoint.Contract.Operations.Find("GetScheduleList");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>() as System.ServiceModel.Description.DataContractSerializerOperationBehavior;
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
                 if (odb == null)
                 {
                     odb = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(od);
@@ -215,7 +215,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 // The same preamble. startIndex and count page the log on the service side, but
                 // the lifted cap means one large page is not rejected by the client serializer.
                 System.ServiceModel.Description.OperationDescription od = base.Endpoint.Contract.Operations.Find("GetLogMessageList");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>() as System.ServiceModel.Description.DataContractSerializerOperationBehavior;
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
                 if (odb == null)
                 {
                     odb = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(od);
@@ -231,7 +231,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 // The same preamble, although this call sends only an id and returns nothing.
                 System.ServiceModel.Description.OperationDescription od = base.Endpoint.Contract.Operations.Find("ClearLogMessages");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>() as System.ServiceModel.Description.DataContractSerializerOperationBehavior;
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
                 if (odb == null)
                 {
                     odb = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(od);
@@ -247,7 +247,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 // The same preamble. This method is internal, unlike its neighbours, so it is
                 // reachable only within this assembly.
                 System.ServiceModel.Description.OperationDescription od = base.Endpoint.Contract.Operations.Find("GetMediaInfo");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>() as System.ServiceModel.Description.DataContractSerializerOperationBehavior;
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
                 if (odb == null)
                 {
                     odb = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(od);
@@ -263,7 +263,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 // The same preamble, keyed by "VMR_QueryVirtualMachineStatus".
                 System.ServiceModel.Description.OperationDescription od = base.Endpoint.Contract.Operations.Find("VMR_QueryVirtualMachineStatus");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>() as System.ServiceModel.Description.DataContractSerializerOperationBehavior;
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
                 if (odb == null)
                 {
                     odb = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(od);
@@ -280,7 +280,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 // The lookup string keeps the contract's spelling "Reovery". It must match the
                 // operation name as declared, not a corrected spelling.
                 System.ServiceModel.Description.OperationDescription od = base.Endpoint.Contract.Operations.Find("VMR_QueryVirtualMachineReoveryPoints");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>() as System.ServiceModel.Description.DataContractSerializerOperationBehavior;
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
                 if (odb == null)
                 {
                     odb = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(od);
@@ -295,7 +295,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 // The same preamble. The name, job ids and branchId are forwarded as given.
                 System.ServiceModel.Description.OperationDescription od = base.Endpoint.Contract.Operations.Find("VMR_QueryVirtualMachineRecoveryPointVolumes");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>() as System.ServiceModel.Description.DataContractSerializerOperationBehavior;
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
                 if (odb == null)
                 {
                     odb = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(od);
@@ -312,7 +312,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 // The same preamble. The reply is a single TierNode, but a nested graph still
                 // counts every object against the cap.
                 System.ServiceModel.Description.OperationDescription od = base.Endpoint.Contract.Operations.Find("GetTierNodes");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>() as System.ServiceModel.Description.DataContractSerializerOperationBehavior;
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
                 if (odb == null)
                 {
                     odb = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(od);
@@ -328,7 +328,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 // The same preamble, keyed by "GetTierNodesDetail".
                 System.ServiceModel.Description.OperationDescription od = base.Endpoint.Contract.Operations.Find("GetTierNodesDetail");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>() as System.ServiceModel.Description.DataContractSerializerOperationBehavior;
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
                 if (odb == null)
                 {
                     odb = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(od);
@@ -344,7 +344,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 // The same preamble, keyed by "GetSmtpCfg".
                 System.ServiceModel.Description.OperationDescription od = base.Endpoint.Contract.Operations.Find("GetSmtpCfg");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>() as System.ServiceModel.Description.DataContractSerializerOperationBehavior;
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
                 if (odb == null)
                 {
                     odb = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(od);
@@ -364,7 +364,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 // The same preamble. The reply is a single AgentType, and every object nested
                 // inside it still counts against the cap.
                 System.ServiceModel.Description.OperationDescription od = base.Endpoint.Contract.Operations.Find("GetAgentNameList");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>() as System.ServiceModel.Description.DataContractSerializerOperationBehavior;
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
                 if (odb == null)
                 {
                     odb = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(od);
@@ -380,7 +380,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 // The same preamble, keyed by "GetAgentDistribution".
                 System.ServiceModel.Description.OperationDescription od = base.Endpoint.Contract.Operations.Find("GetAgentDistribution");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>() as System.ServiceModel.Description.DataContractSerializerOperationBehavior;
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
                 if (odb == null)
                 {
                     odb = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(od);
@@ -396,7 +396,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 // The same preamble. This operation takes primaryServerName where its neighbours
                 // take BranchParameter[].
                 System.ServiceModel.Description.OperationDescription od = base.Endpoint.Contract.Operations.Find("GetAllAgentDistribution");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>() as System.ServiceModel.Description.DataContractSerializerOperationBehavior;
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
                 if (odb == null)
                 {
                     odb = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(od);
@@ -413,7 +413,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 // The same preamble. Note the argument order: minorVersion comes before
                 // majorVersion, in both the signature and the forwarded call.
                 System.ServiceModel.Description.OperationDescription od = base.Endpoint.Contract.Operations.Find("GetAgentInformation");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>() as System.ServiceModel.Description.DataContractSerializerOperationBehavior;
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
                 if (odb == null)
                 {
                     odb = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(od);
@@ -429,7 +429,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 // The same preamble, keyed by "GetUserId".
                 System.ServiceModel.Description.OperationDescription od = base.Endpoint.Contract.Operations.Find("GetUserId");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>() as System.ServiceModel.Description.DataContractSerializerOperationBehavior;
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
                 if (odb == null)
                 {
                     odb = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(od);
@@ -445,7 +445,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 // The same preamble, keyed by "NicR_QueryNics".
                 System.ServiceModel.Description.OperationDescription od = base.Endpoint.Contract.Operations.Find("NicR_QueryNics");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>() as System.ServiceModel.Description.DataContractSerializerOperationBehavior;
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
                 if (odb == null)
                 {
                     odb = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(od);
@@ -461,7 +461,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 // The same preamble, keyed by "FCR_GetFiberCardInfo".
                 System.ServiceModel.Description.OperationDescription od = base.Endpoint.Contract.Operations.Find("FCR_GetFiberCardInfo");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>() as System.ServiceModel.Description.DataContractSerializerOperationBehavior;
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
                 if (odb == null)
                 {
                     odb = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(od);
@@ -478,7 +478,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 // The same preamble, keyed by "QueryRecoveryPointPathDetails".
                 System.ServiceModel.Description.OperationDescription od = base.Endpoint.Contract.Operations.Find("QueryRecoveryPointPathDetails");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>() as System.ServiceModel.Description.DataContractSerializerOperationBehavior;
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
                 if (odb == null)
                 {
                     odb = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(od);
@@ -494,7 +494,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 // The same preamble, keyed by "GetNodeTierInfo".
                 System.ServiceModel.Description.OperationDescription od = base.Endpoint.Contract.Operations.Find("GetNodeTierInfo");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>() as System.ServiceModel.Description.DataContractSerializerOperationBehavior;
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
                 if (odb == null)
                 {
                     odb = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(od);
@@ -510,7 +510,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 // The same preamble, which here covers the NodeTierInfo sent to the service.
                 System.ServiceModel.Description.OperationDescription od = base.Endpoint.Contract.Operations.Find("SetNodeTierInfo");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>() as System.ServiceModel.Description.DataContractSerializerOperationBehavior;
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
                 if (odb == null)
                 {
                     odb = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(od);
@@ -526,7 +526,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 // The same preamble, although this call has no arguments and no reply.
                 System.ServiceModel.Description.OperationDescription od = base.Endpoint.Contract.Operations.Find("EnableAgentFilter");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>() as System.ServiceModel.Description.DataContractSerializerOperationBehavior;
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
                 if (odb == null)
                 {
                     odb = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(od);
@@ -542,7 +542,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 // The same preamble, keyed by "DisableAgentFilter".
                 System.ServiceModel.Description.OperationDescription od = base.Endpoint.Contract.Operations.Find("DisableAgentFilter");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>() as System.ServiceModel.Description.DataContractSerializerOperationBehavior;
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
                 if (odb == null)
                 {
                     odb = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(od);
@@ -558,7 +558,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 // The same preamble, keyed by "IsAgentFilterEnabled".
                 System.ServiceModel.Description.OperationDescription od = base.Endpoint.Contract.Operations.Find("IsAgentFilterEnabled");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>() as System.ServiceModel.Description.DataContractSerializerOperationBehavior;
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
                 if (odb == null)
                 {
                     odb = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(od);
@@ -574,7 +574,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 // The same preamble, keyed by "GetSRMConfiguration".
                 System.ServiceModel.Description.OperationDescription od = base.Endpoint.Contract.Operations.Find("GetSRMConfiguration");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>() as System.ServiceModel.Description.DataContractSerializerOperationBehavior;
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
                 if (odb == null)
                 {
                     odb = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(od);
@@ -590,7 +590,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 // The same preamble, which here covers the SRMConfiguration sent to the service.
                 System.ServiceModel.Description.OperationDescription od = base.Endpoint.Contract.Operations.Find("SetSRMConfiguration");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>() as System.ServiceModel.Description.DataContractSerializerOperationBehavior;
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
                 if (odb == null)
                 {
                     odb = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(od);
@@ -607,7 +607,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 // The same preamble. The call only starts probing, and GetSRMProberStatus is the
                 // separate call that reports its progress.
                 System.ServiceModel.Description.OperationDescription od = base.Endpoint.Contract.Operations.Find("StartSRMProbing");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>() as System.ServiceModel.Description.DataContractSerializerOperationBehavior;
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
                 if (odb == null)
                 {
                     odb = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(od);
@@ -623,7 +623,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 // The same preamble, keyed by "GetSRMProberStatus".
                 System.ServiceModel.Description.OperationDescription od = base.Endpoint.Contract.Operations.Find("GetSRMProberStatus");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>() as System.ServiceModel.Description.DataContractSerializerOperationBehavior;
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
                 if (odb == null)
                 {
                     odb = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(od);
@@ -642,7 +642,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 // The lookup string keeps the contract's spelling "SavePreferece", and it must
                 // match the declared operation name exactly.
                 System.ServiceModel.Description.OperationDescription od = base.Endpoint.Contract.Operations.Find("SavePreferece");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>() as System.ServiceModel.Description.DataContractSerializerOperationBehavior;
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
                 if (odb == null)
                 {
                     odb = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(od);

@@ -21,7 +21,7 @@ namespace ObmeLix.CommunicationFoundation.Client
 	            // A name that is not in the contract makes Find return null, and the next line
 	            // then throws before the service is called.
 	            OperationDescription currentContractOperationDescription = Endpoint.Contract.Operations.Find("GetPreference");
-		        DataContractSerializerOperationBehavior behavior = currentContractOperationDescription.Behaviors.Find<DataContractSerializerOperationBehavior>() as DataContractSerializerOperationBehavior;
+		        DataContractSerializerOperationBehavior behavior = currentContractOperationDescription.Behaviors.Find<DataContractSerializerOperationBehavior>();
 	            // The behavior is added only when the operation has none. Later calls find and
 	            // reuse the same instance, so repeated calls never stack duplicate behaviors on
 	            // the description.
@@ -41,7 +41,7 @@ namespace ObmeLix.CommunicationFoundation.Client
 			public ObmeLix.CommunicationFoundation.TransferObject.MediaAssuranceStatusItem[] GetMediaAssuranceStatus(System.Int32 days, ObmeLix.CommunicationFoundation.TransferObject.NodeFilter nodeFilter, ObmeLix.CommunicationFoundation.TransferObject.BranchParameter[] parameters)
 			{
 	            OperationDescription currentContractOperationDescription = Endpoint.Contract.Operations.Find("GetMediaAssuranceStatus");
-		        DataContractSerializerOperationBehavior behavior = currentContractOperationDescription.Behaviors.Find<DataContractSerializerOperationBehavior>() as DataContractSerializerOperationBehavior;
+		        DataContractSerializerOperationBehavior behavior = currentContractOperationDescription.Behaviors.Find<DataContractSerializerOperationBehavior>();
 	            if (behavior == null)
 		        {
 			        behavior = new DataContractSerializerOperationBehavior(currentContractOperationDescription);
@@ -55,7 +55,7 @@ namespace ObmeLix.CommunicationFoundation.Client
 			public ObmeLix.CommunicationFoundation.TransferObject.MediaAssuranceNode[] GetMediaAssuranceNodeList(ObmeLix.CommunicationFoundation.TransferObject.MediaAssuranceStatusType statusType, System.Int32 days, ObmeLix.CommunicationFoundation.TransferObject.NodeFilter nodeFilter, ObmeLix.CommunicationFoundation.TransferObject.BranchParameter[] parameters)
 			{
 	            OperationDescription currentContractOperationDescription = Endpoint.Contract.Operations.Find("GetMediaAssuranceNodeList");
-		        DataContractSerializerOperationBehavior behavior = currentContractOperationDescription.Behaviors.Find<DataContractSerializerOperationBehavior>() as DataContractSerializerOperationBehavior;
+		        DataContractSerializerOperationBehavior behavior = currentContractOperationDescription.Behaviors.Find<DataContractSerializerOperationBehavior>();
 	            if (behavior == null)
 		        {
 			        behavior = new DataContractSerializerOperationBehavior(currentContractOperationDescription);
@@ -67,7 +67,7 @@ namespace ObmeLix.CommunicationFoundation.Client
 			public ObmeLix.CommunicationFoundation.TransferObject.MediaAssuranceReportSession[] GetMediaAssuranceSessions(ObmeLix.CommunicationFoundation.TransferObject.MediaAssuranceStatusType statusType, System.String nodeName, System.Int32 days, System.Int64 branchId)
 			{
 	            OperationDescription currentContractOperationDescription = Endpoint.Contract.Operations.Find("GetMediaAssuranceSessions");
-		        DataContractSerializerOperationBehavior behavior = currentContractOperationDescription.Behaviors.Find<DataContractSerializerOperationBehavior>() as DataContractSerializerOperationBehavior;
+		        DataContractSerializerOperationBehavior behavior = currentContractOperationDescription.Behaviors.Find<DataContractSerializerOperationBehavior>();
 	            if (behavior == null)
 		        {
 			        behavior = new DataContractSerializerOperationBehavior(currentContractOperationDescription);
@@ -81,7 +81,7 @@ namespace ObmeLix.CommunicationFoundation.Client
 			public ObmeLix.CommunicationFoundation.TransferObject.MediaAssuranceReportSession[] GetMediaAssuranceSessionsForNodes(System.Int32 days, ObmeLix.CommunicationFoundation.TransferObject.NodeFilter nodeFilter, ObmeLix.CommunicationFoundation.TransferObject.BranchParameter[] parameters, ObmeLix.CommunicationFoundation.TransferObject.Pagination pagination, out System.Int32 result)
 			{
 	            OperationDescription currentContractOperationDescription = Endpoint.Contract.Operations.Find("GetMediaAssuranceSessionsForNodes");
-		        DataContractSerializerOperationBehavior behavior = currentContractOperationDescription.Behaviors.Find<DataContractSerializerOperationBehavior>() as DataContractSerializerOperationBehavior;
+		        DataContractSerializerOperationBehavior behavior = currentContractOperationDescription.Behaviors.Find<DataContractSerializerOperationBehavior>();
 	            if (behavior == null)
 		        {
 			        behavior = new DataContractSerializerOperationBehavior(currentContractOperationDescription);
@@ -95,7 +95,7 @@ namespace ObmeLix.CommunicationFoundation.Client
 			public ObmeLix.CommunicationFoundation.TransferObject.SoftwareReportStatistics GetSoftwareInstallationStatistics(ObmeLix.CommunicationFoundation.TransferObject.NodeFilter nodeFilter, System.Int32 notBacukupDays, ObmeLix.CommunicationFoundation.TransferObject.BranchParameter[] parameters)
 			{
 	            OperationDescription currentContractOperationDescription = Endpoint.Contract.Operations.Find("GetSoftwareInstallationStatistics");
-		        DataContractSerializerOperationBehavior behavior = currentContractOperationDescription.Behaviors.Find<DataContractSerializerOperationBehavior>() as DataContractSerializerOperationBehavior;
+		        DataContractSerializerOperationBehavior behavior = currentContractOperationDescription.Behaviors.Find<DataContractSerializerOperationBehavior>();
 	            if (behavior == null)
 		        {
 			        behavior = new DataContractSerializerOperationBehavior(currentContractOperationDescription);
@@ -107,7 +107,7 @@ namespace ObmeLix.CommunicationFoundation.Client
 			public ObmeLix.CommunicationFoundation.TransferObject.BranchNodeInfo[] GetSoftwareInstallationNodes(ObmeLix.CommunicationFoundation.TransferObject.SoftwareCategory appType, ObmeLix.CommunicationFoundation.TransferObject.SoftwareStatisticType getType, System.Int32 notBacukupDays, ObmeLix.CommunicationFoundation.TransferObject.NodeFilter nodeFilter, ObmeLix.CommunicationFoundation.TransferObject.BranchParameter[] parameters)
 			{
 	            OperationDescription currentContractOperationDescription = Endpoint.Contract.Operations.Find("GetSoftwareInstallationNodes");
-		        DataContractSerializerOperationBehavior behavior = currentContractOperationDescription.Behaviors.Find<DataContractSerializerOperationBehavior>() as DataContractSerializerOperationBehavior;
+		        DataContractSerializerOperationBehavior behavior = currentContractOperationDescription.Behaviors.Find<DataContractSerializerOperationBehavior>();
 	            if (behavior == null)
 		        {
 			        behavior = new DataContractSerializerOperationBehavior(currentContractOperationDescription);
@@ -121,7 +121,7 @@ namespace ObmeLix.CommunicationFoundation.Client
 			public ObmeLix.CommunicationFoundation.TransferObject.NodeAppInfo[] GetNodeApplications(ObmeLix.CommunicationFoundation.TransferObject.BranchNodeInfo branchNode, System.Int32 appType, System.Boolean getHistory, ObmeLix.CommunicationFoundation.TransferObject.SoftwareStatisticType appStatus, System.Int32 notBacukupDays, ObmeLix.CommunicationFoundation.TransferObject.BranchParameter[] parameters)
 			{
 	            OperationDescription currentContractOperationDescription = Endpoint.Contract.Operations.Find("GetNodeApplications");
-		        DataContractSerializerOperationBehavior behavior = currentContractOperationDescription.Behaviors.Find<DataContractSerializerOperationBehavior>() as DataContractSerializerOperationBehavior;
+		        DataContractSerializerOperationBehavior behavior = currentContractOperationDescription.Behaviors.Find<DataContractSerializerOperationBehavior>();
 	            if (behavior == null)
 		        {
 			        behavior = new DataContractSerializerOperationBehavior(currentContractOperationDescription);
@@ -135,7 +135,7 @@ namespace ObmeLix.CommunicationFoundation.Client
 			public ObmeLix.CommunicationFoundation.TransferObject.BranchNodeInfo[] GetAllSoftwareNodes(ObmeLix.CommunicationFoundation.TransferObject.NodeFilter nodeFilter, ObmeLix.CommunicationFoundation.TransferObject.BranchParameter[] parameters)
 			{
 	            OperationDescription currentContractOperationDescription = Endpoint.Contract.Operations.Find("GetAllSoftwareNodes");
-		        DataContractSerializerOperationBehavior behavior = currentContractOperationDescription.Behaviors.Find<DataContractSerializerOperationBehavior>() as DataContractSerializerOperationBehavior;
+		        DataContractSerializerOperationBehavior behavior = currentContractOperationDescription.Behaviors.Find<DataContractSerializerOperationBehavior>();
 	            if (behavior == null)
 		        {
 			        behavior = new DataContractSerializerOperationBehavior(currentContractOperationDescription);
@@ -147,7 +147,7 @@ namespace ObmeLix.CommunicationFoundation.Client
 			public ObmeLix.CommunicationFoundation.TransferObject.BranchNodeInfo[] GetHyperVNodes(System.Boolean backup, System.Int32 notBackupDays, ObmeLix.CommunicationFoundation.TransferObject.NodeFilter nodeFilter, ObmeLix.CommunicationFoundation.TransferObject.BranchParameter[] parameters)
 			{
 	            OperationDescription currentContractOperationDescription = Endpoint.Contract.Operations.Find("GetHyperVNodes");
-		        DataContractSerializerOperationBehavior behavior = currentContractOperationDescription.Behaviors.Find<DataContractSerializerOperationBehavior>() as DataContractSerializerOperationBehavior;
+		        DataContractSerializerOperationBehavior behavior = currentContractOperationDescription.Behaviors.Find<DataContractSerializerOperationBehavior>();
 	            if (behavior == null)
 		        {
 			        behavior = new DataContractSerializerOperationBehavior(currentContractOperationDescription);
@@ -159,7 +159,7 @@ namespace ObmeLix.CommunicationFoundation.Client
 			public ObmeLix.CommunicationFoundation.TransferObject.BranchNodeInfo[] GetESXServerNodes(ObmeLix.CommunicationFoundation.TransferObject.NodeFilter nodeFilter, ObmeLix.CommunicationFoundation.TransferObject.BranchParameter[] parameters)
 			{
 	            OperationDescription currentContractOperationDescription = Endpoint.Contract.Operations.Find("GetESXServerNodes");
-		        DataContractSerializerOperationBehavior behavior = currentContractOperationDescription.Behaviors.Find<DataContractSerializerOperationBehavior>() as DataContractSerializerOperationBehavior;
+		        DataContractSerializerOperationBehavior behavior = currentContractOperationDescription.Behaviors.Find<DataContractSerializerOperationBehavior>();
 	            if (behavior == null)
 		        {
 			        behavior = new DataContractSerializerOperationBehavior(currentContractOperationDescription);
@@ -171,7 +171,7 @@ namespace ObmeLix.CommunicationFoundation.Client
 			public ObmeLix.CommunicationFoundation.TransferObject.VMR_VirtualMachineStatus[] QueryVirtualMachineStatus(System.Int64 branchId, System.String vmHostingServer)
 			{
 	            OperationDescription currentContractOperationDescription = Endpoint.Contract.Operations.Find("QueryVirtualMachineStatus");
-		        DataContractSerializerOperationBehavior behavior = currentContractOperationDescription.Behaviors.Find<DataContractSerializerOperationBehavior>() as DataContractSerializerOperationBehavior;
+		        DataContractSerializerOperationBehavior behavior = currentContractOperationDescription.Behaviors.Find<DataContractSerializerOperationBehavior>();
 	            if (behavior == null)
 		        {
 			        behavior = new DataContractSerializerOperationBehavior(currentContractOperationDescription);
@@ -184,7 +184,7 @@ namespace ObmeLix.CommunicationFoundation.Client
 			public ObmeLix.CommunicationFoundation.TransferObject.NodeAppInfo[] GetAllApplications(System.Int32 notBackupDays, ObmeLix.CommunicationFoundation.TransferObject.NodeFilter nodeFilter, ObmeLix.CommunicationFoundation.TransferObject.BranchParameter[] parameters)
 			{
 	            OperationDescription currentContractOperationDescription = Endpoint.Contract.Operations.Find("GetAllApplications");
-		        DataContractSerializerOperationBehavior behavior = currentContractOperationDescription.Behaviors.Find<DataContractSerializerOperationBehavior>() as DataContractSerializerOperationBehavior;
+		        DataContractSerializerOperationBehavior behavior = currentContractOperationDescription.Behaviors.Find<DataContractSerializerOperationBehavior>();
 	            if (behavior == null)
 		        {
 			        behavior = new DataContractSerializerOperationBehavior(currentContractOperationDescription);
@@ -196,7 +196,7 @@ namespace ObmeLix.CommunicationFoundation.Client
 			public ObmeLix.CommunicationFoundation.TransferObject.UnchangedFileDuration[] GetUnchangedFileDuration(ObmeLix.CommunicationFoundation.TransferObject.BranchParameter[] parameters)
 			{
 	            OperationDescription currentContractOperationDescription = Endpoint.Contract.Operations.Find("GetUnchangedFileDuration");
-		        DataContractSerializerOperationBehavior behavior = currentContractOperationDescription.Behaviors.Find<DataContractSerializerOperationBehavior>() as DataContractSerializerOperationBehavior;
+		        DataContractSerializerOperationBehavior behavior = currentContractOperationDescription.Behaviors.Find<DataContractSerializerOperationBehavior>();
 	            if (behavior == null)
 		        {
 			        behavior = new DataContractSerializerOperationBehavior(currentContractOperationDescription);
@@ -208,7 +208,7 @@ namespace ObmeLix.CommunicationFoundation.Client
 			public ObmeLix.CommunicationFoundation.TransferObject.ExcludePattern[] GetMergeCatExclusions(ObmeLix.CommunicationFoundation.TransferObject.BranchParameter[] parameters)
 			{
 	            OperationDescription currentContractOperationDescription = Endpoint.Contract.Operations.Find("GetMergeCatExclusions");
-		        DataContractSerializerOperationBehavior behavior = currentContractOperationDescription.Behaviors.Find<DataContractSerializerOperationBehavior>() as DataContractSerializerOperationBehavior;
+		        DataContractSerializerOperationBehavior behavior = currentContractOperationDescription.Behaviors.Find<DataContractSerializerOperationBehavior>();
 	            if (behavior == null)
 		        {
 			        behavior = new DataContractSerializerOperationBehavior(currentContractOperationDescription);
@@ -220,7 +220,7 @@ namespace ObmeLix.CommunicationFoundation.Client
 			public ObmeLix.CommunicationFoundation.TransferObject.NodeUnchangedFileStatisticData[] GetNodesLargestUnchangedFileStatistics(System.Int32 topNodes, ObmeLix.CommunicationFoundation.TransferObject.NodeUnchangedFileTopFilter topFilter, ObmeLix.CommunicationFoundation.TransferObject.DurationFilterMode durationFilter, ObmeLix.CommunicationFoundation.TransferObject.NodeFilter nodeFilter, ObmeLix.CommunicationFoundation.TransferObject.BranchParameter[] parameters)
 			{
 	            OperationDescription currentContractOperationDescription = Endpoint.Contract.Operations.Find("GetNodesLargestUnchangedFileStatistics");
-		        DataContractSerializerOperationBehavior behavior = currentContractOperationDescription.Behaviors.Find<DataContractSerializerOperationBehavior>() as DataContractSerializerOperationBehavior;
+		        DataContractSerializerOperationBehavior behavior = currentContractOperationDescription.Behaviors.Find<DataContractSerializerOperationBehavior>();
 	            if (behavior == null)
 		        {
 			        behavior = new DataContractSerializerOperationBehavior(currentContractOperationDescription);
@@ -234,7 +234,7 @@ namespace ObmeLix.CommunicationFoundation.Client
 			internal System.Int32 GetWeeklyRetentionDays()
 			{
 	            OperationDescription currentContractOperationDescription = Endpoint.Contract.Operations.Find("GetWeeklyRetentionDays");
-		        DataContractSerializerOperationBehavior behavior = currentContractOperationDescription.Behaviors.Find<DataContractSerializerOperationBehavior>() as DataContractSerializerOperationBehavior;
+		        DataContractSerializerOperationBehavior behavior = currentContractOperationDescription.Behaviors.Find<DataContractSerializerOperationBehavior>();
 	            if (behavior == null)
 		        {
 			        behavior = new DataContractSerializerOperationBehavior(currentContractOperationDescription);
@@ -248,7 +248,7 @@ namespace ObmeLix.CommunicationFoundation.Client
 			internal System.Double GetBackupSizeInGBLastWeek(ObmeLix.CommunicationFoundation.TransferObject.BranchParameter[] parameters)
 			{
 	            OperationDescription currentContractOperationDescription = Endpoint.Contract.Operations.Find("GetBackupSizeInGBLastWeek");
-		        DataContractSerializerOperationBehavior behavior = currentContractOperationDescription.Behaviors.Find<DataContractSerializerOperationBehavior>() as DataContractSerializerOperationBehavior;
+		        DataContractSerializerOperationBehavior behavior = currentContractOperationDescription.Behaviors.Find<DataContractSerializerOperationBehavior>();
 	            if (behavior == null)
 		        {
 			        behavior = new DataContractSerializerOperationBehavior(currentContractOperationDescription);
@@ -260,7 +260,7 @@ namespace ObmeLix.CommunicationFoundation.Client
 			internal System.Int32 CheckLicense(System.String primaryServer)
 			{
 	            OperationDescription currentContractOperationDescription = Endpoint.Contract.Operations.Find("CheckLicense");
-		        DataContractSerializerOperationBehavior behavior = currentContractOperationDescription.Behaviors.Find<DataContractSerializerOperationBehavior>() as DataContractSerializerOperationBehavior;
+		        DataContractSerializerOperationBehavior behavior = currentContractOperationDescription.Behaviors.Find<DataContractSerializerOperationBehavior>();
 	            if (behavior == null)
 		        {
 			        behavior = new DataContractSerializerOperationBehavior(currentContractOperationDescription);
@@ -272,7 +272,7 @@ namespace ObmeLix.CommunicationFoundation.Client
 			internal System.UInt16[] GetAllMediaDesityCodes()
 			{
 	            OperationDescription currentContractOperationDescription = Endpoint.Contract.Operations.Find("GetAllMediaDesityCodes");
-		        DataContractSerializerOperationBehavior behavior = currentContractOperationDescription.Behaviors.Find<DataContractSerializerOperationBehavior>() as DataContractSerializerOperationBehavior;
+		        DataContractSerializerOperationBehavior behavior = currentContractOperationDescription.Behaviors.Find<DataContractSerializerOperationBehavior>();
 	            if (behavior == null)
 		        {
 			        behavior = new DataContractSerializerOperationBehavior(currentContractOperationDescription);
@@ -286,7 +286,7 @@ namespace ObmeLix.CommunicationFoundation.Client
 			internal ObmeLix.CommunicationFoundation.TransferObject.DedupeNodeDetail[] QueryNodeDetailForDedupeStatus(System.String agentNodeName, System.Int32 days, ObmeLix.CommunicationFoundation.TransferObject.NodeFilter nodeFilter, System.Int64 branchId)
 			{
 	            OperationDescription currentContractOperationDescription = Endpoint.Contract.Operations.Find("QueryNodeDetailForDedupeStatus");
-		        DataContractSerializerOperationBehavior behavior = currentContractOperationDescription.Behaviors.Find<DataContractSerializerOperationBehavior>() as DataContractSerializerOperationBehavior;
+		        DataContractSerializerOperationBehavior behavior = currentContractOperationDescription.Behaviors.Find<DataContractSerializerOperationBehavior>();
 	            if (behavior == null)
 		        {
 			        behavior = new DataContractSerializerOperationBehavior(currentContractOperationDescription);
@@ -299,7 +299,7 @@ namespace ObmeLix.CommunicationFoundation.Client
 			internal ObmeLix.CommunicationFoundation.TransferObject.DedupeStatusNode[] QueryNodeNamesForDedupeStatus(System.Int32 days, System.Boolean isBenefitFromDedupe, ObmeLix.CommunicationFoundation.TransferObject.NodeFilter nodeFilter, ObmeLix.CommunicationFoundation.TransferObject.BranchParameter[] parameters)
 			{
 	            OperationDescription currentContractOperationDescription = Endpoint.Contract.Operations.Find("QueryNodeNamesForDedupeStatus");
-		        DataContractSerializerOperationBehavior behavior = currentContractOperationDescription.Behaviors.Find<DataContractSerializerOperationBehavior>() as DataContractSerializerOperationBehavior;
+		        DataContractSerializerOperationBehavior behavior = currentContractOperationDescription.Behaviors.Find<DataContractSerializerOperationBehavior>();
 	            if (behavior == null)
 		        {
 			        behavior = new DataContractSerializerOperationBehavior(currentContractOperationDescription);
@@ -311,7 +311,7 @@ namespace ObmeLix.CommunicationFoundation.Client
 			internal ObmeLix.CommunicationFoundation.TransferObject.AgentLicensingData[] GetAgentLicesingData(ObmeLix.CommunicationFoundation.TransferObject.BranchParameter[] parameters)
 			{
 	            OperationDescription currentContractOperationDescription = Endpoint.Contract.Operations.Find("GetAgentLicesingData");
-		        DataContractSerializerOperationBehavior behavior = currentContractOperationDescription.Behaviors.Find<DataContractSerializerOperationBehavior>() as DataContractSerializerOperationBehavior;
+		        DataContractSerializerOperationBehavior behavior = currentContractOperationDescription.Behaviors.Find<DataContractSerializerOperationBehavior>();
 	            if (behavior == null)
 		        {
 			        behavior = new DataContractSerializerOperationBehavior(currentContractOperationDescription);
@@ -323,7 +323,7 @@ namespace ObmeLix.CommunicationFoundation.Client
 			internal System.Int32 GetCountOfNodesNeedUpgrated(System.String primaryServerName)
 			{
 	            OperationDescription currentContractOperationDescription = Endpoint.Contract.Operations.Find("GetCountOfNodesNeedUpgrated");
-		        DataContractSerializerOperationBehavior behavior = currentContractOperationDescription.Behaviors.Find<DataContractSerializerOperationBehavior>() as DataContractSerializerOperationBehavior;
+		        DataContractSerializerOperationBehavior behavior = currentContractOperationDescription.Behaviors.Find<DataContractSerializerOperationBehavior>();
 	            if (behavior == null)
 		        {
 			        behavior = new DataContractSerializerOperationBehavior(currentContractOperationDescription);
@@ -335,7 +335,7 @@ namespace ObmeLix.CommunicationFoundation.Client
 			internal System.Boolean IsMaintenanceTimeDue()
 			{
 	            OperationDescription currentContractOperationDescription = Endpoint.Contract.Operations.Find("IsMaintenanceTimeDue");
-		        DataContractSerializerOperationBehavior behavior = currentContractOperationDescription.Behaviors.Find<DataContractSerializerOperationBehavior>() as DataContractSerializerOperationBehavior;
+		        DataContractSerializerOperationBehavior behavior = currentContractOperationDescription.Behaviors.Find<DataContractSerializerOperationBehavior>();
 	            if (behavior == null)
 		        {
 			        behavior = new DataContractSerializerOperationBehavior(currentContractOperationDescription);
@@ -362,7 +362,7 @@ namespace ObmeLix.CommunicationFoundation.Client
 	            // Find returns null when no operation has this name, and the Behaviors access on
 	            // the next line would then throw a NullReferenceException before any call is sent.
 	            OperationDescription currentContractOperationDescription = Endpoint.Contract.Operations.Find(currentMethod);
-		        DataContractSerializerOperationBehavior behavior = currentContractOperationDescription.Behaviors.Find<DataContractSerializerOperationBehavior>() as DataContractSerializerOperationBehavior;
+		        DataContractSerializerOperationBehavior behavior = currentContractOperationDescription.Behaviors.Find<DataContractSerializerOperationBehavior>();
 	            if (behavior == null)
 		        {
 			        behavior = new DataContractSerializerOperationBehavior(currentContractOperationDescription);

@@ -214,7 +214,7 @@ namespace ObmeLix.CommunicationFoundation.WindowsService
                 String signatureKey = PInvoke.cstool.cstool.CstGetRegBaseString() + @"\Admin\ABFuncService";
                 RegistryKey keySignature = Registry.LocalMachine.CreateSubKey(signatureKey);
                 keySignature.SetValue("transport", tranPortScheme, RegistryValueKind.String);
-                keySignature.SetValue("port", (UInt32)port, RegistryValueKind.DWord);
+                keySignature.SetValue("port", port, RegistryValueKind.DWord);
             }
         }
 
