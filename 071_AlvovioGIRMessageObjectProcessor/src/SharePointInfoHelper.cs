@@ -14,11 +14,11 @@ namespace Alvovio.GIR.MessageObjectProcessor
 			// and the handle open.
 			Stream fileStream = new FileStream(unmanagedFileLoader.GetHandle(), FileAccess.Read);
 			XmlSerializer serializer = new XmlSerializer(typeof(SPSInfo));
-			SPSInfo spsInfoVariable = (SPSInfo)serializer.Deserialize(fileStream);
+			SPSInfo spsInfo = (SPSInfo)serializer.Deserialize(fileStream);
 			// Both the stream and the loader's handle are closed once the file has been read.
 			fileStream.Close();
 			unmanagedFileLoader.GetHandle().Close();
-			return spsInfoVariable;
+			return spsInfo;
 		}
 	}
 }

@@ -81,46 +81,46 @@ namespace Alvovio.GIR.MessageObjectProcessor
 
                     }
 
-                    string[] casd = searchCriteria.Split('.');
-                    if (casd == null)
+                    string[] patternParts = searchCriteria.Split('.');
+                    if (patternParts == null)
                     {
                         return fileList;
                     }
                     // A pattern without a dot, or with more than one, keeps only its name part and
                     // matches names only.
-                    if (casd.Length != 2)
+                    if (patternParts.Length != 2)
                     {
-                        casd = new string[] { casd[0], String.Empty };
+                        patternParts = new string[] { patternParts[0], String.Empty };
                     }
 
                     foreach (string fileName in fileList)
                     {
-                        string temp = fileName.Substring(fileName.LastIndexOf(@"\") + 1);
-                        string[] casds = temp.Split('.');
+                        string shortName = fileName.Substring(fileName.LastIndexOf(@"\") + 1);
+                        string[] nameParts = shortName.Split('.');
                         // A file name without a dot is treated as having an empty extension.
-                        if (casds.Length < 2)
+                        if (nameParts.Length < 2)
                         {
-                            casds = new string[] { casds[0], String.Empty };
+                            nameParts = new string[] { nameParts[0], String.Empty };
                         }
-                        if (String.IsNullOrEmpty(casd[0]))
+                        if (String.IsNullOrEmpty(patternParts[0]))
                         {
-                            if (casds[1].StartsWith(casd[1]) || casds[1].EndsWith(casd[1]))
+                            if (nameParts[1].StartsWith(patternParts[1]) || nameParts[1].EndsWith(patternParts[1]))
                             {
                                 filterFileList.Add(fileName);
                             }
                         }
-                        else if (!String.IsNullOrEmpty(casds[0]) && String.IsNullOrEmpty(casd[1]))
+                        else if (!String.IsNullOrEmpty(nameParts[0]) && String.IsNullOrEmpty(patternParts[1]))
                         {
-                            if (casds[0].StartsWith(casd[0]) || casds[0].EndsWith(casd[0]))
+                            if (nameParts[0].StartsWith(patternParts[0]) || nameParts[0].EndsWith(patternParts[0]))
                             {
                                 filterFileList.Add(fileName);
                             }
                         }
-                        else if (!String.IsNullOrEmpty(casds[0]) && !String.IsNullOrEmpty(casds[1]))
+                        else if (!String.IsNullOrEmpty(nameParts[0]) && !String.IsNullOrEmpty(nameParts[1]))
                         {
-                            if (casds[0].StartsWith(casd[0]) || casds[0].EndsWith(casd[0]))
+                            if (nameParts[0].StartsWith(patternParts[0]) || nameParts[0].EndsWith(patternParts[0]))
                             {
-                                if (casds[1].StartsWith(casd[1]) || casds[1].EndsWith(casd[1]))
+                                if (nameParts[1].StartsWith(patternParts[1]) || nameParts[1].EndsWith(patternParts[1]))
                                 {
                                     filterFileList.Add(fileName);
                                 }

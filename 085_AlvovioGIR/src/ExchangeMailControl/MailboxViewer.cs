@@ -108,10 +108,10 @@ namespace Alvovio.GIR.ExchangeMailControl {
             // nothing selected, the list is left empty and untitled.
             this.ClearMessageList();
 
-            FolderItem selectedItem1 = this.folderList.folderTreeView.SelectedNode as FolderItem;
-            if ( selectedItem1 != null )
+            FolderItem selectedFolder = this.folderList.folderTreeView.SelectedNode as FolderItem;
+            if ( selectedFolder != null )
             {
-                this.mailViewer.messageList.Title = selectedItem1.FolderName;
+                this.mailViewer.messageList.Title = selectedFolder.FolderName;
             }
 
             TreeView tree = folderList.folderTreeView;

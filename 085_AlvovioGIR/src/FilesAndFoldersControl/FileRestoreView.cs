@@ -133,11 +133,11 @@ namespace Alvovio.GIR.FilesAndFoldersControl
     public List<FileEntry> GetVersions( FileEntry parent, FilterEngine filterEngine, DataGridView dgv )
     {
       List<FileEntry> list = new List<FileEntry>();
-      RecoveryFileEntry recoveryFileEntry1 = parent as RecoveryFileEntry;
-      RecoveryFileEntry recoveryFileEntry2 = new RecoveryFileEntry( recoveryFileEntry1, recoveryFileEntry1.FullName, recoveryFileEntry1.ActualPath );
-      list.Add( recoveryFileEntry2 );
-      foreach( RecoveryFileEntry recoveryFileEntry3 in recoveryFileEntry1.VersionList )
-        list.Add( recoveryFileEntry3 );
+      RecoveryFileEntry parentEntry = parent as RecoveryFileEntry;
+      RecoveryFileEntry parentVersion = new RecoveryFileEntry( parentEntry, parentEntry.FullName, parentEntry.ActualPath );
+      list.Add( parentVersion );
+      foreach( RecoveryFileEntry version in parentEntry.VersionList )
+        list.Add( version );
       return list;
     }
 
@@ -359,24 +359,24 @@ namespace Alvovio.GIR.FilesAndFoldersControl
     {
       try
       {
-        SearchThreadArgs searchThreadArgs2 = searchThreadArgs as SearchThreadArgs;
+        SearchThreadArgs args = searchThreadArgs as SearchThreadArgs;
         List<RecoveryFileEntry> threadResult = new List<RecoveryFileEntry>();
-        if( searchThreadArgs2.treeNode is RecoveryServerNode )
+        if( args.treeNode is RecoveryServerNode )
         {
-          RecoveryServerNode recoveryServerNode = searchThreadArgs2.treeNode as RecoveryServerNode;
-          FilesAndFoldersSearchEngine.SearchFiles( CheckForCancel, recoveryServerNode, searchThreadArgs2.searchTerm, ref threadResult );
+          RecoveryServerNode recoveryServerNode = args.treeNode as RecoveryServerNode;
+          FilesAndFoldersSearchEngine.SearchFiles( CheckForCancel, recoveryServerNode, args.searchTerm, ref threadResult );
         }
         else
         {
-          if( searchThreadArgs2.treeNode is RecoveryDriveNode )
+          if( args.treeNode is RecoveryDriveNode )
           {
-            RecoveryDriveNode recoveryDriveNode = searchThreadArgs2.treeNode as RecoveryDriveNode;
-            FilesAndFoldersSearchEngine.SearchFiles( CheckForCancel, recoveryDriveNode, searchThreadArgs2.searchTerm, ref threadResult );
+            RecoveryDriveNode recoveryDriveNode = args.treeNode as RecoveryDriveNode;
+            FilesAndFoldersSearchEngine.SearchFiles( CheckForCancel, recoveryDriveNode, args.searchTerm, ref threadResult );
           }
-          else if( searchThreadArgs2.treeNode is RecoveryDirectoryNode )
+          else if( args.treeNode is RecoveryDirectoryNode )
           {
-            RecoveryDirectoryNode recoveryDirectoryNode = searchThreadArgs2.treeNode as RecoveryDirectoryNode;
-            FilesAndFoldersSearchEngine.SearchFiles( CheckForCancel, recoveryDirectoryNode, searchThreadArgs2.searchTerm, ref threadResult );
+            RecoveryDirectoryNode recoveryDirectoryNode = args.treeNode as RecoveryDirectoryNode;
+            FilesAndFoldersSearchEngine.SearchFiles( CheckForCancel, recoveryDirectoryNode, args.searchTerm, ref threadResult );
           }
         }
         Invoke( new UpdateSearchUIDelegate( UpdateSearchUI ), new object[] { threadResult } );
@@ -574,10 +574,10 @@ namespace Alvovio.GIR.FilesAndFoldersControl
           {
             recoveryDirectoryNode.Nodes.Clear();
             List<RecoveryDirectoryNode> directories = FilesAndFoldersSearchEngine.GetDirectories( recoveryDirectoryNode );
-            foreach( RecoveryDirectoryNode recoveryDirectoryNode2 in directories )
+            foreach( RecoveryDirectoryNode childNode in directories )
             {
-              recoveryDirectoryNode.Nodes.Add( recoveryDirectoryNode2 );
-              recoveryDirectoryNode2.StateImageIndex = (Int32)restoreTree.RestoreFilterEngine.GetItemState( recoveryDirectoryNode2.FullPath );
+              recoveryDirectoryNode.Nodes.Add( childNode );
+              childNode.StateImageIndex = (Int32)restoreTree.RestoreFilterEngine.GetItemState( childNode.FullPath );
             }
           }
         }

@@ -198,12 +198,12 @@ namespace Alvovio.GIR.SharePointControl {
                         break;
                     }
                     
-                    string path0 = path + @"\" + SPObject.Name;
+                    string filePath = path + @"\" + SPObject.Name;
                     // Files need an exact Checked state, while folders are entered for any checked
                     // or partial state.
-                    if (filterEngine.GetItemState(path0) == TreeNodeCheckState.Checked) {
+                    if (filterEngine.GetItemState(filePath) == TreeNodeCheckState.Checked) {
                         
-                            this.CopyFile(path0, filterEngine, restoreOptions, new SharePointFile(SPObject.SharePointObject), status);
+                            this.CopyFile(filePath, filterEngine, restoreOptions, new SharePointFile(SPObject.SharePointObject), status);
                         
                     }
                 }
@@ -299,12 +299,12 @@ namespace Alvovio.GIR.SharePointControl {
                                             if (this.backgroundWorker.CancellationPending) {
                                                 break;
                                             }
-                                            string path0 = path + @"\" + SPObject.Name;
+                                            string filePath = path + @"\" + SPObject.Name;
                                             // Files at the database root need an exact Checked
                                             // state, as do files inside folders.
-                                            if (args.FilterEngine.GetItemState(path0) == TreeNodeCheckState.Checked) {
+                                            if (args.FilterEngine.GetItemState(filePath) == TreeNodeCheckState.Checked) {
                                                 {
-                                                    this.CopyFile(path0, args.FilterEngine, args.RestoreOptions, new SharePointFile(SPObject.SharePointObject), status);
+                                                    this.CopyFile(filePath, args.FilterEngine, args.RestoreOptions, new SharePointFile(SPObject.SharePointObject), status);
                                                 }
                                             }
                                         }

@@ -271,8 +271,8 @@ namespace Alvovio.GIR.SharePointControl
                 SharePointFolderNode folderNode = treeNode as SharePointFolderNode;
                 if (folderNode != null)
                 {
-                    IEnumerable<SharePointFile> fileList2 = folderNode.SharePointManager.GetFiles(folderNode.CurrentFolderPath);
-                    foreach (SharePointFile file in fileList2)
+                    IEnumerable<SharePointFile> files = folderNode.SharePointManager.GetFiles(folderNode.CurrentFolderPath);
+                    foreach (SharePointFile file in files)
                     {
                         fileList.Add(new SharePointFileEntry(file, folderNode.DisplayPath));
                     }

@@ -438,13 +438,13 @@ namespace Alvovio.GIR.UIControl {
             }
 
             this.flowLayoutPanel.Controls.Clear();
-            int num1 = 0;
-            foreach (ButtonTabPage page1 in this.pages)
+            int buttonIndex = 0;
+            foreach (ButtonTabPage page in this.pages)
             {
                 CustomButton customButton = new CustomButton();
-                customButton.Title = page1.Title;
-                customButton.Name = num1.ToString();
-                num1++;
+                customButton.Title = page.Title;
+                customButton.Name = buttonIndex.ToString();
+                buttonIndex++;
                 customButton.Click += new EventHandler(this.OnButtonBarClick);
                 this.flowLayoutPanel.Controls.Add(customButton);
             }

@@ -202,10 +202,10 @@ namespace Alvovio.GIR.UIControl
     public Image GetFileNameWithImage(bool isSelected, FilterEngine filterEngine, DataGridView dataGridView)
     {
       DataGridViewColumn dataGridViewColumn = dataGridView.Columns["Filename"];
-      int num1 = dataGridViewColumn.Width;
-      Image image1 = (Image)new Bitmap(dataGridViewColumn.Width, 20);
-      Graphics graphics1 = Graphics.FromImage(image1);
-      graphics1.TextRenderingHint = System.Drawing.Text.TextRenderingHint.SingleBitPerPixelGridFit;
+      int requiredWidth = dataGridViewColumn.Width;
+      Image image = (Image)new Bitmap(dataGridViewColumn.Width, 20);
+      Graphics graphics = Graphics.FromImage(image);
+      graphics.TextRenderingHint = System.Drawing.Text.TextRenderingHint.SingleBitPerPixelGridFit;
       // Version rows are indented: radio at x=30, file icon at 50, text at 70. File rows use tree
       // icon at 0, checkbox at 20, file icon at 40, text at 60.
       if (this.parent != null)
@@ -217,10 +217,10 @@ namespace Alvovio.GIR.UIControl
           switch (this.radioState)
           {
             case RadioState.Selected:
-              graphics1.DrawIcon(Alvovio.GIR.UIControl.Properties.Resources.RadioSelected, new Rectangle(30, 0, 16, 16));
+              graphics.DrawIcon(Alvovio.GIR.UIControl.Properties.Resources.RadioSelected, new Rectangle(30, 0, 16, 16));
               break;
             case RadioState.Unselected:
-              graphics1.DrawIcon(Alvovio.GIR.UIControl.Properties.Resources.RadioUnselected, new Rectangle(30, 0, 16, 16));
+              graphics.DrawIcon(Alvovio.GIR.UIControl.Properties.Resources.RadioUnselected, new Rectangle(30, 0, 16, 16));
               break;
           }
         }
@@ -229,28 +229,28 @@ namespace Alvovio.GIR.UIControl
           switch (this.radioState)
           {
             case RadioState.Selected:
-              graphics1.DrawIcon(Alvovio.GIR.UIControl.Properties.Resources.GrayRadioSelected, new Rectangle(30, 0, 16, 16));
+              graphics.DrawIcon(Alvovio.GIR.UIControl.Properties.Resources.GrayRadioSelected, new Rectangle(30, 0, 16, 16));
               break;
             case RadioState.Unselected:
-              graphics1.DrawIcon(Alvovio.GIR.UIControl.Properties.Resources.GrayRadioUnselected, new Rectangle(30, 0, 16, 16));
+              graphics.DrawIcon(Alvovio.GIR.UIControl.Properties.Resources.GrayRadioUnselected, new Rectangle(30, 0, 16, 16));
               break;
           }
         }
         Icon icon = SysImageList.Instance.ImgList.Icon(SysImageList.Instance.ImgList.IconIndex(Path.GetFileName(this.Name)));
         if (icon != (Icon)null)
-          graphics1.DrawIcon(icon, new Rectangle(50, 1, 16, 16));
+          graphics.DrawIcon(icon, new Rectangle(50, 1, 16, 16));
         if (isSelected)
         {
           // Width the untruncated name would need: text start 70 plus 3 pixels of margin, e.g. a
           // 150-pixel name gives 223.
-          num1 = (int)graphics1.MeasureString(this.Name, dataGridView.Font).Width + 73;
-          graphics1.DrawString(this.FormatTextString(graphics1, dataGridView.Font, this.Name, dataGridViewColumn.Width, 70), dataGridView.Font
+          requiredWidth = (int)graphics.MeasureString(this.Name, dataGridView.Font).Width + 73;
+          graphics.DrawString(this.FormatTextString(graphics, dataGridView.Font, this.Name, dataGridViewColumn.Width, 70), dataGridView.Font
                   ,new SolidBrush(dataGridView.DefaultCellStyle.SelectionForeColor),(float)70f, (float)3f);
         }
         else
         {
-          num1 = (int)graphics1.MeasureString(this.Name, dataGridView.Font).Width + 73;
-          graphics1.DrawString(this.FormatTextString(graphics1, dataGridView.Font, this.Name, dataGridViewColumn.Width, 70), dataGridView.Font, new SolidBrush(dataGridView.DefaultCellStyle.ForeColor), 70f, 3f);
+          requiredWidth = (int)graphics.MeasureString(this.Name, dataGridView.Font).Width + 73;
+          graphics.DrawString(this.FormatTextString(graphics, dataGridView.Font, this.Name, dataGridViewColumn.Width, 70), dataGridView.Font, new SolidBrush(dataGridView.DefaultCellStyle.ForeColor), 70f, 3f);
         }
       }
       else
@@ -258,13 +258,13 @@ namespace Alvovio.GIR.UIControl
         switch (this.treeState)
         {
           case TreeState.NoChildren:
-            graphics1.DrawIcon(Alvovio.GIR.UIControl.Properties.Resources.Empty, new Rectangle(0, 2, 16, 16));
+            graphics.DrawIcon(Alvovio.GIR.UIControl.Properties.Resources.Empty, new Rectangle(0, 2, 16, 16));
             break;
           case TreeState.Expanded:
-            graphics1.DrawIcon(Alvovio.GIR.UIControl.Properties.Resources.TreeContract, new Rectangle(0, 2, 16, 16));
+            graphics.DrawIcon(Alvovio.GIR.UIControl.Properties.Resources.TreeContract, new Rectangle(0, 2, 16, 16));
             break;
           case TreeState.NotExpanded:
-            graphics1.DrawIcon(Alvovio.GIR.UIControl.Properties.Resources.TreeExpand, new Rectangle(0, 2, 16, 16));
+            graphics.DrawIcon(Alvovio.GIR.UIControl.Properties.Resources.TreeExpand, new Rectangle(0, 2, 16, 16));
             break;
         }
         // Check state is refreshed from the filter engine on every draw, so StateImageIndex
@@ -273,42 +273,42 @@ namespace Alvovio.GIR.UIControl
         switch (this.StateImageIndex)
         {
           case TreeNodeCheckState.Checked:
-            graphics1.DrawIcon(Alvovio.GIR.UIControl.Properties.Resources.Checked, new Rectangle(20, 2, 16, 16));
+            graphics.DrawIcon(Alvovio.GIR.UIControl.Properties.Resources.Checked, new Rectangle(20, 2, 16, 16));
             break;
           case TreeNodeCheckState.Unchecked:
           // Excluded items show the same empty checkbox as unchecked ones.
           case TreeNodeCheckState.Excluded:
-            graphics1.DrawIcon(Alvovio.GIR.UIControl.Properties.Resources.Unchecked, new Rectangle(20, 2, 16, 16));
+            graphics.DrawIcon(Alvovio.GIR.UIControl.Properties.Resources.Unchecked, new Rectangle(20, 2, 16, 16));
             break;
           case TreeNodeCheckState.PartialCheck:
-            graphics1.DrawIcon(Alvovio.GIR.UIControl.Properties.Resources.PartialCheck, new Rectangle(20, 2, 16, 16));
+            graphics.DrawIcon(Alvovio.GIR.UIControl.Properties.Resources.PartialCheck, new Rectangle(20, 2, 16, 16));
             break;
         }
         Icon icon = SysImageList.Instance.ImgList.Icon(SysImageList.Instance.ImgList.IconIndex(Path.GetFileName(this.Name)));
         if (icon != (Icon)null)
-          graphics1.DrawIcon(icon, new Rectangle(40, 1, 16, 16));
+          graphics.DrawIcon(icon, new Rectangle(40, 1, 16, 16));
         if (isSelected)
         {
             // Same measure as for versions, with text starting at 60, so the margin is again 3.
-            num1 = (int)graphics1.MeasureString(this.Name, dataGridView.Font).Width + 63;
-            graphics1.DrawString(this.FormatTextString(graphics1, dataGridView.Font, this.Name, dataGridViewColumn.Width, 60), dataGridView.Font, new SolidBrush(dataGridView.DefaultCellStyle.SelectionForeColor), 60f, 3f);
+            requiredWidth = (int)graphics.MeasureString(this.Name, dataGridView.Font).Width + 63;
+            graphics.DrawString(this.FormatTextString(graphics, dataGridView.Font, this.Name, dataGridViewColumn.Width, 60), dataGridView.Font, new SolidBrush(dataGridView.DefaultCellStyle.SelectionForeColor), 60f, 3f);
         }
         else
         {
-          num1 = (int)graphics1.MeasureString(this.Name, dataGridView.Font).Width + 63;
-          graphics1.DrawString(this.FormatTextString(graphics1, dataGridView.Font, this.Name, dataGridViewColumn.Width, 60), dataGridView.Font, new SolidBrush(dataGridView.DefaultCellStyle.ForeColor), 60f, 3f);
+          requiredWidth = (int)graphics.MeasureString(this.Name, dataGridView.Font).Width + 63;
+          graphics.DrawString(this.FormatTextString(graphics, dataGridView.Font, this.Name, dataGridViewColumn.Width, 60), dataGridView.Font, new SolidBrush(dataGridView.DefaultCellStyle.ForeColor), 60f, 3f);
         }
       }
       // When the full name is wider than the column the bitmap is widened to that width; the
       // truncated drawing is copied in, so the extra area stays blank.
-      if (num1 > dataGridViewColumn.Width)
+      if (requiredWidth > dataGridViewColumn.Width)
       {
-        Image image2 = (Image)new Bitmap(num1, image1.Height);
-        System.Drawing.Graphics graphics2 = System.Drawing.Graphics.FromImage(image2);
-        graphics2.DrawImage(image1, new Point(0, 0));
-        return image2;
+        Image widenedImage = (Image)new Bitmap(requiredWidth, image.Height);
+        System.Drawing.Graphics widenedGraphics = System.Drawing.Graphics.FromImage(widenedImage);
+        widenedGraphics.DrawImage(image, new Point(0, 0));
+        return widenedImage;
       }
-      return image1;
+      return image;
     }
 
     public int CompareTo(object obj)

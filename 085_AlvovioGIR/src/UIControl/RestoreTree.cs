@@ -9,7 +9,7 @@ namespace Alvovio.GIR.UIControl
     /// <summary>
     /// Returns the versions to show under fe. It must not return null.
     /// </summary>
-    public delegate List<FileEntry> VersionsDelegate(FileEntry fe, FilterEngine fe2, DataGridView gridView);
+    public delegate List<FileEntry> VersionsDelegate(FileEntry fileEntry, FilterEngine filterEngine, DataGridView gridView);
     /// <summary>
     /// Called after each change to check states, whether made from the tree or from the list.
     /// </summary>
