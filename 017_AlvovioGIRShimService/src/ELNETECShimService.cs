@@ -37,13 +37,13 @@ namespace Alvovio.GIR.ShimService
         {
             try
             {
-                Semaphore smf = Semaphore.OpenExisting("Global\\ShimServer");
-                if (smf != null)
+                Semaphore semaphore = Semaphore.OpenExisting("Global\\ShimServer");
+                if (semaphore != null)
                 {
                     Trace.WriteLine("Open global semaphore successfully - performing startup");
                     this.OnStart(args);
 
-                    smf.Release();
+                    semaphore.Release();
                     Trace.WriteLine("Signal global semaphore ...");
                 }
                 else

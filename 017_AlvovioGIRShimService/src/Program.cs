@@ -13,15 +13,15 @@ namespace Alvovio.GIR.ShimService
             // the process never exits normally but sleeps forever.
             Trace.AutoFlush = true;
 
-            string cleanLogFileDir = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);
-            string cleanLogFileName = Path.Combine(Path.Combine(cleanLogFileDir, "Alvovio"), "Alvovio System Recovery");
-            cleanLogFileName += @"\Logs\";
-            if (!Directory.Exists(cleanLogFileName))
+            string commonAppDataDir = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);
+            string logDir = Path.Combine(Path.Combine(commonAppDataDir, "Alvovio"), "Alvovio System Recovery");
+            logDir += @"\Logs\";
+            if (!Directory.Exists(logDir))
             {
-                Directory.CreateDirectory(cleanLogFileName);
+                Directory.CreateDirectory(logDir);
             }
 
-            string logFile = Path.Combine(cleanLogFileName, @"ShimService.log");
+            string logFile = Path.Combine(logDir, @"ShimService.log");
             if (!File.Exists(logFile))
             {
                 // Close the stream at once so the file handle is released before the trace
