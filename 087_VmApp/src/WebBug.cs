@@ -58,11 +58,11 @@ namespace VmApp
         {
             lock (_sync)
             {
-                String proc = string.Format("mailto:?subject={0}&body={1}",
+                String mailtoUrl = string.Format("mailto:?subject={0}&body={1}",
                     Uri.EscapeDataString(_emailSubject ?? string.Empty),
                     Uri.EscapeDataString(_emailBody ?? string.Empty));
                 _emailShareCount++;
-                WebBug.PerformSystemAction(proc);
+                WebBug.PerformSystemAction(mailtoUrl);
             }
         }
 
@@ -73,8 +73,8 @@ namespace VmApp
                 bool syncExpired = (DateTime.Now - _lastShareSync) > _shareSyncThreshold;
                 if ((force && _emailShareCount > 0) || (syncExpired && _emailShareCount > 0))
                 {
-                    string proc = _urlEmailShare.Replace("count=", "count=" + _emailShareCount.ToString());
-                    WebBug.SendWebRequest(proc);
+                    string shareCountUrl = _urlEmailShare.Replace("count=", "count=" + _emailShareCount.ToString());
+                    WebBug.SendWebRequest(shareCountUrl);
                     _emailShareCount = 0;
                     _lastShareSync = DateTime.Now;
                 }
@@ -118,16 +118,16 @@ namespace VmApp
                 {
 
                     // get the stream, this is disposed when done
-                    byte[] read;
+                    byte[] buffer;
                     int count;
                     using (Stream stm = webResp.GetResponseStream())
                     {
-                        read = new byte[1024];
-                        count = stm.Read(read, 0, read.Length);
+                        buffer = new byte[1024];
+                        count = stm.Read(buffer, 0, buffer.Length);
                         while (count > 0)
                         {
-                            ms.Write(read, 0, count);
-                            count = stm.Read(read, 0, read.Length);
+                            ms.Write(buffer, 0, count);
+                            count = stm.Read(buffer, 0, buffer.Length);
                         }
                     }
                     ms.Seek(0, SeekOrigin.Begin);

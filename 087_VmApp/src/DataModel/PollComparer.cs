@@ -280,9 +280,9 @@ namespace VmApp.DataModel
         {
             VmDatacenterDelta returnMe = new VmDatacenterDelta(dc.ID, dc.Name, MapStatus(dc.RollupStatus), dc.Reason);
 
-            IEnumerable<VmHostDelta> hts = dc.Hosts.Select(x => CreateAsAdds(x, serverId));
+            IEnumerable<VmHostDelta> hostDeltas = dc.Hosts.Select(x => CreateAsAdds(x, serverId));
 
-            returnMe.AddInsertDeltas(hts);
+            returnMe.AddInsertDeltas(hostDeltas);
 
             return returnMe;
         }

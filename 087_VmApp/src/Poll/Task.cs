@@ -12,7 +12,7 @@ namespace VmApp.Poll
     /// </summary>
     public class Task
     {
-        private ServiceContent _sc;
+        private ServiceContent _serviceContent;
         private VimService _vimService;
         private string _errorMsg = string.Empty;
 
@@ -42,8 +42,8 @@ namespace VmApp.Poll
             {
                 if (Connect())
                 {
-                    ObjectContent[] arr = vHelper.GetContentsRecursively(_vimService, _sc, null);
-                    _server.SetAboutInfo(vHelper.GetAboutInfo(_vimService, _sc));
+                    ObjectContent[] arr = vHelper.GetContentsRecursively(_vimService, _serviceContent, null);
+                    _server.SetAboutInfo(vHelper.GetAboutInfo(_vimService, _serviceContent));
                     List<object> vms = new List<object>();
                     List<object> hosts = new List<object>();
                     List<object> dcs = new List<object>();
@@ -61,7 +61,7 @@ namespace VmApp.Poll
 
                     // Runs even when nothing was linked, over every datacenter the server holds.
                     CalculateStatus();
-                    _vimService.Logout(_sc.sessionManager);
+                    _vimService.Logout(_serviceContent.sessionManager);
                 }
                 else
                 {
@@ -107,21 +107,21 @@ namespace VmApp.Poll
 
                 // The fixed root reference of the vSphere API, through which the service content
                 // is fetched.
-                ManagedObjectReference smr = new ManagedObjectReference()
+                ManagedObjectReference serviceInstanceRef = new ManagedObjectReference()
                 {
                     type = "ServiceInstance",
                     Value = "ServiceInstance"
                 };
 
-                _sc = _vimService.RetrieveServiceContent(smr);
+                _serviceContent = _vimService.RetrieveServiceContent(serviceInstanceRef);
                 // Without a session manager there is nothing to log in or out with.
-                if (_sc.sessionManager == null)
+                if (_serviceContent.sessionManager == null)
                 {
                     _errorMsg = "Session Manager is null.";
                     return false;
                 }
 
-                _vimService.Login(_sc.sessionManager, _server.Username, _server.Password, null);
+                _vimService.Login(_serviceContent.sessionManager, _server.Username, _server.Password, null);
                 
             }
             catch(Exception ex)
@@ -200,7 +200,7 @@ namespace VmApp.Poll
 
                 if (pList != null && pList.Count > 0)
                 {
-                    ocs = _vimService.RetrieveProperties(_sc.propertyCollector, pList.ToArray());
+                    ocs = _vimService.RetrieveProperties(_serviceContent.propertyCollector, pList.ToArray());
                 }
             }
             catch (Exception ex)
@@ -218,7 +218,7 @@ namespace VmApp.Poll
         /// </summary>
         private static List<PropertyFilterSpec> GetPropertyFilterSpec(List<object> list, string typeString, string[] properties)
         {
-            List<PropertyFilterSpec> list2 = new List<PropertyFilterSpec>();
+            List<PropertyFilterSpec> specs = new List<PropertyFilterSpec>();
             
             foreach(object l in list)
             {
@@ -245,7 +245,7 @@ namespace VmApp.Poll
                             propSet = new PropertySpec[] { pSpec }
                         };
 
-                        list2.Add(pfSpec);
+                        specs.Add(pfSpec);
                     }
                 }
                 catch(Exception ex)
@@ -253,7 +253,7 @@ namespace VmApp.Poll
                 }
             }
 
-            return list2;
+            return specs;
         }
 
         /// <summary>
@@ -264,11 +264,11 @@ namespace VmApp.Poll
         /// </summary>
         private void LinkData(ObjectContent[] ocs)
         {
-            int vmC = 0, hC = 0, dC = 0, dE = 0, hE = 0;
-            Dictionary<string, vmDataCenter> dcs = new Dictionary<string, vmDataCenter>();
-            Dictionary<string, vmHost> hs = new Dictionary<string, vmHost>();
-            Dictionary<string, vmMachine> vs = new Dictionary<string, vmMachine>();
-            List<object> oDCs = new List<object>();
+            int vmCount = 0, hostCount = 0, datacenterCount = 0, datacentersWithoutFolder = 0, hostsWithoutName = 0;
+            Dictionary<string, vmDataCenter> datacentersByFolder = new Dictionary<string, vmDataCenter>();
+            Dictionary<string, vmHost> hostsById = new Dictionary<string, vmHost>();
+            Dictionary<string, vmMachine> vmsById = new Dictionary<string, vmMachine>();
+            List<object> vmFolders = new List<object>();
 
             
 
@@ -301,7 +301,7 @@ namespace VmApp.Poll
                                         ManagedObjectReference fid = v.val as ManagedObjectReference;
                                         if (fid != null)
                                         {
-                                            oDCs.Add(fid);
+                                            vmFolders.Add(fid);
                                             dcFolder = fid.Value;
                                         }
                                     }
@@ -313,19 +313,19 @@ namespace VmApp.Poll
                             // so it is replaced by the shared default datacenter.
                             if (dcFolder == "")
                             {
-                                dE++;
+                                datacentersWithoutFolder++;
                                 dc = _defaultDatacenter;
                             }
                             else
                             {
-                                dC++;
+                                datacenterCount++;
                                 dc = new vmDataCenter(ID, name, id, dcFolder);
                             }
                             // Keyed by vm folder ID rather than datacenter ID, because the folder
                             // results read later come back under the folder's own value. All
                             // datacenters without a folder collapse into the one shared default
                             // entry.
-                            dcs[dc.vmFolderID] = dc;
+                            datacentersByFolder[dc.vmFolderID] = dc;
                         }
                         else if (id.type == "HostSystem")
                         {
@@ -356,15 +356,15 @@ namespace VmApp.Poll
                             // that host's ID is the key, all such hosts collapse into one entry.
                             if (name == "")
                             {
-                                hE++;
+                                hostsWithoutName++;
                                 host = _defaultHost;
                             }
                             else
                             {
-                                hC++;
+                                hostCount++;
                                 host = new vmHost(ID, name, id, hostState, hostStatus);
                             }
-                            hs[host.ID] = host;
+                            hostsById[host.ID] = host;
                             
                         }
                         else if (id.type == "VirtualMachine")
@@ -412,7 +412,7 @@ namespace VmApp.Poll
                                     }
                                 }
 
-                                vmC++;
+                                vmCount++;
                                 vmMachine virtualMachine = new vmMachine(ID, name, id, state, pState, status, hostID);
                                 virtualMachine.OS = os;
                                 virtualMachine.Template = isTemplate;
@@ -421,7 +421,7 @@ namespace VmApp.Poll
                                 // neither a datacenter nor a host.
                                 if (!virtualMachine.Template)
                                 {
-                                    vs[virtualMachine.ID] = virtualMachine;
+                                    vmsById[virtualMachine.ID] = virtualMachine;
                                 }
                             }
                         }
@@ -438,16 +438,16 @@ namespace VmApp.Poll
             List<string> childNames = new List<string>();
             childNames.Add("childEntity");
 
-            // oDCs holds the vmFolder references of the datacenters read above, which are of type
+            // vmFolders holds the vmFolder references of the datacenters read above, which are of type
             // Folder.
-            List<PropertyFilterSpec> pSpec = GetPropertyFilterSpec(oDCs, "Folder", childNames.ToArray());
+            List<PropertyFilterSpec> folderSpecs = GetPropertyFilterSpec(vmFolders, "Folder", childNames.ToArray());
             ObjectContent[] folderList = null;
-            if (pSpec != null && pSpec.Count > 0)
+            if (folderSpecs != null && folderSpecs.Count > 0)
             {
                 try
                 {
                     
-                    folderList = _vimService.RetrieveProperties(_sc.propertyCollector, pSpec.ToArray());
+                    folderList = _vimService.RetrieveProperties(_serviceContent.propertyCollector, folderSpecs.ToArray());
                 }
                 catch(Exception ex)
                 {
@@ -456,18 +456,18 @@ namespace VmApp.Poll
                     folderList = new ObjectContent[] { };
                 }
 
-                foreach(ObjectContent ids in folderList)
+                foreach(ObjectContent folderContent in folderList)
                 {
                     try
                     {
                         // Folder results are matched back to their datacenter by folder value, the
-                        // key used in dcs.
-                        if(dcs.ContainsKey(ids.obj.Value))
+                        // key used in datacentersByFolder.
+                        if(datacentersByFolder.ContainsKey(folderContent.obj.Value))
                         {
-                            vmDataCenter dc = dcs[ids.obj.Value];
+                            vmDataCenter dc = datacentersByFolder[folderContent.obj.Value];
                             if (dc != null)
                             {
-                                foreach (DynamicProperty p in ids.propSet)
+                                foreach (DynamicProperty p in folderContent.propSet)
                                 {
                                     if (p.name == "childEntity" && p.val is ManagedObjectReference[])
                                     {
@@ -479,10 +479,10 @@ namespace VmApp.Poll
                                             {
                                                 //To handle the ResourcePool issue with multi level resource pool
                                                 //We need to drill down the VMs from the retrieved object id.
-                                                if (vs.ContainsKey(ent.Value))
+                                                if (vmsById.ContainsKey(ent.Value))
                                                 {
-                                                    dc.AddVm(vs[ent.Value]);
-                                                    vs[ent.Value].SetDataCenter(dc);
+                                                    dc.AddVm(vmsById[ent.Value]);
+                                                    vmsById[ent.Value].SetDataCenter(dc);
                                                 }
                                                 else if (ent.type == "Folder")
                                                 {    
@@ -491,26 +491,26 @@ namespace VmApp.Poll
                                                     // followed, so VMs deeper down get no datacenter. If
                                                     // this call throws, the outer catch abandons the
                                                     // rest of this datacenter's children.
-                                                    List<object> litem = new List<object>();
-                                                    litem.Add(ent);
+                                                    List<object> subfolderRefs = new List<object>();
+                                                    subfolderRefs.Add(ent);
 
-                                                    List<PropertyFilterSpec> pSpec2 = GetPropertyFilterSpec(litem, "Folder", childNames.ToArray());
-                                                    ObjectContent[] folderList2 = _vimService.RetrieveProperties(_sc.propertyCollector, pSpec2.ToArray());
-                                                    foreach(ObjectContent f in folderList2)
+                                                    List<PropertyFilterSpec> subfolderSpecs = GetPropertyFilterSpec(subfolderRefs, "Folder", childNames.ToArray());
+                                                    ObjectContent[] subfolderContents = _vimService.RetrieveProperties(_serviceContent.propertyCollector, subfolderSpecs.ToArray());
+                                                    foreach(ObjectContent f in subfolderContents)
                                                     {
                                                         foreach(DynamicProperty d in f.propSet)
                                                         {
                                                             if(d.name.ToLowerInvariant() == "childentity")
                                                             {
-                                                                ManagedObjectReference[] entss = d.val as ManagedObjectReference[];
-                                                                if (entss != null)
+                                                                ManagedObjectReference[] subfolderEntities = d.val as ManagedObjectReference[];
+                                                                if (subfolderEntities != null)
                                                                 {
-                                                                    foreach (ManagedObjectReference e in entss)
+                                                                    foreach (ManagedObjectReference e in subfolderEntities)
                                                                     {
-                                                                        if (vs.ContainsKey(e.Value))
+                                                                        if (vmsById.ContainsKey(e.Value))
                                                                         {
-                                                                            dc.AddVm(vs[e.Value]);
-                                                                            vs[e.Value].SetDataCenter(dc);
+                                                                            dc.AddVm(vmsById[e.Value]);
+                                                                            vmsById[e.Value].SetDataCenter(dc);
                                                                         }
                                                                     }
                                                                 }
@@ -534,12 +534,12 @@ namespace VmApp.Poll
             }
 
             // A VM whose host ID is empty or was not read falls back to the shared default host.
-            foreach (var kpv in vs)
+            foreach (var vmEntry in vmsById)
             {
                 vmHost host = _defaultHost;
-                if (hs.ContainsKey(kpv.Value.HostID))
+                if (hostsById.ContainsKey(vmEntry.Value.HostID))
                 {
-                    host = hs[kpv.Value.HostID];
+                    host = hostsById[vmEntry.Value.HostID];
                 }
 
                 if(host == null)
@@ -549,23 +549,23 @@ namespace VmApp.Poll
 
                 if(host == _defaultHost)
                 {
-                    hs[host.ID] = host;
+                    hostsById[host.ID] = host;
                 }
 
-                kpv.Value.SetHost(host);
-                host.AddVm(kpv.Value);
+                vmEntry.Value.SetHost(host);
+                host.AddVm(vmEntry.Value);
 
                 // A host joins a datacenter only through one of its VMs. Hosts with no kept VMs,
                 // and VMs without a datacenter, add nothing here.
-                if (kpv.Value.DataCenter != null && !kpv.Value.DataCenter.Hosts.Contains(host))
+                if (vmEntry.Value.DataCenter != null && !vmEntry.Value.DataCenter.Hosts.Contains(host))
                 {
-                    kpv.Value.DataCenter.Hosts.Add(host);
+                    vmEntry.Value.DataCenter.Hosts.Add(host);
                 }
             }
 
             // Only datacenters are handed to the server; hosts and VMs are reachable only through
             // them, including the default datacenter when it was used.
-            foreach (var kv in dcs)
+            foreach (var kv in datacentersByFolder)
             {
                 _server.AddDataCenter(kv.Value);
             }

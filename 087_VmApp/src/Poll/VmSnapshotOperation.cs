@@ -25,8 +25,8 @@ namespace VmApp.Poll
             // throws here.
             string escapedName = SnapshotName.Replace("%", "%%");
             // The two true flags include the VM's memory and quiesce the guest file system.
-            ManagedObjectReference refR = svc.CreateSnapshot_Task(vmRef, escapedName, SnapshotDesc, true, true);
-            this.WaitForTaskCompletion(svc, refR, content);
+            ManagedObjectReference taskRef = svc.CreateSnapshot_Task(vmRef, escapedName, SnapshotDesc, true, true);
+            this.WaitForTaskCompletion(svc, taskRef, content);
         }
     }
 }
