@@ -1422,7 +1422,7 @@ namespace Alvovio.VPro.VProConsole
 		{
 			// The schedule item must be an OtherJobItem whose job implements IImageJob4, or this
 			// cast throws.
-			VProObj.IImageJob4 iJI = (VProObj.IImageJob4)((VProUI.OtherJobItem)scheduleItem).ImageJob;
+			VProObj.IImageJob4 imageJob = (VProObj.IImageJob4)((VProUI.OtherJobItem)scheduleItem).ImageJob;
 
 			ToolStripMenuItem toolStripItem = null;
 
@@ -1431,7 +1431,7 @@ namespace Alvovio.VPro.VProConsole
 			toolStripItem.Text = StringTable.GetString("UIM_BTN_RUN_BACKUP_NOW");
 			// The item key is the job ID joined to the localized text. The enable/disable step
 			// below finds the run item again by this same key.
-			toolStripItem.Name = iJI.ID + StringTable.GetString("UIM_BTN_RUN_BACKUP_NOW");
+			toolStripItem.Name = imageJob.ID + StringTable.GetString("UIM_BTN_RUN_BACKUP_NOW");
 			toolStripItem.Tag = scheduleItem;
 			toolStripItem.Click += new System.EventHandler(this.m_RunBackupsToolStripMenuItem_Click);
 			contextMenu.Items.Add(toolStripItem);
@@ -1439,11 +1439,11 @@ namespace Alvovio.VPro.VProConsole
 			// Create run backup with options menu item
 			toolStripItem = new ToolStripMenuItem();
 			toolStripItem.Text = StringTable.GetString("ADV_MENU_RUN_BACKUP_WITH_OPTIONS");
-			toolStripItem.Name = iJI.ID + StringTable.GetString("ADV_MENU_RUN_BACKUP_WITH_OPTIONS");
+			toolStripItem.Name = imageJob.ID + StringTable.GetString("ADV_MENU_RUN_BACKUP_WITH_OPTIONS");
 			toolStripItem.Tag = scheduleItem;
 			toolStripItem.Click += new System.EventHandler(this.m_RunBackupWithOptionsToolStripMenuItem_Click);
 			// Backup-now jobs cannot be run with options.
-			if (iJI.Type == eIMAGE_TYPE.IMAGE_BACKUPNOW)
+			if (imageJob.Type == eIMAGE_TYPE.IMAGE_BACKUPNOW)
 				toolStripItem.Enabled = false;
 			contextMenu.Items.Add(toolStripItem);
 
@@ -1453,7 +1453,7 @@ namespace Alvovio.VPro.VProConsole
 			// Create edit schedule menu item
 			toolStripItem = new ToolStripMenuItem();
 			toolStripItem.Text = StringTable.GetString("UIM_MENU_EDIT_SCHEDULE_CONTEXTMENU");
-			toolStripItem.Name = iJI.ID + StringTable.GetString("UIM_MENU_EDIT_SCHEDULE_CONTEXTMENU");
+			toolStripItem.Name = imageJob.ID + StringTable.GetString("UIM_MENU_EDIT_SCHEDULE_CONTEXTMENU");
 			toolStripItem.Tag = scheduleItem;
 			toolStripItem.Click += new System.EventHandler(this.m_ChangeScheduleToolStripMenuItem_Click);
 			contextMenu.Items.Add(toolStripItem);
@@ -1466,7 +1466,7 @@ namespace Alvovio.VPro.VProConsole
 			// Create modify protection menu item
 			toolStripItem = new ToolStripMenuItem();
 			toolStripItem.Text = StringTable.GetString("UIM_MENU_MODIFY_PROTECTION");
-			toolStripItem.Name = iJI.ID + StringTable.GetString("UIM_MENU_MODIFY_PROTECTION");
+			toolStripItem.Name = imageJob.ID + StringTable.GetString("UIM_MENU_MODIFY_PROTECTION");
 			toolStripItem.Tag = scheduleItem;
 			toolStripItem.Click += new System.EventHandler(this.m_EditSettingsToolStripMenuItem_Click);
 			contextMenu.Items.Add(toolStripItem);
@@ -1477,7 +1477,7 @@ namespace Alvovio.VPro.VProConsole
 			// Create remove backup menu item
 			toolStripItem = new ToolStripMenuItem();
 			toolStripItem.Text = StringTable.GetString("UIM_MENU_REMOVE_BACKUP");
-			toolStripItem.Name = iJI.ID + StringTable.GetString("UIM_MENU_REMOVE_BACKUP");
+			toolStripItem.Name = imageJob.ID + StringTable.GetString("UIM_MENU_REMOVE_BACKUP");
 			toolStripItem.Tag = scheduleItem;
 			toolStripItem.Click += new System.EventHandler(this.m_RemoveBackupToolStripMenuItem_Click);
 			contextMenu.Items.Add(toolStripItem);
@@ -1488,18 +1488,18 @@ namespace Alvovio.VPro.VProConsole
 			// Create enable/disable backup menu item
 			toolStripItem = new ToolStripMenuItem();
 			// The run-now item is looked up by key and enabled only when the job is enabled.
-			if (iJI.Enabled)
+			if (imageJob.Enabled)
 			{
 				toolStripItem.Text = StringTable.GetString("UIM_MENU_DISABLE_BACKUP");
-				((ToolStripMenuItem)contextMenu.Items[iJI.ID + StringTable.GetString("UIM_BTN_RUN_BACKUP_NOW")]).Enabled = true;
+				((ToolStripMenuItem)contextMenu.Items[imageJob.ID + StringTable.GetString("UIM_BTN_RUN_BACKUP_NOW")]).Enabled = true;
 			}
 			else
 			{
 				toolStripItem.Text = StringTable.GetString("UIM_MENU_ENABLE_BACKUP");
-				((ToolStripMenuItem)contextMenu.Items[iJI.ID + StringTable.GetString("UIM_BTN_RUN_BACKUP_NOW")]).Enabled = false;
+				((ToolStripMenuItem)contextMenu.Items[imageJob.ID + StringTable.GetString("UIM_BTN_RUN_BACKUP_NOW")]).Enabled = false;
 			}
 			// The key always uses the ENABLE string, whichever text the item shows.
-			toolStripItem.Name = iJI.ID + StringTable.GetString("UIM_MENU_ENABLE_BACKUP");
+			toolStripItem.Name = imageJob.ID + StringTable.GetString("UIM_MENU_ENABLE_BACKUP");
 			toolStripItem.Tag = scheduleItem;
 			toolStripItem.Click += new System.EventHandler(this.m_EnableDisableBackupToolStripMenuItem_Click);
 			contextMenu.Items.Add(toolStripItem);

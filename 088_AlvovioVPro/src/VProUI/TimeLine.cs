@@ -1556,9 +1556,9 @@ namespace Alvovio.VPro.VProUI
 
             // Fills the full height of the row header column with the extra colour, so space below
             // the last row still shows it.
-            Rectangle rHr = new Rectangle(clientRectangle.Left, clientRectangle.Top, rowHeader.Width, clientRectangle.Height);
+            Rectangle rowHeaderArea = new Rectangle(clientRectangle.Left, clientRectangle.Top, rowHeader.Width, clientRectangle.Height);
 
-            e.Graphics.FillRectangle(this.catExtraBrush, rHr);
+            e.Graphics.FillRectangle(this.catExtraBrush, rowHeaderArea);
             e.Graphics.DrawRectangle(Pens.Black, clientRectangle);
 
         }

@@ -127,12 +127,12 @@ namespace Alvovio.VPro.VProUI
 		}
 
 		//Add a timeline element to the grid
-		public void AddTimeLineElement(TimeLineElement stle)
+		public void AddTimeLineElement(TimeLineElement element)
 		{
-			if(stle.timeLineItem.ToolTipText!=null)
-				this.gridToolTip.SetToolTip(stle, stle.timeLineItem.ToolTipText); 
-			stle.MouseDown += new MouseEventHandler(timeLineElement_MouseDown);
-			Controls.Add(stle);
+			if(element.timeLineItem.ToolTipText!=null)
+				this.gridToolTip.SetToolTip(element, element.timeLineItem.ToolTipText); 
+			element.MouseDown += new MouseEventHandler(timeLineElement_MouseDown);
+			Controls.Add(element);
 		}
 
 		private void timeLineElement_MouseDown(object sender, MouseEventArgs e)
@@ -142,11 +142,11 @@ namespace Alvovio.VPro.VProUI
 			// The element reports coordinates relative to itself, so its location is added to turn
 			// them into grid coordinates for row selection.
 			Point point = control.Location;
-			Point point1 = new Point(point.X, point.Y);
-			point1.X += e.X;
-			point1.Y += e.Y;
+			Point gridPoint = new Point(point.X, point.Y);
+			gridPoint.X += e.X;
+			gridPoint.Y += e.Y;
 
-			TimeLineGrid_SelectCategory(sender, point1);
+			TimeLineGrid_SelectCategory(sender, gridPoint);
 
 			if(sender is TimeLineElement)
 			{
