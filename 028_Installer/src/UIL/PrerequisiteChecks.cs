@@ -437,14 +437,14 @@ namespace Installer.UIL
         /// </summary>
         public bool CheckPackagesRequiredSpace()
         {
-            long num = 0L;
-            long num2 = 0L;
+            long requiredSpace = 0L;
+            long freeSpace = 0L;
             Disk disk = new Disk(this.RootFolder);
-            num2 = disk.GetTotalFreeSpaceInMByte();
+            freeSpace = disk.GetTotalFreeSpaceInMByte();
             disk = new Disk(this.businessObj);
-            num = Convert.ToInt64(disk.CalculateRequiredSpaceforSelectedPackagesInMByte());
-            this.businessObj.Engine.Log(LogLevel.Standard, string.Format("TotalFreeSpace=[{0}], totoalRequired=[{1}]", num2.ToString(), num.ToString()));
-            return (num2 > num);
+            requiredSpace = Convert.ToInt64(disk.CalculateRequiredSpaceforSelectedPackagesInMByte());
+            this.businessObj.Engine.Log(LogLevel.Standard, string.Format("TotalFreeSpace=[{0}], totoalRequired=[{1}]", freeSpace.ToString(), requiredSpace.ToString()));
+            return (freeSpace > requiredSpace);
         }
 
         /// <summary>
@@ -473,22 +473,22 @@ namespace Installer.UIL
         {
             foreach (TreeNode node in this.tvPrerequiste.Nodes)
             {
-                int num = this.tvPrerequiste.Nodes.IndexOf(node);
-                foreach (TreeNode node2 in this.tvPrerequiste.Nodes[num].Nodes)
+                int groupIndex = this.tvPrerequiste.Nodes.IndexOf(node);
+                foreach (TreeNode leaf in this.tvPrerequiste.Nodes[groupIndex].Nodes)
                 {
-                    if ((node2.Text.Contains(strings.rsPrerequisiteFailedWithError) || node2.Text.Contains(strings.rsPrerequisiteFailedNotInstalled)) || node2.Text.Contains(strings.rsPrerequisiteFailedVersionNotCoexist))
+                    if ((leaf.Text.Contains(strings.rsPrerequisiteFailedWithError) || leaf.Text.Contains(strings.rsPrerequisiteFailedNotInstalled)) || leaf.Text.Contains(strings.rsPrerequisiteFailedVersionNotCoexist))
                     {
-                        node2.ForeColor = Color.FromArgb(0xd3, 0x2f, 0x2f);
-                        this.tvPrerequiste.SelectedNode = node2;
+                        leaf.ForeColor = Color.FromArgb(0xd3, 0x2f, 0x2f);
+                        this.tvPrerequiste.SelectedNode = leaf;
                         continue;
                     }
-                    if (node2.Text.Contains(strings.rsPrerequisiteFailedWithWarning))
+                    if (leaf.Text.Contains(strings.rsPrerequisiteFailedWithWarning))
                     {
-                        node2.ForeColor = Color.FromArgb(0xff, 150, 0);
-                        this.tvPrerequiste.SelectedNode = node2;
+                        leaf.ForeColor = Color.FromArgb(0xff, 150, 0);
+                        this.tvPrerequiste.SelectedNode = leaf;
                         continue;
                     }
-                    node2.ForeColor = Color.FromArgb(0x4c, 0xaf, 80);
+                    leaf.ForeColor = Color.FromArgb(0x4c, 0xaf, 80);
                 }
             }
         }
@@ -500,7 +500,7 @@ namespace Installer.UIL
         public bool CheckPackageComponentDependency(out ComponentPrerequistes ComponentType)
         {
             ComponentType = ComponentPrerequistes.None;
-            bool flag = true;
+            bool allPassed = true;
             foreach (Package package in this.businessObj.Packages)
             {
                 foreach (ComponentPrerequistes prerequistes in package.PrerequisiteList)
@@ -511,7 +511,7 @@ namespace Installer.UIL
                             if ((package.Install == BLL.InstallAction.Install) && !this.businessObj.CheckDotNetFramework471Component())
                             {
                                 ComponentType = ComponentPrerequistes.MicrosoftDotNetFramework471;
-                                flag = false;
+                                allPassed = false;
                             }
                             break;
 
@@ -519,7 +519,7 @@ namespace Installer.UIL
                             if ((package.Install == BLL.InstallAction.Install) && !this.businessObj.CheckVSRedist2017Component(package.Architecture))
                             {
                                 ComponentType = ComponentPrerequistes.MicrosoftVisualCRedistributable2017;
-                                flag = false;
+                                allPassed = false;
                             }
                             break;
 
@@ -527,7 +527,7 @@ namespace Installer.UIL
                             if ((package.Install == BLL.InstallAction.Install) && !this.businessObj.CheckUniversalCRuntimeDLL(package.Architecture))
                             {
                                 ComponentType = ComponentPrerequistes.UniversalCRuntimeBaseDll;
-                                flag = false;
+                                allPassed = false;
                             }
                             break;
 
@@ -535,7 +535,7 @@ namespace Installer.UIL
                             if ((package.Install == BLL.InstallAction.Install) && !this.CheckCompatiableDatabaseClient(DBClient.Oracle))
                             {
                                 ComponentType = ComponentPrerequistes.Oracle32bitClient;
-                                flag = false;
+                                allPassed = false;
                             }
                             break;
 
@@ -543,13 +543,13 @@ namespace Installer.UIL
                             if ((package.Install == BLL.InstallAction.Install) && !this.CheckCompatiableDatabaseClient(DBClient.Oracle))
                             {
                                 ComponentType = ComponentPrerequistes.Oracle64bitClient;
-                                flag = false;
+                                allPassed = false;
                             }
                             break;
                     }
                 }
             }
-            return flag;
+            return allPassed;
         }
 
         /// <summary>
