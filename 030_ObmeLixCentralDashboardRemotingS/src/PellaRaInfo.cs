@@ -246,58 +246,58 @@ namespace ObmeLix.CentralDashboard.RemotingService
             }
 
             /* Get instance name, database name and ODBC driver from registry */
-            object obj1 = null;
-            string odbcKey1, odbcKey2;
+            object registryValue = null;
+            string wow64OdbcKey, odbcKey;
             if (instance.m_DatabaseType == SQLServerType.SQLE)
             {
-                odbcKey2 = @"HKEY_LOCAL_MACHINE\SOFTWARE\ODBC\ODBC.INI\ASNT";
-                odbcKey1 = @"HKEY_LOCAL_MACHINE\SOFTWARE\Wow6432Node\ODBC\ODBC.INI\ASNT";
+                odbcKey = @"HKEY_LOCAL_MACHINE\SOFTWARE\ODBC\ODBC.INI\ASNT";
+                wow64OdbcKey = @"HKEY_LOCAL_MACHINE\SOFTWARE\Wow6432Node\ODBC\ODBC.INI\ASNT";
             }
             else
             {
-                odbcKey2 = @"HKEY_LOCAL_MACHINE\SOFTWARE\ODBC\ODBC.INI\ASNT_EXP";
-                odbcKey1 = @"HKEY_LOCAL_MACHINE\SOFTWARE\Wow6432Node\ODBC\ODBC.INI\ASNT_EXP";
+                odbcKey = @"HKEY_LOCAL_MACHINE\SOFTWARE\ODBC\ODBC.INI\ASNT_EXP";
+                wow64OdbcKey = @"HKEY_LOCAL_MACHINE\SOFTWARE\Wow6432Node\ODBC\ODBC.INI\ASNT_EXP";
             }
-            obj1 = Registry.GetValue(odbcKey1, "Server", "");
-            if (obj1 == null)
+            registryValue = Registry.GetValue(wow64OdbcKey, "Server", "");
+            if (registryValue == null)
             {
-                obj1 = Registry.GetValue(odbcKey2, "Server", "");
+                registryValue = Registry.GetValue(odbcKey, "Server", "");
             }
-            if (obj1 == null)
+            if (registryValue == null)
             {
                 return null;
             }
-            instance.m_DBInstanceName = obj1.ToString();
+            instance.m_DBInstanceName = registryValue.ToString();
             /* Get database name */
-            obj1 = Registry.GetValue(odbcKey1, "Database", "");
-            if (obj1 == null)
+            registryValue = Registry.GetValue(wow64OdbcKey, "Database", "");
+            if (registryValue == null)
             {
-                obj1 = Registry.GetValue(odbcKey2, "Database", "");
+                registryValue = Registry.GetValue(odbcKey, "Database", "");
             }
-            if (obj1 == null)
+            if (registryValue == null)
             {
                 return null;
             }
-            instance.m_DBName = obj1.ToString();
+            instance.m_DBName = registryValue.ToString();
             /* Get ODBC driver */
-            obj1 = Registry.GetValue(odbcKey1, "Driver", "");
-            if (obj1 == null)
+            registryValue = Registry.GetValue(wow64OdbcKey, "Driver", "");
+            if (registryValue == null)
             {
-                obj1 = Registry.GetValue(odbcKey2, "Driver", "");
+                registryValue = Registry.GetValue(odbcKey, "Driver", "");
             }
-            if (obj1 == null)
+            if (registryValue == null)
             {
                 return null;
             }
-            instance.m_DBDriver = obj1.ToString();
+            instance.m_DBDriver = registryValue.ToString();
 
-            obj1 = null;
-            obj1 = Registry.GetValue(odbcKey1, "Trusted_Connection", "");
-            if (obj1 == null)
+            registryValue = null;
+            registryValue = Registry.GetValue(wow64OdbcKey, "Trusted_Connection", "");
+            if (registryValue == null)
             {
-                obj1 = Registry.GetValue(odbcKey2, "Trusted_Connection", "");
+                registryValue = Registry.GetValue(odbcKey, "Trusted_Connection", "");
             }
-            if (obj1 != null && obj1.ToString().ToUpper() == "YES")
+            if (registryValue != null && registryValue.ToString().ToUpper() == "YES")
             {
                 instance.m_AuthType = SQLAuthType.Windows;
             }
@@ -430,58 +430,58 @@ namespace ObmeLix.CentralDashboard.RemotingService
             }
 
             /* Get instance name, database name and ODBC driver from registry */
-            object obj1 = null;
-            string odbcKey1, odbcKey2;
+            object registryValue = null;
+            string wow64OdbcKey, odbcKey;
             if (this.m_DatabaseType == SQLServerType.SQLE)
             {
-                odbcKey2 = @"HKEY_LOCAL_MACHINE\SOFTWARE\ODBC\ODBC.INI\ASNT";
-                odbcKey1 = @"HKEY_LOCAL_MACHINE\SOFTWARE\Wow6432Node\ODBC\ODBC.INI\ASNT";
+                odbcKey = @"HKEY_LOCAL_MACHINE\SOFTWARE\ODBC\ODBC.INI\ASNT";
+                wow64OdbcKey = @"HKEY_LOCAL_MACHINE\SOFTWARE\Wow6432Node\ODBC\ODBC.INI\ASNT";
             }
             else
             {
-                odbcKey2 = @"HKEY_LOCAL_MACHINE\SOFTWARE\ODBC\ODBC.INI\ASNT_EXP";
-                odbcKey1 = @"HKEY_LOCAL_MACHINE\SOFTWARE\Wow6432Node\ODBC\ODBC.INI\ASNT_EXP";
+                odbcKey = @"HKEY_LOCAL_MACHINE\SOFTWARE\ODBC\ODBC.INI\ASNT_EXP";
+                wow64OdbcKey = @"HKEY_LOCAL_MACHINE\SOFTWARE\Wow6432Node\ODBC\ODBC.INI\ASNT_EXP";
             }
-            obj1 = Registry.GetValue(odbcKey1, "Server", "");
-            if (obj1 == null)
+            registryValue = Registry.GetValue(wow64OdbcKey, "Server", "");
+            if (registryValue == null)
             {
-                obj1 = Registry.GetValue(odbcKey2, "Server", "");
+                registryValue = Registry.GetValue(odbcKey, "Server", "");
             }
-            if (obj1 == null)
+            if (registryValue == null)
             {
                 throw new ReadPellaRaException(ReadResult.ReadRegistryFailed);
             }
-            this.m_DBInstanceName = obj1.ToString();
+            this.m_DBInstanceName = registryValue.ToString();
             /* Get database name */
-            obj1 = Registry.GetValue(odbcKey1, "Database", "");
-            if (obj1 == null)
+            registryValue = Registry.GetValue(wow64OdbcKey, "Database", "");
+            if (registryValue == null)
             {
-                obj1 = Registry.GetValue(odbcKey2, "Database", "");
+                registryValue = Registry.GetValue(odbcKey, "Database", "");
             }
-            if (obj1 == null)
+            if (registryValue == null)
             {
                 throw new ReadPellaRaException(ReadResult.ReadRegistryFailed);
             }
-            this.m_DBName = obj1.ToString();
+            this.m_DBName = registryValue.ToString();
             /* Get ODBC driver */
-            obj1 = Registry.GetValue(odbcKey1, "Driver", "");
-            if (obj1 == null)
+            registryValue = Registry.GetValue(wow64OdbcKey, "Driver", "");
+            if (registryValue == null)
             {
-                obj1 = Registry.GetValue(odbcKey2, "Driver", "");
+                registryValue = Registry.GetValue(odbcKey, "Driver", "");
             }
-            if (obj1 == null)
+            if (registryValue == null)
             {
                 throw new ReadPellaRaException(ReadResult.ReadRegistryFailed);
             }
-            this.m_DBDriver = obj1.ToString();
+            this.m_DBDriver = registryValue.ToString();
 
-            obj1 = null;
-            obj1 = Registry.GetValue(odbcKey1, "Trusted_Connection", "");
-            if (obj1 == null)
+            registryValue = null;
+            registryValue = Registry.GetValue(wow64OdbcKey, "Trusted_Connection", "");
+            if (registryValue == null)
             {
-                obj1 = Registry.GetValue(odbcKey2, "Trusted_Connection", "");
+                registryValue = Registry.GetValue(odbcKey, "Trusted_Connection", "");
             }
-            if (obj1 != null && obj1.ToString().ToUpper() == "YES")
+            if (registryValue != null && registryValue.ToString().ToUpper() == "YES")
             {
                 this.m_AuthType = SQLAuthType.Windows;
             }
@@ -571,58 +571,58 @@ namespace ObmeLix.CentralDashboard.RemotingService
             }
 
             /* Get instance name, database name and ODBC driver from registry */
-            object obj1 = null;
-            string odbcKey1, odbcKey2;
+            object registryValue = null;
+            string wow64OdbcKey, odbcKey;
             if (this.m_DatabaseType == SQLServerType.SQLE)
             {
-                odbcKey2 = @"HKEY_LOCAL_MACHINE\SOFTWARE\ODBC\ODBC.INI\ASNT";
-                odbcKey1 = @"HKEY_LOCAL_MACHINE\SOFTWARE\Wow6432Node\ODBC\ODBC.INI\ASNT";
+                odbcKey = @"HKEY_LOCAL_MACHINE\SOFTWARE\ODBC\ODBC.INI\ASNT";
+                wow64OdbcKey = @"HKEY_LOCAL_MACHINE\SOFTWARE\Wow6432Node\ODBC\ODBC.INI\ASNT";
             }
             else
             {
-                odbcKey2 = @"HKEY_LOCAL_MACHINE\SOFTWARE\ODBC\ODBC.INI\ASNT_EXP";
-                odbcKey1 = @"HKEY_LOCAL_MACHINE\SOFTWARE\Wow6432Node\ODBC\ODBC.INI\ASNT_EXP";
+                odbcKey = @"HKEY_LOCAL_MACHINE\SOFTWARE\ODBC\ODBC.INI\ASNT_EXP";
+                wow64OdbcKey = @"HKEY_LOCAL_MACHINE\SOFTWARE\Wow6432Node\ODBC\ODBC.INI\ASNT_EXP";
             }
-            obj1 = Registry.GetValue(odbcKey1, "Server", "");
-            if (obj1 == null)
+            registryValue = Registry.GetValue(wow64OdbcKey, "Server", "");
+            if (registryValue == null)
             {
-                obj1 = Registry.GetValue(odbcKey2, "Server", "");
+                registryValue = Registry.GetValue(odbcKey, "Server", "");
             }
-            if (obj1 == null)
+            if (registryValue == null)
             {
                 throw new ReadPellaRaException(ReadResult.ReadRegistryFailed);
             }
-            this.m_DBInstanceName = obj1.ToString();
+            this.m_DBInstanceName = registryValue.ToString();
             /* Get database name */
-            obj1 = Registry.GetValue(odbcKey1, "Database", "");
-            if (obj1 == null)
+            registryValue = Registry.GetValue(wow64OdbcKey, "Database", "");
+            if (registryValue == null)
             {
-                obj1 = Registry.GetValue(odbcKey2, "Database", "");
+                registryValue = Registry.GetValue(odbcKey, "Database", "");
             }
-            if (obj1 == null)
+            if (registryValue == null)
             {
                 throw new ReadPellaRaException(ReadResult.ReadRegistryFailed);
             }
-            this.m_DBName = obj1.ToString();
+            this.m_DBName = registryValue.ToString();
             /* Get ODBC driver */
-            obj1 = Registry.GetValue(odbcKey1, "Driver", "");
-            if (obj1 == null)
+            registryValue = Registry.GetValue(wow64OdbcKey, "Driver", "");
+            if (registryValue == null)
             {
-                obj1 = Registry.GetValue(odbcKey2, "Driver", "");
+                registryValue = Registry.GetValue(odbcKey, "Driver", "");
             }
-            if (obj1 == null)
+            if (registryValue == null)
             {
                 throw new ReadPellaRaException(ReadResult.ReadRegistryFailed);
             }
-            this.m_DBDriver = obj1.ToString();
+            this.m_DBDriver = registryValue.ToString();
 
-            obj1 = null;
-            obj1 = Registry.GetValue(odbcKey1, "Trusted_Connection", "");
-            if (obj1 == null)
+            registryValue = null;
+            registryValue = Registry.GetValue(wow64OdbcKey, "Trusted_Connection", "");
+            if (registryValue == null)
             {
-                obj1 = Registry.GetValue(odbcKey2, "Trusted_Connection", "");
+                registryValue = Registry.GetValue(odbcKey, "Trusted_Connection", "");
             }
-            if (obj1 != null && obj1.ToString().ToUpper() == "YES")
+            if (registryValue != null && registryValue.ToString().ToUpper() == "YES")
             {
                 this.m_AuthType = SQLAuthType.Windows;
             }
