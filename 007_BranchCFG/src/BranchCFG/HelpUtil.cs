@@ -34,8 +34,7 @@ namespace BranchCFG
 
         public static UInt16 ShowHelp(string msgText)
         {
-            UInt16 ret = asShowLogHelp(msgText);
-            return ret;
+            return asShowLogHelp(msgText);
         }
 
     }

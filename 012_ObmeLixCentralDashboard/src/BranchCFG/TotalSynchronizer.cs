@@ -422,8 +422,7 @@ namespace BranchCFG
             DataTable dt = new DataTable(tableName);
             dt.Load(onlyrows.ExecuteReader());
             // count(*) always returns exactly one row, so Rows[0] exists.
-            long ret = long.Parse(dt.Rows[0][0].ToString());
-            return ret;
+            return long.Parse(dt.Rows[0][0].ToString());
         }
 
 

@@ -76,8 +76,7 @@ namespace Installer.BLL
         {
             Stream stream = response.GetResponseStream();
             StreamReader reader = new StreamReader(stream, Encoding.UTF8);
-            string rspstr = reader.ReadToEnd();
-            return rspstr;
+            return reader.ReadToEnd();
         }
 
 

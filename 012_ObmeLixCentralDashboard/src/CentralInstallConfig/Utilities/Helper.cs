@@ -963,8 +963,7 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities
         private static string ReplaceInvalidateUnicode(string input)
         {
             // A round trip through UTF-16 replaces unpaired surrogate characters with U+FFFD.
-            string output = Encoding.Unicode.GetString(Encoding.Unicode.GetBytes(input));                           
-            return output;
+            return Encoding.Unicode.GetString(Encoding.Unicode.GetBytes(input));
         }
     }
 }
