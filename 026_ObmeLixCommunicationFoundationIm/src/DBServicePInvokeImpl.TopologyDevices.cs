@@ -399,7 +399,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
                             // Numeric columns are narrowed with unchecked casts, so an id above
                             // 65535 or a lun or SCSI id outside the short range wraps silently
                             // instead of failing.
-                            item.blockSize = (uint)GetUInt32(reader, "tdblocksize");
+                            item.blockSize = GetUInt32(reader, "tdblocksize");
                             item.device = (ushort)GetUInt32(reader, "id");
                             item.deviceType = GetUInt32(reader, "devicetype");
                             item.lun = (short)GetInt32(reader, "lun");
@@ -456,7 +456,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
                             Topo_Device item = new Topo_Device();
 
                             item.serialno = GetString(reader, "tdserialno");
-                            item.blockSize = (uint)GetUInt32(reader, "tdblocksize");
+                            item.blockSize = GetUInt32(reader, "tdblocksize");
                             item.device = (ushort)GetUInt32(reader, "id");
                             item.deviceType = GetUInt32(reader, "devicetype");
                             item.lun = (short)GetInt32(reader, "lun");
@@ -512,7 +512,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
                             Topo_Device item = new Topo_Device();
 
                             item.serialno = GetString(reader, "tdserialno");
-                            item.blockSize = (uint)GetUInt32(reader, "tdblocksize");
+                            item.blockSize = GetUInt32(reader, "tdblocksize");
                             item.device = (ushort)GetUInt32(reader, "id");
                             item.deviceType = GetUInt32(reader, "devicetype");
                             item.lun = (short)GetInt32(reader, "lun");
