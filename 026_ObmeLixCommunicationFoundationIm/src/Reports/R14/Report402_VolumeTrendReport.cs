@@ -222,7 +222,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.R14
             // A single row is drawn as a point line, since an area needs at least two points.
             chart.ChartType = (chartData.Rows.Count > 1 ? ChartType.Area : ChartType.PointLine);
             chart.Series = series;
-            chart.LineThickness = 2.0;
+            chart.LineThickness = DataTrendUtil.LineThickness;
             chart.Data = chartData;
             chart.SeriesDataPointFillList = seriesDataPointFillList;
 

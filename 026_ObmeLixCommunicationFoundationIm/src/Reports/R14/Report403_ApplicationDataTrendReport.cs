@@ -238,7 +238,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.R14
             generator.ChartType = ChartType.ScatterLine;
             generator.SeriesChartTypes = chartTypes;
             generator.Series = series;
-            generator.LineThickness = 2;
+            generator.LineThickness = DataTrendUtil.LineThickness;
             generator.Data = table;
             generator.SeriesDataPointFillList = chartFlls;
             generator.HasLegend = true;

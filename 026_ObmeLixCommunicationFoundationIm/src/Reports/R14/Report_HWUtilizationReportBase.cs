@@ -251,7 +251,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.Reports.R14
             chartGen.ChartType = dataSource.Rows.Count == 1 ? ChartType.PointChartType : ChartType.LineChartType;
             chartGen.SeriesChartTypes = ChartTypeDict;
             chartGen.Series = seriesList;
-            chartGen.LineThickness = 2;
+            chartGen.LineThickness = DataTrendUtil.LineThickness;
             chartGen.Data = dataSource;
             if (pointFillList != null)
                 chartGen.DataPointFillList = pointFillList;
