@@ -859,7 +859,7 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities
 
                 // DBNull gives 0, not defaultValue. defaultValue is used only when reading or
                 // converting throws.
-                return (obj is DBNull) ? (Int32)0 : Convert.ToInt32(obj);
+                return (obj is DBNull) ? 0 : Convert.ToInt32(obj);
             }
             catch (Exception ex)
             {

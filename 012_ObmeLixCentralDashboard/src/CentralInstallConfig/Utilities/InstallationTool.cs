@@ -3844,7 +3844,7 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities
                 DatabaseType = SqlDbType.BigInt,
                 GetDBValue = null,
                 UseDefaultValue = true,
-                DefaultValue = (int)0
+                DefaultValue = 0
             });
 
             columns.Add(new ColumnForUpgrade()
@@ -3871,7 +3871,7 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities
                 DatabaseType = SqlDbType.Int,
                 GetDBValue = new ColumnForUpgrade.GetDBFieldValue(Helper.GetDBFieldValueInt32),
                 UseDefaultValue = false,
-                DefaultValue = (int)0
+                DefaultValue = 0
             });
 
             columns.Add(new ColumnForUpgrade()
@@ -3880,7 +3880,7 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities
                 DatabaseType = SqlDbType.Int,
                 GetDBValue = new ColumnForUpgrade.GetDBFieldValue(Helper.GetDBFieldValueInt32),
                 UseDefaultValue = false,
-                DefaultValue = (int)12
+                DefaultValue = 12
             });
 
             columns.Add(new ColumnForUpgrade()
@@ -3889,7 +3889,7 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities
                 DatabaseType = SqlDbType.Int,
                 GetDBValue = new ColumnForUpgrade.GetDBFieldValue(Helper.GetDBFieldValueInt32),
                 UseDefaultValue = false,
-                DefaultValue = (int)5
+                DefaultValue = 5
             });
 
             columns.Add(new ColumnForUpgrade()
@@ -3898,7 +3898,7 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities
                 DatabaseType = SqlDbType.Int,
                 GetDBValue = new ColumnForUpgrade.GetDBFieldValue(Helper.GetDBFieldValueInt32),
                 UseDefaultValue = false,
-                DefaultValue = (int)0
+                DefaultValue = 0
             });
 
             columns.Add(new ColumnForUpgrade()
@@ -3907,7 +3907,7 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities
                 DatabaseType = SqlDbType.Int,
                 GetDBValue = new ColumnForUpgrade.GetDBFieldValue(Helper.GetDBFieldValueInt32),
                 UseDefaultValue = false,
-                DefaultValue = (int)5854
+                DefaultValue = 5854
             });
 
             return columns.ToArray();
@@ -3941,7 +3941,7 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities
                 DatabaseType = SqlDbType.Int,
                 GetDBValue = new ColumnForUpgrade.GetDBFieldValue(Helper.GetDBFieldValueInt32),
                 UseDefaultValue = false,
-                DefaultValue = (int)0
+                DefaultValue = 0
             });
 
             columns.Add(new ColumnForUpgrade()
@@ -3950,7 +3950,7 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities
                 DatabaseType = SqlDbType.Int,
                 GetDBValue = new ColumnForUpgrade.GetDBFieldValue(Helper.GetDBFieldValueInt32),
                 UseDefaultValue = false,
-                DefaultValue = (int)0
+                DefaultValue = 0
             });
 
             columns.Add(new ColumnForUpgrade()
@@ -3975,7 +3975,7 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities
                 DatabaseType = SqlDbType.Int,
                 GetDBValue = new ColumnForUpgrade.GetDBFieldValue(Helper.GetDBFieldValueInt32),
                 UseDefaultValue = false,
-                DefaultValue = (int)0
+                DefaultValue = 0
             });
 
             columns.Add(new ColumnForUpgrade()
@@ -3984,7 +3984,7 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities
                 DatabaseType = SqlDbType.Int,
                 GetDBValue = new ColumnForUpgrade.GetDBFieldValue(Helper.GetDBFieldValueInt32),
                 UseDefaultValue = false,
-                DefaultValue = (int)0
+                DefaultValue = 0
             });
 
             columns.Add(new ColumnForUpgrade()
@@ -3993,7 +3993,7 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities
                 DatabaseType = SqlDbType.Int,
                 GetDBValue = new ColumnForUpgrade.GetDBFieldValue(Helper.GetDBFieldValueInt32),
                 UseDefaultValue = false,
-                DefaultValue = (int)0
+                DefaultValue = 0
             });
 
             columns.Add(new ColumnForUpgrade()
@@ -4077,7 +4077,7 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities
                 DatabaseType = SqlDbType.Int,
                 GetDBValue = new ColumnForUpgrade.GetDBFieldValue(Helper.GetDBFieldValueInt32),
                 UseDefaultValue = false,
-                DefaultValue = (int)0
+                DefaultValue = 0
             });
 
             columns.Add(new ColumnForUpgrade()
@@ -4086,7 +4086,7 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities
                 DatabaseType = SqlDbType.Int,
                 GetDBValue = new ColumnForUpgrade.GetDBFieldValue(Helper.GetDBFieldValueInt32),
                 UseDefaultValue = false,
-                DefaultValue = (int)0
+                DefaultValue = 0
             });
 
             columns.Add(new ColumnForUpgrade()
@@ -4138,7 +4138,7 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities
                 DatabaseType = SqlDbType.Int,
                 GetDBValue = new ColumnForUpgrade.GetDBFieldValue(Helper.GetDBFieldValueInt32),
                 UseDefaultValue = false,
-                DefaultValue = (int)0
+                DefaultValue = 0
             });
 
             columns.Add(new ColumnForUpgrade()
@@ -4172,7 +4172,7 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities
                 DatabaseType = SqlDbType.Int,
                 GetDBValue = new ColumnForUpgrade.GetDBFieldValue(Helper.GetDBFieldValueInt32),
                 UseDefaultValue = false,
-                DefaultValue = (int)0
+                DefaultValue = 0
             });
 
             columns.Add(new ColumnForUpgrade()
@@ -4199,7 +4199,7 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities
                 DatabaseType = SqlDbType.Int,
                 GetDBValue = new ColumnForUpgrade.GetDBFieldValue(Helper.GetDBFieldValueInt32),
                 UseDefaultValue = false,
-                DefaultValue = (int)0
+                DefaultValue = 0
             });
 
             columns.Add(new ColumnForUpgrade()
@@ -4208,7 +4208,7 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities
                 DatabaseType = SqlDbType.Int,
                 GetDBValue = new ColumnForUpgrade.GetDBFieldValue(Helper.GetDBFieldValueInt32),
                 UseDefaultValue = false,
-                DefaultValue = (int)0
+                DefaultValue = 0
             });
 
             columns.Add(new ColumnForUpgrade()
@@ -4245,7 +4245,7 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities
                 DatabaseType = SqlDbType.Int,
                 GetDBValue = new ColumnForUpgrade.GetDBFieldValue(Helper.GetDBFieldValueInt32),
                 UseDefaultValue = false,
-                DefaultValue = (int)0
+                DefaultValue = 0
             });
 
             columns.Add(new ColumnForUpgrade()
@@ -4273,7 +4273,7 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities
                 DatabaseType = SqlDbType.Int,
                 GetDBValue = new ColumnForUpgrade.GetDBFieldValue(Helper.GetDBFieldValueInt32),
                 UseDefaultValue = false,
-                DefaultValue = (int)0
+                DefaultValue = 0
             });
 
             columns.Add(new ColumnForUpgrade()
@@ -4282,7 +4282,7 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities
                 DatabaseType = SqlDbType.Int,
                 GetDBValue = new ColumnForUpgrade.GetDBFieldValue(Helper.GetDBFieldValueInt32),
                 UseDefaultValue = false,
-                DefaultValue = (int)0
+                DefaultValue = 0
             });
 
             columns.Add(new ColumnForUpgrade()
@@ -4317,7 +4317,7 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities
                 DatabaseType = SqlDbType.Int,
                 GetDBValue = new ColumnForUpgrade.GetDBFieldValue(Helper.GetDBFieldValueInt32),
                 UseDefaultValue = false,
-                DefaultValue = (int)0
+                DefaultValue = 0
             });
 
             columns.Add(new ColumnForUpgrade()
@@ -4362,7 +4362,7 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities
                 DatabaseType = SqlDbType.Int,
                 GetDBValue = new ColumnForUpgrade.GetDBFieldValue(Helper.GetDBFieldValueInt32),
                 UseDefaultValue = false,
-                DefaultValue = (int)0
+                DefaultValue = 0
             });
 
             columns.Add(new ColumnForUpgrade()

@@ -323,7 +323,7 @@ namespace ObmeLix.CentralDashboard
                 bf.Serialize(ms, row);
                 ms.Seek(0, SeekOrigin.Begin);
                 byte[] data = new byte[ms.Length];
-                ms.Read(data, 0, (int)data.Length);
+                ms.Read(data, 0, data.Length);
                 sw.WriteLine(Convert.ToBase64String(data));
             }
         }
