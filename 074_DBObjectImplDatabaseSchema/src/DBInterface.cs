@@ -187,11 +187,11 @@ namespace DBObject.Impl_DatabaseSchema
                     // raised only when that flag actually flips. For example, changing "ms" to "s"
                     // raises only Units, while changing null to "s" also raises HasUnits, if
                     // HasUnits depends on Units.
-                    bool __hasProp1 = this.HasUnits;
+                    bool hadUnits = this.HasUnits;
                     _DBField_Units = value;
                     this.SetDirty();
                     NotifyPropertyChanged("Units");
-                    if ((this.HasUnits == __hasProp1))
+                    if ((this.HasUnits == hadUnits))
                     {
                     }
                     else
@@ -248,11 +248,11 @@ namespace DBObject.Impl_DatabaseSchema
                     // Same pattern as Units: the flag is captured before the store, so HasWarning
                     // is announced only when it changes state and not on every new threshold
                     // value.
-                    bool __hasProp1 = this.HasWarning;
+                    bool hadWarning = this.HasWarning;
                     _DBField_Warning = value;
                     this.SetDirty();
                     NotifyPropertyChanged("Warning");
-                    if ((this.HasWarning == __hasProp1))
+                    if ((this.HasWarning == hadWarning))
                     {
                     }
                     else
@@ -282,11 +282,11 @@ namespace DBObject.Impl_DatabaseSchema
                 {
                     // The flag is captured first so HasCritical is raised only on a real
                     // transition of that flag.
-                    bool __hasProp1 = this.HasCritical;
+                    bool hadCritical = this.HasCritical;
                     _DBField_Critical = value;
                     this.SetDirty();
                     NotifyPropertyChanged("Critical");
-                    if ((this.HasCritical == __hasProp1))
+                    if ((this.HasCritical == hadCritical))
                     {
                     }
                     else
@@ -316,11 +316,11 @@ namespace DBObject.Impl_DatabaseSchema
                 {
                     // The flag is captured first so HasLowerWarning is raised only when it
                     // changes.
-                    bool __hasProp1 = this.HasLowerWarning;
+                    bool hadLowerWarning = this.HasLowerWarning;
                     _DBField_LowerWarning = value;
                     this.SetDirty();
                     NotifyPropertyChanged("LowerWarning");
-                    if ((this.HasLowerWarning == __hasProp1))
+                    if ((this.HasLowerWarning == hadLowerWarning))
                     {
                     }
                     else
@@ -350,11 +350,11 @@ namespace DBObject.Impl_DatabaseSchema
                 {
                     // The flag is captured first so HasLowerCritical is raised only when it
                     // changes.
-                    bool __hasProp1 = this.HasLowerCritical;
+                    bool hadLowerCritical = this.HasLowerCritical;
                     _DBField_LowerCritical = value;
                     this.SetDirty();
                     NotifyPropertyChanged("LowerCritical");
-                    if ((this.HasLowerCritical == __hasProp1))
+                    if ((this.HasLowerCritical == hadLowerCritical))
                     {
                     }
                     else
@@ -385,11 +385,11 @@ namespace DBObject.Impl_DatabaseSchema
                     // The flag is captured first so HasStatusUpdateDelay is raised only when it
                     // changes. Going from 0 to 10 keeps the flag as it was if the flag means "has
                     // a value".
-                    bool __hasProp1 = this.HasStatusUpdateDelay;
+                    bool hadStatusUpdateDelay = this.HasStatusUpdateDelay;
                     _DBField_StatusUpdateDelay = value;
                     this.SetDirty();
                     NotifyPropertyChanged("StatusUpdateDelay");
-                    if ((this.HasStatusUpdateDelay == __hasProp1))
+                    if ((this.HasStatusUpdateDelay == hadStatusUpdateDelay))
                     {
                     }
                     else
@@ -508,24 +508,24 @@ namespace DBObject.Impl_DatabaseSchema
         {
             // Loading writes the backing field directly, so a row read never calls SetDirty and
             // never raises a property change event. Only the public setters do that.
-            Impl_DatabaseSchema.ST_HardwareNodes obj1 = ((Impl_DatabaseSchema.ST_HardwareNodes)(target));
+            Impl_DatabaseSchema.ST_HardwareNodes node = ((Impl_DatabaseSchema.ST_HardwareNodes)(target));
             // GetInt32 requires a non-null integer column at this index.
-            System.Int32 var = reader.GetInt32(index);
-            obj1._DBField_Id = var;
+            System.Int32 value = reader.GetInt32(index);
+            node._DBField_Id = value;
         }
         
         public object GetValue(object target)
         {
-            Impl_DatabaseSchema.ST_HardwareNodes obj2 = ((Impl_DatabaseSchema.ST_HardwareNodes)(target));
-            return obj2.Id;
+            Impl_DatabaseSchema.ST_HardwareNodes node = ((Impl_DatabaseSchema.ST_HardwareNodes)(target));
+            return node.Id;
         }
         
         public void SetValue(object target, object value)
         {
-            Impl_DatabaseSchema.ST_HardwareNodes obj3 = ((Impl_DatabaseSchema.ST_HardwareNodes)(target));
+            Impl_DatabaseSchema.ST_HardwareNodes node = ((Impl_DatabaseSchema.ST_HardwareNodes)(target));
             // The value must be a boxed Int32. Null throws NullReferenceException, and a boxed
             // long or short throws InvalidCastException.
-            obj3.Id = ((System.Int32)(value));
+            node.Id = ((System.Int32)(value));
         }
     }
 
@@ -545,22 +545,22 @@ namespace DBObject.Impl_DatabaseSchema
         /// </summary>
         public void FromReader(object target, IDataReader reader, int index)
         {
-            Impl_DatabaseSchema.ST_HardwareNodes obj1 = ((Impl_DatabaseSchema.ST_HardwareNodes)(target));
-            System.String var = reader.GetString(index);
-            obj1._DBField_Caption = var;
+            Impl_DatabaseSchema.ST_HardwareNodes node = ((Impl_DatabaseSchema.ST_HardwareNodes)(target));
+            System.String value = reader.GetString(index);
+            node._DBField_Caption = value;
         }
         
         public object GetValue(object target)
         {
-            Impl_DatabaseSchema.ST_HardwareNodes obj2 = ((Impl_DatabaseSchema.ST_HardwareNodes)(target));
-            return obj2.Caption;
+            Impl_DatabaseSchema.ST_HardwareNodes node = ((Impl_DatabaseSchema.ST_HardwareNodes)(target));
+            return node.Caption;
         }
         
         public void SetValue(object target, object value)
         {
-            Impl_DatabaseSchema.ST_HardwareNodes obj3 = ((Impl_DatabaseSchema.ST_HardwareNodes)(target));
+            Impl_DatabaseSchema.ST_HardwareNodes node = ((Impl_DatabaseSchema.ST_HardwareNodes)(target));
             // Null is accepted and stored. Any non-string object throws InvalidCastException.
-            obj3.Caption = ((System.String)(value));
+            node.Caption = ((System.String)(value));
         }
     }
 
@@ -576,21 +576,21 @@ namespace DBObject.Impl_DatabaseSchema
         
         public void FromReader(object target, IDataReader reader, int index)
         {
-            Impl_DatabaseSchema.ST_HardwareNodes obj1 = ((Impl_DatabaseSchema.ST_HardwareNodes)(target));
-            System.String var = reader.GetString(index);
-            obj1._DBField_Display = var;
+            Impl_DatabaseSchema.ST_HardwareNodes node = ((Impl_DatabaseSchema.ST_HardwareNodes)(target));
+            System.String value = reader.GetString(index);
+            node._DBField_Display = value;
         }
         
         public object GetValue(object target)
         {
-            Impl_DatabaseSchema.ST_HardwareNodes obj2 = ((Impl_DatabaseSchema.ST_HardwareNodes)(target));
-            return obj2.Display;
+            Impl_DatabaseSchema.ST_HardwareNodes node = ((Impl_DatabaseSchema.ST_HardwareNodes)(target));
+            return node.Display;
         }
         
         public void SetValue(object target, object value)
         {
-            Impl_DatabaseSchema.ST_HardwareNodes obj3 = ((Impl_DatabaseSchema.ST_HardwareNodes)(target));
-            obj3.Display = ((System.String)(value));
+            Impl_DatabaseSchema.ST_HardwareNodes node = ((Impl_DatabaseSchema.ST_HardwareNodes)(target));
+            node.Display = ((System.String)(value));
         }
     }
 
@@ -606,21 +606,21 @@ namespace DBObject.Impl_DatabaseSchema
         
         public void FromReader(object target, IDataReader reader, int index)
         {
-            Impl_DatabaseSchema.ST_HardwareNodes obj1 = ((Impl_DatabaseSchema.ST_HardwareNodes)(target));
-            System.String var = reader.GetString(index);
-            obj1._DBField_Server = var;
+            Impl_DatabaseSchema.ST_HardwareNodes node = ((Impl_DatabaseSchema.ST_HardwareNodes)(target));
+            System.String value = reader.GetString(index);
+            node._DBField_Server = value;
         }
         
         public object GetValue(object target)
         {
-            Impl_DatabaseSchema.ST_HardwareNodes obj2 = ((Impl_DatabaseSchema.ST_HardwareNodes)(target));
-            return obj2.Server;
+            Impl_DatabaseSchema.ST_HardwareNodes node = ((Impl_DatabaseSchema.ST_HardwareNodes)(target));
+            return node.Server;
         }
         
         public void SetValue(object target, object value)
         {
-            Impl_DatabaseSchema.ST_HardwareNodes obj3 = ((Impl_DatabaseSchema.ST_HardwareNodes)(target));
-            obj3.Server = ((System.String)(value));
+            Impl_DatabaseSchema.ST_HardwareNodes node = ((Impl_DatabaseSchema.ST_HardwareNodes)(target));
+            node.Server = ((System.String)(value));
         }
     }
 
@@ -636,21 +636,21 @@ namespace DBObject.Impl_DatabaseSchema
         
         public void FromReader(object target, IDataReader reader, int index)
         {
-            Impl_DatabaseSchema.ST_HardwareNodes obj1 = ((Impl_DatabaseSchema.ST_HardwareNodes)(target));
-            System.String var = reader.GetString(index);
-            obj1._DBField_HardwareHost = var;
+            Impl_DatabaseSchema.ST_HardwareNodes node = ((Impl_DatabaseSchema.ST_HardwareNodes)(target));
+            System.String value = reader.GetString(index);
+            node._DBField_HardwareHost = value;
         }
         
         public object GetValue(object target)
         {
-            Impl_DatabaseSchema.ST_HardwareNodes obj2 = ((Impl_DatabaseSchema.ST_HardwareNodes)(target));
-            return obj2.HardwareHost;
+            Impl_DatabaseSchema.ST_HardwareNodes node = ((Impl_DatabaseSchema.ST_HardwareNodes)(target));
+            return node.HardwareHost;
         }
         
         public void SetValue(object target, object value)
         {
-            Impl_DatabaseSchema.ST_HardwareNodes obj3 = ((Impl_DatabaseSchema.ST_HardwareNodes)(target));
-            obj3.HardwareHost = ((System.String)(value));
+            Impl_DatabaseSchema.ST_HardwareNodes node = ((Impl_DatabaseSchema.ST_HardwareNodes)(target));
+            node.HardwareHost = ((System.String)(value));
         }
     }
 
@@ -666,21 +666,21 @@ namespace DBObject.Impl_DatabaseSchema
         
         public void FromReader(object target, IDataReader reader, int index)
         {
-            Impl_DatabaseSchema.ST_HardwareNodes obj1 = ((Impl_DatabaseSchema.ST_HardwareNodes)(target));
-            System.String var = reader.GetString(index);
-            obj1._DBField_Counter = var;
+            Impl_DatabaseSchema.ST_HardwareNodes node = ((Impl_DatabaseSchema.ST_HardwareNodes)(target));
+            System.String value = reader.GetString(index);
+            node._DBField_Counter = value;
         }
         
         public object GetValue(object target)
         {
-            Impl_DatabaseSchema.ST_HardwareNodes obj2 = ((Impl_DatabaseSchema.ST_HardwareNodes)(target));
-            return obj2.Counter;
+            Impl_DatabaseSchema.ST_HardwareNodes node = ((Impl_DatabaseSchema.ST_HardwareNodes)(target));
+            return node.Counter;
         }
         
         public void SetValue(object target, object value)
         {
-            Impl_DatabaseSchema.ST_HardwareNodes obj3 = ((Impl_DatabaseSchema.ST_HardwareNodes)(target));
-            obj3.Counter = ((System.String)(value));
+            Impl_DatabaseSchema.ST_HardwareNodes node = ((Impl_DatabaseSchema.ST_HardwareNodes)(target));
+            node.Counter = ((System.String)(value));
         }
     }
 
@@ -700,25 +700,25 @@ namespace DBObject.Impl_DatabaseSchema
         /// </summary>
         public void FromReader(object target, IDataReader reader, int index)
         {
-            Impl_DatabaseSchema.ST_HardwareNodes obj1 = ((Impl_DatabaseSchema.ST_HardwareNodes)(target));
-            System.String var;
+            Impl_DatabaseSchema.ST_HardwareNodes node = ((Impl_DatabaseSchema.ST_HardwareNodes)(target));
+            System.String value;
             if(reader.IsDBNull(index))
-                var = null;
+                value = null;
             else
-                var = reader.GetString(index);
-            obj1._DBField_Units = var;
+                value = reader.GetString(index);
+            node._DBField_Units = value;
         }
         
         public object GetValue(object target)
         {
-            Impl_DatabaseSchema.ST_HardwareNodes obj2 = ((Impl_DatabaseSchema.ST_HardwareNodes)(target));
-            return obj2.Units;
+            Impl_DatabaseSchema.ST_HardwareNodes node = ((Impl_DatabaseSchema.ST_HardwareNodes)(target));
+            return node.Units;
         }
         
         public void SetValue(object target, object value)
         {
-            Impl_DatabaseSchema.ST_HardwareNodes obj3 = ((Impl_DatabaseSchema.ST_HardwareNodes)(target));
-            obj3.Units = ((System.String)(value));
+            Impl_DatabaseSchema.ST_HardwareNodes node = ((Impl_DatabaseSchema.ST_HardwareNodes)(target));
+            node.Units = ((System.String)(value));
         }
     }
 
@@ -734,21 +734,21 @@ namespace DBObject.Impl_DatabaseSchema
         
         public void FromReader(object target, IDataReader reader, int index)
         {
-            Impl_DatabaseSchema.ST_HardwareNodes obj1 = ((Impl_DatabaseSchema.ST_HardwareNodes)(target));
-            System.String var = reader.GetString(index);
-            obj1._DBField_MessageType = var;
+            Impl_DatabaseSchema.ST_HardwareNodes node = ((Impl_DatabaseSchema.ST_HardwareNodes)(target));
+            System.String value = reader.GetString(index);
+            node._DBField_MessageType = value;
         }
         
         public object GetValue(object target)
         {
-            Impl_DatabaseSchema.ST_HardwareNodes obj2 = ((Impl_DatabaseSchema.ST_HardwareNodes)(target));
-            return obj2.MessageType;
+            Impl_DatabaseSchema.ST_HardwareNodes node = ((Impl_DatabaseSchema.ST_HardwareNodes)(target));
+            return node.MessageType;
         }
         
         public void SetValue(object target, object value)
         {
-            Impl_DatabaseSchema.ST_HardwareNodes obj3 = ((Impl_DatabaseSchema.ST_HardwareNodes)(target));
-            obj3.MessageType = ((System.String)(value));
+            Impl_DatabaseSchema.ST_HardwareNodes node = ((Impl_DatabaseSchema.ST_HardwareNodes)(target));
+            node.MessageType = ((System.String)(value));
         }
     }
 
@@ -768,16 +768,16 @@ namespace DBObject.Impl_DatabaseSchema
         /// </summary>
         public void FromReader(object target, IDataReader reader, int index)
         {
-            Impl_DatabaseSchema.ST_HardwareNodes obj1 = ((Impl_DatabaseSchema.ST_HardwareNodes)(target));
-            Nullable<System.Single> var;
+            Impl_DatabaseSchema.ST_HardwareNodes node = ((Impl_DatabaseSchema.ST_HardwareNodes)(target));
+            Nullable<System.Single> value;
             if(reader.IsDBNull(index))
-                var = null;
+                value = null;
             else
             {
-                System.Single __value = reader.GetFloat(index);
-                var = new Nullable<System.Single>(__value);
+                System.Single number = reader.GetFloat(index);
+                value = new Nullable<System.Single>(number);
             }
-            obj1._DBField_Warning = var;
+            node._DBField_Warning = value;
         }
         
         /// <summary>
@@ -786,11 +786,11 @@ namespace DBObject.Impl_DatabaseSchema
         /// </summary>
         public object GetValue(object target)
         {
-            Impl_DatabaseSchema.ST_HardwareNodes obj2 = ((Impl_DatabaseSchema.ST_HardwareNodes)(target));
-            if((obj2.Warning == null))
+            Impl_DatabaseSchema.ST_HardwareNodes node = ((Impl_DatabaseSchema.ST_HardwareNodes)(target));
+            if((node.Warning == null))
                 return null;
             else
-                return ((System.Nullable<System.Single> )obj2.Warning).Value;
+                return ((System.Nullable<System.Single> )node.Warning).Value;
         }
         
         /// <summary>
@@ -799,11 +799,11 @@ namespace DBObject.Impl_DatabaseSchema
         /// </summary>
         public void SetValue(object target, object value)
         {
-            Impl_DatabaseSchema.ST_HardwareNodes obj3 = ((Impl_DatabaseSchema.ST_HardwareNodes)(target));
+            Impl_DatabaseSchema.ST_HardwareNodes node = ((Impl_DatabaseSchema.ST_HardwareNodes)(target));
             if((value == null))
-                obj3.Warning = ((Nullable<System.Single>)(null));
+                node.Warning = ((Nullable<System.Single>)(null));
             else
-                obj3.Warning = ((System.Nullable<System.Single> )value);
+                node.Warning = ((System.Nullable<System.Single> )value);
         }
     }
 
@@ -819,25 +819,25 @@ namespace DBObject.Impl_DatabaseSchema
         
         public void FromReader(object target, IDataReader reader, int index)
         {
-            Impl_DatabaseSchema.ST_HardwareNodes obj1 = ((Impl_DatabaseSchema.ST_HardwareNodes)(target));
-            Nullable<System.Single> var;
+            Impl_DatabaseSchema.ST_HardwareNodes node = ((Impl_DatabaseSchema.ST_HardwareNodes)(target));
+            Nullable<System.Single> value;
             if(reader.IsDBNull(index))
-                var = null;
+                value = null;
             else
             {
-                System.Single __value = reader.GetFloat(index);
-                var = new Nullable<System.Single>(__value);
+                System.Single number = reader.GetFloat(index);
+                value = new Nullable<System.Single>(number);
             }
-            obj1._DBField_Critical = var;
+            node._DBField_Critical = value;
         }
         
         public object GetValue(object target)
         {
-            Impl_DatabaseSchema.ST_HardwareNodes obj2 = ((Impl_DatabaseSchema.ST_HardwareNodes)(target));
-            if((obj2.Critical == null))
+            Impl_DatabaseSchema.ST_HardwareNodes node = ((Impl_DatabaseSchema.ST_HardwareNodes)(target));
+            if((node.Critical == null))
                 return null;
             else
-                return ((System.Nullable<System.Single> )obj2.Critical).Value;
+                return ((System.Nullable<System.Single> )node.Critical).Value;
         }
         
         /// <summary>
@@ -845,11 +845,11 @@ namespace DBObject.Impl_DatabaseSchema
         /// </summary>
         public void SetValue(object target, object value)
         {
-            Impl_DatabaseSchema.ST_HardwareNodes obj3 = ((Impl_DatabaseSchema.ST_HardwareNodes)(target));
+            Impl_DatabaseSchema.ST_HardwareNodes node = ((Impl_DatabaseSchema.ST_HardwareNodes)(target));
             if((value == null))
-                obj3.Critical = ((Nullable<System.Single>)(null));
+                node.Critical = ((Nullable<System.Single>)(null));
             else
-                obj3.Critical = ((System.Nullable<System.Single> )value);
+                node.Critical = ((System.Nullable<System.Single> )value);
         }
     }
 
@@ -865,25 +865,25 @@ namespace DBObject.Impl_DatabaseSchema
         
         public void FromReader(object target, IDataReader reader, int index)
         {
-            Impl_DatabaseSchema.ST_HardwareNodes obj1 = ((Impl_DatabaseSchema.ST_HardwareNodes)(target));
-            Nullable<System.Single> var;
+            Impl_DatabaseSchema.ST_HardwareNodes node = ((Impl_DatabaseSchema.ST_HardwareNodes)(target));
+            Nullable<System.Single> value;
             if(reader.IsDBNull(index))
-                var = null;
+                value = null;
             else
             {
-                System.Single __value = reader.GetFloat(index);
-                var = new Nullable<System.Single>(__value);
+                System.Single number = reader.GetFloat(index);
+                value = new Nullable<System.Single>(number);
             }
-            obj1._DBField_LowerWarning = var;
+            node._DBField_LowerWarning = value;
         }
         
         public object GetValue(object target)
         {
-            Impl_DatabaseSchema.ST_HardwareNodes obj2 = ((Impl_DatabaseSchema.ST_HardwareNodes)(target));
-            if((obj2.LowerWarning == null))
+            Impl_DatabaseSchema.ST_HardwareNodes node = ((Impl_DatabaseSchema.ST_HardwareNodes)(target));
+            if((node.LowerWarning == null))
                 return null;
             else
-                return ((System.Nullable<System.Single> )obj2.LowerWarning).Value;
+                return ((System.Nullable<System.Single> )node.LowerWarning).Value;
         }
         
         /// <summary>
@@ -891,11 +891,11 @@ namespace DBObject.Impl_DatabaseSchema
         /// </summary>
         public void SetValue(object target, object value)
         {
-            Impl_DatabaseSchema.ST_HardwareNodes obj3 = ((Impl_DatabaseSchema.ST_HardwareNodes)(target));
+            Impl_DatabaseSchema.ST_HardwareNodes node = ((Impl_DatabaseSchema.ST_HardwareNodes)(target));
             if((value == null))
-                obj3.LowerWarning = ((Nullable<System.Single>)(null));
+                node.LowerWarning = ((Nullable<System.Single>)(null));
             else
-                obj3.LowerWarning = ((System.Nullable<System.Single> )value);
+                node.LowerWarning = ((System.Nullable<System.Single> )value);
         }
     }
 
@@ -911,25 +911,25 @@ namespace DBObject.Impl_DatabaseSchema
         
         public void FromReader(object target, IDataReader reader, int index)
         {
-            Impl_DatabaseSchema.ST_HardwareNodes obj1 = ((Impl_DatabaseSchema.ST_HardwareNodes)(target));
-            Nullable<System.Single> var;
+            Impl_DatabaseSchema.ST_HardwareNodes node = ((Impl_DatabaseSchema.ST_HardwareNodes)(target));
+            Nullable<System.Single> value;
             if(reader.IsDBNull(index))
-                var = null;
+                value = null;
             else
             {
-                System.Single __value = reader.GetFloat(index);
-                var = new Nullable<System.Single>(__value);
+                System.Single number = reader.GetFloat(index);
+                value = new Nullable<System.Single>(number);
             }
-            obj1._DBField_LowerCritical = var;
+            node._DBField_LowerCritical = value;
         }
         
         public object GetValue(object target)
         {
-            Impl_DatabaseSchema.ST_HardwareNodes obj2 = ((Impl_DatabaseSchema.ST_HardwareNodes)(target));
-            if((obj2.LowerCritical == null))
+            Impl_DatabaseSchema.ST_HardwareNodes node = ((Impl_DatabaseSchema.ST_HardwareNodes)(target));
+            if((node.LowerCritical == null))
                 return null;
             else
-                return ((System.Nullable<System.Single> )obj2.LowerCritical).Value;
+                return ((System.Nullable<System.Single> )node.LowerCritical).Value;
         }
         
         /// <summary>
@@ -937,11 +937,11 @@ namespace DBObject.Impl_DatabaseSchema
         /// </summary>
         public void SetValue(object target, object value)
         {
-            Impl_DatabaseSchema.ST_HardwareNodes obj3 = ((Impl_DatabaseSchema.ST_HardwareNodes)(target));
+            Impl_DatabaseSchema.ST_HardwareNodes node = ((Impl_DatabaseSchema.ST_HardwareNodes)(target));
             if((value == null))
-                obj3.LowerCritical = ((Nullable<System.Single>)(null));
+                node.LowerCritical = ((Nullable<System.Single>)(null));
             else
-                obj3.LowerCritical = ((System.Nullable<System.Single> )value);
+                node.LowerCritical = ((System.Nullable<System.Single> )value);
         }
     }
 
@@ -961,16 +961,16 @@ namespace DBObject.Impl_DatabaseSchema
         /// </summary>
         public void FromReader(object target, IDataReader reader, int index)
         {
-            Impl_DatabaseSchema.ST_HardwareNodes obj1 = ((Impl_DatabaseSchema.ST_HardwareNodes)(target));
-            Nullable<System.Int32> var;
+            Impl_DatabaseSchema.ST_HardwareNodes node = ((Impl_DatabaseSchema.ST_HardwareNodes)(target));
+            Nullable<System.Int32> value;
             if(reader.IsDBNull(index))
-                var = null;
+                value = null;
             else
             {
-                System.Int32 __value = reader.GetInt32(index);
-                var = new Nullable<System.Int32>(__value);
+                System.Int32 number = reader.GetInt32(index);
+                value = new Nullable<System.Int32>(number);
             }
-            obj1._DBField_StatusUpdateDelay = var;
+            node._DBField_StatusUpdateDelay = value;
         }
         
         /// <summary>
@@ -979,11 +979,11 @@ namespace DBObject.Impl_DatabaseSchema
         /// </summary>
         public object GetValue(object target)
         {
-            Impl_DatabaseSchema.ST_HardwareNodes obj2 = ((Impl_DatabaseSchema.ST_HardwareNodes)(target));
-            if((obj2.StatusUpdateDelay == null))
+            Impl_DatabaseSchema.ST_HardwareNodes node = ((Impl_DatabaseSchema.ST_HardwareNodes)(target));
+            if((node.StatusUpdateDelay == null))
                 return null;
             else
-                return ((System.Nullable<System.Int32> )obj2.StatusUpdateDelay).Value;
+                return ((System.Nullable<System.Int32> )node.StatusUpdateDelay).Value;
         }
         
         /// <summary>
@@ -992,11 +992,11 @@ namespace DBObject.Impl_DatabaseSchema
         /// </summary>
         public void SetValue(object target, object value)
         {
-            Impl_DatabaseSchema.ST_HardwareNodes obj3 = ((Impl_DatabaseSchema.ST_HardwareNodes)(target));
+            Impl_DatabaseSchema.ST_HardwareNodes node = ((Impl_DatabaseSchema.ST_HardwareNodes)(target));
             if((value == null))
-                obj3.StatusUpdateDelay = ((Nullable<System.Int32>)(null));
+                node.StatusUpdateDelay = ((Nullable<System.Int32>)(null));
             else
-                obj3.StatusUpdateDelay = ((System.Nullable<System.Int32> )value);
+                node.StatusUpdateDelay = ((System.Nullable<System.Int32> )value);
         }
     }
 }

@@ -108,19 +108,19 @@ namespace DBObject.Impl_DatabaseSchema
         /// </summary>
         public override bool UpdateAllForeignKeys(IDTracer idTracer)
         {
-            bool success_38_remap = base.UpdateAllForeignKeys(idTracer);
+            bool allResolved = base.UpdateAllForeignKeys(idTracer);
             {
                 int mapped;
-                int id_173_tmp = Id;
-                if (IDTracer.IsFakeId(id_173_tmp))
+                int oldId = Id;
+                if (IDTracer.IsFakeId(oldId))
                 {
-                    if (idTracer.IsRealIdKnown(id_173_tmp, out mapped))
+                    if (idTracer.IsRealIdKnown(oldId, out mapped))
                         Id = mapped;
                     else
-                        success_38_remap = false;
+                        allResolved = false;
                 }
             }
-            return success_38_remap;
+            return allResolved;
         }
         internal static ExtendedColumn _DBColumn_Id = DBObject<DatabaseSchema.ST_AutoFolderNodes>.FindColumn("ST_AutoFolderNodes","Id");
         internal static ExtendedColumn _DBColumn_Caption = DBObject<DatabaseSchema.ST_AutoFolderNodes>.FindColumn("ST_AutoFolderNodes","Caption");
@@ -149,22 +149,22 @@ namespace DBObject.Impl_DatabaseSchema
         /// </summary>
         public void FromReader( object target, IDataReader reader, int index )
         {
-            ST_AutoFolderNodes t_12 = (ST_AutoFolderNodes)target;
-            int fld_1;
+            ST_AutoFolderNodes node = (ST_AutoFolderNodes)target;
+            int value;
             {
-                fld_1 = reader.GetInt32(index);
+                value = reader.GetInt32(index);
             }
-            t_12._DBField_Id = fld_1;
+            node._DBField_Id = value;
         }
         public object GetValue( object target )
         {
-            ST_AutoFolderNodes t_13 = (ST_AutoFolderNodes)target;
-            return t_13.Id;
+            ST_AutoFolderNodes node = (ST_AutoFolderNodes)target;
+            return node.Id;
         }
         public void SetValue( object target, object value )
         {
-            ST_AutoFolderNodes t_14 = (ST_AutoFolderNodes)target;
-            t_14.Id = (int)value;
+            ST_AutoFolderNodes node = (ST_AutoFolderNodes)target;
+            node.Id = (int)value;
         }
     }
     public class ST_AutoFolderNodes_FA_ST_AutoFolderNodes_Caption : IDBColumnAccess
@@ -178,22 +178,22 @@ namespace DBObject.Impl_DatabaseSchema
         }
         public void FromReader( object target, IDataReader reader, int index )
         {
-            ST_AutoFolderNodes t_12 = (ST_AutoFolderNodes)target;
-            string fld_1;
+            ST_AutoFolderNodes node = (ST_AutoFolderNodes)target;
+            string value;
             {
-                fld_1 = reader.GetString(index);
+                value = reader.GetString(index);
             }
-            t_12._DBField_Caption = fld_1;
+            node._DBField_Caption = value;
         }
         public object GetValue( object target )
         {
-            ST_AutoFolderNodes t_13 = (ST_AutoFolderNodes)target;
-            return t_13.Caption;
+            ST_AutoFolderNodes node = (ST_AutoFolderNodes)target;
+            return node.Caption;
         }
         public void SetValue( object target, object value )
         {
-            ST_AutoFolderNodes t_14 = (ST_AutoFolderNodes)target;
-            t_14.Caption = (string)value;
+            ST_AutoFolderNodes node = (ST_AutoFolderNodes)target;
+            node.Caption = (string)value;
         }
     }
     public class ST_AutoFolderNodes_FA_ST_AutoFolderNodes_PropagateBest : IDBColumnAccess
@@ -207,22 +207,22 @@ namespace DBObject.Impl_DatabaseSchema
         }
         public void FromReader( object target, IDataReader reader, int index )
         {
-            ST_AutoFolderNodes t_12 = (ST_AutoFolderNodes)target;
-            bool fld_1;
+            ST_AutoFolderNodes node = (ST_AutoFolderNodes)target;
+            bool value;
             {
-                fld_1 = reader.GetBoolean(index);
+                value = reader.GetBoolean(index);
             }
-            t_12._DBField_PropagateBest = fld_1;
+            node._DBField_PropagateBest = value;
         }
         public object GetValue( object target )
         {
-            ST_AutoFolderNodes t_13 = (ST_AutoFolderNodes)target;
-            return t_13.PropagateBest;
+            ST_AutoFolderNodes node = (ST_AutoFolderNodes)target;
+            return node.PropagateBest;
         }
         public void SetValue( object target, object value )
         {
-            ST_AutoFolderNodes t_14 = (ST_AutoFolderNodes)target;
-            t_14.PropagateBest = (bool)value;
+            ST_AutoFolderNodes node = (ST_AutoFolderNodes)target;
+            node.PropagateBest = (bool)value;
         }
     }
     public class ST_AutoFolderNodes_FA_ST_AutoFolderNodes_AutoAdd : IDBColumnAccess
@@ -236,22 +236,22 @@ namespace DBObject.Impl_DatabaseSchema
         }
         public void FromReader( object target, IDataReader reader, int index )
         {
-            ST_AutoFolderNodes t_12 = (ST_AutoFolderNodes)target;
-            bool fld_1;
+            ST_AutoFolderNodes node = (ST_AutoFolderNodes)target;
+            bool value;
             {
-                fld_1 = reader.GetBoolean(index);
+                value = reader.GetBoolean(index);
             }
-            t_12._DBField_AutoAdd = fld_1;
+            node._DBField_AutoAdd = value;
         }
         public object GetValue( object target )
         {
-            ST_AutoFolderNodes t_13 = (ST_AutoFolderNodes)target;
-            return t_13.AutoAdd;
+            ST_AutoFolderNodes node = (ST_AutoFolderNodes)target;
+            return node.AutoAdd;
         }
         public void SetValue( object target, object value )
         {
-            ST_AutoFolderNodes t_14 = (ST_AutoFolderNodes)target;
-            t_14.AutoAdd = (bool)value;
+            ST_AutoFolderNodes node = (ST_AutoFolderNodes)target;
+            node.AutoAdd = (bool)value;
         }
     }
     public class ST_AutoFolderNodes_FA_ST_AutoFolderNodes_ProbeType : IDBColumnAccess
@@ -265,24 +265,24 @@ namespace DBObject.Impl_DatabaseSchema
         }
         public void FromReader( object target, IDataReader reader, int index )
         {
-            ST_AutoFolderNodes t_12 = (ST_AutoFolderNodes)target;
-            string fld_1;
+            ST_AutoFolderNodes node = (ST_AutoFolderNodes)target;
+            string value;
             {
                 // ProbeType has no null check, unlike Device, so a database null here makes
                 // GetString throw.
-                fld_1 = reader.GetString(index);
+                value = reader.GetString(index);
             }
-            t_12._DBField_ProbeType = fld_1;
+            node._DBField_ProbeType = value;
         }
         public object GetValue( object target )
         {
-            ST_AutoFolderNodes t_13 = (ST_AutoFolderNodes)target;
-            return t_13.ProbeType;
+            ST_AutoFolderNodes node = (ST_AutoFolderNodes)target;
+            return node.ProbeType;
         }
         public void SetValue( object target, object value )
         {
-            ST_AutoFolderNodes t_14 = (ST_AutoFolderNodes)target;
-            t_14.ProbeType = (string)value;
+            ST_AutoFolderNodes node = (ST_AutoFolderNodes)target;
+            node.ProbeType = (string)value;
         }
     }
     public class ST_AutoFolderNodes_FA_ST_AutoFolderNodes_Device : IDBColumnAccess
@@ -296,30 +296,30 @@ namespace DBObject.Impl_DatabaseSchema
         }
         public void FromReader( object target, IDataReader reader, int index )
         {
-            ST_AutoFolderNodes t_12 = (ST_AutoFolderNodes)target;
-            string fld_1;
+            ST_AutoFolderNodes node = (ST_AutoFolderNodes)target;
+            string value;
             // Device is the only nullable string column in this record; a database null becomes a
             // C# null.
             if (reader.IsDBNull(index))
-                fld_1 = null;
+                value = null;
             else
             {
                 // GetString is only reached when the column holds a value.
-                fld_1 = reader.GetString(index);
+                value = reader.GetString(index);
             }
-            t_12._DBField_Device = fld_1;
+            node._DBField_Device = value;
         }
         public object GetValue( object target )
         {
-            ST_AutoFolderNodes t_13 = (ST_AutoFolderNodes)target;
-            return t_13.Device;
+            ST_AutoFolderNodes node = (ST_AutoFolderNodes)target;
+            return node.Device;
         }
         public void SetValue( object target, object value )
         {
-            ST_AutoFolderNodes t_14 = (ST_AutoFolderNodes)target;
+            ST_AutoFolderNodes node = (ST_AutoFolderNodes)target;
             // Setting through the property also raises HasDevice when the value moves between
             // having a device and having none.
-            t_14.Device = (string)value;
+            node.Device = (string)value;
         }
     }
 }

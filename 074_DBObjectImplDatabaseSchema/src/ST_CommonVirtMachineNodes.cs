@@ -336,10 +336,10 @@ namespace DBObject.Impl_DatabaseSchema {
         public void FromReader(object target, IDataReader reader, int index)
         {
             ST_CommonVirtMachineNodes instance = (ST_CommonVirtMachineNodes)target;
-            int read0 = reader.GetInt32(index);
+            int value = reader.GetInt32(index);
             // The field is written directly, bypassing the setter. Loading a row therefore neither
             // marks the object dirty nor raises change notifications.
-            instance._DBField_Id = read0;
+            instance._DBField_Id = value;
         }
         
         public object GetValue(object target)
@@ -369,10 +369,10 @@ namespace DBObject.Impl_DatabaseSchema {
         public void FromReader(object target, IDataReader reader, int index)
         {
             ST_CommonVirtMachineNodes instance = (ST_CommonVirtMachineNodes)target;
-            string read0 = reader.GetString(index);
+            string value = reader.GetString(index);
             // This is a direct field write, as with Id. Loaded values do not count as user
             // changes.
-            instance._DBField_Caption = read0;
+            instance._DBField_Caption = value;
         }
         
         public object GetValue(object target)
@@ -399,8 +399,8 @@ namespace DBObject.Impl_DatabaseSchema {
         public void FromReader(object target, IDataReader reader, int index)
         {
             ST_CommonVirtMachineNodes instance = (ST_CommonVirtMachineNodes)target;
-            string read0 = reader.GetString(index);
-            instance._DBField_Device = read0;
+            string value = reader.GetString(index);
+            instance._DBField_Device = value;
         }
         
         public object GetValue(object target)
@@ -425,8 +425,8 @@ namespace DBObject.Impl_DatabaseSchema {
         public void FromReader(object target, IDataReader reader, int index)
         {
             ST_CommonVirtMachineNodes instance = (ST_CommonVirtMachineNodes)target;
-            string read0 = reader.GetString(index);
-            instance._DBField_Counter = read0;
+            string value = reader.GetString(index);
+            instance._DBField_Counter = value;
         }
         
         public object GetValue(object target)
@@ -451,8 +451,8 @@ namespace DBObject.Impl_DatabaseSchema {
         public void FromReader(object target, IDataReader reader, int index)
         {
             ST_CommonVirtMachineNodes instance = (ST_CommonVirtMachineNodes)target;
-            string read0 = reader.GetString(index);
-            instance._DBField_ESXServer = read0;
+            string value = reader.GetString(index);
+            instance._DBField_ESXServer = value;
         }
         
         public object GetValue(object target)
@@ -477,8 +477,8 @@ namespace DBObject.Impl_DatabaseSchema {
         public void FromReader(object target, IDataReader reader, int index)
         {
             ST_CommonVirtMachineNodes instance = (ST_CommonVirtMachineNodes)target;
-            string read0 = reader.GetString(index);
-            instance._DBField_Units = read0;
+            string value = reader.GetString(index);
+            instance._DBField_Units = value;
         }
         
         public object GetValue(object target)
@@ -508,8 +508,8 @@ namespace DBObject.Impl_DatabaseSchema {
             ST_CommonVirtMachineNodes instance = (ST_CommonVirtMachineNodes)target;
             // A DBNull column becomes a null float? instead of throwing from GetFloat. An empty
             // threshold is kept as "not set".
-            float? read0 = reader.IsDBNull(index) ? (float?)null : reader.GetFloat(index);
-            instance._DBField_Warning = read0;
+            float? value = reader.IsDBNull(index) ? (float?)null : reader.GetFloat(index);
+            instance._DBField_Warning = value;
         }
         
         public object GetValue(object target)
@@ -543,8 +543,8 @@ namespace DBObject.Impl_DatabaseSchema {
         public void FromReader(object target, IDataReader reader, int index)
         {
             ST_CommonVirtMachineNodes instance = (ST_CommonVirtMachineNodes)target;
-            float? read0 = reader.IsDBNull(index) ? (float?)null : reader.GetFloat(index);
-            instance._DBField_Critical = read0;
+            float? value = reader.IsDBNull(index) ? (float?)null : reader.GetFloat(index);
+            instance._DBField_Critical = value;
         }
         
         public object GetValue(object target)
@@ -574,8 +574,8 @@ namespace DBObject.Impl_DatabaseSchema {
         public void FromReader(object target, IDataReader reader, int index)
         {
             ST_CommonVirtMachineNodes instance = (ST_CommonVirtMachineNodes)target;
-            float? read0 = reader.IsDBNull(index) ? (float?)null : reader.GetFloat(index);
-            instance._DBField_LowerWarning = read0;
+            float? value = reader.IsDBNull(index) ? (float?)null : reader.GetFloat(index);
+            instance._DBField_LowerWarning = value;
         }
         
         public object GetValue(object target)
@@ -605,8 +605,8 @@ namespace DBObject.Impl_DatabaseSchema {
         public void FromReader(object target, IDataReader reader, int index)
         {
             ST_CommonVirtMachineNodes instance = (ST_CommonVirtMachineNodes)target;
-            float? read0 = reader.IsDBNull(index) ? (float?)null : reader.GetFloat(index);
-            instance._DBField_LowerCritical = read0;
+            float? value = reader.IsDBNull(index) ? (float?)null : reader.GetFloat(index);
+            instance._DBField_LowerCritical = value;
         }
         
         public object GetValue(object target)
@@ -641,8 +641,8 @@ namespace DBObject.Impl_DatabaseSchema {
             ST_CommonVirtMachineNodes instance = (ST_CommonVirtMachineNodes)target;
             // A DBNull delay becomes a null int? rather than being read by GetInt32, which would
             // throw on DBNull.
-            int? read0 = reader.IsDBNull(index) ? (int?)null : reader.GetInt32(index);
-            instance._DBField_StatusUpdateDelay = read0;
+            int? value = reader.IsDBNull(index) ? (int?)null : reader.GetInt32(index);
+            instance._DBField_StatusUpdateDelay = value;
         }
         
         public object GetValue(object target)

@@ -61,19 +61,19 @@ namespace DBObject.Impl_DatabaseSchema
         /// </summary>
         public override bool UpdateAllForeignKeys(IDTracer idTracer)
         {
-            bool success_36_remap = base.UpdateAllForeignKeys(idTracer);
+            bool allResolved = base.UpdateAllForeignKeys(idTracer);
             {
                 int mapped;
-                int id_171_tmp = Id;
-                if (IDTracer.IsFakeId(id_171_tmp))
+                int oldId = Id;
+                if (IDTracer.IsFakeId(oldId))
                 {
-                    if (idTracer.IsRealIdKnown(id_171_tmp, out mapped))
+                    if (idTracer.IsRealIdKnown(oldId, out mapped))
                         Id = mapped;
                     else
-                        success_36_remap = false;
+                        allResolved = false;
                 }
             }
-            return success_36_remap;
+            return allResolved;
         }
         internal static ExtendedColumn _DBColumn_Id = DBObject<DatabaseSchema.ST_LabelNodes>.FindColumn("ST_LabelNodes","Id");
         internal static ExtendedColumn _DBColumn_Name = DBObject<DatabaseSchema.ST_LabelNodes>.FindColumn("ST_LabelNodes","Name");
@@ -97,17 +97,17 @@ namespace DBObject.Impl_DatabaseSchema
         /// </summary>
         public void FromReader( object target, IDataReader reader, int index )
         {
-            ST_LabelNodes t_12 = (ST_LabelNodes)target;
-            int fld_1;
+            ST_LabelNodes node = (ST_LabelNodes)target;
+            int value;
             {
-                fld_1 = reader.GetInt32(index);
+                value = reader.GetInt32(index);
             }
-            t_12._DBField_Id = fld_1;
+            node._DBField_Id = value;
         }
         public object GetValue( object target )
         {
-            ST_LabelNodes t_13 = (ST_LabelNodes)target;
-            return t_13.Id;
+            ST_LabelNodes node = (ST_LabelNodes)target;
+            return node.Id;
         }
         /// <summary>
         /// Goes through the setter, so the record is marked dirty and listeners are notified only
@@ -115,8 +115,8 @@ namespace DBObject.Impl_DatabaseSchema
         /// </summary>
         public void SetValue( object target, object value )
         {
-            ST_LabelNodes t_14 = (ST_LabelNodes)target;
-            t_14.Id = (int)value;
+            ST_LabelNodes node = (ST_LabelNodes)target;
+            node.Id = (int)value;
         }
     }
 }

@@ -98,19 +98,19 @@ namespace DBObject.Impl_DatabaseSchema
         /// </summary>
         public override bool UpdateAllForeignKeys(IDTracer idTracer)
         {
-            bool success_36_remap = base.UpdateAllForeignKeys(idTracer);
+            bool allResolved = base.UpdateAllForeignKeys(idTracer);
             {
                 int mapped;
-                int id_171_tmp = Id;
-                if (IDTracer.IsFakeId(id_171_tmp))
+                int oldId = Id;
+                if (IDTracer.IsFakeId(oldId))
                 {
-                    if (idTracer.IsRealIdKnown(id_171_tmp, out mapped))
+                    if (idTracer.IsRealIdKnown(oldId, out mapped))
                         Id = mapped;
                     else
-                        success_36_remap = false;
+                        allResolved = false;
                 }
             }
-            return success_36_remap;
+            return allResolved;
         }
         internal static ExtendedColumn _DBColumn_Id = DBObject<DatabaseSchema.ST_LicenseOverviewNode>.FindColumn("ST_LicenseOverviewNode","Id");
         internal static ExtendedColumn _DBColumn_Caption = DBObject<DatabaseSchema.ST_LicenseOverviewNode>.FindColumn("ST_LicenseOverviewNode","Caption");
@@ -132,22 +132,22 @@ namespace DBObject.Impl_DatabaseSchema
         }
         public void FromReader( object target, IDataReader reader, int index )
         {
-            ST_LicenseOverviewNode t_12 = (ST_LicenseOverviewNode)target;
-            int fld_1;
+            ST_LicenseOverviewNode node = (ST_LicenseOverviewNode)target;
+            int value;
             {
-                fld_1 = reader.GetInt32(index);
+                value = reader.GetInt32(index);
             }
-            t_12._DBField_Id = fld_1;
+            node._DBField_Id = value;
         }
         public object GetValue( object target )
         {
-            ST_LicenseOverviewNode t_13 = (ST_LicenseOverviewNode)target;
-            return t_13.Id;
+            ST_LicenseOverviewNode node = (ST_LicenseOverviewNode)target;
+            return node.Id;
         }
         public void SetValue( object target, object value )
         {
-            ST_LicenseOverviewNode t_14 = (ST_LicenseOverviewNode)target;
-            t_14.Id = (int)value;
+            ST_LicenseOverviewNode node = (ST_LicenseOverviewNode)target;
+            node.Id = (int)value;
         }
     }
     public class ST_LicenseOverviewNode_FA_ST_LicenseOverviewNode_Caption : IDBColumnAccess
@@ -161,22 +161,22 @@ namespace DBObject.Impl_DatabaseSchema
         }
         public void FromReader( object target, IDataReader reader, int index )
         {
-            ST_LicenseOverviewNode t_12 = (ST_LicenseOverviewNode)target;
-            string fld_1;
+            ST_LicenseOverviewNode node = (ST_LicenseOverviewNode)target;
+            string value;
             {
-                fld_1 = reader.GetString(index);
+                value = reader.GetString(index);
             }
-            t_12._DBField_Caption = fld_1;
+            node._DBField_Caption = value;
         }
         public object GetValue( object target )
         {
-            ST_LicenseOverviewNode t_13 = (ST_LicenseOverviewNode)target;
-            return t_13.Caption;
+            ST_LicenseOverviewNode node = (ST_LicenseOverviewNode)target;
+            return node.Caption;
         }
         public void SetValue( object target, object value )
         {
-            ST_LicenseOverviewNode t_14 = (ST_LicenseOverviewNode)target;
-            t_14.Caption = (string)value;
+            ST_LicenseOverviewNode node = (ST_LicenseOverviewNode)target;
+            node.Caption = (string)value;
         }
     }
     public class ST_LicenseOverviewNode_FA_ST_LicenseOverviewNode_Warning : IDBColumnAccess
@@ -190,37 +190,37 @@ namespace DBObject.Impl_DatabaseSchema
         }
         public void FromReader( object target, IDataReader reader, int index )
         {
-            ST_LicenseOverviewNode t_12 = (ST_LicenseOverviewNode)target;
-            float? fld_1;
+            ST_LicenseOverviewNode node = (ST_LicenseOverviewNode)target;
+            float? value;
             // A database null loads as an empty float?, not as 0, so an unset threshold stays
             // distinct from a zero threshold.
             if (reader.IsDBNull(index))
-                fld_1 = default(float?);
+                value = default(float?);
             else
             {
                 // GetFloat expects a single-precision column; other numeric types may make it
                 // throw instead of being converted.
-                fld_1 = reader.GetFloat(index);
+                value = reader.GetFloat(index);
             }
-            t_12._DBField_Warning = fld_1;
+            node._DBField_Warning = value;
         }
         public object GetValue( object target )
         {
-            ST_LicenseOverviewNode t_13 = (ST_LicenseOverviewNode)target;
+            ST_LicenseOverviewNode node = (ST_LicenseOverviewNode)target;
             // An unset threshold is returned as null rather than as a boxed empty nullable.
-            if (!t_13.Warning.HasValue)
+            if (!node.Warning.HasValue)
                 return null;
-            return t_13.Warning.Value;
+            return node.Warning.Value;
         }
         public void SetValue( object target, object value )
         {
-            ST_LicenseOverviewNode t_14 = (ST_LicenseOverviewNode)target;
+            ST_LicenseOverviewNode node = (ST_LicenseOverviewNode)target;
             // A null clears the threshold. Any other value must be a boxed float, because unboxing
             // a double into float? throws.
             if (value == null)
-                t_14.Warning = null;
+                node.Warning = null;
             else
-                t_14.Warning = (float?)value;
+                node.Warning = (float?)value;
         }
     }
     public class ST_LicenseOverviewNode_FA_ST_LicenseOverviewNode_Critical : IDBColumnAccess
@@ -234,32 +234,32 @@ namespace DBObject.Impl_DatabaseSchema
         }
         public void FromReader( object target, IDataReader reader, int index )
         {
-            ST_LicenseOverviewNode t_12 = (ST_LicenseOverviewNode)target;
-            float? fld_1;
+            ST_LicenseOverviewNode node = (ST_LicenseOverviewNode)target;
+            float? value;
             if (reader.IsDBNull(index))
-                fld_1 = default(float?);
+                value = default(float?);
             else
             {
-                fld_1 = reader.GetFloat(index);
+                value = reader.GetFloat(index);
             }
-            t_12._DBField_Critical = fld_1;
+            node._DBField_Critical = value;
         }
         public object GetValue( object target )
         {
-            ST_LicenseOverviewNode t_13 = (ST_LicenseOverviewNode)target;
+            ST_LicenseOverviewNode node = (ST_LicenseOverviewNode)target;
             // Same as Warning: an unset value is returned as null.
-            if (!t_13.Critical.HasValue)
+            if (!node.Critical.HasValue)
                 return null;
-            return t_13.Critical.Value;
+            return node.Critical.Value;
         }
         public void SetValue( object target, object value )
         {
-            ST_LicenseOverviewNode t_14 = (ST_LicenseOverviewNode)target;
+            ST_LicenseOverviewNode node = (ST_LicenseOverviewNode)target;
             // A non-null value must be a boxed float or the cast throws.
             if (value == null)
-                t_14.Critical = null;
+                node.Critical = null;
             else
-                t_14.Critical = (float?)value;
+                node.Critical = (float?)value;
         }
     }
 }

@@ -68,20 +68,20 @@ namespace DBObject.Impl_DatabaseSchema
         /// </summary>
         public override bool UpdateAllForeignKeys(IDTracer idTracer)
         {
-            bool success_36_remap = base.UpdateAllForeignKeys(idTracer);
+            bool allResolved = base.UpdateAllForeignKeys(idTracer);
             {
                 int mapped;
-                int id_171_tmp = Id;
+                int oldId = Id;
                 // Real ids pass through unchanged; only temporary ids are looked up.
-                if (IDTracer.IsFakeId(id_171_tmp))
+                if (IDTracer.IsFakeId(oldId))
                 {
-                    if (idTracer.IsRealIdKnown(id_171_tmp, out mapped))
+                    if (idTracer.IsRealIdKnown(oldId, out mapped))
                         Id = mapped;
                     else
-                        success_36_remap = false;
+                        allResolved = false;
                 }
             }
-            return success_36_remap;
+            return allResolved;
         }
         /// <summary>
         /// Column handles are resolved once per type; GetColumnAccess compares against these exact
@@ -109,26 +109,26 @@ namespace DBObject.Impl_DatabaseSchema
         /// </summary>
         public void FromReader( object target, IDataReader reader, int index )
         {
-            ST_MergeFolderNodes t_12 = (ST_MergeFolderNodes)target;
-            int fld_1;
+            ST_MergeFolderNodes node = (ST_MergeFolderNodes)target;
+            int value;
             {
                 // The column is read without a null check; a database null here would make
                 // GetInt32 throw.
-                fld_1 = reader.GetInt32(index);
+                value = reader.GetInt32(index);
             }
-            t_12._DBField_Id = fld_1;
+            node._DBField_Id = value;
         }
         public object GetValue( object target )
         {
-            ST_MergeFolderNodes t_13 = (ST_MergeFolderNodes)target;
-            return t_13.Id;
+            ST_MergeFolderNodes node = (ST_MergeFolderNodes)target;
+            return node.Id;
         }
         public void SetValue( object target, object value )
         {
-            ST_MergeFolderNodes t_14 = (ST_MergeFolderNodes)target;
+            ST_MergeFolderNodes node = (ST_MergeFolderNodes)target;
             // Unlike FromReader, this goes through the property setter and so marks the record
             // dirty and notifies. A value that is not a boxed int throws InvalidCastException.
-            t_14.Id = (int)value;
+            node.Id = (int)value;
         }
     }
     public class ST_MergeFolderNodes_FA_ST_MergeFolderNodes_Caption : IDBColumnAccess
@@ -142,24 +142,24 @@ namespace DBObject.Impl_DatabaseSchema
         }
         public void FromReader( object target, IDataReader reader, int index )
         {
-            ST_MergeFolderNodes t_12 = (ST_MergeFolderNodes)target;
-            string fld_1;
+            ST_MergeFolderNodes node = (ST_MergeFolderNodes)target;
+            string value;
             {
                 // Caption is read without a null check, so a null in this column makes GetString
                 // throw.
-                fld_1 = reader.GetString(index);
+                value = reader.GetString(index);
             }
-            t_12._DBField_Caption = fld_1;
+            node._DBField_Caption = value;
         }
         public object GetValue( object target )
         {
-            ST_MergeFolderNodes t_13 = (ST_MergeFolderNodes)target;
-            return t_13.Caption;
+            ST_MergeFolderNodes node = (ST_MergeFolderNodes)target;
+            return node.Caption;
         }
         public void SetValue( object target, object value )
         {
-            ST_MergeFolderNodes t_14 = (ST_MergeFolderNodes)target;
-            t_14.Caption = (string)value;
+            ST_MergeFolderNodes node = (ST_MergeFolderNodes)target;
+            node.Caption = (string)value;
         }
     }
     public class ST_MergeFolderNodes_FA_ST_MergeFolderNodes_PropagateBest : IDBColumnAccess
@@ -173,22 +173,22 @@ namespace DBObject.Impl_DatabaseSchema
         }
         public void FromReader( object target, IDataReader reader, int index )
         {
-            ST_MergeFolderNodes t_12 = (ST_MergeFolderNodes)target;
-            bool fld_1;
+            ST_MergeFolderNodes node = (ST_MergeFolderNodes)target;
+            bool value;
             {
-                fld_1 = reader.GetBoolean(index);
+                value = reader.GetBoolean(index);
             }
-            t_12._DBField_PropagateBest = fld_1;
+            node._DBField_PropagateBest = value;
         }
         public object GetValue( object target )
         {
-            ST_MergeFolderNodes t_13 = (ST_MergeFolderNodes)target;
-            return t_13.PropagateBest;
+            ST_MergeFolderNodes node = (ST_MergeFolderNodes)target;
+            return node.PropagateBest;
         }
         public void SetValue( object target, object value )
         {
-            ST_MergeFolderNodes t_14 = (ST_MergeFolderNodes)target;
-            t_14.PropagateBest = (bool)value;
+            ST_MergeFolderNodes node = (ST_MergeFolderNodes)target;
+            node.PropagateBest = (bool)value;
         }
     }
 }
