@@ -228,10 +228,10 @@ namespace ObmeLix.UI.Visualization
                 switch (m_groupNodesBy)
                 {
                     case NodesGroupByType.GroupBySubnet:
-                        return 0;
+                        return MainViewModel.VIEW_MODE_SUBNETS;
 
                     case NodesGroupByType.GroupByAgent:
-                        return 1;
+                        return MainViewModel.VIEW_MODE_AGENTS;
 
                     default:
                         break;
@@ -239,11 +239,11 @@ namespace ObmeLix.UI.Visualization
             }
             else if (viewType == ViewType.VMView)
             {
-                return 4;
+                return MainViewModel.VIEW_MODE_VMS;
             }
             else if (viewType == ViewType.DeviceView)
             {
-                return 3;
+                return MainViewModel.VIEW_MODE_DEVICES;
             }
 
             // -1 falls through GetViewInfoIndex to the subnet slot.
@@ -292,16 +292,16 @@ namespace ObmeLix.UI.Visualization
 
                 switch (viewMode)
                 {
-                    case 0:
+                    case MainViewModel.VIEW_MODE_SUBNETS:
                         graphControlTemp = new GenericTopology(new RootGraphNode(), controller);
                         break;
-                    case 1:
+                    case MainViewModel.VIEW_MODE_AGENTS:
                         graphControlTemp = new GenericTopology(new RootGraphNode(), controller);
                         break;
-                    case 4:
+                    case MainViewModel.VIEW_MODE_VMS:
                         graphControlTemp = new GenericTopology(new RootGraphNode(), new VMRootGraphNode(), controller, new VMGraphConnector());
                         break;
-                    case 3:
+                    case MainViewModel.VIEW_MODE_DEVICES:
                         graphControlTemp = new GenericTopology(new RootGraphNode(), new SANRootGraphNode(), controller, new DeviceGraphConnector());
                         break;
                 }
@@ -430,13 +430,13 @@ namespace ObmeLix.UI.Visualization
         {
             switch (viewMode)
             {
-                case 0:
+                case MainViewModel.VIEW_MODE_SUBNETS:
                     return VIEWIDX_SUBNETVIEW;
-                case 1:
+                case MainViewModel.VIEW_MODE_AGENTS:
                     return VIEWIDX_AGENTVIEW;
-                case 4:
+                case MainViewModel.VIEW_MODE_VMS:
                     return VIEWIDX_VMVIEW;
-                case 3:
+                case MainViewModel.VIEW_MODE_DEVICES:
                     return VIEWIDX_DEVICEVIEW;
                 default:
                     return VIEWIDX_SUBNETVIEW;
@@ -940,13 +940,13 @@ namespace ObmeLix.UI.Visualization
         private void radioButton_VMType_EvteTo_Checked(object sender, RoutedEventArgs e)
         {
             // The VM view reads VMViewVMType when it refreshes, so it must be set before Refresh.
-            MainViewModel.VMViewVMType = 1;
+            MainViewModel.VMViewVMType = MainViewModel.VMTYPE_EVTETO;
             Refresh();
         }
 
         private void radioButton_VMType_HyperV_Checked(object sender, RoutedEventArgs e)
         {
-            MainViewModel.VMViewVMType = 2;
+            MainViewModel.VMViewVMType = MainViewModel.VMTYPE_HYPERV;
             Refresh();
         }
 
@@ -954,13 +954,13 @@ namespace ObmeLix.UI.Visualization
         {
             // The device view reads DeviceViewDeviceCategory when it refreshes, so it must be set
             // before Refresh.
-            MainViewModel.DeviceViewDeviceCategory = 1;
+            MainViewModel.DeviceViewDeviceCategory = MainViewModel.DEVICECATEGORY_LANDEVICES;
             Refresh();
         }
 
         private void radioButton_DeviceCategory_SANDevices_Checked(object sender, RoutedEventArgs e)
         {
-            MainViewModel.DeviceViewDeviceCategory = 2;
+            MainViewModel.DeviceViewDeviceCategory = MainViewModel.DEVICECATEGORY_SANDEVICES;
             Refresh();
         }
         #endregion Toolbar button click event

@@ -88,7 +88,7 @@ namespace ObmeLix.UI.Visualization.DetailsWindow.PropertyPages
 
                 // In view mode 1 the status row and its 4-pixel spacer below are collapsed to zero
                 // height, so the agent rows move up.
-                if (MainViewModel.ViewMode == 1)
+                if (MainViewModel.ViewMode == MainViewModel.VIEW_MODE_AGENTS)
                 {
                     rowDef_BackupStatus.Height = new GridLength(0);
                     rowDef_BackupStatusSpace.Height = new GridLength(0);

@@ -133,7 +133,7 @@ namespace ObmeLix.UI.Visualization.Graph.Impl
             try
             {
                 //child nodes
-                if (MainViewModel.ViewMode == 0)
+                if (MainViewModel.ViewMode == MainViewModel.VIEW_MODE_SUBNETS)
                 {
                     NodeInfo[] nodeInfos = DataProvider.GetAllNodesInfo();
                     // Only adds the expanding node when the server has at least one client; the
@@ -147,7 +147,7 @@ namespace ObmeLix.UI.Visualization.Graph.Impl
                         nodes.Add(expandingNode);
                     }
                 }
-                else if (MainViewModel.ViewMode == 1)
+                else if (MainViewModel.ViewMode == MainViewModel.VIEW_MODE_AGENTS)
                 {
                     NodeInfo[] nodeInfos = DataProvider.GetAllNodesInfo();
                     AgentType[] agentTypes = new AgentType[] {
@@ -190,11 +190,11 @@ namespace ObmeLix.UI.Visualization.Graph.Impl
                         nodes.Add(groupNode);
                     }
                 }
-                else if (MainViewModel.ViewMode == 3)
+                else if (MainViewModel.ViewMode == MainViewModel.VIEW_MODE_DEVICES)
                 {
                     // Bit 1 of the category selects server-attached devices; SANRootGraphNode
                     // checks bit 2.
-                    if ((MainViewModel.DeviceViewDeviceCategory & 1) != 0)
+                    if ((MainViewModel.DeviceViewDeviceCategory & MainViewModel.DEVICECATEGORY_LANDEVICES) != 0)
                     {
                         DeviceInfo[] deviceInfos = DataProvider.GetDevices(serverName, false);
                         // Device types are listed in map order by Text, and only types this server
@@ -230,7 +230,7 @@ namespace ObmeLix.UI.Visualization.Graph.Impl
             try
             {
                 string serverName = node.ServerInfo.ServerName;
-                if (MainViewModel.ViewMode == 0)
+                if (MainViewModel.ViewMode == MainViewModel.VIEW_MODE_SUBNETS)
                 {
                     var subnetNodes =
                         from nodeInfo in DataProvider.GetAllNodesInfo()
@@ -287,7 +287,7 @@ namespace ObmeLix.UI.Visualization.Graph.Impl
                     summaryNode.SubnetGroupCount = groupNum;
                     nodes.Add(summaryNode);
                 }
-                else if (MainViewModel.ViewMode == 3)
+                else if (MainViewModel.ViewMode == MainViewModel.VIEW_MODE_DEVICES)
                 {
                     int deviceType = node.DeviceType;
                     DeviceInfo[] devices = DataProvider.GetDevices(serverName, false);
@@ -334,7 +334,7 @@ namespace ObmeLix.UI.Visualization.Graph.Impl
 
                 // Bit 1 of VMViewVMType shows EvteTo proxies (VMType 0) and bit 2 shows Hyper-V
                 // hosts (VMType 1).
-                if ((MainViewModel.VMViewVMType & 1) != 0)
+                if ((MainViewModel.VMViewVMType & MainViewModel.VMTYPE_EVTETO) != 0)
                 {
                     var vcbProxies = (
                         from vmInfo in vmInfos
@@ -351,7 +351,7 @@ namespace ObmeLix.UI.Visualization.Graph.Impl
                 #endregion
 
                 #region Hyper-V
-                if ((MainViewModel.VMViewVMType & 2) != 0)
+                if ((MainViewModel.VMViewVMType & MainViewModel.VMTYPE_HYPERV) != 0)
                 {
                     var hyperVServers = (
                         from vmInfo in vmInfos
@@ -749,7 +749,7 @@ namespace ObmeLix.UI.Visualization.Graph.Impl
         public static List<IGraphNode> GetChildren(SANRootGraphNode node)
         {
             // With the SAN category bit clear, this returns null rather than an empty list.
-            if ((MainViewModel.DeviceViewDeviceCategory & 0x00000002) == 0)
+            if ((MainViewModel.DeviceViewDeviceCategory & MainViewModel.DEVICECATEGORY_SANDEVICES) == 0)
                 return null;
 
             List<IGraphNode> nodes = new List<IGraphNode>();
