@@ -115,21 +115,21 @@ namespace ObmeLix.UI.Visualization.Graph.Impl
             }
             if (node is AgentGroupGraphNode)
             {
-                var agctl = new AgentGroup();
-                var ctn = node as AgentGroupGraphNode;
+                var control = new AgentGroup();
+                var graphNode = node as AgentGroupGraphNode;
                 // GroupName and the visible title come from the same agent type text.
-                agctl.GroupName = AgentGroupGraphNode.AgentTypeToString(ctn.data);
-                agctl.GroupTitle.Text = AgentGroupGraphNode.AgentTypeToString(ctn.data);
-                return agctl;
+                control.GroupName = AgentGroupGraphNode.AgentTypeToString(graphNode.data);
+                control.GroupTitle.Text = AgentGroupGraphNode.AgentTypeToString(graphNode.data);
+                return control;
             }
             if (node is SubnetGroupGraphNode)
             {
-                var ctn = new SubnetGroup();
-                var sgn = node as SubnetGroupGraphNode;
+                var control = new SubnetGroup();
+                var graphNode = node as SubnetGroupGraphNode;
                 // This title is temporary: if the group has nodes, UserControl_Loaded replaces it
                 // with the formatted subnet and count once SetNodes has run.
-                ctn.SubnetGroupTitle.Text = sgn.data.Subnet;
-                return ctn;
+                control.SubnetGroupTitle.Text = graphNode.data.Subnet;
+                return control;
             }
             if (node is DomainGraphNode)
             {
@@ -140,9 +140,9 @@ namespace ObmeLix.UI.Visualization.Graph.Impl
             if (node is NodeGraphNode)
             {
                 var control = new NodeControl();
-                var ctn = node as NodeGraphNode;
-                control.Tag = ctn.data;
-                control.NodeNameTB.Text = ctn.data.NodeName;
+                var graphNode = node as NodeGraphNode;
+                control.Tag = graphNode.data;
+                control.NodeNameTB.Text = graphNode.data.NodeName;
                 return control;
             }
             if (node is DeviceGroupGraphNode)
@@ -152,19 +152,19 @@ namespace ObmeLix.UI.Visualization.Graph.Impl
             }
             if (node is VCBProxyNode)
             {
-                var ctn = new VCBProxyControl();
-                var ctn1 = node as VCBProxyNode;
-                ctn.Tag = ctn1.data;
-                ctn.DomainNameTB.Text = ctn1.data;
-                return ctn;
+                var control = new VCBProxyControl();
+                var graphNode = node as VCBProxyNode;
+                control.Tag = graphNode.data;
+                control.DomainNameTB.Text = graphNode.data;
+                return control;
             }
             if (node is VirtualCenterNode)
             {
-                var ctn = new VirtualCenterControl();
-                var ctn1 = node as VirtualCenterNode;
-                ctn.Tag = ctn1.VirtualCenterName;
-                ctn.DomainNameTB.Text = ctn1.VirtualCenterName;
-                return ctn;
+                var control = new VirtualCenterControl();
+                var graphNode = node as VirtualCenterNode;
+                control.Tag = graphNode.VirtualCenterName;
+                control.DomainNameTB.Text = graphNode.VirtualCenterName;
+                return control;
             }
 
 
@@ -175,20 +175,20 @@ namespace ObmeLix.UI.Visualization.Graph.Impl
                 // itself goes in Tag so the group can reach it.
                 if (node.IsGrouped)
                 {
-                    var ctn = new ESXGroupControl();
-                    var ctn1 = node as ESXNode;
-                    ctn.GroupName = ((ESXNode)node).ESXServerName;
-                    ctn.GroupTitle.Text = ((ESXNode)node).ESXServerName;
-                    ctn.Tag = ctn1;
-                    return ctn;
+                    var control = new ESXGroupControl();
+                    var graphNode = node as ESXNode;
+                    control.GroupName = ((ESXNode)node).ESXServerName;
+                    control.GroupTitle.Text = ((ESXNode)node).ESXServerName;
+                    control.Tag = graphNode;
+                    return control;
                 }
                 else
                 {
-                    var ctn = new ESXServerControl();
-                    var ctn1 = node as ESXNode;
-                    ctn.Tag = ctn1.ESXServerName;
-                    ctn.DomainNameTB.Text = ctn1.ESXServerName;
-                    return ctn;
+                    var control = new ESXServerControl();
+                    var graphNode = node as ESXNode;
+                    control.Tag = graphNode.ESXServerName;
+                    control.DomainNameTB.Text = graphNode.ESXServerName;
+                    return control;
                 }
             }
 
@@ -196,37 +196,37 @@ namespace ObmeLix.UI.Visualization.Graph.Impl
             {
                 if (node.IsGrouped)
                 {
-                    var ctn = new HyperVGroupControl();
-                    var ctn1 = node as HyperVServerNode;
-                    ctn.GroupName = ctn1.data;
-                    ctn.GroupTitle.Text = ctn1.data;
-                    ctn.Tag = ctn1;
-                    return ctn;
+                    var control = new HyperVGroupControl();
+                    var graphNode = node as HyperVServerNode;
+                    control.GroupName = graphNode.data;
+                    control.GroupTitle.Text = graphNode.data;
+                    control.Tag = graphNode;
+                    return control;
                 }
                 else
                 {
-                    var ctn = new HyperVServerControl();
-                    var ctn1 = node as HyperVServerNode;
-                    ctn.Tag = ctn1.data;
-                    ctn.DomainNameTB.Text = ctn1.data;
-                    return ctn;
+                    var control = new HyperVServerControl();
+                    var graphNode = node as HyperVServerNode;
+                    control.Tag = graphNode.data;
+                    control.DomainNameTB.Text = graphNode.data;
+                    return control;
                 }
             }
 
             if (node is VMNode)
             {
-                var ctn = new VMControl();
-                var ctn1 = node as VMNode;
-                ctn.Tag = ctn1.data;
-                ctn.DomainNameTB.Text = ctn1.data.VMName;
-                return ctn;
+                var control = new VMControl();
+                var graphNode = node as VMNode;
+                control.Tag = graphNode.data;
+                control.DomainNameTB.Text = graphNode.data.VMName;
+                return control;
             }
 
             if (node is SANGraphNode)
             {
-                var ctn = new SANControl();
+                var control = new SANControl();
                
-                return ctn;
+                return control;
             }
             // Unknown node types get a plain Button so the graph still has an element to place.
             return new Button();
