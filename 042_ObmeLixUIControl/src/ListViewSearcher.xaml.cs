@@ -201,9 +201,9 @@ namespace ObmeLix.UIControl
             int count = 2;
             int rowIndex = -1;
             int columnIndex = 0;
-            // e counts the search inputs actually created. It picks the grid row, with two inputs
+            // inputCount counts the search inputs actually created. It picks the grid row, with two inputs
             // per row, and it also indexes the GridView column whose header labels the input.
-            int e = 0;
+            int inputCount = 0;
             int index = 0;
             foreach (string item in this.properties)
             {
@@ -214,7 +214,7 @@ namespace ObmeLix.UIControl
                 {
                     // Start a new grid row before every even-numbered input: inputs 0 and 1 go in
                     // row 0, inputs 2 and 3 in row 1.
-                    if (e % count == 0)
+                    if (inputCount % count == 0)
                     {
                         RowDefinition row = new RowDefinition();
                         this.Grid_Search.RowDefinitions.Add(row);
@@ -226,11 +226,11 @@ namespace ObmeLix.UIControl
                     // walked by position through index, which only advances when a filter was
                     // created, so a column of an unsupported type is tried again on every later
                     // pass.
-                    if (this.CreateSearchCondition(this.columns[index], rowIndex, columnIndex, e))
+                    if (this.CreateSearchCondition(this.columns[index], rowIndex, columnIndex, inputCount))
                     {
                         index++;
                         columnIndex += 2;
-                        e++;
+                        inputCount++;
                     }
                 }
                 else
@@ -240,7 +240,7 @@ namespace ObmeLix.UIControl
                     PropertyInfo info = modelType.GetProperty(item);
                     if (info != null)
                     {
-                        if (e % count == 0)
+                        if (inputCount % count == 0)
                         {
                             RowDefinition row = new RowDefinition();
                             this.Grid_Search.RowDefinitions.Add(row);
@@ -248,10 +248,10 @@ namespace ObmeLix.UIControl
                             rowIndex++;
                         }
 
-                        if (this.CreateSearchCondition(info, rowIndex, columnIndex, e))
+                        if (this.CreateSearchCondition(info, rowIndex, columnIndex, inputCount))
                         {
                             columnIndex += 2;
-                            e++;
+                            inputCount++;
                         }
                     }
                 }

@@ -93,8 +93,8 @@ namespace ObmeLix.UIControl.Filter
             }
             else
             {
-                DataRowView pbj = (DataRowView)value;
-                propValue = pbj[this.dataColumn.ColumnName];
+                DataRowView rowView = (DataRowView)value;
+                propValue = rowView[this.dataColumn.ColumnName];
             }
 
             // A null value never matches an active filter. A DBNull cell reaches TryParse instead
