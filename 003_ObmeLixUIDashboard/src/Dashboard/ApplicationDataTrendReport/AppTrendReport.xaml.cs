@@ -573,8 +573,8 @@ namespace ObmeLix.UI.Dashboard.Dashboard.ApplicationDataTrendReport
                     continue;
                 }
 
-                var rage = AxisSizeUtil.GetMinAndMaxValue(_dataBuffers[type], start, end);
-                max = Math.Max(max, rage.Value);
+                var appRange = AxisSizeUtil.GetMinAndMaxValue(_dataBuffers[type], start, end);
+                max = Math.Max(max, appRange.Value);
             }
 
             var allAppRange = AxisSizeUtil.GetMinAndMaxValue(_allDataBuffers, start, end);

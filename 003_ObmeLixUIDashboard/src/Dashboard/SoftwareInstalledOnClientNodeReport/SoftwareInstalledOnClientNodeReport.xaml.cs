@@ -1103,13 +1103,13 @@ namespace ObmeLix.UI.Dashboard.Dashboard.SoftwareInstalledOnClientNodeReport
                     // This first legend row holds heading texts, not counts. Its ProtectCount
                     // equals Header_Protected, and both the chart table below and the CSV export
                     // use that to skip it.
-                    ObmeLix.UI.Dashboard.Util.AppStatus appp = new ObmeLix.UI.Dashboard.Util.AppStatus(
+                    ObmeLix.UI.Dashboard.Util.AppStatus headerRow = new ObmeLix.UI.Dashboard.Util.AppStatus(
                              ObmeLix.UI.Dashboard.Resource.WPFDashboard.Header_ApplicationName,
                              ObmeLix.UI.Dashboard.Resource.WPFDashboard.Header_Protected,
                              ObmeLix.UI.Dashboard.Resource.WPFDashboard.Header_Protected,
                              ObmeLix.UI.Dashboard.Resource.WPFDashboard.Header_NotBackup,
                              ObmeLix.UI.Dashboard.Resource.WPFDashboard.Header_NoAgent);
-                    aList.Add(appp);
+                    aList.Add(headerRow);
 
                     // The AppStatus arguments are label, install, protect, not-backup and no-agent
                     // counts, as strings. Hyper-V has its no-agent count fixed at "0", and EvteTo

@@ -87,7 +87,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.TapesEncryptionStatusReport
                 {
                     // Projection formats random id and onsite flag for display; it is lazy and
                     // re-runs on each enumeration.
-                    var ddd = data.Select(tape => new
+                    var tapeRows = data.Select(tape => new
                                 {
                                     BranchName = tape.BranchName,
                                     TapeName = tape.TapeName,
@@ -96,7 +96,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.TapesEncryptionStatusReport
                                     SerialNumber = tape.SerialNumber,
                                     IsOnsite = NodeEncryptionStatusUtil.BooleanToYesNo(tape.IsOnsite)
                                 });
-                    this.listView_Tapes.ItemsSource = ddd;
+                    this.listView_Tapes.ItemsSource = tapeRows;
 
                     // The raw array is kept in Tag for code outside the list view.
                     this.Tag = data;
