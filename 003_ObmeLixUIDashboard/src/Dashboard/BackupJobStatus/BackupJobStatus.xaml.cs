@@ -651,7 +651,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.BackupJobStatus
                                 {
                                     if (v.Total > maxDetailCount)
                                     {
-                                        maxDetailCount = (int)v.Total;
+                                        maxDetailCount = v.Total;
                                     }
                                 }
                             }

@@ -154,7 +154,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.DedupePromotionReport
            new PropertyMetadata(new UIBranchParameter()
            {
                Name = WPFDashboard.BranchAll,
-               Parameter = (int)-1,
+               Parameter = -1,
                ParameterType = BranchParameterType.Global
            }));
         [Preference]
@@ -277,21 +277,21 @@ namespace ObmeLix.UI.Dashboard.Dashboard.DedupePromotionReport
                     numberOfTapes = numberOfTapes < 1 ? 1 : numberOfTapes;
                     textBlock_NumberofTapes.Text = numberOfTapes.ToString();
 
-                    ((XamChart)this.xamChart_DedupePromotion).Series[0].DataPoints.Clear();
-                    ((XamChart)this.xamChart_DedupePromotion).Series[1].DataPoints.Clear();
+                    this.xamChart_DedupePromotion.Series[0].DataPoints.Clear();
+                    this.xamChart_DedupePromotion.Series[1].DataPoints.Clear();
 
                     // The same Series instance is reused on every refresh. It must be removed
                     // before it is added again at the end, or the chart would hold it twice.
-                    if (((XamChart)this.xamChart_DedupePromotion).Series.Contains(retentionLineSeries))
+                    if (this.xamChart_DedupePromotion.Series.Contains(retentionLineSeries))
                     {
                         retentionLineSeries.DataPoints.Clear();
-                        ((XamChart)this.xamChart_DedupePromotion).Series.Remove(retentionLineSeries);
+                        this.xamChart_DedupePromotion.Series.Remove(retentionLineSeries);
                     }
 
                     DataPoint p1 = new DataPoint();
                     p1.ChartParameters.Add(ObmeLix.UI.Dashboard.Util.ChartParameters.IndexNo, 0);
                     p1.ChartParameters.Add(ObmeLix.UI.Dashboard.Util.ChartParameters.YValue, 0);
-                    ((XamChart)this.xamChart_DedupePromotion).Series[0].DataPoints.Add(p1);
+                    this.xamChart_DedupePromotion.Series[0].DataPoints.Add(p1);
 
                     DataPoint p2 = new DataPoint();
                     p2.Marker = new Marker();
@@ -300,22 +300,22 @@ namespace ObmeLix.UI.Dashboard.Dashboard.DedupePromotionReport
                     // Formatting to "0.##" and parsing back rounds the Y value to two decimals.
                     // Both steps use the current culture, so they agree with each other.
                     p2.ChartParameters.Add(ObmeLix.UI.Dashboard.Util.ChartParameters.YValue, double.Parse(String.Format("{0:0.##}", retentionweeks * totalBackupDataSize)));
-                    ((XamChart)this.xamChart_DedupePromotion).Series[0].DataPoints.Add(p2);
+                    this.xamChart_DedupePromotion.Series[0].DataPoints.Add(p2);
 
                     DataPoint p3 = new DataPoint();
                     p3.ChartParameters.Add(ObmeLix.UI.Dashboard.Util.ChartParameters.IndexNo, chartScaleX);
                     p3.ChartParameters.Add(ObmeLix.UI.Dashboard.Util.ChartParameters.YValue, double.Parse(String.Format("{0:0.##}", retentionweeks * totalBackupDataSize)));
-                    ((XamChart)this.xamChart_DedupePromotion).Series[0].DataPoints.Add(p3);
+                    this.xamChart_DedupePromotion.Series[0].DataPoints.Add(p3);
 
                     DataPoint p4 = new DataPoint();
                     p4.ChartParameters.Add(ObmeLix.UI.Dashboard.Util.ChartParameters.IndexNo, 0);
                     p4.ChartParameters.Add(ObmeLix.UI.Dashboard.Util.ChartParameters.YValue, 0);
-                    ((XamChart)this.xamChart_DedupePromotion).Series[1].DataPoints.Add(p4);
+                    this.xamChart_DedupePromotion.Series[1].DataPoints.Add(p4);
 
                     DataPoint m1 = new DataPoint();
                     m1.ChartParameters.Add(ObmeLix.UI.Dashboard.Util.ChartParameters.IndexNo, 1);
                     m1.ChartParameters.Add(ObmeLix.UI.Dashboard.Util.ChartParameters.YValue, double.Parse(String.Format("{0:0.##}", totalBackupDataSize)));
-                    ((XamChart)this.xamChart_DedupePromotion).Series[1].DataPoints.Add(m1);
+                    this.xamChart_DedupePromotion.Series[1].DataPoints.Add(m1);
 
                     // The first week is stored in full, and each later week adds only ddcr of it.
                     // With 100 GB and 5 weeks: 100 + 4 × 100 / 15 = 126.67 GB. With 1 week this is
@@ -328,16 +328,16 @@ namespace ObmeLix.UI.Dashboard.Dashboard.DedupePromotionReport
                     m2.Marker.MarkerSize = 3;
                     m2.ChartParameters.Add(ObmeLix.UI.Dashboard.Util.ChartParameters.IndexNo, retentionweeks);
                     m2.ChartParameters.Add(ObmeLix.UI.Dashboard.Util.ChartParameters.YValue, double.Parse(String.Format("{0:0.##}", diskSpaceDeduped)));
-                    ((XamChart)this.xamChart_DedupePromotion).Series[1].DataPoints.Add(m2);
+                    this.xamChart_DedupePromotion.Series[1].DataPoints.Add(m2);
 
                     DataPoint m3 = new DataPoint();
                     m3.ChartParameters.Add(ObmeLix.UI.Dashboard.Util.ChartParameters.IndexNo, chartScaleX);
                     m3.ChartParameters.Add(ObmeLix.UI.Dashboard.Util.ChartParameters.YValue, double.Parse(String.Format("{0:0.##}", diskSpaceDeduped)));
-                    ((XamChart)this.xamChart_DedupePromotion).Series[1].DataPoints.Add(m3);
+                    this.xamChart_DedupePromotion.Series[1].DataPoints.Add(m3);
 
                     List<Series> series = new List<Series>();
-                    series.Add(((XamChart)this.xamChart_DedupePromotion).Series[0]);
-                    series.Add(((XamChart)this.xamChart_DedupePromotion).Series[1]);
+                    series.Add(this.xamChart_DedupePromotion.Series[0]);
+                    series.Add(this.xamChart_DedupePromotion.Series[1]);
                     itemsControl_Legend.ItemsSource = series.ToArray();
 
                     retentionLineSeries.ChartType = ChartType.ScatterLine;
@@ -354,7 +354,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.DedupePromotionReport
                     lp2.ChartParameters.Add(ObmeLix.UI.Dashboard.Util.ChartParameters.YValue, double.Parse(String.Format("{0:0.##}", 0)));
                     retentionLineSeries.DataPoints.Add(lp2);
 
-                    ((XamChart)this.xamChart_DedupePromotion).Series.Add(retentionLineSeries);
+                    this.xamChart_DedupePromotion.Series.Add(retentionLineSeries);
                 }
                 Portlet portlet = this.Parent as Portlet;
                 if (portlet != null)
@@ -673,7 +673,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.DedupePromotionReport
 
         private string getTapeTypeName(EnumTapeType type)
         {
-            EnumTapeType hwType = (EnumTapeType)type;
+            EnumTapeType hwType = type;
             switch (hwType)
             {
                 case EnumTapeType.LTO1:

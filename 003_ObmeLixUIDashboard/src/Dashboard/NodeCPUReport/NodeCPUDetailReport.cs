@@ -216,7 +216,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.NodeCPUReport
                 if (e.Error == null && !e.Cancelled)
                 {
                     CPUReport_Details[] temp = e.Result as CPUReport_Details[];
-                    if ((temp as CPUReport_Details[]) != null)
+                    if (temp != null)
                     {
                         int i = 0;
                         nodeFilterData=new string[temp.Length];

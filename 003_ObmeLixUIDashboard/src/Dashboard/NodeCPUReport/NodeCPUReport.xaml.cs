@@ -255,7 +255,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.NodeCPUReport
                 RemovePieBack();
                 this.DrillInControl_NodeCPUDetail.Visibility = Visibility.Collapsed;
             }
-            UpdateView((int)this.ComboBox_ChartType.SelectedIndex);
+            UpdateView(this.ComboBox_ChartType.SelectedIndex);
         }
 
         private void Image_Save_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
@@ -330,7 +330,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.NodeCPUReport
                                 writer.WriteLine();
                                 writer.WriteLine(DrillInControl_NodeCPUDetail.CloseButtonText);
                                 writer.Flush();
-                                CSVGenerator.Save(stream, ((DataTable)report.GetDataTable()).DefaultView, report.GetColumnOrder());
+                                CSVGenerator.Save(stream, report.GetDataTable().DefaultView, report.GetColumnOrder());
                             }
                         }
 
@@ -339,7 +339,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.NodeCPUReport
                     {
                         writer.WriteLine();
                         writer.Flush();
-                        DataTable table = (DataTable)this.NodeCPUDetailReport_Total.GetDataTable();
+                        DataTable table = this.NodeCPUDetailReport_Total.GetDataTable();
                         CSVGenerator.Save(stream, table.DefaultView, this.NodeCPUDetailReport_Total.GetColumnOrder());
                     }
                     #endregion
@@ -462,7 +462,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.NodeCPUReport
             // keep the current data.
             if (isLoadedFirstTime)
             {
-                UpdateView((int)this.ComboBox_ChartType.SelectedIndex);
+                UpdateView(this.ComboBox_ChartType.SelectedIndex);
                 isLoadedFirstTime = false;
             }
         }

@@ -133,7 +133,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.NodeTierReport
             ListBoxItem item = sender as ListBoxItem;
             // Assumes the items are DataRowViews from datatable.DefaultView. BranchID was added as
             // long, which is why the Int64 unbox on it succeeds.
-            DataRow dr = ( ( DataRowView ) item.Content ).Row as DataRow;
+            DataRow dr = ( ( DataRowView ) item.Content ).Row;
             string nodeName = ( string ) dr[ "NodeName" ];
             Point screen = this.PointToScreen( new Point(e.CursorLeft, e.CursorTop) );
             Int64 branchID = ( Int64 ) dr[ "BranchID" ];

@@ -475,7 +475,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.SoftwareInstalledOnClientNodeReport
                     else
                     {
                         nodes = ServiceManager.ASDB.GetSoftwareInstallationNodes(
-                                                (SoftwareCategory)this.AppType,
+                                                this.AppType,
                                                 this.StatisticType,
                                                 this.NotBackupDays,
                                                 nodeFilter,

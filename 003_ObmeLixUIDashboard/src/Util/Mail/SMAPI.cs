@@ -51,7 +51,7 @@ namespace ObmeLix.UI.Dashboard.Util.Mail
 				doc.position = -1;
 				doc.name = Path.GetFileName(path); 
 				doc.path = path;
-				Marshal.StructureToPtr(doc, (IntPtr)ptr, false);
+				Marshal.StructureToPtr(doc, ptr, false);
 				ptr = new IntPtr(ptr.ToInt64() + size); 
 			}
 
