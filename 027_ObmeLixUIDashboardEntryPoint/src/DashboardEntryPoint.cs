@@ -200,20 +200,20 @@ namespace ObmeLix.UI.Dashboard.EntryPoint
             CommunicationFoundation.Client.ServiceManager.Initialize(primary, this.GetPortNumber(), username, true);
             this.InitializeLanguage();
 
-            var node = new NodeTierConfiguration.NodeTierConfigurationWindow();
+            var window = new NodeTierConfiguration.NodeTierConfigurationWindow();
             // With a live owner HWND the dialog is parented to it; with no valid owner it shows in
             // the taskbar so it can still be found.
             if (IsWindow(owner))
             {
-                WindowInteropHelper helper = new WindowInteropHelper(node);
+                WindowInteropHelper helper = new WindowInteropHelper(window);
                 helper.Owner = owner;
             }
             else
             {
-                node.ShowInTaskbar = true;
+                window.ShowInTaskbar = true;
             }
 
-            node.ShowDialog();
+            window.ShowDialog();
         }
 
         public void RefreshAllPortlets()
@@ -290,8 +290,8 @@ namespace ObmeLix.UI.Dashboard.EntryPoint
             
                 // Any failure while loading the assembly, finding the type or reading the static
                 // property is logged and yields null.
-                var assemlby = System.Reflection.Assembly.LoadFrom(assemblyPath);
-                Type type = assemlby.GetType(fullTypeName);
+                var assembly = System.Reflection.Assembly.LoadFrom(assemblyPath);
+                Type type = assembly.GetType(fullTypeName);
                 PropertyInfo property = type.GetProperty(resourceKey);
                 value = property.GetValue(null, null) as string;
             }
