@@ -25,22 +25,22 @@ namespace ObmeLix.CommunicationFoundation.Client
                 // for an unknown name, and the next line would then throw a
                 // NullReferenceException, so renaming a contract operation means renaming this
                 // string too.
-                System.ServiceModel.Description.OperationDescription od = base.Endpoint.Contract.Operations.Find("Dedupe_QueryDedupeStatus");
+                System.ServiceModel.Description.OperationDescription operationDescription = base.Endpoint.Contract.Operations.Find("Dedupe_QueryDedupeStatus");
                 // The behavior belongs to the shared contract description, not to this call. Any
                 // change made here is seen by every later call through this client.
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior behavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
                 // The behavior is added only when absent, so repeated calls never stack duplicate
                 // behaviors on the operation. An existing behavior is reused and only its limit is
                 // changed.
-                if (odb == null)
+                if (behavior == null)
                 {
-                    odb = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(od);
-                    od.Behaviors.Add(odb);
+                    behavior = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(operationDescription);
+                    operationDescription.Behaviors.Add(behavior);
                 }
                 // This limit must be set before base.Channel is read on the next line. Reading
                 // Channel opens the client's channel factory, and WCF reads operation behaviors
                 // from the description when the factory opens.
-                odb.MaxItemsInObjectGraph = int.MaxValue;
+                behavior.MaxItemsInObjectGraph = int.MaxValue;
 
 
                 // The reply is returned as the service sends it; this method adds no null or empty
@@ -53,14 +53,14 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 // The same preamble as Dedupe_QueryDedupeStatus, keyed by this operation's
                 // contract name.
-                System.ServiceModel.Description.OperationDescription od = base.Endpoint.Contract.Operations.Find("Dedupe_QueryNodesWithDedupeStatus");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
-                if (odb == null)
+                System.ServiceModel.Description.OperationDescription operationDescription = base.Endpoint.Contract.Operations.Find("Dedupe_QueryNodesWithDedupeStatus");
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior behavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
+                if (behavior == null)
                 {
-                    odb = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(od);
-                    od.Behaviors.Add(odb);
+                    behavior = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(operationDescription);
+                    operationDescription.Behaviors.Add(behavior);
                 }
-                odb.MaxItemsInObjectGraph = int.MaxValue;
+                behavior.MaxItemsInObjectGraph = int.MaxValue;
 
 
                 return base.Channel.Dedupe_QueryNodesWithDedupeStatus(days, nodeFilter);
@@ -69,14 +69,14 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 // The same preamble, keyed by this operation's contract name; the string must stay
                 // in step with the contract.
-                System.ServiceModel.Description.OperationDescription od = base.Endpoint.Contract.Operations.Find("Dedupe_QueryNodesWithoutDedupeStatus");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
-                if (odb == null)
+                System.ServiceModel.Description.OperationDescription operationDescription = base.Endpoint.Contract.Operations.Find("Dedupe_QueryNodesWithoutDedupeStatus");
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior behavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
+                if (behavior == null)
                 {
-                    odb = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(od);
-                    od.Behaviors.Add(odb);
+                    behavior = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(operationDescription);
+                    operationDescription.Behaviors.Add(behavior);
                 }
-                odb.MaxItemsInObjectGraph = int.MaxValue;
+                behavior.MaxItemsInObjectGraph = int.MaxValue;
 
 
                 return base.Channel.Dedupe_QueryNodesWithoutDedupeStatus(days, nodeFilter);
@@ -87,14 +87,14 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 // The same preamble. Media distribution replies can span many nodes, so the lifted
                 // item cap matters here.
-                System.ServiceModel.Description.OperationDescription od = base.Endpoint.Contract.Operations.Find("DataDistribution_QueryDataDistributionOnMediaStatus");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
-                if (odb == null)
+                System.ServiceModel.Description.OperationDescription operationDescription = base.Endpoint.Contract.Operations.Find("DataDistribution_QueryDataDistributionOnMediaStatus");
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior behavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
+                if (behavior == null)
                 {
-                    odb = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(od);
-                    od.Behaviors.Add(odb);
+                    behavior = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(operationDescription);
+                    operationDescription.Behaviors.Add(behavior);
                 }
-                odb.MaxItemsInObjectGraph = int.MaxValue;
+                behavior.MaxItemsInObjectGraph = int.MaxValue;
 
 
                 return base.Channel.DataDistribution_QueryDataDistributionOnMediaStatus(days, nodeFilter, parameters);
@@ -113,14 +113,14 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 // The same preamble. serverName and branchId are passed through unchanged, and any
                 // narrowing by them happens on the service side.
-                System.ServiceModel.Description.OperationDescription od = base.Endpoint.Contract.Operations.Find("DataDistribution_QueryDataDistributionOnDeviceStatus");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
-                if (odb == null)
+                System.ServiceModel.Description.OperationDescription operationDescription = base.Endpoint.Contract.Operations.Find("DataDistribution_QueryDataDistributionOnDeviceStatus");
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior behavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
+                if (behavior == null)
                 {
-                    odb = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(od);
-                    od.Behaviors.Add(odb);
+                    behavior = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(operationDescription);
+                    operationDescription.Behaviors.Add(behavior);
                 }
-                odb.MaxItemsInObjectGraph = int.MaxValue;
+                behavior.MaxItemsInObjectGraph = int.MaxValue;
 
 
                 return base.Channel.DataDistribution_QueryDataDistributionOnDeviceStatus(days, deviceType, branchId, nodeFilter, serverName);
@@ -130,14 +130,14 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 // The preamble also covers the outgoing Schedule graph, because the item cap
                 // applies to serializing the request as well as the reply.
-                System.ServiceModel.Description.OperationDescription od = base.Endpoint.Contract.Operations.Find("AddNewSchedule");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
-                if (odb == null)
+                System.ServiceModel.Description.OperationDescription operationDescription = base.Endpoint.Contract.Operations.Find("AddNewSchedule");
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior behavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
+                if (behavior == null)
                 {
-                    odb = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(od);
-                    od.Behaviors.Add(odb);
+                    behavior = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(operationDescription);
+                    operationDescription.Behaviors.Add(behavior);
                 }
-                odb.MaxItemsInObjectGraph = int.MaxValue;
+                behavior.MaxItemsInObjectGraph = int.MaxValue;
 
 
                 return base.Channel.AddNewSchedule(userId, schedule);
@@ -146,14 +146,14 @@ namespace ObmeLix.CommunicationFoundation.Client
             public ObmeLix.CommunicationFoundation.TransferObject.Schedule GetSchedule(int scheduleId)
             {
                 // The same preamble, keyed by "GetSchedule".
-                System.ServiceModel.Description.OperationDescription od = base.Endpoint.Contract.Operations.Find("GetSchedule");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
-                if (odb == null)
+                System.ServiceModel.Description.OperationDescription operationDescription = base.Endpoint.Contract.Operations.Find("GetSchedule");
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior behavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
+                if (behavior == null)
                 {
-                    odb = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(od);
-                    od.Behaviors.Add(odb);
+                    behavior = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(operationDescription);
+                    operationDescription.Behaviors.Add(behavior);
                 }
-                odb.MaxItemsInObjectGraph = int.MaxValue;
+                behavior.MaxItemsInObjectGraph = int.MaxValue;
 
 
                 return base.Channel.GetSchedule(scheduleId);
@@ -163,14 +163,14 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 // The preamble runs even though nothing comes back. The lifted cap still governs
                 // serializing the Schedule that is sent.
-                System.ServiceModel.Description.OperationDescription od = base.Endpoint.Contract.Operations.Find("UpdateSchedule");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
-                if (odb == null)
+                System.ServiceModel.Description.OperationDescription operationDescription = base.Endpoint.Contract.Operations.Find("UpdateSchedule");
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior behavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
+                if (behavior == null)
                 {
-                    odb = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(od);
-                    od.Behaviors.Add(odb);
+                    behavior = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(operationDescription);
+                    operationDescription.Behaviors.Add(behavior);
                 }
-                odb.MaxItemsInObjectGraph = int.MaxValue;
+                behavior.MaxItemsInObjectGraph = int.MaxValue;
 
 
                 base.Channel.UpdateSchedule(schedule);
@@ -180,14 +180,14 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 // The same preamble. The scheduleIds array counts against the item cap when the
                 // request is serialized.
-                System.ServiceModel.Description.OperationDescription od = base.Endpoint.Contract.Operations.Find("DeleteSchedules");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
-                if (odb == null)
+                System.ServiceModel.Description.OperationDescription operationDescription = base.Endpoint.Contract.Operations.Find("DeleteSchedules");
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior behavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
+                if (behavior == null)
                 {
-                    odb = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(od);
-                    od.Behaviors.Add(odb);
+                    behavior = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(operationDescription);
+                    operationDescription.Behaviors.Add(behavior);
                 }
-                odb.MaxItemsInObjectGraph = int.MaxValue;
+                behavior.MaxItemsInObjectGraph = int.MaxValue;
 
 
                 base.Channel.DeleteSchedules(scheduleIds);
@@ -197,14 +197,14 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 // The same preamble. The size of the returned list grows with the user's
                 // schedules.
-                System.ServiceModel.Description.OperationDescription od = base.Endpoint.Contract.Operations.Find("GetScheduleList");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
-                if (odb == null)
+                System.ServiceModel.Description.OperationDescription operationDescription = base.Endpoint.Contract.Operations.Find("GetScheduleList");
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior behavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
+                if (behavior == null)
                 {
-                    odb = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(od);
-                    od.Behaviors.Add(odb);
+                    behavior = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(operationDescription);
+                    operationDescription.Behaviors.Add(behavior);
                 }
-                odb.MaxItemsInObjectGraph = int.MaxValue;
+                behavior.MaxItemsInObjectGraph = int.MaxValue;
 
 
                 return base.Channel.GetScheduleList(userId);
@@ -214,14 +214,14 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 // The same preamble. startIndex and count page the log on the service side, but
                 // the lifted cap means one large page is not rejected by the client serializer.
-                System.ServiceModel.Description.OperationDescription od = base.Endpoint.Contract.Operations.Find("GetLogMessageList");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
-                if (odb == null)
+                System.ServiceModel.Description.OperationDescription operationDescription = base.Endpoint.Contract.Operations.Find("GetLogMessageList");
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior behavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
+                if (behavior == null)
                 {
-                    odb = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(od);
-                    od.Behaviors.Add(odb);
+                    behavior = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(operationDescription);
+                    operationDescription.Behaviors.Add(behavior);
                 }
-                odb.MaxItemsInObjectGraph = int.MaxValue;
+                behavior.MaxItemsInObjectGraph = int.MaxValue;
 
 
                 return base.Channel.GetLogMessageList(filter, startIndex, count);
@@ -230,14 +230,14 @@ namespace ObmeLix.CommunicationFoundation.Client
             public void ClearLogMessages(int userId)
             {
                 // The same preamble, although this call sends only an id and returns nothing.
-                System.ServiceModel.Description.OperationDescription od = base.Endpoint.Contract.Operations.Find("ClearLogMessages");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
-                if (odb == null)
+                System.ServiceModel.Description.OperationDescription operationDescription = base.Endpoint.Contract.Operations.Find("ClearLogMessages");
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior behavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
+                if (behavior == null)
                 {
-                    odb = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(od);
-                    od.Behaviors.Add(odb);
+                    behavior = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(operationDescription);
+                    operationDescription.Behaviors.Add(behavior);
                 }
-                odb.MaxItemsInObjectGraph = int.MaxValue;
+                behavior.MaxItemsInObjectGraph = int.MaxValue;
 
 
                 base.Channel.ClearLogMessages(userId);
@@ -246,14 +246,14 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 // The same preamble. This method is internal, unlike its neighbours, so it is
                 // reachable only within this assembly.
-                System.ServiceModel.Description.OperationDescription od = base.Endpoint.Contract.Operations.Find("GetMediaInfo");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
-                if (odb == null)
+                System.ServiceModel.Description.OperationDescription operationDescription = base.Endpoint.Contract.Operations.Find("GetMediaInfo");
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior behavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
+                if (behavior == null)
                 {
-                    odb = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(od);
-                    od.Behaviors.Add(odb);
+                    behavior = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(operationDescription);
+                    operationDescription.Behaviors.Add(behavior);
                 }
-                odb.MaxItemsInObjectGraph = int.MaxValue;
+                behavior.MaxItemsInObjectGraph = int.MaxValue;
 
 
                 return base.Channel.GetMediaInfo();
@@ -262,14 +262,14 @@ namespace ObmeLix.CommunicationFoundation.Client
             public ObmeLix.CommunicationFoundation.TransferObject.VMR_VirtualMachineStatus[] VMR_QueryVirtualMachineStatus(ObmeLix.CommunicationFoundation.TransferObject.NodeFilter nodeFilter, int days, ObmeLix.CommunicationFoundation.TransferObject.VMType type, ObmeLix.CommunicationFoundation.TransferObject.BranchParameter[] parameters)
             {
                 // The same preamble, keyed by "VMR_QueryVirtualMachineStatus".
-                System.ServiceModel.Description.OperationDescription od = base.Endpoint.Contract.Operations.Find("VMR_QueryVirtualMachineStatus");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
-                if (odb == null)
+                System.ServiceModel.Description.OperationDescription operationDescription = base.Endpoint.Contract.Operations.Find("VMR_QueryVirtualMachineStatus");
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior behavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
+                if (behavior == null)
                 {
-                    odb = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(od);
-                    od.Behaviors.Add(odb);
+                    behavior = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(operationDescription);
+                    operationDescription.Behaviors.Add(behavior);
                 }
-                odb.MaxItemsInObjectGraph = int.MaxValue;
+                behavior.MaxItemsInObjectGraph = int.MaxValue;
 
 
                 return base.Channel.VMR_QueryVirtualMachineStatus(nodeFilter, days, type, parameters);
@@ -279,14 +279,14 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 // The lookup string keeps the contract's spelling "Reovery". It must match the
                 // operation name as declared, not a corrected spelling.
-                System.ServiceModel.Description.OperationDescription od = base.Endpoint.Contract.Operations.Find("VMR_QueryVirtualMachineReoveryPoints");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
-                if (odb == null)
+                System.ServiceModel.Description.OperationDescription operationDescription = base.Endpoint.Contract.Operations.Find("VMR_QueryVirtualMachineReoveryPoints");
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior behavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
+                if (behavior == null)
                 {
-                    odb = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(od);
-                    od.Behaviors.Add(odb);
+                    behavior = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(operationDescription);
+                    operationDescription.Behaviors.Add(behavior);
                 }
-                odb.MaxItemsInObjectGraph = int.MaxValue;
+                behavior.MaxItemsInObjectGraph = int.MaxValue;
 
 
                 return base.Channel.VMR_QueryVirtualMachineReoveryPoints(vmNodeName, days, branchId);
@@ -294,14 +294,14 @@ namespace ObmeLix.CommunicationFoundation.Client
             public ObmeLix.CommunicationFoundation.TransferObject.VMR_VMRecoveryPointVolume[] VMR_QueryVirtualMachineRecoveryPointVolumes(string vmNodeName, int masterJobId, int commonJobId, long branchId)
             {
                 // The same preamble. The name, job ids and branchId are forwarded as given.
-                System.ServiceModel.Description.OperationDescription od = base.Endpoint.Contract.Operations.Find("VMR_QueryVirtualMachineRecoveryPointVolumes");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
-                if (odb == null)
+                System.ServiceModel.Description.OperationDescription operationDescription = base.Endpoint.Contract.Operations.Find("VMR_QueryVirtualMachineRecoveryPointVolumes");
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior behavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
+                if (behavior == null)
                 {
-                    odb = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(od);
-                    od.Behaviors.Add(odb);
+                    behavior = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(operationDescription);
+                    operationDescription.Behaviors.Add(behavior);
                 }
-                odb.MaxItemsInObjectGraph = int.MaxValue;
+                behavior.MaxItemsInObjectGraph = int.MaxValue;
 
 
                 return base.Channel.VMR_QueryVirtualMachineRecoveryPointVolumes(vmNodeName, masterJobId, commonJobId, branchId);
@@ -311,14 +311,14 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 // The same preamble. The reply is a single TierNode, but a nested graph still
                 // counts every object against the cap.
-                System.ServiceModel.Description.OperationDescription od = base.Endpoint.Contract.Operations.Find("GetTierNodes");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
-                if (odb == null)
+                System.ServiceModel.Description.OperationDescription operationDescription = base.Endpoint.Contract.Operations.Find("GetTierNodes");
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior behavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
+                if (behavior == null)
                 {
-                    odb = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(od);
-                    od.Behaviors.Add(odb);
+                    behavior = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(operationDescription);
+                    operationDescription.Behaviors.Add(behavior);
                 }
-                odb.MaxItemsInObjectGraph = int.MaxValue;
+                behavior.MaxItemsInObjectGraph = int.MaxValue;
 
 
                 return base.Channel.GetTierNodes(nodeFilter, parameters);
@@ -327,14 +327,14 @@ namespace ObmeLix.CommunicationFoundation.Client
             public ObmeLix.CommunicationFoundation.TransferObject.TierNodesDetail[] GetTierNodesDetail(ObmeLix.CommunicationFoundation.TransferObject.NodeFilter nodeFilter, ObmeLix.CommunicationFoundation.TransferObject.BranchParameter[] parameters)
             {
                 // The same preamble, keyed by "GetTierNodesDetail".
-                System.ServiceModel.Description.OperationDescription od = base.Endpoint.Contract.Operations.Find("GetTierNodesDetail");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
-                if (odb == null)
+                System.ServiceModel.Description.OperationDescription operationDescription = base.Endpoint.Contract.Operations.Find("GetTierNodesDetail");
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior behavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
+                if (behavior == null)
                 {
-                    odb = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(od);
-                    od.Behaviors.Add(odb);
+                    behavior = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(operationDescription);
+                    operationDescription.Behaviors.Add(behavior);
                 }
-                odb.MaxItemsInObjectGraph = int.MaxValue;
+                behavior.MaxItemsInObjectGraph = int.MaxValue;
 
 
                 return base.Channel.GetTierNodesDetail(nodeFilter, parameters);
@@ -343,14 +343,14 @@ namespace ObmeLix.CommunicationFoundation.Client
             public ObmeLix.CommunicationFoundation.TransferObject.SmtpCfg GetSmtpCfg()
             {
                 // The same preamble, keyed by "GetSmtpCfg".
-                System.ServiceModel.Description.OperationDescription od = base.Endpoint.Contract.Operations.Find("GetSmtpCfg");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
-                if (odb == null)
+                System.ServiceModel.Description.OperationDescription operationDescription = base.Endpoint.Contract.Operations.Find("GetSmtpCfg");
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior behavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
+                if (behavior == null)
                 {
-                    odb = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(od);
-                    od.Behaviors.Add(odb);
+                    behavior = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(operationDescription);
+                    operationDescription.Behaviors.Add(behavior);
                 }
-                odb.MaxItemsInObjectGraph = int.MaxValue;
+                behavior.MaxItemsInObjectGraph = int.MaxValue;
 
 
                 return base.Channel.GetSmtpCfg();
@@ -363,14 +363,14 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 // The same preamble. The reply is a single AgentType, and every object nested
                 // inside it still counts against the cap.
-                System.ServiceModel.Description.OperationDescription od = base.Endpoint.Contract.Operations.Find("GetAgentNameList");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
-                if (odb == null)
+                System.ServiceModel.Description.OperationDescription operationDescription = base.Endpoint.Contract.Operations.Find("GetAgentNameList");
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior behavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
+                if (behavior == null)
                 {
-                    odb = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(od);
-                    od.Behaviors.Add(odb);
+                    behavior = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(operationDescription);
+                    operationDescription.Behaviors.Add(behavior);
                 }
-                odb.MaxItemsInObjectGraph = int.MaxValue;
+                behavior.MaxItemsInObjectGraph = int.MaxValue;
 
 
                 return base.Channel.GetAgentNameList(nodeFilter, parameters);
@@ -379,14 +379,14 @@ namespace ObmeLix.CommunicationFoundation.Client
             public ObmeLix.CommunicationFoundation.TransferObject.AgentDistribution[] GetAgentDistribution(ObmeLix.CommunicationFoundation.TransferObject.AgentType agentType, ObmeLix.CommunicationFoundation.TransferObject.NodeFilter nodeFilter, ObmeLix.CommunicationFoundation.TransferObject.BranchParameter[] parameters)
             {
                 // The same preamble, keyed by "GetAgentDistribution".
-                System.ServiceModel.Description.OperationDescription od = base.Endpoint.Contract.Operations.Find("GetAgentDistribution");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
-                if (odb == null)
+                System.ServiceModel.Description.OperationDescription operationDescription = base.Endpoint.Contract.Operations.Find("GetAgentDistribution");
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior behavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
+                if (behavior == null)
                 {
-                    odb = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(od);
-                    od.Behaviors.Add(odb);
+                    behavior = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(operationDescription);
+                    operationDescription.Behaviors.Add(behavior);
                 }
-                odb.MaxItemsInObjectGraph = int.MaxValue;
+                behavior.MaxItemsInObjectGraph = int.MaxValue;
 
 
                 return base.Channel.GetAgentDistribution(agentType, nodeFilter, parameters);
@@ -395,14 +395,14 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 // The same preamble. This operation takes primaryServerName where its neighbours
                 // take BranchParameter[].
-                System.ServiceModel.Description.OperationDescription od = base.Endpoint.Contract.Operations.Find("GetAllAgentDistribution");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
-                if (odb == null)
+                System.ServiceModel.Description.OperationDescription operationDescription = base.Endpoint.Contract.Operations.Find("GetAllAgentDistribution");
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior behavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
+                if (behavior == null)
                 {
-                    odb = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(od);
-                    od.Behaviors.Add(odb);
+                    behavior = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(operationDescription);
+                    operationDescription.Behaviors.Add(behavior);
                 }
-                odb.MaxItemsInObjectGraph = int.MaxValue;
+                behavior.MaxItemsInObjectGraph = int.MaxValue;
 
 
                 return base.Channel.GetAllAgentDistribution(agentType, nodeFilter, primaryServerName);
@@ -412,14 +412,14 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 // The same preamble. Note the argument order: minorVersion comes before
                 // majorVersion, in both the signature and the forwarded call.
-                System.ServiceModel.Description.OperationDescription od = base.Endpoint.Contract.Operations.Find("GetAgentInformation");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
-                if (odb == null)
+                System.ServiceModel.Description.OperationDescription operationDescription = base.Endpoint.Contract.Operations.Find("GetAgentInformation");
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior behavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
+                if (behavior == null)
                 {
-                    odb = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(od);
-                    od.Behaviors.Add(odb);
+                    behavior = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(operationDescription);
+                    operationDescription.Behaviors.Add(behavior);
                 }
-                odb.MaxItemsInObjectGraph = int.MaxValue;
+                behavior.MaxItemsInObjectGraph = int.MaxValue;
 
 
                 return base.Channel.GetAgentInformation(minorVersion, majorVersion, agentType, nodeFilter, parameters);
@@ -428,14 +428,14 @@ namespace ObmeLix.CommunicationFoundation.Client
             public int GetUserId(string primaryServer, string userName)
             {
                 // The same preamble, keyed by "GetUserId".
-                System.ServiceModel.Description.OperationDescription od = base.Endpoint.Contract.Operations.Find("GetUserId");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
-                if (odb == null)
+                System.ServiceModel.Description.OperationDescription operationDescription = base.Endpoint.Contract.Operations.Find("GetUserId");
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior behavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
+                if (behavior == null)
                 {
-                    odb = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(od);
-                    od.Behaviors.Add(odb);
+                    behavior = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(operationDescription);
+                    operationDescription.Behaviors.Add(behavior);
                 }
-                odb.MaxItemsInObjectGraph = int.MaxValue;
+                behavior.MaxItemsInObjectGraph = int.MaxValue;
 
 
                 return base.Channel.GetUserId(primaryServer, userName);
@@ -444,14 +444,14 @@ namespace ObmeLix.CommunicationFoundation.Client
             public ObmeLix.CommunicationFoundation.TransferObject.NicR_NicReportData[] NicR_QueryNics(ObmeLix.CommunicationFoundation.TransferObject.NodeFilter nodeFilter, ObmeLix.CommunicationFoundation.TransferObject.BranchParameter[] parameters)
             {
                 // The same preamble, keyed by "NicR_QueryNics".
-                System.ServiceModel.Description.OperationDescription od = base.Endpoint.Contract.Operations.Find("NicR_QueryNics");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
-                if (odb == null)
+                System.ServiceModel.Description.OperationDescription operationDescription = base.Endpoint.Contract.Operations.Find("NicR_QueryNics");
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior behavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
+                if (behavior == null)
                 {
-                    odb = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(od);
-                    od.Behaviors.Add(odb);
+                    behavior = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(operationDescription);
+                    operationDescription.Behaviors.Add(behavior);
                 }
-                odb.MaxItemsInObjectGraph = int.MaxValue;
+                behavior.MaxItemsInObjectGraph = int.MaxValue;
 
 
                 return base.Channel.NicR_QueryNics(nodeFilter, parameters);
@@ -460,14 +460,14 @@ namespace ObmeLix.CommunicationFoundation.Client
             public ObmeLix.CommunicationFoundation.TransferObject.FCR_FiberCardInfo[] FCR_GetFiberCardInfo(ObmeLix.CommunicationFoundation.TransferObject.NodeFilter nodeFilter, ObmeLix.CommunicationFoundation.TransferObject.BranchParameter[] parameters)
             {
                 // The same preamble, keyed by "FCR_GetFiberCardInfo".
-                System.ServiceModel.Description.OperationDescription od = base.Endpoint.Contract.Operations.Find("FCR_GetFiberCardInfo");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
-                if (odb == null)
+                System.ServiceModel.Description.OperationDescription operationDescription = base.Endpoint.Contract.Operations.Find("FCR_GetFiberCardInfo");
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior behavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
+                if (behavior == null)
                 {
-                    odb = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(od);
-                    od.Behaviors.Add(odb);
+                    behavior = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(operationDescription);
+                    operationDescription.Behaviors.Add(behavior);
                 }
-                odb.MaxItemsInObjectGraph = int.MaxValue;
+                behavior.MaxItemsInObjectGraph = int.MaxValue;
 
 
                 return base.Channel.FCR_GetFiberCardInfo(nodeFilter, parameters);
@@ -477,14 +477,14 @@ namespace ObmeLix.CommunicationFoundation.Client
             public ObmeLix.CommunicationFoundation.TransferObject.RecoveryPointPathDetail[] QueryRecoveryPointPathDetails(string nodeName, int masterJobId, int commonJobId, long branchId)
             {
                 // The same preamble, keyed by "QueryRecoveryPointPathDetails".
-                System.ServiceModel.Description.OperationDescription od = base.Endpoint.Contract.Operations.Find("QueryRecoveryPointPathDetails");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
-                if (odb == null)
+                System.ServiceModel.Description.OperationDescription operationDescription = base.Endpoint.Contract.Operations.Find("QueryRecoveryPointPathDetails");
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior behavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
+                if (behavior == null)
                 {
-                    odb = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(od);
-                    od.Behaviors.Add(odb);
+                    behavior = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(operationDescription);
+                    operationDescription.Behaviors.Add(behavior);
                 }
-                odb.MaxItemsInObjectGraph = int.MaxValue;
+                behavior.MaxItemsInObjectGraph = int.MaxValue;
 
 
                 return base.Channel.QueryRecoveryPointPathDetails(nodeName, masterJobId, commonJobId, branchId);
@@ -493,14 +493,14 @@ namespace ObmeLix.CommunicationFoundation.Client
             public ObmeLix.CommunicationFoundation.TransferObject.NodeTierInfo[] GetNodeTierInfo()
             {
                 // The same preamble, keyed by "GetNodeTierInfo".
-                System.ServiceModel.Description.OperationDescription od = base.Endpoint.Contract.Operations.Find("GetNodeTierInfo");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
-                if (odb == null)
+                System.ServiceModel.Description.OperationDescription operationDescription = base.Endpoint.Contract.Operations.Find("GetNodeTierInfo");
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior behavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
+                if (behavior == null)
                 {
-                    odb = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(od);
-                    od.Behaviors.Add(odb);
+                    behavior = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(operationDescription);
+                    operationDescription.Behaviors.Add(behavior);
                 }
-                odb.MaxItemsInObjectGraph = int.MaxValue;
+                behavior.MaxItemsInObjectGraph = int.MaxValue;
 
 
                 return base.Channel.GetNodeTierInfo();
@@ -509,14 +509,14 @@ namespace ObmeLix.CommunicationFoundation.Client
             public void SetNodeTierInfo(ObmeLix.CommunicationFoundation.TransferObject.NodeTierInfo info)
             {
                 // The same preamble, which here covers the NodeTierInfo sent to the service.
-                System.ServiceModel.Description.OperationDescription od = base.Endpoint.Contract.Operations.Find("SetNodeTierInfo");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
-                if (odb == null)
+                System.ServiceModel.Description.OperationDescription operationDescription = base.Endpoint.Contract.Operations.Find("SetNodeTierInfo");
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior behavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
+                if (behavior == null)
                 {
-                    odb = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(od);
-                    od.Behaviors.Add(odb);
+                    behavior = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(operationDescription);
+                    operationDescription.Behaviors.Add(behavior);
                 }
-                odb.MaxItemsInObjectGraph = int.MaxValue;
+                behavior.MaxItemsInObjectGraph = int.MaxValue;
 
 
                 base.Channel.SetNodeTierInfo(info);
@@ -525,14 +525,14 @@ namespace ObmeLix.CommunicationFoundation.Client
             public void EnableAgentFilter()
             {
                 // The same preamble, although this call has no arguments and no reply.
-                System.ServiceModel.Description.OperationDescription od = base.Endpoint.Contract.Operations.Find("EnableAgentFilter");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
-                if (odb == null)
+                System.ServiceModel.Description.OperationDescription operationDescription = base.Endpoint.Contract.Operations.Find("EnableAgentFilter");
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior behavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
+                if (behavior == null)
                 {
-                    odb = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(od);
-                    od.Behaviors.Add(odb);
+                    behavior = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(operationDescription);
+                    operationDescription.Behaviors.Add(behavior);
                 }
-                odb.MaxItemsInObjectGraph = int.MaxValue;
+                behavior.MaxItemsInObjectGraph = int.MaxValue;
 
 
                 base.Channel.EnableAgentFilter();
@@ -541,14 +541,14 @@ namespace ObmeLix.CommunicationFoundation.Client
             public void DisableAgentFilter()
             {
                 // The same preamble, keyed by "DisableAgentFilter".
-                System.ServiceModel.Description.OperationDescription od = base.Endpoint.Contract.Operations.Find("DisableAgentFilter");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
-                if (odb == null)
+                System.ServiceModel.Description.OperationDescription operationDescription = base.Endpoint.Contract.Operations.Find("DisableAgentFilter");
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior behavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
+                if (behavior == null)
                 {
-                    odb = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(od);
-                    od.Behaviors.Add(odb);
+                    behavior = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(operationDescription);
+                    operationDescription.Behaviors.Add(behavior);
                 }
-                odb.MaxItemsInObjectGraph = int.MaxValue;
+                behavior.MaxItemsInObjectGraph = int.MaxValue;
 
 
                 base.Channel.DisableAgentFilter();
@@ -557,14 +557,14 @@ namespace ObmeLix.CommunicationFoundation.Client
             public bool IsAgentFilterEnabled()
             {
                 // The same preamble, keyed by "IsAgentFilterEnabled".
-                System.ServiceModel.Description.OperationDescription od = base.Endpoint.Contract.Operations.Find("IsAgentFilterEnabled");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
-                if (odb == null)
+                System.ServiceModel.Description.OperationDescription operationDescription = base.Endpoint.Contract.Operations.Find("IsAgentFilterEnabled");
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior behavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
+                if (behavior == null)
                 {
-                    odb = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(od);
-                    od.Behaviors.Add(odb);
+                    behavior = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(operationDescription);
+                    operationDescription.Behaviors.Add(behavior);
                 }
-                odb.MaxItemsInObjectGraph = int.MaxValue;
+                behavior.MaxItemsInObjectGraph = int.MaxValue;
 
 
                 return base.Channel.IsAgentFilterEnabled();
@@ -573,14 +573,14 @@ namespace ObmeLix.CommunicationFoundation.Client
             public ObmeLix.CommunicationFoundation.TransferObject.SRMConfiguration GetSRMConfiguration()
             {
                 // The same preamble, keyed by "GetSRMConfiguration".
-                System.ServiceModel.Description.OperationDescription od = base.Endpoint.Contract.Operations.Find("GetSRMConfiguration");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
-                if (odb == null)
+                System.ServiceModel.Description.OperationDescription operationDescription = base.Endpoint.Contract.Operations.Find("GetSRMConfiguration");
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior behavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
+                if (behavior == null)
                 {
-                    odb = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(od);
-                    od.Behaviors.Add(odb);
+                    behavior = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(operationDescription);
+                    operationDescription.Behaviors.Add(behavior);
                 }
-                odb.MaxItemsInObjectGraph = int.MaxValue;
+                behavior.MaxItemsInObjectGraph = int.MaxValue;
 
 
                 return base.Channel.GetSRMConfiguration();
@@ -589,14 +589,14 @@ namespace ObmeLix.CommunicationFoundation.Client
             public void SetSRMConfiguration(ObmeLix.CommunicationFoundation.TransferObject.SRMConfiguration config)
             {
                 // The same preamble, which here covers the SRMConfiguration sent to the service.
-                System.ServiceModel.Description.OperationDescription od = base.Endpoint.Contract.Operations.Find("SetSRMConfiguration");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
-                if (odb == null)
+                System.ServiceModel.Description.OperationDescription operationDescription = base.Endpoint.Contract.Operations.Find("SetSRMConfiguration");
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior behavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
+                if (behavior == null)
                 {
-                    odb = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(od);
-                    od.Behaviors.Add(odb);
+                    behavior = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(operationDescription);
+                    operationDescription.Behaviors.Add(behavior);
                 }
-                odb.MaxItemsInObjectGraph = int.MaxValue;
+                behavior.MaxItemsInObjectGraph = int.MaxValue;
 
 
                 base.Channel.SetSRMConfiguration(config);
@@ -606,14 +606,14 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 // The same preamble. The call only starts probing, and GetSRMProberStatus is the
                 // separate call that reports its progress.
-                System.ServiceModel.Description.OperationDescription od = base.Endpoint.Contract.Operations.Find("StartSRMProbing");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
-                if (odb == null)
+                System.ServiceModel.Description.OperationDescription operationDescription = base.Endpoint.Contract.Operations.Find("StartSRMProbing");
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior behavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
+                if (behavior == null)
                 {
-                    odb = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(od);
-                    od.Behaviors.Add(odb);
+                    behavior = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(operationDescription);
+                    operationDescription.Behaviors.Add(behavior);
                 }
-                odb.MaxItemsInObjectGraph = int.MaxValue;
+                behavior.MaxItemsInObjectGraph = int.MaxValue;
 
 
                 base.Channel.StartSRMProbing();
@@ -622,14 +622,14 @@ namespace ObmeLix.CommunicationFoundation.Client
             public ObmeLix.CommunicationFoundation.TransferObject.SRMProberStatus GetSRMProberStatus()
             {
                 // The same preamble, keyed by "GetSRMProberStatus".
-                System.ServiceModel.Description.OperationDescription od = base.Endpoint.Contract.Operations.Find("GetSRMProberStatus");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
-                if (odb == null)
+                System.ServiceModel.Description.OperationDescription operationDescription = base.Endpoint.Contract.Operations.Find("GetSRMProberStatus");
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior behavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
+                if (behavior == null)
                 {
-                    odb = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(od);
-                    od.Behaviors.Add(odb);
+                    behavior = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(operationDescription);
+                    operationDescription.Behaviors.Add(behavior);
                 }
-                odb.MaxItemsInObjectGraph = int.MaxValue;
+                behavior.MaxItemsInObjectGraph = int.MaxValue;
 
 
                 return base.Channel.GetSRMProberStatus();
@@ -641,14 +641,14 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 // The lookup string keeps the contract's spelling "SavePreferece", and it must
                 // match the declared operation name exactly.
-                System.ServiceModel.Description.OperationDescription od = base.Endpoint.Contract.Operations.Find("SavePreferece");
-                System.ServiceModel.Description.DataContractSerializerOperationBehavior odb = od.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
-                if (odb == null)
+                System.ServiceModel.Description.OperationDescription operationDescription = base.Endpoint.Contract.Operations.Find("SavePreferece");
+                System.ServiceModel.Description.DataContractSerializerOperationBehavior behavior = operationDescription.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
+                if (behavior == null)
                 {
-                    odb = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(od);
-                    od.Behaviors.Add(odb);
+                    behavior = new System.ServiceModel.Description.DataContractSerializerOperationBehavior(operationDescription);
+                    operationDescription.Behaviors.Add(behavior);
                 }
-                odb.MaxItemsInObjectGraph = int.MaxValue;
+                behavior.MaxItemsInObjectGraph = int.MaxValue;
 
 
                 base.Channel.SavePreferece(userId, preferenceInfo);
