@@ -1102,8 +1102,8 @@ true
 	#region Equals methods
 	public override bool Equals(object obj)
 	{
-		Esc_Rule temp = obj as Esc_Rule;
-		if (temp == null)
+		Esc_Rule other = obj as Esc_Rule;
+		if (other == null)
 		{
 			return false;		
 		}
@@ -1112,19 +1112,19 @@ true
 			// Compares every mapped column by value; string fields compare ordinally and a null
 			// only equals null.
 			return 
-			object.Equals(temp.Id, this.Id) &&
-			object.Equals(temp.Enabled, this.Enabled) &&
-			object.Equals(temp.UserId, this.UserId) &&
-			object.Equals(temp.ServiceWindowId, this.ServiceWindowId) &&
-			object.Equals(temp.Description, this.Description) &&
-			object.Equals(temp.AlarmDelay, this.AlarmDelay) &&
-			object.Equals(temp.ResetDelay, this.ResetDelay) &&
-			object.Equals(temp.Culture, this.Culture) &&
-			object.Equals(temp.Status, this.Status) &&
-			object.Equals(temp.Category, this.Category) &&
-			object.Equals(temp.RegEx, this.RegEx) &&
-			object.Equals(temp.UseRegEx, this.UseRegEx) &&
-			object.Equals(temp.ActionAsXml, this.ActionAsXml);
+			object.Equals(other.Id, this.Id) &&
+			object.Equals(other.Enabled, this.Enabled) &&
+			object.Equals(other.UserId, this.UserId) &&
+			object.Equals(other.ServiceWindowId, this.ServiceWindowId) &&
+			object.Equals(other.Description, this.Description) &&
+			object.Equals(other.AlarmDelay, this.AlarmDelay) &&
+			object.Equals(other.ResetDelay, this.ResetDelay) &&
+			object.Equals(other.Culture, this.Culture) &&
+			object.Equals(other.Status, this.Status) &&
+			object.Equals(other.Category, this.Category) &&
+			object.Equals(other.RegEx, this.RegEx) &&
+			object.Equals(other.UseRegEx, this.UseRegEx) &&
+			object.Equals(other.ActionAsXml, this.ActionAsXml);
 
 		}
 	}

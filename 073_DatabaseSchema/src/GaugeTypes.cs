@@ -329,18 +329,18 @@ true
 	#region Equals methods
 	public override bool Equals(object obj)
 	{
-		GaugeTypes temp = obj as GaugeTypes;
+		GaugeTypes other = obj as GaugeTypes;
 		// Any object that is not a GaugeTypes, including null, compares unequal.
-		if (temp == null)
+		if (other == null)
 		{
 			return false;		
 		}
 		else
 		{
 			return 
-			object.Equals(temp.Id, this.Id) &&
-			object.Equals(temp.GaugeProperties, this.GaugeProperties) &&
-			object.Equals(temp.Name, this.Name);
+			object.Equals(other.Id, this.Id) &&
+			object.Equals(other.GaugeProperties, this.GaugeProperties) &&
+			object.Equals(other.Name, this.Name);
 
 		}
 	}

@@ -70,16 +70,16 @@ namespace DatabaseSchema
         public override Boolean Equals(Object obj)
         {
             // The `as` cast also accepts any subclass. Any other type, or null, gives false.
-            ST_NetworkSNMPGenMesNodes obj2 = obj as ST_NetworkSNMPGenMesNodes;
-            if (obj2 == null) return false;
+            ST_NetworkSNMPGenMesNodes other = obj as ST_NetworkSNMPGenMesNodes;
+            if (other == null) return false;
 			// Each Object.Equals call boxes its operands. For StatusUpdateDelay, two null Int32?
 			// values compare equal.
-			return Object.Equals(obj2.Id, Id)
-                && Object.Equals(obj2.Caption, Caption)
-                && Object.Equals(obj2.Device, Device)
-                && Object.Equals(obj2.DataLabel, DataLabel)
-                && Object.Equals(obj2.QueriedFrom, QueriedFrom)
-                && Object.Equals(obj2.StatusUpdateDelay, StatusUpdateDelay);
+			return Object.Equals(other.Id, Id)
+                && Object.Equals(other.Caption, Caption)
+                && Object.Equals(other.Device, Device)
+                && Object.Equals(other.DataLabel, DataLabel)
+                && Object.Equals(other.QueriedFrom, QueriedFrom)
+                && Object.Equals(other.StatusUpdateDelay, StatusUpdateDelay);
         }
 
         /// <summary>

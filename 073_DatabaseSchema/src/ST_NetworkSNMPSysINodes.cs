@@ -85,15 +85,15 @@ namespace DatabaseSchema
         public override Boolean Equals(Object obj)
         {
             // The cast accepts subclasses. Anything else, or null, makes the records unequal.
-            ST_NetworkSNMPSysINodes obj2 = obj as ST_NetworkSNMPSysINodes;
-            if (obj2 == null) return false;
+            ST_NetworkSNMPSysINodes other = obj as ST_NetworkSNMPSysINodes;
+            if (other == null) return false;
 			// StatusUpdateDelay is compared through boxing, so two null values are equal.
-			return Object.Equals(obj2.Id, Id)
-                && Object.Equals(obj2.Caption, Caption)
-                && Object.Equals(obj2.Device, Device)
-                && Object.Equals(obj2.Units, Units)
-                && Object.Equals(obj2.QueriedFrom, QueriedFrom)
-                && Object.Equals(obj2.StatusUpdateDelay, StatusUpdateDelay);
+			return Object.Equals(other.Id, Id)
+                && Object.Equals(other.Caption, Caption)
+                && Object.Equals(other.Device, Device)
+                && Object.Equals(other.Units, Units)
+                && Object.Equals(other.QueriedFrom, QueriedFrom)
+                && Object.Equals(other.StatusUpdateDelay, StatusUpdateDelay);
         }
 
         /// <summary>

@@ -182,10 +182,10 @@ namespace DatabaseSchema
 		/// </summary>
 		public override bool Equals(object obj)
 		{
-			SW_ServiceWindow obj2 = obj as SW_ServiceWindow;
-			if (obj2 == null) return false;
+			SW_ServiceWindow other = obj as SW_ServiceWindow;
+			if (other == null) return false;
 			// Compares Id, Name and Description, so an edited copy is not equal to the stored one.
-			return Object.Equals(obj2.Id, this.Id) && Object.Equals(obj2.Name, this.Name) && Object.Equals(obj2.Description, this.Description);
+			return Object.Equals(other.Id, this.Id) && Object.Equals(other.Name, this.Name) && Object.Equals(other.Description, this.Description);
 		}
 
 		/// <summary>

@@ -133,11 +133,11 @@ namespace DatabaseSchema
 		/// </summary>
 		public override bool Equals(object obj)
 		{
-			Sec_RolesInGroup obj2 = obj as Sec_RolesInGroup;
-			if (obj2 == null) return false;
+			Sec_RolesInGroup other = obj as Sec_RolesInGroup;
+			if (other == null) return false;
 			// Equality is the pair of group and role name; the comparison of the names is
 			// case-sensitive.
-			return Object.Equals(obj2.GroupId, this.GroupId) && Object.Equals(obj2.RoleName, this.RoleName);
+			return Object.Equals(other.GroupId, this.GroupId) && Object.Equals(other.RoleName, this.RoleName);
 		}
 
 		/// <summary>

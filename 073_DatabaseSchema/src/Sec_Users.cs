@@ -285,11 +285,11 @@ namespace DatabaseSchema
 		/// </summary>
 		public override bool Equals(object obj)
 		{
-			Sec_Users obj2 = obj as Sec_Users;
-			if (obj2 == null) return false;
+			Sec_Users other = obj as Sec_Users;
+			if (other == null) return false;
 			// Compares every column, not just Id, so two objects for the same row are unequal once
 			// any field differs.
-			return Object.Equals(obj2.Id, this.Id) && Object.Equals(obj2.Enabled, this.Enabled) && Object.Equals(obj2.UserName, this.UserName) && Object.Equals(obj2.PasswordHash, this.PasswordHash) && Object.Equals(obj2.Comment, this.Comment);
+			return Object.Equals(other.Id, this.Id) && Object.Equals(other.Enabled, this.Enabled) && Object.Equals(other.UserName, this.UserName) && Object.Equals(other.PasswordHash, this.PasswordHash) && Object.Equals(other.Comment, this.Comment);
 		}
 
 		/// <summary>

@@ -132,11 +132,11 @@ namespace DatabaseSchema
 		/// </summary>
 		public override bool Equals(object obj)
 		{
-			Sec_UsersInGroup obj2 = obj as Sec_UsersInGroup;
-			if (obj2 == null) return false;
+			Sec_UsersInGroup other = obj as Sec_UsersInGroup;
+			if (other == null) return false;
 			// Equality is the pair of user and group, so the same pair added twice gives equal
 			// objects.
-			return Object.Equals(obj2.UserId, this.UserId) && Object.Equals(obj2.GroupId, this.GroupId);
+			return Object.Equals(other.UserId, this.UserId) && Object.Equals(other.GroupId, this.GroupId);
 		}
 
 		/// <summary>
