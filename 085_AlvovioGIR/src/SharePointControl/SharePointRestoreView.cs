@@ -124,8 +124,7 @@ namespace Alvovio.GIR.SharePointControl
         /// </summary>
         public List<FileEntry> GetVersions(FileEntry parent, FilterEngine filterEngine, DataGridView dgv)
         {
-            List<FileEntry> tmpfileEntryList = new List<FileEntry>();
-            return tmpfileEntryList;
+            return new List<FileEntry>();
         }
 
         #endregion

@@ -31,8 +31,7 @@ namespace VmApp.Poll
            {
                // A new list on each call: changing the list does not change the set, but the
                // Server objects are shared.
-               List<Server> svrs = new List<Server>(_servers.Values);
-               return svrs;
+               return new List<Server>(_servers.Values);
            }
        }
 

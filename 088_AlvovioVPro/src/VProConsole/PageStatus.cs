@@ -2368,18 +2368,16 @@ namespace Alvovio.VPro.VProConsole
 			if (!VProUI.UIMainUtils.CheckControlAccess(m_Connection, m_Form))
 				return;
 
-			VProUI.OtherJobItem oji = otherJobItem;
-
-			if (VProUI.VProUtils.IsJobLockedOrManaged(this, this.Text, m_Connection, oji.ImageJob))
+			if (VProUI.VProUtils.IsJobLockedOrManaged(this, this.Text, m_Connection, otherJobItem.ImageJob))
 				return;
 
 			// The job is toggled from its current enabled flag. A permission failure gets its own
 			// message before the general error.
-			if (!oji.bEnabled)
+			if (!otherJobItem.bEnabled)
 			{
 				try
 				{
-					m_Connection.Protector.EnableImageJob(oji.ImageJob.ID);
+					m_Connection.Protector.EnableImageJob(otherJobItem.ImageJob.ID);
 				}
 				catch (System.UnauthorizedAccessException uae) 
 				{					
@@ -2396,7 +2394,7 @@ namespace Alvovio.VPro.VProConsole
 			{
 				try
 				{
-					m_Connection.Protector.DisableImageJob(oji.ImageJob.ID);
+					m_Connection.Protector.DisableImageJob(otherJobItem.ImageJob.ID);
 				}
 				catch (System.UnauthorizedAccessException uae) 
 				{					
