@@ -318,13 +318,13 @@ namespace ObmeLix.CommunicationFoundation.Impl
             // both its host name and volume name match the key.
             if (excluded != null && excluded.Length > 0)
             {
-                StringBuilder cnds = new StringBuilder();
+                StringBuilder exclusionClauses = new StringBuilder();
                 for (int i = 0; i < excluded.Length; i++)
                 {
-                    cnds.Append(" and (t.rhostname != ? or t.volumename != ?) ");
+                    exclusionClauses.Append(" and (t.rhostname != ? or t.volumename != ?) ");
                 }
 
-                condition = string.Format("{0} {1}", condition, cnds.ToString());
+                condition = string.Format("{0} {1}", condition, exclusionClauses.ToString());
             }
 
             try

@@ -521,18 +521,18 @@ namespace ObmeLix.CommunicationFoundation.Impl
             // The format arguments have no placeholders in this text and are not inserted. The
             // values are bound below through the '?' markers in order: UserId, then Name, then the
             // excluded id.
-            string strchcmd = string.Format("SELECT COUNT(*) AS Count FROM as_dashboard_schedule \nWHERE UserId = ? AND Name = ?", userId, schedule.Name);
+            string conflictSql = string.Format("SELECT COUNT(*) AS Count FROM as_dashboard_schedule \nWHERE UserId = ? AND Name = ?", userId, schedule.Name);
             // An Id of -1 marks a schedule not yet stored, so no existing row has to be excluded.
             // Otherwise the schedule's own row is skipped, so that saving it under its current
             // name is not treated as a conflict.
             if (schedule.Id != -1)
             {
-                strchcmd += @" AND id <> ?";
+                conflictSql += @" AND id <> ?";
             }
 
             OdbcCommand conflictCommand = odbcConn.CreateCommand();
             conflictCommand.CommandTimeout = commandTimeOut;
-            conflictCommand.CommandText = strchcmd;
+            conflictCommand.CommandText = conflictSql;
             conflictCommand.Parameters.Add(new OdbcParameter("@UserId", Convert.ToInt32(userId)));
             conflictCommand.Parameters.Add(new OdbcParameter("@ScheduleName", schedule.Name));
             if (schedule.Id != -1)

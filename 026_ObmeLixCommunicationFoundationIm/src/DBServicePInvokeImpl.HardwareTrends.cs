@@ -36,7 +36,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
 
             try
             {
-                Hashtable htable = new Hashtable();
+                Hashtable serversByDevice = new Hashtable();
 
                 using (WindowsImpersonationContext context = Impersonate())
                 using (OdbcConnection conn = new OdbcConnection(this.connectionString))
@@ -75,14 +75,14 @@ namespace ObmeLix.CommunicationFoundation.Impl
                         string hostName = GetString(reader, "tdhostname");
                         // Joins the host names of one device with '|'. Example: device D1 with
                         // rows s1, s2 gives "s1|s2".
-                        if (htable.ContainsKey(deviceId))
+                        if (serversByDevice.ContainsKey(deviceId))
                         {
-                            string serverNames = (string)htable[deviceId];
-                            htable[deviceId] = serverNames + "|" + hostName;
+                            string serverNames = (string)serversByDevice[deviceId];
+                            serversByDevice[deviceId] = serverNames + "|" + hostName;
                         }
                         else
                         {
-                            htable.Add(deviceId, hostName);
+                            serversByDevice.Add(deviceId, hostName);
                         }
                     }
                     reader.Close();
@@ -90,33 +90,33 @@ namespace ObmeLix.CommunicationFoundation.Impl
                     // Groups devices by their joined server string. Example: D1 and D2 both mapped
                     // to "s1|s2" become one Topo_SAN with DeviceIDs [D1, D2]. Hashtable key order
                     // is not defined, so the order of the returned entries is not fixed.
-                    Hashtable ht = new Hashtable();
-                    foreach (string deviceId in htable.Keys)
+                    Hashtable devicesByServers = new Hashtable();
+                    foreach (string deviceId in serversByDevice.Keys)
                     {
-                        string servers = (string)htable[deviceId];
+                        string servers = (string)serversByDevice[deviceId];
                         // A device whose first host name was read as null has a null value here,
                         // and it is left out of every group.
                         if (servers != null)
                         {
-                            if (ht.ContainsKey(servers))
+                            if (devicesByServers.ContainsKey(servers))
                             {
-                                List<string> listss = (List<string>)ht[servers];
-                                listss.Add(deviceId);
+                                List<string> devices = (List<string>)devicesByServers[servers];
+                                devices.Add(deviceId);
                             }
                             else
                             {
-                                List<string> listnn = new List<string>();
-                                listnn.Add(deviceId);
-                                ht.Add(servers, listnn);
+                                List<string> devices = new List<string>();
+                                devices.Add(deviceId);
+                                devicesByServers.Add(servers, devices);
                             }
                         }
                     }
 
-                    foreach (string str in ht.Keys)
+                    foreach (string servers in devicesByServers.Keys)
                     {
                         Topo_SAN san = new Topo_SAN();
-                        san.Servers = str;
-                        List<String> list = (List<string>)ht[str];
+                        san.Servers = servers;
+                        List<String> list = (List<string>)devicesByServers[servers];
                         san.DeviceIDs = list.ToArray();
                         sans.Add(san);
                     }

@@ -310,7 +310,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
                         command.Parameters.Add(new OdbcParameter("@end", endDate));
                         TraceOdbcCommand(command);
                         OdbcDataReader reader = command.ExecuteReader();
-                        List<DataDistributionOnMedia> ddms = new List<DataDistributionOnMedia>();
+                        List<DataDistributionOnMedia> distributionsOnMedia = new List<DataDistributionOnMedia>();
                         while (reader.Read())
                         {
                             DataDistributionOnMedia dataDistributionOnMedia = new DataDistributionOnMedia();
@@ -343,11 +343,11 @@ namespace ObmeLix.CommunicationFoundation.Impl
                                 dataDistributionOnMedia.DeviceType = DeviceTypeOnMedia.Tape;
                             }
                                                     
-                            ddms.Add(dataDistributionOnMedia);
+                            distributionsOnMedia.Add(dataDistributionOnMedia);
                         }
                         reader.Close();
 
-                        return ddms.ToArray();
+                        return distributionsOnMedia.ToArray();
                     }
                 }
             }
@@ -457,7 +457,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
                         command.Parameters.Add(new OdbcParameter("@end", endDate));
                         TraceOdbcCommand(command);
                         OdbcDataReader reader = command.ExecuteReader();
-                        List<DataDistributionOnDevice> ddds = new List<DataDistributionOnDevice>();
+                        List<DataDistributionOnDevice> distributionsOnDevice = new List<DataDistributionOnDevice>();
 
                         while (reader.Read())
                         {
@@ -473,11 +473,11 @@ namespace ObmeLix.CommunicationFoundation.Impl
                             {
                                 item.CompressedInKB = item.RawInKB;
                             }
-                            ddds.Add(item);
+                            distributionsOnDevice.Add(item);
                         }
                         reader.Close();
 
-                        return ddds.ToArray();
+                        return distributionsOnDevice.ToArray();
                     }
                 }
             }

@@ -235,8 +235,8 @@ namespace ObmeLix.CommunicationFoundation.Impl
                                             }
                                             else if (null != pullAgentInfos && pullAgentInfos.Count > 0)
                                             {
-                                                PullAgentBackupInfo hostBackupInfo1 = FindHostFromPullAgent(pullAgentInfos, nodeName, AgentType.SharePointAgent);
-                                                if (hostBackupInfo1 != null && lastProtectTime != hostBackupInfo1.LastSuccBackupTime)
+                                                PullAgentBackupInfo pullAgentHost = FindHostFromPullAgent(pullAgentInfos, nodeName, AgentType.SharePointAgent);
+                                                if (pullAgentHost != null && lastProtectTime != pullAgentHost.LastSuccBackupTime)
                                                 {
                                                     statistics.SharePointProtectCount++;
                                                 }
@@ -267,8 +267,8 @@ namespace ObmeLix.CommunicationFoundation.Impl
                                             }
                                             else if (null != pullAgentInfos && pullAgentInfos.Count > 0)
                                             {
-                                                PullAgentBackupInfo hostBackupInfo1 = FindHostFromPullAgent(pullAgentInfos, nodeName, AgentType.IBMLotusAgent);
-                                                if (hostBackupInfo1 != null && lastProtectTime != hostBackupInfo1.LastSuccBackupTime)
+                                                PullAgentBackupInfo pullAgentHost = FindHostFromPullAgent(pullAgentInfos, nodeName, AgentType.IBMLotusAgent);
+                                                if (pullAgentHost != null && lastProtectTime != pullAgentHost.LastSuccBackupTime)
                                                 {
                                                     statistics.IBMLotusProtectCount++;
                                                 }
@@ -287,8 +287,8 @@ namespace ObmeLix.CommunicationFoundation.Impl
                                             }
                                             else if (null != pullAgentInfos && pullAgentInfos.Count > 0)
                                             {
-                                                PullAgentBackupInfo hostBackupInfo1 = FindHostFromPullAgent(pullAgentInfos, nodeName, AgentType.SybaseAgent);
-                                                if (hostBackupInfo1 != null && lastProtectTime != hostBackupInfo1.LastSuccBackupTime)
+                                                PullAgentBackupInfo pullAgentHost = FindHostFromPullAgent(pullAgentInfos, nodeName, AgentType.SybaseAgent);
+                                                if (pullAgentHost != null && lastProtectTime != pullAgentHost.LastSuccBackupTime)
                                                 {
                                                     statistics.SybaseProtectCount++;
                                                 }
@@ -307,8 +307,8 @@ namespace ObmeLix.CommunicationFoundation.Impl
                                             }
                                             else if (null != pullAgentInfos && pullAgentInfos.Count > 0)
                                             {
-                                                PullAgentBackupInfo hostBackupInfo1 = FindHostFromPullAgent(pullAgentInfos, nodeName, AgentType.IBMInformixAgent);
-                                                if (hostBackupInfo1 != null && lastProtectTime != hostBackupInfo1.LastSuccBackupTime)
+                                                PullAgentBackupInfo pullAgentHost = FindHostFromPullAgent(pullAgentInfos, nodeName, AgentType.IBMInformixAgent);
+                                                if (pullAgentHost != null && lastProtectTime != pullAgentHost.LastSuccBackupTime)
                                                 {
                                                     statistics.IBMInformixProtectCount++;
                                                 }
