@@ -379,13 +379,13 @@ namespace BranchCFG
         /// <summary>
         /// Any value other than 0 or 1 is labelled as an error.
         /// </summary>
-        private string GetSeverity(int p)
+        private string GetSeverity(int severity)
         {
-            if (p == 0)
+            if (severity == 0)
             {
                 return Resources.Message_Severity_Message;
             }
-            if (p == 1)
+            if (severity == 1)
             {
                 return Resources.Message_Severity_Warning;
             }

@@ -12,7 +12,7 @@ namespace BranchCFG
 		#region Service Management Dll Imports
 		private const int attachParentProcess = -1;
 		[DllImport("kernel32.dll")]
-		private static extern bool AttachConsole(int p);
+		private static extern bool AttachConsole(int processId);
 		[DllImport("kernel32.dll")]
 		public static extern uint GetLastError();
 		[DllImport("advapi32.dll")]
