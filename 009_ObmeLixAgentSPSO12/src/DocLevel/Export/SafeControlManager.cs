@@ -106,11 +106,11 @@ namespace ObmeLix.Agent.SPSO12.DocLevel.Export
         /// Both strings are upper-cased for the search, but the value is cut from the original
         /// string, so its case is kept.
         /// </summary>
-        protected static string GetKeyValue(string s, string k)
+        protected static string GetKeyValue(string s, string key)
         {
             int segmentLength;
             string us = s.ToUpper(System.Globalization.CultureInfo.InvariantCulture);
-            string uk = k.ToUpper(System.Globalization.CultureInfo.InvariantCulture);
+            string uk = key.ToUpper(System.Globalization.CultureInfo.InvariantCulture);
 
             // The key is found by plain substring search, so the first match anywhere wins, even
             // inside a longer key or a value.
