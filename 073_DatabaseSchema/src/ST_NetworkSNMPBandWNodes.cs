@@ -67,14 +67,14 @@ namespace DatabaseSchema
 			public class IdColumn : ExtendedColumn
 			{
 				private static readonly SqlType _SqlType = SqlType.Int;
-				private static readonly bool _PrimaryKey = (bool)false;
+				private static readonly bool _PrimaryKey = false;
 				/// <summary>
 				/// This non-null name is what stops IsThisPrimaryKey from treating Id as the key.
 				/// Clearing it would turn Id into a primary key while the DBColumn attribute on the
 				/// Id property still says PrimaryKey = false.
 				/// </summary>
 				private static readonly string _ForeignTableName = "ST_Nodes";
-				private static readonly bool _Required = (bool)true;
+				private static readonly bool _Required = true;
 				private const string _ColumnName = @"Id";
 	
 				private static bool IsThisPrimaryKey(string name)
@@ -112,9 +112,9 @@ namespace DatabaseSchema
 				/// property repeats this size as "VarChar(150)" and has to be kept in step with it.
 				/// </summary>
 				private static readonly SqlType _SqlType = SqlType.VarChar.ChangeSize(150);
-				private static readonly bool _PrimaryKey = (bool)false;
+				private static readonly bool _PrimaryKey = false;
 				private static readonly string _ForeignTableName = null;
-				private static readonly bool _Required = (bool)true;
+				private static readonly bool _Required = true;
 				private const string _ColumnName = @"Caption";
 	
 				private static bool IsThisPrimaryKey(string name)
@@ -147,9 +147,9 @@ namespace DatabaseSchema
 			public class InterfaceColumn : ExtendedColumn
 			{
 				private static readonly SqlType _SqlType = SqlType.VarChar.ChangeSize(150);
-				private static readonly bool _PrimaryKey = (bool)false;
+				private static readonly bool _PrimaryKey = false;
 				private static readonly string _ForeignTableName = null;
-				private static readonly bool _Required = (bool)true;
+				private static readonly bool _Required = true;
 				private const string _ColumnName = @"Interface";
 	
 				private static bool IsThisPrimaryKey(string name)
@@ -177,9 +177,9 @@ namespace DatabaseSchema
 			public class In_warningColumn : ExtendedColumn
 			{
 				private static readonly SqlType _SqlType = SqlType.Real;
-				private static readonly bool _PrimaryKey = (bool)false;
+				private static readonly bool _PrimaryKey = false;
 				private static readonly string _ForeignTableName = null;
-				private static readonly bool _Required = (bool)false;
+				private static readonly bool _Required = false;
 				private const string _ColumnName = @"In_warning";
 	
 				private static bool IsThisPrimaryKey(string name)
@@ -207,9 +207,9 @@ namespace DatabaseSchema
 			public class In_criticalColumn : ExtendedColumn
 			{
 				private static readonly SqlType _SqlType = SqlType.Real;
-				private static readonly bool _PrimaryKey = (bool)false;
+				private static readonly bool _PrimaryKey = false;
 				private static readonly string _ForeignTableName = null;
-				private static readonly bool _Required = (bool)false;
+				private static readonly bool _Required = false;
 				private const string _ColumnName = @"In_critical";
 	
 				private static bool IsThisPrimaryKey(string name)
@@ -237,9 +237,9 @@ namespace DatabaseSchema
 			public class Out_warningColumn : ExtendedColumn
 			{
 				private static readonly SqlType _SqlType = SqlType.Real;
-				private static readonly bool _PrimaryKey = (bool)false;
+				private static readonly bool _PrimaryKey = false;
 				private static readonly string _ForeignTableName = null;
-				private static readonly bool _Required = (bool)false;
+				private static readonly bool _Required = false;
 				private const string _ColumnName = @"Out_warning";
 	
 				private static bool IsThisPrimaryKey(string name)
@@ -267,9 +267,9 @@ namespace DatabaseSchema
 			public class Out_criticalColumn : ExtendedColumn
 			{
 				private static readonly SqlType _SqlType = SqlType.Real;
-				private static readonly bool _PrimaryKey = (bool)false;
+				private static readonly bool _PrimaryKey = false;
 				private static readonly string _ForeignTableName = null;
-				private static readonly bool _Required = (bool)false;
+				private static readonly bool _Required = false;
 				private const string _ColumnName = @"Out_critical";
 	
 				private static bool IsThisPrimaryKey(string name)
@@ -297,9 +297,9 @@ namespace DatabaseSchema
 			public class ShowMaxColumn : ExtendedColumn
 			{
 				private static readonly SqlType _SqlType = SqlType.Boolean;
-				private static readonly bool _PrimaryKey = (bool)false;
+				private static readonly bool _PrimaryKey = false;
 				private static readonly string _ForeignTableName = null;
-				private static readonly bool _Required = (bool)true;
+				private static readonly bool _Required = true;
 				private const string _ColumnName = @"ShowMax";
 	
 				private static bool IsThisPrimaryKey(string name)
@@ -327,9 +327,9 @@ namespace DatabaseSchema
 			public class GraphModeColumn : ExtendedColumn
 			{
 				private static readonly SqlType _SqlType = SqlType.VarChar.ChangeSize(50);
-				private static readonly bool _PrimaryKey = (bool)false;
+				private static readonly bool _PrimaryKey = false;
 				private static readonly string _ForeignTableName = null;
-				private static readonly bool _Required = (bool)true;
+				private static readonly bool _Required = true;
 				private const string _ColumnName = @"GraphMode";
 	
 				private static bool IsThisPrimaryKey(string name)
@@ -357,9 +357,9 @@ namespace DatabaseSchema
 			public class ShowColumn : ExtendedColumn
 			{
 				private static readonly SqlType _SqlType = SqlType.VarChar.ChangeSize(50);
-				private static readonly bool _PrimaryKey = (bool)false;
+				private static readonly bool _PrimaryKey = false;
 				private static readonly string _ForeignTableName = null;
-				private static readonly bool _Required = (bool)true;
+				private static readonly bool _Required = true;
 				private const string _ColumnName = @"Show";
 	
 				private static bool IsThisPrimaryKey(string name)
@@ -387,9 +387,9 @@ namespace DatabaseSchema
 			public class GarantieColumn : ExtendedColumn
 			{
 				private static readonly SqlType _SqlType = SqlType.Real;
-				private static readonly bool _PrimaryKey = (bool)false;
+				private static readonly bool _PrimaryKey = false;
 				private static readonly string _ForeignTableName = null;
-				private static readonly bool _Required = (bool)false;
+				private static readonly bool _Required = false;
 				private const string _ColumnName = @"Garantie";
 	
 				private static bool IsThisPrimaryKey(string name)
@@ -417,9 +417,9 @@ namespace DatabaseSchema
 			public class SchalingColumn : ExtendedColumn
 			{
 				private static readonly SqlType _SqlType = SqlType.Real;
-				private static readonly bool _PrimaryKey = (bool)false;
+				private static readonly bool _PrimaryKey = false;
 				private static readonly string _ForeignTableName = null;
-				private static readonly bool _Required = (bool)true;
+				private static readonly bool _Required = true;
 				private const string _ColumnName = @"Schaling";
 	
 				private static bool IsThisPrimaryKey(string name)
@@ -451,9 +451,9 @@ namespace DatabaseSchema
 				/// Of these, only Unit is optional.
 				/// </summary>
 				private static readonly SqlType _SqlType = SqlType.VarChar.ChangeSize(50);
-				private static readonly bool _PrimaryKey = (bool)false;
+				private static readonly bool _PrimaryKey = false;
 				private static readonly string _ForeignTableName = null;
-				private static readonly bool _Required = (bool)true;
+				private static readonly bool _Required = true;
 				private const string _ColumnName = @"Device";
 	
 				private static bool IsThisPrimaryKey(string name)
@@ -481,9 +481,9 @@ namespace DatabaseSchema
 			public class UnitColumn : ExtendedColumn
 			{
 				private static readonly SqlType _SqlType = SqlType.VarChar.ChangeSize(50);
-				private static readonly bool _PrimaryKey = (bool)false;
+				private static readonly bool _PrimaryKey = false;
 				private static readonly string _ForeignTableName = null;
-				private static readonly bool _Required = (bool)false;
+				private static readonly bool _Required = false;
 				private const string _ColumnName = @"Unit";
 	
 				private static bool IsThisPrimaryKey(string name)
@@ -511,9 +511,9 @@ namespace DatabaseSchema
 			public class QueriedFromColumn : ExtendedColumn
 			{
 				private static readonly SqlType _SqlType = SqlType.VarChar.ChangeSize(50);
-				private static readonly bool _PrimaryKey = (bool)false;
+				private static readonly bool _PrimaryKey = false;
 				private static readonly string _ForeignTableName = null;
-				private static readonly bool _Required = (bool)true;
+				private static readonly bool _Required = true;
 				private const string _ColumnName = @"QueriedFrom";
 	
 				private static bool IsThisPrimaryKey(string name)
@@ -541,9 +541,9 @@ namespace DatabaseSchema
 			public class StatusUpdateDelayColumn : ExtendedColumn
 			{
 				private static readonly SqlType _SqlType = SqlType.Int;
-				private static readonly bool _PrimaryKey = (bool)false;
+				private static readonly bool _PrimaryKey = false;
 				private static readonly string _ForeignTableName = null;
-				private static readonly bool _Required = (bool)false;
+				private static readonly bool _Required = false;
 				private const string _ColumnName = @"StatusUpdateDelay";
 	
 				private static bool IsThisPrimaryKey(string name)

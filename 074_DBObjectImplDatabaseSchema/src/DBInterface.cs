@@ -790,7 +790,7 @@ namespace DBObject.Impl_DatabaseSchema
             if((node.Warning == null))
                 return null;
             else
-                return ((System.Nullable<System.Single> )node.Warning).Value;
+                return node.Warning.Value;
         }
         
         /// <summary>
@@ -801,7 +801,7 @@ namespace DBObject.Impl_DatabaseSchema
         {
             Impl_DatabaseSchema.ST_HardwareNodes node = ((Impl_DatabaseSchema.ST_HardwareNodes)(target));
             if((value == null))
-                node.Warning = ((Nullable<System.Single>)(null));
+                node.Warning = null;
             else
                 node.Warning = ((System.Nullable<System.Single> )value);
         }
@@ -837,7 +837,7 @@ namespace DBObject.Impl_DatabaseSchema
             if((node.Critical == null))
                 return null;
             else
-                return ((System.Nullable<System.Single> )node.Critical).Value;
+                return node.Critical.Value;
         }
         
         /// <summary>
@@ -847,7 +847,7 @@ namespace DBObject.Impl_DatabaseSchema
         {
             Impl_DatabaseSchema.ST_HardwareNodes node = ((Impl_DatabaseSchema.ST_HardwareNodes)(target));
             if((value == null))
-                node.Critical = ((Nullable<System.Single>)(null));
+                node.Critical = null;
             else
                 node.Critical = ((System.Nullable<System.Single> )value);
         }
@@ -883,7 +883,7 @@ namespace DBObject.Impl_DatabaseSchema
             if((node.LowerWarning == null))
                 return null;
             else
-                return ((System.Nullable<System.Single> )node.LowerWarning).Value;
+                return node.LowerWarning.Value;
         }
         
         /// <summary>
@@ -893,7 +893,7 @@ namespace DBObject.Impl_DatabaseSchema
         {
             Impl_DatabaseSchema.ST_HardwareNodes node = ((Impl_DatabaseSchema.ST_HardwareNodes)(target));
             if((value == null))
-                node.LowerWarning = ((Nullable<System.Single>)(null));
+                node.LowerWarning = null;
             else
                 node.LowerWarning = ((System.Nullable<System.Single> )value);
         }
@@ -929,7 +929,7 @@ namespace DBObject.Impl_DatabaseSchema
             if((node.LowerCritical == null))
                 return null;
             else
-                return ((System.Nullable<System.Single> )node.LowerCritical).Value;
+                return node.LowerCritical.Value;
         }
         
         /// <summary>
@@ -939,7 +939,7 @@ namespace DBObject.Impl_DatabaseSchema
         {
             Impl_DatabaseSchema.ST_HardwareNodes node = ((Impl_DatabaseSchema.ST_HardwareNodes)(target));
             if((value == null))
-                node.LowerCritical = ((Nullable<System.Single>)(null));
+                node.LowerCritical = null;
             else
                 node.LowerCritical = ((System.Nullable<System.Single> )value);
         }
@@ -983,7 +983,7 @@ namespace DBObject.Impl_DatabaseSchema
             if((node.StatusUpdateDelay == null))
                 return null;
             else
-                return ((System.Nullable<System.Int32> )node.StatusUpdateDelay).Value;
+                return node.StatusUpdateDelay.Value;
         }
         
         /// <summary>
@@ -994,7 +994,7 @@ namespace DBObject.Impl_DatabaseSchema
         {
             Impl_DatabaseSchema.ST_HardwareNodes node = ((Impl_DatabaseSchema.ST_HardwareNodes)(target));
             if((value == null))
-                node.StatusUpdateDelay = ((Nullable<System.Int32>)(null));
+                node.StatusUpdateDelay = null;
             else
                 node.StatusUpdateDelay = ((System.Nullable<System.Int32> )value);
         }

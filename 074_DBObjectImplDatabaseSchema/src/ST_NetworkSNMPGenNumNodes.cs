@@ -61,7 +61,7 @@ namespace DBObject.Impl_DatabaseSchema {
 		/// </summary>
 		public void FromReader ( object target, IDataReader reader, int index ) {
 			ST_NetworkSNMPGenNumNodes row = ( ST_NetworkSNMPGenNumNodes ) target;
-			var value = reader.IsDBNull ( index ) ? (string) null : reader.GetString ( index );
+			var value = reader.IsDBNull ( index ) ? null : reader.GetString ( index );
 			row._DBField_Units = value;
 		}
 

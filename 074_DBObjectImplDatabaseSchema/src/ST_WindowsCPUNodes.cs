@@ -370,7 +370,7 @@ namespace DBObject.Impl_DatabaseSchema
 			var casted = (global::DBObject.Impl_DatabaseSchema.ST_WindowsCPUNodes)target;
 			
 			// A missing number is returned as a plain null, not as a boxed empty nullable.
-			if (!casted.CPUNumber.HasValue) return (object)null;
+			if (!casted.CPUNumber.HasValue) return null;
 			
 			return (object)casted.CPUNumber.Value;
 		}
@@ -419,7 +419,7 @@ namespace DBObject.Impl_DatabaseSchema
 		{
 			var casted = (global::DBObject.Impl_DatabaseSchema.ST_WindowsCPUNodes)target;
 			
-			if (!casted.Warning.HasValue) return (object)null;
+			if (!casted.Warning.HasValue) return null;
 			
 			return casted.Warning.Value;
 		}
@@ -466,7 +466,7 @@ namespace DBObject.Impl_DatabaseSchema
 		{
 			var casted = (global::DBObject.Impl_DatabaseSchema.ST_WindowsCPUNodes)target;
 			
-			if (!casted.Critical.HasValue) return (object)null;
+			if (!casted.Critical.HasValue) return null;
 			
 			return casted.Critical.Value;
 		}
@@ -513,7 +513,7 @@ namespace DBObject.Impl_DatabaseSchema
 		{
 			var casted = (global::DBObject.Impl_DatabaseSchema.ST_WindowsCPUNodes)target;
 			
-			if (!casted.StatusUpdateDelay.HasValue) return (object)null;
+			if (!casted.StatusUpdateDelay.HasValue) return null;
 			
 			return (object)casted.StatusUpdateDelay.Value;
 		}
