@@ -61,7 +61,7 @@ namespace Algebra.Matrix
 				if (pc == null)
 				{
 					/// Null compares greater than an item
-					double zero = (double)0.0;
+					double zero = 0.0;
 					return CompareEigenValue.CompareTo(zero);
 				}
 
