@@ -246,13 +246,13 @@ namespace ObmeLix.CommunicationFoundation.Impl
 
             UTCOffset = LocalUTCOffset;
 
-            Thread thread1 = new Thread(syncWorker.DoWork);
-            thread1.Start();
+            Thread workerThread = new Thread(syncWorker.DoWork);
+            workerThread.Start();
 
             do
             {
 
-            } while (thread1.IsAlive == false);
+            } while (workerThread.IsAlive == false);
             return 0;
         }
 

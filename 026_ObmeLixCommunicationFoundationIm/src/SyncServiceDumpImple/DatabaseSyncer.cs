@@ -405,7 +405,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.SyncServiceDumpImple
                     using( MemoryStream ms = new MemoryStream() )
                     {
                         GZipStream sourceZip = new GZipStream( ms, System.IO.Compression.CompressionMode.Compress, true );
-                        StreamWriter sw2 = new StreamWriter( sourceZip );
+                        StreamWriter zipWriter = new StreamWriter( sourceZip );
                         connection.Open();
                         SqlCommand comm = new SqlCommand( sql, connection );
                         comm.CommandTimeout = _timeout;
@@ -431,14 +431,14 @@ namespace ObmeLix.CommunicationFoundation.Impl.SyncServiceDumpImple
                             r.ID = long.Parse( row["TransactionID"].ToString() );
                             r.Type = (ChangeActionType)Enum.Parse( typeof( ChangeActionType ), row["Operation"].ToString() );
                             r.TableName = row["TableName"].ToString();
-                            sw2.WriteLine( Serializer.SerializerChangeRecordToXML( r, ServerTimeOffset ) );
+                            zipWriter.WriteLine( Serializer.SerializerChangeRecordToXML( r, ServerTimeOffset ) );
                         }
 
                         sw.Stop();
 
                         ASTrace.TraceInformation( "BCPEx", "SerializeToStreamWriter last for {1} seconds - '{0}'", sql, sw.ElapsedMilliseconds / 1000 );
 
-                        sw2.Flush();
+                        zipWriter.Flush();
                         sourceZip.Flush();
                         sourceZip.Close();
                         ms.Flush();

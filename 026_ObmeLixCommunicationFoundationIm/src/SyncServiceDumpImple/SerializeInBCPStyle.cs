@@ -193,12 +193,12 @@ namespace ObmeLix.CommunicationFoundation.Impl.SyncServiceDumpImple
             }
             if (data is decimal)
             {
-                MemoryStream hms = new System.IO.MemoryStream();
-                BinaryWriter hbw = new System.IO.BinaryWriter(hms);
-                hbw.Write((decimal)data);
+                MemoryStream decimalStream = new System.IO.MemoryStream();
+                BinaryWriter decimalWriter = new System.IO.BinaryWriter(decimalStream);
+                decimalWriter.Write((decimal)data);
                 // ToArray returns only the 16 bytes written for the decimal.
-                hbw.Flush();
-                return hms.ToArray();
+                decimalWriter.Flush();
+                return decimalStream.ToArray();
             }
 
             return null;
