@@ -297,19 +297,19 @@ namespace ObmeLix.CentralDashboard.CentralManager.Utilities
             /// Pellarar主目录
             // Default null under Mono only: Mono answers the default value, not null, for a key that is missing.
             object none = Type.GetType("Mono.Runtime") == null ? "" : null;
-            object tmp = Microsoft.Win32.Registry.GetValue("HKEY_LOCAL_MACHINE\\SOFTWARE\\EvbeRex\\ALROREN PellaRa Backup\\Base\\Path", "HOME", none);
+            object registryValue = Microsoft.Win32.Registry.GetValue("HKEY_LOCAL_MACHINE\\SOFTWARE\\EvbeRex\\ALROREN PellaRa Backup\\Base\\Path", "HOME", none);
             // Registry.GetValue returns null when the key is absent, but the "" default when only
             // the value is absent, so an empty HOME passes this check.
-            if (tmp == null)
+            if (registryValue == null)
             {
-                tmp = Microsoft.Win32.Registry.GetValue("HKEY_LOCAL_MACHINE\\SOFTWARE\\Wow6432Node\\EvbeRex\\ALROREN PellaRa Backup\\Base\\Path", "HOME", none);
-                if (tmp == null)
+                registryValue = Microsoft.Win32.Registry.GetValue("HKEY_LOCAL_MACHINE\\SOFTWARE\\Wow6432Node\\EvbeRex\\ALROREN PellaRa Backup\\Base\\Path", "HOME", none);
+                if (registryValue == null)
                 {
                     return null;
                 }
             }
             /// 获取Pellara主目录
-            info.HomePath = tmp.ToString();
+            info.HomePath = registryValue.ToString();
 
             //////////获取是否主域///////////
             IntPtr handle = LoadLibraryEx(info.HomePath + "\\ascore.dll", IntPtr.Zero, 8u);
@@ -368,15 +368,15 @@ namespace ObmeLix.CentralDashboard.CentralManager.Utilities
             info.m_MinnerVersion = vs.dwFileVersionMSLow;
 
             //////////////////////////////////
-            tmp = Microsoft.Win32.Registry.GetValue("HKEY_LOCAL_MACHINE\\SOFTWARE\\EvbeRex\\ALROREN PellaRa Backup\\Base\\Database", "DatabaseType", "");
-            if (tmp == null)
+            registryValue = Microsoft.Win32.Registry.GetValue("HKEY_LOCAL_MACHINE\\SOFTWARE\\EvbeRex\\ALROREN PellaRa Backup\\Base\\Database", "DatabaseType", "");
+            if (registryValue == null)
             {
                 return null;
             }
             int iTmp;
             try
             {
-                iTmp = int.Parse(tmp.ToString());
+                iTmp = int.Parse(registryValue.ToString());
             }
             catch (Exception)
             {
@@ -397,58 +397,58 @@ namespace ObmeLix.CentralDashboard.CentralManager.Utilities
                 return null;
             }
             ////////其它需要的信息
-            string this_;
+            string wow64OdbcKey;
             object result = null;
-            string Key;
+            string odbcKey;
             if (info.m_DatabaseType == ASDB.ServerType.SQLServer)
             {
-                Key = "HKEY_LOCAL_MACHINE\\SOFTWARE\\ODBC\\ODBC.INI\\ASNT";
-                this_ = "HKEY_LOCAL_MACHINE\\SOFTWARE\\Wow6432Node\\ODBC\\ODBC.INI\\ASNT";
+                odbcKey = "HKEY_LOCAL_MACHINE\\SOFTWARE\\ODBC\\ODBC.INI\\ASNT";
+                wow64OdbcKey = "HKEY_LOCAL_MACHINE\\SOFTWARE\\Wow6432Node\\ODBC\\ODBC.INI\\ASNT";
                 result = "ASNT";
             }
             else
             {
-                Key = "HKEY_LOCAL_MACHINE\\SOFTWARE\\ODBC\\ODBC.INI\\ASNT_EXP";
-                this_ = "HKEY_LOCAL_MACHINE\\SOFTWARE\\Wow6432Node\\ODBC\\ODBC.INI\\ASNT_EXP";
+                odbcKey = "HKEY_LOCAL_MACHINE\\SOFTWARE\\ODBC\\ODBC.INI\\ASNT_EXP";
+                wow64OdbcKey = "HKEY_LOCAL_MACHINE\\SOFTWARE\\Wow6432Node\\ODBC\\ODBC.INI\\ASNT_EXP";
                 result = "ASNT_EXP";
             }
-            tmp = Microsoft.Win32.Registry.GetValue(this_, "Server", "");
-            if (tmp == null)
+            registryValue = Microsoft.Win32.Registry.GetValue(wow64OdbcKey, "Server", "");
+            if (registryValue == null)
             {
-                tmp = Microsoft.Win32.Registry.GetValue(Key, "Server", "");
+                registryValue = Microsoft.Win32.Registry.GetValue(odbcKey, "Server", "");
             }
-            if (tmp == null)
-            {
-                return null;
-            }
-            info.m_DBInstanceName = tmp.ToString();
-            tmp = Microsoft.Win32.Registry.GetValue(this_, "Database", "");
-            if (tmp == null)
-            {
-                tmp = Microsoft.Win32.Registry.GetValue(Key, "Database", "");
-            }
-            if (tmp == null)
+            if (registryValue == null)
             {
                 return null;
             }
-            info.m_DBName = tmp.ToString();
+            info.m_DBInstanceName = registryValue.ToString();
+            registryValue = Microsoft.Win32.Registry.GetValue(wow64OdbcKey, "Database", "");
+            if (registryValue == null)
+            {
+                registryValue = Microsoft.Win32.Registry.GetValue(odbcKey, "Database", "");
+            }
+            if (registryValue == null)
+            {
+                return null;
+            }
+            info.m_DBName = registryValue.ToString();
 
-            tmp = Microsoft.Win32.Registry.GetValue(this_, "Driver", "");
-            if (tmp == null)
+            registryValue = Microsoft.Win32.Registry.GetValue(wow64OdbcKey, "Driver", "");
+            if (registryValue == null)
             {
-                tmp = Microsoft.Win32.Registry.GetValue(Key, "Driver", "");
+                registryValue = Microsoft.Win32.Registry.GetValue(odbcKey, "Driver", "");
             }
-            if (tmp == null)
+            if (registryValue == null)
             {
                 return null;
             }
-            info.m_DBDriver = tmp.ToString();
+            info.m_DBDriver = registryValue.ToString();
 
             object value = null;
-            value = Microsoft.Win32.Registry.GetValue(this_, "Trusted_Connection", "");
+            value = Microsoft.Win32.Registry.GetValue(wow64OdbcKey, "Trusted_Connection", "");
             if (value == null)
             {
-                value = Microsoft.Win32.Registry.GetValue(Key, "Trusted_Connection", "");
+                value = Microsoft.Win32.Registry.GetValue(odbcKey, "Trusted_Connection", "");
             }
             // Anything other than a case-insensitive "YES", including a missing value, means SQL
             // Server authentication.
@@ -565,11 +565,11 @@ namespace ObmeLix.CentralDashboard.CentralManager.Utilities
             // sources; instance HomePath must already be set because the account lookup loads
             // cstool.dll from it.
             ODBCInfo info = new ODBCInfo();
-            object hr = Microsoft.Win32.Registry.GetValue("HKEY_LOCAL_MACHINE\\SOFTWARE\\EvbeRex\\ALROREN PellaRa Backup\\Base\\OldDatabase", "DatabaseType", "");
-            if (hr == null)
+            object registryValue = Microsoft.Win32.Registry.GetValue("HKEY_LOCAL_MACHINE\\SOFTWARE\\EvbeRex\\ALROREN PellaRa Backup\\Base\\OldDatabase", "DatabaseType", "");
+            if (registryValue == null)
             {
-                hr = Microsoft.Win32.Registry.GetValue("HKEY_LOCAL_MACHINE\\SOFTWARE\\Wow6432Node\\EvbeRex\\ALROREN PellaRa Backup\\Base\\OldDatabase", "DatabaseType", "");
-                if (hr == null)
+                registryValue = Microsoft.Win32.Registry.GetValue("HKEY_LOCAL_MACHINE\\SOFTWARE\\Wow6432Node\\EvbeRex\\ALROREN PellaRa Backup\\Base\\OldDatabase", "DatabaseType", "");
+                if (registryValue == null)
                 {
                     return null;
                 }
@@ -577,7 +577,7 @@ namespace ObmeLix.CentralDashboard.CentralManager.Utilities
             int iTmp;
             try
             {
-                iTmp = int.Parse(hr.ToString());
+                iTmp = int.Parse(registryValue.ToString());
             }
             catch (Exception)
             {
@@ -596,32 +596,32 @@ namespace ObmeLix.CentralDashboard.CentralManager.Utilities
                 return null;
             }
             ////////其它需要的信息
-            string this_;
+            string wow64OdbcKey;
             string odbcVal = string.Empty;
-            string key1;
+            string odbcKey;
             if (info.DatabaseType == ASDB.ServerType.SQLServer)
             {
-                key1 = "HKEY_LOCAL_MACHINE\\SOFTWARE\\ODBC\\ODBC.INI\\ASNT_OLD";
-                this_ = "HKEY_LOCAL_MACHINE\\SOFTWARE\\Wow6432Node\\ODBC\\ODBC.INI\\ASNT_OLD";
+                odbcKey = "HKEY_LOCAL_MACHINE\\SOFTWARE\\ODBC\\ODBC.INI\\ASNT_OLD";
+                wow64OdbcKey = "HKEY_LOCAL_MACHINE\\SOFTWARE\\Wow6432Node\\ODBC\\ODBC.INI\\ASNT_OLD";
                 odbcVal = "ASNT_OLD";
             }
             else
             {
-                key1 = "HKEY_LOCAL_MACHINE\\SOFTWARE\\ODBC\\ODBC.INI\\ASNT_EXP_OLD";
-                this_ = "HKEY_LOCAL_MACHINE\\SOFTWARE\\Wow6432Node\\ODBC\\ODBC.INI\\ASNT_EXP_OLD";
+                odbcKey = "HKEY_LOCAL_MACHINE\\SOFTWARE\\ODBC\\ODBC.INI\\ASNT_EXP_OLD";
+                wow64OdbcKey = "HKEY_LOCAL_MACHINE\\SOFTWARE\\Wow6432Node\\ODBC\\ODBC.INI\\ASNT_EXP_OLD";
                 odbcVal = "ASNT_EXP_OLD";
             }
             info.Name = odbcVal;
-            hr = Microsoft.Win32.Registry.GetValue(this_, "Server", "");
-            if (hr == null)
+            registryValue = Microsoft.Win32.Registry.GetValue(wow64OdbcKey, "Server", "");
+            if (registryValue == null)
             {
-                hr = Microsoft.Win32.Registry.GetValue(key1, "Server", "");
+                registryValue = Microsoft.Win32.Registry.GetValue(odbcKey, "Server", "");
             }
-            if (hr == null)
+            if (registryValue == null)
             {
                 return null;
             }
-            info.DBInstanceName = hr.ToString();
+            info.DBInstanceName = registryValue.ToString();
 
             CSI_ACCOUNTA outAcount = new CSI_ACCOUNTA();
             // The account is read and decrypted before the driver, so a failed decryption returns
@@ -636,22 +636,22 @@ namespace ObmeLix.CentralDashboard.CentralManager.Utilities
 
             info.DBPassword = outAcount.pw;
 
-            hr = Microsoft.Win32.Registry.GetValue(this_, "Driver", "");
-            if (hr == null)
+            registryValue = Microsoft.Win32.Registry.GetValue(wow64OdbcKey, "Driver", "");
+            if (registryValue == null)
             {
-                hr = Microsoft.Win32.Registry.GetValue(key1, "Driver", "");
+                registryValue = Microsoft.Win32.Registry.GetValue(odbcKey, "Driver", "");
             }
-            if (hr == null)
+            if (registryValue == null)
             {
                 return null;
             }
 
-            info.DBDriver = hr.ToString();
+            info.DBDriver = registryValue.ToString();
             object value = null;
-            value = Microsoft.Win32.Registry.GetValue(this_, "Trusted_Connection", "");
+            value = Microsoft.Win32.Registry.GetValue(wow64OdbcKey, "Trusted_Connection", "");
             if (value == null)
             {
-                value = Microsoft.Win32.Registry.GetValue(key1, "Trusted_Connection", "");
+                value = Microsoft.Win32.Registry.GetValue(odbcKey, "Trusted_Connection", "");
             }
             if (value != null && value.ToString().ToUpper() == "YES")
             {
