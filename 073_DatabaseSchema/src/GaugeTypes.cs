@@ -101,9 +101,7 @@ true
 
 			// Deserializes on every read, so each get returns a new instance and changes to it are
 			// not written back unless it is assigned again.
-			object temp = XmlBuilder.BuildFromXmlString(typeof(GaugeProperties), this.GaugeProperties);
-
-			return (GaugeProperties)temp;
+			return (GaugeProperties)XmlBuilder.BuildFromXmlString(typeof(GaugeProperties), this.GaugeProperties);
 		}
 		set
 		{
