@@ -154,7 +154,7 @@ namespace Alvovio.GIR.UIControl
             // Width is the left cap plus the measured text plus the right cap. The button only
             // grows, never shrinks. Images are loaded in OnCreateControl, so a text change before
             // then is not measured.
-            int width = (int)imgLeft.Width + (int)sizeText.Width + (int)imgRight.Width;
+            int width = imgLeft.Width + (int)sizeText.Width + imgRight.Width;
             if( width > Width )
                 Width = width;
             g.Dispose();

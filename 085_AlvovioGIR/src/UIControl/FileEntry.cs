@@ -203,7 +203,7 @@ namespace Alvovio.GIR.UIControl
     {
       DataGridViewColumn dataGridViewColumn = dataGridView.Columns["Filename"];
       int requiredWidth = dataGridViewColumn.Width;
-      Image image = (Image)new Bitmap(dataGridViewColumn.Width, 20);
+      Image image = new Bitmap(dataGridViewColumn.Width, 20);
       Graphics graphics = Graphics.FromImage(image);
       graphics.TextRenderingHint = System.Drawing.Text.TextRenderingHint.SingleBitPerPixelGridFit;
       // Version rows are indented: radio at x=30, file icon at 50, text at 70. File rows use tree
@@ -237,7 +237,7 @@ namespace Alvovio.GIR.UIControl
           }
         }
         Icon icon = SysImageList.Instance.ImgList.Icon(SysImageList.Instance.ImgList.IconIndex(Path.GetFileName(this.Name)));
-        if (icon != (Icon)null)
+        if (icon != null)
           graphics.DrawIcon(icon, new Rectangle(50, 1, 16, 16));
         if (isSelected)
         {
@@ -245,7 +245,7 @@ namespace Alvovio.GIR.UIControl
           // 150-pixel name gives 223.
           requiredWidth = (int)graphics.MeasureString(this.Name, dataGridView.Font).Width + 73;
           graphics.DrawString(this.FormatTextString(graphics, dataGridView.Font, this.Name, dataGridViewColumn.Width, 70), dataGridView.Font
-                  ,new SolidBrush(dataGridView.DefaultCellStyle.SelectionForeColor),(float)70f, (float)3f);
+                  ,new SolidBrush(dataGridView.DefaultCellStyle.SelectionForeColor),70f, 3f);
         }
         else
         {
@@ -285,7 +285,7 @@ namespace Alvovio.GIR.UIControl
             break;
         }
         Icon icon = SysImageList.Instance.ImgList.Icon(SysImageList.Instance.ImgList.IconIndex(Path.GetFileName(this.Name)));
-        if (icon != (Icon)null)
+        if (icon != null)
           graphics.DrawIcon(icon, new Rectangle(40, 1, 16, 16));
         if (isSelected)
         {
@@ -303,7 +303,7 @@ namespace Alvovio.GIR.UIControl
       // truncated drawing is copied in, so the extra area stays blank.
       if (requiredWidth > dataGridViewColumn.Width)
       {
-        Image widenedImage = (Image)new Bitmap(requiredWidth, image.Height);
+        Image widenedImage = new Bitmap(requiredWidth, image.Height);
         System.Drawing.Graphics widenedGraphics = System.Drawing.Graphics.FromImage(widenedImage);
         widenedGraphics.DrawImage(image, new Point(0, 0));
         return widenedImage;
