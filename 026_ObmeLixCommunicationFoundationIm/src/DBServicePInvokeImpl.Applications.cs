@@ -350,7 +350,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
                     NodeAppInfo m_Node = nodesWithApps[i];
                     if (m_Node.Agent != null)
                     {
-                        PullAgentBackupInfo m_Agent = FindPullAgnet(pullAgents, m_Node.NodeName, m_Node.Agent.Agents);
+                        PullAgentBackupInfo m_Agent = FindPullAgent(pullAgents, m_Node.NodeName, m_Node.Agent.Agents);
                         if (m_Agent != null)
                         {
                             DateTime lastBackupTime = m_Node.LastSuccessfulBackup;
@@ -435,7 +435,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
         /// <param name="nodeName">node name</param>
         /// <param name="agent">agent type</param>
         /// <returns>pull agent info</returns>
-        private PullAgentBackupInfo FindPullAgnet(IList<PullAgentBackupInfo> pullAgents, string nodeName, AgentType agent)
+        private PullAgentBackupInfo FindPullAgent(IList<PullAgentBackupInfo> pullAgents, string nodeName, AgentType agent)
         {
             if (pullAgents == null || pullAgents.Count == 0)
             {

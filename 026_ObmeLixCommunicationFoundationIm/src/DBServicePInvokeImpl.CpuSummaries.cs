@@ -265,7 +265,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
 
                     // Names are normalized before insertion, so two spellings that normalize to
                     // the same name count as one node.
-                    nodeName = RemoveBacklash(nodeName);
+                    nodeName = RemoveBackslash(nodeName);
                     if (!dict[key].Contains(nodeName))
                     {
                         dict[key].Add(nodeName);

@@ -725,7 +725,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
         /// Trims backslashes from both ends, then keeps the text before the first inner backslash.
         /// For example, "\\host\share" becomes "host". Null or empty input is returned unchanged.
         /// </summary>
-        private static string RemoveBacklash(string nodeName)
+        private static string RemoveBackslash(string nodeName)
         {
             if (String.IsNullOrEmpty(nodeName))
             {
@@ -788,19 +788,19 @@ namespace ObmeLix.CommunicationFoundation.Impl
                     if (prop != null)
                     {
                         string name = prop.GetValue(objectList[i], null) as string;
-                        string removeBacklashName = RemoveBacklash(name);
-                        if (name != removeBacklashName)
+                        string removeBackslashName = RemoveBackslash(name);
+                        if (name != removeBackslashName)
                         {
                             // A rename does not add the short name to nodeSet. Two backslash
                             // variants of the same host can therefore both stay and both be
                             // renamed.
-                            if (nodeSet.Contains(removeBacklashName) || String.IsNullOrEmpty(removeBacklashName)) //has no name
+                            if (nodeSet.Contains(removeBackslashName) || String.IsNullOrEmpty(removeBackslashName)) //has no name
                             {
                                 toRemove.Add(objectList[i]);
                             }
                             else
                             {
-                                prop.SetValue(objectList[i], removeBacklashName, null);
+                                prop.SetValue(objectList[i], removeBackslashName, null);
                             }
                         }
                     }

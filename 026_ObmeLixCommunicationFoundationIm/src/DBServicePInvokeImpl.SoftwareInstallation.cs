@@ -712,7 +712,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
                         // they stay default(DateTime).
                         if (appInfo.Agent != null)
                         {
-                            PullAgentBackupInfo hostBackupInfo = FindPullAgnet(pullAgentInfos, appInfo.NodeName, appInfo.Agent.Agents);
+                            PullAgentBackupInfo hostBackupInfo = FindPullAgent(pullAgentInfos, appInfo.NodeName, appInfo.Agent.Agents);
                             if (hostBackupInfo != null)
                             {
                                 if ((appInfo.LastSuccessfulBackup == emptyDate || appInfo.LastSuccessfulBackup < hostBackupInfo.LastSuccBackupTime))
