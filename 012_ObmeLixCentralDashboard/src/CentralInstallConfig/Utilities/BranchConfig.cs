@@ -191,87 +191,87 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities
             XmlDocument doc = new XmlDocument ();
 
             XmlElement root = doc.CreateElement ( "Configuration" );
-            XmlElement one = null;
-            XmlElement two = null;
+            XmlElement section = null;
+            XmlElement entry = null;
 
-            one = doc.CreateElement ( "ASDB" );
-            root.AppendChild ( one );
+            section = doc.CreateElement ( "ASDB" );
+            root.AppendChild ( section );
 
-            two = doc.CreateElement ( "Timeout" );
-            two.InnerText = ASDB.Timeout;
-            one.AppendChild ( two );
+            entry = doc.CreateElement ( "Timeout" );
+            entry.InnerText = ASDB.Timeout;
+            section.AppendChild ( entry );
 
-            one = doc.CreateElement ( "BranchSite" );
-            root.AppendChild ( one );
+            section = doc.CreateElement ( "BranchSite" );
+            root.AppendChild ( section );
 
-            two = doc.CreateElement ( "BranchOfficeID" );
-            two.InnerText = Branch.BranchOfficeID;
-            one.AppendChild ( two );
+            entry = doc.CreateElement ( "BranchOfficeID" );
+            entry.InnerText = Branch.BranchOfficeID;
+            section.AppendChild ( entry );
 
-            two = doc.CreateElement ( "Comments" );
-            two.InnerText = Branch.Comments;
-            one.AppendChild ( two );
+            entry = doc.CreateElement ( "Comments" );
+            entry.InnerText = Branch.Comments;
+            section.AppendChild ( entry );
 
-            two = doc.CreateElement ( "Contact" );
-            two.InnerText = Branch.Contact;
-            one.AppendChild ( two );
+            entry = doc.CreateElement ( "Contact" );
+            entry.InnerText = Branch.Contact;
+            section.AppendChild ( entry );
 
-            two = doc.CreateElement ( "Email" );
-            two.InnerText = Branch.Email;
-            one.AppendChild ( two );
+            entry = doc.CreateElement ( "Email" );
+            entry.InnerText = Branch.Email;
+            section.AppendChild ( entry );
 
-            two = doc.CreateElement ( "Description" );
-            two.InnerText = Branch.Description;
-            one.AppendChild ( two );
+            entry = doc.CreateElement ( "Description" );
+            entry.InnerText = Branch.Description;
+            section.AppendChild ( entry );
 
-            two = doc.CreateElement ( "Location" );
-            two.InnerText = Branch.Location;
-            one.AppendChild ( two );
+            entry = doc.CreateElement ( "Location" );
+            entry.InnerText = Branch.Location;
+            section.AppendChild ( entry );
 
             //get back bcp path,since we may need to initialize this during upgrade..
             if ( string.IsNullOrEmpty ( SqlBCPFilePath ) || !File.Exists ( SqlBCPFilePath ) ) {
                 SqlBCPFilePath = BranchCFG.TotalSynchronizer.GetBCPPath ();
             }
 
-            two = doc.CreateElement ( "SQLServerBCPFilePath" );
-            two.InnerText = SqlBCPFilePath;
-            one.AppendChild ( two );
+            entry = doc.CreateElement ( "SQLServerBCPFilePath" );
+            entry.InnerText = SqlBCPFilePath;
+            section.AppendChild ( entry );
 
-            one = doc.CreateElement ( "CentralManager" );
-            root.AppendChild ( one );
+            section = doc.CreateElement ( "CentralManager" );
+            root.AppendChild ( section );
 
-            two = doc.CreateElement ( "CentralAddress" );
-            two.InnerText = this.Central.CentralManager;
-            one.AppendChild ( two );
+            entry = doc.CreateElement ( "CentralAddress" );
+            entry.InnerText = this.Central.CentralManager;
+            section.AppendChild ( entry );
 
-            two = doc.CreateElement ( "Password" );
-            two.InnerText = Security.Encrypt ( this.Central.Password );
-            one.AppendChild ( two );
+            entry = doc.CreateElement ( "Password" );
+            entry.InnerText = Security.Encrypt ( this.Central.Password );
+            section.AppendChild ( entry );
 
-            two = doc.CreateElement ( "Port" );
-            two.InnerText = this.Central.Port;
-            one.AppendChild ( two );
+            entry = doc.CreateElement ( "Port" );
+            entry.InnerText = this.Central.Port;
+            section.AppendChild ( entry );
 
-            two = doc.CreateElement ( "Protocol" );
-            two.InnerText = this.Central.Protocol;
-            one.AppendChild ( two );
+            entry = doc.CreateElement ( "Protocol" );
+            entry.InnerText = this.Central.Protocol;
+            section.AppendChild ( entry );
 
             // Load passes this through Security.Decrypt, so it must be written encrypted here.
-            two = doc.CreateElement ( "BranchUUID" );
-            two.InnerText = Security.Encrypt ( this.Central.BranchUUID );
-            one.AppendChild ( two );
+            entry = doc.CreateElement ( "BranchUUID" );
+            entry.InnerText = Security.Encrypt ( this.Central.BranchUUID );
+            section.AppendChild ( entry );
 
-            one = doc.CreateElement ( "Migrated" );
+            section = doc.CreateElement ( "Migrated" );
             // Load treats only the exact text "1" as true.
-            one.InnerText = Migrated ? "1" : "0";
-            root.AppendChild ( one );
+            section.InnerText = Migrated ? "1" : "0";
+            root.AppendChild ( section );
 
-            one = doc.CreateElement ( "Sync" );
-            root.AppendChild ( one );
+            section = doc.CreateElement ( "Sync" );
+            root.AppendChild ( section );
 
-            two = doc.CreateElement ( "SyncFlag" );
-            two.InnerText = this.Sync.SyncFlag.ToString ();
-            one.AppendChild ( two );
+            entry = doc.CreateElement ( "SyncFlag" );
+            entry.InnerText = this.Sync.SyncFlag.ToString ();
+            section.AppendChild ( entry );
 
 
             doc.AppendChild ( root );
