@@ -42,16 +42,16 @@ namespace BranchCFG
                     string strDir = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetEntryAssembly().Location);
                     if (System.IO.File.Exists(strDir + "\\CentralInstallConfig.exe"))
                     {
-                        System.Diagnostics.ProcessStartInfo p = new System.Diagnostics.ProcessStartInfo();
-                        p.FileName = strDir + "\\CentralInstallConfig.exe";
-                        p.WorkingDirectory = strDir;
-                        p.CreateNoWindow = false;
-                        p.WindowStyle = System.Diagnostics.ProcessWindowStyle.Normal;
-                        System.Diagnostics.Process  ps2 = new System.Diagnostics.Process();
-                        ps2.StartInfo = p;
-                        ps2.Start();
-                        ps2.WaitForExit();
-                        if(ps2.ExitCode!=0)
+                        System.Diagnostics.ProcessStartInfo startInfo = new System.Diagnostics.ProcessStartInfo();
+                        startInfo.FileName = strDir + "\\CentralInstallConfig.exe";
+                        startInfo.WorkingDirectory = strDir;
+                        startInfo.CreateNoWindow = false;
+                        startInfo.WindowStyle = System.Diagnostics.ProcessWindowStyle.Normal;
+                        System.Diagnostics.Process  configTool = new System.Diagnostics.Process();
+                        configTool.StartInfo = startInfo;
+                        configTool.Start();
+                        configTool.WaitForExit();
+                        if(configTool.ExitCode!=0)
                             return;
                         configured = true;
                     }
