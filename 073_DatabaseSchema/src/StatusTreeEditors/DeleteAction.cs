@@ -39,24 +39,24 @@ namespace DatabaseSchema.StatusTreeEditors
             {
                 // Reads every link row and filters them in memory. The cost grows with the whole
                 // table, not with the number of matches.
-                List<LinkedNodes> ll = LinkedNodes.Read(trans.Connection, trans);
-                foreach (LinkedNodes l in ll)
+                List<LinkedNodes> links = LinkedNodes.Read(trans.Connection, trans);
+                foreach (LinkedNodes link in links)
                 {
-                    if (l.LinkedNode == realId)
+                    if (link.LinkedNode == realId)
                     {
                         // The linked node's own label and disabled rows go before the node itself,
                         // so no rows are left pointing at a deleted node.
-                        DeleteQuery dq1 = ST_LabelNodes.CreateDeleteQuery().AddWhere(
-                            ST_LabelNodes.DBSchema.Id, MatchType.Equals, l.Id);
-                        dq1.ExecuteNonQuery(trans);
+                        DeleteQuery labelDelete = ST_LabelNodes.CreateDeleteQuery().AddWhere(
+                            ST_LabelNodes.DBSchema.Id, MatchType.Equals, link.Id);
+                        labelDelete.ExecuteNonQuery(trans);
                         context.Changed("ST_LabelNodes");
 
-                        DeleteQuery dq3 = ST_DisabledNode.CreateDeleteQuery().AddWhere(
-                                ST_DisabledNode.DBSchema.NodeId, MatchType.Equals, l.Id);
-                        dq3.ExecuteNonQuery(trans);
+                        DeleteQuery disabledDelete = ST_DisabledNode.CreateDeleteQuery().AddWhere(
+                                ST_DisabledNode.DBSchema.NodeId, MatchType.Equals, link.Id);
+                        disabledDelete.ExecuteNonQuery(trans);
                         context.Changed("ST_DisabledNode");
 
-                        ST_Nodes.DeleteById(trans, l.Id);
+                        ST_Nodes.DeleteById(trans, link.Id);
                     }
                 }
             }
@@ -72,9 +72,9 @@ namespace DatabaseSchema.StatusTreeEditors
             dq.ExecuteNonQueryWithTransaction(context.GetConnection(), trans);
             context.Changed(LinkedNodes.DBSchema.Table.Name);
 
-            DeleteQuery dq2 = ST_Note.CreateDeleteQuery().AddWhere(
+            DeleteQuery noteDelete = ST_Note.CreateDeleteQuery().AddWhere(
                     ST_Note.DBSchema.NodeId, MatchType.Equals, realId);
-            dq2.ExecuteNonQueryWithTransaction(context.GetConnection(), trans);
+            noteDelete.ExecuteNonQueryWithTransaction(context.GetConnection(), trans);
 
             context.Changed(ST_Note.DBSchema.Table.Name);
 

@@ -98,29 +98,29 @@ namespace DatabaseSchema.Upgraders.Upgrader85
 						XmlElement extendersElement = doc.CreateElement("HypervProperties");
 						plugingFactory.AppendChild(extendersElement);
 						
-						XmlElement item2 = doc.CreateElement("item");
-						XmlElement itemname1 = doc.CreateElement("Name");
-						itemname1.InnerText = "HyperV.Warning";
-						item2.AppendChild(itemname1);
-						extendersElement.AppendChild(item2);
+						XmlElement warningItem = doc.CreateElement("item");
+						XmlElement warningName = doc.CreateElement("Name");
+						warningName.InnerText = "HyperV.Warning";
+						warningItem.AppendChild(warningName);
+						extendersElement.AppendChild(warningItem);
 
-						XmlElement item3 = doc.CreateElement("item");
-						XmlElement itemname2 = doc.CreateElement("Name");
-						itemname2.InnerText = "HyperV.Critical";
-						item3.AppendChild(itemname2);
-						extendersElement.AppendChild(item3);
+						XmlElement criticalItem = doc.CreateElement("item");
+						XmlElement criticalName = doc.CreateElement("Name");
+						criticalName.InnerText = "HyperV.Critical";
+						criticalItem.AppendChild(criticalName);
+						extendersElement.AppendChild(criticalItem);
 						
-						XmlElement item4 = doc.CreateElement("item");
-						XmlElement itemname3 = doc.CreateElement("Name");
-						itemname3.InnerText = "HyperV.LowerWarning";
-						item4.AppendChild(itemname3);
-						extendersElement.AppendChild(item4);
+						XmlElement lowerWarningItem = doc.CreateElement("item");
+						XmlElement lowerWarningName = doc.CreateElement("Name");
+						lowerWarningName.InnerText = "HyperV.LowerWarning";
+						lowerWarningItem.AppendChild(lowerWarningName);
+						extendersElement.AppendChild(lowerWarningItem);
 
-						XmlElement item5 = doc.CreateElement("item");
-						XmlElement itemname4 = doc.CreateElement("Name");
-						itemname4.InnerText = "HyperV.LowerCritical";
-						item5.AppendChild(itemname4);
-						extendersElement.AppendChild(item5);
+						XmlElement lowerCriticalItem = doc.CreateElement("item");
+						XmlElement lowerCriticalName = doc.CreateElement("Name");
+						lowerCriticalName.InnerText = "HyperV.LowerCritical";
+						lowerCriticalItem.AppendChild(lowerCriticalName);
+						extendersElement.AppendChild(lowerCriticalItem);
 						
 						doc.Save(moduleFile);
 					}
