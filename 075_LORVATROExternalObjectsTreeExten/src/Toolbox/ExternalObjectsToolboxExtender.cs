@@ -44,11 +44,11 @@ namespace EPO.ExternalObjects.TreeExtenders.Toolbox
 			public void RegisterExternalObjects(string[] externalObjects, string[] dataKeys,
 				RegisterCreatorDelegate register)
 			{
-				foreach (var eop in externalObjects)
+				foreach (var externalObject in externalObjects)
 				{
 					// Splitting with a limit of 4 keeps any further slashes inside parts[3]; an
 					// entry with fewer than four segments makes parts[2] or parts[3] throw.
-					string[] parts = eop.Split(new[] { '/' }, 4);
+					string[] parts = externalObject.Split(new[] { '/' }, 4);
 
 					if (parts[0] == (string)DefaultProperty.GetValue(snipeitProperties, "SnipeitPathRoot"))
 					{
@@ -60,11 +60,11 @@ namespace EPO.ExternalObjects.TreeExtenders.Toolbox
 						// "A1" does not pick up data keys for "A12".
 						var partDataKeys = dataKeys.Where(dk => dk.EndsWith("FromExternalObject/" + parts[2]) || dk.Contains("FromExternalObject/" + parts[2] + "/")).ToArray();
 						bool generatedTreeNode = false;
-						foreach (string pdk in partDataKeys)
+						foreach (string partDataKey in partDataKeys)
 						{
 							// A data key is read as from/settings-type/FromExternalObject/target,
 							// with the target keeping any remaining slashes.
-							string[] splitDataKeys = pdk.Split(new[] { '/' }, 4);
+							string[] splitDataKeys = partDataKey.Split(new[] { '/' }, 4);
 							if (splitDataKeys[2] == externalObjectDataKeyPartIdentifier)
 							{
 								switch (splitDataKeys[1])
