@@ -107,13 +107,13 @@ namespace ObmeLix.CommunicationFoundation.Impl
 
                 try
                 {
-                    ABTSIWrapperClass abTsiWeapper = new ABTSIWrapperClass();
-                    IABTSIWrapper tsiWraper = abTsiWeapper;
+                    ABTSIWrapperClass abTsiWrapper = new ABTSIWrapperClass();
+                    IABTSIWrapper tsiWrapper = abTsiWrapper;
                     object oResult = null;
                     UInt32 value = 0;
 
                     // Invoke the method
-                    tsiWraper.GetServerType(ref value, ref oResult);
+                    tsiWrapper.GetServerType(ref value, ref oResult);
                     type = (ABFunc_ServerType)value;
 
                     // get failed code
@@ -161,12 +161,12 @@ namespace ObmeLix.CommunicationFoundation.Impl
 
                 try
                 {
-                    ABTSIWrapperClass abTsiWeapper = new ABTSIWrapperClass();
-                    IABTSIWrapper tsiWraper = abTsiWeapper;
+                    ABTSIWrapperClass abTsiWrapper = new ABTSIWrapperClass();
+                    IABTSIWrapper tsiWrapper = abTsiWrapper;
                     object oResult = null;
 
                     // Invoke the method
-                    tsiWraper.MarkPellaraManageStatus(strEdgeServerId, strEdgeServerUserName, strEdgeServerPassword, strEdgeServerDomain, strEdgeServiceWsdl, bOverwrite, (uint)status, ref strErrormsg, ref oResult);
+                    tsiWrapper.MarkPellaraManageStatus(strEdgeServerId, strEdgeServerUserName, strEdgeServerPassword, strEdgeServerDomain, strEdgeServiceWsdl, bOverwrite, (uint)status, ref strErrormsg, ref oResult);
 
                     // get failed code
                     ABFuncUtil.SetResultCode(ref oResult, ref nResult);
@@ -208,13 +208,13 @@ namespace ObmeLix.CommunicationFoundation.Impl
 
                 try
                 {
-                    ABTSIWrapperClass abTsiWeapper = new ABTSIWrapperClass();
-                    IABTSIWrapper tsiWraper = abTsiWeapper;
+                    ABTSIWrapperClass abTsiWrapper = new ABTSIWrapperClass();
+                    IABTSIWrapper tsiWrapper = abTsiWrapper;
                     object oResult = null;
                     UInt32 value = 0;
 
                     // Invoke the method
-                    tsiWraper.GetPellaraManageStatus(strEdgeServerName, ref value, ref oResult);
+                    tsiWrapper.GetPellaraManageStatus(strEdgeServerName, ref value, ref oResult);
                     manageStatus = (ABFunc_ManageStatus)value;
 
                     // get failed code
@@ -255,13 +255,13 @@ namespace ObmeLix.CommunicationFoundation.Impl
 
                 try
                 {
-                    ABTSIWrapperClass abTsiWeapper = new ABTSIWrapperClass();
-                    IABTSIWrapper tsiWraper = abTsiWeapper;
+                    ABTSIWrapperClass abTsiWrapper = new ABTSIWrapperClass();
+                    IABTSIWrapper tsiWrapper = abTsiWrapper;
                     object oResult = null;
                     UInt32 majorversion = 0, minorversion = 0, buildnumber = 0;
 
                     // Invoke the method
-                    tsiWraper.GetPellaraVersionInfo(ref majorversion, ref minorversion, ref buildnumber, ref oResult);
+                    tsiWrapper.GetPellaraVersionInfo(ref majorversion, ref minorversion, ref buildnumber, ref oResult);
                     list.Add(majorversion.ToString());
                     list.Add(minorversion.ToString());
                     list.Add(buildnumber.ToString());
@@ -305,12 +305,12 @@ namespace ObmeLix.CommunicationFoundation.Impl
 
                 try
                 {
-                    ABTSIWrapperClass abTsiWeapper = new ABTSIWrapperClass();
-                    IABTSIWrapper tsiWraper = abTsiWeapper;
+                    ABTSIWrapperClass abTsiWrapper = new ABTSIWrapperClass();
+                    IABTSIWrapper tsiWrapper = abTsiWrapper;
                     object oResult = null;
 
                     // Invoke the method
-                    tsiWraper.IsPellaraBranch(ref bIsBranch, ref oResult);
+                    tsiWrapper.IsPellaraBranch(ref bIsBranch, ref oResult);
 
                     // get failed code
                     ABFuncUtil.SetResultCode(ref oResult, ref nResult);
@@ -350,12 +350,12 @@ namespace ObmeLix.CommunicationFoundation.Impl
 
                 try
                 {
-                    ABTSIWrapperClass abTsiWeapper = new ABTSIWrapperClass();
-                    IABTSIWrapper tsiWraper = abTsiWeapper;
+                    ABTSIWrapperClass abTsiWrapper = new ABTSIWrapperClass();
+                    IABTSIWrapper tsiWrapper = abTsiWrapper;
                     object oResult = null;
 
                     // Invoke the method
-                    tsiWraper.GetManagedEdgeServer(ref strServerName, ref oResult);
+                    tsiWrapper.GetManagedEdgeServer(ref strServerName, ref oResult);
 
                     // get failed code
                     ABFuncUtil.SetResultCode(ref oResult, ref nResult);
@@ -395,13 +395,13 @@ namespace ObmeLix.CommunicationFoundation.Impl
 
                 try
                 {
-                    ABTSIWrapperClass abTsiWeapper = new ABTSIWrapperClass();
-                    IABTSIWrapper tsiWraper = abTsiWeapper;
+                    ABTSIWrapperClass abTsiWrapper = new ABTSIWrapperClass();
+                    IABTSIWrapper tsiWrapper = abTsiWrapper;
                     object oResult = null;
                     object taperecorditems = null;
 
                     // Invoke the method
-                    tsiWraper.GetTapeRecListForRestore(ref taperecorditems, ref oResult);
+                    tsiWrapper.GetTapeRecListForRestore(ref taperecorditems, ref oResult);
 
                     FillResABFunc_TapePropertyRecList(abTapeProplst, taperecorditems);
 
@@ -445,8 +445,8 @@ namespace ObmeLix.CommunicationFoundation.Impl
 
                 try
                 {
-                    ABTSIWrapperClass abTsiWeapper = new ABTSIWrapperClass();
-                    IABTSIWrapper tsiWraper = abTsiWeapper;
+                    ABTSIWrapperClass abTsiWrapper = new ABTSIWrapperClass();
+                    IABTSIWrapper tsiWrapper = abTsiWrapper;
                     ABTAPEDATAEXClass abTapeDataEx = new ABTAPEDATAEXClass();
                     FillParmABTAPEDATAEXClass(tapeDataEx, abTapeDataEx);
 
@@ -455,7 +455,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
 
                     // Invoke the method
 
-                    tsiWraper.GetTapeSessionInfoExW(abTapeDataEx, ref VersionDataExW, ref oResult);
+                    tsiWrapper.GetTapeSessionInfoExW(abTapeDataEx, ref VersionDataExW, ref oResult);
 
                     FillResABFunc_VersionDataExW(TapeSessionInfoExW, VersionDataExW);
 
@@ -501,14 +501,14 @@ namespace ObmeLix.CommunicationFoundation.Impl
 
                 try
                 {
-                    ABTSIWrapperClass abTsiWeapper = new ABTSIWrapperClass();
-                    IABTSIWrapper tsiWraper = abTsiWeapper;
+                    ABTSIWrapperClass abTsiWrapper = new ABTSIWrapperClass();
+                    IABTSIWrapper tsiWrapper = abTsiWrapper;
 
                     object oResult = null;
                     object TapeRec = null;
 
                     // Invoke the method
-                    tsiWraper.GetTapeRecordW(strTapeName, randomID, seqnum, ref TapeRec, ref oResult);
+                    tsiWrapper.GetTapeRecordW(strTapeName, randomID, seqnum, ref TapeRec, ref oResult);
 
                     FillResABFunc_TapeRecW(TapeRecW, TapeRec);
 
@@ -1054,8 +1054,8 @@ namespace ObmeLix.CommunicationFoundation.Impl
 
                 try
                 {
-                    ABTSIWrapperClass abTsiWeapper = new ABTSIWrapperClass();
-                    IABTSIWrapper tsiWraper = abTsiWeapper;
+                    ABTSIWrapperClass abTsiWrapper = new ABTSIWrapperClass();
+                    IABTSIWrapper tsiWrapper = abTsiWrapper;
                     ABTAPEDATAEXClass abTapeDataEx = new ABTAPEDATAEXClass();
                     FillParmABTAPEDATAEXClass(tapeDataEx, abTapeDataEx);
                     object oResult = null;
@@ -1063,7 +1063,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
                     object sessionListEx2 = null;
 
                     // Invoke the method
-                    tsiWraper.GetSessionListEx2(abTapeDataEx, begin_sesstime, end_sesstime, lFlag, ref sessionListEx2, ref oResult);
+                    tsiWrapper.GetSessionListEx2(abTapeDataEx, begin_sesstime, end_sesstime, lFlag, ref sessionListEx2, ref oResult);
 
                     //fill into
                     FillResABFunc_TAPEDATAEXList(array, sessionListEx2);
@@ -1109,14 +1109,14 @@ namespace ObmeLix.CommunicationFoundation.Impl
 
                 try
                 {
-                    ABTSIWrapperClass abTsiWeapper = new ABTSIWrapperClass();
-                    IABTSIWrapper tsiWraper = abTsiWeapper;
+                    ABTSIWrapperClass abTsiWrapper = new ABTSIWrapperClass();
+                    IABTSIWrapper tsiWrapper = abTsiWrapper;
                     object oResult = null;
                     object session = null;
                     object tape = null;
 
                     // Invoke the method
-                    tsiWraper.GetSessionAndTapeRecBySesIDW(SessionID, ref session, ref tape, ref oResult);
+                    tsiWrapper.GetSessionAndTapeRecBySesIDW(SessionID, ref session, ref tape, ref oResult);
 
                     FillResABFunc_TapeRecW(tapeW, tape);
                     FillResABFunc_SessRec(sessionW, session);
@@ -1163,14 +1163,14 @@ namespace ObmeLix.CommunicationFoundation.Impl
 
                 try
                 {
-                    ABTSIWrapperClass abTsiWeapper = new ABTSIWrapperClass();
-                    IABTSIWrapper tsiWraper = abTsiWeapper;
+                    ABTSIWrapperClass abTsiWrapper = new ABTSIWrapperClass();
+                    IABTSIWrapper tsiWrapper = abTsiWrapper;
                     object oResult = null;
                     int encralgo = 0;
                     int flagex = 0;
 
                     // Invoke the method
-                    tsiWraper.GetSessFlagEx(sessid, ref flagex, ref encralgo, ref oResult);
+                    tsiWrapper.GetSessFlagEx(sessid, ref flagex, ref encralgo, ref oResult);
 
                     SessFlagEx.encralgo = encralgo;
                     SessFlagEx.flagex = flagex;
@@ -1214,8 +1214,8 @@ namespace ObmeLix.CommunicationFoundation.Impl
 
                 try
                 {
-                    ABTSIWrapperClass abTsiWeapper = new ABTSIWrapperClass();
-                    IABTSIWrapper tsiWraper = abTsiWeapper;
+                    ABTSIWrapperClass abTsiWrapper = new ABTSIWrapperClass();
+                    IABTSIWrapper tsiWrapper = abTsiWrapper;
                     ABTAPEDATAEXClass abTapeDataEx = new ABTAPEDATAEXClass();
                     FillParmABTAPEDATAEXClass(tapeDataEx, abTapeDataEx);
 
@@ -1223,7 +1223,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
                     object dataListEx = null;
 
                     // Invoke the method
-                    tsiWraper.GetDataListEx(abTapeDataEx, ref dataListEx, ref oResult);
+                    tsiWrapper.GetDataListEx(abTapeDataEx, ref dataListEx, ref oResult);
 
                     //fill into
                     FillResABFunc_TAPEDATAEXList(array, dataListEx);
@@ -1269,8 +1269,8 @@ namespace ObmeLix.CommunicationFoundation.Impl
 
                 try
                 {
-                    ABTSIWrapperClass abTsiWeapper = new ABTSIWrapperClass();
-                    IABTSIWrapper tsiWraper = abTsiWeapper;
+                    ABTSIWrapperClass abTsiWrapper = new ABTSIWrapperClass();
+                    IABTSIWrapper tsiWrapper = abTsiWrapper;
                     UInt32 cp_flagin = 0;
                     object oResult = null;
 
@@ -1278,7 +1278,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
 
 
                     // Invoke the method
-                    tsiWraper.GetNameFromSessionW(SessionID, ulID, ref strInfo, ref cp_flagin, ref oResult);
+                    tsiWrapper.GetNameFromSessionW(SessionID, ulID, ref strInfo, ref cp_flagin, ref oResult);
                     //GetString
                     IABStringInfo abInfo = strInfo as IABStringInfo;
                     string strValue = null;
@@ -1328,8 +1328,8 @@ namespace ObmeLix.CommunicationFoundation.Impl
 
                 try
                 {
-                    ABTSIWrapperClass abTsiWeapper = new ABTSIWrapperClass();
-                    IABTSIWrapper tsiWraper = abTsiWeapper;
+                    ABTSIWrapperClass abTsiWrapper = new ABTSIWrapperClass();
+                    IABTSIWrapper tsiWrapper = abTsiWrapper;
                     UInt32 cp_flagin = 0;
                     object oResult = null;
 
@@ -1337,7 +1337,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
 
 
                     // Invoke the method
-                    tsiWraper.GetStreamNameFromSessionW(SessionID, ulID, ref strInfo, ref cp_flagin, ref oResult);
+                    tsiWrapper.GetStreamNameFromSessionW(SessionID, ulID, ref strInfo, ref cp_flagin, ref oResult);
                     //GetString
                     IABStringInfo abInfo = strInfo as IABStringInfo;
                     string strValue = null;
@@ -1387,8 +1387,8 @@ namespace ObmeLix.CommunicationFoundation.Impl
 
                 try
                 {
-                    ABTSIWrapperClass abTsiWeapper = new ABTSIWrapperClass();
-                    IABTSIWrapper tsiWraper = abTsiWeapper;
+                    ABTSIWrapperClass abTsiWrapper = new ABTSIWrapperClass();
+                    IABTSIWrapper tsiWrapper = abTsiWrapper;
                     UInt32 cp_flagin = 0;
                     object oResult = null;
 
@@ -1396,7 +1396,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
 
 
                     // Invoke the method
-                    tsiWraper.GetStringFromSessionW(SessionID, ulID, ref strInfo, ref cp_flagin, ref oResult);
+                    tsiWrapper.GetStringFromSessionW(SessionID, ulID, ref strInfo, ref cp_flagin, ref oResult);
                     //GetString
                     IABStringInfo abInfo = strInfo as IABStringInfo;
                     string strValue = null;
@@ -1445,15 +1445,15 @@ namespace ObmeLix.CommunicationFoundation.Impl
 
                 try
                 {
-                    ABTSIWrapperClass abTsiWeapper = new ABTSIWrapperClass();
-                    IABTSIWrapper tsiWraper = abTsiWeapper;
+                    ABTSIWrapperClass abTsiWrapper = new ABTSIWrapperClass();
+                    IABTSIWrapper tsiWrapper = abTsiWrapper;
                     object oResult = null;
 
                     object objSvrName = null;
 
 
                     // Invoke the method
-                    tsiWraper.GetGDBServer(ref objSvrName, ref oResult);
+                    tsiWrapper.GetGDBServer(ref objSvrName, ref oResult);
                     IABStringInfo jobParam = objSvrName as IABStringInfo;
                     jobParam.GetString(ref gdbServerName);
 
@@ -1504,12 +1504,12 @@ namespace ObmeLix.CommunicationFoundation.Impl
 
                 try
                 {
-                    ABTSIWrapperClass abTsiWeapper = new ABTSIWrapperClass();
-                    IABTSIWrapper tsiWraper = abTsiWeapper;
+                    ABTSIWrapperClass abTsiWrapper = new ABTSIWrapperClass();
+                    IABTSIWrapper tsiWrapper = abTsiWrapper;
                     object oResult = null;
 
                     // Invoke the method
-                    tsiWraper.CATLOGDB_QueryFirstExW(sComputerName, sDir, bCaseSensitive, bIncludeSubDir, begin_sesstime, end_sesstime, pattern, ref queryHandle, ref oResult);
+                    tsiWrapper.CATLOGDB_QueryFirstExW(sComputerName, sDir, bCaseSensitive, bIncludeSubDir, begin_sesstime, end_sesstime, pattern, ref queryHandle, ref oResult);
 
                     // get failed code
                     ABFuncUtil.SetResultCode(ref oResult, ref nResult);
@@ -1644,8 +1644,8 @@ namespace ObmeLix.CommunicationFoundation.Impl
 
                 try
                 {
-                    ABTSIWrapperClass abTsiWeapper = new ABTSIWrapperClass();
-                    IABTSIWrapper tsiWraper = abTsiWeapper;
+                    ABTSIWrapperClass abTsiWrapper = new ABTSIWrapperClass();
+                    IABTSIWrapper tsiWrapper = abTsiWrapper;
                     object oResult = null;
 
 
@@ -1653,7 +1653,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
 
                     UInt32 cp_flag = 0;
 
-                    tsiWraper.CATLOGDB_QueryNextExW(handle, nRequest, ref objRecList, ref cp_flag, ref oResult);
+                    tsiWrapper.CATLOGDB_QueryNextExW(handle, nRequest, ref objRecList, ref cp_flag, ref oResult);
 
                     FillResABFunc_DetailExtRecEXWList(abFuncArray, objRecList);
 
@@ -1693,12 +1693,12 @@ namespace ObmeLix.CommunicationFoundation.Impl
 
                 try
                 {
-                    ABTSIWrapperClass abTsiWeapper = new ABTSIWrapperClass();
-                    IABTSIWrapper tsiWraper = abTsiWeapper;
+                    ABTSIWrapperClass abTsiWrapper = new ABTSIWrapperClass();
+                    IABTSIWrapper tsiWrapper = abTsiWrapper;
                     object oResult = null;
 
                     // Invoke the method
-                    tsiWraper.CATLOGDB_QueryCloseW(handle, ref oResult);
+                    tsiWrapper.CATLOGDB_QueryCloseW(handle, ref oResult);
 
                     // get failed code
                     ABFuncUtil.SetResultCode(ref oResult, ref nResult);
@@ -1741,13 +1741,13 @@ namespace ObmeLix.CommunicationFoundation.Impl
 
                 try
                 {
-                    ABTSIWrapperClass abTsiWeapper = new ABTSIWrapperClass();
-                    IABTSIWrapper tsiWraper = abTsiWeapper;
+                    ABTSIWrapperClass abTsiWrapper = new ABTSIWrapperClass();
+                    IABTSIWrapper tsiWrapper = abTsiWrapper;
                     object oResult = null;
                     object addrClist = null;
                     UInt32 cp_flag = 0;
                     // Invoke the method
-                    tsiWraper.SQLFindFileAddrListW(sPattern, sHost, bCaseSensitive, DefStr, ref addrClist, ref cp_flag, bFirst, ref oResult);
+                    tsiWrapper.SQLFindFileAddrListW(sPattern, sHost, bCaseSensitive, DefStr, ref addrClist, ref cp_flag, bFirst, ref oResult);
 
                     //addr list
                     IABDWORDList abDwordList = addrClist as IABDWORDList;
@@ -1810,13 +1810,13 @@ namespace ObmeLix.CommunicationFoundation.Impl
 
                 try
                 {
-                    ABTSIWrapperClass abTsiWeapper = new ABTSIWrapperClass();
-                    IABTSIWrapper tsiWraper = abTsiWeapper;
+                    ABTSIWrapperClass abTsiWrapper = new ABTSIWrapperClass();
+                    IABTSIWrapper tsiWrapper = abTsiWrapper;
                     object oResult = null;
                     object addrClist = null;
                     UInt32 cp_flag = 0;
                     // Invoke the method
-                    tsiWraper.QueryFileListEXW(sComputerName, sDir, bCaseSensitive, bIncludeSubDir, NameID, bFirst, nRequest, ref addrClist, ref cp_flag, ref oResult);
+                    tsiWrapper.QueryFileListEXW(sComputerName, sDir, bCaseSensitive, bIncludeSubDir, NameID, bFirst, nRequest, ref addrClist, ref cp_flag, ref oResult);
 
 
                     //addr list
@@ -1961,13 +1961,13 @@ namespace ObmeLix.CommunicationFoundation.Impl
 
                 try
                 {
-                    ABTSIWrapperClass abTsiWeapper = new ABTSIWrapperClass();
-                    IABTSIWrapper tsiWraper = abTsiWeapper;
+                    ABTSIWrapperClass abTsiWrapper = new ABTSIWrapperClass();
+                    IABTSIWrapper tsiWrapper = abTsiWrapper;
                     object oResult = null;
                     object objMsgList = null;
                     UInt32 cp_flag = 0;
                     // Invoke the method
-                    tsiWraper.MsgFindFileExW(ulFlags, sHost, sPath, sPattern, begin_sesstime, end_sesstime, bFirst, ref objMsgList, ref cp_flag, ref oResult);
+                    tsiWrapper.MsgFindFileExW(ulFlags, sHost, sPath, sPattern, begin_sesstime, end_sesstime, bFirst, ref objMsgList, ref cp_flag, ref oResult);
                     FillResABFunc_MsgRecWList(msgRec, objMsgList);
 
                     // get failed code
@@ -2013,14 +2013,14 @@ namespace ObmeLix.CommunicationFoundation.Impl
 
                 try
                 {
-                    ABTSIWrapperClass abTsiWeapper = new ABTSIWrapperClass();
-                    IABTSIWrapper tsiWraper = abTsiWeapper;
+                    ABTSIWrapperClass abTsiWrapper = new ABTSIWrapperClass();
+                    IABTSIWrapper tsiWrapper = abTsiWrapper;
                     object oResult = null;
                     object objMsgList = null;
                     UInt32 cp_flag = 0;
                     // Invoke the method
 
-                    tsiWraper.MsgFindFileW(ulFlags, sHost, sPath, sPattern, bFirst, ref objMsgList, ref cp_flag, ref oResult);
+                    tsiWrapper.MsgFindFileW(ulFlags, sHost, sPath, sPattern, bFirst, ref objMsgList, ref cp_flag, ref oResult);
                     FillResABFunc_MsgRecWList(msgRec, objMsgList);
 
                     // get failed code
@@ -2064,13 +2064,13 @@ namespace ObmeLix.CommunicationFoundation.Impl
 
                 try
                 {
-                    ABTSIWrapperClass abTsiWeapper = new ABTSIWrapperClass();
-                    IABTSIWrapper tsiWraper = abTsiWeapper;
+                    ABTSIWrapperClass abTsiWrapper = new ABTSIWrapperClass();
+                    IABTSIWrapper tsiWrapper = abTsiWrapper;
                     object oResult = null;
                     object userList = null;
                     // Invoke the method
 
-                    tsiWraper.GetUsernameAndPassword(sUser, sPwd, sHost, ref userList, ref oResult);
+                    tsiWrapper.GetUsernameAndPassword(sUser, sPwd, sHost, ref userList, ref oResult);
 
                     //userlist and password list handle
                     IABStringList abNameList = userList as IABStringList;
