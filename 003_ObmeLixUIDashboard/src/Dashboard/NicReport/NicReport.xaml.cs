@@ -506,11 +506,11 @@ namespace ObmeLix.UI.Dashboard.Dashboard.NicReport
                 if (fs != null)
                 {
                     StreamWriter sw = new StreamWriter(fs, Encoding.UTF8);
-                    StringBuilder sb3 = new StringBuilder();
-                    sb3.Append(WPFDashboard.ReportName_NICReport);
-                    sb3.Append(" - ");
-                    sb3.Append(DateTime.Now.ToString("G"));
-                    sw.WriteLine(sb3.ToString());
+                    StringBuilder titleBuilder = new StringBuilder();
+                    titleBuilder.Append(WPFDashboard.ReportName_NICReport);
+                    titleBuilder.Append(" - ");
+                    titleBuilder.Append(DateTime.Now.ToString("G"));
+                    sw.WriteLine(titleBuilder.ToString());
 
                     string branchDescriptionString = string.Format("{0} {1}", WPFDashboard.Branch, 
                         CentralModeUtil.GetBranchName(BranchParameter).Replace("&lt;", "<").Replace("&gt;", ">"));

@@ -542,11 +542,11 @@ namespace ObmeLix.UI.Dashboard.Dashboard.NodeCPUReport
                         {
                             // Colors come from the item count and the index here. The other two
                             // views pick colors by index alone.
-                            SolidColorBrush brush1 = (SolidColorBrush)ColorUtil.GetDataPointColor(arr.Length, i);
+                            SolidColorBrush brush = (SolidColorBrush)ColorUtil.GetDataPointColor(arr.Length, i);
                             
                             DataPoint dp = new DataPoint();
                             dp.Value = item.Count;
-                            dp.Fill = brush1;
+                            dp.Fill = brush;
                             // For example, NumberOfCPUs 4 gives the label "4 CPU". ExtraParameters
                             // keeps the raw value that is passed to the drill-in report.
                             dp.Label = item.NumberOfCPUs + " CPU";
@@ -558,7 +558,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.NodeCPUReport
 
                             table.Rows.Add(new object[] { dp.Label, dp.Value });
 
-                            Status st = new Status(dp.Label, brush1.Color, (int)dp.Value);
+                            Status st = new Status(dp.Label, brush.Color, (int)dp.Value);
                             st.ToolTip = toolTip;
                             statuses.Add(st);
 
@@ -581,11 +581,11 @@ namespace ObmeLix.UI.Dashboard.Dashboard.NodeCPUReport
                         int i = 0;
                         foreach (CPUReport_SummaryByManufacturer item in arr)
                         {
-                            SolidColorBrush brush1 = (SolidColorBrush)ColorUtil.GetPriorityColor(i);
+                            SolidColorBrush brush = (SolidColorBrush)ColorUtil.GetPriorityColor(i);
 
                             DataPoint dp = new DataPoint();
                             dp.Value = item.Count;
-                            dp.Fill = brush1;
+                            dp.Fill = brush;
                             dp.Label = item.Manufacturer;
                             dp.ExtraParameters = item.Manufacturer;
 
@@ -593,7 +593,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.NodeCPUReport
                             dp.ToolTip = toolTip;
                             this.XamChart_NodeCPUColumnChart.Series[0].DataPoints.Add(dp);
                             table.Rows.Add(new object[] { dp.Label, dp.Value });
-                            statuses.Add(new Status(dp.Label, brush1.Color, (int)dp.Value));
+                            statuses.Add(new Status(dp.Label, brush.Color, (int)dp.Value));
                             i++;
                         }
                         this.XamChart_NodeCPUColumnChart.Series[0].DataSource = table.DefaultView;
@@ -616,11 +616,11 @@ namespace ObmeLix.UI.Dashboard.Dashboard.NodeCPUReport
                         int i = 0;
                         foreach (CPUReport_SummaryByArchitecture item in arr)
                         {
-                            SolidColorBrush brush1 = (SolidColorBrush)ColorUtil.GetPriorityColor(i);
+                            SolidColorBrush brush = (SolidColorBrush)ColorUtil.GetPriorityColor(i);
 
                             DataPoint dp = new DataPoint();
                             dp.Value = item.Count;
-                            dp.Fill = brush1;
+                            dp.Fill = brush;
                             // For example, DataWidth 64 gives the label "64 bit", and the raw 64
                             // is kept for the drill-in.
                             dp.Label = item.DataWidth + " bit";
@@ -630,7 +630,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.NodeCPUReport
                             dp.ToolTip = toolTip;
                             this.XamChart_NodeCPUColumnChart.Series[0].DataPoints.Add(dp);
                             table.Rows.Add(new object[] { dp.Label, dp.Value });
-                            statuses.Add(new Status(dp.Label, brush1.Color, (int)dp.Value));
+                            statuses.Add(new Status(dp.Label, brush.Color, (int)dp.Value));
                             i++;
                         }
                         this.XamChart_NodeCPUColumnChart.Series[0].DataSource = table.DefaultView;

@@ -655,10 +655,10 @@ namespace ObmeLix.UI.Dashboard.Dashboard.VitrualizationRecoveryPointReport
                     DrillInControl_Detail.Visibility = Visibility.Visible;
                 }
                 subWin.UpdateView(selectedNode);
-                Portlet paraentPortlet = (Portlet)this.Parent;
-                if (paraentPortlet.PortletStatus != PortletStatus.Maximized)
+                Portlet parentPortlet = (Portlet)this.Parent;
+                if (parentPortlet.PortletStatus != PortletStatus.Maximized)
                 {
-                    paraentPortlet.PortletStatus = PortletStatus.Detail;
+                    parentPortlet.PortletStatus = PortletStatus.Detail;
                 }
             }
         }
@@ -694,10 +694,10 @@ namespace ObmeLix.UI.Dashboard.Dashboard.VitrualizationRecoveryPointReport
 
             // On the first selection, a failure above leaves subWin null and this line throws.
             subWin.UpdateView(selectedNode);
-            Portlet paraentPortlet1 = (Portlet)this.Parent;
-            if (paraentPortlet1.PortletStatus != PortletStatus.Maximized)
+            Portlet parentPortlet = (Portlet)this.Parent;
+            if (parentPortlet.PortletStatus != PortletStatus.Maximized)
             {
-                paraentPortlet1.PortletStatus = PortletStatus.Detail;
+                parentPortlet.PortletStatus = PortletStatus.Detail;
             }
             e.Handled = true;
         }
@@ -730,10 +730,10 @@ namespace ObmeLix.UI.Dashboard.Dashboard.VitrualizationRecoveryPointReport
         /// </summary>
         private string CreateReport()
         {
-            Portlet paraentPortlet = (Portlet)this.Parent;
+            Portlet parentPortlet = (Portlet)this.Parent;
             var template = new VitrualizationRecoveryPointReport.VMRecoveryPointTemplate();
-            template.Title = paraentPortlet.Title;
-            template.Description = paraentPortlet.Description;
+            template.Title = parentPortlet.Title;
+            template.Description = parentPortlet.Description;
             template.DataContext = GetMainPrintableTable(allNodes);
             template.ColumnOrder = this.GetMainTableColumnOrder();
             template.NodeFilter = this.NodeFilter;

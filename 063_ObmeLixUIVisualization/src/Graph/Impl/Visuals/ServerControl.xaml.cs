@@ -36,10 +36,10 @@ namespace ObmeLix.UI.Visualization.Graph.Impl.Visuals
                 return;
             }
 
-            BitmapResourceNameToBitmapSourceConverter converter1 = new BitmapResourceNameToBitmapSourceConverter();
+            BitmapResourceNameToBitmapSourceConverter converter = new BitmapResourceNameToBitmapSourceConverter();
             // The icon resource name comes from the same primary, Linux media, member rules as the
             // type name.
-            this.image_Icon.Source = (ImageSource)converter1.Convert(GetServerIcon(serverInfo), typeof(ImageSource), null, null);
+            this.image_Icon.Source = (ImageSource)converter.Convert(GetServerIcon(serverInfo), typeof(ImageSource), null, null);
 
             this.TypeNameTB.Text = GetServerTypeName(serverInfo);
             this.ServerTypeTooltipTB.Text = GetServerTypeName(serverInfo);
