@@ -62,9 +62,7 @@ namespace ASVisualization
                 // first so that only one source stays alive.
                 if (null != source)
                 {
-                    System.IDisposable sourceC = source;
-                    if (sourceC != null)
-                        source.Dispose();
+                    source.Dispose();
                 }
 
            
@@ -108,13 +106,11 @@ namespace ASVisualization
                 visualization = new ObmeLix.UI.Visualization.MainTopologyControl();
                 source.RootVisual = visualization;
 
-                System.Windows.Media.Color cl = System.Windows.Media.Colors.White;                
-                source.CompositionTarget.BackgroundColor = cl;
+                source.CompositionTarget.BackgroundColor = System.Windows.Media.Colors.White;
 
-                IntPtr hnd = source.Handle;
                 unsafe
                 {
-                    return (IntPtr)hnd.ToPointer();
+                    return (IntPtr)source.Handle.ToPointer();
                 }
             }
             catch (Exception)
@@ -201,9 +197,7 @@ namespace ASVisualization
 
             if (null != source)
             {
-                System.IDisposable sourceC = source;
-                if (sourceC != null)
-                    source.Dispose();                
+                source.Dispose();
             }
         }
 

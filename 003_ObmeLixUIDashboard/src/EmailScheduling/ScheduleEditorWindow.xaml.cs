@@ -1159,8 +1159,7 @@ namespace ObmeLix.UI.Dashboard.EmailScheduling
 			// Only hour and minute are kept; the date is pinned to 1900-01-01 and seconds to zero,
 			// so 08:30 on any day becomes 1900-01-01 08:30:00. The loader seeds the picker with
 			// the same fixed date.
-			DateTime time = new DateTime(1900, 1, 1, this.timePicker_ActionTime.Value.Hour, this.timePicker_ActionTime.Value.Minute, 0);
-			return time;
+			return new DateTime(1900, 1, 1, this.timePicker_ActionTime.Value.Hour, this.timePicker_ActionTime.Value.Minute, 0);
 		}
 
 		/// <summary>

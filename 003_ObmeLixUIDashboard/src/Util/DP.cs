@@ -182,14 +182,12 @@ namespace ObmeLix.UI.Dashboard.Util
         }
         public StatusData GetBackupStatusData()
         {
-            StatusData autoData = new StatusData();
-            return autoData;
+            return new StatusData();
         }
 
         public OveralStatusData GetBackupOveralStatusData()
         {
-            OveralStatusData data = new OveralStatusData();
-            return data;
+            return new OveralStatusData();
         }
         /// <summary>
         /// Calculates the status values by using the NodeBackUpStatus[], by Owner Backup Status Widget

@@ -52,8 +52,7 @@ namespace ObmeLix.UI.Dashboard.Util
         /// </summary>
         public static UInt16 ShowHelp(string msgText)
         {
-            UInt16 ret = asShowLogHelp(msgText);
-            return ret;
+            return asShowLogHelp(msgText);
         }
     }
 }

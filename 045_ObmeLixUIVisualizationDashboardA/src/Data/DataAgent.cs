@@ -24,8 +24,7 @@ namespace ObmeLix.UI.Visualization.DashboardAgent.CentralDashboardImpl.Data
             BranchParameter branchParameter = new BranchParameter();
             branchParameter.ParameterType = BranchParameterType.BranchId;
             branchParameter.Parameter = branchId;
-            BranchParameter[] retParameter = new BranchParameter[1] { branchParameter };
-            return retParameter;
+            return new BranchParameter[1] { branchParameter };
         }
 
         public string GetDomainName(long branchId, string primaryServer)

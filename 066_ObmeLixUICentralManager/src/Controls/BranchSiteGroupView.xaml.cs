@@ -380,11 +380,8 @@ namespace ObmeLix.UI.CentralManager.Controls
 
             // These names must match the part names in the TreeView template. If either part is
             // missing, the check below is skipped.
-            object ss = treeView.Template.FindName("PART_TreeView_SV", treeView);
-            object ii = treeView.Template.FindName("PART_TreeView_Items", treeView);
-
-            ScrollViewer sv = ss as ScrollViewer;
-            ItemsPresenter tvPresenter = ii as ItemsPresenter;
+            ScrollViewer sv = treeView.Template.FindName("PART_TreeView_SV", treeView) as ScrollViewer;
+            ItemsPresenter tvPresenter = treeView.Template.FindName("PART_TreeView_Items", treeView) as ItemsPresenter;
 
             if (sv != null && tvPresenter != null)
             {

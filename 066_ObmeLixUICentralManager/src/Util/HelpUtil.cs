@@ -50,9 +50,7 @@ namespace ObmeLix.UI.CentralManager.Util
         /// <param name="msgText">MessageText that will be shown.</param>
         public static UInt16 ShowHelp(string msgText)
         {
-            UInt16 retInt = asShowLogHelp(msgText);
-
-            return retInt;
+            return asShowLogHelp(msgText);
         }
         #endregion
     }

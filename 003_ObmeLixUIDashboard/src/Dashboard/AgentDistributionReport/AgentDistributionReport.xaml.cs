@@ -138,8 +138,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.AgentDistributionReport
         {
             get
             {
-                string pattern = (string)GetValue(NodeNamePatternProperty);
-                return pattern;
+                return (string)GetValue(NodeNamePatternProperty);
             }
             set
             {

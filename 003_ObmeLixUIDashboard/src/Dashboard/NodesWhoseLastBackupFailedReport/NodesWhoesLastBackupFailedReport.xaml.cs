@@ -795,8 +795,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.NodesWhoseLastBackupFailedReport
             // An unknown column name yields an empty string rather than "None".
             string columnName = GetColumnDisplayName(columnList, orders[0]);
 
-            string ret = columnName;
-            return ret;
+            return columnName;
         }
 
         /// <summary>

@@ -676,8 +676,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.OSReport
             if (sortString == "")
                 return "None";
             string[] parts = sortString.Split(' ');
-            string ret = this.GetColumnDisplayName(columnDefList, parts[0]);
-            return ret;
+            return this.GetColumnDisplayName(columnDefList, parts[0]);
         }
 
 

@@ -215,8 +215,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.SoftwareInstalledOnClientNodeReport
             {
                 if (ListView_NodeList != null && ListView_NodeList.SelectedItem != null)
                 {
-                    var nodeInfo = ListView_NodeList.SelectedItem as BranchNodeInfo;
-                    return nodeInfo;
+                    return ListView_NodeList.SelectedItem as BranchNodeInfo;
                 }
 
                 return null;

@@ -475,8 +475,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.WorkLoadReport
                 }
                 dt.Rows.Add(new object[] { val[i] + ": ", String.Format("{0:0.000} GB", val[i + 1]), boldSetting });
             }
-            ColumChartDataPointTooltip result = new ColumChartDataPointTooltip(dateTime, dt);
-            return result;
+            return new ColumChartDataPointTooltip(dateTime, dt);
         }
         #endregion
 

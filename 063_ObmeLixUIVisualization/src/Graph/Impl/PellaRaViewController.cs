@@ -94,24 +94,20 @@ namespace ObmeLix.UI.Visualization.Graph.Impl
             {
                 // DeviceGraphNode is checked first so it takes priority over any later type check
                 // it would also match.
-                var control = new DeviceControl(((DeviceGraphNode)node).data);
-                return control;
+                return new DeviceControl(((DeviceGraphNode)node).data);
             }
 
             if (node is ServerGraphNode)
             {
-                var control = new ServerControl(((ServerGraphNode)node).data);
-                return control;
+                return new ServerControl(((ServerGraphNode)node).data);
             }
             if (node is ServerExpandingGraphNode)
             {
-                var serverExpandingControl = new ServerExpandingControl((ServerExpandingGraphNode)node);
-                return serverExpandingControl;
+                return new ServerExpandingControl((ServerExpandingGraphNode)node);
             }
             if (node is NodesSummaryGraphNode)
             {
-                var nsctrl = new NodesSummaryControl((NodesSummaryGraphNode)node);
-                return nsctrl;
+                return new NodesSummaryControl((NodesSummaryGraphNode)node);
             }
             if (node is AgentGroupGraphNode)
             {
@@ -133,8 +129,7 @@ namespace ObmeLix.UI.Visualization.Graph.Impl
             }
             if (node is DomainGraphNode)
             {
-                var control = new DomainControl { DomainNameTB = { Text = ((DomainGraphNode)node).Name } };
-                return control;
+                return new DomainControl { DomainNameTB = { Text = ((DomainGraphNode)node).Name } };
             }
 
             if (node is NodeGraphNode)
@@ -147,8 +142,7 @@ namespace ObmeLix.UI.Visualization.Graph.Impl
             }
             if (node is DeviceGroupGraphNode)
             {
-                var control = new DeviceGroupControl((DeviceGroupGraphNode)node);
-                return control;
+                return new DeviceGroupControl((DeviceGroupGraphNode)node);
             }
             if (node is VCBProxyNode)
             {
