@@ -160,24 +160,24 @@ namespace ObmeLix.Agent.SPSO12.DocLevel.Catalog
             Dictionary<string, KeyValuePair<Object, Object>> retDic = new Dictionary<string, KeyValuePair<object, object>>();
             foreach (KeyValuePair<string, KeyValuePair<string, string>> field in fieldsNameToColumnNames)
             {
-                Object obj1 = null, obj2 = null;
+                Object firstValue = null, secondValue = null;
                 if (!String.IsNullOrEmpty(field.Value.Key))
                 {
                     if (fieldsColumnNameToValue.ContainsKey(field.Value.Key))
                     {
-                        obj1 = fieldsColumnNameToValue[field.Value.Key];
+                        firstValue = fieldsColumnNameToValue[field.Value.Key];
                     }
                 }
                 if (!String.IsNullOrEmpty(field.Value.Value))
                 {
                     if (fieldsColumnNameToValue.ContainsKey(field.Value.Value))
                     {
-                        obj2 = fieldsColumnNameToValue[field.Value.Value];
+                        secondValue = fieldsColumnNameToValue[field.Value.Value];
                     }
                 }
-                if ((obj1 != null) || (obj2 != null))
+                if ((firstValue != null) || (secondValue != null))
                 {
-                    retDic.Add(field.Key, new KeyValuePair<Object, Object>(obj1, obj2));
+                    retDic.Add(field.Key, new KeyValuePair<Object, Object>(firstValue, secondValue));
                 }
             }
 
@@ -191,19 +191,19 @@ namespace ObmeLix.Agent.SPSO12.DocLevel.Catalog
         /// </summary>
         public static string GetListItemFieldsAsTitle(IDictionary<string, KeyValuePair<Object, Object>> fieldsNameToValues, string leafName)
         {
-            Object v1 = null, v2 = null;
+            Object firstValue = null, secondValue = null;
             if (fieldsNameToValues.ContainsKey("Title"))
             {
-                v1 = fieldsNameToValues["Title"].Key;
-                v2 = fieldsNameToValues["Title"].Value;
+                firstValue = fieldsNameToValues["Title"].Key;
+                secondValue = fieldsNameToValues["Title"].Value;
             }
             else if (fieldsNameToValues.ContainsKey("URL"))
             {
-                v1 = fieldsNameToValues["URL"].Key;
-                v2 = fieldsNameToValues["URL"].Value;
+                firstValue = fieldsNameToValues["URL"].Key;
+                secondValue = fieldsNameToValues["URL"].Value;
             }
 
-            Object retObj = v1 == null ? v2 : v1;
+            Object retObj = firstValue == null ? secondValue : firstValue;
             if (retObj != null)
             {
                 return retObj.ToString() + "_" + leafName;

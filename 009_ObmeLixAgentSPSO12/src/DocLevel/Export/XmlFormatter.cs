@@ -387,9 +387,9 @@ namespace ObmeLix.Agent.SPSO12.DocLevel.Export
                 // written inline without an envelope.
                 if (entry.Value is ExportObject)
                 {
-                    ExportObject obj2 = entry.Value as ExportObject;
-                    ExportSerializer serial = GetSerializer(obj2.Type);
-                    string elemName = GetElementName(obj2.Type);
+                    ExportObject nestedObject = entry.Value as ExportObject;
+                    ExportSerializer serial = GetSerializer(nestedObject.Type);
+                    string elemName = GetElementName(nestedObject.Type);
                     SerializeObject(entry.Value, serial, elemName, false);
                     continue;
                 }
