@@ -121,93 +121,93 @@ namespace DatabaseSchema.Upgraders.Installer50
                                 groupsByGroupName.Add(allGroup.GroupName.ToLowerInvariant(), allGroup);
 
                                 // Register roles for the all users group
-                                var roleInGROle = info.Create<Sec_RolesInGroup>();
-                                roleInGROle.GroupId = allGroup.Id;
-                                roleInGROle.RoleName = EditConfigurationRole.Instance.Name;
+                                var roleInGroup = info.Create<Sec_RolesInGroup>();
+                                roleInGroup.GroupId = allGroup.Id;
+                                roleInGroup.RoleName = EditConfigurationRole.Instance.Name;
 
-                                roleInGROle = info.Create<Sec_RolesInGroup>();
-                                roleInGROle.GroupId = allGroup.Id;
-                                roleInGROle.RoleName = EditStatusTreeRole.Instance.Name;
+                                roleInGroup = info.Create<Sec_RolesInGroup>();
+                                roleInGroup.GroupId = allGroup.Id;
+                                roleInGroup.RoleName = EditStatusTreeRole.Instance.Name;
 
-                                roleInGROle = info.Create<Sec_RolesInGroup>();
-                                roleInGROle.GroupId = allGroup.Id;
-                                roleInGROle.RoleName = ViewStatusTreeRole.Instance.Name;
+                                roleInGroup = info.Create<Sec_RolesInGroup>();
+                                roleInGroup.GroupId = allGroup.Id;
+                                roleInGroup.RoleName = ViewStatusTreeRole.Instance.Name;
 
-                                roleInGROle = info.Create<Sec_RolesInGroup>();
-                                roleInGROle.GroupId = allGroup.Id;
-                                roleInGROle.RoleName = EditBusinessViewsRole.Instance.Name;
+                                roleInGroup = info.Create<Sec_RolesInGroup>();
+                                roleInGroup.GroupId = allGroup.Id;
+                                roleInGroup.RoleName = EditBusinessViewsRole.Instance.Name;
 
-                                roleInGROle = info.Create<Sec_RolesInGroup>();
-                                roleInGROle.GroupId = allGroup.Id;
-                                roleInGROle.RoleName = ViewDisabledGroupsRole.Instance.Name;
+                                roleInGroup = info.Create<Sec_RolesInGroup>();
+                                roleInGroup.GroupId = allGroup.Id;
+                                roleInGroup.RoleName = ViewDisabledGroupsRole.Instance.Name;
 
-                                roleInGROle = info.Create<Sec_RolesInGroup>();
-                                roleInGROle.GroupId = allGroup.Id;
-                                roleInGROle.RoleName = EditDisabledGroupsRole.Instance.Name;
+                                roleInGroup = info.Create<Sec_RolesInGroup>();
+                                roleInGroup.GroupId = allGroup.Id;
+                                roleInGroup.RoleName = EditDisabledGroupsRole.Instance.Name;
 
-                                roleInGROle = info.Create<Sec_RolesInGroup>();
-                                roleInGROle.GroupId = allGroup.Id;
-                                roleInGROle.RoleName = ViewServiceWindowsRole.Instance.Name;
+                                roleInGroup = info.Create<Sec_RolesInGroup>();
+                                roleInGroup.GroupId = allGroup.Id;
+                                roleInGroup.RoleName = ViewServiceWindowsRole.Instance.Name;
 
-                                roleInGROle = info.Create<Sec_RolesInGroup>();
-                                roleInGROle.GroupId = allGroup.Id;
-                                roleInGROle.RoleName = EditServiceWindowsRole.Instance.Name;
+                                roleInGroup = info.Create<Sec_RolesInGroup>();
+                                roleInGroup.GroupId = allGroup.Id;
+                                roleInGroup.RoleName = EditServiceWindowsRole.Instance.Name;
 
-                                roleInGROle = info.Create<Sec_RolesInGroup>();
-                                roleInGROle.GroupId = allGroup.Id;
-                                roleInGROle.RoleName = EditNotesRole.Instance.Name;
+                                roleInGroup = info.Create<Sec_RolesInGroup>();
+                                roleInGroup.GroupId = allGroup.Id;
+                                roleInGroup.RoleName = EditNotesRole.Instance.Name;
 
-                                roleInGROle = info.Create<Sec_RolesInGroup>();
-                                roleInGROle.GroupId = allGroup.Id;
-                                roleInGROle.RoleName = ViewNotesRole.Instance.Name;
+                                roleInGroup = info.Create<Sec_RolesInGroup>();
+                                roleInGroup.GroupId = allGroup.Id;
+                                roleInGroup.RoleName = ViewNotesRole.Instance.Name;
 
-                                roleInGROle = info.Create<Sec_RolesInGroup>();
-                                roleInGROle.GroupId = allGroup.Id;
-                                roleInGROle.RoleName = SetNewStatusRole.Instance.Name;
+                                roleInGroup = info.Create<Sec_RolesInGroup>();
+                                roleInGroup.GroupId = allGroup.Id;
+                                roleInGroup.RoleName = SetNewStatusRole.Instance.Name;
 
-                                roleInGROle = info.Create<Sec_RolesInGroup>();
-                                roleInGROle.GroupId = allGroup.Id;
-                                roleInGROle.RoleName = ManageLicensesRole.Instance.Name;
+                                roleInGroup = info.Create<Sec_RolesInGroup>();
+                                roleInGroup.GroupId = allGroup.Id;
+                                roleInGroup.RoleName = ManageLicensesRole.Instance.Name;
 
-                                roleInGROle = info.Create<Sec_RolesInGroup>();
-                                roleInGROle.GroupId = allGroup.Id;
-                                roleInGROle.RoleName = ViewLicensesRole.Instance.Name;
+                                roleInGroup = info.Create<Sec_RolesInGroup>();
+                                roleInGroup.GroupId = allGroup.Id;
+                                roleInGroup.RoleName = ViewLicensesRole.Instance.Name;
 
-                                roleInGROle = info.Create<Sec_RolesInGroup>();
-                                roleInGROle.GroupId = allGroup.Id;
-                                roleInGROle.RoleName = ManageUsersRole.Instance.Name;
+                                roleInGroup = info.Create<Sec_RolesInGroup>();
+                                roleInGroup.GroupId = allGroup.Id;
+                                roleInGroup.RoleName = ManageUsersRole.Instance.Name;
 
-                                roleInGROle = info.Create<Sec_RolesInGroup>();
-                                roleInGROle.GroupId = allGroup.Id;
-                                roleInGROle.RoleName = ViewUsersRole.Instance.Name;
+                                roleInGroup = info.Create<Sec_RolesInGroup>();
+                                roleInGroup.GroupId = allGroup.Id;
+                                roleInGroup.RoleName = ViewUsersRole.Instance.Name;
 
-                                roleInGROle = info.Create<Sec_RolesInGroup>();
-                                roleInGROle.GroupId = allGroup.Id;
-                                roleInGROle.RoleName = MeasurementViewerRole.Instance.Name;
+                                roleInGroup = info.Create<Sec_RolesInGroup>();
+                                roleInGroup.GroupId = allGroup.Id;
+                                roleInGroup.RoleName = MeasurementViewerRole.Instance.Name;
 
-                                roleInGROle = info.Create<Sec_RolesInGroup>();
-                                roleInGROle.GroupId = allGroup.Id;
-                                roleInGROle.RoleName = MeasurementDatabaseManagerRole.Instance.Name;
+                                roleInGroup = info.Create<Sec_RolesInGroup>();
+                                roleInGroup.GroupId = allGroup.Id;
+                                roleInGroup.RoleName = MeasurementDatabaseManagerRole.Instance.Name;
 
-                                roleInGROle = info.Create<Sec_RolesInGroup>();
-                                roleInGROle.GroupId = allGroup.Id;
-                                roleInGROle.RoleName = ViewNotificationsRole.Instance.Name;
+                                roleInGroup = info.Create<Sec_RolesInGroup>();
+                                roleInGroup.GroupId = allGroup.Id;
+                                roleInGroup.RoleName = ViewNotificationsRole.Instance.Name;
 
-                                roleInGROle = info.Create<Sec_RolesInGroup>();
-                                roleInGROle.GroupId = allGroup.Id;
-                                roleInGROle.RoleName = ViewOwnEscalationsRole.Instance.Name;
+                                roleInGroup = info.Create<Sec_RolesInGroup>();
+                                roleInGroup.GroupId = allGroup.Id;
+                                roleInGroup.RoleName = ViewOwnEscalationsRole.Instance.Name;
 
-                                roleInGROle = info.Create<Sec_RolesInGroup>();
-                                roleInGROle.GroupId = allGroup.Id;
-                                roleInGROle.RoleName = EditOwnEscalationsRole.Instance.Name;
+                                roleInGroup = info.Create<Sec_RolesInGroup>();
+                                roleInGroup.GroupId = allGroup.Id;
+                                roleInGroup.RoleName = EditOwnEscalationsRole.Instance.Name;
 
-                                roleInGROle = info.Create<Sec_RolesInGroup>();
-                                roleInGROle.GroupId = allGroup.Id;
-                                roleInGROle.RoleName = ViewAllEscalationsRole.Instance.Name;
+                                roleInGroup = info.Create<Sec_RolesInGroup>();
+                                roleInGroup.GroupId = allGroup.Id;
+                                roleInGroup.RoleName = ViewAllEscalationsRole.Instance.Name;
 
-                                roleInGROle = info.Create<Sec_RolesInGroup>();
-                                roleInGROle.GroupId = allGroup.Id;
-                                roleInGROle.RoleName = EditAllEscalationsRole.Instance.Name;
+                                roleInGroup = info.Create<Sec_RolesInGroup>();
+                                roleInGroup.GroupId = allGroup.Id;
+                                roleInGroup.RoleName = EditAllEscalationsRole.Instance.Name;
                             }
 
                             // The user is created under its v4 key, so the old Guid stays linked
@@ -216,9 +216,9 @@ namespace DatabaseSchema.Upgraders.Installer50
                             user.UserName = originalUserName;
                             user.Enabled = true;
 
-                            var roleInGROle1 = info.Create<Sec_UsersInGroup>();
-                            roleInGROle1.UserId = user.Id;
-                            roleInGROle1.GroupId = allGroup.Id;
+                            var userInAllGroup = info.Create<Sec_UsersInGroup>();
+                            userInAllGroup.UserId = user.Id;
+                            userInAllGroup.GroupId = allGroup.Id;
 
                             if (!reader.IsDBNull(2)) {
                                 var originalGroupName = reader.GetString(2);
@@ -235,9 +235,9 @@ namespace DatabaseSchema.Upgraders.Installer50
                                     }
                                     if (group != allGroup)
                                     {
-                                        var uiG = info.Create<Sec_UsersInGroup>();
-                                        uiG.UserId = user.Id;
-                                        uiG.GroupId = group.Id;
+                                        var userInGroup = info.Create<Sec_UsersInGroup>();
+                                        userInGroup.UserId = user.Id;
+                                        userInGroup.GroupId = group.Id;
                                     }
                                 }
                             }
