@@ -346,25 +346,25 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities
                     }
                 }
 
-                RegistryKey reg2 = reg.OpenSubKey(this.DBSetting.ODBCName);
-                if (reg2 == null)
+                RegistryKey subKey = reg.OpenSubKey(this.DBSetting.ODBCName);
+                if (subKey == null)
                 {
-                    reg2 = reg.CreateSubKey(this.DBSetting.ODBCName);
+                    subKey = reg.CreateSubKey(this.DBSetting.ODBCName);
                 }
                 
-                reg2.SetValue("Driver", this.DBSetting.DBDriver);
-                reg2.SetValue("Server", this.DBSetting.SqlServer);
-                reg2.SetValue("Database", this.DBSetting.DBName);
+                subKey.SetValue("Driver", this.DBSetting.DBDriver);
+                subKey.SetValue("Server", this.DBSetting.SqlServer);
+                subKey.SetValue("Database", this.DBSetting.DBName);
 
                 if (DBSetting.AuthType == AuthenticationType.SQLServer)
                 {
-                    reg2.SetValue("LastUser", this.DBSetting.UserName);
+                    subKey.SetValue("LastUser", this.DBSetting.UserName);
                     // SQL Server authentication must not leave a Trusted_Connection flag, or the
                     // DSN would still use Windows login; the value may be absent, so a failure is
                     // ignored.
                     try
                     {
-                        reg2.DeleteValue("Trusted_Connection");
+                        subKey.DeleteValue("Trusted_Connection");
                     }
                     catch (Exception)
                     {
@@ -372,13 +372,13 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities
                 }
                 else
                 {
-                    reg2.SetValue("Trusted_Connection", "Yes");
+                    subKey.SetValue("Trusted_Connection", "Yes");
                 }
 
                 // Registers the DSN name in the source list, so it is shown to ODBC tools and
                 // connections.
-                reg2 = reg.OpenSubKey("ODBC Data Sources", true);
-                reg2.SetValue(this.DBSetting.ODBCName, this.DBSetting.SQLClientName);
+                subKey = reg.OpenSubKey("ODBC Data Sources", true);
+                subKey.SetValue(this.DBSetting.ODBCName, this.DBSetting.SQLClientName);
                 return true;
             }
             catch
