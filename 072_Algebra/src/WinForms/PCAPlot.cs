@@ -406,7 +406,7 @@ namespace Algebra.WinForms
             // A fresh list per redraw keeps group styling the same each time the axes change. The
             // first group gets SeaGreen, not Blue, because the list is cycled before any curve is
             // drawn.
-            ColorAndSymbolList list2 = new ColorAndSymbolList();
+            ColorAndSymbolList styles = new ColorAndSymbolList();
             Dictionary<string , LineItem> curves = new Dictionary<string,LineItem>();
 
             foreach (string name in sortedNames)
@@ -418,17 +418,17 @@ namespace Algebra.WinForms
                     if (!Object.Equals(lastPrefix, prefix))
                     {
                         lastPrefix = prefix;
-                        list2.CycleByColor();
+                        styles.CycleByColor();
                     }
                     else
-                        list2.CycleBySymbol();
+                        styles.CycleBySymbol();
                 }
                 else
                 {
                     // A name without '_' resets the prefix, so a later prefixed name always starts
                     // a new colour.
                     lastPrefix = null;
-                    list2.CycleByColor();
+                    styles.CycleByColor();
                 }
 
                 foreach (PCAComponent component in groups[name])
@@ -444,7 +444,7 @@ namespace Algebra.WinForms
                     // group and reused for that group's remaining points.
                     if ( ! curves.TryGetValue ( group , out curve ) )
                     {
-                        curve = zgPCA.GraphPane.AddCurve(component.Group, new PointPairList(), list2.Color, list2.Symbol);
+                        curve = zgPCA.GraphPane.AddCurve(component.Group, new PointPairList(), styles.Color, styles.Symbol);
                         curve.Symbol.Size = 12;
                         curve.Symbol.Fill = new Fill(curve.Color);
                         curve.Symbol.Border.IsVisible = false;
