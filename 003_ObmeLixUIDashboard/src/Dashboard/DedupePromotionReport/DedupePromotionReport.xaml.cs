@@ -65,7 +65,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.DedupePromotionReport
         private static Dictionary<ushort, Tape> supportedTapeType = null;
         
         // Cache the value from SelectionChanged - workaround for WPF bug:
-        // --with the fix of TFS Bug #532984, when manually changing the selected item inside SelectionChanged, 
+        // --when manually changing the selected item inside SelectionChanged, 
         // --its value seems restored back to the previous one when SelectionChanged returns
         object selectedTapeItemForFirstTime = null;
         
@@ -500,7 +500,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.DedupePromotionReport
             if (e.AddedItems != null && selectedTapeItemForFirstTime != null && e.AddedItems.Count == 0)
             {
                 // Workaround for WPF bug:
-                // --with the fix of TFS Bug #532984, when manually changing the selected item inside SelectionChanged, 
+                // --when manually changing the selected item inside SelectionChanged, 
                 // --its value seems restored back to the previous one when SelectionChanged returns
                 this.comboBox_TapeType.SelectedItem = selectedTapeItemForFirstTime;
             }
