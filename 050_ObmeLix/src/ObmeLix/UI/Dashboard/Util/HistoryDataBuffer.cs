@@ -100,8 +100,8 @@ namespace ObmeLix.UI.Dashboard.Util
         public SortedDictionary<DateTime, double> GetValue(DateTime from, DateTime to, TimeSpan forecastInterval)
         {
             var result = new SortedDictionary<DateTime, double>();
-            var tmp = _dataBuffer.Keys.Where(item => { return item >= from && item <= to; });
-            foreach (var time in tmp)
+            var timesInRange = _dataBuffer.Keys.Where(item => { return item >= from && item <= to; });
+            foreach (var time in timesInRange)
             {
                 result.Add(time, _dataBuffer[time]);
             }

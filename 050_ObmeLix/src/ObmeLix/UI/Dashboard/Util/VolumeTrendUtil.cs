@@ -17,17 +17,17 @@ namespace ObmeLix.UI.Dashboard.Util
             {
                 return;
             }
-			double value;
-			double value2;
+			double usedGb;
+			double freeGb;
             foreach (VolumeTrendData trendData in set)
             {
-                value = DataSizeUtil.ByteToPrecisionGb(trendData.UsedSpaceInByte);
+                usedGb = DataSizeUtil.ByteToPrecisionGb(trendData.UsedSpaceInByte);
                 // Free space is the volume size minus used space, so it is negative if a sample
                 // reports more used than the total.
-                value2 = DataSizeUtil.ByteToPrecisionGb(trendData.VolumeSizeInByte - trendData.UsedSpaceInByte);
+                freeGb = DataSizeUtil.ByteToPrecisionGb(trendData.VolumeSizeInByte - trendData.UsedSpaceInByte);
                 // Replace means a repeated timestamp keeps the last sample's value.
-                usedBuffer.Add(trendData.Time, value, HistoryDataBufferAddOptions.Replace);
-                freeBuffer.Add(trendData.Time, value2, HistoryDataBufferAddOptions.Replace);
+                usedBuffer.Add(trendData.Time, usedGb, HistoryDataBufferAddOptions.Replace);
+                freeBuffer.Add(trendData.Time, freeGb, HistoryDataBufferAddOptions.Replace);
             }
 			{
 				IForecaster forecaster;
