@@ -227,20 +227,20 @@ namespace DatabaseSchema
 			DatabaseChanges dbChanges = new DatabaseChanges();
 
 			// Check constraint for BV_BusinessViewNodeLink
-			var constraintQuery2 = BV_BusinessViewNodeLink.CreateDeleteQuery();
+			var linkDelete = BV_BusinessViewNodeLink.CreateDeleteQuery();
 			// Link rows pointing at this view are deleted outright rather than left dangling.
-			constraintQuery2.AddWhere(BV_BusinessViewNodeLink.DBSchema.BusinessViewId, MatchType.Equal, this.Id);
-			var deleted2 = constraintQuery2.ExecuteNonQueryWithTransaction(connection, transaction);
-			if(deleted2 > 0)
+			linkDelete.AddWhere(BV_BusinessViewNodeLink.DBSchema.BusinessViewId, MatchType.Equal, this.Id);
+			var deletedLinks = linkDelete.ExecuteNonQueryWithTransaction(connection, transaction);
+			if(deletedLinks > 0)
 			{
 				dbChanges[BV_BusinessViewNodeLink.DBSchema.Table].MarkAllRecordsAsChanged();
 			}
 
 		
 			// Check constraint for ST_Nodes
-			var constraintQuery6 = ST_Nodes.CreateUpdateQuery().AddSet(ST_Nodes.DBSchema.BusinessViewId, null as Int32?).AddWhere(ST_Nodes.DBSchema.BusinessViewId, MatchType.Equal, this.Id);
-			var deleted6 = constraintQuery6.ExecuteNonQueryWithTransaction(connection, transaction);
-			if(deleted6 > 0)
+			var nodeUpdate = ST_Nodes.CreateUpdateQuery().AddSet(ST_Nodes.DBSchema.BusinessViewId, null as Int32?).AddWhere(ST_Nodes.DBSchema.BusinessViewId, MatchType.Equal, this.Id);
+			var clearedNodes = nodeUpdate.ExecuteNonQueryWithTransaction(connection, transaction);
+			if(clearedNodes > 0)
 			{
 				// Only marks the table as changed when rows were actually affected, to avoid
 				// needless notifications.

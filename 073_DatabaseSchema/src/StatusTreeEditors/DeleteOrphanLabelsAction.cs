@@ -29,9 +29,9 @@ namespace DatabaseSchema.StatusTreeEditors
             // The stored id may be a temporary one from this edit session. The tracer maps it to
             // the id the database assigned.
             int realId = context.IDTracer.GetRealId(dbId);
-            DeleteQuery dq2 = ST_LabelNodes.CreateDeleteQuery().AddWhere(
+            DeleteQuery labelDelete = ST_LabelNodes.CreateDeleteQuery().AddWhere(
                     ST_LabelNodes.DBSchema.Id, MatchType.Equals, realId);
-            dq2.ExecuteNonQuery(trans);
+            labelDelete.ExecuteNonQuery(trans);
 
             context.Changed("ST_LabelNodes");
         }

@@ -74,16 +74,16 @@ namespace DatabaseSchema.Upgraders.Upgrader110
             {
                 XmlDocument xDoc = new XmlDocument();
                 xDoc.Load(dllFileNameoldLORVATRO);
-                XmlElement ndLogFileAppender = xDoc.DocumentElement.SelectSingleNode("Configuration") as XmlElement;
-                if (ndLogFileAppender != null)
+                XmlElement configurationElement = xDoc.DocumentElement.SelectSingleNode("Configuration") as XmlElement;
+                if (configurationElement != null)
                 {
                     // If the factory node is missing, this is null and the AppendChild below
                     // throws.
-                    XmlElement ndLogFileAppenderNewOne = ndLogFileAppender.SelectSingleNode("item/PluginFactory[@type='LORVATRO.Probes.Backup.TreeExtenders']") as XmlElement;
-                    XmlElement ndLogFileAppenderNewOne2 = xDoc.CreateElement("VeeamProperties");
+                    XmlElement pluginFactory = configurationElement.SelectSingleNode("item/PluginFactory[@type='LORVATRO.Probes.Backup.TreeExtenders']") as XmlElement;
+                    XmlElement propertiesElement = xDoc.CreateElement("VeeamProperties");
                     // The element is appended even if one already exists, so a repeat run adds a
                     // duplicate.
-                    ndLogFileAppenderNewOne.AppendChild(ndLogFileAppenderNewOne2);
+                    pluginFactory.AppendChild(propertiesElement);
                     xDoc.Save(dllFileNameoldLORVATRO);
                 }
             }

@@ -72,16 +72,16 @@ namespace DatabaseSchema.Upgraders.Upgrader125
             {
                 XmlDocument xDoc = new XmlDocument();
                 xDoc.Load(dllFileNameoldLORVATRO);
-                XmlElement ndLogFileAppender = xDoc.DocumentElement.SelectSingleNode("Configuration") as XmlElement;
-                if (ndLogFileAppender != null)
+                XmlElement configurationElement = xDoc.DocumentElement.SelectSingleNode("Configuration") as XmlElement;
+                if (configurationElement != null)
                 {
                     // If the factory node is missing, this is null and the AppendChild below
                     // throws.
-                    XmlElement ndLogFileAppenderNewOne = ndLogFileAppender.SelectSingleNode("item/PluginFactory[@type='LORVATRO.Probes.Common.TreeExtenders']") as XmlElement;
-                    XmlElement ndLogFileAppenderNewOne2 = xDoc.CreateElement("EventServiceProperties");
+                    XmlElement pluginFactory = configurationElement.SelectSingleNode("item/PluginFactory[@type='LORVATRO.Probes.Common.TreeExtenders']") as XmlElement;
+                    XmlElement propertiesElement = xDoc.CreateElement("EventServiceProperties");
                     // No check is made for an existing element, so every run appends another
                     // EventServiceProperties element.
-                    ndLogFileAppenderNewOne.AppendChild(ndLogFileAppenderNewOne2);
+                    pluginFactory.AppendChild(propertiesElement);
                     xDoc.Save(dllFileNameoldLORVATRO);
                 }
             }
