@@ -471,8 +471,8 @@ namespace Alvovio.GIR.FilesAndFoldersControl
       {
         // The size column holds a byte count as long. A negative value makes Convert.ToUInt64
         // throw, and the formatting handler then shows that error.
-        long num = (long)e.Value;
-        e.Value = StreamUtil.FormatSize( Convert.ToUInt64( num ) );
+        long size = (long)e.Value;
+        e.Value = StreamUtil.FormatSize( Convert.ToUInt64( size ) );
       }
       restoreTree.FormatGridViewCell( e );
     }

@@ -277,13 +277,13 @@ namespace VmApp.Poll
             {
                 try
                 {
-                    ManagedObjectReference id = o.obj;
-                    if (id != null)
+                    ManagedObjectReference objectRef = o.obj;
+                    if (objectRef != null)
                     {
-                        string ID = id.Value;
+                        string objectId = objectRef.Value;
                         string name = string.Empty;
 
-                        if (id.type == "Datacenter")
+                        if (objectRef.type == "Datacenter")
                         {
                             string dcFolder = string.Empty;
 
@@ -319,7 +319,7 @@ namespace VmApp.Poll
                             else
                             {
                                 datacenterCount++;
-                                dc = new vmDataCenter(ID, name, id, dcFolder);
+                                dc = new vmDataCenter(objectId, name, objectRef, dcFolder);
                             }
                             // Keyed by vm folder ID rather than datacenter ID, because the folder
                             // results read later come back under the folder's own value. All
@@ -327,7 +327,7 @@ namespace VmApp.Poll
                             // entry.
                             datacentersByFolder[dc.vmFolderID] = dc;
                         }
-                        else if (id.type == "HostSystem")
+                        else if (objectRef.type == "HostSystem")
                         {
                             string hostState = string.Empty;
                             string hostStatus = string.Empty;
@@ -362,12 +362,12 @@ namespace VmApp.Poll
                             else
                             {
                                 hostCount++;
-                                host = new vmHost(ID, name, id, hostState, hostStatus);
+                                host = new vmHost(objectId, name, objectRef, hostState, hostStatus);
                             }
                             hostsById[host.ID] = host;
                             
                         }
-                        else if (id.type == "VirtualMachine")
+                        else if (objectRef.type == "VirtualMachine")
                         {
                             // A VM with no properties is skipped entirely.
                             if (o.propSet != null && o.propSet.Length > 0)
@@ -413,7 +413,7 @@ namespace VmApp.Poll
                                 }
 
                                 vmCount++;
-                                vmMachine virtualMachine = new vmMachine(ID, name, id, state, pState, status, hostID);
+                                vmMachine virtualMachine = new vmMachine(objectId, name, objectRef, state, pState, status, hostID);
                                 virtualMachine.OS = os;
                                 virtualMachine.Template = isTemplate;
 

@@ -101,12 +101,12 @@ namespace Alvovio.VPro.VProConsole
             { }
             catch (Exception e)
             {
-                System.Diagnostics.EventLog EventLog1;
-                EventLog1 = new System.Diagnostics.EventLog("Application");
-                EventLog1.Source = Alvovio.VPro.VProUI.UIMainUtils.GetProductName();
-                string mesg = string.Empty;
-                mesg = string.Format("{0}: {1}({2}){1}{3}", Resources.StringTable.Format("ERR_CANNOT_LAUNCH_PROGRAM", "VProConsole.exe"), Environment.NewLine, e.GetType().Name, e.Message);
-                EventLog1.WriteEntry(mesg, System.Diagnostics.EventLogEntryType.Error, 1000);
+                System.Diagnostics.EventLog eventLog;
+                eventLog = new System.Diagnostics.EventLog("Application");
+                eventLog.Source = Alvovio.VPro.VProUI.UIMainUtils.GetProductName();
+                string message = string.Empty;
+                message = string.Format("{0}: {1}({2}){1}{3}", Resources.StringTable.Format("ERR_CANNOT_LAUNCH_PROGRAM", "VProConsole.exe"), Environment.NewLine, e.GetType().Name, e.Message);
+                eventLog.WriteEntry(message, System.Diagnostics.EventLogEntryType.Error, 1000);
 
                 AlertDialog.ShowError("VProConsole Error", "Error in Main.\n" + e.Message, e, (IWin32Window)null);
 

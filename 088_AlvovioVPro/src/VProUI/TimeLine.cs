@@ -1396,12 +1396,12 @@ namespace Alvovio.VPro.VProUI
             {
                 categoryName = item.CategoryName;
                 categoryItems = ((TimeLineCategory)htCategories[categoryName]).Items;
-                foreach (TimeLineItem item2 in categoryItems)
+                foreach (TimeLineItem timeLineItem in categoryItems)
                 {
                     // Items before the start date are skipped; those on or after it are placed.
-                    if (item2.StartTime.Ticks >= startDate.Ticks)
+                    if (timeLineItem.StartTime.Ticks >= startDate.Ticks)
                     {
-                        TimeLineElement tle = this.GetGridElement(i, item2);
+                        TimeLineElement tle = this.GetGridElement(i, timeLineItem);
                         // Items are sorted by start time, so once one lies beyond the scroll range
                         // every later item in the category does too and the loop stops.
                         if (tle == null)
