@@ -957,10 +957,10 @@ namespace ObmeLix.UI.Dashboard.Dashboard.BackupJobStatus
                         newRow["LogTime"] = row["LogTime"];
                         newRow["MsgText"] = row["MsgText"];
                         newRow["ServerHost"] = row["ServerHost"];
-                        string temp = row["AgentHost"].ToString().Trim();
+                        string agentHost = row["AgentHost"].ToString().Trim();
                         // An empty agent host is replaced by an HTML non-breaking space so the
                         // cell still renders in the HTML template.
-                        newRow["AgentHost"] = (temp == string.Empty) ? "&nbsp;" : temp;
+                        newRow["AgentHost"] = (agentHost == string.Empty) ? "&nbsp;" : agentHost;
                         newRow["JobId"] = row["JobId"];
                         newRow["SessionNumber"] = row["SessionNumber"];
                         logListInPrint.Rows.Add(newRow);

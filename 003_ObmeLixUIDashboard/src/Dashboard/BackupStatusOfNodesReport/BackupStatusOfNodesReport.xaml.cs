@@ -815,30 +815,30 @@ namespace ObmeLix.UI.Dashboard.Dashboard.BackupStatusOfNodesReport
                 }
                 template.LDrillinColumnSeq = filterCs.ToArray();
 
-                DataTable dt11 = detailReport.NodeDataTable;
-                DataTable dt12 = dt11.Clone();
+                DataTable nodeTable = detailReport.NodeDataTable;
+                DataTable printNodeTable = nodeTable.Clone();
                 DataRow[] l_rows;
                 // Rows are copied in the detail list's current filter and sort order, so the
                 // printout matches what is on screen.
-                if (dt11.DefaultView.RowFilter != null)
+                if (nodeTable.DefaultView.RowFilter != null)
                 {
-                    l_rows = dt11.Select(dt11.DefaultView.RowFilter, detailReport.ListView_Nodes.SortString);
+                    l_rows = nodeTable.Select(nodeTable.DefaultView.RowFilter, detailReport.ListView_Nodes.SortString);
                 }
                 else
                 {
-                    l_rows = dt11.Select(null, detailReport.ListView_Nodes.SortString);
+                    l_rows = nodeTable.Select(null, detailReport.ListView_Nodes.SortString);
                 }
                 foreach (DataRow dr in l_rows)
                 {
-                    DataRow newDr = dt12.NewRow();
+                    DataRow newDr = printNodeTable.NewRow();
                     newDr["BranchName"] = dr["BranchName"];
                     newDr["Node"] = dr["Node"];
-                    dt12.Rows.Add(newDr);
+                    printNodeTable.Rows.Add(newDr);
                 }
-                dt12.Columns["BranchName"].ColumnName = WPFDashboard.BranchColumnName;
-                dt12.Columns["Node"].ColumnName = WPFDashboard.NodeName;
+                printNodeTable.Columns["BranchName"].ColumnName = WPFDashboard.BranchColumnName;
+                printNodeTable.Columns["Node"].ColumnName = WPFDashboard.NodeName;
 
-                template.LDrillinDataSrc = dt12;
+                template.LDrillinDataSrc = printNodeTable;
 
                 if (detailReport.SelectedNodeName != null)
                 {
@@ -847,16 +847,16 @@ namespace ObmeLix.UI.Dashboard.Dashboard.BackupStatusOfNodesReport
                         template.RDrillinTitle = string.Format("{0}:{1} ({2}{3})", WPFDashboard.NodeName, detailReport.SelectedNodeName, WPFDashboard.Branch, detailReport.SelectedBranchName);
                         template.Severity = detailReport.ComboBox_SeverityFilter.Text;
                         template.PageDescription = detailReport.paginationBar_Logs.PageDescription;
-                        List<string> filterCs1 = new List<string>();
-                        GridView gv1 = (GridView)detailReport.lv.View;
-                        foreach (GridViewColumn gvc in gv1.Columns)
+                        List<string> logColumnHeaders = new List<string>();
+                        GridView logGridView = (GridView)detailReport.lv.View;
+                        foreach (GridViewColumn gvc in logGridView.Columns)
                         {
-                            filterCs1.Add(gvc.Header.ToString());
+                            logColumnHeaders.Add(gvc.Header.ToString());
                         }
 
-                        template.RDrillinColumnSeq = filterCs1.ToArray();
+                        template.RDrillinColumnSeq = logColumnHeaders.ToArray();
 
-                        DataTable dt21 = detailReport.SelectNodeInfo.Clone();
+                        DataTable printLogTable = detailReport.SelectNodeInfo.Clone();
                         DataRow[] s_rows;
                         if (detailReport.SelectNodeInfo.DefaultView.RowFilter != null)
                         {
@@ -868,7 +868,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.BackupStatusOfNodesReport
                         }
                         foreach (DataRow dr in s_rows)
                         {
-                            DataRow newDr = dt21.NewRow();
+                            DataRow newDr = printLogTable.NewRow();
                             newDr["LogTime"] = dr["LogTime"];
                             newDr["ServerHost"] = dr["ServerHost"];
                             newDr["AgentHost"] = dr["AgentHost"];
@@ -876,17 +876,17 @@ namespace ObmeLix.UI.Dashboard.Dashboard.BackupStatusOfNodesReport
                             newDr["SessionNumber"] = dr["SessionNumber"];
                             newDr["Severity"] = dr["Severity"];
                             newDr["MsgText"] = dr["MsgText"];
-                            dt21.Rows.Add(newDr);
+                            printLogTable.Rows.Add(newDr);
                         }
 
-                        dt21.Columns["LogTime"].ColumnName = WPFDashboard.JobLog_Column_Time;
-                        dt21.Columns["ServerHost"].ColumnName = WPFDashboard.JobLog_Column_Server;
-                        dt21.Columns["AgentHost"].ColumnName = WPFDashboard.JobLog_Column_Agent;
-                        dt21.Columns["JobId"].ColumnName = WPFDashboard.JobLog_Column_ID;
-                        dt21.Columns["SessionNumber"].ColumnName = WPFDashboard.JobLog_Column_Number;
-                        dt21.Columns["Severity"].ColumnName = WPFDashboard.JobLog_Column_Severity;
-                        dt21.Columns["MsgText"].ColumnName = WPFDashboard.JobLog_Column_Message;
-                        template.RDrillinDataSrc = dt21;
+                        printLogTable.Columns["LogTime"].ColumnName = WPFDashboard.JobLog_Column_Time;
+                        printLogTable.Columns["ServerHost"].ColumnName = WPFDashboard.JobLog_Column_Server;
+                        printLogTable.Columns["AgentHost"].ColumnName = WPFDashboard.JobLog_Column_Agent;
+                        printLogTable.Columns["JobId"].ColumnName = WPFDashboard.JobLog_Column_ID;
+                        printLogTable.Columns["SessionNumber"].ColumnName = WPFDashboard.JobLog_Column_Number;
+                        printLogTable.Columns["Severity"].ColumnName = WPFDashboard.JobLog_Column_Severity;
+                        printLogTable.Columns["MsgText"].ColumnName = WPFDashboard.JobLog_Column_Message;
+                        template.RDrillinDataSrc = printLogTable;
                     }
                 }
             }
@@ -1167,15 +1167,15 @@ namespace ObmeLix.UI.Dashboard.Dashboard.BackupStatusOfNodesReport
                     sw.Flush();
                     if (drillinReport.SelectNodeInfo != null)
                     {
-                        DataTable dt1 = drillinReport.SelectNodeInfo.Clone();
+                        DataTable logTable = drillinReport.SelectNodeInfo.Clone();
                         foreach (DataRow sdr in drillinReport.SelectNodeInfo.Select(drillinReport.SelectNodeInfo.DefaultView.RowFilter, drillinReport.lv.SortString))
                         {
-                            DataRow newDr = dt1.NewRow();
-                            foreach (DataColumn dc in dt1.Columns)
+                            DataRow newDr = logTable.NewRow();
+                            foreach (DataColumn dc in logTable.Columns)
                             {
                                 newDr[dc] = sdr[dc.ColumnName];
                             }
-                            dt1.Rows.Add(newDr);
+                            logTable.Rows.Add(newDr);
                         }
                         IList<string> filterCs = new List<string>();
                         GridView gv = (GridView)drillinReport.lv.View;
@@ -1183,14 +1183,14 @@ namespace ObmeLix.UI.Dashboard.Dashboard.BackupStatusOfNodesReport
                         {
                             filterCs.Add(gvc.Header.ToString());
                         }
-                        dt1.Columns["LogTime"].ColumnName = WPFDashboard.JobLog_Column_Time;
-                        dt1.Columns["ServerHost"].ColumnName = WPFDashboard.JobLog_Column_Server;
-                        dt1.Columns["AgentHost"].ColumnName = WPFDashboard.JobLog_Column_Agent;
-                        dt1.Columns["JobId"].ColumnName = WPFDashboard.JobLog_Column_ID;
-                        dt1.Columns["SessionNumber"].ColumnName = WPFDashboard.JobLog_Column_Number;
-                        dt1.Columns["Severity"].ColumnName = WPFDashboard.JobLog_Column_Severity;
-                        dt1.Columns["MsgText"].ColumnName = WPFDashboard.JobLog_Column_Message;
-                        CSVGenerator.Save(stream, dt1.DefaultView, filterCs);
+                        logTable.Columns["LogTime"].ColumnName = WPFDashboard.JobLog_Column_Time;
+                        logTable.Columns["ServerHost"].ColumnName = WPFDashboard.JobLog_Column_Server;
+                        logTable.Columns["AgentHost"].ColumnName = WPFDashboard.JobLog_Column_Agent;
+                        logTable.Columns["JobId"].ColumnName = WPFDashboard.JobLog_Column_ID;
+                        logTable.Columns["SessionNumber"].ColumnName = WPFDashboard.JobLog_Column_Number;
+                        logTable.Columns["Severity"].ColumnName = WPFDashboard.JobLog_Column_Severity;
+                        logTable.Columns["MsgText"].ColumnName = WPFDashboard.JobLog_Column_Message;
+                        CSVGenerator.Save(stream, logTable.DefaultView, filterCs);
                     }
                 }
             }

@@ -177,11 +177,11 @@ namespace ObmeLix.UI.Dashboard.Dashboard.DashboardGrouping
             object[] items = new object[coll.Count];
             coll.CopyTo(items, 0);
 
-            object temp1 = items[idx - 1];
-            object temp2 = items[idx];
+            object itemAbove = items[idx - 1];
+            object selectedItem = items[idx];
 
-            items[idx] = temp1;
-            items[idx - 1] = temp2;
+            items[idx] = itemAbove;
+            items[idx - 1] = selectedItem;
 
             this.SelectedList.Items.Clear();
             foreach (object obj in items)
@@ -208,11 +208,11 @@ namespace ObmeLix.UI.Dashboard.Dashboard.DashboardGrouping
             object[] items = new object[coll.Count];
             coll.CopyTo(items, 0);
 
-            object temp1 = items[idx + 1];
-            object temp2 = items[idx];
+            object itemBelow = items[idx + 1];
+            object selectedItem = items[idx];
 
-            items[idx] = temp1;
-            items[idx + 1] = temp2;
+            items[idx] = itemBelow;
+            items[idx + 1] = selectedItem;
 
             this.SelectedList.Items.Clear();
             foreach (object obj in items)

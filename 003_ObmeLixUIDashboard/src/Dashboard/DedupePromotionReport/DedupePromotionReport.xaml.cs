@@ -453,29 +453,29 @@ namespace ObmeLix.UI.Dashboard.Dashboard.DedupePromotionReport
             html.Title = portlet.Title;
             html.Description = portlet.Description;
 
-            List<string> list1 = new List<string>();
+            List<string> backupDataLines = new List<string>();
             string weeklyLabel = WPFDashboard.DedupePromotion_Weekly + ":     " + this.textBlock_TotalSize.Text + " " + WPFDashboard.DedupePromotion_GB;
             string retentionLabel = WPFDashboard.DedupePromotion_RetentionPeriod + ":   " + this.textBlock_RetentionWeeks.Text + " " + WPFDashboard.DedupePromotion_Weeks;
-            string reneLabel = WPFDashboard.DedupePromotion_DesRenPeriod + ":     " + this.RetentionWeeks + " " + WPFDashboard.DedupePromotion_Weeks;
-            list1.Add(weeklyLabel);
-            list1.Add(retentionLabel);
-            list1.Add(reneLabel);
+            string desiredRetentionLabel = WPFDashboard.DedupePromotion_DesRenPeriod + ":     " + this.RetentionWeeks + " " + WPFDashboard.DedupePromotion_Weeks;
+            backupDataLines.Add(weeklyLabel);
+            backupDataLines.Add(retentionLabel);
+            backupDataLines.Add(desiredRetentionLabel);
             html.BranchName = CentralModeUtil.GetBranchName(this.BranchParameter);
-            html.BkpDataInYourEnvList = list1;
+            html.BkpDataInYourEnvList = backupDataLines;
 
-            List<string> list2 = new List<string>();
+            List<string> hwCompressLines = new List<string>();
             string tapeTypeLabel = WPFDashboard.DedupePromotion_TapeType + ":    " + this.comboBox_TapeType.Text;
             string CapacityPerTapeLabel = WPFDashboard.DedupePromotion_CapacityPerTape + ":     " + this.textBlock_TapeCapacity.Text + " " + WPFDashboard.DedupePromotion_GB;
             string NoOfTapesLabel = WPFDashboard.DedupePromotion_NoOfTapes + ":    " + this.textBlock_NumberofTapes.Text;
-            list2.Add(tapeTypeLabel);
-            list2.Add(CapacityPerTapeLabel);
-            list2.Add(NoOfTapesLabel);
-            html.DescWithHWCompressList = list2;
+            hwCompressLines.Add(tapeTypeLabel);
+            hwCompressLines.Add(CapacityPerTapeLabel);
+            hwCompressLines.Add(NoOfTapesLabel);
+            html.DescWithHWCompressList = hwCompressLines;
 
-            List<string> list3 = new List<string>();
+            List<string> dedupeLines = new List<string>();
             string TotalDiskSpaceRequiredLabel = WPFDashboard.DedupePromotion_TotalDiskSpaceRequired + ":    " + this.textBlock_DiskSpaceDeduped.Text + " " + WPFDashboard.DedupePromotion_GB;
-            list3.Add(TotalDiskSpaceRequiredLabel);
-            html.DescWithDedupeEnabledList = list3;
+            dedupeLines.Add(TotalDiskSpaceRequiredLabel);
+            html.DescWithDedupeEnabledList = dedupeLines;
 
             return html.ToString();
         }

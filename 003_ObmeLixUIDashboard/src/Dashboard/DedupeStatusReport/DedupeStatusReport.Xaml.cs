@@ -239,9 +239,9 @@ namespace ObmeLix.UI.Dashboard.Dashboard.DedupeStatusReport
                                 sw.WriteLine(CSVGenerator.EscapeToCSV(this.drillInControl_Detail.CloseButtonText));
                                 sw.Flush();
 
-                                DataTable dt1 = new DataTable();
-                                ListViewLinqUtil.GetDataTable(detailReport.ListView_NodeNames, ref dt1);
-                                CSVGenerator.Save(fileStream, dt1);
+                                DataTable nodeTable = new DataTable();
+                                ListViewLinqUtil.GetDataTable(detailReport.ListView_NodeNames, ref nodeTable);
+                                CSVGenerator.Save(fileStream, nodeTable);
 
                                 sw.WriteLine();
                                 sw.Flush();
@@ -250,9 +250,9 @@ namespace ObmeLix.UI.Dashboard.Dashboard.DedupeStatusReport
                                 sw.WriteLine(ObmeLix.UI.Dashboard.Resource.WPFDashboard.NodeName + ":" + detailReport.SelectedNodeName);
                                 sw.Flush();
 
-                                DataTable dt2 = new DataTable();
-                                ListViewLinqUtil.GetDataTable(detailReport.listView_Details, ref dt2);
-                                CSVGenerator.Save(fileStream, dt2);
+                                DataTable jobTable = new DataTable();
+                                ListViewLinqUtil.GetDataTable(detailReport.listView_Details, ref jobTable);
+                                CSVGenerator.Save(fileStream, jobTable);
                                 sw.Flush();
                             }
                         }
@@ -342,18 +342,18 @@ namespace ObmeLix.UI.Dashboard.Dashboard.DedupeStatusReport
                 DedupeStatusDetailReport detailReport = this.drillInControl_Detail.Content as DedupeStatusDetailReport;
                 if (detailReport != null)
                 {
-                    DataTable dt1 = new DataTable();
-                    ListViewLinqUtil.GetDataTable(detailReport.ListView_NodeNames, ref dt1);
-                    FormatDataTable(ref dt1);
+                    DataTable nodeTable = new DataTable();
+                    ListViewLinqUtil.GetDataTable(detailReport.ListView_NodeNames, ref nodeTable);
+                    FormatDataTable(ref nodeTable);
 
-                    DataTable dt2 = new DataTable();
-                    ListViewLinqUtil.GetDataTable(detailReport.listView_Details, ref dt2);
-                    FormatDataTable(ref dt2);
+                    DataTable jobTable = new DataTable();
+                    ListViewLinqUtil.GetDataTable(detailReport.listView_Details, ref jobTable);
+                    FormatDataTable(ref jobTable);
 
-                    template.NodeListDT = dt1;
+                    template.NodeListDT = nodeTable;
                     template.DrillinBranchName = detailReport.SelectedBranchName;
                     template.DrillinTitleForJobsOfSelectedNode = ObmeLix.UI.Dashboard.Resource.WPFDashboard.NodeName + ": " + detailReport.SelectedNodeName;
-                    template.JobsForNodeDT = dt2;
+                    template.JobsForNodeDT = jobTable;
                 }
             }
 

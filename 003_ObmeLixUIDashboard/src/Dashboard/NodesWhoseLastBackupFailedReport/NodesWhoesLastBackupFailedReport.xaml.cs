@@ -457,11 +457,11 @@ namespace ObmeLix.UI.Dashboard.Dashboard.NodesWhoseLastBackupFailedReport
             this.pendingBranchId = (long)rowView["BranchID"];
             // A branch name stored as DBNull would make the cast fail, so it becomes an empty
             // string.
-            object temp = rowView["BranchName"];
-            if (temp == null || temp is DBNull)
+            object branchName = rowView["BranchName"];
+            if (branchName == null || branchName is DBNull)
                 pendingBranchName = string.Empty;
             else
-                pendingBranchName = (string)temp;
+                pendingBranchName = (string)branchName;
 
             // Restarting the timer on every selection change means rapid arrow-key moves load the
             // log only for the row the selection settles on.

@@ -270,12 +270,12 @@ namespace ObmeLix.UI.Dashboard.Dashboard.RecoveryPointReport
             {
                 return "";
             }
-            string temp = rootPath.Trim();
-            if (String.Compare(temp, "System State", true) == 0)
+            string displayPath = rootPath.Trim();
+            if (String.Compare(displayPath, "System State", true) == 0)
             {
-                temp = WPFDashboard.RootPath_SystemState;
+                displayPath = WPFDashboard.RootPath_SystemState;
             }
-            return temp;
+            return displayPath;
         }
     }
 }

@@ -319,9 +319,9 @@ namespace ObmeLix.UI.Dashboard.Dashboard.VirtualizationBackupStatusReport
                         // tags; for example "a<b" followed by a newline and "c" becomes
                         // "a&lt;b<br>c". Only Environment.NewLine sequences are matched, so a lone
                         // "\n" stays as it is. DBNull prints as an empty cell.
-                        string temp = WebUtility.HtmlEncode(row[columnName].ToString()).Replace(Environment.NewLine, "<br>");
+                        string cellText = WebUtility.HtmlEncode(row[columnName].ToString()).Replace(Environment.NewLine, "<br>");
                         builder.Append(@"
-                            ");builder.Append(temp);builder.Append(@"
+                            ");builder.Append(cellText);builder.Append(@"
                         </td>
                     ");
                     }
