@@ -100,27 +100,27 @@ namespace SPS_DBUtility
                             // Names go straight into file names. A name with characters not
                             // allowed in a path makes StreamWriter throw here.
                             string webappFileName = @"\Backup Information\WebApplication_" + spsws.Name + "_" + spswa.Name + ".xml";
-                            StreamWriter outFile = new StreamWriter(webappFileName);
-                            outFile.WriteLine(spswa.Properties);
-                            outFile.Close();
+                            StreamWriter webAppFile = new StreamWriter(webappFileName);
+                            webAppFile.WriteLine(spswa.Properties);
+                            webAppFile.Close();
 
                             foreach (SPSContentDBInfo spsdb in spswa.ContentDBList)
                             {
                                 string contentFileName = @"\Backup Information\ContentDb_" + spsws.Name + "_" + spswa.Name + "_" + spsdb.Name + ".xml";
-                                StreamWriter outFile2 = new StreamWriter(contentFileName);
-                                outFile2.WriteLine(spsdb.Properties);
-                                outFile2.Close();
+                                StreamWriter contentDbFile = new StreamWriter(contentFileName);
+                                contentDbFile.WriteLine(spsdb.Properties);
+                                contentDbFile.Close();
                             }
                         }
                         string webserviceFileName = @"\Backup Information\WebService_" + spsws.Name + ".xml";
-                        StreamWriter outFile3 = new StreamWriter(webserviceFileName);
-                        outFile3.WriteLine(spsws.Properties);
-                        outFile3.Close();
+                        StreamWriter webServiceFile = new StreamWriter(webserviceFileName);
+                        webServiceFile.WriteLine(spsws.Properties);
+                        webServiceFile.Close();
 
                         string farmFileName = @"\Backup Information\Farm_" + spsws.SPSFarm.Name + ".xml";
-                        StreamWriter outFile4 = new StreamWriter(farmFileName);
-                        outFile4.WriteLine(spsws.SPSFarm.Properties);
-                        outFile4.Close();
+                        StreamWriter farmFile = new StreamWriter(farmFileName);
+                        farmFile.WriteLine(spsws.SPSFarm.Properties);
+                        farmFile.Close();
 
                     }
                 }
