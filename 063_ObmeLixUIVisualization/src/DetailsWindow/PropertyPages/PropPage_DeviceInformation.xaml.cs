@@ -49,8 +49,8 @@ namespace ObmeLix.UI.Visualization.DetailsWindow.PropertyPages
             this.textBlock_SerialNo.Text = m_deviceInfo.SerialNo;
 
             // Tape library or optical library
-            if ((m_deviceInfo.DeviceType == 17)
-                || (m_deviceInfo.DeviceType == 18))
+            if ((m_deviceInfo.DeviceType == Graph.Impl.GraphChildrenProvider.TSI_DT_CHANGER)
+                || (m_deviceInfo.DeviceType == Graph.Impl.GraphChildrenProvider.TSI_DT_JUKEBOX))
             {
                 this.textBlock_NumberOfDrives.Text = m_deviceInfo.NumOfDrives.ToString();
                 this.textBlock_NumberOfSlots.Text = m_deviceInfo.NumOfSlots.ToString();
