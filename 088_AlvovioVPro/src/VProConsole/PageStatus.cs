@@ -713,7 +713,7 @@ namespace Alvovio.VPro.VProConsole
 			m_lblStatusForDrive.Font = Alvovio.UI.Themes.Enterprise.GetEnterpriseFont(VProConsts.FONT_SIZE_PAGESTATUS_LBL2, FontStyle.Bold);
 			// The timeline starts 6 * 7 = 42 days before today. This matches NUM_WEEKS_TO_DISPLAY
 			// and the timeline's NumberOfWeeksBeyondSelectedDate of 6.
-			pelvetroPageStatusTimeLine.TimeLine.StartDate = DateTime.Today.AddDays(-6 * 7);
+			pelvetroPageStatusTimeLine.TimeLine.StartDate = DateTime.Today.AddDays(-NUM_WEEKS_TO_DISPLAY * 7);
 
 			// Add a placeholder item while the schedule is being loaded
 			VProUI.TimeLineItem tli = new Alvovio.VPro.VProUI.TimeLineItem();

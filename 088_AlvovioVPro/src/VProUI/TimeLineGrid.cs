@@ -224,9 +224,9 @@ namespace Alvovio.VPro.VProUI
 					// visible over the highlight.
 					if(timeLine.SelectRows && timeLine.SelectedIndex==i)
 					{
-						e.Graphics.FillRectangle(gridSelBrush, 0, DisplayRectangle.Top + yPos, 6000, timeLine.CellHeight );
+						e.Graphics.FillRectangle(gridSelBrush, 0, DisplayRectangle.Top + yPos, TimeLine.TIME_LINE_GRID_WIDTH, timeLine.CellHeight );
 					}
-					e.Graphics.DrawLine(linePen, xOffset,  DisplayRectangle.Top + yPos, 6000,  DisplayRectangle.Top + yPos );
+					e.Graphics.DrawLine(linePen, xOffset,  DisplayRectangle.Top + yPos, TimeLine.TIME_LINE_GRID_WIDTH,  DisplayRectangle.Top + yPos );
 				}
 
 			//lines representing calendar columns
