@@ -175,8 +175,7 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig
                 }
                 else
                 {
-                    // -1 is the same value as ConstValues.RET_INVALID_ARGUMENTS.
-                    ExitValue = -1;
+                    ExitValue = ConstValues.RET_INVALID_ARGUMENTS;
                     Shutdown();
                 }                
             }
@@ -202,13 +201,13 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig
                     }
                     else
                     {
-                        ExitValue = -1;
+                        ExitValue = ConstValues.RET_INVALID_ARGUMENTS;
                         Shutdown();
                     }
                 }
                 else
                 {
-                    ExitValue = -1;
+                    ExitValue = ConstValues.RET_INVALID_ARGUMENTS;
                     Shutdown();
                 }
             }
@@ -269,7 +268,7 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig
                 {
                     WndUsage usageWnd = new WndUsage();
                     usageWnd.ShowDialog();
-                    ExitValue = -1;
+                    ExitValue = ConstValues.RET_INVALID_ARGUMENTS;
                     Shutdown();
                 }
             }
@@ -277,7 +276,7 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig
             {
                 WndUsage wnd = new WndUsage();
                 wnd.ShowDialog();
-                ExitValue = -1;
+                ExitValue = ConstValues.RET_INVALID_ARGUMENTS;
                 Shutdown();
             }
 
