@@ -961,7 +961,7 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Utilities
                             AddParameter(newCommand, "@UUID", SqlDbType.UniqueIdentifier, r["UUID"]);
                             AddParameter(newCommand, "@BranchName", SqlDbType.VarChar, r["BranchName"]);
                             // Every migrated branch starts as Ready, whatever its old status was.
-                            AddParameter(newCommand, "@Status", SqlDbType.Int, (BranchStatus)BranchStatus.Ready);
+                            AddParameter(newCommand, "@Status", SqlDbType.Int, BranchStatus.Ready);
                             AddParameter(newCommand, "@ServerName", SqlDbType.VarChar, r["ServerName"]);
                             AddParameter(newCommand, "@Location", SqlDbType.VarChar, r["Location"]);
                             AddParameter(newCommand, "@Contact", SqlDbType.VarChar, r["Contact"]);
