@@ -23,7 +23,7 @@ namespace ObmeLix.UI.CentralManager.Controls
         /// -1 is the default filter value, and the TargetUpdated handler leaves it untouched.
         /// </summary>
         public static readonly DependencyProperty GroupFilterProperty =
-            DependencyProperty.Register("GroupFilter", typeof(long), typeof(BranchSiteView), new PropertyMetadata((long)-1));
+            DependencyProperty.Register("GroupFilter", typeof(long), typeof(BranchSiteView), new PropertyMetadata(Configuration.AllGroupID));
         private long GroupFilter
         {
             get { return (long)GetValue(GroupFilterProperty); }
@@ -422,7 +422,7 @@ namespace ObmeLix.UI.CentralManager.Controls
         private void ComboBox_GroupFilter_TargetUpdated(object sender, DataTransferEventArgs e)
         {
             // -1 and -2 are left alone, so the combobox shows whatever it already has for them.
-            if (Groups == null || GroupFilter == -1 || GroupFilter == -2)
+            if (Groups == null || GroupFilter == Configuration.AllGroupID || GroupFilter == Configuration.UngroupedID)
             {
                 return; // banned other invalid value
             }

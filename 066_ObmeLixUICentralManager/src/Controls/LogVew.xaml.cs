@@ -28,7 +28,7 @@ namespace ObmeLix.UI.CentralManager.Controls
         /// -1 means all branches. The property binds two-way, so the combo box writes the chosen
         /// branch ID back here.
         /// </summary>
-        public static readonly DependencyProperty BranchFilterProperty = DependencyProperty.Register("BranchFilter", typeof(long), typeof(LogVew), new FrameworkPropertyMetadata(-1L, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
+        public static readonly DependencyProperty BranchFilterProperty = DependencyProperty.Register("BranchFilter", typeof(long), typeof(LogVew), new FrameworkPropertyMetadata(Configuration.AllBranchSiteID, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
         LogFilter _filter;
         /// <summary>
         /// Set just before the code changes the branch combo box's selection itself, so that
@@ -304,7 +304,7 @@ namespace ObmeLix.UI.CentralManager.Controls
 
             // SelectedIndex is -1 while the items are being replaced. Ignore that transient state.
             if (!IsLoaded || _filter == null || ComboBox_BranchFilter.SelectedIndex == -1) return;
-            if (BranchFilter != -1)
+            if (BranchFilter != Configuration.AllBranchSiteID)
             {
                 _filter.Filter.SelectionType = BranchParameterType.Selection;
                 _filter.Filter.BranchSelectionID = BranchFilter.ToString();

@@ -35,7 +35,7 @@ namespace ObmeLix.UI.CentralManager.Converters
 
             // -1 means all groups; sites without group IDs are excluded whenever a group is
             // chosen.
-            if (groupFilter != -1)
+            if (groupFilter != Configuration.AllGroupID)
             {
                 result = result.Where(bs => bs.GroupIDs != null && bs.GroupIDs.Contains(groupFilter));
             }

@@ -29,7 +29,7 @@ namespace ObmeLix.UI.CentralManager.Converters {
             // The "All" entry with ID -1 always comes first, so the list is never empty, even for
             // a null or wrongly typed value.
             List<UIBranchGroupItem> _all = new List<UIBranchGroupItem>();
-            _all.Add(new UIBranchGroupItem() { Name = WPFCentralManager.String_All, ID = -1 });
+            _all.Add(new UIBranchGroupItem() { Name = WPFCentralManager.String_All, ID = Configuration.AllGroupID });
 
             IEnumerable<UIBranchGroupItem> _groups = value as IEnumerable<UIBranchGroupItem>;
             if (_groups != null) {

@@ -38,7 +38,7 @@ namespace ObmeLix.UI.CentralManager.Windows
             // A checked box means unlimited retries, stored as -1. Otherwise the count must be 0
             // to 100.
             if (CheckBox_RetryTimes.IsChecked ?? false)
-                _setting.MaxRetryCount = -1;
+                _setting.MaxRetryCount = Configuration.UnlimitedRetryTimes;
             else if (CheckInt(0, 100, TextBoxEx_Retry.Text, Resource.WPFCentralManager.WndBranchConfig_InvalidRetry))
                 _setting.MaxRetryCount = int.Parse(TextBoxEx_Retry.Text);
             else
@@ -123,7 +123,7 @@ namespace ObmeLix.UI.CentralManager.Windows
         {
             timePiker_StartTime.Value = _setting.SyncTime;
             // -1 is the stored form of unlimited retries. It shows as a checked box with no count.
-            if (_setting.MaxRetryCount == -1)
+            if (_setting.MaxRetryCount == Configuration.UnlimitedRetryTimes)
                 CheckBox_RetryTimes.IsChecked = true;
             else
             {
