@@ -38,7 +38,7 @@ namespace CommonSelectorsModel64
 				230
 			});
                 this.m_ConnectionPointContainer.FindConnectionPoint(ref eventsIid, out connectionPoint);
-                this.m_ConnectionPoint = (IConnectionPoint)connectionPoint;
+                this.m_ConnectionPoint = connectionPoint;
                 this.m_aEventSinkHelpers = new ArrayList();
             }
 

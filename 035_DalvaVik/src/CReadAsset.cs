@@ -43,7 +43,7 @@ namespace DalvaVik
             {
                 if (retryFlag)
                 {
-                    Thread.Sleep((int)WAITTIME_NEXT_RETRY);
+                    Thread.Sleep(WAITTIME_NEXT_RETRY);
                     retryFlag = false;
                 }
                 try
@@ -54,7 +54,7 @@ namespace DalvaVik
                     RetrievalService objRS = new RetrievalService();
                     objRS.ClientCertificates.Add(Certificate);
                     objRS.Proxy = ProxyServer;
-                    objRS.Timeout = (int)HTTPREQUEST_TIMEOUT;
+                    objRS.Timeout = HTTPREQUEST_TIMEOUT;
                     asset= objRS.getAsset(assetId);
                     AssetId = assetId;
                 }
@@ -125,7 +125,7 @@ namespace DalvaVik
             {
                 if (retryFlag)
                 {
-                    Thread.Sleep((int)WAITTIME_NEXT_RETRY);
+                    Thread.Sleep(WAITTIME_NEXT_RETRY);
                     retryFlag = false;
                 }
 
@@ -510,10 +510,10 @@ namespace DalvaVik
                 "CReadAsset::ReadAssetObject Entered");
 
             RetrieveAssetObjectInline(methodIp.assetId);
-            AssetId = (string)methodIp.assetId;
+            AssetId = methodIp.assetId;
             // The item id also serves as the part path, which is the value GetAssetProperties
             // compares against.
-            AssetPartPath = (string)methodIp.assetId;
+            AssetPartPath = methodIp.assetId;
             return new CMethodOutput();
         }
 

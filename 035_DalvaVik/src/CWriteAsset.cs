@@ -273,7 +273,7 @@ namespace DalvaVik
             IngestionService objIS = new IngestionService();
             objIS.Proxy = ProxyServer;
             objIS.ClientCertificates.Add(Certificate);
-            objIS.Timeout = (int)HTTPREQUEST_TIMEOUT;
+            objIS.Timeout = HTTPREQUEST_TIMEOUT;
 
             // A single indexable part entry is added on every call, so calling this twice on one
             // instance submits two parts.

@@ -87,7 +87,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             // GetUserByUserId must return a user, because user.ParentId is read below without a
             // null check.
-            var user = _userTransaction.GetUserByUserId((int)ApiUserObject.UserId);
+            var user = _userTransaction.GetUserByUserId(ApiUserObject.UserId);
             // First() throws if no provider of type Aws is configured, so every create request
             // depends on one existing.
             var aws = _providerTransaction.GetProvidersByProviderType((int)ProviderTypeEnum.Aws).First();
@@ -174,7 +174,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
             output.ServerTemplateId = vm.CloudOsTemplate.Id;
             // ProviderId carries the numeric provider type of the machine's provider, not the
             // provider record's id.
-            output.ProviderId = (int)vm.Provider.ProviderType;
+            output.ProviderId = vm.Provider.ProviderType;
             output.SubscriptionName = vm.Subscriptions.SubscriptionName;
             return Request.CreateResponse(HttpStatusCode.OK, output);
         }

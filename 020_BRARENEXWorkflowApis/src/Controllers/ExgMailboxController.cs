@@ -1554,7 +1554,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
                     _mailboxTransaction.SetExchangeStatus(37, organizationId);
                     var serverRoleSettings = GetDefaultExchangeServerRoleConfig(organizationId, 1);
                     input.AssignedExchangeRoleName = serverRoleSettings.ServerRoleName;
-                    var bulkMailboxResponse = (HttpResponseMessage)requestClient.InvokeApi<ExgBulkMailboxesDto, HttpResponseMessage>(input, out response);
+                    var bulkMailboxResponse = requestClient.InvokeApi<ExgBulkMailboxesDto, HttpResponseMessage>(input, out response);
                 }
 
                 if (response.IsSuccessStatusCode)
@@ -1596,7 +1596,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
                     var responseCode = InvokeOperationChecks(organizationId, exchangePolicyId, 50);
                     if (responseCode.Item1 != HttpStatusCode.OK && responseCode.Item1 != HttpStatusCode.Accepted) return ActionContext.Request.CreateErrorResponse(responseCode.Item1, responseCode.Item2);
                     _mailboxTransaction.SetExchangeStatus(37, organizationId);
-                    var bulkMailboxResponse = (HttpResponseMessage)requestClient.InvokeApi<ExgEditBulkMailboxDto, HttpResponseMessage>(inputDto, out response);
+                    var bulkMailboxResponse = requestClient.InvokeApi<ExgEditBulkMailboxDto, HttpResponseMessage>(inputDto, out response);
                 }
 
                 if (response.IsSuccessStatusCode)

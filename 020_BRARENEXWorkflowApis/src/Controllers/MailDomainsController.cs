@@ -441,7 +441,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
             _mailDomainTransaction.DeleteMailDomain(conditionalApiUserId, mailDomain.ServerId, mailDomainOwnerId, mailDomainId, server.ServerCapacity, serverRoleId);
 
             // CALL resource request
-            var vpsServerId = _serversTransaction.GetResourceTypeMappingId(conditionalApiUserId, mailDomain.ServerId, (int)ResourceTypes.VirtualMachine);
+            var vpsServerId = _serversTransaction.GetResourceTypeMappingId(conditionalApiUserId, mailDomain.ServerId, ResourceTypes.VirtualMachine);
 
             // The VPS mapping is found through the server's VirtualMachine resource type and the
             // domain's VpsId, and it supplies the hash and mapping id for the request.

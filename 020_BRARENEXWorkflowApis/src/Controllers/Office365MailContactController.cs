@@ -109,14 +109,14 @@ namespace BRARENEX.Workflow.Apis.Controllers
             var appObj = GetAppIdAndAppType();
             if (searchDto.OrganizationId != null)
             {
-                var perm = _userPermTransaction.ValidateResourcePermsByType(GetAppIdAndAppType().AppId, appObj.AppType, appObj.GetRootAppType(), (int) searchDto.OrganizationId, ValidClientId, UserRole, this, (int) AppPermission.PermissionEnum.ReadAccess, true);
+                var perm = _userPermTransaction.ValidateResourcePermsByType(GetAppIdAndAppType().AppId, appObj.AppType, appObj.GetRootAppType(), searchDto.OrganizationId, ValidClientId, UserRole, this, (int) AppPermission.PermissionEnum.ReadAccess, true);
                 if (perm.GetType() != typeof(string))
                 {
                     // ParentOrganizationPermission is cast with (bool). If it is null this throws
                     // instead of narrowing the search. When it is false, results are limited to
                     // the places the caller may see. When it is true, AccessiblePlaces is left as
                     // the caller sent it.
-                    if (!(bool) ((GroupFilterDto) perm).ParentOrganizationPermission)
+                    if (!((GroupFilterDto) perm).ParentOrganizationPermission)
                         searchDto.AccessiblePlaces = ((GroupFilterDto)perm).AccessiblePlaces;
                     return ProcessResponse(
                         _exchangeMailContactTransaction.GetExchangeMailContactByFilter((GroupFilterDto) perm, searchDto));

@@ -171,7 +171,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
             {
 
                 var filter = _userTransaction.GetByUsername(CurrentUser.UserName)?.PlanFilterFlag;
-                var planDetails = _planTransaction.GetPlanDetails(planId, ApiUserId, int.MaxValue, filter ?? (bool)PlanFilterFlags.OriginalPlan);
+                var planDetails = _planTransaction.GetPlanDetails(planId, ApiUserId, int.MaxValue, filter ?? PlanFilterFlags.OriginalPlan);
 
                 if (planDetails == null || (CurrentScopes.Contains(UserPermissionConstants.UserOnly) && planDetails.OwnerId != ApiUserId)) return Request.CreateResponse(HttpStatusCode.NotFound);
 
@@ -259,7 +259,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
                 }
 
                 var filter = _userTransaction.GetByUsername(CurrentUser.UserName)?.PlanFilterFlag;
-                var plans = _planTransaction.GetPlansList(searchDto, filter ?? (bool)PlanFilterFlags.OriginalPlan).Select(a => a.ApplyUserPreset(ApiUserId));
+                var plans = _planTransaction.GetPlansList(searchDto, filter ?? PlanFilterFlags.OriginalPlan).Select(a => a.ApplyUserPreset(ApiUserId));
                 return Request.CreateResponse(HttpStatusCode.OK, Success(plans));
 
             });
@@ -281,7 +281,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
             return GetHttpResponseMessage(() =>
             {
                 var filter = _userTransaction.GetByUsername(CurrentUser.UserName)?.PlanFilterFlag;
-                var plans = _soldPlanTransaction.GetCount((bool)PlanFilterFlags.OriginalPlan) ;
+                var plans = _soldPlanTransaction.GetCount(PlanFilterFlags.OriginalPlan) ;
                 return Request.CreateResponse(HttpStatusCode.OK, Success(plans));
             });
         }

@@ -650,7 +650,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
 
             // The bulk input is also used as the paging source for the links.
             PagingHelper.CreatePagingAndLinks(this, output, input);
-            MapLineUriToExt((SkypeUserListDetailedDto)output);
+            MapLineUriToExt(output);
 
             HttpResponseMessage response = Request.CreateResponse(HttpStatusCode.OK, output);
             return response;

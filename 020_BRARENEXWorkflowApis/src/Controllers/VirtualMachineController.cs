@@ -181,11 +181,11 @@ namespace BRARENEX.Workflow.Apis.Controllers
             {
                 DisplayName = input.DisplayName,
 
-                DdSizeMb = (uint)input.Limits.DdSizeMb,
-                RamSizeMb = (uint)input.Limits.RamSizeMb,
-                CpuType = (uint)input.Limits.CpuType,
+                DdSizeMb = input.Limits.DdSizeMb,
+                RamSizeMb = input.Limits.RamSizeMb,
+                CpuType = input.Limits.CpuType,
                 CpuSockets =  0,
-                CpuCores = (uint)input.Limits.CpuCores
+                CpuCores = input.Limits.CpuCores
             };
             var virtualMachine = _virtualizationServerTransaction
                 .GetVirtualMachineByGuid(Guid.Parse(vm.VirtualMachineId));
@@ -346,7 +346,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
             ApiUserId, null, null, null, AppSettingsHelper.DefaultTimeoutInMinute);
             var cmd = command.ConstructCommand(!vm.Server.IsClusterProvider, vm.VirtualMachineId,
                 !vm.Server.IsClusterProvider ? null :
-                _clusterConfigurationTransaction.GetClusterConfiById((int)vm.ClusterConfiguration.Id).PrimaryId);
+                _clusterConfigurationTransaction.GetClusterConfiById(vm.ClusterConfiguration.Id).PrimaryId);
 
             var operationResult = command.ExecutePostCommand<VmOperationResult>(cmd,
                                     a => a.ProvisioningUrl, a => a.RequestDeleteVm,
@@ -446,7 +446,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
                                          select new { a.Value, a.Id }).OrderBy(o => o.Id).FirstOrDefault().Value == "true" ? "included" : reserveVmLicense.Value;
 
                 passwordText=Encryption.DecryptString(rscAssignment.ProvisioningPool.Key, rscAssignment.ProvisioningPool.IV, item.Password, PaddingMode.None);
-                vmDto.OperationFailedObject = StoreOperation.GetOperationFailedObject(session, (int)item.VirtualMachineId, DynamicCharacters.VM, this.ServerId, this.ClientId,passwordText);
+                vmDto.OperationFailedObject = StoreOperation.GetOperationFailedObject(session, item.VirtualMachineId, DynamicCharacters.VM, this.ServerId, this.ClientId,passwordText);
                 vmDto.NeedsAttention = vmDto.OperationFailedObject != null;
                 vmDto.NetworkDto = new ManageVirtualMachineNetworkDto();
                 var ipAddress = item.ProvisioningSubnet.Subnet;
@@ -959,7 +959,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
                          ApiUserId, null, null, null, AppSettingsHelper.DefaultTimeoutInMinute);
 
             var cmd = command.ConstructCommand(vm.PrimaryId, input.ServerId,
-                _clusterConfigurationTransaction.GetClusterConfiById((int)input.ClusterConfigurationId).PrimaryId);
+                _clusterConfigurationTransaction.GetClusterConfiById(input.ClusterConfigurationId).PrimaryId);
 
 
             var operationResult = command.ExecutePostCommand<TransferVmDto, VmOperationResult>(cmd, input,

@@ -657,7 +657,7 @@ namespace Alvovio.UI.Controls
             bool matchFound = false;
             for (int i = selectedTileIndex + 1; i < Items.Count; i++)
             {
-                Tile tile = Items[i] as Tile;
+                Tile tile = Items[i];
                 if (tile.Text.Length <= 0)
                 {
                     continue;
@@ -676,7 +676,7 @@ namespace Alvovio.UI.Controls
             {
                 for (int i = 0; i < selectedTileIndex; i++)
                 {
-                    Tile tile = Items[i] as Tile;
+                    Tile tile = Items[i];
                     if (tile.Text.Length <= 0)
                     {
                         continue;

@@ -23,8 +23,8 @@ namespace Alvovio.UI.Controls
 			ToolBarButtonClickEventHandler e = new ToolBarButtonClickEventHandler(this.toolbar_ButtonClick);
 
 			// Ensure we don't hook this event multiple times
-			((ToolBar) button.Parent).ButtonClick -= e;
-			((ToolBar) button.Parent).ButtonClick += e;
+			button.Parent.ButtonClick -= e;
+			button.Parent.ButtonClick += e;
 
 			// Act like a normal executor
 			base.TriggerAdded(item, cmd);

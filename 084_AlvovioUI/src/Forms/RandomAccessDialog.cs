@@ -97,7 +97,7 @@ namespace Alvovio.UI.Forms
         {
             List<RandomAccessOrWizardBasePage> rop = new List<RandomAccessOrWizardBasePage>();
             foreach (RandomAccessOrWizardBasePage fp in pageList)
-                rop.Add((RandomAccessOrWizardBasePage)fp);
+                rop.Add(fp);
             this.InitializeDialogPages(rop);
         }
 

@@ -729,7 +729,7 @@ namespace Alvovio.UI.Themes
 				get 
 				{
 					// Reads the field directly rather than the property; the result is the same.
-					return Enterprise.useSystemColors ? (Brush)SystemBrushes.ControlText : (Brush)Brushes.Black;
+					return Enterprise.useSystemColors ? SystemBrushes.ControlText : Brushes.Black;
 				}
 			}
 			/// <non-public, theme-style>

@@ -44,7 +44,7 @@ namespace BRARENEX.Workflow.Apis.Transactions.Helper
 
             // When new signups are allowed, both status checks below compare against Enabled;
             // otherwise servers in Skip status are also accepted.
-            var status = !disAllowNewSignup ? (int)StatusTypes.Enabled : (int)StatusTypes.Skip;
+            var status = !disAllowNewSignup ? StatusTypes.Enabled : StatusTypes.Skip;
 
             var serviceProvidersTriggers =
                 _serversTransaction.GetServiceProvidersTriggers(
@@ -59,7 +59,7 @@ namespace BRARENEX.Workflow.Apis.Transactions.Helper
             var sortedServers = serviceProviders.SelectMany(x => x.Servers.Where(server =>
                            server.IsActive && (server.IsDeleted == false) &&
                            server.ServerRoleLookup.Value == serverRoleId &&
-                           (server.StatusId == (int)StatusTypes.Enabled
+                           (server.StatusId == StatusTypes.Enabled
                            ||
                            server.StatusId == status)))
                        .OrderBy(x => x.ServerId)
@@ -143,7 +143,7 @@ namespace BRARENEX.Workflow.Apis.Transactions.Helper
             var disAllowNewSignup = userId != -1 && _customerSettingTransaction.GetSingleOrDefault(x => x.UserId == userId)
                 .DisAllowNewSignup;
 
-            var status = !disAllowNewSignup ? (int)StatusTypes.Enabled : (int)StatusTypes.Skip;
+            var status = !disAllowNewSignup ? StatusTypes.Enabled : StatusTypes.Skip;
 
             var serviceProvidersTriggers =
                 _serversTransaction.GetServiceProvidersTriggers(
@@ -156,7 +156,7 @@ namespace BRARENEX.Workflow.Apis.Transactions.Helper
             var servers = serviceProviders.SelectMany(x => x.Servers.Where(server =>
                            server.IsActive && (server.IsDeleted == false) &&
                            server.ServerRoleLookup.Value == serverRoleId &&
-                           (server.StatusId == (int)StatusTypes.Enabled
+                           (server.StatusId == StatusTypes.Enabled
                            ||
                            server.StatusId == status)))
                        .OrderBy(x => x.ServerId)
@@ -257,7 +257,7 @@ namespace BRARENEX.Workflow.Apis.Transactions.Helper
             bool disAllowNewSignup =
                 _customerSettingTransaction.GetSingleOrDefault(x => x.UserId == userId).DisAllowNewSignup;
 
-            int status = !disAllowNewSignup ? (int)StatusTypes.Enabled : (int)StatusTypes.Skip;
+            int status = !disAllowNewSignup ? StatusTypes.Enabled : StatusTypes.Skip;
 
             var serviceProvidersTriggers =
                 _serversTransaction.GetServiceProvidersTriggers(
@@ -276,7 +276,7 @@ namespace BRARENEX.Workflow.Apis.Transactions.Helper
                 filteredServers = serviceProviders.SelectMany(x => x.Servers.Where(server =>
                                       server.IsActive && (server.IsDeleted == false) &&
                                       server.ServerRoleLookup.Value == serverRoleId &&
-                                      (server.StatusId == (int)StatusTypes.Enabled
+                                      (server.StatusId == StatusTypes.Enabled
                                       ||
                                       server.StatusId == status))
                                   ).OrderBy(x => x.ServerId)
@@ -287,7 +287,7 @@ namespace BRARENEX.Workflow.Apis.Transactions.Helper
                 filteredServers = serviceProviders.SelectMany(x => x.Servers.Where(server =>
                                       server.IsActive && (server.IsDeleted == false) &&
                                       server.ServerRoleLookup.Value == serverRoleId &&
-                                      (server.StatusId == (int)StatusTypes.Enabled
+                                      (server.StatusId == StatusTypes.Enabled
                                       ||
                                       server.StatusId == status))
                                   ).OrderBy(x => x.ServerId).ToList();
