@@ -544,19 +544,19 @@ namespace ObmeLix.UI.Visualization.Graph
 			bezierSegment.Point1 = new Point(fromPoint.X, fromPoint.Y + (toPoint.Y - fromPoint.Y) / 3.0f);
 			bezierSegment.Point2 = new Point(toPoint.X, toPoint.Y - (toPoint.Y - fromPoint.Y) / 3.0f * 2.0f);
 			bezierSegment.Point3 = toPoint;
-			PathFigure path = new PathFigure();
-			path.StartPoint = fromPoint;
-			path.Segments.Add(bezierSegment);
+			PathFigure pathFigure = new PathFigure();
+			pathFigure.StartPoint = fromPoint;
+			pathFigure.Segments.Add(bezierSegment);
 			PathGeometry pathGeometry = new PathGeometry();
-			pathGeometry.Figures.Add(path);
-			System.Windows.Shapes.Path path2 = new System.Windows.Shapes.Path();
-			path2.Stroke = new SolidColorBrush(Color.FromRgb(51, 51, 51));
-			path2.StrokeThickness = 1;
-			path2.Data = pathGeometry;
+			pathGeometry.Figures.Add(pathFigure);
+			System.Windows.Shapes.Path linePath = new System.Windows.Shapes.Path();
+			linePath.Stroke = new SolidColorBrush(Color.FromRgb(51, 51, 51));
+			linePath.StrokeThickness = 1;
+			linePath.Data = pathGeometry;
 
-			lineCanvas.Children.Add(path2);
+			lineCanvas.Children.Add(linePath);
 
-			return path2;
+			return linePath;
 		}
 
 		/**
