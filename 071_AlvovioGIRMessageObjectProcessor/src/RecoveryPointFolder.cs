@@ -212,8 +212,8 @@ namespace Alvovio.GIR.MessageObjectProcessor
                         foreach (string s in increFiles)
                         {
                             string ext = Path.GetExtension(s);
-                            string tempFileName = Path.GetFileName(s);
-                            if (!regValid.IsMatch(tempFileName) && (ext == ".v2i" || ext == ".iv2i" || 
+                            string shortFileName = Path.GetFileName(s);
+                            if (!regValid.IsMatch(shortFileName) && (ext == ".v2i" || ext == ".iv2i" || 
                                 (ext == ".d2i" && RTCController.AllowDedupe) || (ext == ".id2i" && RTCController.AllowDedupe)) && ext != ".d3i" )
                             {
                                 IV2iImageInfo imageInfo = RecoveryPointAccessor.GetImageInfo(s, passwordCallback);

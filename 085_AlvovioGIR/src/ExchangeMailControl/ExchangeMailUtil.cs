@@ -24,14 +24,14 @@ namespace Alvovio.GIR.ExchangeMailControl
 		{
 			// The multiplication is done in long because TicksPerSecond is a long, so a large int
 			// does not overflow here.
-			DateTime temp = origin + new TimeSpan(time * TimeSpan.TicksPerSecond);
-			if (TimeZone.CurrentTimeZone.IsDaylightSavingTime(temp))
+			DateTime localTime = origin + new TimeSpan(time * TimeSpan.TicksPerSecond);
+			if (TimeZone.CurrentTimeZone.IsDaylightSavingTime(localTime))
 			{				
 				// Daylight time is added by hand because origin only carries the standard offset.
-				DaylightTime daylight = TimeZone.CurrentTimeZone.GetDaylightChanges(temp.Year);
-				temp += daylight.Delta;
+				DaylightTime daylight = TimeZone.CurrentTimeZone.GetDaylightChanges(localTime.Year);
+				localTime += daylight.Delta;
 			}
-			return temp;
+			return localTime;
 		}
 
         /// <summary>
