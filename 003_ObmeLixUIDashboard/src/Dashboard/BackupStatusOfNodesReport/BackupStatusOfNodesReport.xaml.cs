@@ -531,7 +531,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.BackupStatusOfNodesReport
                         this.AxisY.Unit = 0;
                     }
 
-                    this.lb2.ItemsSource = Util.DP.GetBackupStatusData(details);
+                    this.itemsControl_StatusData.ItemsSource = Util.DP.GetBackupStatusData(details);
                 }), dt);
             }
             finally
