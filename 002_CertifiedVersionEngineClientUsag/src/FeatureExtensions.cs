@@ -11,8 +11,7 @@ namespace CertifiedVersionEngine.Client.UsageData
             var name = Enum.GetName(type, value);
             // Falls back to General when the field has no FeatureCategoryAttribute. A value with
             // no named member makes GetName return null and GetField throw.
-            var category = type.GetField(name).GetCustomAttribute<FeatureCategoryAttribute>()?.Category ?? FeatureCategory.General;
-            return category;
+            return type.GetField(name).GetCustomAttribute<FeatureCategoryAttribute>()?.Category ?? FeatureCategory.General;
         }
 
         public static string GetCategoryString(this Enum value)

@@ -49,8 +49,7 @@ namespace CommonSelectorsModel64
                 Monitor.Enter(this);
                 try
                 {
-                    bool flag = this.m_ConnectionPoint == null;
-                    if (flag)
+                    if (this.m_ConnectionPoint == null)
                     {
                         // The connection point is looked up lazily, on the first add or the first
                         // add after the last handler was removed.
@@ -77,29 +76,25 @@ namespace CommonSelectorsModel64
                 Monitor.Enter(this);
                 try
                 {
-                    bool flag = this.m_aEventSinkHelpers != null;
-                    if (flag)
+                    if (this.m_aEventSinkHelpers != null)
                     {
                         int count = this.m_aEventSinkHelpers.Count;
                         int i = 0;
-                        bool flag2 = 0 < count;
-                        if (flag2)
+                        if (0 < count)
                         {
                             do
                             {
                                 _ISelectorEvents_SinkHelper sinkHelper = (_ISelectorEvents_SinkHelper)this.m_aEventSinkHelpers[i];
                                 // Delegates are matched by Equals, so a handler that was never
                                 // added is ignored.
-                                bool flag3 = sinkHelper.m_ExpandPathDelegate != null && sinkHelper.m_ExpandPathDelegate.Equals(handler);
-                                if (flag3)
+                                if (sinkHelper.m_ExpandPathDelegate != null && sinkHelper.m_ExpandPathDelegate.Equals(handler))
                                 {
                                     this.m_aEventSinkHelpers.RemoveAt(i);
                                     this.m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
                                     // count was taken before RemoveAt, so count <= 1 means the
                                     // list is now empty. Releasing the connection point and
                                     // nulling the list makes the next add run Init again.
-                                    bool flag4 = count <= 1;
-                                    if (flag4)
+                                    if (count <= 1)
                                     {
                                         Marshal.ReleaseComObject(this.m_ConnectionPoint);
                                         this.m_ConnectionPoint = null;

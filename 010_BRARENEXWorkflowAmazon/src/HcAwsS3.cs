@@ -22,16 +22,14 @@ namespace BRARENEX.Workflow.Amazon
 
         public BasicAWSCredentials GetAmazonCredentials()
         {
-            var awsCredentials = new BasicAWSCredentials(_mAccessKeyId, _mSecretAccessKey);
-            return awsCredentials;
+            return new BasicAWSCredentials(_mAccessKeyId, _mSecretAccessKey);
         }
 
         public AmazonS3Client GetAmazonS3Client()
         {
             var awsCredentials = GetAmazonCredentials();
             // Every call builds a new client fixed to the US East 1 region.
-            var amazonS3Client = new AmazonS3Client(awsCredentials, RegionEndpoint.USEast1);
-            return amazonS3Client;
+            return new AmazonS3Client(awsCredentials, RegionEndpoint.USEast1);
         }
 
         /// <summary>

@@ -142,8 +142,7 @@ namespace Quest.Spotlight.LinqDelegate
 
             object[][] dataset = OneDDatasetToTwoDDataset(TwoDDataset, columnNames.Length);
             object[][] result = DoDynamicLinq2D(dataset, linq, referencedAssemblies);
-            object[] myResult = TwoDDatasetToOneDDataset(result, out outputTwoDDatasetColumnCount);
-            return myResult;
+            return TwoDDatasetToOneDDataset(result, out outputTwoDDatasetColumnCount);
         }
 
         object[] ILinqDelegateDatasetProcessor.StaticLinq2D(string assemblyFile, string tableName, 
@@ -158,8 +157,7 @@ namespace Quest.Spotlight.LinqDelegate
         {
             object[][] dataset = OneDDatasetToTwoDDataset(TwoDDataset, inputTwoDDatasetColumnCount);
             object[][] result = DoStaticLinq2D(assemblyFile, tableName, dataset, parameterNames, parameterValues);
-            object[] myResult = TwoDDatasetToOneDDataset(result, out outputTwoDDatasetColumnCount);
-            return myResult;
+            return TwoDDatasetToOneDDataset(result, out outputTwoDDatasetColumnCount);
         }
 
         //Access to the PrecompiledLinqAssemblies Dictionary of LinqDelegateDatasetProcessor must be thread-safe with locking

@@ -242,8 +242,7 @@ namespace DalvaVik
 		{
             System.Security.Cryptography.SHA256 mySHA256 = new System.Security.Cryptography.SHA256Managed();
             byte[] shaByteArray = mySHA256.ComputeHash(Encoding.Unicode.GetBytes(this.ClientId_));
-			string aid = Convert.ToBase64String(shaByteArray);
-			return aid;
+			return Convert.ToBase64String(shaByteArray);
 		}
 
 

@@ -10,8 +10,7 @@ namespace DalvaVik
         /// </summary>
         public static String GetErrorMessage(IRM_ERRORID errorID)
         {
-            String errorMessage = "No Error";
-            return errorMessage;
+            return "No Error";
         }
     }
 

@@ -306,8 +306,7 @@ namespace DalvaVik
                 // subject starts with CN.
                 string SubjectName = torbeTecCertificate.Subject;
                 string[] syar = SubjectName.Split(new char[] { ',' });
-                string UniqueAccountName = syar[0].Substring("CN=".Length);
-                return UniqueAccountName;
+                return syar[0].Substring("CN=".Length);
             }
             else
             {

@@ -457,8 +457,7 @@ namespace DalvaVik
                 }
                 // Comes back null if the header is absent, and WriteAsset then stores that null in
                 // AssetId.
-                string assetId = webResponse.Headers.Get("x-im-asset-id");
-                return assetId;
+                return webResponse.Headers.Get("x-im-asset-id");
             }
         }
     }

@@ -54,8 +54,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
             {
                 var distributionList = _exchangeDealer.CreateExchangeDistributionList(input, CurrentUser);
 
-                var response = Request.CreateResponse(System.Net.HttpStatusCode.Created, distributionList);
-                return response;
+                return Request.CreateResponse(System.Net.HttpStatusCode.Created, distributionList);
             }
             catch (ExchangeDistributionListException)
             {
@@ -90,8 +89,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
 
                 var exchangeDistributionList = _exchangeDealer.GetAllExchangededDistributionLists(CurrentUser.OrganizationId, CurrentUser.Id, searchDto);
 
-                var response = Request.CreateResponse(HttpStatusCode.OK, exchangeDistributionList);
-                return response;
+                return Request.CreateResponse(HttpStatusCode.OK, exchangeDistributionList);
             }
             catch (ExchangeDistributionListException)
             {
@@ -118,8 +116,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
                 var apiUser = CurrentUser;
                 var distributionListAdministrators = _exchangeDealer.GetExchangeListAdministrators(distributionlistsId, apiUser.Id);
 
-                var response = Request.CreateResponse(HttpStatusCode.OK, distributionListAdministrators);
-                return response;
+                return Request.CreateResponse(HttpStatusCode.OK, distributionListAdministrators);
             }
 
             catch (ExchangeDistributionListException e)
@@ -148,8 +145,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
                 var apiUser = CurrentUser;
                 var distributionListAdministrators = _exchangeDealer.AddExchangeListAdministrators(distributionlistsId, adminsDto);
 
-                var response = Request.CreateResponse(HttpStatusCode.OK, distributionListAdministrators);
-                return response;
+                return Request.CreateResponse(HttpStatusCode.OK, distributionListAdministrators);
             }
             catch (ExchangeDistributionListException e)
             {

@@ -337,8 +337,7 @@ namespace BRARENEX.Workflow.Apis.Controllers {
         }
 
         private UserDto GetSenderObject(int senderId) {
-            var userObj = _userTransaction.GetUserDetails(false, conditionalApiUserId: senderId, ownerId: senderId);
-            return userObj;
+            return _userTransaction.GetUserDetails(false, conditionalApiUserId: senderId, ownerId: senderId);
         }
         #endregion
     }

@@ -48,8 +48,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
 			{
 				var distributionList = distributionListTransaction.CreateExchangeDistributionList(input, CurrentUser);
 
-				var response = Request.CreateResponse(System.Net.HttpStatusCode.Created, distributionList);
-				return response;
+				return Request.CreateResponse(System.Net.HttpStatusCode.Created, distributionList);
 			}
 			catch (ExchangeDistributionListException)
 			{
@@ -80,8 +79,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
 
 				var exchangeDistributionList = distributionListTransaction.GetAllExchangededDistributionLists(CurrentUser.OrganizationId, CurrentUser.Id, searchDto);
 
-				var response = Request.CreateResponse(HttpStatusCode.OK, exchangeDistributionList);
-				return response;
+				return Request.CreateResponse(HttpStatusCode.OK, exchangeDistributionList);
 			}
 			catch (ExchangeDistributionListException)
 			{

@@ -193,8 +193,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
             // here.
             MapLineUriToExt(output);
 
-            HttpResponseMessage response = Request.CreateResponse(HttpStatusCode.OK, output);
-            return response;
+            return Request.CreateResponse(HttpStatusCode.OK, output);
         }
 
         /// <summary>
@@ -210,8 +209,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
             if (skypeUserDto == null)
                 return Request.CreateResponse(HttpStatusCode.NotFound);
 
-            HttpResponseMessage response = Request.CreateResponse(HttpStatusCode.OK, skypeUserDto);
-            return response;
+            return Request.CreateResponse(HttpStatusCode.OK, skypeUserDto);
         }
 
         /// <summary>
@@ -386,8 +384,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
             if (skypeUserProfileDto == null)
                 return Request.CreateResponse(HttpStatusCode.NotFound);
 
-            HttpResponseMessage response = Request.CreateResponse(HttpStatusCode.OK, skypeUserProfileDto);
-            return response;
+            return Request.CreateResponse(HttpStatusCode.OK, skypeUserProfileDto);
         }
 
         /// <summary>
@@ -404,8 +401,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
             if (skypeUserAdvancedSettingsDto == null)
                 return Request.CreateResponse(HttpStatusCode.NotFound);
 
-            HttpResponseMessage response = Request.CreateResponse(HttpStatusCode.OK, skypeUserAdvancedSettingsDto);
-            return response;
+            return Request.CreateResponse(HttpStatusCode.OK, skypeUserAdvancedSettingsDto);
         }
 
         /// <summary>
@@ -599,8 +595,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
                     throw new NetworkInternalErrorException("Failed communication with provisioning api");
             }
 
-            HttpResponseMessage response = Request.CreateResponse(HttpStatusCode.OK, output);
-            return response;
+            return Request.CreateResponse(HttpStatusCode.OK, output);
         }
 
         /// <summary>
@@ -652,8 +647,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
             PagingHelper.CreatePagingAndLinks(this, output, input);
             MapLineUriToExt(output);
 
-            HttpResponseMessage response = Request.CreateResponse(HttpStatusCode.OK, output);
-            return response;
+            return Request.CreateResponse(HttpStatusCode.OK, output);
         }
 
         /// <summary>
