@@ -678,7 +678,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.BackupJobStatus
                     // if drawing the chart throws. In the pie path, result must be non-null here.
                     if (bkWorkerParam.isPie)
                     {
-                        ic.ItemsSource = GetBackupJObOverallStatus(result);
+                        itemsControl_OverallStatus.ItemsSource = GetBackupJObOverallStatus(result);
                     }
                     else
                     {
