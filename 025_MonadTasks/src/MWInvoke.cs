@@ -1285,7 +1285,7 @@ namespace MonadTasks
         [MarshalAs(UnmanagedType.Bool)] bool ResetPasswordOnLogon,
             [MarshalAs(UnmanagedType.LPWStr)] string samAccountName)
         {
-            string cmd = "", cmd2, cmd3, cmd4;
+            string cmd = "", newSecureStringCmd, setPasswordCmd, appendPasswordCmd;
             int iError = 0;
             string Tracer = "MWInvoke::CreateMailbox";
             trc.Trace(TraceFlag.INFO, TraceHelperId.IDS_TRACEID_METHODENTRY, Tracer);
@@ -1315,11 +1315,11 @@ namespace MonadTasks
 
             // These three commands build $secureString inside the runspace session. They must run
             // on the same runspace and before New-Mailbox, which refers to $secureString by name.
-            cmd2 = "$secureString = new-object System.Security.SecureString";
+            newSecureStringCmd = "$secureString = new-object System.Security.SecureString";
             // The plain password is quoted through HelpClass.wrapStringParamer and stored in the
             // runspace variable $password.
-            cmd3 = "$password='" + HelpClass.wrapStringParamer(password) + "'";
-            cmd4 = "foreach($char in $password.ToCharArray()) {   $secureString.AppendChar($char) }";
+            setPasswordCmd = "$password='" + HelpClass.wrapStringParamer(password) + "'";
+            appendPasswordCmd = "foreach($char in $password.ToCharArray()) {   $secureString.AppendChar($char) }";
 
             cmd = "New-Mailbox -Name" + " '" + HelpClass.wrapStringParamer(Name) + "'" + " -UserPrincipalName " + "'" + HelpClass.wrapStringParamer(UserPrincpleName) + "'" + " -OrganizationalUnit " + "'" + HelpClass.wrapStringParamer(OrganizationUnit) + "'" + " -Database " + "'" + HelpClass.wrapStringParamer(Database) + "'" + " -password $secureString";
             if (null != Alias && "" != Alias)
@@ -1368,9 +1368,9 @@ namespace MonadTasks
 
                 // Each call overwrites errList, so only the errors from New-Mailbox reach
                 // CheckErrorList.
-                m_ri.Invoke(cmd2, input, out errList);
-                m_ri.Invoke(cmd3, input, out errList);
-                m_ri.Invoke(cmd4, input, out errList);
+                m_ri.Invoke(newSecureStringCmd, input, out errList);
+                m_ri.Invoke(setPasswordCmd, input, out errList);
+                m_ri.Invoke(appendPasswordCmd, input, out errList);
 
                 results = m_ri.Invoke(cmd, input, out errList);
                 CheckErrorList(errList, (int)KnownErrors.MT_CREATEMB,
@@ -1398,7 +1398,7 @@ namespace MonadTasks
         [MarshalAs(UnmanagedType.LPWStr)] string OrganizationalUni,
         [MarshalAs(UnmanagedType.LPWStr)] string Alias)
         {
-            string cmd = "", cmd2, cmd3, cmd4;
+            string cmd = "", newSecureStringCmd, setPasswordCmd, appendPasswordCmd;
             int iError = 0;
             string Tracer = "MWInvoke::CreateMailUser";
             trc.Trace(TraceFlag.INFO, TraceHelperId.IDS_TRACEID_METHODENTRY, Tracer);
@@ -1455,9 +1455,9 @@ namespace MonadTasks
 
             /* end check for existence of account */
 
-            cmd2 = "$secureString = new-object System.Security.SecureString";
-            cmd3 = "$password='" + HelpClass.wrapStringParamer(Password) + "'";
-            cmd4 = "foreach($char in $password.ToCharArray()) {   $secureString.AppendChar($char) }";
+            newSecureStringCmd = "$secureString = new-object System.Security.SecureString";
+            setPasswordCmd = "$password='" + HelpClass.wrapStringParamer(Password) + "'";
+            appendPasswordCmd = "foreach($char in $password.ToCharArray()) {   $secureString.AppendChar($char) }";
 
             cmd = "New-MailUser -Name" + " '" + HelpClass.wrapStringParamer(UserName) + "'" + " -ExternalEmailAddress " + "'" + HelpClass.wrapStringParamer(ExternalEmailAddress) + "'" + " -UserPrincipalName" + " '" + HelpClass.wrapStringParamer(UserPrincpalName) + "'" + " -OrganizationalUnit" + " '" + HelpClass.wrapStringParamer(OrganizationalUni) + "'" + " -Password $secureString";
 
@@ -1479,9 +1479,9 @@ namespace MonadTasks
 
                 // Same order rule as CreateMailbox: $secureString must exist before New-MailUser
                 // runs, and only New-MailUser's errors are checked.
-                m_ri.Invoke(cmd2, input, out errList);
-                m_ri.Invoke(cmd3, input, out errList);
-                m_ri.Invoke(cmd4, input, out errList);
+                m_ri.Invoke(newSecureStringCmd, input, out errList);
+                m_ri.Invoke(setPasswordCmd, input, out errList);
+                m_ri.Invoke(appendPasswordCmd, input, out errList);
 
                 m_ri.Invoke(cmd, input, out errList);
                 CheckErrorList(errList, (int)KnownErrors.MT_CREATEMAILUSER,

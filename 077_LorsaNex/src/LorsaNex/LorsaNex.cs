@@ -729,8 +729,8 @@ namespace LorsaNex
 							{
 								continue;
 							}
-							Message[] msgs1 = new Message[idx];
-							Array.Copy(msgs, msgs1, msgs1.Length);
+							Message[] batch = new Message[idx];
+							Array.Copy(msgs, batch, batch.Length);
 							int nrSent = 0;
 							// nrSent and the per-message error flags are filled in by the call and
 							// then ignored, so a failed message does not stop the run or change
@@ -738,11 +738,11 @@ namespace LorsaNex
 							bool[] err = new bool[idx];
 							if(pbName == null)
 							{
-								mm.SendMultiple(msgs1, out nrSent, err);
+								mm.SendMultiple(batch, out nrSent, err);
 							}
 							else
 							{
-								mm.StoreMultiple(msgs1, pbName, out nrSent, err);
+								mm.StoreMultiple(batch, pbName, out nrSent, err);
 							}
 							idx = 0;
 						}
@@ -751,17 +751,17 @@ namespace LorsaNex
 						// of 20, idx is 0 here and nothing more is sent.
 						if(idx > 0)
 						{
-							Message[] msgs1 = new Message[idx];
-							Array.Copy(msgs, msgs1, msgs1.Length);
+							Message[] batch = new Message[idx];
+							Array.Copy(msgs, batch, batch.Length);
 							int nrSent = 0;
 							bool[] err = new bool[idx];
 							if(pbName == null)
 							{
-								mm.SendMultiple(msgs1, out nrSent, err);
+								mm.SendMultiple(batch, out nrSent, err);
 							}
 							else
 							{
-								mm.StoreMultiple(msgs1, pbName, out nrSent, err);
+								mm.StoreMultiple(batch, pbName, out nrSent, err);
 							}
 						}
 						return 0;
