@@ -447,37 +447,37 @@ namespace Alvovio.UI.Forms
                 {
                     lock (progressLock)
                     {
-                        int tempValue = value;
+                        int taskValue = value;
 
                         // The value is clamped to the current task's range before the overall
                         // count is derived from it.
-                        if (tempValue > ((ProgressDialog.Task)tasks[currentTaskIndex]).Maximum)
+                        if (taskValue > ((ProgressDialog.Task)tasks[currentTaskIndex]).Maximum)
                         {
-                            tempValue = ((ProgressDialog.Task)tasks[currentTaskIndex]).Maximum;
+                            taskValue = ((ProgressDialog.Task)tasks[currentTaskIndex]).Maximum;
                         }
-                        else if (tempValue < ((ProgressDialog.Task)tasks[currentTaskIndex]).Minimum)
+                        else if (taskValue < ((ProgressDialog.Task)tasks[currentTaskIndex]).Minimum)
                         {
-                            tempValue = ((ProgressDialog.Task)tasks[currentTaskIndex]).Minimum;
+                            taskValue = ((ProgressDialog.Task)tasks[currentTaskIndex]).Minimum;
                         }
 
                         // The overall count is the whole steps of all finished tasks plus the
                         // steps done in this one. For example, earlier tasks 0..10 step 2 give 5;
                         // a value of 7 in a 0..10 step 3 task gives 2; the total is 7.
-                        int temp = 0;
+                        int overallSteps = 0;
                         for (int i = 0; i < currentTaskIndex; i++)
                         {
                             // Integer division truncates here, while the constructor rounds up,
                             // so the total can fall short of operationMax when a range is not a
                             // multiple of its step.
-                            temp += (((ProgressDialog.Task)tasks[i]).Maximum - ((ProgressDialog.Task)tasks[i]).Minimum) / ((ProgressDialog.Task)tasks[i]).Step;
+                            overallSteps += (((ProgressDialog.Task)tasks[i]).Maximum - ((ProgressDialog.Task)tasks[i]).Minimum) / ((ProgressDialog.Task)tasks[i]).Step;
                         }
 
                         // The division is already integer before the cast, so Truncate does not
                         // change the result.
-                        temp += (int)Math.Truncate((float)((tempValue - ((ProgressDialog.Task)tasks[currentTaskIndex]).Minimum) / ((ProgressDialog.Task)tasks[currentTaskIndex]).Step));
-                        Value = temp;
+                        overallSteps += (int)Math.Truncate((float)((taskValue - ((ProgressDialog.Task)tasks[currentTaskIndex]).Minimum) / ((ProgressDialog.Task)tasks[currentTaskIndex]).Step));
+                        Value = overallSteps;
 
-                        ((ProgressDialog.Task)tasks[currentTaskIndex]).Value = tempValue;
+                        ((ProgressDialog.Task)tasks[currentTaskIndex]).Value = taskValue;
 
                         // If the current task value has reached max, then increment the task.
                         if (((ProgressDialog.Task)tasks[currentTaskIndex]).Value == ((ProgressDialog.Task)tasks[currentTaskIndex]).Maximum)
