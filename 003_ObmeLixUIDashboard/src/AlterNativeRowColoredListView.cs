@@ -421,7 +421,7 @@ namespace ObmeLix.UI.Dashboard
             base.OnItemsChanged(e);
         }
 
-        private void ProccessEmptyData()
+        private void ProcessEmptyData()
         {
             if (Items.Count == 0 && isProccessedEmptyData == false)
             {

@@ -431,7 +431,7 @@ namespace ObmeLix.UIControl
             base.OnItemsChanged(e);
         }
 
-        private void ProccessEmptyData()
+        private void ProcessEmptyData()
         {
             if (this.Items.Count == 0)
             {

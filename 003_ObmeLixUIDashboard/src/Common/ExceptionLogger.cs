@@ -43,7 +43,7 @@ namespace ObmeLix.UI.Dashboard.Common
             writer.WriteLine();
         }
 
-        private static void WriteExcptionInfo(TextWriter writer, Exception exception)
+        private static void WriteExceptionInfo(TextWriter writer, Exception exception)
         {
             writer.WriteLine("**********************************************************************");
             writer.WriteLine("             E X E C P T I O N   I N F O R M A T I O N");
@@ -83,7 +83,7 @@ namespace ObmeLix.UI.Dashboard.Common
 
                 // Walks the whole InnerException chain from outermost to innermost, so a wrapped
                 // root cause still appears in the report.
-                WriteExcptionInfo(writer, exception);
+                WriteExceptionInfo(writer, exception);
 
                 writer.WriteLine();
                 writer.WriteLine("- Dashboard Exception Log -");

@@ -815,7 +815,7 @@ namespace ObmeLix.UI.Dashboard.EmailScheduling
 			schedule.EmailInfo.MailComment = this.textBox_MailComment.Text;
 			schedule.EmailInfo.Reports = GetEmailReports();
 			
-			if (!VarifyInput(schedule))
+			if (!VerifyInput(schedule))
 			{
 				schedule = null;
 				return false;
@@ -830,7 +830,7 @@ namespace ObmeLix.UI.Dashboard.EmailScheduling
 		/// Checks run in tab order: General, Email, Reports, Schedule. The first failure selects
 		/// its tab, focuses the field and returns false, so only one message is shown per OK click.
 		/// </summary>
-		private bool VarifyInput(Schedule schedule)
+		private bool VerifyInput(Schedule schedule)
 		{
 			//
 			// 1. Check Schedule page.

@@ -123,7 +123,7 @@ namespace ObmeLix.UI.Dashboard.SRMConfiguring
 
         private void button_Ok_Click(object sender, RoutedEventArgs e)
         {
-            if (!VarifyUserInput())
+            if (!VerifyUserInput())
             {
                 return;
             }
@@ -131,7 +131,7 @@ namespace ObmeLix.UI.Dashboard.SRMConfiguring
             SaveSettings();
         }
 
-        private bool VarifyUserInput()
+        private bool VerifyUserInput()
         {
             startDate = this.datePiker_StartDate.Value;
             startTime = this.timePiker_StartTime.Value;

@@ -25,7 +25,7 @@ namespace ObmeLix.UI.Dashboard.Validation
 
             for (int i = 0; i < str.Length; i++)
             {
-                if (IsCharactorInString(str[i], invalidChars))
+                if (IsCharacterInString(str[i], invalidChars))
                 {
                     return new ValidationResult(false, WPFDashboard.Message_NodeNamePatternContainsInvalidChars); 
                 }
@@ -34,7 +34,7 @@ namespace ObmeLix.UI.Dashboard.Validation
             return new ValidationResult(true, null);
         }
 
-        private bool IsCharactorInString(char ch, string str)
+        private bool IsCharacterInString(char ch, string str)
         {
              return (str.LastIndexOf(ch)==-1)? false:true ;
         }

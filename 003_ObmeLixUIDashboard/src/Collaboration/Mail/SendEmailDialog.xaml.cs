@@ -189,7 +189,7 @@ namespace ObmeLix.UI.Dashboard.Collaboration.Mail
 
         private void button_Ok_Click(object sender, RoutedEventArgs e)
         {
-            if (!VarifyUserInput())
+            if (!VerifyUserInput())
             {
                 return;
             }
@@ -216,7 +216,7 @@ namespace ObmeLix.UI.Dashboard.Collaboration.Mail
         /// Copies the UI values into fields on the UI thread, because the background worker must
         /// not touch the controls.
         /// </summary>
-        private bool VarifyUserInput()
+        private bool VerifyUserInput()
         {
             toAddresses = textBox_To.Text.Trim();
 

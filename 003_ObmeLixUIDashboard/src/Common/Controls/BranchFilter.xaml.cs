@@ -39,13 +39,13 @@ namespace ObmeLix.UI.Dashboard.Common.Controls
 
             // Subscribing before the first load means later branch-list changes also refresh the
             // combo. The static event is only held while the control is in the visual tree.
-            BranchNavigationEventDispatcher.SubscribeWhileLoaded(this, OnBrachParameterChagned, () => ComboBox_BranchFilter.ItemsSource);
+            BranchNavigationEventDispatcher.SubscribeWhileLoaded(this, OnBranchParameterChanged, () => ComboBox_BranchFilter.ItemsSource);
             // Loads the branches already known, since the event may have fired before this control
             // existed.
-            OnBrachParameterChagned(BranchNavigationEventDispatcher.branchParameters);
+            OnBranchParameterChanged(BranchNavigationEventDispatcher.branchParameters);
         }
 
-        private void OnBrachParameterChagned(UIBranchParameter[] branchParameters)
+        private void OnBranchParameterChanged(UIBranchParameter[] branchParameters)
         {
             // Disabling during the reload keeps the selection changes caused by swapping
             // ItemsSource from raising BranchFilterChanged.
