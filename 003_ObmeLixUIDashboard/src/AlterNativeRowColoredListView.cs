@@ -89,7 +89,7 @@ namespace ObmeLix.UI.Dashboard
         private string[] keys;
         private Dictionary<GridViewColumn, int> _buf;
         private bool isEmptyData = false;
-        private bool isProccessedEmptyData = false;
+        private bool isProcessedEmptyData = false;
 
         private string _defaultSortedColumn;
         private string _columns;
@@ -423,17 +423,17 @@ namespace ObmeLix.UI.Dashboard
 
         private void ProcessEmptyData()
         {
-            if (Items.Count == 0 && isProccessedEmptyData == false)
+            if (Items.Count == 0 && isProcessedEmptyData == false)
             {
                 this.isEmptyData = true;
-                this.isProccessedEmptyData = true;
+                this.isProcessedEmptyData = true;
                 DataTable dt = (DataTable)DataContext;
             }
 
-            if (Items.Count > 0 && isProccessedEmptyData == true)
+            if (Items.Count > 0 && isProcessedEmptyData == true)
             {
                 isEmptyData = false;
-                isProccessedEmptyData = false;
+                isProcessedEmptyData = false;
             }
         }
 

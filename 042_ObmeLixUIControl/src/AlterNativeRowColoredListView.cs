@@ -33,7 +33,7 @@ namespace ObmeLix.UIControl
         #region flag
 
         private bool isEmptyData = false;
-        private bool isProccessedEmptyData = false;
+        private bool isProcessedEmptyData = false;
 
         #endregion
 
@@ -435,10 +435,10 @@ namespace ObmeLix.UIControl
         {
             if (this.Items.Count == 0)
             {
-                if (!isProccessedEmptyData)
+                if (!isProcessedEmptyData)
                 {
                     this.isEmptyData = true;
-                    this.isProccessedEmptyData = true;
+                    this.isProcessedEmptyData = true;
 
                     DataTable dt = (DataTable)this.DataContext;
                 }
@@ -446,10 +446,10 @@ namespace ObmeLix.UIControl
 
             if (this.Items.Count > 0)
             {
-                if (isProccessedEmptyData)
+                if (isProcessedEmptyData)
                 {
                     this.isEmptyData = false;
-                    this.isProccessedEmptyData = false;
+                    this.isProcessedEmptyData = false;
 
                 }
             }

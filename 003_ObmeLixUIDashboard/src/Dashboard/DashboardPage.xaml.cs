@@ -666,26 +666,26 @@ namespace ObmeLix.UI.Dashboard.Dashboard
             // Only one central management window exists at a time. Closing clears the reference so
             // the next click creates a new one. Otherwise the existing window is restored from a
             // minimised state.
-            if (this.centralMangerWindow == null)
+            if (this.centralManagerWindow == null)
             {
-                centralMangerWindow = new MainWindow();
-                centralMangerWindow.Closing += (s, ex) =>
+                centralManagerWindow = new MainWindow();
+                centralManagerWindow.Closing += (s, ex) =>
                 {
-                    centralMangerWindow =null;
+                    centralManagerWindow =null;
                 };
 
-                centralMangerWindow.GroupChanged += (s, ex) =>
+                centralManagerWindow.GroupChanged += (s, ex) =>
                 {
                     // Group changes made in the central management window reload the branch filter
                     // here.
                     GlobalBranchFilter_Branch.LoadBranches();
                 };
 
-                centralMangerWindow.Show();
+                centralManagerWindow.Show();
             }
             else
             {
-                centralMangerWindow.WindowState = WindowState.Normal;
+                centralManagerWindow.WindowState = WindowState.Normal;
             }
 
         }
@@ -725,7 +725,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard
             // report type.
             SaveGlobalFilterToAllPortletsPrefs("BranchParameter", uiBranchParameter.ToString());
         }
-        private CentralManager.MainWindow centralMangerWindow;
+        private CentralManager.MainWindow centralManagerWindow;
 
     }
 }

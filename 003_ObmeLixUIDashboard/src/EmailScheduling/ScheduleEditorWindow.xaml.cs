@@ -1068,7 +1068,7 @@ namespace ObmeLix.UI.Dashboard.EmailScheduling
 		{
 			List<EmailReport> reports = new List<EmailReport>();
 
-			IParamStringGenerator paramStringGenenrator = ParamStringFactory.CreateParamStringGenerator();
+			IParamStringGenerator paramStringGenerator = ParamStringFactory.CreateParamStringGenerator();
 			foreach (Object objUITem in this.listBox_ReportList.Items)
 			{
 				ReportItem reportItem = objUITem as ReportItem;
@@ -1078,7 +1078,7 @@ namespace ObmeLix.UI.Dashboard.EmailScheduling
 				
 					EmailReport email = new EmailReport();
 					email.ReportId = reportItem.ReportId;
-					email.ReportParam = paramStringGenenrator.Generate(paramList);
+					email.ReportParam = paramStringGenerator.Generate(paramList);
 					reports.Add(email);
 				}
 			}
@@ -1094,7 +1094,7 @@ namespace ObmeLix.UI.Dashboard.EmailScheduling
 		private string GetScheduleParam(Schedule.TScheduleType scheduleType)
 		{
 			IParamList paramList = ParamStringFactory.CreateParamList();
-			IParamStringGenerator paramStringGenenrator = ParamStringFactory.CreateParamStringGenerator();
+			IParamStringGenerator paramStringGenerator = ParamStringFactory.CreateParamStringGenerator();
 
 			switch (scheduleType)
 			{
@@ -1147,7 +1147,7 @@ namespace ObmeLix.UI.Dashboard.EmailScheduling
 					break;
 			}
 
-			return paramStringGenenrator.Generate(paramList);
+			return paramStringGenerator.Generate(paramList);
 		}
 
 		/// <summary>
@@ -1212,7 +1212,7 @@ namespace ObmeLix.UI.Dashboard.EmailScheduling
 		private string GetRepeatParam(Schedule.TRepeatType repeatType)
 		{
 			IParamList paramList = ParamStringFactory.CreateParamList();
-			IParamStringGenerator paramStringGenenrator = ParamStringFactory.CreateParamStringGenerator();
+			IParamStringGenerator paramStringGenerator = ParamStringFactory.CreateParamStringGenerator();
 
 			switch (repeatType)
 			{
@@ -1227,7 +1227,7 @@ namespace ObmeLix.UI.Dashboard.EmailScheduling
 					break;
 			}
 
-			return paramStringGenenrator.Generate(paramList);
+			return paramStringGenerator.Generate(paramList);
 		}
 
 		private void textBox_GotFocus(object eventSender, RoutedEventArgs eventArgs)

@@ -81,8 +81,8 @@ namespace ObmeLix.UI.Dashboard.SRMConfiguring
                 // This is reset on each open, so a result from an earlier showing cannot remain.
                 this.dialogResult.IsSettingsChanged = false;
 
-                this.datePiker_StartDate.Value = startDate;
-                this.timePiker_StartTime.Value = startTime;
+                this.datePicker_StartDate.Value = startDate;
+                this.timePicker_StartTime.Value = startTime;
                 this.textBox_Interval.Text = interval.ToString();
 
                 LoadSettings();
@@ -133,8 +133,8 @@ namespace ObmeLix.UI.Dashboard.SRMConfiguring
 
         private bool VerifyUserInput()
         {
-            startDate = this.datePiker_StartDate.Value;
-            startTime = this.timePiker_StartTime.Value;
+            startDate = this.datePicker_StartDate.Value;
+            startTime = this.timePicker_StartTime.Value;
             // Text that is not a number becomes 0 and is rejected below. The field's MaxLength of
             // 4 caps the value at 9999.
             interval = DataConversion.StringToInt(this.textBox_Interval.Text.Trim(), 0);
@@ -145,7 +145,7 @@ namespace ObmeLix.UI.Dashboard.SRMConfiguring
                 MessageBox.Show(this,
                     "The year of start date should be between 1900 and 3000.",
                     messageBoxTitle, MessageBoxButton.OK, MessageBoxImage.Exclamation);
-                this.datePiker_StartDate.Focus();
+                this.datePicker_StartDate.Focus();
                 return false;
             }
 
@@ -208,8 +208,8 @@ namespace ObmeLix.UI.Dashboard.SRMConfiguring
                 startTime = config.ProbeStartTime;
                 interval = config.ProbeInterval;
 
-                this.datePiker_StartDate.Value = startDate;
-                this.timePiker_StartTime.Value = startTime;
+                this.datePicker_StartDate.Value = startDate;
+                this.timePicker_StartTime.Value = startTime;
                 this.textBox_Interval.Text = interval.ToString();
             }
             else
@@ -332,8 +332,8 @@ namespace ObmeLix.UI.Dashboard.SRMConfiguring
                 //
                 // Disable edits
                 //
-                this.datePiker_StartDate.Visibility = Visibility.Hidden;
-                this.timePiker_StartTime.Visibility = Visibility.Hidden;
+                this.datePicker_StartDate.Visibility = Visibility.Hidden;
+                this.timePicker_StartTime.Visibility = Visibility.Hidden;
 
                 //
                 // Show waiting screen
@@ -357,8 +357,8 @@ namespace ObmeLix.UI.Dashboard.SRMConfiguring
                 //
                 // Enable edits
                 //
-                this.datePiker_StartDate.Visibility = Visibility.Visible;
-                this.timePiker_StartTime.Visibility = Visibility.Visible;
+                this.datePicker_StartDate.Visibility = Visibility.Visible;
+                this.timePicker_StartTime.Visibility = Visibility.Visible;
 
                 this.isBkWorking = false;
             }

@@ -197,7 +197,7 @@ namespace ObmeLix.UI.Dashboard.Util
         public static StatusData GetBackupStatusData(NodeBackedupStatus[] details)
         {
             Dictionary<string, NodeBackedupStatus> dicFailed = new Dictionary<string, NodeBackedupStatus>();
-            Dictionary<string, NodeBackedupStatus> dicCancled = new Dictionary<string, NodeBackedupStatus>();
+            Dictionary<string, NodeBackedupStatus> dicCancelled = new Dictionary<string, NodeBackedupStatus>();
             Dictionary<string, NodeBackedupStatus> dicIncomplete = new Dictionary<string, NodeBackedupStatus>();
             Dictionary<string, NodeBackedupStatus> dicNotAttempted = new Dictionary<string, NodeBackedupStatus>();
             Dictionary<string, NodeBackedupStatus> dicComplete = new Dictionary<string, NodeBackedupStatus>();
@@ -210,9 +210,9 @@ namespace ObmeLix.UI.Dashboard.Util
             //Fill all the dic[] for 5 possible status
             foreach (NodeBackedupStatus item in details)
             {
-                if (item.Cancelled>0 && !dicCancled.ContainsKey(item.NodeName))
+                if (item.Cancelled>0 && !dicCancelled.ContainsKey(item.NodeName))
                 {
-                    dicCancled.Add(item.NodeName, item);
+                    dicCancelled.Add(item.NodeName, item);
                 }
                 if (item.Complete>0 && !dicComplete.ContainsKey(item.NodeName))
                 {
@@ -233,7 +233,7 @@ namespace ObmeLix.UI.Dashboard.Util
             }
             //set the Value property
             Data[0].Value = dicFailed.Count;
-            Data[1].Value = dicCancled.Count;
+            Data[1].Value = dicCancelled.Count;
             Data[2].Value = dicIncomplete.Count;
             Data[3].Value = dicNotAttempted.Count;
             Data[4].Value = dicComplete.Count;

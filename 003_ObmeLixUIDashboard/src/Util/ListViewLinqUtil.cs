@@ -26,12 +26,12 @@ namespace ObmeLix.UI.Dashboard.Util
         {
             var list = new List<KeyValuePair<string, string>>();
             // Views other than GridView have no columns to read, so the list comes back empty.
-            var grideView = listView.View as GridView;
-            if (grideView == null)
+            var gridView = listView.View as GridView;
+            if (gridView == null)
             {
                 return list;
             }
-            foreach (var item in grideView.Columns)
+            foreach (var item in gridView.Columns)
             {
                 // Headers that are not strings come back as null.
                 var header = item.Header as string;

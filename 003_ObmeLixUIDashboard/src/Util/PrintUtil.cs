@@ -162,10 +162,10 @@ namespace ObmeLix.UI.Dashboard.Util
     			content, null, "text/html");
            	// Relative to the current working directory; each file becomes a linked resource whose
            	// ContentId is its file name, which ResolveUrl emits as "cid:name".
-           	string rescourceDir = "Cache\\" + source.GetType().Name;
-            if(Directory.Exists(rescourceDir))
+           	string resourceDir = "Cache\\" + source.GetType().Name;
+            if(Directory.Exists(resourceDir))
             {
-                string[] files = Directory.GetFiles(rescourceDir);
+                string[] files = Directory.GetFiles(resourceDir);
                 foreach(string file in files)
                 {
                     LinkedResource img = new LinkedResource(file);

@@ -13,7 +13,7 @@ namespace ObmeLix.UI.Visualization.Util
     [ValueConversion(typeof(JSStatus), typeof(string))]    
     public class NodeStatusToStringConverter : IValueConverter
     {
-        private static JS_StatusToString ms_jsStatusToStringConvertor = new JS_StatusToString();
+        private static JS_StatusToString ms_jsStatusToStringConverter = new JS_StatusToString();
 
         public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
@@ -21,7 +21,7 @@ namespace ObmeLix.UI.Visualization.Util
             // binding does not throw.
             try
             {
-                string retVal = (string)ms_jsStatusToStringConvertor.Convert(value, typeof(string), parameter, culture);
+                string retVal = (string)ms_jsStatusToStringConverter.Convert(value, typeof(string), parameter, culture);
                 JSStatus status = (JSStatus)value;
                 // Success gets the dashboard's own "Successful" text instead of the general
                 // converter's text.

@@ -169,8 +169,8 @@ namespace ObmeLix.UI.CentralManager.Controls
                 messageConfirm = WPFCentralManager.MessageConfirm_DeleteSelectedBranchSiteFromGroup;
             }
 
-            MessageBoxResult rtMessgeBox = MessageBox.Show(messageConfirm, WPFCentralManager.MessageBox_CaptionConfirm, MessageBoxButton.YesNo, MessageBoxImage.Question);
-            if (rtMessgeBox != MessageBoxResult.Yes)
+            MessageBoxResult messageBoxResult = MessageBox.Show(messageConfirm, WPFCentralManager.MessageBox_CaptionConfirm, MessageBoxButton.YesNo, MessageBoxImage.Question);
+            if (messageBoxResult != MessageBoxResult.Yes)
             {
                 return;
             }
@@ -194,9 +194,9 @@ namespace ObmeLix.UI.CentralManager.Controls
                     // The worker is created on the UI thread, so this handler runs back on that
                     // thread, where changing the bound collection and raising GroupChanged is
                     // allowed.
-                    worker.RunWorkerCompleted += delegate(object sender, RunWorkerCompletedEventArgs workerCompleteEAgrs)
+                    worker.RunWorkerCompleted += delegate(object sender, RunWorkerCompletedEventArgs workerCompleteEArgs)
                     {
-                        if (ErrorReporter.CheckWorkerResult(workerCompleteEAgrs))
+                        if (ErrorReporter.CheckWorkerResult(workerCompleteEArgs))
                         {
                             // The local list is changed only after the service reports success, so
                             // a failed delete leaves the tree as it was.
@@ -246,9 +246,9 @@ namespace ObmeLix.UI.CentralManager.Controls
                         ServiceManager.ASDB.RemoveBranchsFromGroup(new long[] { branch.ID }, group.ID);
                     };
 
-                    worker.RunWorkerCompleted += delegate(object sender, RunWorkerCompletedEventArgs workerCompleteEAgrs)
+                    worker.RunWorkerCompleted += delegate(object sender, RunWorkerCompletedEventArgs workerCompleteEArgs)
                     {
-                        if (ErrorReporter.CheckWorkerResult(workerCompleteEAgrs))
+                        if (ErrorReporter.CheckWorkerResult(workerCompleteEArgs))
                         {
                             group.RemoveBranchSiteFromGroup(branch, UIBranchSites);
 

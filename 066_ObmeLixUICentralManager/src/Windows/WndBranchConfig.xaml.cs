@@ -56,7 +56,7 @@ namespace ObmeLix.UI.CentralManager.Windows
             }
             // Only the hour and minute come from the picker. The date and the seconds are kept
             // from the branch item.
-            _setting.SyncTime = new DateTime(_branchSite.SyncDate.Year, _branchSite.SyncDate.Month, _branchSite.SyncDate.Day, timePiker_StartTime.Value.Hour, timePiker_StartTime.Value.Minute, _branchSite.SyncTime.Second);
+            _setting.SyncTime = new DateTime(_branchSite.SyncDate.Year, _branchSite.SyncDate.Month, _branchSite.SyncDate.Day, timePicker_StartTime.Value.Hour, timePicker_StartTime.Value.Minute, _branchSite.SyncTime.Second);
             return true;
         }
 
@@ -121,7 +121,7 @@ namespace ObmeLix.UI.CentralManager.Windows
 
         private void This_Loaded(object sender, RoutedEventArgs e)
         {
-            timePiker_StartTime.Value = _setting.SyncTime;
+            timePicker_StartTime.Value = _setting.SyncTime;
             // -1 is the stored form of unlimited retries. It shows as a checked box with no count.
             if (_setting.MaxRetryCount == Configuration.UnlimitedRetryTimes)
                 CheckBox_RetryTimes.IsChecked = true;

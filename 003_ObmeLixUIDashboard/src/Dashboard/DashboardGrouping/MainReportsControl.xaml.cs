@@ -506,8 +506,8 @@ namespace ObmeLix.UI.Dashboard.Dashboard.DashboardGrouping
                     int rowOrder = 0;
                     foreach (ReportInfo reportInfo in group.Reports)
                     {
-                        int cloumnOrder = reportOrder % 2;
-                        if (cloumnOrder == 0)
+                        int columnOrder = reportOrder % 2;
+                        if (columnOrder == 0)
                         {
                             RowDefinition rd = new RowDefinition();
                             rd.Height = new GridLength(1, GridUnitType.Star);
@@ -536,7 +536,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.DashboardGrouping
                         {
                             topmargin = 4;
                         }
-                        if (cloumnOrder == 0)
+                        if (columnOrder == 0)
                         {
                             leftmargin = 4;
                         }
@@ -544,7 +544,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.DashboardGrouping
                         portal.Children.Add(portlet);
 
                         Grid.SetRow(portlet, rowOrder);
-                        Grid.SetColumn(portlet, cloumnOrder);
+                        Grid.SetColumn(portlet, columnOrder);
                         // With exactly 2 reports they are stacked in one column. The first goes to
                         // row 0, column 0. After it reportOrder jumps to 2, so the second lands at
                         // row 1, column 0 with no top margin.
@@ -556,7 +556,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.DashboardGrouping
                         else
                         {
                             reportOrder++;
-                            if (cloumnOrder == 1)
+                            if (columnOrder == 1)
                             {
                                 rowOrder++;
                             }

@@ -197,23 +197,23 @@ namespace ObmeLix.UI.Dashboard.Dashboard.DiskReport
                     i++;
                 }
 
-                DiskR_DiskReportData[] filterdNodes;
+                DiskR_DiskReportData[] filteredNodes;
 
                 // no filter
                 if (index == 0)
                 {
-                    filterdNodes = allNodes;
+                    filteredNodes = allNodes;
                 }
                 else if (index == 7)
                 {
-                    filterdNodes = Array.FindAll(allNodes, delegate(DiskR_DiskReportData o)
+                    filteredNodes = Array.FindAll(allNodes, delegate(DiskR_DiskReportData o)
                     {
                         return o.DiskSize == 0;
                     });
                 }
                 else
                 {
-                    filterdNodes = Array.FindAll(allNodes, delegate(DiskR_DiskReportData o)
+                    filteredNodes = Array.FindAll(allNodes, delegate(DiskR_DiskReportData o)
                     {
                         // Percent used is (size - unused) / size * 100, for example (500 - 120) /
                         // 500 * 100 = 76, which falls in band 4 (60 to 80). A zero size gives NaN,
@@ -268,7 +268,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.DiskReport
                 col.ColumnName = "BranchID";
                 col.DataType = typeof(long);
 
-                foreach (DiskR_DiskReportData node in filterdNodes)
+                foreach (DiskR_DiskReportData node in filteredNodes)
                 {
                     DataRow dr = dataTable.NewRow();
                     dr[0] = node.NodeName;

@@ -254,11 +254,11 @@ namespace ObmeLix.UI.Dashboard.Dashboard.DiskReport
                 // DataContext.Columns[name] returns null for a name that is not in the table, so
                 // that ColumnName access throws. Every name in ColumnOrder must exist in the
                 // table.
-                foreach (string cloumn in this.ColumnOrder)
+                foreach (string column in this.ColumnOrder)
                 {
                     sb.Append(@"
 							<th>");
-                    sb.Append(this.DataContext.Columns[cloumn].ColumnName);
+                    sb.Append(this.DataContext.Columns[column].ColumnName);
                     sb.Append(@"</th>
 						");
                 }
@@ -272,12 +272,12 @@ namespace ObmeLix.UI.Dashboard.Dashboard.DiskReport
                     sb.Append(@"
                     <tr>
                     ");
-                    foreach (string cloumn in this.ColumnOrder)
+                    foreach (string column in this.ColumnOrder)
                     {
                         sb.Append(@"
                         <td>");
                         // A DBNull cell is written as an empty string.
-                        sb.Append(rows[cloumn]);
+                        sb.Append(rows[column]);
                         sb.Append(@"</td>
                     ");
                     }

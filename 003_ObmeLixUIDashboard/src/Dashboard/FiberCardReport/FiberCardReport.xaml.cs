@@ -356,7 +356,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.FiberCardReport
                         // The number of slices beyond the priority palette. For example, 12
                         // manufacturers with an 8-colour palette give 4, and those 4 take colours
                         // from a scheme sized for them.
-                        int undetectColorSceme = dic.Values.Count - ColorUtil.PRIORITYCOLOR.Length;
+                        int undetectColorScheme = dic.Values.Count - ColorUtil.PRIORITYCOLOR.Length;
 
                         // Largest counts first, so the biggest slices get the priority colours.
                         foreach (DataPoint item in this.XamChart_FiberCardSpeedChart.Series[0].DataPoints.OrderByDescending(item => item.Value))
@@ -369,7 +369,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.FiberCardReport
                             {
                                 // j restarts at 0 for the overflow slices, indexing only within
                                 // the extra scheme.
-                                item.Fill = (SolidColorBrush)ColorUtil.GetColor(undetectColorSceme, j++);
+                                item.Fill = (SolidColorBrush)ColorUtil.GetColor(undetectColorScheme, j++);
                             }
                             
                             // The legend entry replaces the placeholder and carries the final fill

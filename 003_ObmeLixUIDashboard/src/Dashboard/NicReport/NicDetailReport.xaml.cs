@@ -243,22 +243,22 @@ namespace ObmeLix.UI.Dashboard.Dashboard.NicReport
                 return string.Empty;
             }
 
-            StringBuilder bulider = new StringBuilder();
+            StringBuilder builder = new StringBuilder();
             int counter = 0;
             foreach (var list in tempList)
             {
                 if (counter > 0)
                 {
-                    bulider.Append("\n");
+                    builder.Append("\n");
                 }
-                bulider.Append(list.IpAddress);
-                bulider.Append(" (");
-                bulider.Append(list.SubNetMask);
-                bulider.Append(")");
+                builder.Append(list.IpAddress);
+                builder.Append(" (");
+                builder.Append(list.SubNetMask);
+                builder.Append(")");
                 counter++;
             }
 
-            return bulider.ToString();
+            return builder.ToString();
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)

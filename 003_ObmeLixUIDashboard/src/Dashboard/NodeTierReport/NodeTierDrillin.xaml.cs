@@ -52,9 +52,9 @@ namespace ObmeLix.UI.Dashboard.Dashboard.NodeTierReport
             // errors and cancellation.
             this.portlet.IsLongWorkInProgressing = true;
 
-            BackgroundWorker wokr = new BackgroundWorker();
+            BackgroundWorker worker = new BackgroundWorker();
 
-            wokr.DoWork += new DoWorkEventHandler
+            worker.DoWork += new DoWorkEventHandler
             (
                 ( sender, e ) =>
                 {
@@ -69,7 +69,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.NodeTierReport
                 }
             );
 
-            wokr.RunWorkerCompleted += new RunWorkerCompletedEventHandler
+            worker.RunWorkerCompleted += new RunWorkerCompletedEventHandler
             (
                 ( sender, e ) =>
                 {
@@ -114,7 +114,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.NodeTierReport
                 }
             );
 
-            wokr.RunWorkerAsync( new EArgument( this.NodeFilter, this.BranchParam ) );
+            worker.RunWorkerAsync( new EArgument( this.NodeFilter, this.BranchParam ) );
         }
 
         private void UserControl_Loaded( object sender, RoutedEventArgs e )

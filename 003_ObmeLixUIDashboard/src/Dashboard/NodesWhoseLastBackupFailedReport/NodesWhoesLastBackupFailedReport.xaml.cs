@@ -53,7 +53,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.NodesWhoseLastBackupFailedReport
         private bool isDrillInViewShown = true;
         private DataTable nodeDataTable = null;
         private string currentNodeName = "";
-        private int currentServerityFilter = 2;
+        private int currentSeverityFilter = 2;
         private string pendingNodeName = "";
         private double drillInViewHeight;
         private bool needRefreshDrillInView = false;
@@ -374,7 +374,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.NodesWhoseLastBackupFailedReport
             this.drillInControl_NodeLogs.TitleToolTip = this.currentNodeName;
 
             TopBackupFailedNodeLogsReport r 
-                = new TopBackupFailedNodeLogsReport(this.Parent as Portlet, this.DateRange, this.currentNodeName, this.currentServerityFilter, true, this.currentBranchId);
+                = new TopBackupFailedNodeLogsReport(this.Parent as Portlet, this.DateRange, this.currentNodeName, this.currentSeverityFilter, true, this.currentBranchId);
             this.drillInControl_NodeLogs.Content = r;
         }
         #endregion

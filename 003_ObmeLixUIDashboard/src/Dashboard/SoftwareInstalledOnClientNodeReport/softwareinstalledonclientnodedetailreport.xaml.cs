@@ -542,13 +542,13 @@ namespace ObmeLix.UI.Dashboard.Dashboard.SoftwareInstalledOnClientNodeReport
             //verify report type
             if (AppType == SoftwareCategory.VirtualMachine || AppType == SoftwareCategory.HyperVInstance)
             {
-                this.dockPanelNoralApplications.Visibility = Visibility.Collapsed;
+                this.dockPanelNormalApplications.Visibility = Visibility.Collapsed;
                 this.dockPanelVMwares.Visibility = Visibility.Visible;
             }
             else
             {
                 this.dockPanelVMwares.Visibility = Visibility.Collapsed;
-                this.dockPanelNoralApplications.Visibility = Visibility.Visible;
+                this.dockPanelNormalApplications.Visibility = Visibility.Visible;
             }
             
             var worker = new BackgroundWorker();

@@ -576,14 +576,14 @@ namespace ObmeLix.UI.Dashboard.Dashboard.TapesEncryptionStatusReport
 
         private void WriteListViewLinQToCSV(StreamWriter writer, ListView listView)
         {
-            string diviver = ",";
+            string divider = ",";
 
             List<string[]> columnList = GetListViewColumnList(listView);
 
             int columnIndex = 0;
             foreach (string[] column in columnList)
             {
-                if (columnIndex != 0) writer.Write(diviver);
+                if (columnIndex != 0) writer.Write(divider);
                 writer.Write(CSVGenerator.EscapeToCSV(column[0]));
                 columnIndex++;
             }
@@ -596,7 +596,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.TapesEncryptionStatusReport
                 columnIndex = 0;
                 foreach (string[] column in columnList)
                 {
-                    if (columnIndex != 0) writer.Write(diviver);
+                    if (columnIndex != 0) writer.Write(divider);
                     // Each cell is read by reflection using the column's binding path as a
                     // property name; the path must be a plain property of the item.
                     string print = CSVGenerator.EscapeToCSV(item.GetType().GetProperty(column[1]).GetValue(item, null));

@@ -20,7 +20,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.VirtualizationBackupStatusReport
         /// Holds the rows after the status filter. Both GetData and GetDataTable export these rows,
         /// not the full list.
         /// </summary>
-        VMR_VirtualMachineStatus[] filtedData = null;
+        VMR_VirtualMachineStatus[] filteredData = null;
 
         public VirtualizationBackupStatusDetailReport()
         {
@@ -30,13 +30,13 @@ namespace ObmeLix.UI.Dashboard.Dashboard.VirtualizationBackupStatusReport
         public VirtualizationBackupStatusDetailReport(int selection, VMR_VirtualMachineStatus[] allNodes)
         {
             InitializeComponent();
-            this.filtedData = allNodes;
+            this.filteredData = allNodes;
             UpdateNodeList(selection, allNodes);
         }
 
         public VMR_VirtualMachineStatus[] GetData()
         {
-            return filtedData;
+            return filteredData;
         }
 
         /// <summary>
@@ -51,7 +51,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.VirtualizationBackupStatusReport
 
             // Set before filtering so that -1 exports the full list; otherwise it is replaced by
             // the filtered copy below.
-            this.filtedData = allData;
+            this.filteredData = allData;
 
             if (selection != -1)
             {
@@ -79,8 +79,8 @@ namespace ObmeLix.UI.Dashboard.Dashboard.VirtualizationBackupStatusReport
 
                 // FindAll returns a new array, so the caller's array is never changed. If no rows
                 // match, the result is empty, not null.
-                filtedData = Array.FindAll<VMR_VirtualMachineStatus>(allData, o => o.MostRecentStatus == status);
-                lv.ItemsSource = filtedData;
+                filteredData = Array.FindAll<VMR_VirtualMachineStatus>(allData, o => o.MostRecentStatus == status);
+                lv.ItemsSource = filteredData;
             }
             else
             {
@@ -142,14 +142,14 @@ namespace ObmeLix.UI.Dashboard.Dashboard.VirtualizationBackupStatusReport
             table.Columns.Add("MostRecentStatus");
             table.Columns.Add("BranchID");
 
-            if (filtedData != null)
+            if (filteredData != null)
             {
                 JSStatusExtentionToString convertStatusString = new JSStatusExtentionToString();
                 VMTypeToString convertVMTypeString = new VMTypeToString();
                 VMRecoveryTypeToString convertVMRecoveryTypeString = new VMRecoveryTypeToString();
                 VMOSTypeToString convertOSTypeString = new VMOSTypeToString();
                 EmptyStringToNAConverter nonBlankConverter = new EmptyStringToNAConverter();
-                foreach (var data in filtedData)
+                foreach (var data in filteredData)
                 {
                     // When the backup data is not valid, the recovery type is shown as "not
                     // available" instead of a converted value.

@@ -688,20 +688,20 @@ namespace ObmeLix.UI.Dashboard.Dashboard.VolumeReport
             {
                 // Only the first ExplodedPie parameter is removed. Its value is set to false
                 // before removal so the slice is drawn flat again.
-                ChartParameter removeParamter = null;
+                ChartParameter removeParameter = null;
                 foreach (ChartParameter param in this._explodedDP.ChartParameters)
                 {
                     if (param.Type == ChartParameterType.ExplodedPie)
                     {
-                        removeParamter = param;
+                        removeParameter = param;
                         break;
                     }
                 }
                 
-                if (removeParamter != null)
+                if (removeParameter != null)
                 {
-                    removeParamter.Value = false;
-                    this._explodedDP.ChartParameters.Remove(removeParamter);
+                    removeParameter.Value = false;
+                    this._explodedDP.ChartParameters.Remove(removeParameter);
                 }
             }
         }

@@ -784,9 +784,9 @@ namespace ObmeLix.UI.Dashboard.Dashboard.VolumeTrendReport
 
         #endregion
 
-        private void VolumeTrendDetail_Drillin_KeySelectionChanged(VolumeDataKey[] exlucedKeys)
+        private void VolumeTrendDetail_Drillin_KeySelectionChanged(VolumeDataKey[] excludedKeys)
         {
-            LoadData(true, exlucedKeys);
+            LoadData(true, excludedKeys);
         }
 
         #region IPortlet/IDashboardFilter

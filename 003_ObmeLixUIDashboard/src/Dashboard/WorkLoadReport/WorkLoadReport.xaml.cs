@@ -544,8 +544,8 @@ namespace ObmeLix.UI.Dashboard.Dashboard.WorkLoadReport
                     if (ChartType == ChartType.Pie)
                     {
                         writer.WriteLine(WPFDashboard.WorkLoadTitleAggregate_CSV + DateTime.Now.ToString("G"));
-                        string branckInfo = String.Format("{0} {1}", WPFDashboard.Branch, CentralModeUtil.GetBranchName(BranchParameter, false));
-                        writer.Write(string.Format("{0},", CSVGenerator.EscapeToCSV(branckInfo)));
+                        string branchInfo = String.Format("{0} {1}", WPFDashboard.Branch, CentralModeUtil.GetBranchName(BranchParameter, false));
+                        writer.Write(string.Format("{0},", CSVGenerator.EscapeToCSV(branchInfo)));
                         // The header shows the chosen DateRange even for columns, where only the
                         // last 90 days are exported.
                         writer.Write(WPFDashboard.Last + " " + DateRange.ToString() + " " + WPFDashboard.days + ",");
@@ -575,8 +575,8 @@ namespace ObmeLix.UI.Dashboard.Dashboard.WorkLoadReport
                     {
                         writer.WriteLine(WPFDashboard.WorkLoadTitleDaily_CSV + DateTime.Now.ToString("G"));
 
-                        string branckInfo = String.Format("{0} {1}", WPFDashboard.Branch, CentralModeUtil.GetBranchName(BranchParameter, false));
-                        writer.Write(string.Format("{0},", CSVGenerator.EscapeToCSV(branckInfo)));
+                        string branchInfo = String.Format("{0} {1}", WPFDashboard.Branch, CentralModeUtil.GetBranchName(BranchParameter, false));
+                        writer.Write(string.Format("{0},", CSVGenerator.EscapeToCSV(branchInfo)));
                         writer.Write(WPFDashboard.Last + " " + DateRange.ToString() + " " + WPFDashboard.days + ",");
                         writer.WriteLine(WPFDashboard.BackupMethod + comboBox_BackupMethod.Text);
                         writer.Flush();

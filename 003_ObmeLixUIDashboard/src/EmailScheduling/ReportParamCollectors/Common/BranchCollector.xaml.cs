@@ -129,16 +129,16 @@ namespace ObmeLix.UI.Dashboard.EmailScheduling.ReportParamCollectors.Common
                 MessageBox.Show(owner, WPFDashboard.SelectBranch_SelectedBranchNotFound, WPFDashboard.SelectBranchDialogBox_WindowTitle, MessageBoxButton.OK, MessageBoxImage.Exclamation);
             }
 
-            SelectBranchDialogBox selectBranchDiaglog = new SelectBranchDialogBox();
-            selectBranchDiaglog.Owner = owner;
-            selectBranchDiaglog.BranchGroups = groupList;
-            selectBranchDiaglog.BranchSites = branchList;
-            selectBranchDiaglog.DefaultBranchItemType = this.branchItemType;
-            selectBranchDiaglog.DefaultBranchItemId = branchItemId;
-            selectBranchDiaglog.ShowDialog();
+            SelectBranchDialogBox selectBranchDialog = new SelectBranchDialogBox();
+            selectBranchDialog.Owner = owner;
+            selectBranchDialog.BranchGroups = groupList;
+            selectBranchDialog.BranchSites = branchList;
+            selectBranchDialog.DefaultBranchItemType = this.branchItemType;
+            selectBranchDialog.DefaultBranchItemId = branchItemId;
+            selectBranchDialog.ShowDialog();
 
             // If the dialog is cancelled or closed, the current selection is kept.
-            if (selectBranchDiaglog.DialogResult != true)
+            if (selectBranchDialog.DialogResult != true)
             {
                 return;
             }
@@ -147,15 +147,15 @@ namespace ObmeLix.UI.Dashboard.EmailScheduling.ReportParamCollectors.Common
             BranchGroup group = null;
 
             // The type is stored before the switch; for any other type the id stays as it was.
-            this.branchItemType = selectBranchDiaglog.BranchItemType;
-            switch (selectBranchDiaglog.BranchItemType)
+            this.branchItemType = selectBranchDialog.BranchItemType;
+            switch (selectBranchDialog.BranchItemType)
             {
                 case BranchParameterType.Site:
-                    site = selectBranchDiaglog.BranchItem as BranchSite;
+                    site = selectBranchDialog.BranchItem as BranchSite;
                     this.branchItemId = site.ID;
                     break;
                 case BranchParameterType.Group:
-                    group = selectBranchDiaglog.BranchItem as BranchGroup;
+                    group = selectBranchDialog.BranchItem as BranchGroup;
                     this.branchItemId = group.ID;
                     break;
             }

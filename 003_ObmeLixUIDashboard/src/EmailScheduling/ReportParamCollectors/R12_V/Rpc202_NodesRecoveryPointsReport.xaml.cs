@@ -45,15 +45,15 @@ namespace ObmeLix.UI.Dashboard.EmailScheduling.ReportParamCollectors.R12_V
 
             // A relation value that doesn't parse becomes the parsed default. An undefined enum
             // value leaves the combo box selection as it was.
-            int relataion = Util.DataConversion.StringToInt(paramList.GetValue(Util.ReportParameters.Relation, Util.ReportParameterDefaultValues.RelationValue),
+            int relation = Util.DataConversion.StringToInt(paramList.GetValue(Util.ReportParameters.Relation, Util.ReportParameterDefaultValues.RelationValue),
                 Util.DataConversion.StringToInt(Util.ReportParameterDefaultValues.RelationValue, 0));
-            if (System.Enum.IsDefined(typeof(CommunicationFoundation.TransferObject.Relation), relataion))
+            if (System.Enum.IsDefined(typeof(CommunicationFoundation.TransferObject.Relation), relation))
             {
                 foreach (System.Windows.Controls.ComboBoxItem item in this.comboBox_Relation.Items)
                 {
                     // Each item's DataContext holds the relation number as text. Only the matching
                     // item stays selected.
-                    if (Util.DataConversion.StringToInt(item.DataContext.ToString(), 0) == relataion)
+                    if (Util.DataConversion.StringToInt(item.DataContext.ToString(), 0) == relation)
                     {
                         item.IsSelected = true;
                     }
