@@ -589,8 +589,7 @@ namespace ObmeLix.UI.Visualization.Graph
 			{
 				// TransformToAncestor throws if ctrl is not inside rootGrid's visual tree. In that
 				// case the message is shown and the origin is returned.
-				GeneralTransform ctGt = ctrl.TransformToAncestor(rootGrid);
-				return ctGt.Transform(p);
+				return ctrl.TransformToAncestor(rootGrid).Transform(p);
 			}
 			catch (Exception e)
 			{

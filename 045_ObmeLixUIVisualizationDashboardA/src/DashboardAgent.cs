@@ -199,8 +199,7 @@ namespace ObmeLix.UI.Visualization.DashboardAgent.CentralDashboardImpl
         {
             // Remoting calls may arrive on a different thread than Initialize used, so the
             // dispatcher context is set again for this thread before any WPF objects are created.
-            Dispatcher theDispatcher = Dispatcher.CurrentDispatcher;
-            SynchronizationContext.SetSynchronizationContext(new DispatcherSynchronizationContext(theDispatcher));
+            SynchronizationContext.SetSynchronizationContext(new DispatcherSynchronizationContext(Dispatcher.CurrentDispatcher));
 
             object report = CreateReportObject(reportInfo, branchId, branchName, itemType, param);
             // Zero tells the caller that no window was created, for example when the type name
