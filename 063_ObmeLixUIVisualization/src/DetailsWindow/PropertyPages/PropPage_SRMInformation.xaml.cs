@@ -123,11 +123,11 @@ namespace ObmeLix.UI.Visualization.DetailsWindow.PropertyPages
             nodeName = nodeName.ToUpper().Trim();
             // Matching ignores case and surrounding whitespace. Every match is returned, and the
             // UI shows only the first one.
-            var nodeData1 = from data in snapshotData
+            var matchingNodes = from data in snapshotData
                           where data.NodeName.ToUpper().Trim() == nodeName
                           select data;
 
-            eventArgs.Result = nodeData1.ToArray();
+            eventArgs.Result = matchingNodes.ToArray();
         }
 
         /// <summary>

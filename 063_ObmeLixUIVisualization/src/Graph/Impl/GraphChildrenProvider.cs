@@ -298,21 +298,21 @@ namespace ObmeLix.UI.Visualization.Graph.Impl
                         select deviceInfo;
 
                     //summary node, must be the first node under type node
-                    DeviceGroupGraphNode deviceNode = 
+                    DeviceGroupGraphNode deviceGroupNode = 
                         new DeviceGroupGraphNode(deviceType, fsdDeviceInfos.ToArray());
-                    deviceNode.Parent = node;
-                    deviceNode.IsHidden = false;
-                    nodes.Add(deviceNode);
+                    deviceGroupNode.Parent = node;
+                    deviceGroupNode.IsHidden = false;
+                    nodes.Add(deviceGroupNode);
 
                     // Enumerating the query again re-runs GetDeviceName ordering over the same
                     // array.
                     foreach (DeviceInfo deviceInfo in fsdDeviceInfos)
                     {
-                        DeviceGraphNode deviceNode2 = new DeviceGraphNode(deviceInfo);
+                        DeviceGraphNode deviceNode = new DeviceGraphNode(deviceInfo);
                         // Devices are parented to the type node rather than to the summary node.
-                        deviceNode2.Parent = node;
-                        deviceNode2.IsHidden = true;
-                        nodes.Add(deviceNode2);
+                        deviceNode.Parent = node;
+                        deviceNode.IsHidden = true;
+                        nodes.Add(deviceNode);
                     }
                 }
             }
