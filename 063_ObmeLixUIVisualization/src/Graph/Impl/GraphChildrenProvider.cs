@@ -203,8 +203,7 @@ namespace ObmeLix.UI.Visualization.Graph.Impl
                             DeviceControl.DeviceResourceMap.OrderBy(deviceResMapEntry => deviceResMapEntry.Text);
                         foreach (DeviceControl.DeviceResourceMapEntry mapEntry in fsdDeviceEntries)
                         {
-                            DeviceInfo[] deviceInfosTmp = deviceInfos;
-                            int deviceNum = deviceInfosTmp.Where(deviceInfo => deviceInfo.DeviceType == mapEntry.DeviceType).Count();
+                            int deviceNum = deviceInfos.Where(deviceInfo => deviceInfo.DeviceType == mapEntry.DeviceType).Count();
                             if (deviceNum > 0)
                             {
                                 ServerExpandingGraphNode expandingNode = new ServerExpandingGraphNode(node.data, mapEntry.DeviceType);
