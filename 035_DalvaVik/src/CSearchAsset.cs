@@ -38,7 +38,7 @@ namespace DalvaVik
         /// <summary>
         /// Holds the raw response text; cleared at the start of each buffered bulk search.
         /// </summary>
-        private StringBuilder responeString = new StringBuilder();
+        private StringBuilder responseString = new StringBuilder();
         string searchStatus;
         string lastIRMErrorCode;
 
@@ -453,7 +453,7 @@ namespace DalvaVik
 
         private void BulkSearch(string sqlQuery)
         {
-            responeString.Length = 0;
+            responseString.Length = 0;
             //// get request for the search
             string requestUrl = this.BaseURL + "/asl-v1/rest/search/bulk";
             HttpWebRequest request = (HttpWebRequest)WebRequest.Create(requestUrl);
@@ -489,12 +489,12 @@ namespace DalvaVik
                 Decoder decoder = encoding.GetDecoder();
                 char[] chars = new char[encoding.GetMaxCharCount(BufferSize)];
                 string firstChunk = new string(chars, 0, decoder.GetChars(read, 0, bytes, chars, 0));
-                responeString.Append(firstChunk);
+                responseString.Append(firstChunk);
                 while (bytes > 0)
                 {
                     bytes = ReceiveStream.Read(read, 0, read.Length);
                     string chunk = new string(chars, 0, decoder.GetChars(read, 0, bytes, chars, 0));
-                    responeString.Append(chunk);
+                    responseString.Append(chunk);
                 }
                 ReceiveStream.Close();
                 if (response.StatusCode != HttpStatusCode.OK)
@@ -514,7 +514,7 @@ namespace DalvaVik
             // used step by step approach for processing XML.
             try
             {
-                byte[] byteArray = Encoding.UTF8.GetBytes(responeString.ToString());
+                byte[] byteArray = Encoding.UTF8.GetBytes(responseString.ToString());
                 MemoryStream memoryStream = new MemoryStream(byteArray);
                 searchResults = new CSearchResults();
                 rowIndex = -1;

@@ -139,11 +139,11 @@ namespace SMTP
                 WriteMailObj.From = new MailAddress("Administrator@mailer.example", "Administrator");
 
                 #region control delimiter
-                string reciever = m_SMTPServerInfo.ToList.ToString();
+                string recipientList = m_SMTPServerInfo.ToList.ToString();
                 // Both ';' and ',' separate recipients. Doubled or trailing delimiters produce
                 // empty entries, and the length check below skips them. For example, "a@x;;b@y,"
                 // adds two recipients.
-                string[] words = reciever.Split(new char[] { ';', ',' });
+                string[] words = recipientList.Split(new char[] { ';', ',' });
                 foreach (string word in words)
                 {
                     if (word.Length > 0)

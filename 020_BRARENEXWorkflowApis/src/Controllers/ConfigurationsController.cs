@@ -20,9 +20,9 @@ namespace BRARENEX.Workflow.Apis.Controllers
         private readonly IBandWidthUsageTransaction _bandwidthUsageTransaction;
         private readonly IUserTransaction _userTransaction;
 
-        public ConfigurationsController(IHcConfigurationsTransaction hcConfigurationsTransection, IUserPermissionsTransaction userPermTransaction, IDiskUsageTransaction diskUsageTransaction, IBandWidthUsageTransaction bandWidthUsageTransaction, IUserTransaction userTransaction)
+        public ConfigurationsController(IHcConfigurationsTransaction hcConfigurationsTransaction, IUserPermissionsTransaction userPermTransaction, IDiskUsageTransaction diskUsageTransaction, IBandWidthUsageTransaction bandWidthUsageTransaction, IUserTransaction userTransaction)
         {
-            _hcConfigurationsTransaction = hcConfigurationsTransection;
+            _hcConfigurationsTransaction = hcConfigurationsTransaction;
             _userPermTransaction = userPermTransaction;
             _diskUsageTransaction = diskUsageTransaction;
             _bandwidthUsageTransaction = bandWidthUsageTransaction;

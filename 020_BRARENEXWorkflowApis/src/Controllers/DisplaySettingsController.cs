@@ -20,11 +20,11 @@ namespace BRARENEX.Workflow.Apis.Controllers
     public class DisplaySettingsController : BaseController
     {
         private readonly IUserPermissionsTransaction _userPermTransaction;
-        private readonly IHcConfigurationsTransaction _hcConfigurationsTransection;
-        public DisplaySettingsController(IHcConfigurationsTransaction hcConfigurationsTransection,
+        private readonly IHcConfigurationsTransaction _hcConfigurationsTransaction;
+        public DisplaySettingsController(IHcConfigurationsTransaction hcConfigurationsTransaction,
             IUserPermissionsTransaction userPermTransaction)
         {
-            _hcConfigurationsTransection = hcConfigurationsTransection;
+            _hcConfigurationsTransaction = hcConfigurationsTransaction;
             _userPermTransaction = userPermTransaction;
 
         }
@@ -36,7 +36,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [HttpGet]
         public HttpResponseMessage GetDisplaySettings()
         {
-            var resultList = _hcConfigurationsTransection.GetConfigurationItemsByUserId(WhoAreYou() ?? Current.UserDetails.UserId, Config.DisplaySetting);
+            var resultList = _hcConfigurationsTransaction.GetConfigurationItemsByUserId(WhoAreYou() ?? Current.UserDetails.UserId, Config.DisplaySetting);
 
             return Negotiate(HttpStatusCode.OK, resultList);
         }
@@ -54,7 +54,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             var resultList = settings.ConfigurationItems.Select(configurationItem => new ConfigurationItemsDb { Value = configurationItem.Value, ConfigurationId = configurationItem.ConfigurationId, Id = configurationItem.ConfigurationSettingId ?? 0, UserId = WhoAreYou() ?? Current.UserDetails.UserId }).ToList();
             var userId = WhoAreYou() ?? Current.UserDetails.UserId;
-            var output = _hcConfigurationsTransection.UpdateConfigurationItems(resultList, Config.DisplaySetting, userId);
+            var output = _hcConfigurationsTransaction.UpdateConfigurationItems(resultList, Config.DisplaySetting, userId);
             var refinedResult = output.Select(Mapper.Map<ConfigurationItemsResultDto>).ToList();
             return Negotiate(HttpStatusCode.OK, refinedResult);
         }
@@ -63,7 +63,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         public HttpResponseMessage GetVmWebSetting()
         {
             var userId = Current.UserDetails.UserId;
-            var result = _hcConfigurationsTransection.GetConfigurationItemsByUserId(userId, Config.VirtulizationWebConsole);
+            var result = _hcConfigurationsTransaction.GetConfigurationItemsByUserId(userId, Config.VirtulizationWebConsole);
             return Negotiate(HttpStatusCode.OK, result);
         }
 
@@ -80,7 +80,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
 
             var resultList = settings.ConfigurationItems.Select(configurationItem => new ConfigurationItemsDb { Value = configurationItem.Value, ConfigurationId = configurationItem.ConfigurationId, Id = configurationItem.ConfigurationSettingId ?? 0, UserId = Current.UserDetails.UserId }).ToList();
-            var output = _hcConfigurationsTransection.UpdateConfigurationItems(resultList, Config.VirtulizationWebConsole, Current.UserDetails.UserId);
+            var output = _hcConfigurationsTransaction.UpdateConfigurationItems(resultList, Config.VirtulizationWebConsole, Current.UserDetails.UserId);
             var refinedResult = output.Select(Mapper.Map<ConfigurationItemsResultDto>).ToList();
             return Negotiate(HttpStatusCode.OK, refinedResult);
         }

@@ -851,15 +851,15 @@ namespace BRARENEX.Workflow.Apis.Controllers
                     return Request.CreateResponse(HttpStatusCode.OK, summary);
                 }
                 var res = _subscriptionsTransaction.GetAll(ApiCommonData.ApiUserProfileId);
-                var resourcData = _resourceTransaction.Get(resourceId.Value, ApiCommonData.ApiUserProfileId);
-                res = resourcData != null ? res.Where(subc => true).ToList() : null;
+                var resourceData = _resourceTransaction.Get(resourceId.Value, ApiCommonData.ApiUserProfileId);
+                res = resourceData != null ? res.Where(subc => true).ToList() : null;
                 if (res != null)
                 {
                     var regions = res.Select(region => region).ToList();
                     regions = regions.Where(region => region.Region == subSearchDto.Region).ToList();
                     var renamedRegions = (regions).Select(region =>
                     {
-                        switch (resourcData.Type)
+                        switch (resourceData.Type)
                         {
                             case "exchange_online":
                                 var serverrole = _serversTransaction.GetServerRoleByRoleType(region.Id, resourceId.Value,

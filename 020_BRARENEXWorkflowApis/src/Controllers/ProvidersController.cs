@@ -17,9 +17,9 @@ namespace BRARENEX.Workflow.Apis.Controllers
         private readonly IProviderTransaction _providerTransaction;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public ProvidersController(IProviderTransaction providerTransection)
+        public ProvidersController(IProviderTransaction providerTransaction)
         {
-            _providerTransaction = providerTransection;
+            _providerTransaction = providerTransaction;
         }
 
         [HttpGet]

@@ -15,15 +15,15 @@ namespace BRARENEX.Workflow.Apis.Controllers
     {
         #region Initialization
 
-        private readonly IUserRoleTransaction _UserRoleTransection;
+        private readonly IUserRoleTransaction _userRoleTransaction;
 
         /// <summary>
         /// The transaction is supplied by the container; the controller keeps the one instance it
         /// is given for its lifetime.
         /// </summary>
-        public UserRolesController(IUserRoleTransaction userRoleTransection)
+        public UserRolesController(IUserRoleTransaction userRoleTransaction)
         {
-            _UserRoleTransection = userRoleTransection;
+            _userRoleTransaction = userRoleTransaction;
         }
 
         #endregion
@@ -36,7 +36,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [HttpGet] 
         public HttpResponseMessage GetAllUserRoles(string flag="")
         {
-            return CreateResponse(HttpStatusCode.OK, _UserRoleTransection.GetAllUserRoles(flag, ApiUserId));
+            return CreateResponse(HttpStatusCode.OK, _userRoleTransaction.GetAllUserRoles(flag, ApiUserId));
 
         } 
     }
