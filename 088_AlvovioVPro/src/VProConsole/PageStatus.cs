@@ -1554,14 +1554,14 @@ namespace Alvovio.VPro.VProConsole
 		private ToolStripItem[] GetSingleItemScheduleMenu(VProUI.ScheduleItem scheduleItem)
 		{
 			List<ToolStripItem> alToolStripItems = new List<ToolStripItem>();
-			VProObj.IImageJob4 iJI = (VProObj.IImageJob4)((VProUI.OtherJobItem)scheduleItem).ImageJob;
+			VProObj.IImageJob4 imageJob = (VProObj.IImageJob4)((VProUI.OtherJobItem)scheduleItem).ImageJob;
 
 			ToolStripMenuItem toolStripItem = null;
 
 			// Create run backup now menu item
 			toolStripItem = new ToolStripMenuItem();
 			toolStripItem.Text = StringTable.GetString("UIM_BTN_RUN_BACKUP_NOW");
-			toolStripItem.Name = iJI.ID + StringTable.GetString("UIM_BTN_RUN_BACKUP_NOW");
+			toolStripItem.Name = imageJob.ID + StringTable.GetString("UIM_BTN_RUN_BACKUP_NOW");
 			toolStripItem.Tag = scheduleItem;
 			toolStripItem.Click += new System.EventHandler(this.m_RunBackupsToolStripMenuItem_Click);
 			alToolStripItems.Add(toolStripItem);
@@ -1569,7 +1569,7 @@ namespace Alvovio.VPro.VProConsole
 			// Create run backup with options menu item
 			toolStripItem = new ToolStripMenuItem();
 			toolStripItem.Text = StringTable.GetString("ADV_MENU_RUN_BACKUP_WITH_OPTIONS");
-			toolStripItem.Name = iJI.ID + StringTable.GetString("ADV_MENU_RUN_BACKUP_WITH_OPTIONS");
+			toolStripItem.Name = imageJob.ID + StringTable.GetString("ADV_MENU_RUN_BACKUP_WITH_OPTIONS");
 			toolStripItem.Tag = scheduleItem;
 			toolStripItem.Click += new System.EventHandler(this.m_RunBackupWithOptionsToolStripMenuItem_Click);
 			// Backup-now jobs cannot be run with options, as in GetJobMenu.
@@ -1583,7 +1583,7 @@ namespace Alvovio.VPro.VProConsole
 			// Create edit schedule menu item
 			toolStripItem = new ToolStripMenuItem();
 			toolStripItem.Text = StringTable.GetString("UIM_MENU_EDIT_SCHEDULE_CONTEXTMENU");
-			toolStripItem.Name = iJI.ID + StringTable.GetString("UIM_MENU_EDIT_SCHEDULE_CONTEXTMENU");
+			toolStripItem.Name = imageJob.ID + StringTable.GetString("UIM_MENU_EDIT_SCHEDULE_CONTEXTMENU");
 			toolStripItem.Tag = scheduleItem;
 			toolStripItem.Click += new System.EventHandler(this.m_ChangeScheduleToolStripMenuItem_Click);
 			alToolStripItems.Add(toolStripItem);
@@ -1594,7 +1594,7 @@ namespace Alvovio.VPro.VProConsole
 			// Create modify protection menu item
 			toolStripItem = new ToolStripMenuItem();
 			toolStripItem.Text = StringTable.GetString("UIM_MENU_MODIFY_PROTECTION");
-			toolStripItem.Name = iJI.ID + StringTable.GetString("UIM_MENU_MODIFY_PROTECTION");
+			toolStripItem.Name = imageJob.ID + StringTable.GetString("UIM_MENU_MODIFY_PROTECTION");
 			toolStripItem.Tag = scheduleItem;
 			toolStripItem.Click += new System.EventHandler(this.m_EditSettingsToolStripMenuItem_Click);
 			alToolStripItems.Add(toolStripItem);
@@ -1605,7 +1605,7 @@ namespace Alvovio.VPro.VProConsole
 			// Create remove backup menu item
 			toolStripItem = new ToolStripMenuItem();
 			toolStripItem.Text = StringTable.GetString("UIM_MENU_REMOVE_BACKUP");
-			toolStripItem.Name = iJI.ID + StringTable.GetString("UIM_MENU_REMOVE_BACKUP");
+			toolStripItem.Name = imageJob.ID + StringTable.GetString("UIM_MENU_REMOVE_BACKUP");
 			toolStripItem.Tag = scheduleItem;
 			toolStripItem.Click += new System.EventHandler(this.m_RemoveBackupToolStripMenuItem_Click);
 			alToolStripItems.Add(toolStripItem);
@@ -1615,7 +1615,7 @@ namespace Alvovio.VPro.VProConsole
 
 			// Create enable/disable backup menu item
 			toolStripItem = new ToolStripMenuItem();
-			if (iJI.Enabled)
+			if (imageJob.Enabled)
 			{
 				toolStripItem.Text = StringTable.GetString("UIM_MENU_DISABLE_BACKUP");
 				((ToolStripMenuItem)alToolStripItems[0]).Enabled = true;
@@ -1625,7 +1625,7 @@ namespace Alvovio.VPro.VProConsole
 				toolStripItem.Text = StringTable.GetString("UIM_MENU_ENABLE_BACKUP");
 				((ToolStripMenuItem)alToolStripItems[0]).Enabled = false;
 			}
-			toolStripItem.Name = iJI.ID + StringTable.GetString("UIM_MENU_ENABLE_BACKUP");
+			toolStripItem.Name = imageJob.ID + StringTable.GetString("UIM_MENU_ENABLE_BACKUP");
 			toolStripItem.Tag = scheduleItem;
 			toolStripItem.Click += new System.EventHandler(this.m_EnableDisableBackupToolStripMenuItem_Click);
 			alToolStripItems.Add(toolStripItem);
@@ -1637,20 +1637,20 @@ namespace Alvovio.VPro.VProConsole
 			toolStripItem = new ToolStripMenuItem();
 			toolStripItem.Text = StringTable.GetString("BUTTON_CREATE_NEW_BACKUP");
 			// The general items carry no Tag; their handlers do not read the sender.
-			toolStripItem.Name = iJI.ID + StringTable.GetString("BUTTON_CREATE_NEW_BACKUP");
+			toolStripItem.Name = imageJob.ID + StringTable.GetString("BUTTON_CREATE_NEW_BACKUP");
 			toolStripItem.Click += new System.EventHandler(this.DefineNewBackupToolStripMenuItem_Click);
 			alToolStripItems.Add(toolStripItem);
 
 			//Create manage backup location menu item
 			toolStripItem = new ToolStripMenuItem();
 			toolStripItem.Text = StringTable.GetString("ADV_MENU_MANAGE_STORAGE");
-			toolStripItem.Name = iJI.ID + StringTable.GetString("ADV_MENU_MANAGE_STORAGE");
+			toolStripItem.Name = imageJob.ID + StringTable.GetString("ADV_MENU_MANAGE_STORAGE");
 			toolStripItem.Click += new System.EventHandler(this.ManageBackupDestination_Clicked);
 			alToolStripItems.Add(toolStripItem);
 			// Create customize status report menu item
 			toolStripItem = new ToolStripMenuItem();
 			toolStripItem.Text = StringTable.GetString("ADV_MENU_CUSTOMIZE_STATUS_SETTING");
-			toolStripItem.Name = iJI.ID + StringTable.GetString("ADV_MENU_CUSTOMIZE_STATUS_SETTING");
+			toolStripItem.Name = imageJob.ID + StringTable.GetString("ADV_MENU_CUSTOMIZE_STATUS_SETTING");
 			toolStripItem.Click += new System.EventHandler(this.CustomizeStatusReporting_Click);
 			alToolStripItems.Add(toolStripItem);
 
