@@ -43,15 +43,12 @@ namespace ObmeLix.CentralDashboard.CentralInstallConfig.Controls
                 var oldCursor = Mouse.OverrideCursor;
                 Mouse.OverrideCursor = Cursors.Wait;
 
-                // If either config file fails to write, the method still returns true. Only a
-                // nonzero BranchMode result blocks going next.
-                if (CentralConfiguration.WriteConfigFile() && CentralConfiguration.WriteSiteConfigFileForBranchSite())
+                // A config file that fails to write, or a nonzero BranchMode result, blocks going next.
+                if (!CentralConfiguration.WriteConfigFile() || !CentralConfiguration.WriteSiteConfigFileForBranchSite()
+                    || CptInstaller.BranchMode() != 0)
                 {
-                    if (CptInstaller.BranchMode() != 0)
-                    {
-                        Mouse.OverrideCursor = oldCursor;
-                        return false;
-                    }
+                    Mouse.OverrideCursor = oldCursor;
+                    return false;
                 }
 
                 Mouse.OverrideCursor = oldCursor;                       //Roll back to the previous mouse cursor.
