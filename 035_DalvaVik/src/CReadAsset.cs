@@ -115,7 +115,7 @@ namespace DalvaVik
         /// <summary>
         /// Reads offset+size bytes from the start of the content and keeps the last size of them,
         /// so the bytes before offset are downloaded and then thrown away. Reaching end of stream
-        /// early shrinks size to the number of bytes read in total, offset bytes included.
+        /// early shrinks size to the number of bytes read past offset.
         /// </summary>
         private void RetrieveAssetContent(string assetPartPath, ref byte[] buffer, long offset, ref long size)
         {
@@ -173,7 +173,7 @@ namespace DalvaVik
                             TotalBuffer, bytesRead, bufferSize);
                         if (bytesReadNow == 0)
                         {
-                            size = bytesRead;
+                            size = Math.Max(bytesRead - offset, 0);
                             break;
                         }
                         bytesRead += bytesReadNow;
@@ -182,8 +182,7 @@ namespace DalvaVik
                     webResponseStream.Close();
                     if (offset > 0)
                     {
-                        // If the stream ended early, size already counts the offset bytes too, so
-                        // this copy can run past the end of what was actually read.
+                        // If the stream ended early, size counts only the bytes read past offset.
                         Array.Copy(TotalBuffer, offset, buffer, 0, size);
                     }
                     if (webResponse.StatusCode != HttpStatusCode.OK)
@@ -611,7 +610,7 @@ namespace DalvaVik
                     // so EndReadAsset will not close it again.
                     if (bytesReadNow == 0)
                     {
-                        size = bytesRead;
+                        size = Math.Max(bytesRead - offset, 0);
                         readCompleted = true;
                         break;
                     }
