@@ -242,7 +242,8 @@ namespace ObmeLix.UI.Dashboard.Dashboard.BackupStatusOfNodesReport
         /// </summary>
         private void UpdateLogs(int page)
         {
-            this._operaId++;
+            // The id is captured here on the UI thread when the request is made.
+            int operaId = ++this._operaId;
 
             if (this.ListView_Nodes.SelectedIndex < 0)
             {
@@ -271,10 +272,6 @@ namespace ObmeLix.UI.Dashboard.Dashboard.BackupStatusOfNodesReport
 
                 try
                 {
-                    // Read when the worker starts. Compared after the query to detect a newer
-                    // request.
-                    int operaId = this._operaId;
-
                     Pagination pagination = new Pagination { CountPage = countPage, Page = page, SortName = this.SortName, IsASC = this.IsASC };
 
                     BackupStatusOfNodesLogRecord[] logs;
