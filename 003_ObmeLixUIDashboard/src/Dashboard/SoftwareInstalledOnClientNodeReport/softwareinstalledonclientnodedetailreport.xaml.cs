@@ -15,6 +15,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.SoftwareInstalledOnClientNodeReport
     using ObmeLix.UIControl;
     using ObmeLix.UI.Dashboard.Converter;
     using ObmeLix.UI.Dashboard.Util;
+    using ObmeLix.UI.Dashboard.Common;
     using ObmeLix.UI.Dashboard.Common.Controls;
     using ObmeLix.UI.Dashboard.Resource;
     using global::Common.Utilities;
@@ -510,11 +511,15 @@ namespace ObmeLix.UI.Dashboard.Dashboard.SoftwareInstalledOnClientNodeReport
                             this.NodeNameTable.Rows.Add(node.BranchName, node.NodeName);
                             this.NodeNames.Add(node.BranchName + "," + node.NodeName);
                         }
+                    }
+                    else if (e.Error != null)
+                    {
+                        ExceptionLogger.LogException(e.Error);
+                    }
 
-                        if (this.Portlet != null)
-                        {
-                            this.Portlet.IsLongWorkInProgressing = false;
-                        }
+                    if (this.Portlet != null)
+                    {
+                        this.Portlet.IsLongWorkInProgressing = false;
                     }
 
                     // The refresh flag is reset in every case, including errors, so a failed query
@@ -603,11 +608,15 @@ namespace ObmeLix.UI.Dashboard.Dashboard.SoftwareInstalledOnClientNodeReport
                         this.nodeApplications = applications == null ? null : applications.ToList();
                         this.ShowFilteredApps();    
                     }
+                }
+                else if (e.Error != null)
+                {
+                    ExceptionLogger.LogException(e.Error);
+                }
 
-                    if (this.Portlet != null)
-                    {
-                        this.Portlet.IsLongWorkInProgressing = false;
-                    }
+                if (this.Portlet != null)
+                {
+                    this.Portlet.IsLongWorkInProgressing = false;
                 }
             });
 
