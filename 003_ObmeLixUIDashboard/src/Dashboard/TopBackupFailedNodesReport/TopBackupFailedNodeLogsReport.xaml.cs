@@ -113,6 +113,12 @@ namespace ObmeLix.UI.Dashboard.Dashboard.TopBackupFailedNodesReport
                 case 2: /* Error */
                     result = LogType.Error;
                     break;
+                case 3: /* Warning */
+                    result = LogType.Warning;
+                    break;
+                case 4: /* Error and Warning */
+                    result = LogType.Error | LogType.Warning;
+                    break;
                 default:
                     result = LogType.Error;
                     break;
