@@ -68,9 +68,9 @@ namespace ObmeLix.UI.Dashboard.EmailScheduling.ReportParamCollectors.ArchiveAndS
             this.chartTypeCollector.GetParameters(paramList);
             this.jobNamePatternCollector.GetParameters(paramList);
             this.listDrillInDataCollector.GetParameters(paramList);
-            // This report always asks for full backups. The value is fixed here, so a backup type
-            // stored in the saved parameters never changes it.
-            paramList.Add(ReportParameters.BackupType, BackupTypeUtility.BackupTypeToReportParameterValue(BackupType.FullBackup));
+            // This report always asks for archive backups. The value is fixed here, so a backup
+            // type stored in the saved parameters never changes it.
+            paramList.Add(ReportParameters.BackupType, BackupTypeUtility.BackupTypeToReportParameterValue(BackupType.ArchiveBackup));
             return paramList;
         }
 
