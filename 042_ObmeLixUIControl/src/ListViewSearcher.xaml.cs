@@ -202,7 +202,7 @@ namespace ObmeLix.UIControl
             int rowIndex = -1;
             int columnIndex = 0;
             // inputCount counts the search inputs actually created. It picks the grid row, with two inputs
-            // per row, and it also indexes the GridView column whose header labels the input.
+            // per row, and in object mode it also indexes the GridView column whose header labels the input.
             int inputCount = 0;
             int index = 0;
             foreach (string item in this.properties)
@@ -223,15 +223,14 @@ namespace ObmeLix.UIControl
                     }
 
                     // In DataView mode the property name in item is ignored. Table columns are
-                    // walked by position through index, which only advances when a filter was
-                    // created, so a column of an unsupported type is tried again on every later
-                    // pass.
-                    if (this.CreateSearchCondition(this.columns[index], rowIndex, columnIndex, inputCount))
+                    // walked by position through index, which advances on every pass, so a column
+                    // of an unsupported type is skipped; it also picks the GridView column header.
+                    if (this.CreateSearchCondition(this.columns[index], rowIndex, columnIndex, index))
                     {
-                        index++;
                         columnIndex += 2;
                         inputCount++;
                     }
+                    index++;
                 }
                 else
                 {
@@ -270,10 +269,9 @@ namespace ObmeLix.UIControl
         {
             if (column != null)
             {
-                // The header comes from the GridView column at the same position as this input's
-                // counter. This assumes the view is a GridView and that its columns follow the
-                // same order as the inputs. An unsupported type that is skipped shifts the pairing
-                // for every input after it.
+                // The header comes from the GridView column at the same position as this table
+                // column. This assumes the view is a GridView and that its columns follow the
+                // same order as the table's.
                 GridViewColumn gvColumn = ((GridView)this.listView.View).Columns[counter];
                 IFilter filter = null;
                 UIElement label = null;
