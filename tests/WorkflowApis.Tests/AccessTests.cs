@@ -124,6 +124,17 @@ namespace WorkflowApis.Tests
         }
 
         [Fact]
+        public async Task BandwidthUsageSettingsAreReadFromTheirOwnSection()
+        {
+            var token = Token();
+            Backend.Configurations.Add(new ConfigurationRecord { Section = 1, ConfigurationId = 15, Name = "DiskWarningPercent", Value = "90" });
+            Backend.Configurations.Add(new ConfigurationRecord { Section = 5, ConfigurationId = 51, Name = "BandwidthWarningPercent", Value = "80" });
+
+            await Call(HttpMethod.Post, "panel-conf/bandwidth-usage-settings", token, new { ConfigurationItems = new[] { new { ConfigurationId = 51, Value = "75" } } });
+            Assert.Equal("75", (string)(await Call(HttpMethod.Get, "panel-conf/bandwidth-usage-settings", token))["Data"].Single()["Value"]);
+        }
+
+        [Fact]
         public async Task UsersAreAddedReadEditedListedAndDeleted()
         {
             var token = Token();

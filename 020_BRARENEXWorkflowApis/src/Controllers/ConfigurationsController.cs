@@ -44,9 +44,9 @@ namespace BRARENEX.Workflow.Apis.Controllers
         [Route("bandwidth-usage-settings")]
         public HttpResponseMessage GetBandwidthUseageSettings(bool metadata = true)
         {
-            var diskUsageSettings = _hcConfigurationsTransaction.GetConfigurationsDto((int)SectionQueryCategorie.DiskUsage);
+            var bandwidthUsageSettings = _hcConfigurationsTransaction.GetConfigurationsDto((int)SectionQueryCategorie.BandwidthUsage);
 
-            return CreateJsonResponse(diskUsageSettings, metadata);
+            return CreateJsonResponse(bandwidthUsageSettings, metadata);
         }
 
         [HttpPost]

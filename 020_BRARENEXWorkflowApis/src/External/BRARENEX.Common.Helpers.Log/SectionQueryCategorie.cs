@@ -8,6 +8,7 @@ namespace BRARENEX.Common.Helpers.Log
         DiskUsage = 1,
         PasswordComplexity = 2,
         GeneralSettings = 3,
-        AdditionalServices = 4
+        AdditionalServices = 4,
+        BandwidthUsage = 5
     }
 }
