@@ -730,7 +730,7 @@ namespace ObmeLix.Agent.SPSO12
                                 {
                                     backupRestoreObjParamWHostHeaderPort
                                         = string.Format(System.Globalization.CultureInfo.InvariantCulture,
-                                        BackupRestoreObjParamDefinition.WHostHeaderZone, wHostHeaderPortZone);
+                                        BackupRestoreObjParamDefinition.WHostHeaderZonePort, wHostHeaderPortZone);
                                 }
 
                                 wHostHeaderZonePortList.Add(backupRestoreObjParamWHostHeaderPort, wHostHeaderPort);

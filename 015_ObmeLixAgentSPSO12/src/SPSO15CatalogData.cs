@@ -639,9 +639,8 @@ namespace ObmeLix.Agent.SPSO12
                             foreach (string zone in m_WHostHeaderZoneDict.Keys)
                             {
                                 SPSO12Log.Debug("SPSO12CatalogData.FillInO14RestoreParameterIntoOneObject() Fill In Object {0} New WHostHeaderZone = {1}", spBRObject.FullPath, m_WHostHeaderZoneDict[zone]);
-                                // Host header and port dictionaries are both keyed by zone, so
-                                // when both hold the same zone the port is applied last and
-                                // overwrites the host header value for that parameter.
+                                // Keyed by the zone's parameter name: WHostHeader[zone] here,
+                                // WHostHeader[zone]Port in the port dictionary below.
                                 spBRObject.Rename(zone, m_WHostHeaderZoneDict[zone]);
                             }
                         }

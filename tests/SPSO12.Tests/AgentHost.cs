@@ -135,15 +135,16 @@ namespace SPSO12.Tests
         }
 
         // Restores the catalog node at fullPath from the backup in share, as the native agent
-        // does; false when RunRestore refuses it.
-        internal static bool Restore(ISPSO12BackupCatalogManager catalog, string fullPath, string share)
+        // does (with catalogXml, when given, as the agent's catalog; running is called once the
+        // restore has started); false when RunRestore refuses it.
+        internal static bool Restore(ISPSO12BackupCatalogManager catalog, string fullPath, string share, string catalogXml = null, Action running = null)
         {
             string objectId = null;
             for (int i = 0; i < catalog.CatalogNodeList.Count; i++)
                 if (catalog.CatalogNodeList[i].FullPath == fullPath)
                     objectId = catalog.CatalogNodeList[i].ObjectId;
             ISPSO12RestoreCatalogManager restoreCatalog = null;
-            Assert.True(Manager.CreateSPSO12RestoreCatalogManager(objectId, CatalogXml(catalog), false, ref restoreCatalog).IsSucceed);
+            Assert.True(Manager.CreateSPSO12RestoreCatalogManager(objectId, catalogXml ?? CatalogXml(catalog), false, ref restoreCatalog).IsSucceed);
             Assert.True(restoreCatalog.GenerateCatalogInformation().IsSucceed);
             ISPSO12RestoreOption option = null;
             Assert.True(Manager.CreateSPSO12RestoreOption(objectId, share, SPSO12RestoreMethod.OverwriteRestore, false, 5, false, @"DOMAIN\admin", "secret", false, false, ref option).IsSucceed);
@@ -154,6 +155,8 @@ namespace SPSO12.Tests
                 Assert.True(restore.PrepareForRestore().IsSucceed);
                 if (!restore.RunRestore().IsSucceed)
                     return false;
+                if (running != null)
+                    running();
                 for (int i = 0; i < 300 && !restore.IsRestoreCompleted; i++)
                     Thread.Sleep(100);
                 Assert.True(restore.RestoreResult);

@@ -2,8 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Threading;
+using System.Xml;
 using Microsoft.SharePoint;
 using Microsoft.SharePoint.Administration;
+using Microsoft.SharePoint.Administration.Backup;
 using ObmeLix.Agent.SPSO12;
 using Xunit;
 
@@ -141,6 +143,23 @@ namespace SPSO12.Tests
                 // the configuration database is not in this package
                 Assert.False(AgentHost.Restore(catalog, @"Farm\SharePoint_Config", share));
             }
+        }
+
+        [Fact]
+        public void WebApplicationRestore_GivesAnotherZoneItsOwnHostHeaderAndPort()
+        {
+            AgentHost.EnsureFarm();
+            string appPath = @"Farm\Microsoft SharePoint Foundation Web Application\SharePoint - 80";
+            ISPSO12BackupCatalogManager catalog;
+            string share = AgentHost.Backup("\\" + SPWebService.ContentService.Id + "\\" + AgentHost.ContentDatabase.WebApplication.Id, out catalog);
+            XmlDocument xml = new XmlDocument();
+            xml.LoadXml(AgentHost.CatalogXml(catalog));
+            xml.SelectSingleNode("//ParameterCollection[WHostHeader]").InnerXml += "<WHostHeader><Data>intranet</Data><Zone>Intranet</Zone></WHostHeader><WHostHeaderPort><Data>8080</Data><Zone>Intranet</Zone></WHostHeaderPort>";
+
+            SPBackupRestoreInformation restored = null;
+            Assert.True(AgentHost.Restore(catalog, appPath, share, xml.OuterXml, () => restored = SPBackupRestoreConsole.FindItems(SPBackupRestoreConsole.CurrentlyRunning.Id, appPath)[0].Information));
+            Assert.Equal("intranet", restored.GetParameter("WHostHeaderIntranet"));
+            Assert.Equal("8080", restored.GetParameter("WHostHeaderIntranetPort"));
         }
 
         [Fact]
