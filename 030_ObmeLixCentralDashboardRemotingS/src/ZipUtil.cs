@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.IO.Compression;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Runtime.Remoting.Messaging;
 
@@ -59,6 +60,7 @@ namespace ObmeLix.CentralDashboard.RemotingService
 
             decompressedStream.Position = 0;
             BinaryFormatter bf = new BinaryFormatter();
+            bf.Binder = new ChangedRecordsBinder();
             ChangedRecord[] objs = (ChangedRecord[])bf.Deserialize(decompressedStream);
             logWriter.Write(string.Format("compressedArray.Length = {0}, serilizedArray.Length = {1}", compressedData.Length, decompressedStream.ToArray().Length), LogLevel.DEBUG);
             logWriter.Write("Leave DecompressChangedRecords()", LogLevel.INFO);
@@ -108,6 +110,22 @@ namespace ObmeLix.CentralDashboard.RemotingService
             decompressedStream.Position = 0;
             logWriter.Write(string.Format("Leave DecompressStream()- {0} - OperationId = {1}", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff"), CallContext.GetData("OperationId")), LogLevel.INFO);
             return decompressedStream;
+        }
+
+        // Only lets the changed records themselves be read back.
+        private sealed class ChangedRecordsBinder : SerializationBinder
+        {
+            private static readonly Type[] allowedTypes = new Type[] { typeof(ChangedRecord[]), typeof(ChangedRecord), typeof(ChangeActionType) };
+
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                Type type = Type.GetType(typeName + ", " + assemblyName, false);
+                if (type != null && Array.IndexOf(allowedTypes, type) >= 0)
+                {
+                    return type;
+                }
+                throw new SerializationException("Unexpected type in changed records: " + typeName);
+            }
         }
     }
 }

@@ -48,6 +48,13 @@ namespace CentralRemoting.Tests
         }
 
         [Fact]
+        public void ZipUtilReadsBackOnlyChangedRecords()
+        {
+            ChangedRecord[] records = { new ChangedRecord { ID = 1 }, new NotedRecord { ID = 2, Note = "n" } };
+            Assert.Throws<SerializationException>(() => ZipUtil.DecompressChangedRecords(ZipUtil.CompressChangedRecords(records)));
+        }
+
+        [Fact]
         public void ServerConfigLoadsTheCentralSettingsAndTheSyncFlagIsSaved()
         {
             ServerConfig.fileFullPath = Path.Combine(folder, "CentralManagerConfig.xml");
@@ -98,6 +105,12 @@ namespace CentralRemoting.Tests
             Assert.False(module.IsConnectingIdentityAuthorized(new GenericIdentity(@"CENTRAL\Administrator", "NTLM")));
             Assert.False(module.IsConnectingIdentityAuthorized(new Anonymous()));
             Assert.True(module.IsConnectingEndPointAuthorized(new System.Net.IPEndPoint(System.Net.IPAddress.Loopback, 1)));
+        }
+
+        [Serializable]
+        public class NotedRecord : ChangedRecord
+        {
+            public string Note { get; set; }
         }
 
         private class Anonymous : IIdentity
