@@ -328,6 +328,11 @@ namespace ObmeLix.CommunicationFoundation.Impl
                             }
                         }
                         reader.Close();
+
+                        foreach (NodeAppInfo app in nodesWithApps)
+                        {
+                            app.InstallHistory = mapOfNodeToPatches[app].ToArray();
+                        }
                     }
                 }
                 #endregion

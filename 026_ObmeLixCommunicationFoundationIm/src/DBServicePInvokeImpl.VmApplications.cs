@@ -416,6 +416,11 @@ namespace ObmeLix.CommunicationFoundation.Impl
                             }
                         }
                         reader.Close();
+
+                        foreach (NodeAppInfo app in apps)
+                        {
+                            app.InstallHistory = patchDics[app].ToArray();
+                        }
                     }   // using connection
                 }   // using impersonate()
             }
