@@ -85,7 +85,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.SyncServiceDumpImple
 
                             // The ID goes in padded to three digits, e.g. 7 gives "007" and 123
                             // gives "123"; IDs of 1000 or more keep all their digits.
-                            DatabaseExecuter.ExecuteSQLFile("CreateTables4Branch.sql",
+                            DatabaseExecuter.ExecuteSQLFile("SQL_Delete_Tables4Branch.sql",
                                     string.Format("{0:D3}", nBranchSiteID),
                                     gdbConnection,
                                     transaction);
