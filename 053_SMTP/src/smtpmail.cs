@@ -129,9 +129,10 @@ namespace SMTP
             try
             {
                 SMTPClientObj = new SmtpClient(m_SMTPServerInfo.SMTPServer.ToString(), (Int32)m_SMTPServerInfo.SMTPPort);
-                // Any nonzero value turns on credentials, not just 1.
+                // Any nonzero value turns on credentials, not just 1; they go only over TLS (STARTTLS).
                 if (m_SMTPServerInfo.IsAuthRequired != 0)
                 {
+                    SMTPClientObj.EnableSsl = true;
                     SMTPClientObj.Credentials = new System.Net.NetworkCredential(m_SMTPServerInfo.UserName, m_SMTPServerInfo.Password);
                 }
                 WriteMailObj = new MailMessage();

@@ -121,6 +121,36 @@ namespace SmallParts.Tests
         }
 
         [Fact]
+        public void SmtpMailToSendsCredentialsOnlyOverTls()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            StringBuilder received = new StringBuilder();
+            Thread server = new Thread(() =>
+            {
+                using (TcpClient client = listener.AcceptTcpClient())
+                using (StreamReader reader = new StreamReader(client.GetStream()))
+                using (StreamWriter writer = new StreamWriter(client.GetStream()) { AutoFlush = true, NewLine = "\r\n" })
+                {
+                    writer.WriteLine("220 localhost");
+                    string line;
+                    while ((line = reader.ReadLine()) != null && !line.StartsWith("STARTTLS") && !line.StartsWith("QUIT"))
+                    {
+                        received.AppendLine(line);
+                        writer.WriteLine(line.StartsWith("EHLO") ? "250-localhost\r\n250-STARTTLS\r\n250 AUTH LOGIN PLAIN" : line.StartsWith("AUTH") ? "535 refused" : "250 ok");
+                    }
+                    received.AppendLine(line);
+                }
+            });
+            server.Start();
+            new CSMTPMAIL().MailTo("127.0.0.1", (ushort)((IPEndPoint)listener.LocalEndpoint).Port, 1, "user", "secret", "", "a@x.example", "s", "c", "");
+            server.Join(10000);
+            listener.Stop();
+            Assert.Contains("STARTTLS", received.ToString());
+            Assert.DoesNotContain("AUTH", received.ToString());
+        }
+
+        [Fact]
         public void RestoreCallbackTripsTheSharedRestoreEvent()
         {
             int tripped = 0;
