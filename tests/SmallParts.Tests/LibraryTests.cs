@@ -79,32 +79,45 @@ namespace SmallParts.Tests
             return string.Join("\n", lines, lines.Length - count, count);
         }
 
-        [Fact]
-        public void SmtpMailToSendsHtmlMailAndLogsUnreachableServer()
+        // A one-connection SMTP server on a free loopback port: it records each line it reads and
+        // lets answer reply to it, until answer returns false or the client hangs up.
+        static Thread SmtpServer(out TcpListener listener, StringBuilder received, Func<string, StreamWriter, bool> answer)
         {
-            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            StringBuilder received = new StringBuilder();
-            Thread server = new Thread(() =>
+            TcpListener server = listener = new TcpListener(IPAddress.Loopback, 0);
+            server.Start();
+            Thread thread = new Thread(() =>
             {
-                using (TcpClient client = listener.AcceptTcpClient())
+                using (TcpClient client = server.AcceptTcpClient())
                 using (StreamReader reader = new StreamReader(client.GetStream()))
                 using (StreamWriter writer = new StreamWriter(client.GetStream()) { AutoFlush = true, NewLine = "\r\n" })
                 {
                     writer.WriteLine("220 localhost");
                     string line;
-                    bool data = false;
                     while ((line = reader.ReadLine()) != null)
                     {
                         received.AppendLine(line);
-                        if (data) { if (line == ".") { data = false; writer.WriteLine("250 queued"); } }
-                        else if (line.StartsWith("DATA")) { data = true; writer.WriteLine("354 go"); }
-                        else if (line.StartsWith("QUIT")) { writer.WriteLine("221 bye"); break; }
-                        else writer.WriteLine("250 ok");
+                        if (!answer(line, writer)) break;
                     }
                 }
             });
-            server.Start();
+            thread.Start();
+            return thread;
+        }
+
+        [Fact]
+        public void SmtpMailToSendsHtmlMailAndLogsUnreachableServer()
+        {
+            TcpListener listener;
+            StringBuilder received = new StringBuilder();
+            bool data = false;
+            Thread server = SmtpServer(out listener, received, (line, writer) =>
+            {
+                if (data) { if (line == ".") { data = false; writer.WriteLine("250 queued"); } }
+                else if (line.StartsWith("DATA")) { data = true; writer.WriteLine("354 go"); }
+                else if (line.StartsWith("QUIT")) { writer.WriteLine("221 bye"); return false; }
+                else writer.WriteLine("250 ok");
+                return true;
+            });
             new CSMTPMAIL().MailTo("127.0.0.1", (ushort)((IPEndPoint)listener.LocalEndpoint).Port, 0, "", "", "", "a@x.example;b@y.example,",
                 " Report ", "<b>done</b>", "");
             server.Join(10000);
@@ -123,26 +136,14 @@ namespace SmallParts.Tests
         [Fact]
         public void SmtpMailToSendsCredentialsOnlyOverTls()
         {
-            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
+            TcpListener listener;
             StringBuilder received = new StringBuilder();
-            Thread server = new Thread(() =>
+            Thread server = SmtpServer(out listener, received, (line, writer) =>
             {
-                using (TcpClient client = listener.AcceptTcpClient())
-                using (StreamReader reader = new StreamReader(client.GetStream()))
-                using (StreamWriter writer = new StreamWriter(client.GetStream()) { AutoFlush = true, NewLine = "\r\n" })
-                {
-                    writer.WriteLine("220 localhost");
-                    string line;
-                    while ((line = reader.ReadLine()) != null && !line.StartsWith("STARTTLS") && !line.StartsWith("QUIT"))
-                    {
-                        received.AppendLine(line);
-                        writer.WriteLine(line.StartsWith("EHLO") ? "250-localhost\r\n250-STARTTLS\r\n250 AUTH LOGIN PLAIN" : line.StartsWith("AUTH") ? "535 refused" : "250 ok");
-                    }
-                    received.AppendLine(line);
-                }
+                if (line.StartsWith("STARTTLS") || line.StartsWith("QUIT")) return false;
+                writer.WriteLine(line.StartsWith("EHLO") ? "250-localhost\r\n250-STARTTLS\r\n250 AUTH LOGIN PLAIN" : line.StartsWith("AUTH") ? "535 refused" : "250 ok");
+                return true;
             });
-            server.Start();
             new CSMTPMAIL().MailTo("127.0.0.1", (ushort)((IPEndPoint)listener.LocalEndpoint).Port, 1, "user", "secret", "", "a@x.example", "s", "c", "");
             server.Join(10000);
             listener.Stop();
