@@ -34,7 +34,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.VolumeTrendReport
         /// </summary>
         private bool _isInternalUpdate;
         private VolumeFilters _keyFilters;
-        private int queryVersion;
+        private int _queryVersion;
 
         #endregion
 
@@ -204,7 +204,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.VolumeTrendReport
 
             //Load detail asynchronously.
             BackgroundWorker worker = new BackgroundWorker();
-            int version = ++queryVersion;
+            int version = ++_queryVersion;
             worker.DoWork += (sender, e) =>
                 {
                     // Runs off the UI thread; it only reads the node item that was captured before
@@ -215,7 +215,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.VolumeTrendReport
                 {
                     // A newer node's query has started since; it fills the list and clears the busy
                     // flag.
-                    if (version != queryVersion) { return; }
+                    if (version != _queryVersion) { return; }
                     if (e.Error != null)
                     {
                         // A failed query is only logged; the volume list stays empty and the busy
