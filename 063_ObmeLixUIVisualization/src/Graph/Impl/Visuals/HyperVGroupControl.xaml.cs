@@ -46,11 +46,11 @@ namespace ObmeLix.UI.Visualization.Graph.Impl.Visuals
             SubnetList.ItemsSource = nodes;
 
             GroupStatus.SetValues(
-                m_statusCounts[JSStatus.Completed],
-                m_statusCounts[JSStatus.Active],
                 m_statusCounts[JSStatus.Failed],
-                m_statusCounts[JSStatus.Missed],
                 m_statusCounts[JSStatus.Cancelled],
+                m_statusCounts[JSStatus.Incomplete],
+                m_statusCounts[JSStatus.Missed],
+                m_statusCounts[JSStatus.Completed],
                 m_statusCounts[JSStatus.Unknown]);
         }
 
