@@ -420,7 +420,17 @@ namespace ObmeLix.UI.Dashboard.Dashboard.BackupJobStatus
                 workerParam.isPie = false;
             }
             Action<BkWorkerParam> worker = QueryBackupStatus;
-            worker.BeginInvoke(workerParam, null, null);
+            worker.BeginInvoke(workerParam, ar =>
+            {
+                try
+                {
+                    worker.EndInvoke(ar);
+                }
+                catch (Exception ex)
+                {
+                    ObmeLix.UI.Dashboard.Common.ExceptionLogger.LogException(ex);
+                }
+            }, null);
         }
 
         /// <summary>
@@ -543,8 +553,9 @@ namespace ObmeLix.UI.Dashboard.Dashboard.BackupJobStatus
                 }));
             }
 
-            // If the query throws, the exception propagates out of the worker and this action is
-            // never queued, so the chart keeps its previous data.
+            // If the query throws, the exception propagates out of the worker to the EndInvoke
+            // callback in UpdateView, which logs it; this action is never queued, so the chart
+            // keeps its previous data.
             Action action = new Action(() =>
             {
                 try
