@@ -51,6 +51,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
                 catch (Exception e)
                 {
                     ASTrace.TraceError("ABFuncServiceImpl", "SubmitABJob exception {0}", e.Message);
+                    nResultcode = (int)CommunicationFoundationErrorCode.CommunicationFoundationErrorCodeInternalError;
                 }
             }
 
@@ -122,6 +123,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
                 catch (Exception e)
                 {
                     ASTrace.TraceError("ABFuncServiceImpl", "GetServerType exception {0}", e.Message);
+                    nResult = (int)CommunicationFoundationErrorCode.CommunicationFoundationErrorCodeInternalError;
                 }
             }
 
@@ -174,6 +176,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
                 catch (Exception e)
                 {
                     ASTrace.TraceError("ABFuncServiceImpl", "MarkPellaraManageStatus exception {0}", e.Message);
+                    nResult = (int)CommunicationFoundationErrorCode.CommunicationFoundationErrorCodeInternalError;
                 }
             }
 
@@ -223,6 +226,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
                 catch (Exception e)
                 {
                     ASTrace.TraceError("ABFuncServiceImpl", "GetPellaraManageStatus exception {0}", e.Message);
+                    nResult = (int)CommunicationFoundationErrorCode.CommunicationFoundationErrorCodeInternalError;
                 }
             }
 
@@ -272,6 +276,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
                 catch (Exception e)
                 {
                     ASTrace.TraceError("ABFuncServiceImpl", "GetPellaraVersionInfo exception {0}", e.Message);
+                    nResult = (int)CommunicationFoundationErrorCode.CommunicationFoundationErrorCodeInternalError;
                 }
             }
 
@@ -318,6 +323,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
                 catch (Exception e)
                 {
                     ASTrace.TraceError("ABFuncServiceImpl", "IsPellaraBranch exception {0}", e.Message);
+                    nResult = (int)CommunicationFoundationErrorCode.CommunicationFoundationErrorCodeInternalError;
                 }
             }
 
@@ -363,6 +369,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
                 catch (Exception e)
                 {
                     ASTrace.TraceError("ABFuncServiceImpl", "GetManagedEdgeServer exception {0}", e.Message);
+                    nResult = (int)CommunicationFoundationErrorCode.CommunicationFoundationErrorCodeInternalError;
                 }
             }
 
@@ -411,6 +418,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
                 catch (Exception e)
                 {
                     ASTrace.TraceError("ABFuncServiceImpl", "GetTapeRecListForRestore exception {0}", e.Message);
+                    nResult = (int)CommunicationFoundationErrorCode.CommunicationFoundationErrorCodeInternalError;
                 }
             }
 
@@ -465,6 +473,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
                 catch (Exception e)
                 {
                     ASTrace.TraceError("ABFuncServiceImpl", "GetTapeSessionInfoExW exception {0}", e.Message);
+                    nResult = (int)CommunicationFoundationErrorCode.CommunicationFoundationErrorCodeInternalError;
                 }
             }
 
@@ -518,6 +527,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
                 catch (Exception e)
                 {
                     ASTrace.TraceError("ABFuncServiceImpl", "GetTapeRecordW exception {0}", e.Message);
+                    nResult = (int)CommunicationFoundationErrorCode.CommunicationFoundationErrorCodeInternalError;
                 }
             }
 
@@ -1074,6 +1084,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
                 catch (Exception e)
                 {
                     ASTrace.TraceError("ABFuncServiceImpl", "GetSessionListEx2 exception {0}", e.Message);
+                    nResult = (int)CommunicationFoundationErrorCode.CommunicationFoundationErrorCodeInternalError;
                 }
             }
 
@@ -1127,6 +1138,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
                 catch (Exception e)
                 {
                     ASTrace.TraceError("ABFuncServiceImpl", "GetSessionAndTapeRecBySesIDW exception {0}", e.Message);
+                    nResult = (int)CommunicationFoundationErrorCode.CommunicationFoundationErrorCodeInternalError;
                 }
                 tsiTapeRec.sessRec = sessionW;
                 tsiTapeRec.tapeRecW = tapeW;
@@ -1181,6 +1193,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
                 catch (Exception e)
                 {
                     ASTrace.TraceError("ABFuncServiceImpl", "GetSessFlagEx exception {0}", e.Message);
+                    nResult = (int)CommunicationFoundationErrorCode.CommunicationFoundationErrorCodeInternalError;
                 }
             }
 
@@ -1234,6 +1247,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
                 catch (Exception e)
                 {
                     ASTrace.TraceError("ABFuncServiceImpl", "GetDataListEx exception {0}", e.Message);
+                    nResult = (int)CommunicationFoundationErrorCode.CommunicationFoundationErrorCodeInternalError;
                 }
             }
 
@@ -1293,6 +1307,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
                 catch (Exception e)
                 {
                     ASTrace.TraceError("ABFuncServiceImpl", "GetNameFromSessionW exception {0}", e.Message);
+                    nResult = (int)CommunicationFoundationErrorCode.CommunicationFoundationErrorCodeInternalError;
                 }
             }
 
@@ -1352,6 +1367,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
                 catch (Exception e)
                 {
                     ASTrace.TraceError("ABFuncServiceImpl", "GetStreamNameFromSessionW exception {0}", e.Message);
+                    nResult = (int)CommunicationFoundationErrorCode.CommunicationFoundationErrorCodeInternalError;
                 }
             }
 
@@ -1411,6 +1427,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
                 catch (Exception e)
                 {
                     ASTrace.TraceError("ABFuncServiceImpl", "GetStringFromSessionW exception {0}", e.Message);
+                    nResult = (int)CommunicationFoundationErrorCode.CommunicationFoundationErrorCodeInternalError;
                 }
             }
 
@@ -1464,6 +1481,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
                 {
 
                     ASTrace.TraceError("ABFuncServiceImpl", "GetGDBServer exception {0}", e.Message);
+                    nResult = (int)CommunicationFoundationErrorCode.CommunicationFoundationErrorCodeInternalError;
                 }
             }
 
@@ -1517,6 +1535,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
                 catch (Exception e)
                 {
                     ASTrace.TraceError("ABFuncServiceImpl", "CATLOGDB_QueryFirstExW exception {0}", e.Message);
+                    nResult = (int)CommunicationFoundationErrorCode.CommunicationFoundationErrorCodeInternalError;
                 }
             }
 
@@ -1663,6 +1682,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
                 catch (Exception e)
                 {
                     ASTrace.TraceError("ABFuncServiceImpl", "CATLOGDB_QueryNextExW exception {0}", e.Message);
+                    nResult = (int)CommunicationFoundationErrorCode.CommunicationFoundationErrorCodeInternalError;
                 }
             }
 
@@ -1706,6 +1726,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
                 catch (Exception e)
                 {
                     ASTrace.TraceError("ABFuncServiceImpl", "CATLOGDB_QueryCloseW exception {0}", e.Message);
+                    nResult = (int)CommunicationFoundationErrorCode.CommunicationFoundationErrorCodeInternalError;
                 }
             }
 
@@ -1770,6 +1791,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
                 catch (Exception e)
                 {
                     ASTrace.TraceError("ABFuncServiceImpl", "SQLFindFileAddrListW exception {0}", e.Message);
+                    nResult = (int)CommunicationFoundationErrorCode.CommunicationFoundationErrorCodeInternalError;
                 }
             }
 
@@ -1828,6 +1850,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
                 catch (Exception e)
                 {
                     ASTrace.TraceError("ABFuncServiceImpl", "QueryFileListEXW exception {0}", e.Message);
+                    nResult = (int)CommunicationFoundationErrorCode.CommunicationFoundationErrorCodeInternalError;
                 }
             }
 
@@ -1976,6 +1999,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
                 catch (Exception e)
                 {
                     ASTrace.TraceError("ABFuncServiceImpl", "MsgFindFileExW exception {0}", e.Message);
+                    nResult = (int)CommunicationFoundationErrorCode.CommunicationFoundationErrorCodeInternalError;
                 }
             }
 
@@ -2029,6 +2053,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
                 catch (Exception e)
                 {
                     ASTrace.TraceError("ABFuncServiceImpl", "MsgFindFileW exception {0}", e.Message);
+                    nResult = (int)CommunicationFoundationErrorCode.CommunicationFoundationErrorCodeInternalError;
                 }
             }
 
@@ -2096,6 +2121,7 @@ namespace ObmeLix.CommunicationFoundation.Impl
                 catch (Exception e)
                 {
                     ASTrace.TraceError("ABFuncServiceImpl", "GetUsernameAndPassword exception {0}", e.Message);
+                    nResult = (int)CommunicationFoundationErrorCode.CommunicationFoundationErrorCodeInternalError;
                 }
             }
 

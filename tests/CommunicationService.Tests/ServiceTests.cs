@@ -76,6 +76,16 @@ namespace CommunicationService.Tests
         }
 
         [Fact]
+        public void AManageMarkThatTheEngineFailsIsAFault()
+        {
+            ABFuncService abFunc = new ABFuncService(service.Binding, service.Address("ABFuncService"));
+            string session = abFunc.ConnectPellaRa("caroot", "caroot", ABFunc_AuthMode.PELLARA);
+            // The engine throws on a missing edge server id.
+            Assert.ThrowsAny<CommunicationException>(() => abFunc.MarkPellaraManageStatus(session, null, "u", "p", "d", "w", false, ABFunc_ManageStatus.Managed));
+            abFunc.Close();
+        }
+
+        [Fact]
         public void PreferencesAreKeptPerUser()
         {
             DBService db = service.DB();
