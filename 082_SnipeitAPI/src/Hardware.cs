@@ -58,7 +58,7 @@ namespace SnipeitAPI
         /// The tag is appended after the "bytag" segment, so the request path ends in
         /// hardware/bytag/{tag}.
         /// </summary>
-        public async Task<SIHardwareList> GetByTag(CancellationToken token, int tag)
+        public async Task<SIHardwareList> GetByTag(CancellationToken token, string tag)
         {
             return await hardwareBase()
                 .AppendPathSegments(byTagSegment, tag)

@@ -23,7 +23,7 @@ namespace EPOPlugins.Tests
                 SIAPIManager api = new SIAPIManager("v1", "snipe.test", 8443, "key1");
 
                 SIHardwareList list = api.Hardware.Get(CancellationToken.None, -1, new { category_id = 3 }).Result;
-                api.Hardware.GetByTag(CancellationToken.None, 7).Wait();
+                api.Hardware.GetByTag(CancellationToken.None, "A7").Wait();
                 api.Hardware.GetBySerialNumber(CancellationToken.None, "SN 1").Wait();
                 HttpResponseMessage added = api.Hardware.Add(CancellationToken.None, new SIPostAsset { AssetTag = "A8", StatusId = 2, ModelId = 5, Name = "pc8" }).Result;
 
@@ -34,7 +34,7 @@ namespace EPOPlugins.Tests
                 Assert.Equal(HttpStatusCode.OK, added.StatusCode);
                 http.ShouldHaveCalled("https://snipe.test:8443/api/v1/hardware?category_id=3").WithVerb(HttpMethod.Get)
                     .WithOAuthBearerToken("key1").WithHeader("Accept", "application/json");
-                http.ShouldHaveCalled("https://snipe.test:8443/api/v1/hardware/bytag/7");
+                http.ShouldHaveCalled("https://snipe.test:8443/api/v1/hardware/bytag/A7");
                 http.ShouldHaveCalled("https://snipe.test:8443/api/v1/hardware/byserial/SN%201");
                 http.ShouldHaveCalled("https://snipe.test:8443/api/v1/hardware").WithVerb(HttpMethod.Post)
                     .WithRequestBody("{\"asset_tag\":\"A8\",\"status_id\":2,\"model_id\":5,\"name\":\"pc8\"}");
