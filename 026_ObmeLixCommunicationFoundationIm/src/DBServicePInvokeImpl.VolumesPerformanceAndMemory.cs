@@ -330,8 +330,8 @@ namespace ObmeLix.CommunicationFoundation.Impl
                         long kbs = GetLong(reader, "TotalKBs");
                         decimal time = GetDecimal(reader, "TotalTimeInSecs");
                         // The SQL Throughput is a per-second figure (KB over seconds), and it is
-                        // divided by 60 here before being stored as ThroughputPerMin.
-                        decimal throughput = GetDecimal(reader, "Throughput") / 60;
+                        // multiplied by 60 here before being stored as ThroughputPerMin.
+                        decimal throughput = GetDecimal(reader, "Throughput") * 60;
                         rpt.NodeName = nodeName;
                         rpt.TotalKbs = kbs;
                         rpt.TotalTimeInSecs = time;
