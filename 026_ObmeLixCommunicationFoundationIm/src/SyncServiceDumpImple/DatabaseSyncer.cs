@@ -257,7 +257,8 @@ namespace ObmeLix.CommunicationFoundation.Impl.SyncServiceDumpImple
                 try
                 {
                     // A failed export removes the partial dump folder; failure to delete is
-                    // ignored so the trigger setup below still runs.
+                    // ignored. The sync then ends here, so the triggers are left as they are
+                    // and the change key stays until an export succeeds.
                     Directory.Delete(m_exportPath, true);
                 }
                 catch
@@ -265,6 +266,7 @@ namespace ObmeLix.CommunicationFoundation.Impl.SyncServiceDumpImple
                 }
                 string str = e.Message;
                 ASTrace.TraceInformation("SyncDataBase", String.Format("Synchronize Err: {0}", str));
+                return false;
             }
 
             // Steps run in order and stop at the first failure: old triggers are dropped before
