@@ -769,7 +769,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 // State is read while the proxy still exists and has not been closed yet, so it
                 // reflects the channel as it was when the call failed. The return value is ignored
                 // and the exception is always rethrown.
-                IsUserWantToContinue(ex, dbService.State);
+                IsUserWantToContinue(ex, dbService);
                 // A bare throw keeps the original stack trace.
                 throw;
             }
@@ -801,7 +801,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception ex)
             {
-                IsUserWantToContinue(ex, dbService.State);
+                IsUserWantToContinue(ex, dbService);
                 throw;
             }
             finally
@@ -829,7 +829,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception ex)
             {
-                IsUserWantToContinue(ex, dbService.State);
+                IsUserWantToContinue(ex, dbService);
                 throw;
             }
             finally
@@ -857,7 +857,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception ex)
             {
-                IsUserWantToContinue(ex, dbService.State);
+                IsUserWantToContinue(ex, dbService);
                 throw;
             }
             finally
@@ -885,7 +885,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception ex)
             {
-                IsUserWantToContinue(ex, dbService.State);
+                IsUserWantToContinue(ex, dbService);
                 throw;
             }
             finally
@@ -913,7 +913,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception ex)
             {
-                IsUserWantToContinue(ex, dbService.State);
+                IsUserWantToContinue(ex, dbService);
                 throw;
             }
             finally
@@ -945,7 +945,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception ex)
             {
-                IsUserWantToContinue(ex, dbService.State);
+                IsUserWantToContinue(ex, dbService);
                 throw;
             }
             finally
@@ -973,7 +973,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception ex)
             {
-                IsUserWantToContinue(ex, dbService.State);
+                IsUserWantToContinue(ex, dbService);
                 throw;
             }
             finally
@@ -1001,7 +1001,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception ex)
             {
-                IsUserWantToContinue(ex, dbService.State);
+                IsUserWantToContinue(ex, dbService);
                 throw;
             }
             finally
@@ -1032,7 +1032,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception ex)
             {
-                IsUserWantToContinue(ex, dbService.State);
+                IsUserWantToContinue(ex, dbService);
                 throw;
             }
             finally
@@ -1063,7 +1063,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception ex)
             {
-                IsUserWantToContinue(ex, dbService.State);
+                IsUserWantToContinue(ex, dbService);
                 throw;
             }
             finally
@@ -1100,7 +1100,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception ex)
             {
-                IsUserWantToContinue(ex, dbService.State);
+                IsUserWantToContinue(ex, dbService);
                 throw;
             }
             finally

@@ -31,7 +31,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 // This catch accepts every exception type, so faults that the service returns
                 // reach the prompt as well, unlike in the schedule and log methods, which convert
                 // faults into ServiceException.
-                IsUserWantToContinue(e, serviceInternal.State);
+                IsUserWantToContinue(e, serviceInternal);
                 throw;
             }
             finally
@@ -55,7 +55,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception e)
             {
-                IsUserWantToContinue(e, serviceInternal.State);
+                IsUserWantToContinue(e, serviceInternal);
                 throw;
             }
             finally
@@ -77,7 +77,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception e)
             {
-                IsUserWantToContinue(e, serviceInternal.State);
+                IsUserWantToContinue(e, serviceInternal);
                 throw;
             }
             finally
@@ -99,7 +99,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception e)
             {
-                IsUserWantToContinue(e, serviceInternal.State);
+                IsUserWantToContinue(e, serviceInternal);
                 throw;
             }
             finally
@@ -121,7 +121,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception e)
             {
-                IsUserWantToContinue(e, serviceInternal.State);
+                IsUserWantToContinue(e, serviceInternal);
                 throw;
             }
             finally
@@ -143,7 +143,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception e)
             {
-                IsUserWantToContinue(e, serviceInternal.State);
+                IsUserWantToContinue(e, serviceInternal);
                 throw;
             }
             finally
@@ -165,7 +165,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception e)
             {
-                IsUserWantToContinue(e, serviceInternal.State);
+                IsUserWantToContinue(e, serviceInternal);
                 throw;
             }
             finally
@@ -191,7 +191,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception e)
             {
-                IsUserWantToContinue(e, serviceInternal.State);
+                IsUserWantToContinue(e, serviceInternal);
                 throw;
             }
             finally
@@ -213,7 +213,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception e)
             {
-                IsUserWantToContinue(e, serviceInternal.State);
+                IsUserWantToContinue(e, serviceInternal);
                 throw;
             }
             finally
@@ -239,7 +239,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception e)
             {
-                IsUserWantToContinue(e, serviceInternal.State);
+                IsUserWantToContinue(e, serviceInternal);
                 throw;
             }
             finally
@@ -266,7 +266,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception e)
             {
-                IsUserWantToContinue(e, serviceInternal.State);
+                IsUserWantToContinue(e, serviceInternal);
                 throw;
             }
             finally
@@ -292,7 +292,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception e)
             {
-                IsUserWantToContinue(e, serviceInternal.State);
+                IsUserWantToContinue(e, serviceInternal);
                 throw;
             }
             finally
@@ -318,7 +318,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception e)
             {
-                IsUserWantToContinue(e, serviceInternal.State);
+                IsUserWantToContinue(e, serviceInternal);
                 throw;
             }
             finally
@@ -344,7 +344,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception e)
             {
-                IsUserWantToContinue(e, serviceInternal.State);
+                IsUserWantToContinue(e, serviceInternal);
                 throw;
             }
             finally
@@ -366,7 +366,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception e)
             {
-                IsUserWantToContinue(e, serviceInternal.State);
+                IsUserWantToContinue(e, serviceInternal);
                 throw;
             }
             finally
@@ -388,7 +388,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception e)
             {
-                IsUserWantToContinue(e, serviceInternal.State);
+                IsUserWantToContinue(e, serviceInternal);
                 throw;
             }
             finally
@@ -414,7 +414,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception e)
             {
-                IsUserWantToContinue(e, serviceInternal.State);
+                IsUserWantToContinue(e, serviceInternal);
                 throw;
             }
             finally
@@ -440,7 +440,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception e)
             {
-                IsUserWantToContinue(e, serviceInternal.State);
+                IsUserWantToContinue(e, serviceInternal);
                 throw;
             }
             finally
@@ -477,7 +477,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 // The channel state is read before the finally block closes the channel, so the
                 // prompt sees the state the failed call left behind.
-                IsUserWantToContinue(ce, serviceInternal.State);
+                IsUserWantToContinue(ce, serviceInternal);
                 // The bare throw keeps the original stack trace. The prompt's answer does not
                 // change the fact that the call fails.
                 throw;
@@ -518,7 +518,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (System.ServiceModel.CommunicationException ce)
             {
-                IsUserWantToContinue(ce, serviceInternal.State);
+                IsUserWantToContinue(ce, serviceInternal);
                 throw;
             }
             finally
@@ -553,7 +553,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (System.ServiceModel.CommunicationException ce)
             {
-                IsUserWantToContinue(ce, serviceInternal.State);
+                IsUserWantToContinue(ce, serviceInternal);
                 throw;
             }
             finally
@@ -589,7 +589,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (System.ServiceModel.CommunicationException ce)
             {
-                IsUserWantToContinue(ce, serviceInternal.State);
+                IsUserWantToContinue(ce, serviceInternal);
                 throw;
             }
             finally
@@ -628,7 +628,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 // This is the only schedule or log method that does not rethrow after the prompt.
                 // Control falls through the finally block to the return of null below.
-                IsUserWantToContinue(ce, serviceInternal.State);
+                IsUserWantToContinue(ce, serviceInternal);
             }
             finally
             {
@@ -667,7 +667,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (System.ServiceModel.CommunicationException ce)
             {
-                IsUserWantToContinue(ce, serviceInternal.State);
+                IsUserWantToContinue(ce, serviceInternal);
                 throw;
             }
             finally
@@ -703,7 +703,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (System.ServiceModel.CommunicationException ce)
             {
-                IsUserWantToContinue(ce, serviceInternal.State);
+                IsUserWantToContinue(ce, serviceInternal);
                 throw;
             }
             finally
@@ -734,7 +734,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception e)
             {
-                IsUserWantToContinue(e, serviceInternal.State);
+                IsUserWantToContinue(e, serviceInternal);
                 throw;
             }
             finally
@@ -756,7 +756,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception e)
             {
-                IsUserWantToContinue(e, serviceInternal.State);
+                IsUserWantToContinue(e, serviceInternal);
                 throw;
             }
             finally
@@ -781,7 +781,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception e)
             {
-                IsUserWantToContinue(e, serviceInternal.State);
+                IsUserWantToContinue(e, serviceInternal);
                 throw;
             }
             finally
@@ -807,7 +807,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception e)
             {
-                IsUserWantToContinue(e, serviceInternal.State);
+                IsUserWantToContinue(e, serviceInternal);
                 throw;
             }
             finally
@@ -829,7 +829,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception e)
             {
-                IsUserWantToContinue(e, serviceInternal.State);
+                IsUserWantToContinue(e, serviceInternal);
                 throw;
             }
             finally
@@ -855,7 +855,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception e)
             {
-                IsUserWantToContinue(e, serviceInternal.State);
+                IsUserWantToContinue(e, serviceInternal);
                 throw;
             }
             finally
@@ -881,7 +881,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception e)
             {
-                IsUserWantToContinue(e, serviceInternal.State);
+                IsUserWantToContinue(e, serviceInternal);
                 throw;
             }
             finally
@@ -908,7 +908,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception e)
             {
-                IsUserWantToContinue(e, serviceInternal.State);
+                IsUserWantToContinue(e, serviceInternal);
                 throw;
             }
             finally
@@ -930,7 +930,7 @@ namespace ObmeLix.CommunicationFoundation.Client
                 return serviceInternal.NicR_QueryNics(nodeFilter, parameters);            }
             catch (Exception e)
             {
-                IsUserWantToContinue(e, serviceInternal.State);
+                IsUserWantToContinue(e, serviceInternal);
                 throw;
             }
             finally
@@ -952,7 +952,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception e)
             {
-                IsUserWantToContinue(e, serviceInternal.State);
+                IsUserWantToContinue(e, serviceInternal);
                 throw;
             }
             finally
@@ -977,7 +977,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception e)
             {
-                IsUserWantToContinue(e, serviceInternal.State);
+                IsUserWantToContinue(e, serviceInternal);
                 throw;
             }
             finally
@@ -999,7 +999,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception e)
             {
-                IsUserWantToContinue(e, serviceInternal.State);
+                IsUserWantToContinue(e, serviceInternal);
                 throw;
             }
             finally
@@ -1021,7 +1021,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception e)
             {
-                IsUserWantToContinue(e, serviceInternal.State);
+                IsUserWantToContinue(e, serviceInternal);
                 throw;
             }
             finally
@@ -1047,7 +1047,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception e)
             {
-                IsUserWantToContinue(e, serviceInternal.State);
+                IsUserWantToContinue(e, serviceInternal);
                 throw;
             }
             finally
@@ -1073,7 +1073,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception e)
             {
-                IsUserWantToContinue(e, serviceInternal.State);
+                IsUserWantToContinue(e, serviceInternal);
                 throw;
             }
             finally
@@ -1095,7 +1095,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception e)
             {
-                IsUserWantToContinue(e, serviceInternal.State);
+                IsUserWantToContinue(e, serviceInternal);
                 throw;
             }
             finally
@@ -1121,7 +1121,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception e)
             {
-                IsUserWantToContinue(e, serviceInternal.State);
+                IsUserWantToContinue(e, serviceInternal);
                 throw;
             }
             finally
@@ -1143,7 +1143,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception e)
             {
-                IsUserWantToContinue(e, serviceInternal.State);
+                IsUserWantToContinue(e, serviceInternal);
                 throw;
             }
             finally
@@ -1169,7 +1169,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception e)
             {
-                IsUserWantToContinue(e, serviceInternal.State);
+                IsUserWantToContinue(e, serviceInternal);
                 throw;
             }
             finally
@@ -1191,7 +1191,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception e)
             {
-                IsUserWantToContinue(e, serviceInternal.State);
+                IsUserWantToContinue(e, serviceInternal);
                 throw;
             }
             finally
@@ -1217,7 +1217,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception e)
             {
-                IsUserWantToContinue(e, serviceInternal.State);
+                IsUserWantToContinue(e, serviceInternal);
                 throw;
             }
             finally
@@ -1243,7 +1243,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception e)
             {
-                IsUserWantToContinue(e, serviceInternal.State);
+                IsUserWantToContinue(e, serviceInternal);
                 throw;
             }
             finally

@@ -28,7 +28,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 // The user's answer is not used here. The exception is always rethrown with its
                 // stack kept by the bare throw.
-                this.IsUserWantToContinue(ex, sClient.State);
+                this.IsUserWantToContinue(ex, sClient);
                 // A bare throw keeps the original stack trace.
                 throw;
             }
@@ -57,7 +57,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception ex)
             {
-                this.IsUserWantToContinue(ex, sClient.State);
+                this.IsUserWantToContinue(ex, sClient);
                 throw;
             }
             finally
@@ -83,7 +83,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception ex)
             {
-                this.IsUserWantToContinue(ex, sClient.State);
+                this.IsUserWantToContinue(ex, sClient);
                 throw;
             }
             finally
@@ -105,7 +105,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception ex)
             {
-                this.IsUserWantToContinue(ex, sClient.State);
+                this.IsUserWantToContinue(ex, sClient);
                 throw;
             }
             finally
@@ -130,7 +130,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception ex)
             {
-                this.IsUserWantToContinue(ex, sClient.State);
+                this.IsUserWantToContinue(ex, sClient);
                 throw;
             }
             finally
@@ -155,7 +155,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception ex)
             {
-                this.IsUserWantToContinue(ex, sClient.State);
+                this.IsUserWantToContinue(ex, sClient);
                 throw;
             }
             finally
@@ -182,7 +182,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception ex)
             {
-                this.IsUserWantToContinue(ex, sClient.State);
+                this.IsUserWantToContinue(ex, sClient);
                 throw;
             }
             finally
@@ -216,7 +216,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 // The prompt runs only for transport-level failures; the exception is still
                 // rethrown whatever the user answers.
-                this.IsUserWantToContinue(ex, sClient.State);
+                this.IsUserWantToContinue(ex, sClient);
                 throw;
             }
             finally
@@ -251,7 +251,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (CommunicationException ex)
             {
-                this.IsUserWantToContinue(ex, sClient.State);
+                this.IsUserWantToContinue(ex, sClient);
                 throw;
             }
             finally
@@ -284,7 +284,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (CommunicationException ex)
             {
-                this.IsUserWantToContinue(ex, sClient.State);
+                this.IsUserWantToContinue(ex, sClient);
                 throw;
             }
             finally
@@ -313,7 +313,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (CommunicationException ex)
             {
-                this.IsUserWantToContinue(ex, sClient.State);
+                this.IsUserWantToContinue(ex, sClient);
                 throw;
             }
             finally
@@ -348,7 +348,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (CommunicationException ex)
             {
-                this.IsUserWantToContinue(ex, sClient.State);
+                this.IsUserWantToContinue(ex, sClient);
                 throw;
             }
             finally
@@ -381,7 +381,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (CommunicationException ex)
             {
-                this.IsUserWantToContinue(ex, sClient.State);
+                this.IsUserWantToContinue(ex, sClient);
                 throw;
             }
             finally
@@ -412,7 +412,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception ex)
             {
-                this.IsUserWantToContinue(ex, sClient.State);
+                this.IsUserWantToContinue(ex, sClient);
                 throw;
             }
             finally
@@ -439,7 +439,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception ex)
             {
-                this.IsUserWantToContinue(ex, sClient.State);
+                this.IsUserWantToContinue(ex, sClient);
                 throw;
             }
             finally
@@ -464,7 +464,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception ex)
             {
-                this.IsUserWantToContinue(ex, sClient.State);
+                this.IsUserWantToContinue(ex, sClient);
                 throw;
             }
             finally
@@ -492,7 +492,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception ex)
             {
-                this.IsUserWantToContinue(ex, sClient.State);
+                this.IsUserWantToContinue(ex, sClient);
                 throw;
             }
             finally
@@ -544,7 +544,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception ex)
             {
-                this.IsUserWantToContinue(ex, sClient.State);
+                this.IsUserWantToContinue(ex, sClient);
                 throw;
             }
             finally
@@ -575,7 +575,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception ex)
             {
-                this.IsUserWantToContinue(ex, sClient.State);
+                this.IsUserWantToContinue(ex, sClient);
                 throw;
             }
             finally
@@ -607,7 +607,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception ex)
             {
-                this.IsUserWantToContinue(ex, sClient.State);
+                this.IsUserWantToContinue(ex, sClient);
                 throw;
             }
             finally
@@ -638,7 +638,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception ex)
             {
-                this.IsUserWantToContinue(ex, sClient.State);
+                this.IsUserWantToContinue(ex, sClient);
                 throw;
             }
             finally
@@ -667,7 +667,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception ex)
             {
-                this.IsUserWantToContinue(ex, sClient.State);
+                this.IsUserWantToContinue(ex, sClient);
                 throw;
             }
             finally
@@ -700,7 +700,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception ex)
             {
-                this.IsUserWantToContinue(ex, sClient.State);
+                this.IsUserWantToContinue(ex, sClient);
                 throw;
             }
             finally
@@ -730,7 +730,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception ex)
             {
-                this.IsUserWantToContinue(ex, sClient.State);
+                this.IsUserWantToContinue(ex, sClient);
                 throw;
             }
             finally
@@ -759,7 +759,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception ex)
             {
-                this.IsUserWantToContinue(ex, sClient.State);
+                this.IsUserWantToContinue(ex, sClient);
                 throw;
             }
             finally
@@ -789,7 +789,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception ex)
             {
-                this.IsUserWantToContinue(ex, sClient.State);
+                this.IsUserWantToContinue(ex, sClient);
                 throw;
             }
             finally
@@ -818,7 +818,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception ex)
             {
-                this.IsUserWantToContinue(ex, sClient.State);
+                this.IsUserWantToContinue(ex, sClient);
                 throw;
             }
             finally
@@ -847,7 +847,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception ex)
             {
-                this.IsUserWantToContinue(ex, sClient.State);
+                this.IsUserWantToContinue(ex, sClient);
                 throw;
             }
             finally
@@ -876,7 +876,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception ex)
             {
-                this.IsUserWantToContinue(ex, sClient.State);
+                this.IsUserWantToContinue(ex, sClient);
                 throw;
             }
             finally
@@ -908,7 +908,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception ex)
             {
-                this.IsUserWantToContinue(ex, sClient.State);
+                this.IsUserWantToContinue(ex, sClient);
                 throw;
             }
             finally
@@ -934,7 +934,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception ex)
             {
-                this.IsUserWantToContinue(ex, sClient.State);
+                this.IsUserWantToContinue(ex, sClient);
                 throw;
             }
             finally
@@ -964,7 +964,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception ex)
             {
-                this.IsUserWantToContinue(ex, sClient.State);
+                this.IsUserWantToContinue(ex, sClient);
                 throw;
             }
             finally
@@ -990,7 +990,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception ex)
             {
-                this.IsUserWantToContinue(ex, sClient.State);
+                this.IsUserWantToContinue(ex, sClient);
                 throw;
             }
             finally
@@ -1016,7 +1016,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception ex)
             {
-                this.IsUserWantToContinue(ex, sClient.State);
+                this.IsUserWantToContinue(ex, sClient);
                 throw;
             }
             finally
@@ -1045,7 +1045,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception ex)
             {
-                this.IsUserWantToContinue(ex, sClient.State);
+                this.IsUserWantToContinue(ex, sClient);
                 throw;
             }
             finally
@@ -1071,7 +1071,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception ex)
             {
-                this.IsUserWantToContinue(ex, sClient.State);
+                this.IsUserWantToContinue(ex, sClient);
                 throw;
             }
             finally
@@ -1097,7 +1097,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception ex)
             {
-                this.IsUserWantToContinue(ex, sClient.State);
+                this.IsUserWantToContinue(ex, sClient);
                 throw;
             }
             finally
@@ -1126,7 +1126,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception ex)
             {
-                this.IsUserWantToContinue(ex, sClient.State);
+                this.IsUserWantToContinue(ex, sClient);
                 throw;
             }
             finally
@@ -1152,7 +1152,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception ex)
             {
-                this.IsUserWantToContinue(ex, sClient.State);
+                this.IsUserWantToContinue(ex, sClient);
                 throw;
             }
             finally
@@ -1178,7 +1178,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception ex)
             {
-                this.IsUserWantToContinue(ex, sClient.State);
+                this.IsUserWantToContinue(ex, sClient);
                 throw;
             }
             finally
@@ -1207,7 +1207,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception ex)
             {
-                this.IsUserWantToContinue(ex, sClient.State);
+                this.IsUserWantToContinue(ex, sClient);
                 throw;
             }
             finally
@@ -1238,7 +1238,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception ex)
             {
-                this.IsUserWantToContinue(ex, sClient.State);
+                this.IsUserWantToContinue(ex, sClient);
                 throw;
             }
             finally
@@ -1268,7 +1268,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception ex)
             {
-                this.IsUserWantToContinue(ex, sClient.State);
+                this.IsUserWantToContinue(ex, sClient);
                 throw;
             }
             finally
@@ -1290,7 +1290,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception ex)
             {
-                this.IsUserWantToContinue(ex, sClient.State);
+                this.IsUserWantToContinue(ex, sClient);
                 throw;
             }
             finally
@@ -1315,7 +1315,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception ex)
             {
-                this.IsUserWantToContinue(ex, sClient.State);
+                this.IsUserWantToContinue(ex, sClient);
                 throw;
             }
             finally

@@ -48,7 +48,7 @@ namespace ObmeLix.CommunicationFoundation.Client
         /// With no subscriber the exception is rethrown from here, so the caller's own rethrow is
         /// never reached in that case.
         /// </summary>
-        private bool IsUserWantToContinue(Exception e, CommunicationState state)
+        private bool IsUserWantToContinue(Exception e, ICommunicationObject channel)
         {
             // "throw e" rethrows the same exception object, but its stack trace restarts at this
             // line rather than at the failing remote call.
@@ -59,9 +59,10 @@ namespace ObmeLix.CommunicationFoundation.Client
             // handler throws is swallowed here and the method returns false.
             try
             {
-                // The argument carries the exception and the channel state at the time of failure,
-                // so handlers can tell a faulted channel from one that was never opened.
-                OperationExecuptionArgument argument = new OperationExecuptionArgument(e, state);
+                // The argument carries the exception and the channel state at the time of failure
+                // (Created when the client could not even be built), so handlers can tell a
+                // faulted channel from one that was never opened.
+                OperationExecuptionArgument argument = new OperationExecuptionArgument(e, channel == null ? CommunicationState.Created : channel.State);
                 Fault(this, argument);
 
                 // Renew is read only after every handler has run. If several handlers set it, the
@@ -117,7 +118,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             {
                 // The value this returns is ignored. A handler can look at the failure but cannot
                 // stop it, because the exception is always propagated.
-                IsUserWantToContinue(e, dbService.State);
+                IsUserWantToContinue(e, dbService);
                 // "throw;" keeps the original stack trace, unlike the rethrow inside
                 // IsUserWantToContinue.
                 throw;
@@ -145,7 +146,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception e)
             {
-                IsUserWantToContinue(e, dbService.State);
+                IsUserWantToContinue(e, dbService);
                 throw;
             }
             finally
@@ -165,7 +166,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception e)
             {
-                IsUserWantToContinue(e, dbService.State);
+                IsUserWantToContinue(e, dbService);
                 throw;
             }
             finally
@@ -189,7 +190,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception e)
             {
-                IsUserWantToContinue(e, dbService.State);
+                IsUserWantToContinue(e, dbService);
                 throw;
             }
             finally
@@ -209,7 +210,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception e)
             {
-                IsUserWantToContinue(e, dbService.State);
+                IsUserWantToContinue(e, dbService);
                 throw;
             }
             finally
@@ -229,7 +230,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception e)
             {
-                IsUserWantToContinue(e, dbService.State);
+                IsUserWantToContinue(e, dbService);
                 throw;
             }
             finally
@@ -255,7 +256,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception e)
             {
-                IsUserWantToContinue(e, dbService.State);
+                IsUserWantToContinue(e, dbService);
                 throw;
             }
             finally
@@ -279,7 +280,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception e)
             {
-                IsUserWantToContinue(e, dbService.State);
+                IsUserWantToContinue(e, dbService);
                 throw;
             }
             finally
@@ -299,7 +300,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception e)
             {
-                IsUserWantToContinue(e, dbService.State);
+                IsUserWantToContinue(e, dbService);
                 throw;
             }
             finally
@@ -323,7 +324,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception e)
             {
-                IsUserWantToContinue(e, dbService.State);
+                IsUserWantToContinue(e, dbService);
                 throw;
             }
             finally
@@ -347,7 +348,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception e)
             {
-                IsUserWantToContinue(e, dbService.State);
+                IsUserWantToContinue(e, dbService);
                 throw;
             }
             finally
@@ -367,7 +368,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception e)
             {
-                IsUserWantToContinue(e, dbService.State);
+                IsUserWantToContinue(e, dbService);
                 throw;
             }
             finally
@@ -387,7 +388,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception e)
             {
-                IsUserWantToContinue(e, dbService.State);
+                IsUserWantToContinue(e, dbService);
                 throw;
             }
             finally
@@ -411,7 +412,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception e)
             {
-                IsUserWantToContinue(e, dbService.State);
+                IsUserWantToContinue(e, dbService);
                 throw;
             }
             finally
@@ -431,7 +432,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception e)
             {
-                IsUserWantToContinue(e, dbService.State);
+                IsUserWantToContinue(e, dbService);
                 throw;
             }
             finally
@@ -455,7 +456,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception e)
             {
-                IsUserWantToContinue(e, dbService.State);
+                IsUserWantToContinue(e, dbService);
                 throw;
             }
             finally
@@ -475,7 +476,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception e)
             {
-                IsUserWantToContinue(e, dbService.State);
+                IsUserWantToContinue(e, dbService);
                 throw;
             }
             finally
@@ -495,7 +496,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception e)
             {
-                IsUserWantToContinue(e, dbService.State);
+                IsUserWantToContinue(e, dbService);
                 throw;
             }
             finally
@@ -519,7 +520,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception e)
             {
-                IsUserWantToContinue(e, dbService.State);
+                IsUserWantToContinue(e, dbService);
                 throw;
             }
             finally
@@ -540,7 +541,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception e)
             {
-                IsUserWantToContinue(e, dbService.State);
+                IsUserWantToContinue(e, dbService);
                 throw;
             }
             finally
@@ -564,7 +565,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception e)
             {
-                IsUserWantToContinue(e, dbService.State);
+                IsUserWantToContinue(e, dbService);
                 throw;
             }
             finally
@@ -585,7 +586,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception e)
             {
-                IsUserWantToContinue(e, dbService.State);
+                IsUserWantToContinue(e, dbService);
                 throw;
             }
             finally
@@ -609,7 +610,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception e)
             {
-                IsUserWantToContinue(e, dbService.State);
+                IsUserWantToContinue(e, dbService);
                 throw;
             }
             finally
@@ -633,7 +634,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception e)
             {
-                IsUserWantToContinue(e, dbService.State);
+                IsUserWantToContinue(e, dbService);
                 throw;
             }
             finally
@@ -653,7 +654,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception e)
             {
-                IsUserWantToContinue(e, dbService.State);
+                IsUserWantToContinue(e, dbService);
                 throw;
             }
             finally
@@ -673,7 +674,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception e)
             {
-                IsUserWantToContinue(e, dbService.State);
+                IsUserWantToContinue(e, dbService);
                 throw;
             }
             finally
@@ -693,7 +694,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception e)
             {
-                IsUserWantToContinue(e, dbService.State);
+                IsUserWantToContinue(e, dbService);
                 throw;
             }
             finally
@@ -713,7 +714,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception e)
             {
-                IsUserWantToContinue(e, dbService.State);
+                IsUserWantToContinue(e, dbService);
                 throw;
             }
             finally
@@ -733,7 +734,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception e)
             {
-                IsUserWantToContinue(e, dbService.State);
+                IsUserWantToContinue(e, dbService);
                 throw;
             }
             finally
@@ -757,7 +758,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception e)
             {
-                IsUserWantToContinue(e, dbService.State);
+                IsUserWantToContinue(e, dbService);
                 throw;
             }
             finally
@@ -777,7 +778,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception e)
             {
-                IsUserWantToContinue(e, dbService.State);
+                IsUserWantToContinue(e, dbService);
                 throw;
             }
             finally
@@ -797,7 +798,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception e)
             {
-                IsUserWantToContinue(e, dbService.State);
+                IsUserWantToContinue(e, dbService);
                 throw;
             }
             finally
@@ -817,7 +818,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception e)
             {
-                IsUserWantToContinue(e, dbService.State);
+                IsUserWantToContinue(e, dbService);
                 throw;
             }
             finally
@@ -840,7 +841,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception e)
             {
-                IsUserWantToContinue(e, dbService.State);
+                IsUserWantToContinue(e, dbService);
                 throw;
             }
             finally
@@ -860,7 +861,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception e)
             {
-                IsUserWantToContinue(e, dbService.State);
+                IsUserWantToContinue(e, dbService);
                 throw;
             }
             finally
@@ -880,7 +881,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception e)
             {
-                IsUserWantToContinue(e, dbService.State);
+                IsUserWantToContinue(e, dbService);
                 throw;
             }
             finally
@@ -900,7 +901,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception e)
             {
-                IsUserWantToContinue(e, dbService.State);
+                IsUserWantToContinue(e, dbService);
                 throw;
             }
             finally
@@ -920,7 +921,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception e)
             {
-                IsUserWantToContinue(e, dbService.State);
+                IsUserWantToContinue(e, dbService);
                 throw;
             }
             finally
@@ -944,7 +945,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception e)
             {
-                IsUserWantToContinue(e, dbService.State);
+                IsUserWantToContinue(e, dbService);
                 throw;
             }
             finally
@@ -964,7 +965,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception e)
             {
-                IsUserWantToContinue(e, dbService.State);
+                IsUserWantToContinue(e, dbService);
                 throw;
             }
             finally
@@ -988,7 +989,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception e)
             {
-                IsUserWantToContinue(e, dbService.State);
+                IsUserWantToContinue(e, dbService);
                 throw;
             }
             finally
@@ -1008,7 +1009,7 @@ namespace ObmeLix.CommunicationFoundation.Client
             }
             catch (Exception e)
             {
-                IsUserWantToContinue(e, dbService.State);
+                IsUserWantToContinue(e, dbService);
                 throw;
             }
             finally
