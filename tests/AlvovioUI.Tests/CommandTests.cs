@@ -133,5 +133,15 @@ namespace AlvovioUI.Tests
             Assert.Equal("Copying", cell.ProgressBarText);
             form.Close();
         }
+
+        [Fact]
+        public void Progress_cell_runs_the_work_attached_before_its_start()
+        {
+            DataGridViewProgressCell cell = new DataGridViewProgressCell();
+            System.Threading.ManualResetEvent worked = new System.Threading.ManualResetEvent(false);
+            cell.DoWork += (s, e) => { if (e.Argument == cell) worked.Set(); };
+            cell.ResetAsynchronusProgress(true);
+            Assert.True(worked.WaitOne(5000));
+        }
     }
 }

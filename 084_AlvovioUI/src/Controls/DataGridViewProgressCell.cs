@@ -105,6 +105,11 @@ namespace Alvovio.UI.Controls
         /// </summary>
         public event EventHandler ProgressComplete;
 
+        /// <summary>
+        /// The asynchronus work; ResetAsynchronusProgress(true) attaches it before it starts the BackgroundWorker.
+        /// </summary>
+        public event DoWorkEventHandler DoWork;
+
         #endregion
 
         #region Public Properties
@@ -361,6 +366,7 @@ namespace Alvovio.UI.Controls
                 this.backgroundWorker.WorkerSupportsCancellation = true;
                 this.backgroundWorker.ProgressChanged += new ProgressChangedEventHandler(backgroundWorker_ProgressChanged);
                 this.backgroundWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(backgroundWorker_RunWorkerCompleted);
+                this.backgroundWorker.DoWork += this.DoWork;
                 // The cell itself is passed as the argument, so a DoWork handler receives it in
                 // e.Argument.
                 this.backgroundWorker.RunWorkerAsync(this);
