@@ -106,7 +106,7 @@ namespace Alvovio.GIR.MessageObjectProcessor
 
         /// <summary>
         /// Stops at the first file that fails to load and returns BackupInProgress, or Cancel when
-        /// a password prompt returns empty; files already grouped stay in the list.
+        /// a password prompt returns empty or a wrong password; files already grouped stay in the list.
         /// </summary>
         public ErrorCode Initialize(IV2iImageInfo[] recoveryPoints, PasswordCallBackDelegate passwordCallback)
         {
@@ -130,11 +130,12 @@ namespace Alvovio.GIR.MessageObjectProcessor
                         if (v2iFile.PasswordProtectedImage)
                         {
                             // A protected image that will not mount asks the callback for a
-                            // password; an empty answer cancels the whole load.
+                            // password; an empty answer, or one that does not mount the image,
+                            // cancels the whole load.
                             if (!v2iFile.Mount())
                             {
                                 string password = passwordCallback(v2iFile);
-                                if (String.IsNullOrEmpty(password))
+                                if (String.IsNullOrEmpty(password) || !v2iFile.VerifyPassword(password))
                                 {
                                     return ErrorCode.Cancel;
                                 }

@@ -73,5 +73,19 @@ namespace AlvovioGIR.Tests
             Assert.True(folder[0].MountAll());
             folder[0].DismountAll();
         }
+
+        [Fact]
+        public void Protected_image_is_loaded_with_the_password_its_prompt_gives()
+        {
+            string location = Sample.NewDirectory(), password = Guid.NewGuid().ToString("N");
+            File.WriteAllText(Path.Combine(location, "SRV4_C_Drive001.v2i"), "MachineName=SRV4\nBackupDate=2024-06-01T10:00:00Z\nMountpoint=C:\\\nPassword=" + password + "\n");
+            Directory.CreateDirectory(Path.Combine(location, "SRV4_C_Drive001"));
+            RecoveryPointFolder folder = new RecoveryPointFolder();
+
+            Assert.Equal(RecoveryPointFolder.ErrorCode.Cancel, new RecoveryPointFolder().Initialize(RecoveryPointAccessor.GetRecoveryPoints("SRV4", location), v => "wrong"));
+            Assert.Equal(RecoveryPointFolder.ErrorCode.Success, folder.Initialize(RecoveryPointAccessor.GetRecoveryPoints("SRV4", location), v => password));
+            Assert.True(folder[0].MountAll());
+            folder[0].DismountAll();
+        }
     }
 }
