@@ -70,6 +70,41 @@ namespace AlvovioGIR.Tests
             Ui.Run(BrowseAndRestoreMail);
         }
 
+        /// <summary>Restores the inbox's messages, the first one gone from the store when lost; gives the status and count.</summary>
+        private static string[] RestoreInbox(bool lost, int count)
+        {
+            ExchangeEngine.Instance.InitializeEngine(ExchangeMailType.eExchange2003Mailbox);
+            ExchangeEngine.Instance.Logon(StoreFile, "", "", "", "", ExchangeMailType.eExchange2003Mailbox);
+            ShimError error = new ShimError();
+            ManagedFolder inbox = ExchangeEngine.Instance.GetMailBox(true, ref error).GetFolder(true, ref error);
+            RecoveryThreadArguments arguments = new RecoveryThreadArguments { RestorePstFileName = Path.Combine(Sample.NewDirectory(), "a.pst") };
+            for (int i = 0; i < count; i++)
+            {
+                EmailMessageItem item = new EmailMessageItem();
+                item.SetMessage(inbox.GetMailMessage(i == 0, ref error));
+                arguments.RecoveryItemList.Add(item);
+            }
+            if (lost) ((EmailMessageItem)arguments.RecoveryItemList[0]).GetMessage().Dispose();
+            GlobalSettings.Instance.RecoveryPointPath = Path.Combine(Sample.Location, "SRV1_C_Drive001.v2i");
+            GlobalSettings.Instance.PauseMessageRestore = false;
+            string[] shown = null;
+            Ui.OnShown<RecoveryDlg>(d =>
+            {
+                Label status = Ui.Find<Label>(d, "statusLabel");
+                Ui.Wait(() => status.Text.StartsWith("Restore"));
+                shown = new[] { status.Text, Ui.Find<Label>(d, "numRestoredLabel").Text };
+                d.Close();
+            });
+            new RecoveryDlg("Restore", arguments).ShowDialog();
+            return shown;
+        }
+
+        [Fact]
+        public void A_failed_message_is_reported_though_a_later_one_is_restored()
+        {
+            Ui.Run(() => Assert.Equal("RestoreFailed", RestoreInbox(true, 2)[0]));
+        }
+
         private static void BrowseAndRestoreMail()
         {
             Assert.Equal(ErrorList.eNO_ERROR, ExchangeEngine.Instance.InitializeEngine(ExchangeMailType.eExchange2003Mailbox));

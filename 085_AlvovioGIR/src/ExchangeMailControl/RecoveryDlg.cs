@@ -15,7 +15,7 @@ namespace Alvovio.GIR.ExchangeMailControl
 {
     /// <summary>
     /// Progress dialog that runs the restore on a BackgroundWorker and counts one restored item per
-    /// progress signal or Changed event. It reports the result of the last restored item.
+    /// progress signal or Changed event. It reports the first failed item's result, or success.
     /// </summary>
     public class RecoveryDlg : BaseDialogView
     {
@@ -104,13 +104,12 @@ namespace Alvovio.GIR.ExchangeMailControl
                 Application.DoEvents();
             }
 
+            int failure = 0;
             foreach (object obj in args.RecoveryItemList)
             {
                 if (obj is MailboxItem)
                 {
                     MailboxItem mailboxItem = obj as MailboxItem;
-                    // Each item overwrites the result, so only the last item's result decides
-                    // whether success or failure is shown.
                     this.restoreResult = mailboxItem.GetMailbox().RestoreMailbox(args.RestorePstFileName, ip, args.ShowDeletedMessages);
                 }
                 else if (obj is FolderItem)
@@ -123,6 +122,9 @@ namespace Alvovio.GIR.ExchangeMailControl
                     EmailMessageItem emailItem = obj as EmailMessageItem;
                     this.restoreResult = emailItem.GetMessage().RestoreMessage(args.RestorePstFileName);
                 }
+                // The first failure stays the result, so a later item's success does not hide it.
+                failure = failure != 0 ? failure : this.restoreResult;
+                this.restoreResult = failure;
             }
         }
 
@@ -133,6 +135,7 @@ namespace Alvovio.GIR.ExchangeMailControl
                 Application.DoEvents();
             }
 
+            int failure = 0;
             foreach (object obj in args.RecoveryItemList)
             {
                 if (obj is MailboxItem)
@@ -150,6 +153,9 @@ namespace Alvovio.GIR.ExchangeMailControl
                     EmailMessageItem emailItem = obj as EmailMessageItem;
                     this.restoreResult = emailItem.GetMessage().RestoreMessage(args.RestorePstFileName);
                 }
+                // The first failure stays the result, so a later item's success does not hide it.
+                failure = failure != 0 ? failure : this.restoreResult;
+                this.restoreResult = failure;
             }
         }
 
