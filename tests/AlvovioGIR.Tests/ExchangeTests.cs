@@ -100,6 +100,12 @@ namespace AlvovioGIR.Tests
         }
 
         [Fact]
+        public void A_saved_message_counts_once()
+        {
+            Ui.Run(() => Assert.Equal(new[] { "RestoreSuccess", "NumMessagesRestored 1" }, RestoreInbox(false, 1)));
+        }
+
+        [Fact]
         public void A_failed_message_is_reported_though_a_later_one_is_restored()
         {
             Ui.Run(() => Assert.Equal("RestoreFailed", RestoreInbox(true, 2)[0]));

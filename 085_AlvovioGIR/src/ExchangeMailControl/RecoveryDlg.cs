@@ -238,12 +238,12 @@ namespace Alvovio.GIR.ExchangeMailControl
                     {
                         statusLabel.Text = Properties.Resources.RestoreSuccess;
 
-                        // Only the first item is checked, so a list of several messages still adds
-                        // just one to the count.
+                        // A message restore that reported no progress still counts as one
+                        // restored message; one that did is counted already.
                         if (recoveryThreadArguments.RecoveryItemList.Count > 0)
                         {
                             object recoveryItem = recoveryThreadArguments.RecoveryItemList[0];
-                            if (recoveryItem is EmailMessageItem)
+                            if (recoveryItem is EmailMessageItem && numMessagesRestored == 0)
                             {
                                 numMessagesRestored++;
                             }
