@@ -198,15 +198,15 @@ namespace Alvovio.ELNETEC.SharePoint
             if (mSharePointDatabaseReader != null && SPDBAccessStatus == SPDataBaseAccessStatus.Opened)
             {
                 SharePointObject fileSPObject = this.mSharePointDatabaseReader.FindFirstSpsObject(ref path, 1);
-                // Any item whose IsFolder is zero counts as a file.
-                if (fileSPObject != null && fileSPObject.IsFolder() <= 0)
-                {
-                    yield return new SharePointFile(fileSPObject);
-                }
-                fileSPObject = null;
-
                 try
                 {
+                    // Any item whose IsFolder is zero counts as a file.
+                    if (fileSPObject != null && fileSPObject.IsFolder() <= 0)
+                    {
+                        yield return new SharePointFile(fileSPObject);
+                    }
+                    fileSPObject = null;
+
                     while ((fileSPObject = this.mSharePointDatabaseReader.FindNextSpsObject()) != null)
                     {
                         if (fileSPObject.IsFolder() <= 0)
