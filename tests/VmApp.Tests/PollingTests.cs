@@ -115,4 +115,30 @@ namespace VmApp.Tests
             Assert.Equal("aaa", host.ChildUpdates.Single().DisplayName);
         }
     }
+
+    public class SearchFilterTests
+    {
+        private static VmServerDelta Server(bool update, params VmDelta[] vms)
+        {
+            var host = new VmHostDelta("h1", "esx-a", VmObjectState.Green, null);
+            var dc = new VmDatacenterDelta("dc1", "Lab", VmObjectState.Green, null);
+            var server = new VmServerDelta("srv", "srv", VmObjectState.Gray, null, false);
+            if (update) { host.AddUpdateDeltas(vms); dc.AddUpdateDeltas(new[] { host }); server.AddUpdateDeltas(new[] { dc }); }
+            else { host.AddInsertDeltas(vms); dc.AddInsertDeltas(new[] { host }); server.AddInsertDeltas(new[] { dc }); }
+            return server;
+        }
+
+        private static VmDelta Vm(string id, string name, VmObjectState state)
+        {
+            return new VmDelta(id, name, state, "srv", null, "Lab", "", "esx-a");
+        }
+
+        [Fact]
+        public void PolledUpdatesReachTheFilteredVms()
+        {
+            var filter = new SearchFilter("d", new[] { Server(false, Vm("vm1", "db", VmObjectState.Red), Vm("vm2", "dev", VmObjectState.Red)) });
+            filter.MergePoll(Enumerable.Empty<VmServerDelta>(), new[] { Server(true, Vm("vm1", "db", VmObjectState.Green)) }, Enumerable.Empty<string>());
+            Assert.Equal("Green Red", string.Join(" ", filter.CurrentVMs.Select(v => v.State)));
+        }
+    }
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -51,9 +52,33 @@ namespace VmApp.DataModel
                             where !removesMap.ContainsKey(x.Id)
                             select x;
 
+            // Updates hold only what changed below a server, so each is applied to the server it names.
+            remaining = from x in remaining
+                        select Apply(x, updates.FirstOrDefault(u => u.Id == x.Id), u => new VmServerDelta(u.Id, u.DisplayName, u.State, u.ErrorMessage, u.IsEsx),
+                            (VmDatacenterDelta d, VmDatacenterDelta du) => Apply(d, du, u => new VmDatacenterDelta(u.Id, u.DisplayName, u.State, u.ErrorMessage),
+                                (VmHostDelta h, VmHostDelta hu) => Apply(h, hu, u => new VmHostDelta(u.Id, u.DisplayName, u.State, u.ErrorMessage),
+                                    (VmDelta v, VmDelta vu) => vu)));
+
             // Inserts are merged by Id. The result stays a deferred query over the previous model.
             remaining = remaining.MergeSorted(inserts, x => x.Id);
             _existingModel = remaining;
+        }
+
+        //// A model item with its update (null: none) applied: removed children dropped, updated
+        //// ones merged into, inserted ones added.
+        private static TC Apply<TC, T>(TC item, TC update, Func<TC, TC> create, Func<T, T, T> applyChild)
+            where TC : ContainerDelta<T>
+            where T : UpdateDelta
+        {
+            if (update == null)
+                return item;
+            var result = create(update);
+            var kept = from c in item.ChildInserts
+                       where !update.ChildRemoves.Contains(c.Id)
+                       let cu = update.ChildUpdates.FirstOrDefault(x => x.Id == c.Id)
+                       select cu == null ? c : applyChild(c, cu);
+            result.AddInsertDeltas(kept.MergeSorted(update.ChildInserts, x => x.Id));
+            return result;
         }
     }
 }
