@@ -172,6 +172,33 @@ namespace EPODatabase.Tests
             Assert.Single(new ReadDBListAction<ST_DisabledInfoPerNode>().AddWhere(ST_DisabledNode.DBSchema.NodeId, MatchType.Equals, tracer.GetRealId(node.Id)).Run());
         }
 
+        private class ChangesListener : EPO.Database.Sql.Plugin.IDatabaseChangesListener
+        {
+            public readonly List<string> Tables = new List<string>();
+            public void TablesChanged(string[] tableNames) { Tables.AddRange(tableNames); }
+        }
+
+        [Fact]
+        public void DeletingAServiceWindow_TellsTheListeners()
+        {
+            IDTracer tracer = new IDTracer();
+            SW_ServiceWindow window = SW_ServiceWindow.Create(tracer);
+            window.Name = "Nights";
+            window = Save(tracer, window);
+            ChangesListener listener = new ChangesListener();
+            PluginEntry plugin = EPOApp.RegisterPlugin(listener);
+            try
+            {
+                new DeleteServiceWindowAction(window.Id).Run();
+            }
+            finally
+            {
+                EPOApp.UnregisterPlugin(plugin);
+            }
+            Assert.Null(new ReadDBByIdAction<SW_ServiceWindow>(window.Id).Run());
+            Assert.Contains("SW_ServiceWindow", listener.Tables);
+        }
+
         [Fact]
         public void NodeDetails_SavedWithTheirNewNode_TakeTheNodesRealId()
         {

@@ -9,8 +9,8 @@ using EPO.Database.Sql.Plugin;
 namespace DatabaseSchema.Actions.StatusTree
 {
     /// <summary>
-    /// Deletes a service window and its weekly shifts in a single transaction. Unlike the other
-    /// delete actions, this one sends no change notification.
+    /// Deletes a service window and its weekly shifts in a single transaction, then notifies on
+    /// both tables.
     /// </summary>
     [Serializable]
     public class DeleteServiceWindowAction : ServerBoundAction<object>
@@ -44,6 +44,10 @@ namespace DatabaseSchema.Actions.StatusTree
 
                     trans.Commit();
                 }
+
+                changed[SW_WeeklyShift.DBSchema.Table].MarkAllRecordsAsChanged();
+                changed[SW_ServiceWindow.DBSchema.Table].MarkAllRecordsAsChanged();
+                changed.SendNotifications();
                 return null;
             }
         }
