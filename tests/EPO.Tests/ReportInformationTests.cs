@@ -51,6 +51,15 @@ namespace EPO.Tests
         }
 
         [Fact]
+        public void FirstDayMonthlySchedule_RunsThisMonthWhenItsDayIsStillAhead()
+        {
+            DateTime last = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1).AddMonths(1).AddDays(-1);
+            FirstDayMonthlySchedule monthly = new FirstDayMonthlySchedule { Time = new DateTime(2024, 1, 1, 23, 59, 0), WeekRank = Rank.Last, DayInWeek = last.DayOfWeek };
+
+            Assert.Equal(last.AddHours(23).AddMinutes(59), monthly.NextRunDate());
+        }
+
+        [Fact]
         public void WeeklySchedule_StartingLater_RunsOnTheFirstSelectedDayFromItsStart()
         {
             DateTime start = DateTime.Today.AddDays(10).AddHours(6);

@@ -25,7 +25,11 @@ namespace EPOReportingSvc.Schedules
             DateTime now = DateTime.Now;
             DateTime next = DateTime.MinValue;
 
-            next = Calculate(now);
+            // From a week before this month starts, Calculate lands on this month's run;
+            // once that has passed, the next month's.
+            next = Calculate(new DateTime(now.Year, now.Month, 1).AddDays(-7));
+            if (next <= now)
+                next = Calculate(next);
 
             if (InMonths.Length != 0)
             {
