@@ -127,6 +127,14 @@ namespace WorkflowApis.Tests
         }
 
         [Fact]
+        public async Task AnInternetNetworkInUseIsRefusedThoughAnEarlierAddressHasItAsInternalNetwork()
+        {
+            Backend.IpAddresses.Add(new IpAddressRecord { InternalNetwork = "192.0.2.0/24" });
+            Backend.IpAddresses.Add(new IpAddressRecord { InternetNetwork = "192.0.2.0/24" });
+            await Call(HttpMethod.Post, "virtualization/ip-addresses", Token(), new { InternetNetwork = "192.0.2.0/24" }, HttpStatusCode.Conflict);
+        }
+
+        [Fact]
         public async Task IpAddressesAreListedWithoutAQueryString()
         {
             var token = Token();

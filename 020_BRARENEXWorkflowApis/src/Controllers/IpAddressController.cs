@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Web.Http;
@@ -42,8 +43,8 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             var dbForInternalCheck = _ipAddressTransaction.GetFirstByInternalNetwork(input.InternalNetwork);
             var dbByIpAddress = _ipAddressTransaction.GetFirstByIpAddressInternal(input.InternalAddress);
-            var dbForInterNetworkCheck = _ipAddressTransaction.GetFirstByInternalNetwork(input.InternetNetwork);
-            var dbByIpAddressForInter = _ipAddressTransaction.GetFirstByIpAddressInternal(input.InternetAddress);
+            var dbForInterNetworkCheck = _ipAddressTransaction.GetAllIpAddresses(new IpAddressSearchDto()).FirstOrDefault(a => a.InternetNetwork == input.InternetNetwork);
+            var dbByIpAddressForInter = _ipAddressTransaction.GetAllIpAddresses(new IpAddressSearchDto()).FirstOrDefault(a => a.InternetAddress == input.InternetAddress);
             if (dbByIpAddress != null && input.InternalAddress != null && dbByIpAddress.InternalAddress == input.InternalAddress)
             {
                 return StatusCode(HttpStatusCode.Conflict);
