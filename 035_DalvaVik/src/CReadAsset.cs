@@ -575,6 +575,7 @@ namespace DalvaVik
             webRequest.Proxy = ProxyServer;
             webResponse = (HttpWebResponse)webRequest.GetResponse();
             webResponseStream = webResponse.GetResponseStream();
+            readCompleted = false;
             
         }
 
