@@ -32,10 +32,9 @@ namespace DatabaseSchema.Upgraders.Upgrader50 {
                     scripts.Add( msSqlScript );
                 }
 
+                con.Open();
                 foreach( var script in scripts )
                 {
-                    // Open is inside the loop while Firebird adds two scripts here.
-                    con.Open();
                     using( IDbTransaction t = con.BeginTransaction( IsolationLevel.Unspecified ) )
                     {
                         ScriptHelper.ExecuteScript( con, t, script );
