@@ -43,8 +43,9 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             var dbForInternalCheck = _ipAddressTransaction.GetFirstByInternalNetwork(input.InternalNetwork);
             var dbByIpAddress = _ipAddressTransaction.GetFirstByIpAddressInternal(input.InternalAddress);
-            var dbForInterNetworkCheck = _ipAddressTransaction.GetAllIpAddresses(new IpAddressSearchDto()).FirstOrDefault(a => a.InternetNetwork == input.InternetNetwork);
-            var dbByIpAddressForInter = _ipAddressTransaction.GetAllIpAddresses(new IpAddressSearchDto()).FirstOrDefault(a => a.InternetAddress == input.InternetAddress);
+            var allIpAddresses = _ipAddressTransaction.GetAllIpAddresses(new IpAddressSearchDto());
+            var dbForInterNetworkCheck = allIpAddresses.FirstOrDefault(a => a.InternetNetwork == input.InternetNetwork);
+            var dbByIpAddressForInter = allIpAddresses.FirstOrDefault(a => a.InternetAddress == input.InternetAddress);
             if (dbByIpAddress != null && input.InternalAddress != null && dbByIpAddress.InternalAddress == input.InternalAddress)
             {
                 return StatusCode(HttpStatusCode.Conflict);
