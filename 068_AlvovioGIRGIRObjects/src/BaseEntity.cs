@@ -6,6 +6,7 @@ namespace Alvovio.GIR.GIRObjects {
 	/// Base for the shared data objects. Equals compares references, so only the same instance
 	/// counts as equal.
 	/// </summary>
+	[Serializable()]
 	public abstract class BaseEntity : ICloneable {			
 		#region ICloneable Members
 		public virtual object Clone() {

@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Text;
 using System.Threading;
 using System.Xml.Serialization;
@@ -182,6 +183,16 @@ namespace SmallParts.Tests
             list.ApplySort(TypeDescriptor.GetProperties(typeof(ProductInfo))["Name"], ListSortDirection.Descending);
             Assert.True(list.IsSorted);
             Assert.Equal("c,b,a", string.Join(",", new List<ProductInfo>(products).ConvertAll(p => p.Name)));
+        }
+
+        [Fact]
+        public void GirObjectsExchangeInfoBinaryRoundTrip()
+        {
+            ExchangeInfo info = new ExchangeInfo { _binaryPath = @"C:\eif\" };
+            MemoryStream stream = new MemoryStream();
+            new BinaryFormatter().Serialize(stream, info);
+            stream.Position = 0;
+            Assert.Equal(@"C:\eif\", ((ExchangeInfo)new BinaryFormatter().Deserialize(stream))._binaryPath);
         }
 
         [Fact]
