@@ -30,6 +30,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.SoftwareInstalledOnClientNodeReport
 
         private IList<NodeAppInfo> nodeApplications;
         private bool isRefreshing;
+        private int queryVersion;
         private Dictionary<string, string> softReportDetailDTColumnMap = new Dictionary<string, string>();
         
         /// <summary>
@@ -557,6 +558,7 @@ namespace ObmeLix.UI.Dashboard.Dashboard.SoftwareInstalledOnClientNodeReport
             }
             
             var worker = new BackgroundWorker();
+            int version = ++this.queryVersion;
 
             worker.DoWork += new DoWorkEventHandler((sender, e) =>
             {
@@ -590,6 +592,13 @@ namespace ObmeLix.UI.Dashboard.Dashboard.SoftwareInstalledOnClientNodeReport
 
             worker.RunWorkerCompleted += new RunWorkerCompletedEventHandler((sender, e) =>
             {
+                // A newer node's query has started since; it fills the list and clears the busy
+                // flag.
+                if (version != this.queryVersion)
+                {
+                    return;
+                }
+
                 if (e.Error == null && !e.Cancelled)
                 {
                     if (AppType == SoftwareCategory.VirtualMachine || AppType == SoftwareCategory.HyperVInstance)
