@@ -202,7 +202,7 @@ namespace ObmeLix.UIControl
             int rowIndex = -1;
             int columnIndex = 0;
             // inputCount counts the search inputs actually created. It picks the grid row, with two inputs
-            // per row, and in object mode it also indexes the GridView column whose header labels the input.
+            // per row. index is the field's position, which picks the GridView column whose header labels the input.
             int inputCount = 0;
             int index = 0;
             foreach (string item in this.properties)
@@ -230,12 +230,11 @@ namespace ObmeLix.UIControl
                         columnIndex += 2;
                         inputCount++;
                     }
-                    index++;
                 }
                 else
                 {
                     // A name with no matching public property is skipped without creating a row or
-                    // using up a slot.
+                    // using up a slot, but it still counts as a position for the GridView column.
                     PropertyInfo info = modelType.GetProperty(item);
                     if (info != null)
                     {
@@ -247,13 +246,14 @@ namespace ObmeLix.UIControl
                             rowIndex++;
                         }
 
-                        if (this.CreateSearchCondition(info, rowIndex, columnIndex, inputCount))
+                        if (this.CreateSearchCondition(info, rowIndex, columnIndex, index))
                         {
                             columnIndex += 2;
                             inputCount++;
                         }
                     }
                 }
+                index++;
             }
         }
 
@@ -267,11 +267,11 @@ namespace ObmeLix.UIControl
         /// <returns></returns>
         private bool CreateSearchCondition(DataColumn column, int rowIndex, int columnIndex, int counter)
         {
-            if (column != null)
+            if (column != null && counter < ((GridView)this.listView.View).Columns.Count)
             {
                 // The header comes from the GridView column at the same position as this table
                 // column. This assumes the view is a GridView and that its columns follow the
-                // same order as the table's.
+                // same order as the table's; a column past the last GridView column gets no input.
                 GridViewColumn gvColumn = ((GridView)this.listView.View).Columns[counter];
                 IFilter filter = null;
                 UIElement label = null;
@@ -332,10 +332,10 @@ namespace ObmeLix.UIControl
         /// <returns></returns>
         private bool CreateSearchCondition(PropertyInfo property, int rowIndex, int columnIndex, int counter)
         {
-            if (property != null)
+            if (property != null && counter < ((GridView)this.listView.View).Columns.Count)
             {
                 // As in the DataColumn overload, the header is taken from the GridView column at
-                // the position given by counter.
+                // the position given by counter, the property's place in the list.
                 GridViewColumn gvColumn = ((GridView)this.listView.View).Columns[counter];
                 IFilter filter = null;
                 UIElement label = null;
