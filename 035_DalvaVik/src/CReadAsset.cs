@@ -225,8 +225,8 @@ namespace DalvaVik
 
         /// <summary>
         /// Asks for bytes offset through offset+size-1 with a Range header, so only the requested
-        /// slice is sent. For example, offset 100 and size 50 ask for bytes 100-149. Both ends are
-        /// cast to int, which caps the offsets. There is no retry loop here.
+        /// slice is sent. For example, offset 100 and size 50 ask for bytes 100-149. There is no
+        /// retry loop here.
         /// </summary>
         private void RetrieveAssetContentInline(string assetPartPath, ref byte[] buffer, long offset, ref long size)
         {
@@ -243,7 +243,7 @@ namespace DalvaVik
             webRequest.Proxy = ProxyServer;
             webRequest.Timeout = (int)Math.Ceiling((double)size/1048576.0) * HTTPREQUEST_TIMEOUT;
             webRequest.KeepAlive = true;
-            webRequest.AddRange((int)offset, (int)(offset + size - 1));
+            webRequest.AddRange(offset, offset + size - 1);
             using (HttpWebResponse webResponse = (HttpWebResponse)webRequest.GetResponse())
             {
                 Stream webResponseStream = webResponse.GetResponseStream();
