@@ -519,10 +519,13 @@ namespace ObmeLix.CommunicationFoundation.Impl
                     // Invoke the method
                     tsiWrapper.GetTapeRecordW(strTapeName, randomID, seqnum, ref TapeRec, ref oResult);
 
-                    FillResABFunc_TapeRecW(TapeRecW, TapeRec);
-
                     // get failed code
                     ABFuncUtil.SetResultCode(ref oResult, ref nResult);
+
+                    if (0 == nResult)
+                    {
+                        FillResABFunc_TapeRecW(TapeRecW, TapeRec);
+                    }
                 }
                 catch (Exception e)
                 {
