@@ -465,10 +465,13 @@ namespace ObmeLix.CommunicationFoundation.Impl
 
                     tsiWrapper.GetTapeSessionInfoExW(abTapeDataEx, ref VersionDataExW, ref oResult);
 
-                    FillResABFunc_VersionDataExW(TapeSessionInfoExW, VersionDataExW);
-
                     // get failed code
                     ABFuncUtil.SetResultCode(ref oResult, ref nResult);
+
+                    if (0 == nResult)
+                    {
+                        FillResABFunc_VersionDataExW(TapeSessionInfoExW, VersionDataExW);
+                    }
                 }
                 catch (Exception e)
                 {

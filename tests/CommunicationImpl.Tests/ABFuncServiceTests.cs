@@ -23,5 +23,11 @@ namespace CommunicationImpl.Tests
         {
             Assert.Equal("1", FaultCode((s, n) => s.GetTapeRecordW(n, "TAPE1", 1, 1)));
         }
+
+        [Fact]
+        public void TheTapeInfoOfAnUnknownSessionFaultsWithTheEnginesCode()
+        {
+            Assert.Equal("1", FaultCode((s, n) => s.GetTapeSessionInfoExW(n, new ABFunc_TAPEDATAEX { SessionID = 42 })));
+        }
     }
 }
