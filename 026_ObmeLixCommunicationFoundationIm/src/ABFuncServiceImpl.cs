@@ -1135,11 +1135,14 @@ namespace ObmeLix.CommunicationFoundation.Impl
                     // Invoke the method
                     tsiWrapper.GetSessionAndTapeRecBySesIDW(SessionID, ref session, ref tape, ref oResult);
 
-                    FillResABFunc_TapeRecW(tapeW, tape);
-                    FillResABFunc_SessRec(sessionW, session);
-
                     // get failed code
                     ABFuncUtil.SetResultCode(ref oResult, ref nResult);
+
+                    if (0 == nResult)
+                    {
+                        FillResABFunc_TapeRecW(tapeW, tape);
+                        FillResABFunc_SessRec(sessionW, session);
+                    }
                 }
                 catch (Exception e)
                 {

@@ -29,5 +29,11 @@ namespace CommunicationImpl.Tests
         {
             Assert.Equal("1", FaultCode((s, n) => s.GetTapeSessionInfoExW(n, new ABFunc_TAPEDATAEX { SessionID = 42 })));
         }
+
+        [Fact]
+        public void AnUnknownSessionAndTapeFaultWithTheEnginesCode()
+        {
+            Assert.Equal("1", FaultCode((s, n) => s.GetSessionAndTapeRecBySesIDW(n, 42)));
+        }
     }
 }
