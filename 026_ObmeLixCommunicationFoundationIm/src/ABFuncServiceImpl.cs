@@ -1430,16 +1430,20 @@ namespace ObmeLix.CommunicationFoundation.Impl
 
                     // Invoke the method
                     tsiWrapper.GetStringFromSessionW(SessionID, ulID, ref strInfo, ref cp_flagin, ref oResult);
-                    //GetString
-                    IABStringInfo abInfo = strInfo as IABStringInfo;
-                    string strValue = null;
-                    abInfo.GetString(ref strValue);
-
-                    strAndFlag.cp_flag = cp_flagin;
-                    strAndFlag.strValue = strValue;
 
                     // get failed code
                     ABFuncUtil.SetResultCode(ref oResult, ref nResult);
+
+                    if (0 == nResult)
+                    {
+                        //GetString
+                        IABStringInfo abInfo = strInfo as IABStringInfo;
+                        string strValue = null;
+                        abInfo.GetString(ref strValue);
+
+                        strAndFlag.cp_flag = cp_flagin;
+                        strAndFlag.strValue = strValue;
+                    }
                 }
                 catch (Exception e)
                 {
