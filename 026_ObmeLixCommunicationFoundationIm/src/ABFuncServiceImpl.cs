@@ -1492,11 +1492,15 @@ namespace ObmeLix.CommunicationFoundation.Impl
 
                     // Invoke the method
                     tsiWrapper.GetGDBServer(ref objSvrName, ref oResult);
-                    IABStringInfo jobParam = objSvrName as IABStringInfo;
-                    jobParam.GetString(ref gdbServerName);
 
                     // get failed code
                     ABFuncUtil.SetResultCode(ref oResult, ref nResult);
+
+                    if (0 == nResult)
+                    {
+                        IABStringInfo jobParam = objSvrName as IABStringInfo;
+                        jobParam.GetString(ref gdbServerName);
+                    }
                 }
                 catch (Exception e)
                 {
