@@ -22,8 +22,8 @@ namespace DalvaVik
     class CSearchAssetID : CDalvaVik
     {
         /// <summary>
-        /// Rows are keyed by their meta:assetDate value, so they stay sorted by date and only the
-        /// first row seen for a given date is kept.
+        /// Rows are keyed by their meta:assetDate value, so they stay sorted by date. Rows of the
+        /// same date are all kept, the first one seen after the others.
         /// </summary>
         SortedList<DateTime, Dictionary<string, string>> searchResults;
         string searchStatus;
@@ -31,7 +31,7 @@ namespace DalvaVik
 
         public CSearchAssetID(X509Certificate2 certificate, IWebProxy webProxy, string baseUrl) : base(certificate, webProxy, baseUrl)
         {
-            searchResults = new SortedList<DateTime, Dictionary<string, string>>();
+            searchResults = new SortedList<DateTime, Dictionary<string, string>>(Comparer<DateTime>.Create((a, b) => a < b ? -1 : 1));
             // Starts as FAILURE so a response that never carries a status element is treated as a
             // failed search.
             searchStatus = "FAILURE";
@@ -183,8 +183,6 @@ namespace DalvaVik
                     }
                     else
                     {
-                        // Rows whose assetDate equals one already stored were dropped while
-                        // parsing, so same-date matches can be missing from this list.
                         assetIds.Add(searchResults.Values[i]["meta:assetId"]);
                     }
                 }
@@ -365,12 +363,10 @@ namespace DalvaVik
                             {
                                 if (CheckIfRequired(keyValues, colNames, colValuesToMatch, bUseTempAssetID))
                                 {
-                                    // The first row seen for an assetDate wins, and later rows
-                                    // with the same timestamp are silently discarded.
-                                    if (!searchResults.ContainsKey(assetDate))
-                                    {
-                                        searchResults.Add(assetDate, keyValues);
-                                    }
+                                    // The comparer never reports two dates equal, so a later row
+                                    // with the same timestamp is kept too, sorted before the
+                                    // earlier one.
+                                    searchResults.Add(assetDate, keyValues);
                                     keyValues = new Dictionary<string, string>();
                                 }
                                 else

@@ -1,5 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Net;
+using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using ArchiveService;
 using DalvaVik;
@@ -93,6 +97,29 @@ namespace RemainingParts.Tests
 			// 4 GB + 6 is past the end of the object, so no byte comes back (not bytes 6-12)
 			Assert.Equal(IRM_ERRORID.NOERROR, lib.ReadObject(handle, buffer, (1L << 32) + 6, buffer.Length, ref read));
 			Assert.Equal(0, read);
+		}
+
+		[Fact]
+		public void SearchAssetIDsKeepsRecordsOfTheSameDate()
+		{
+			using (HttpListener bulk = new HttpListener())
+			{
+				bulk.Prefixes.Add("http://127.0.0.1:18036/");
+				bulk.Start();
+				string row = "<searchResult><field><name>meta:assetDate</name><value>2025-01-01T06:00:00</value></field><field><name>meta:assetId</name>"
+					+ "<value>{0}</value></field><field><name>CA_FilePath</name><value>f</value></field></searchResult>";
+				bulk.BeginGetContext(ar =>
+				{
+					HttpListenerContext c = bulk.EndGetContext(ar);
+					byte[] xml = Encoding.UTF8.GetBytes("<bulkSearchResults><status>SUCCESS</status>" + string.Format(row, "a1") + string.Format(row, "a2") + "</bulkSearchResults>");
+					c.Response.OutputStream.Write(xml, 0, xml.Length);
+					c.Response.Close();
+				}, null);
+				X509Certificate2 cert = new X509Certificate2(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "archive-test.pfx"), "test");
+				object search = Activator.CreateInstance(typeof(CIMLibrary2).Assembly.GetType("DalvaVik.CSearchAssetID"), cert, null, "http://127.0.0.1:18036");
+				List<string> ids = (List<string>)search.GetType().GetMethod("SearchAssetIDs").Invoke(search, new object[] { new[] { "CA_FilePath" }, null, new[] { "f" }, false });
+				Assert.Equal(new[] { "a1", "a2" }, ids.OrderBy(id => id));
+			}
 		}
 
 		[Fact]
