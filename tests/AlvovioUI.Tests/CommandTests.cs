@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using Alvovio.UI.Controls;
 using Alvovio.UI.UsageAnalysis;
@@ -111,6 +112,25 @@ namespace AlvovioUI.Tests
             Assert.True(home.Left < status.Left);
             Assert.True(status.Left < tasks.Left);
             Assert.True(tasks.Left < tools.Left);
+            form.Close();
+        }
+
+        [Fact]
+        public void BreadCrumbsBar_raises_one_click_for_a_click_on_a_crumb_link()
+        {
+            Form form = new Form();
+            BreadCrumbsBar bar = new BreadCrumbsBar { Dock = DockStyle.Top };
+            form.Controls.Add(bar);
+            form.Show();
+            LinkLabel home = new LinkLabel { Text = "Home" };
+            bar.Items.Add(home);
+            bar.Items.Add(new LinkLabel { Text = "Jobs" });
+            int clicks = 0;
+            bar.BreadCrumbClicked += delegate { clicks++; };
+            MethodInfo wndProc = typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic);
+            foreach (int msg in new[] { 0x201, 0x202 })
+                wndProc.Invoke(home, new object[] { Message.Create(home.Handle, msg, (IntPtr)(msg == 0x201 ? 1 : 0), (IntPtr)((home.Height / 2 << 16) | 5)) });
+            Assert.Equal(1, clicks);
             form.Close();
         }
 

@@ -471,6 +471,8 @@ namespace Alvovio.UI.Controls
             // see the full trail.
             item.Click += delegate(object itemSender, EventArgs e)
             {
+                // A crumb with links raises it from LinkClicked, which the same mouse click fires.
+                if (item.Links.Count > 0) return;
                 // Raise click event for bread crumb.
                 if (BreadCrumbClicked != null)
                 {
