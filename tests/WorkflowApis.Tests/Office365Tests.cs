@@ -70,5 +70,14 @@ namespace WorkflowApis.Tests
             await Call(HttpMethod.Put, $"office365/organizations/{org}/skype-federation/blocked-domains", token, new { DomainName = "rival.example" }, HttpStatusCode.Accepted);
             Assert.Equal("rival.example", (string)(await Call(HttpMethod.Get, $"office365/organizations/{org}/skype-federation/blocked-domains", token)).Single()["DomainName"]);
         }
+
+        [Fact]
+        public async Task SubscriptionsAreSearchedInTheRequestedOrganization()
+        {
+            var token = Token();
+            var org = Backend.Organizations.Add(new OrganizationRecord()).Id;
+            await Call(HttpMethod.Post, $"office365/{org}/subscriptions", token, new { Subscriptions = new[] { new { OrganizationId = org, SubscriptionId = "s1" }, new { OrganizationId = org + 1, SubscriptionId = "s1" }, new { OrganizationId = org, SubscriptionId = "s2" } } });
+            Assert.Equal(org, (int)(await Call(HttpMethod.Get, $"office365/{org}/subscriptions?VendorSubscriptionId=s1", token)).Single()["OrganizationId"]);
+        }
     }
 }

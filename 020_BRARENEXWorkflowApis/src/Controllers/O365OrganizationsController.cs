@@ -769,7 +769,8 @@ namespace BRARENEX.Workflow.Apis.Controllers
         {
             if (subSearchDto.VendorSubscriptionId != null && subSearchDto.VendorSubscriptionId.Any())
             {
-                var res = _subscriptionsTransaction.GetAll(ApiCommonData.ApiUserProfileId);
+                var res = _subscriptionsTransaction.GetAll(ApiCommonData.ApiUserProfileId)
+                    .Where(subc => subc.OrganizationId == organizationId && subSearchDto.VendorSubscriptionId.Contains(subc.SubscriptionId)).ToList();
                 return Request.CreateResponse(HttpStatusCode.OK, res);
             }
             var resourceId = subSearchDto.ResourceType;
