@@ -498,7 +498,7 @@ namespace MonadTasks
             if (null != TargetFolder && TargetFolder != "")
             {
                 Params = Params + " -TargetFolder '" + HelpClass.wrapStringParamer(TargetFolder) + "' ";
-                // This flag makes every later RestoreMailbox add -RSGMailbox with the same
+                // This flag makes the next RestoreMailbox add -RSGMailbox with the same
                 // identity.
                 m_bRestoreToFolder = true;
             }
@@ -990,12 +990,13 @@ namespace MonadTasks
             // The command is built in fields before the thread starts, because
             // RestoreMailboxRoutine takes no arguments.
             m_restoreMailboxCmd = "restore-mailbox" + " -confirm:$false " + "-identity " + "'" + HelpClass.wrapStringParamer(strMailboxGuid) + "'" + " -RSGDatabase " + "'" + HelpClass.wrapStringParamer(strRSGDN) + "'";
-            // m_bRestoreToFolder is set by SetBasicInfo when a target folder was given. It is
-            // never cleared, so it stays in effect for every later restore on this object.
+            // m_bRestoreToFolder is set by SetBasicInfo when a target folder was given.
             if (m_bRestoreToFolder) m_restoreMailboxCmd = m_restoreMailboxCmd + " -RSGMailbox '" + HelpClass.wrapStringParamer(strMailboxGuid) + "' ";
-            // Params holds every switch added by the Set*Filters and SetBasicInfo calls made so
-            // far. It is never reset, so each restore carries all switches set since construction.
+            // Params holds every switch added by the Set*Filters and SetBasicInfo calls made since
+            // the last restore. Both are cleared here, so the next restore carries only its own.
             m_restoreMailboxCmd += Params;
+            Params = "";
+            m_bRestoreToFolder = false;
             trc.Trace(TraceFlag.VERBOSE, TraceHelperId.IDS_TRACEID_METHODPARMETER, m_restoreMailboxCmd);
             m_RestoreMailboxThread = new Thread(this.RestoreMailboxRoutine);
             m_RestoreMailboxThread.Start();

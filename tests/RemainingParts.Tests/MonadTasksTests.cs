@@ -38,6 +38,17 @@ namespace RemainingParts.Tests
 		}
 
 		[Fact]
+		public void ASecondRestoreCarriesOnlyTheFiltersSetForIt()
+		{
+			MWInvoke invoke = Initialized();
+			invoke.SetFolderFilters(true, new[] { "Inbox" });
+			Assert.Equal(0, invoke.RestoreMailbox("guid-1", "RSG", 0));
+			invoke.SetFolderFilters(true, new[] { "Inbox" });
+			Assert.Equal(0, invoke.RestoreMailbox("guid-2", "RSG", 0));
+			Assert.Equal("restore-mailbox -confirm:$false -identity 'guid-2' -RSGDatabase 'RSG' -IncludeFolders  'Inbox'", RunspaceInvoke.History.Last());
+		}
+
+		[Fact]
 		public void QueriesQuoteTheirArgumentsAndCheckThem()
 		{
 			MWInvoke invoke = Initialized();
