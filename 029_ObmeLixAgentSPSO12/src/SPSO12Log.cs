@@ -32,14 +32,21 @@ namespace ObmeLix.Agent.SPSO12
                                         ref exceptionInformation);
             if (!gotRegistryValue)
             {
-                // Overwrites (no append), so the file holds only the latest startup failure.
-                StreamWriter nlmesg_InitialRegistryValueError_SW = new StreamWriter(fileName_iisrestore_err);
-                nlmesg_InitialRegistryValueError_SW.WriteLine(content_err);
-                if (exceptionInformation != null)
+                // Overwrites (no append), so the file holds only the latest startup failure. A
+                // marker that cannot be written is skipped.
+                try
                 {
-                    nlmesg_InitialRegistryValueError_SW.WriteLine(exceptionInformation);
+                    StreamWriter nlmesg_InitialRegistryValueError_SW = new StreamWriter(fileName_iisrestore_err);
+                    nlmesg_InitialRegistryValueError_SW.WriteLine(content_err);
+                    if (exceptionInformation != null)
+                    {
+                        nlmesg_InitialRegistryValueError_SW.WriteLine(exceptionInformation);
+                    }
+                    nlmesg_InitialRegistryValueError_SW.Close();
                 }
-                nlmesg_InitialRegistryValueError_SW.Close();
+                catch (Exception)
+                {
+                }
             }
 
             // Background thread with an endless loop: it ends with the process.
@@ -483,7 +490,8 @@ namespace ObmeLix.Agent.SPSO12
         }
         /// <summary>
         /// Opens, appends and closes per line, so no handle stays open between writes. Serialized
-        /// with the trace writer through WriteFileLock.
+        /// with the trace writer through WriteFileLock. As there, a line that cannot be written is
+        /// dropped and the caller goes on.
         /// </summary>
         private static void WriteFile(string fileName,
                                       string content)
@@ -495,6 +503,9 @@ namespace ObmeLix.Agent.SPSO12
                 {
                     sw = new StreamWriter(fileName, true);
                     sw.WriteLine(content);
+                }
+                catch (Exception)
+                {
                 }
                 finally
                 {

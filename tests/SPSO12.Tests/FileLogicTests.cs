@@ -122,6 +122,32 @@ namespace SPSO12.Tests
             Assert.Equal(new CultureInfo(1033).DisplayName, info.GetLanguageDisplayName(1033));
         }
 
+        [Fact]
+        public void Log_StartsOnItsDefaultsWhenNeitherTheRegistryNorItsMarkerFileCanBeUsed()
+        {
+            // In a domain of its own, so the log reads its settings afresh: from an empty registry,
+            // with a current folder in which no file can be made.
+            string empty = AgentHost.NewFolder("registry"), registry = Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH"), folder = Environment.CurrentDirectory;
+            AppDomain domain = AppDomain.CreateDomain("log", null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", empty);
+                Environment.CurrentDirectory = "/proc";
+                domain.DoCallBack(LogOnce);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", registry);
+                Environment.CurrentDirectory = folder;
+                AppDomain.Unload(domain);
+            }
+        }
+
+        private static void LogOnce()
+        {
+            SPSO12Log.Error("started");
+        }
+
         private static string WriteManifest()
         {
             string dir = AgentHost.NewFolder("export");
