@@ -76,6 +76,10 @@ namespace AlvovioUI.Tests
                 while (posts.Count < 3 && Monitor.Wait(posts, 10000)) { }
                 Assert.StartsWith("POST /upload", posts[0]);
                 Assert.StartsWith("POST /upload", posts[1]);
+                Assert.Contains("Content-Type: multipart/form-data; boundary=", posts[0]);
+                string boundary = posts[0].Substring(posts[0].IndexOf("boundary=") + 9).Split('\r')[0];
+                Assert.Contains("\r\n\r\n--" + boundary + "\r\nContent-Disposition: form-data; name=\"file\"; filename=\"ActionSequence.", posts[0]);
+                Assert.EndsWith("\r\n--" + boundary + "--\r\n", posts[0]);
                 Assert.StartsWith("POST /commit.asp", posts[2]);
                 Assert.Contains("&reaction=3&", posts[2]);
                 Assert.Contains("&comment=slow+start&", posts[2]);

@@ -410,9 +410,10 @@ namespace Alvovio.UI.Forms
 	}
     
 	/// <summary>
-	/// Reads the whole file into memory and posts it as one body. ContentLength is set to the file
-	/// length, so exactly that many bytes must be written. Returns false after showing an error;
-	/// both streams are always closed.
+	/// Reads the whole file into memory and posts it as the one file part of a multipart form.
+	/// ContentLength is set to the part's head, the file and the closing boundary, so exactly that
+	/// many bytes must be written. Returns false after showing an error; both streams are always
+	/// closed.
 	/// </summary>
 	private bool SendFile(String fileURL, String filename, String testFile)
 	{
@@ -425,14 +426,19 @@ namespace Alvovio.UI.Forms
 			Uri uri = new Uri(fileURL);
 			HttpWebRequest wr = (HttpWebRequest)HttpWebRequest.Create(uri);
 			wr.Method = "POST";
-			wr.ContentType = "multipart/form-data";
-			wr.ContentLength = fs.Length;
+			string boundary = "----------" + DateTime.Now.Ticks.ToString("x");
+			wr.ContentType = "multipart/form-data; boundary=" + boundary;
+			byte[] head = Encoding.UTF8.GetBytes("--" + boundary + "\r\nContent-Disposition: form-data; name=\"file\"; filename=\"" + Path.GetFileName(filename) + "\"\r\nContent-Type: application/octet-stream\r\n\r\n");
+			byte[] tail = Encoding.ASCII.GetBytes("\r\n--" + boundary + "--\r\n");
+			wr.ContentLength = head.Length + fs.Length + tail.Length;
 
 			byte[] buffer = new byte[fs.Length];
 			fs.Read(buffer, 0, (int)fs.Length);
 	    
 			postStream = wr.GetRequestStream();
+			postStream.Write(head, 0, head.Length);
 			postStream.Write(buffer, 0, buffer.Length);
+			postStream.Write(tail, 0, tail.Length);
 			postStream.Close();
 			postStream = null;
 			wr.GetResponse().Close();
