@@ -777,7 +777,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
             if (resourceId.HasValue)
             {
                 var subscriptions = _subscriptionsTransaction.GetAll(ApiCommonData.ApiUserProfileId)
-                    .Where(subc => true);
+                    .Where(subc => subc.OrganizationId == organizationId);
                 var summary = new List<ValidationSummary>();
                 var errs = 0;
                 foreach (var subscription in subscriptions)
@@ -853,7 +853,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
                 }
                 var res = _subscriptionsTransaction.GetAll(ApiCommonData.ApiUserProfileId);
                 var resourceData = _resourceTransaction.Get(resourceId.Value, ApiCommonData.ApiUserProfileId);
-                res = resourceData != null ? res.Where(subc => true).ToList() : null;
+                res = resourceData != null ? res.Where(subc => subc.OrganizationId == organizationId).ToList() : null;
                 if (res != null)
                 {
                     var regions = res.Select(region => region).ToList();
