@@ -78,6 +78,7 @@ namespace WorkflowApis.Tests
             var org = Backend.Organizations.Add(new OrganizationRecord()).Id;
             await Call(HttpMethod.Post, $"office365/{org}/subscriptions", token, new { Subscriptions = new[] { new { OrganizationId = org, SubscriptionId = "s1" }, new { OrganizationId = org + 1, SubscriptionId = "s1" }, new { OrganizationId = org, SubscriptionId = "s2" } } });
             Assert.Equal(org, (int)(await Call(HttpMethod.Get, $"office365/{org}/subscriptions?VendorSubscriptionId=s1", token)).Single()["OrganizationId"]);
+            Assert.Equal(2, (await Call(HttpMethod.Get, $"office365/{org}/subscriptions", token)).Count());
             Assert.All(await Call(HttpMethod.Get, $"office365/{org}/subscriptions?ResourceType=1", token), validation => Assert.Equal(org, (int)validation["OrganizationId"]));
         }
     }

@@ -879,7 +879,8 @@ namespace BRARENEX.Workflow.Apis.Controllers
                     return Request.CreateResponse(HttpStatusCode.OK, renamedRegions);
                 }
             }
-            return null;
+            return Request.CreateResponse(HttpStatusCode.OK, _subscriptionsTransaction.GetAll(ApiCommonData.ApiUserProfileId)
+                .Where(subc => subc.OrganizationId == organizationId).ToList());
         }
 
 
