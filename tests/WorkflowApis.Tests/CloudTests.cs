@@ -64,6 +64,11 @@ namespace WorkflowApis.Tests
             await Call(HttpMethod.Put, $"azure/virtual-machines/{id}", token, new { Id = id + 1, OrganizationId = organization.Id }, HttpStatusCode.BadRequest);
             await Call(HttpMethod.Post, "azure/virtual-machines", token, new { ProviderId = azure.Id, OsCoreionId = image + 1, ServerRoleId = 41 }, HttpStatusCode.BadRequest);
             Assert.Equal("7", (string)(await Call(HttpMethod.Get, "providers?RoleTypeId=7", token))["Item"]);
+
+            var reseller = Token(role: BRARENEX.Workflow.Apis.Models.ExchangeServer.DefaultRoleNames.Reseller);
+            var customer = UserOf(Token(role: BRARENEX.Workflow.Apis.Models.ExchangeServer.DefaultRoleNames.User, parentId: UserOf(reseller)));
+            var customersMachine = Backend.Servers.Add(new ServerRecord { ProviderId = azure.Id, OwnerId = customer }).Id;
+            Assert.Equal($"ServerDelete {customersMachine}", (string)(await Call(HttpMethod.Delete, $"azure/virtual-machines/{customersMachine}", reseller))["OperationName"]);
         }
     }
 }

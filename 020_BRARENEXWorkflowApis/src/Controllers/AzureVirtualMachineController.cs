@@ -250,7 +250,7 @@ namespace BRARENEX.Workflow.Apis.Controllers
             else
             {
                 if (CurrentUserIsSuperAdmin || conditionalApiUserId == server.OwnerId ||
-                    _iuserPermTransaction.CurrentUserIsAdmin(conditionalApiUserId, server.OwnerId, model.OrganizationId) || CurrentUserIsReseller.ToString() == server.OwnerId.ToString())
+                    _iuserPermTransaction.CurrentUserIsAdmin(conditionalApiUserId, server.OwnerId, model.OrganizationId) || CurrentUserIsReseller && _iuserPermTransaction.IsUserAvailableInPermittedTree(conditionalApiUserId, server.OwnerId ?? 0))
                 {
                     var queue = _iQueuedOperationTransaction.AddQueuedOperation(conditionalApiUserId, HcEnums.HcRsServerOperation.ServerDelete, server.Id, 1, server.Id);
                     return Request.CreateResponse(HttpStatusCode.OK, queue);
