@@ -23,6 +23,11 @@ namespace BRARENEX.Workflow.Apis.Transactions
     {
         public IEndpointsTransaction Endpoints { get; set; }
 
+        // The mapper's configuration is static and shared by concurrent requests, so it is made
+        // once, before the first request maps, and not changed while another one maps.
+        private static readonly object MapsLock = new object();
+        private static bool _mapsCreated;
+
         /// <summary>
         /// Lists the caller's organisation's active web applications by name, one page at a time.
         /// Each web application carries its sites, the caller's site type names, and only the users
@@ -71,12 +76,21 @@ namespace BRARENEX.Workflow.Apis.Transactions
                         spWebApps = spWebApps.Skip(skip).Take(take).ToList();
                     }
 
-                    Mapper.CreateMap<SharePointWebApplication, SPWebApplicationDto>();
-                    Mapper.CreateMap< SharePointSite,SharepointSitesDto>()
-                        .ForMember(x => x.SiteTypes, options => options.Ignore());
-                    Mapper.CreateMap<SharePointUser, SharepointUserDto>()
-                    .ForMember(x => x.SharePointSiteRoles, options => options.Ignore());
-                    Mapper.CreateMap<SharePointSiteRole, SharePointSiteRoleDto>();
+                    lock (MapsLock)
+                    {
+                        if (!_mapsCreated)
+                        {
+                            Mapper.CreateMap<SharePointWebApplication, SPWebApplicationDto>();
+                            Mapper.CreateMap< SharePointSite,SharepointSitesDto>()
+                                .ForMember(x => x.SiteTypes, options => options.Ignore());
+                            Mapper.CreateMap<SharePointUser, SharepointUserDto>()
+                            .ForMember(x => x.SharePointSiteRoles, options => options.Ignore());
+                            Mapper.CreateMap<SharePointSiteRole, SharePointSiteRoleDto>();
+                            Mapper.CreateMap<SharepointSitesDto, SharepointSitesDto>()
+                                        .ForMember(man => man.SharePointUsers, opt => opt.Ignore());
+                            _mapsCreated = true;
+                        }
+                    }
 
                     // Only the web applications on the requested page are filled in, each with a
                     // query per site, user and role.
@@ -103,8 +117,6 @@ namespace BRARENEX.Workflow.Apis.Transactions
 
                             spSite.SiteTypes = siteTypes.Select(sst => sst.ApiSiteType.Name).ToList();
 
-                            Mapper.CreateMap<SharepointSitesDto, SharepointSitesDto>()
-                                        .ForMember(man => man.SharePointUsers, opt => opt.Ignore());
                             // Maps the DTO onto itself while ignoring SharePointUsers, so the user
                             // list already on spSite is kept.
                             AutoMapper.Mapper.Map<SharepointSitesDto, SharepointSitesDto>(spSite, spSite);
