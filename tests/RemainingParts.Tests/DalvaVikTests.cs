@@ -83,17 +83,6 @@ namespace RemainingParts.Tests
 			long read = 0;
 			Assert.Equal(IRM_ERRORID.NOERROR, lib.ReadObject(handle, buffer, 6, buffer.Length, ref read));
 			Assert.Equal("archive", Encoding.ASCII.GetString(buffer, 0, (int)read));
-		}
-
-		[Fact]
-		public void ReadObjectBeyondFourGigabytesAsksForThatOffset()
-		{
-			byte[] data = Encoding.ASCII.GetBytes("hello archive");
-			string handle;
-			Assert.Equal(IRM_ERRORID.NOERROR, lib.WriteObject(@"dir\far.txt", data, data.Length, new CKeyValuePair[0], 0, out handle));
-			Assert.Equal(IRM_ERRORID.NOERROR, lib.OpenObject(@"dir\far.txt", out handle));
-			byte[] buffer = new byte[7];
-			long read = 0;
 			// 4 GB + 6 is past the end of the object, so no byte comes back (not bytes 6-12)
 			Assert.Equal(IRM_ERRORID.NOERROR, lib.ReadObject(handle, buffer, (1L << 32) + 6, buffer.Length, ref read));
 			Assert.Equal(0, read);
